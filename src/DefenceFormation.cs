@@ -1,0 +1,7 @@
+/// <summary>
+/// Holds only the batter reference.
+/// </summary>
+public class DefenceFormation
+{
+	public AIPlayer m_Batter;
+}

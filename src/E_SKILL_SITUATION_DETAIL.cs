@@ -1,0 +1,88 @@
+using UnityEngine;
+
+/// <summary>
+/// Member order sets all the values, with NONE at 0 and TOTAL as the count. The groups are
+/// contiguous, so inserting an entry shifts every later value.
+/// </summary>
+public enum E_SKILL_SITUATION_DETAIL
+{
+	eSSD_NONE	= 0,
+
+	//이닝
+	eSSD_INNING_1TO3,
+	eSSD_INNING_4TO6,
+	eSSD_INNING_7TO9,
+	eSSD_INNING_10TO12,
+	eSSD_INNING_VALUE,		// 테이블 설정 이닝 이상
+
+	//경기상황
+	eSSD_GAMESTATE_LOSE,
+	eSSD_GAMESTATE_DRAW,
+	eSSD_GAMESTATE_WIN,
+	eSSD_GAMESTATE_TRAIL_SCORE,
+	eSSD_GAMESTATE_LEAD_SCORE,
+
+	//주자상황
+	eSSD_RUNNER_NONE,
+	eSSD_RUNNER_CHANCE,
+	eSSD_RUNNER_1B,
+	eSSD_RUNNER_2B,
+	eSSD_RUNNER_3B,
+	eSSD_RUNNER_FULLBASE,
+
+	//수비위치
+	eSSD_POS_PLAY_INFIELDER,
+	eSSD_POS_PLAY_OUTFIELDER,
+	eSSD_POS_PLAY_SP,
+	eSSD_POS_PLAY_RP,
+	eSSD_POS_PLAY_CP,
+
+	//타석상황
+	eSSD_COUNT_0OUT,
+	eSSD_COUNT_1OUT,
+	eSSD_COUNT_2OUT,
+	eSSD_COUNT_NOCOUNT,
+	eSSD_COUNT_2STRIKE,
+	eSSD_COUNT_3BALL,
+	eSSD_COUNT_FULLCOUNT,
+
+	//상대 선수 관계 기록 추가
+	//상대 타자기록 3타석 전부
+	eSSD_B_RECORD_SO,
+	eSSD_B_RECORD_BB,
+	eSSD_B_RECORD_HIT,
+	eSSD_B_RECORD_DOUBLE,
+	eSSD_B_RECORD_TRIPLE,
+	eSSD_B_RECORD_HR,
+	//상대 타자기록 3타석 이전
+	eSSD_B_RECORD_BEFORE_3_AB_OUT,
+	eSSD_B_RECORD_BEFORE_3_AB_HIT,
+	eSSD_B_RECORD_FIRST_AB,
+	//상대 선발 구질
+	eSSD_B_VS_R_PITCHER,
+	eSSD_B_VS_L_PITCHER,
+
+
+	//상대 타자 선수 관계 기록 추가
+	//투수기록 3타자 이전
+	eSSD_P_RECORD_BEFORE_BATTER_SO,
+	eSSD_P_RECORD_SO_COUNT,
+	eSSD_P_RECORD_BEFORE_BB,
+	eSSD_P_RECORD_BB_COUNT,
+	eSSD_P_RECORD_BEFORE_HIT,
+	eSSD_P_RECORD_HIT_COUNT,
+	eSSD_P_RECORD_BEFORE_HR,
+	eSSD_P_RECORD_HR_COUNT,
+
+	eSSD_P_RECORD_THROW_COUNT,
+	//상대 타석
+	eSSD_P_VS_L_BATTER,
+	eSSD_P_VS_R_BATTER,
+	eSSD_P_VS_PH,
+
+
+	/// <summary>
+	/// TOTAL is the count of the entries above it.
+	/// </summary>
+	TOTAL
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class HDLPlayerChangeInvenData 
+{
+	public GameObject InvenObject;
+
+	public AIPlayer InvenAIPlayer;
+}

@@ -1,0 +1,1480 @@
+using UnityEngine;
+
+/// <summary>
+/// Result screen for one league or postseason game. Start builds the static panels. The server's
+/// end-game answer then starts the timed sequence of score, MVP, sweep and reward. Standings and
+/// player records are updated only once that answer arrives.
+/// </summary>
+public class LeagueMatchResult : MonoBehaviourExtend, INetwork
+{
+  private KBO_TEAM eSweepTeam = KBO_TEAM.eKT_NONE;
+  private KBO_TEAM eMVPPlayerTeam = KBO_TEAM.eKT_NONE;
+  private LeagueMatchResult.E_LEAGUE_MATCH_RESULT_UI eCurrentUI;
+  private E_LEAGUE_STATUS eBeforeStatus = E_LEAGUE_STATUS.eLS_MAX;
+  private s_LevelManager LEVEL_MANAGER;
+  private s_NetManager NETMANAGER;
+  private System.Collections.Generic.List<PlayerGameResult> m_HomeResult;
+  private System.Collections.Generic.List<PlayerGameResult> m_AwayResult;
+  private System.Collections.Generic.List<PlayerGameResult> m_OtherTeamResult;
+  private bool bMyHomeGround;
+  private bool bMonthEndGame;
+  private KBO_TEAM[] eMatchTeamUID = new KBO_TEAM[2];
+  private byte btTeamRecordType = 1;
+  private byte btPositionRecordType = 1;
+  private int nMyResult;
+  private GameObject UI_Center;
+  private GameObject UI_Bottom;
+  private GameObject UI_Bottom_R;
+  private GameObject UI_Directed;
+  private GameObject UI_Score;
+  private GameObject UI_Reward;
+  private GameObject UI_MVP;
+  private GameObject UI_Sweep;
+  public GameObject Eff_Score;
+  public GameObject Eff_Reward;
+  public GameObject Eff_MVP;
+  public GameObject Eff_Sweep;
+  private GameObject UI_Match_Result;
+  private GameObject UI_Match_Other;
+  private GameObject UI_Match_Record;
+  [SerializeField]
+  private UISprite[] uiSprScoreAway;
+  [SerializeField]
+  private UISprite[] uiSprScoreHome;
+  [SerializeField]
+  private UISprite[] uiSprScoreAwayUI;
+  [SerializeField]
+  private UISprite[] uiSprScoreHomeUI;
+  [SerializeField]
+  private UIScrollView UI_PlayerRecord_ScrollView;
+  [SerializeField]
+  private GameObject VIP_Group;
+  [SerializeField]
+  private UISprite VIP_Class_Number;
+  private bool bDirection;
+  private byte btSweep;
+  private int nRewardPoint;
+  private int nBonusPoint;
+  private bool bMvp;
+  private uint nMVPPlayerCardUID;
+  private byte btDirectedStep;
+  private bool bSmartPopup;
+  private GameObject uiSmartPopup;
+
+  private void Start()
+  {
+    GameObject gameObject1 = GameObject.Find("LevelManager");
+    if ((bool) (Object) gameObject1)
+    {
+      this.LEVEL_MANAGER = gameObject1.GetComponent<s_LevelManager>();
+      GlobalData.SetLevelManager(this.LEVEL_MANAGER);
+      GlobalData.SetGameManager((MonoBehaviourExtend) this);
+    }
+    GameObject gameObject2 = GameObject.Find("NetManager");
+    if ((bool) (Object) gameObject2)
+    {
+      this.NETMANAGER = gameObject2.GetComponent<s_NetManager>();
+      this.NETMANAGER.SetInterface((INetwork) this);
+    }
+    this.UI_Center = GameObject.Find("UI_Center");
+    this.UI_Bottom = GameObject.Find("UI_Bottom");
+    this.UI_Bottom_R = GameObject.Find("UI_Bottom_R");
+    this.UI_Directed = GameObject.Find("UI_Directed");
+    this.UI_Score = GameObject.Find("UI_Score");
+    this.UI_Reward = GameObject.Find("UI_Reward");
+    this.UI_MVP = GameObject.Find("UI_MVP");
+    this.UI_Sweep = GameObject.Find("UI_Sweep");
+    this.UI_Match_Result = GameObject.Find("UI_Match_Result");
+    this.UI_Match_Other = GameObject.Find("UI_Match_Other");
+    this.UI_Match_Record = GameObject.Find("UI_Match_Record");
+    GlobalData.SetGameManager((MonoBehaviourExtend) this);
+    // Announces this scene to the server before any end-game request goes out from
+    // UpdateGameResult.
+    this.NETMANAGER.Write.SerializeStart(PROTOCAL_TYPE.N_GAME_SCENE);
+    this.NETMANAGER.Write.Serialize((byte) 8);
+    this.NETMANAGER.Write.SerializeEnd();
+    LeagueData mLeagueData = this.LEVEL_MANAGER.m_GameDataStorage.m_LeagueData;
+    int[] nTeamUID = (int[]) null;
+    int[] nTeamScore = (int[]) null;
+    int nWinPitcherUID = 0;
+    int nLostPitcherUID = 0;
+    int nSavePitcherUID = 0;
+    this.m_OtherTeamResult = new System.Collections.Generic.List<PlayerGameResult>();
+    this.m_HomeResult = new System.Collections.Generic.List<PlayerGameResult>();
+    this.m_AwayResult = new System.Collections.Generic.List<PlayerGameResult>();
+    // Must run before the score and result sprites are set. It fills nMyResult, the team and score
+    // arrays and the pitcher UIDs. It also sends the end-game request whose answer drives the rest
+    // of the screen.
+    this.UpdateGameResult(out nTeamUID, out nTeamScore, out nWinPitcherUID, out nLostPitcherUID, out nSavePitcherUID);
+    if ((Object) BGMManager.Instance != (Object) null)
+      BGMManager.Instance.PlayBGM();
+    // UpdateGameResult always allocates both arrays, so this guard only protects against that
+    // contract changing.
+    if (nTeamUID != null && nTeamScore != null)
+    {
+      // Index 0 is always the away team and index 1 the home team, matching nTeamScore and the
+      // simulator's m_Team order.
+      this.eMatchTeamUID[0] = Utility.GetTeamUID((uint) nTeamUID[0]);
+      this.eMatchTeamUID[1] = Utility.GetTeamUID((uint) nTeamUID[1]);
+      GameObject gameObject3 = GameObject.Find("Texture_HomeLogo");
+      GameObject gameObject4 = GameObject.Find("Texture_AwayLogo");
+      GameObject gameObject5 = GameObject.Find("Texture_AWAY");
+      GameObject gameObject6 = GameObject.Find("Texture_HOME");
+      // Logo lookups take the team enum plus one. The same +1 offset is used for every logo call
+      // in this class.
+      Texture teamLogoTexture1 = Utility.GetTeamLogoTexture((uint) Utility.GetTeamUID((uint) nTeamUID[0]) + 1U, TEAM_LOGO_SIZE.eTLS_L);
+      if ((Object) teamLogoTexture1 != (Object) null)
+      {
+        gameObject4.GetComponent<UITexture>().mainTexture = teamLogoTexture1;
+        gameObject5.GetComponent<UITexture>().mainTexture = teamLogoTexture1;
+      }
+      Texture teamLogoTexture2 = Utility.GetTeamLogoTexture((uint) Utility.GetTeamUID((uint) nTeamUID[1]) + 1U, TEAM_LOGO_SIZE.eTLS_L);
+      if ((Object) teamLogoTexture2 != (Object) null)
+      {
+        gameObject3.GetComponent<UITexture>().mainTexture = teamLogoTexture2;
+        gameObject6.GetComponent<UITexture>().mainTexture = teamLogoTexture2;
+      }
+      // Home score goes to the home sprites with the flag set to true, and away score to the away
+      // sprites with false. The directed overlay and the result panel each get their own sprite
+      // set.
+      Utility.SetScoreSprite(nTeamScore[1], this.uiSprScoreHome, true);
+      Utility.SetScoreSprite(nTeamScore[0], this.uiSprScoreAway, false);
+      Utility.SetScoreSprite(nTeamScore[1], this.uiSprScoreHomeUI, true);
+      Utility.SetScoreSprite(nTeamScore[0], this.uiSprScoreAwayUI, false);
+      GameObject gameObject7 = GameObject.Find("Sprite_Result");
+      // A value outside 0 to 2 leaves the sprite as authored in the scene.
+      switch (this.nMyResult)
+      {
+        case 0:
+          gameObject7.GetComponent<UISprite>().spriteName = "TXT_LOSE";
+          break;
+        case 1:
+          gameObject7.GetComponent<UISprite>().spriteName = "TXT_WIN";
+          break;
+        case 2:
+          gameObject7.GetComponent<UISprite>().spriteName = "TXT_DRAW";
+          break;
+      }
+      // A null MVP leaves bMvp false, and the directed sequence then skips the MVP step.
+      PlayerCard mvpPlayer = GlobalData.m_PlayData.AIsimulator.GetMVPPlayer();
+      if (mvpPlayer != null)
+      {
+        this.eMVPPlayerTeam = Utility.GetTeamUID(mvpPlayer.GetTeamID());
+        this.nMVPPlayerCardUID = mvpPlayer.GetCardID();
+        GameObject gameObject8 = GameObject.Find("MVP_PlayerCardPos");
+        // Both cards are parented after display setup. The local position and scale are reset so
+        // they sit exactly on the placeholder.
+        GameObject gameObject9 = Object.Instantiate(Resources.Load("UI/PlayerCard/PlayerCard_Front")) as GameObject;
+        PlayerCardDisplay2015.DisplayPlayerCard_Large(gameObject9, mvpPlayer, -1, -1);
+        gameObject9.transform.parent = gameObject8.transform;
+        gameObject9.transform.localPosition = Vector3.zero;
+        gameObject9.transform.localScale = Vector3.one;
+        GameObject gameObject10 = GameObject.Find("Daily_MVP_PlayerCardPos");
+        GameObject gameObject11 = Object.Instantiate(Resources.Load("UI/PlayerCard/PlayerCard_Small")) as GameObject;
+        PlayerCardDisplay2015.DisplayPlayerCard_Small(gameObject11, mvpPlayer);
+        gameObject11.transform.parent = gameObject10.transform;
+        gameObject11.transform.localPosition = Vector3.zero;
+        gameObject11.transform.localScale = Vector3.one;
+        GameObject[] gameObjectArray1 = new GameObject[6];
+        GameObject[] gameObjectArray2 = new GameObject[6];
+        for (int index = 0; index < 6; ++index)
+          gameObjectArray1[index] = GameObject.Find("Label_Record_" + (index + 1).ToString());
+        for (int index = 0; index < 6; ++index)
+          gameObjectArray2[index] = GameObject.Find("Label_RecordValue_" + (index + 1).ToString());
+        PlayerRecord playerRecord = new PlayerRecord();
+        // ERA and AVG come from the season total plus today's game. The other five values show
+        // today only. For my own player the season total comes from the equipped card. For any
+        // other team it comes from league data.
+        if ((int) Utility.GetTeamUID(mvpPlayer.GetTeamID()) == (int) Utility.GetTeamUID(this.LEVEL_MANAGER.m_GameDataStorage.m_PersonalInfo.m_teamUID))
+        {
+          PlayerCard equipPlayerPlayerCardId = this.LEVEL_MANAGER.m_MyTeamPlayerCardManager.GetEquipPlayerPlayerCardID(mvpPlayer.GetCardID());
+          for (int index = 0; index < 35; ++index)
+            playerRecord.m_Record[index] = equipPlayerPlayerCardId.GetTotalRecord().m_Record[index];
+          for (int index = 0; index < 35; ++index)
+            playerRecord.m_Record[index] += mvpPlayer.GetTodayRecord().m_Record[index];
+        }
+        else
+        {
+          // If the player is not found in league data, playerRecord stays at its default values,
+          // so ERA or AVG is shown from an empty record.
+          LeaguePlayerData data = (LeaguePlayerData) null;
+          if (this.LEVEL_MANAGER.m_GameDataStorage.m_LeagueData.FindPlayerData((int) mvpPlayer.GetCardID(), out data))
+          {
+            for (int index = 0; index < 35; ++index)
+              playerRecord.m_Record[index] = data.m_TotalRecord[index];
+            for (int index = 0; index < 35; ++index)
+              playerRecord.m_Record[index] += mvpPlayer.GetTodayRecord().m_Record[index];
+          }
+        }
+        // Positions 1 and 101 both get the pitching layout. Every other position gets the batting
+        // layout.
+        if (mvpPlayer.GetDefensePosition() == 1 || mvpPlayer.GetDefensePosition() == 101)
+        {
+          gameObjectArray1[0].GetComponent<UILabel>().text = "방어율";
+          gameObjectArray1[1].GetComponent<UILabel>().text = "피안타";
+          gameObjectArray1[2].GetComponent<UILabel>().text = "실점";
+          gameObjectArray1[3].GetComponent<UILabel>().text = "사사구";
+          gameObjectArray1[4].GetComponent<UILabel>().text = "탈삼진";
+          gameObjectArray1[5].GetComponent<UILabel>().text = "피홈런";
+          gameObjectArray2[0].GetComponent<UILabel>().text = string.Format("{0:F2}", (object) playerRecord.GetERA());
+          gameObjectArray2[1].GetComponent<UILabel>().text = mvpPlayer.GetTodayRecordValue(PLAYERCARD_RECORD.P_HITS).ToString();
+          gameObjectArray2[2].GetComponent<UILabel>().text = mvpPlayer.GetTodayRecordValue(PLAYERCARD_RECORD.P_RUNS).ToString();
+          gameObjectArray2[3].GetComponent<UILabel>().text = mvpPlayer.GetTodayRecordValue(PLAYERCARD_RECORD.P_BALLS).ToString();
+          gameObjectArray2[4].GetComponent<UILabel>().text = mvpPlayer.GetTodayRecordValue(PLAYERCARD_RECORD.P_STRIKEOUTS).ToString();
+          gameObjectArray2[5].GetComponent<UILabel>().text = mvpPlayer.GetTodayRecordValue(PLAYERCARD_RECORD.P_HOMERUN).ToString();
+        }
+        else
+        {
+          gameObjectArray1[0].GetComponent<UILabel>().text = "타율";
+          gameObjectArray1[1].GetComponent<UILabel>().text = "타수";
+          gameObjectArray1[2].GetComponent<UILabel>().text = "안타";
+          gameObjectArray1[3].GetComponent<UILabel>().text = "홈런";
+          gameObjectArray1[4].GetComponent<UILabel>().text = "타점";
+          gameObjectArray1[5].GetComponent<UILabel>().text = "도루";
+          gameObjectArray2[0].GetComponent<UILabel>().text = string.Format("{0:F3}", (object) playerRecord.GetAVG());
+          gameObjectArray2[1].GetComponent<UILabel>().text = mvpPlayer.GetTodayRecord().GetAB().ToString();
+          gameObjectArray2[2].GetComponent<UILabel>().text = mvpPlayer.GetTodayRecord().GetHits().ToString();
+          gameObjectArray2[3].GetComponent<UILabel>().text = mvpPlayer.GetTodayRecordValue(PLAYERCARD_RECORD.HOMERUN).ToString();
+          gameObjectArray2[4].GetComponent<UILabel>().text = mvpPlayer.GetTodayRecordValue(PLAYERCARD_RECORD.RBI).ToString();
+          gameObjectArray2[5].GetComponent<UILabel>().text = mvpPlayer.GetTodayRecordValue(PLAYERCARD_RECORD.STEAL_SUCCESS).ToString();
+        }
+        this.bMvp = true;
+      }
+      GameObject gameObject12 = GameObject.Find("Label_LosePitcher");
+      GameObject gameObject13 = GameObject.Find("Label_SavePitcher");
+      GameObject gameObject14 = GameObject.Find("Label_WinPitcher");
+      BPlayerCard outCard1 = (BPlayerCard) null;
+      BPlayerCardTBL bplayerCardTbl = this.LEVEL_MANAGER.m_TBLManager.GetTable(TBL_NAME.eTN_PLAYERCARD_TBL) as BPlayerCardTBL;
+      BPlayerTBL table = this.LEVEL_MANAGER.m_TBLManager.GetTable(TBL_NAME.eTN_PLAYER_TBL) as BPlayerTBL;
+      // A UID of zero or one missing from the card table shows the "none" text rather than
+      // failing.
+      if (bplayerCardTbl.FindFromTBL((uint) nWinPitcherUID, out outCard1))
+      {
+        BPlayerCardBaseInfo playerCardBaseInfo = new BPlayerCardBaseInfo();
+        playerCardBaseInfo.initialize(outCard1.m_UID, true);
+        gameObject14.GetComponent<UILabel>().text = "승리투수 : " + playerCardBaseInfo.GetName();
+      }
+      else
+        gameObject14.GetComponent<UILabel>().text = "승리투수 : 없음";
+      if (bplayerCardTbl.FindFromTBL((uint) nLostPitcherUID, out outCard1))
+      {
+        BPlayerCardBaseInfo playerCardBaseInfo = new BPlayerCardBaseInfo();
+        playerCardBaseInfo.initialize(outCard1.m_UID, true);
+        gameObject12.GetComponent<UILabel>().text = "패전투수 : " + playerCardBaseInfo.GetName();
+      }
+      else
+        gameObject12.GetComponent<UILabel>().text = "패전투수 : 없음";
+      if (bplayerCardTbl.FindFromTBL((uint) nSavePitcherUID, out outCard1))
+      {
+        BPlayerCardBaseInfo playerCardBaseInfo = new BPlayerCardBaseInfo();
+        playerCardBaseInfo.initialize(outCard1.m_UID, true);
+        gameObject13.GetComponent<UILabel>().text = "세이브 : " + playerCardBaseInfo.GetName();
+      }
+      else
+        gameObject13.GetComponent<UILabel>().text = "세이브 : 없음";
+      BLeagueMatchResultTBL leagueMatchResultTbl = this.LEVEL_MANAGER.m_TBLManager.GetTable(TBL_NAME.eTN_LEAGUE_MATCH_RESULT_TBL) as BLeagueMatchResultTBL;
+      LeagueData mLeagueData1 = this.LEVEL_MANAGER.m_GameDataStorage.m_LeagueData;
+      int num1 = 0;
+      int num2 = 0;
+      int num3 = 0;
+      BLeagueMatchResult outTable1;
+      // All three reward parts stay 0 when the season has no row in the result table.
+      if (leagueMatchResultTbl.FindFromTBL(mLeagueData1.m_LeagueSeason, out outTable1))
+      {
+        num1 = (int) outTable1.m_Reward;
+        switch (this.nMyResult)
+        {
+          case 0:
+            num2 = (int) outTable1.m_LoseBonus;
+            break;
+          case 1:
+            num2 = (int) outTable1.m_WinBonus;
+            break;
+          case 2:
+            num2 = (int) outTable1.m_DrawBonus;
+            break;
+        }
+        // The play bonus scales with how many plays the user directed. For example, a play count
+        // of 3 with a per-play bonus of 100 gives 300 gold.
+        num3 = (int) GlobalData.m_PlayData.AIsimulator.m_PlayCount * (int) outTable1.m_DirectPlayBonus;
+      }
+      GameObject gameObject15 = GameObject.Find("Label_Reward_Base");
+      GameObject gameObject16 = GameObject.Find("Label_Reward_Result");
+      GameObject gameObject17 = GameObject.Find("Label_Reward_Play");
+      gameObject15.GetComponent<UILabel>().text = Utility.BuildMoneyText(num1) + "골드";
+      gameObject16.GetComponent<UILabel>().text = Utility.BuildMoneyText(num2) + "골드";
+      gameObject17.GetComponent<UILabel>().text = Utility.BuildMoneyText(num3) + "골드";
+      // Local sum of base, result and play bonus. The sweep bonus from the server is added
+      // separately in the final step of UpdateDirected.
+      this.nRewardPoint = num1 + num2 + num3;
+      BLeagueScheduleTBL table1 = GlobalData.GetTable(TBL_NAME.eTN_LEAGUE_SCHEDULE_TBL) as BLeagueScheduleTBL;
+      KBO_TEAM teamUid = Utility.GetTeamUID(this.LEVEL_MANAGER.m_GameDataStorage.m_PersonalInfo.m_teamUID);
+      BLeagueSchedule outTable2;
+      // Looks up the next round, since the current round counter still points at this game, using
+      // the team enum plus one. Only a schedule whose m_LeagueMax is 2 changes the sweep label
+      // text.
+      if (table1.FindFromTBL((byte) mLeagueData.m_LeagueType, (byte) (mLeagueData.m_LeagueRound + 1), (byte) ((int) teamUid + 1), out outTable2) && (int) outTable2.m_LeagueMax == 2)
+      {
+        GameObject gameObject18 = GameObject.Find("Label_Sweep");
+        gameObject18.GetComponent<UILabel>().text = "위닝 시리즈 보너스";
+      }
+    }
+    GameObject gameObject19 = GameObject.Find("Grid_Bottom_Button");
+    this.AddBottomMenuBtn("경기 결과", gameObject19, "OnMatchResultClicked", true);
+    // Postseason games have no other-ballpark results, so that tab is left out.
+    if (!mLeagueData.IsPostseason())
+      this.AddBottomMenuBtn("타구장 결과", gameObject19, "OnMatchOtherTeamClicked", false);
+    this.AddBottomMenuBtn("경기 기록", gameObject19, "OnMatchRecordClicked", false);
+    gameObject19.GetComponent<UIGrid>().repositionNow = true;
+    // Everything stays hidden until the server answers. OnEndLeagueGame then opens the directed
+    // panel.
+    this.UI_Directed.SetActive(false);
+    this.UI_Center.SetActive(false);
+    this.UI_Bottom.SetActive(false);
+    this.UI_Bottom_R.SetActive(false);
+  }
+
+  /// <summary>
+  /// Adds one tab toggle to the bottom grid. The click is bound by method name, so _event must
+  /// match a public method on this class exactly.
+  /// </summary>
+  private void AddBottomMenuBtn(string title, GameObject _grid, string _event, bool bSelected = false)
+  {
+    GameObject gameObject = Object.Instantiate(Resources.Load("UI/League/UI_League_Toggle_MatchResult")) as GameObject;
+    gameObject.GetComponent<UIButton>().onClick.Add(new EventDelegate((MonoBehaviour) this, _event));
+    GameObject gameObject1 = gameObject.transform.FindChild("Label").gameObject;
+    gameObject1.GetComponent<UILabel>().text = title;
+    gameObject.GetComponent<UIToggle>().value = bSelected;
+    // The grid's world position is used as the toggle's local position before parenting. The grid
+    // reposition flag set by the caller puts it in its final place.
+    Vector3 position = _grid.transform.position;
+    gameObject.transform.localPosition = position;
+    gameObject.transform.parent = _grid.transform;
+    gameObject.transform.localScale = Vector3.one;
+  }
+
+  public override int GetClassType()
+  {
+    return 22;
+  }
+
+  /// <summary>
+  /// Fills the score, teams and pitchers for the user's game. It sets nMyResult (0 lose, 1 win, 2
+  /// draw) and writes results into league data. It ends by sending the matching end-game request
+  /// and showing the loading UI.
+  /// </summary>
+  private void UpdateGameResult(out int[] nTeamUID, out int[] nTeamScore, out int nWinPitcherUID, out int nLostPitcherUID, out int nSavePitcherUID)
+  {
+    nTeamUID = new int[2];
+    nTeamScore = new int[2];
+    nWinPitcherUID = 0;
+    nLostPitcherUID = 0;
+    nSavePitcherUID = 0;
+    int num1 = 0;
+    int num2 = 0;
+    KBO_TEAM teamUid = Utility.GetTeamUID(this.LEVEL_MANAGER.m_GameDataStorage.m_PersonalInfo.m_teamUID);
+    LeagueData mLeagueData = this.LEVEL_MANAGER.m_GameDataStorage.m_LeagueData;
+    if (mLeagueData.IsPostseason())
+    {
+      // The postseason series index is the current league status cast to a series type, so the
+      // status must be a postseason value here.
+      E_LEAGUE_STATUS mLeagueStatus = mLeagueData.m_eLeagueStatus;
+      TeamRoundInfo teamRoundInfo = mLeagueData.m_PostSeasonInfo.GetPostseasonSeries((SERIES_TYPE) mLeagueStatus)[(int) mLeagueData.m_LeagueRound];
+      System.Collections.Generic.List<PlayerGameResult> playerList = (System.Collections.Generic.List<PlayerGameResult>) null;
+      System.Collections.Generic.List<PlayerGameResult> outResult1 = (System.Collections.Generic.List<PlayerGameResult>) null;
+      GlobalData.m_PlayData.AIsimulator.GetTeamPlayResult(TEAM_TYPE.eTM_HOME, out playerList);
+      GlobalData.m_PlayData.AIsimulator.GetTeamPlayResult(TEAM_TYPE.eTM_AWAY, out outResult1);
+      // m_Team[1] is home and m_Team[0] is away, both here and in every other read of the
+      // simulator.
+      num1 = (int) GlobalData.m_PlayData.AIsimulator.m_Team[1].m_Score;
+      num2 = (int) GlobalData.m_PlayData.AIsimulator.m_Team[0].m_Score;
+      nTeamUID[0] = (int) teamRoundInfo.m_awayTeam;
+      nTeamUID[1] = (int) teamRoundInfo.m_homeTeam;
+      nTeamScore[0] = num2;
+      nTeamScore[1] = num1;
+      // Scores are stored as bytes, so a score above 255 would wrap.
+      teamRoundInfo.m_homeTeamScore = (byte) num1;
+      teamRoundInfo.m_awayTeamScore = (byte) num2;
+      teamRoundInfo.m_winPitcher = GlobalData.m_PlayData.AIsimulator.GetWinPitcher();
+      teamRoundInfo.m_losePitcher = GlobalData.m_PlayData.AIsimulator.GetLosePitcher();
+      teamRoundInfo.m_savePitcher = GlobalData.m_PlayData.AIsimulator.GetSavePitcher();
+      teamRoundInfo.m_result = true;
+      nWinPitcherUID = (int) GlobalData.m_PlayData.AIsimulator.GetWinPitcher();
+      nLostPitcherUID = (int) GlobalData.m_PlayData.AIsimulator.GetLosePitcher();
+      nSavePitcherUID = (int) GlobalData.m_PlayData.AIsimulator.GetSavePitcher();
+      bool flag1 = (int) Utility.GetTeamUID(teamRoundInfo.m_homeTeam) == (int) teamUid;
+      bool flag2 = (int) Utility.GetTeamUID(teamRoundInfo.m_awayTeam) == (int) teamUid;
+      // The user's side is taken from the home flag alone, so a user team that is neither home nor
+      // away counts as the away side.
+      if (num1 > num2)
+        this.nMyResult = flag1 ? 1 : 0;
+      else if (num1 < num2)
+        this.nMyResult = flag1 ? 0 : 1;
+      else if (num1 == num2)
+        this.nMyResult = 2;
+      // The answer comes back as A_POSTSEASON_END_GAME in OnReceiveServerMessage.
+      this.LEVEL_MANAGER.m_LeagueNetworkManager.HDLManager._REQ_POSTSEASON_END_GAME(mLeagueData.m_LeagueRound);
+      GameUI.ActiveLoadingUI(true, BCommonStringTBL.GetStringG(230176U));
+    }
+    else
+    {
+      // Kept so OnNextButtonClicked can tell whether this game was played before the postseason
+      // began.
+      this.eBeforeStatus = mLeagueData.m_eLeagueStatus;
+      RoundInfo roundInfo = mLeagueData.m_RoundInfo[(int) mLeagueData.m_LeagueRound];
+      // Rebuilt on every call so box-score lines are never appended twice for the same round.
+      this.m_OtherTeamResult.Clear();
+      // A round always has five games. The user's game uses the live simulator result, and the
+      // other four are simulated here with a fresh manager each.
+      for (int index1 = 0; index1 < 5; ++index1)
+      {
+        AISimulationManager simulationManager = new AISimulationManager();
+        bool flag1 = false;
+        bool flag2 = (int) Utility.GetTeamUID(roundInfo.m_TeamRoundInfo[index1].m_homeTeam) == (int) teamUid;
+        bool flag3 = (int) Utility.GetTeamUID(roundInfo.m_TeamRoundInfo[index1].m_awayTeam) == (int) teamUid;
+        if (flag2 || flag3)
+        {
+          flag1 = true;
+          // Only the user's own game sets this flag, so it holds the user's side when the loop
+          // ends.
+          this.bMyHomeGround = flag2;
+        }
+        if (!flag1)
+        {
+          simulationManager.Init();
+          // Rotation slots are stored one-based and the simulator takes them zero-based.
+          simulationManager.Simulation(E_GAME_MODE.Season, roundInfo.m_TeamRoundInfo[index1].m_homeTeam, roundInfo.m_TeamRoundInfo[index1].m_awayTeam, flag2, flag3, (int) roundInfo.m_TeamRoundInfo[index1].m_homeTeamPitcherRot - 1, (int) roundInfo.m_TeamRoundInfo[index1].m_awayTeamPitcherRot - 1, out num1, out num2);
+          System.Collections.Generic.List<PlayerGameResult> outResult2 = (System.Collections.Generic.List<PlayerGameResult>) null;
+          System.Collections.Generic.List<PlayerGameResult> outResult3 = (System.Collections.Generic.List<PlayerGameResult>) null;
+          simulationManager.GetTeamPlayResult(TEAM_TYPE.eTM_HOME, out outResult2);
+          simulationManager.GetTeamPlayResult(TEAM_TYPE.eTM_AWAY, out outResult3);
+          // The flags are always false for other games, so both teams' lines go to the other-team
+          // list.
+          if (!flag2)
+          {
+            for (int index2 = 0; index2 < outResult2.Count; ++index2)
+              this.m_OtherTeamResult.Add(outResult2[index2]);
+          }
+          if (!flag3)
+          {
+            for (int index2 = 0; index2 < outResult3.Count; ++index2)
+              this.m_OtherTeamResult.Add(outResult3[index2]);
+          }
+          roundInfo.m_TeamRoundInfo[index1].m_homeTeamScore = (byte) num1;
+          roundInfo.m_TeamRoundInfo[index1].m_awayTeamScore = (byte) num2;
+          roundInfo.m_TeamRoundInfo[index1].m_winPitcher = simulationManager.GetWinPitcher();
+          roundInfo.m_TeamRoundInfo[index1].m_losePitcher = simulationManager.GetLosePitcher();
+          roundInfo.m_TeamRoundInfo[index1].m_savePitcher = simulationManager.GetSavePitcher();
+        }
+        else
+        {
+          System.Collections.Generic.List<PlayerGameResult> playerList = (System.Collections.Generic.List<PlayerGameResult>) null;
+          System.Collections.Generic.List<PlayerGameResult> outResult2 = (System.Collections.Generic.List<PlayerGameResult>) null;
+          GlobalData.m_PlayData.AIsimulator.GetTeamPlayResult(TEAM_TYPE.eTM_HOME, out playerList);
+          GlobalData.m_PlayData.AIsimulator.GetTeamPlayResult(TEAM_TYPE.eTM_AWAY, out outResult2);
+          // Only the opponent's lines go to the other-team list. The user's side is kept in
+          // m_HomeResult or m_AwayResult and saved with a separate flag in OnEndLeagueGame.
+          if (!flag2)
+          {
+            for (int index2 = 0; index2 < playerList.Count; ++index2)
+              this.m_OtherTeamResult.Add(playerList[index2]);
+          }
+          if (!flag3)
+          {
+            for (int index2 = 0; index2 < outResult2.Count; ++index2)
+              this.m_OtherTeamResult.Add(outResult2[index2]);
+          }
+          num1 = (int) GlobalData.m_PlayData.AIsimulator.m_Team[1].m_Score;
+          num2 = (int) GlobalData.m_PlayData.AIsimulator.m_Team[0].m_Score;
+          this.m_HomeResult = playerList;
+          this.m_AwayResult = outResult2;
+          if (num1 > num2)
+            this.nMyResult = flag2 ? 1 : 0;
+          else if (num1 < num2)
+            this.nMyResult = flag2 ? 0 : 1;
+          else if (num1 == num2)
+            this.nMyResult = 2;
+          // The sweep team is the opponent: the away team when the user is home, otherwise the
+          // home team. Its logo fills the sweep step.
+          this.eSweepTeam = !flag2 ? Utility.GetTeamUID(roundInfo.m_TeamRoundInfo[index1].m_homeTeam) : Utility.GetTeamUID(roundInfo.m_TeamRoundInfo[index1].m_awayTeam);
+          nTeamUID[0] = (int) roundInfo.m_TeamRoundInfo[index1].m_awayTeam;
+          nTeamUID[1] = (int) roundInfo.m_TeamRoundInfo[index1].m_homeTeam;
+          nTeamScore[0] = num2;
+          nTeamScore[1] = num1;
+          roundInfo.m_TeamRoundInfo[index1].m_homeTeamScore = (byte) num1;
+          roundInfo.m_TeamRoundInfo[index1].m_awayTeamScore = (byte) num2;
+          roundInfo.m_TeamRoundInfo[index1].m_winPitcher = GlobalData.m_PlayData.AIsimulator.GetWinPitcher();
+          roundInfo.m_TeamRoundInfo[index1].m_losePitcher = GlobalData.m_PlayData.AIsimulator.GetLosePitcher();
+          roundInfo.m_TeamRoundInfo[index1].m_savePitcher = GlobalData.m_PlayData.AIsimulator.GetSavePitcher();
+          nWinPitcherUID = (int) GlobalData.m_PlayData.AIsimulator.GetWinPitcher();
+          nLostPitcherUID = (int) GlobalData.m_PlayData.AIsimulator.GetLosePitcher();
+          nSavePitcherUID = (int) GlobalData.m_PlayData.AIsimulator.GetSavePitcher();
+        }
+      }
+      // Sends the play count so the server can apply the directed-play bonus. The answer comes
+      // back as A_LEAGUE_END_GAME.
+      this.LEVEL_MANAGER.m_LeagueNetworkManager.HDLManager._REQ_LEAGUE_END_GAME(mLeagueData.m_LeagueRound, GlobalData.m_PlayData.AIsimulator.m_PlayCount);
+      GameUI.ActiveLoadingUI(true, BCommonStringTBL.GetStringG(230177U));
+    }
+  }
+
+  /// <summary>
+  /// A mouse or touch release advances the directed sequence at once. The pending Invoke still
+  /// fires later and advances again from the new step.
+  /// </summary>
+  private void Update()
+  {
+    if (!Input.GetMouseButtonUp(0))
+      return;
+    this.UpdateDirected();
+  }
+
+  public void OnNextButtonClicked()
+  {
+    GlobalData.GetCommonSoundManager().PlaySound(E_COMMON_SOUND.eCS_COMMON_NEXT);
+    // The current scene is popped before the next one is chosen, and league status is read after
+    // the server answer has updated it.
+    this.LEVEL_MANAGER.PopScene(true, false);
+    LeagueData mLeagueData = this.LEVEL_MANAGER.m_GameDataStorage.m_LeagueData;
+    if (mLeagueData.m_eLeagueStatus == E_LEAGUE_STATUS.eLS_LEAGUE_RESULT)
+    {
+      if ((int) mLeagueData.m_btPostSeason == 1)
+        this.LEVEL_MANAGER.PushScene(GameScene.PostSeasonResultScene, false);
+      else
+        this.LEVEL_MANAGER.PushScene(GameScene.LeagueMonthResult, false);
+    }
+    else if (mLeagueData.IsPostseason())
+    {
+      // A nonzero status before the game means it was played inside the postseason, so the flow
+      // returns to the postseason main scene.
+      if ((uint) this.eBeforeStatus > 0U)
+        this.LEVEL_MANAGER.PushScene(GameScene.PostseasonMainScene, false);
+      else
+        this.LEVEL_MANAGER.PushScene(GameScene.LeagueMonthResult, false);
+    }
+    else if (this.bMonthEndGame)
+      this.LEVEL_MANAGER.PushScene(GameScene.LeagueMonthResult, false);
+    else
+      this.LEVEL_MANAGER.PushScene(GameScene.LeagueMainScene, false);
+  }
+
+  public void OnConnectServer()
+  {
+  }
+
+  public void OnDisconnectServer()
+  {
+  }
+
+  /// <summary>
+  /// Both answers first pass through the league network manager. A false result from it stops all
+  /// further handling.
+  /// </summary>
+  public void OnReceiveServerMessage(PROTOCAL_TYPE pType)
+  {
+    switch (pType)
+    {
+      case PROTOCAL_TYPE.A_LEAGUE_END_GAME:
+        if (!this.LEVEL_MANAGER.m_LeagueNetworkManager.onNetworkEventHandler(pType))
+          break;
+        int nRewardPoint1 = 0;
+        byte btRoundNumber1 = 0;
+        if (!this._A_LEAGUE_END_GAME(out nRewardPoint1, out btRoundNumber1))
+          break;
+        this.OnEndLeagueGame(nRewardPoint1, btRoundNumber1);
+        break;
+      case PROTOCAL_TYPE.A_POSTSEASON_END_GAME:
+        if (!this.LEVEL_MANAGER.m_LeagueNetworkManager.onNetworkEventHandler(pType))
+          break;
+        int nRewardPoint2 = 0;
+        byte btRoundNumber2 = 0;
+        if (!this._A_POSTSEASON_END_GAME(out nRewardPoint2, out btRoundNumber2))
+          break;
+        this.OnEndLeagueGame(nRewardPoint2, btRoundNumber2);
+        break;
+    }
+  }
+
+  /// <summary>
+  /// Reads the postseason end-game answer. Field order must match the server exactly, because every
+  /// read advances the stream. A nonzero first byte is an error code: both outputs are then zero
+  /// and nothing else is read.
+  /// </summary>
+  private bool _A_POSTSEASON_END_GAME(out int nRewardPoint, out byte btRoundNumber)
+  {
+    byte num1 = this.NETMANAGER.Read.ReadByte();
+    if ((int) num1 != 0)
+    {
+      btRoundNumber = (byte) 0;
+      nRewardPoint = 0;
+      Debug.LogError((object) ("ERROR : _ANS_POSTSEASON_END_GAME() error code : " + (object) num1));
+      return false;
+    }
+    Debug.Log((object) " ");
+    Debug.Log((object) "-------------------     _ANS_POSTSEASON_END_GAME     ------------------------------------");
+    LeagueData mLeagueData = this.LEVEL_MANAGER.m_GameDataStorage.m_LeagueData;
+    // Saved before the status is overwritten so the previous and new series can be compared below.
+    E_LEAGUE_STATUS mLeagueStatus = this.LEVEL_MANAGER.m_GameDataStorage.m_LeagueData.m_eLeagueStatus;
+    this.LEVEL_MANAGER.m_GameDataStorage.m_LeagueData.m_eLeagueOnGameStatus = E_LEAGUE_GAME_STATUS.eLGS_BEFORE_START;
+    this.LEVEL_MANAGER.m_GameDataStorage.m_LeagueData.m_eLeagueStatus = (E_LEAGUE_STATUS) this.NETMANAGER.Read.ReadByte();
+    this.LEVEL_MANAGER.m_GameDataStorage.m_LeagueData.m_btLeagueSeriesRank = this.NETMANAGER.Read.ReadByte();
+    btRoundNumber = this.NETMANAGER.Read.ReadByte();
+    nRewardPoint = this.NETMANAGER.Read.ReadInt32();
+    // At the final result the last series is settled: the Korean Series by advance calculation,
+    // and any other series by simulating the remaining postseason.
+    if (this.LEVEL_MANAGER.m_GameDataStorage.m_LeagueData.m_eLeagueStatus == E_LEAGUE_STATUS.eLS_LEAGUE_RESULT)
+    {
+      if (mLeagueStatus == E_LEAGUE_STATUS.eLS_KOREAN_SERIES)
+        mLeagueData.m_PostSeasonInfo.CalcSeriesAdvance(SERIES_TYPE.eST_KOREAN_SERIES);
+      else
+        mLeagueData.m_PostSeasonInfo.CalcPostseasonSimulation((SERIES_TYPE) mLeagueStatus);
+    }
+    else if ((int) mLeagueStatus < (int) this.LEVEL_MANAGER.m_GameDataStorage.m_LeagueData.m_eLeagueStatus)
+    {
+      PostseasonAdvanceInfo postseasonAdvanceInfo1 = mLeagueData.m_PostSeasonInfo.CalcSeriesAdvance((SERIES_TYPE) mLeagueStatus);
+      uint uiAdvanceTeamUid = postseasonAdvanceInfo1.m_uiAdvanceTeamUID;
+      PostseasonAdvanceInfo postseasonAdvanceInfo2 = mLeagueData.m_PostSeasonInfo.CalcSeriesAdvance((SERIES_TYPE) this.LEVEL_MANAGER.m_GameDataStorage.m_LeagueData.m_eLeagueStatus);
+      mLeagueData.m_PostSeasonInfo.RestructureSeries((SERIES_TYPE) this.LEVEL_MANAGER.m_GameDataStorage.m_LeagueData.m_eLeagueStatus, postseasonAdvanceInfo2.m_uiHighRankTeamUID, uiAdvanceTeamUid);
+    }
+    // Zero or negative rewards are not applied.
+    if (0 < nRewardPoint)
+      this.LEVEL_MANAGER.UpdateGamePoint(nRewardPoint);
+    // Each entry is 14 bytes: two uint32s, two bytes and a float. All five fields are always read
+    // so the stream stays aligned, even when the card is not found or the first value goes unused.
+    byte num2 = this.NETMANAGER.Read.ReadByte();
+    for (int index = 0; (int) index < (int) num2; ++index)
+    {
+      uint _CustomCount = this.NETMANAGER.Read.ReadUInt32();
+      uint _CardID = this.NETMANAGER.Read.ReadUInt32();
+      byte condition = this.NETMANAGER.Read.ReadByte();
+      byte stamina = this.NETMANAGER.Read.ReadByte();
+      float _CurrentPlayerExp = this.NETMANAGER.Read.ReadFloat();
+      PlayerCard byPlayerCardId = this.LEVEL_MANAGER.m_MyTeamPlayerCardManager.GetPlayerCardtoCardID(_CardID);
+      if (byPlayerCardId == null)
+      {
+        Debug.LogError((object) ("ERROR : _ANS_LEAGUE_END_GAME() not find player " + (object) _CardID));
+      }
+      else
+      {
+        byPlayerCardId.SetCondition(condition);
+        byPlayerCardId.SetLeagueStamina(stamina);
+        byPlayerCardId.SetCurrentExp(_CurrentPlayerExp);
+      }
+    }
+    // Four item counts are always read after the player entries, in this order.
+    int[] nAllItemEachCount = new int[4]
+    {
+      this.NETMANAGER.Read.ReadInt32(),
+      this.NETMANAGER.Read.ReadInt32(),
+      this.NETMANAGER.Read.ReadInt32(),
+      this.NETMANAGER.Read.ReadInt32()
+    };
+    GlobalData.DecreaseEquipItem(nAllItemEachCount);
+    return true;
+  }
+
+  /// <summary>
+  /// Reads the regular-season end-game answer, with the same error-code rule and strict field order
+  /// as the postseason reader.
+  /// </summary>
+  private bool _A_LEAGUE_END_GAME(out int nRewardPoint, out byte btRoundNumber)
+  {
+    byte num1 = this.NETMANAGER.Read.ReadByte();
+    if ((int) num1 != 0)
+    {
+      nRewardPoint = 0;
+      btRoundNumber = (byte) 0;
+      Debug.LogError((object) ("ERROR : _ANS_LEAGUE_END_GAME() error code : " + (object) num1));
+      return false;
+    }
+    E_LEAGUE_STATUS leagueStatus = (E_LEAGUE_STATUS) this.NETMANAGER.Read.ReadByte();
+    this.LEVEL_MANAGER.m_GameDataStorage.m_LeagueData.m_btPennentRaceSeriesRank = this.NETMANAGER.Read.ReadByte();
+    btRoundNumber = this.NETMANAGER.Read.ReadByte();
+    this.LEVEL_MANAGER.m_GameDataStorage.m_LeagueData.m_btPostSeason = this.NETMANAGER.Read.ReadByte();
+    nRewardPoint = this.NETMANAGER.Read.ReadInt32();
+    // Kept in the field for the sweep label and total in UpdateDirected.
+    this.nBonusPoint = this.NETMANAGER.Read.ReadInt32();
+    this.btSweep = this.NETMANAGER.Read.ReadByte();
+    // The server's bonus is added here, so the gold applied and the directed reward label both
+    // include it. For example, 1200 reward and 300 bonus apply 1500.
+    nRewardPoint = nRewardPoint + this.nBonusPoint;
+    // Status is written only after all header fields have been read.
+    this.LEVEL_MANAGER.m_GameDataStorage.m_LeagueData.m_eLeagueStatus = leagueStatus;
+    this.LEVEL_MANAGER.m_GameDataStorage.m_LeagueData.m_eLeagueOnGameStatus = E_LEAGUE_GAME_STATUS.eLGS_BEFORE_START;
+    if (nRewardPoint > 0)
+      this.LEVEL_MANAGER.UpdateGamePoint(nRewardPoint);
+    // Same 14-byte layout and alignment rule as the postseason reader.
+    byte num2 = this.NETMANAGER.Read.ReadByte();
+    for (int index = 0; (int) index < (int) num2; ++index)
+    {
+      uint _CustomCount = this.NETMANAGER.Read.ReadUInt32();
+      uint _CardID = this.NETMANAGER.Read.ReadUInt32();
+      byte condition = this.NETMANAGER.Read.ReadByte();
+      byte stamina = this.NETMANAGER.Read.ReadByte();
+      float _CurrentPlayerExp = this.NETMANAGER.Read.ReadFloat();
+      PlayerCard byPlayerCardId = this.LEVEL_MANAGER.m_MyTeamPlayerCardManager.GetPlayerCardtoCardID(_CardID);
+      if (byPlayerCardId == null)
+      {
+        Debug.LogError((object) ("ERROR : _ANS_LEAGUE_END_GAME() not find player " + (object) _CardID));
+      }
+      else
+      {
+        byPlayerCardId.SetCondition(condition);
+        byPlayerCardId.SetLeagueStamina(stamina);
+        byPlayerCardId.SetCurrentExp(_CurrentPlayerExp);
+      }
+    }
+    Debug.Log((object) " ");
+    Debug.Log((object) "-------------------     _ANS_LEAGUE_END_GAME     ------------------------------------");
+    Debug.Log((object) ("Game Reward : " + (object) nRewardPoint));
+    // Only affects logging. Values of 2 and above are reported as a postseason advance.
+    if ((uint) leagueStatus >= 2U)
+      Debug.Log((object) ("PostSeason Advance : " + (object) leagueStatus));
+    return true;
+  }
+
+  private void OnEndPostSeasonGame(int nRewardPoint)
+  {
+    GameUI.ActiveLoadingUI(false, string.Empty);
+    this.bDirection = true;
+    this.UI_Center.SetActive(false);
+    this.UI_Bottom.SetActive(false);
+    this.UI_Bottom_R.SetActive(false);
+    this.UI_Directed.SetActive(true);
+    GameObject gameObject = GameObject.Find("Label_RewardGold");
+    gameObject.GetComponent<UILabel>().text = Utility.BuildMoneyText(nRewardPoint) + "골드";
+    this.UpdateDirected();
+    this.LEVEL_MANAGER.m_GameDataStorage.m_LeagueData.IncRoundNumber();
+  }
+
+  /// <summary>
+  /// Runs once the server has confirmed the game. It starts the directed sequence, updates
+  /// standings and player records, and moves the round counter to the server's value.
+  /// </summary>
+  private void OnEndLeagueGame(int nRewardPoint, byte btRoundNumber)
+  {
+    GameUI.ActiveLoadingUI(false, string.Empty);
+    this.bDirection = true;
+    this.UI_Match_Other.SetActive(false);
+    this.UI_Match_Record.SetActive(false);
+    this.UI_Center.SetActive(true);
+    this.UI_Center.SetActive(false);
+    this.UI_Bottom.SetActive(false);
+    this.UI_Bottom_R.SetActive(false);
+    this.UI_Directed.SetActive(true);
+    GameObject gameObject = GameObject.Find("Label_RewardGold");
+    gameObject.GetComponent<UILabel>().text = Utility.BuildMoneyText(nRewardPoint) + "골드";
+    // The first step is shown at once. Later steps run from the Invoke chain or from clicks.
+    this.UpdateDirected();
+    // Standings change only in the regular season. Each of the five games updates both teams' rows
+    // with the same home and away arguments.
+    if (!this.LEVEL_MANAGER.m_GameDataStorage.m_LeagueData.IsPostseason())
+    {
+      KBO_TEAM teamUid = Utility.GetTeamUID(this.LEVEL_MANAGER.m_GameDataStorage.m_PersonalInfo.m_teamUID);
+      byte leagueRound = this.LEVEL_MANAGER.m_GameDataStorage.m_LeagueData.m_LeagueRound;
+      RoundInfo roundInfo = this.LEVEL_MANAGER.m_GameDataStorage.m_LeagueData.m_RoundInfo[(int) leagueRound];
+      for (int index1 = 0; index1 < 5; ++index1)
+      {
+        TeamRoundInfo teamRoundInfo = roundInfo.m_TeamRoundInfo[index1];
+        LeagueTeamRanking leagueTeamRanking1 = (LeagueTeamRanking) null;
+        LeagueTeamRanking leagueTeamRanking2 = (LeagueTeamRanking) null;
+        // Scans all ten ranking rows. Both teams of each game must be present, or the UpdateResult
+        // calls below receive null.
+        for (int index2 = 0; index2 < 10; ++index2)
+        {
+          if (this.LEVEL_MANAGER.m_GameDataStorage.m_LeagueData.m_LeagueRanking[index2].m_team == Utility.GetTeamUID(teamRoundInfo.m_homeTeam))
+            leagueTeamRanking1 = this.LEVEL_MANAGER.m_GameDataStorage.m_LeagueData.m_LeagueRanking[index2];
+          else if (this.LEVEL_MANAGER.m_GameDataStorage.m_LeagueData.m_LeagueRanking[index2].m_team == Utility.GetTeamUID(teamRoundInfo.m_awayTeam))
+            leagueTeamRanking2 = this.LEVEL_MANAGER.m_GameDataStorage.m_LeagueData.m_LeagueRanking[index2];
+        }
+        leagueTeamRanking1.UpdateResult(leagueTeamRanking1.m_team, leagueTeamRanking2.m_team, teamRoundInfo.m_homeTeamScore, teamRoundInfo.m_awayTeamScore);
+        leagueTeamRanking2.UpdateResult(leagueTeamRanking1.m_team, leagueTeamRanking2.m_team, teamRoundInfo.m_homeTeamScore, teamRoundInfo.m_awayTeamScore);
+        // A streak of -5 means five straight losses for the user's team, and it queues the popup
+        // shown in the last directed step.
+        if (teamUid == leagueTeamRanking1.m_team && leagueTeamRanking1.m_Successive == (sbyte) -5)
+          this.bSmartPopup = true;
+        if (teamUid == leagueTeamRanking2.m_team && leagueTeamRanking2.m_Successive == (sbyte) -5)
+          this.bSmartPopup = true;
+      }
+    }
+    // Other teams are saved first and the list is cleared. The user's own side is then saved with
+    // the flag set to true.
+    this.LEVEL_MANAGER.m_GameDataStorage.UpdateLeagueGamePlayerResult(this.m_OtherTeamResult, false, this.LEVEL_MANAGER.m_GameDataStorage.m_LeagueData.IsPostseason());
+    this.m_OtherTeamResult.Clear();
+    this.LEVEL_MANAGER.m_GameDataStorage.UpdateLeagueGamePlayerResult(this.bMyHomeGround ? this.m_HomeResult : this.m_AwayResult, true, this.LEVEL_MANAGER.m_GameDataStorage.m_LeagueData.IsPostseason());
+    // The server's round number replaces the local one, so later reads of m_LeagueRound point past
+    // this game.
+    this.LEVEL_MANAGER.m_GameDataStorage.m_LeagueData.m_LeagueRound = btRoundNumber;
+    // Month-end detection only applies while status is 0. Other statuses are routed by
+    // OnNextButtonClicked instead.
+    if ((int) this.LEVEL_MANAGER.m_GameDataStorage.m_LeagueData.m_eLeagueStatus != 0)
+      return;
+    byte leagueMonthFromRound1 = this.LEVEL_MANAGER.m_GameDataStorage.m_LeagueData.GetLeagueMonthFromRound((byte) ((uint) btRoundNumber - 1U));
+    byte leagueMonthFromRound2 = this.LEVEL_MANAGER.m_GameDataStorage.m_LeagueData.GetLeagueMonthFromRound(btRoundNumber);
+    // A change in month between the previous round and the new one sends Next to the monthly
+    // result. For example, rounds 24 and 25 in different months set the flag.
+    this.bMonthEndGame = (int) leagueMonthFromRound1 != (int) leagueMonthFromRound2;
+  }
+
+  /// <summary>
+  /// Directed sequence: 0 score, 1 MVP, 2 sweep, 3 reward, 4 final panel. Each step picks the next
+  /// one and schedules itself 2.2 seconds later. Steps above 4, or a cleared bDirection, stop it,
+  /// so extra clicks and invokes do nothing.
+  /// </summary>
+  private void UpdateDirected()
+  {
+    if (!this.bDirection || (int) this.btDirectedStep > 4)
+      return;
+    switch (this.btDirectedStep)
+    {
+      case 0:
+        this.Eff_Score.SetActive(true);
+        this.Eff_Reward.SetActive(false);
+        this.Eff_MVP.SetActive(false);
+        this.Eff_Sweep.SetActive(false);
+        GlobalData.GetCommonSoundManager().PlaySound(E_COMMON_SOUND.eCS_OPEN_POPUP);
+        this.UI_Score.SetActive(true);
+        this.UI_Reward.SetActive(false);
+        this.UI_MVP.SetActive(false);
+        this.UI_Sweep.SetActive(false);
+        // MVP and sweep steps are skipped when they have nothing to show.
+        if (this.bMvp)
+          this.btDirectedStep = (byte) 1;
+        else if ((int) this.btSweep > 0)
+          this.btDirectedStep = (byte) 2;
+        else
+          this.btDirectedStep = (byte) 3;
+        this.Invoke("UpdateDirected", 2.2f);
+        break;
+      case 1:
+        this.Eff_Score.SetActive(false);
+        this.Eff_Reward.SetActive(false);
+        this.Eff_MVP.SetActive(true);
+        this.Eff_Sweep.SetActive(false);
+        GlobalData.GetCommonSoundManager().PlaySound(E_COMMON_SOUND.eCS_OPEN_POPUP);
+        this.UI_Score.SetActive(false);
+        this.UI_MVP.SetActive(true);
+        this.UI_Sweep.SetActive(false);
+        this.UI_Reward.SetActive(false);
+        if ((int) this.btSweep > 0)
+          this.btDirectedStep = (byte) 2;
+        else
+          this.btDirectedStep = (byte) 3;
+        this.Invoke("UpdateDirected", 2.2f);
+        break;
+      case 2:
+        this.Eff_Score.SetActive(false);
+        this.Eff_Reward.SetActive(false);
+        this.Eff_MVP.SetActive(false);
+        this.Eff_Sweep.SetActive(true);
+        GlobalData.GetCommonSoundManager().PlaySound(E_COMMON_SOUND.eCS_OPEN_POPUP);
+        this.UI_Score.SetActive(false);
+        this.UI_MVP.SetActive(false);
+        this.UI_Sweep.SetActive(true);
+        this.UI_Reward.SetActive(false);
+        GameObject gameObject1 = GameObject.Find("Winning_Sprite");
+        GameObject gameObject2 = GameObject.Find("Sweep_Sprite");
+        GameObject gameObject3 = GameObject.Find("Sweep_Grid");
+        // A btSweep of 1 shows the winning-series sprite with two logos. Any other nonzero value
+        // shows the sweep sprite with three.
+        int num1 = (int) this.btSweep == 1 ? 2 : 3;
+        switch (num1)
+        {
+          case 2:
+            gameObject2.SetActive(false);
+            break;
+          case 3:
+            gameObject1.SetActive(false);
+            break;
+        }
+        // Logos are created on each entry to this step. The sequence passes through it only once.
+        Texture teamLogoTexture = Utility.GetTeamLogoTexture((uint) this.eSweepTeam + 1U, TEAM_LOGO_SIZE.eTLS_L);
+        for (int index = 0; index < num1; ++index)
+        {
+          GameObject gameObject4 = Object.Instantiate(Resources.Load("UI/League/UI_League_Texture_sweep")) as GameObject;
+          gameObject4.GetComponent<UITexture>().mainTexture = teamLogoTexture;
+          gameObject4.transform.localPosition = gameObject3.transform.position;
+          gameObject4.transform.parent = gameObject3.transform;
+          gameObject4.transform.localScale = Vector3.one;
+        }
+        gameObject3.GetComponent<UIGrid>().Reposition();
+        this.btDirectedStep = (byte) 3;
+        this.Invoke("UpdateDirected", 2.2f);
+        break;
+      case 3:
+        this.Eff_Score.SetActive(false);
+        this.Eff_Reward.SetActive(true);
+        this.Eff_MVP.SetActive(false);
+        this.Eff_Sweep.SetActive(false);
+        this.UI_Score.SetActive(false);
+        this.UI_MVP.SetActive(false);
+        this.UI_Sweep.SetActive(false);
+        this.UI_Reward.SetActive(true);
+        this.btDirectedStep = (byte) 4;
+        this.Invoke("UpdateDirected", 2.2f);
+        GlobalData.GetCommonSoundManager().PlaySound(E_COMMON_SOUND.eCS_GET_GOLD);
+        break;
+      case 4:
+        this.Eff_Score.SetActive(false);
+        this.Eff_Reward.SetActive(false);
+        this.Eff_MVP.SetActive(false);
+        this.Eff_Sweep.SetActive(false);
+        this.UI_Center.SetActive(true);
+        this.UI_Bottom.SetActive(true);
+        this.UI_Bottom_R.SetActive(true);
+        this.UI_Directed.SetActive(false);
+        // With no sweep, the bonus rows are hidden. Otherwise the bonus label shows the server's
+        // bonus.
+        if ((int) this.btSweep == 0)
+        {
+          GameObject gameObject5 = GameObject.Find("Label_Reward_Sweep");
+          GameObject gameObject6 = GameObject.Find("Label_Sweep");
+          if ((Object) gameObject5 != (Object) null)
+            gameObject5.SetActive(false);
+          if ((Object) gameObject6 != (Object) null)
+            gameObject6.SetActive(false);
+        }
+        else
+        {
+          GameObject gameObject5 = GameObject.Find("Label_Reward_Sweep");
+          if ((Object) gameObject5 != (Object) null)
+            gameObject5.GetComponent<UILabel>().text = Utility.BuildMoneyText(this.nBonusPoint) + "골드";
+        }
+        int userVipPoint = this.LEVEL_MANAGER.m_GameDataStorage.m_PersonalInfo.m_nVIPPoint;
+        BCommonVipData bcommonVipData = (this.LEVEL_MANAGER.m_TBLManager.GetTable(TBL_NAME.eTN_COMMON_VIP_TBL) as BCommonVipTBL).FindFromTBLFromUID(userVipPoint);
+        float f = 0.0f;
+        // Only the first of the five VIP benefit slots with type 2 counts. Its value is a
+        // percentage. With none, f stays 0 and the VIP group stays hidden.
+        for (int index = 0; index < 5; ++index)
+        {
+          if ((int) bcommonVipData.m_nBenefitType[index] == 2)
+          {
+            f = (float) bcommonVipData.m_nBenefitValue[index] * 0.01f;
+            this.VIP_Group.SetActive(true);
+            ((Component) this.VIP_Class_Number).GetComponent<UISprite>().spriteName = "vip_" + (object) bcommonVipData.m_nUID;
+            break;
+          }
+          this.VIP_Group.SetActive(false);
+        }
+        // The VIP extra is rounded up. For example, a reward of 1500 and bonus of 500 at a benefit
+        // value of 10 give ceil(0.1 × 2000) = 200, for a total of 2200.
+        int num3 = (int) Mathf.Ceil(f * (float) (this.nRewardPoint + this.nBonusPoint));
+        GameObject gameObject7 = GameObject.Find("Label_Reward_Total");
+        gameObject7.GetComponent<UILabel>().text = Utility.BuildMoneyText(this.nRewardPoint + this.nBonusPoint + num3) + "골드";
+        this.bDirection = false;
+        // Step 5 makes any later call return at the guard.
+        this.btDirectedStep = (byte) 5;
+        if (!this.bSmartPopup)
+          break;
+        this.uiSmartPopup = Object.Instantiate(Resources.Load("UI/UISmartPopup")) as GameObject;
+        this.uiSmartPopup.GetComponent<UISmartPopup>().InitUISmartPopup("시즌모드 5연패!!");
+        GameObject gameObject8 = GameObject.Find("UI Root");
+        this.uiSmartPopup.transform.parent = gameObject8.transform;
+        this.uiSmartPopup.transform.localScale = Vector3.one;
+        this.uiSmartPopup.transform.localPosition = Vector3.zero;
+        break;
+    }
+  }
+
+  /// <summary>
+  /// Closes the losing-streak popup if one is open. It returns false either way.
+  /// </summary>
+  public override bool OnBackButton()
+  {
+    if ((Object) this.uiSmartPopup == (Object) null)
+      return false;
+    Object.Destroy((Object) this.uiSmartPopup);
+    return false;
+  }
+
+  /// <summary>
+  /// Walks back checkCount rounds from nCurrentRound. In each round, the user's game must have
+  /// enemyTeamID on the given side, and that team must have lost to the user. It fails early if
+  /// fewer rounds than checkCount exist. A round with no game for the user does not fail the check.
+  /// </summary>
+  private bool CheckSweep(int nCurrentRound, TEAM_TYPE enemyTeamType, uint myTeamID, uint enemyTeamID, int checkCount)
+  {
+    if (nCurrentRound < checkCount)
+      return false;
+    int num1 = nCurrentRound;
+    for (int index = 0; index < checkCount; ++index)
+    {
+      if (num1 < 0)
+        return false;
+      for (int idx = 0; idx < 5; ++idx)
+      {
+        TeamRoundInfo teamRoundInfo = this.LEVEL_MANAGER.m_GameDataStorage.m_LeagueData.m_RoundInfo[num1].m_TeamRoundInfo[idx];
+        if ((int) Utility.GetTeamUID(teamRoundInfo.m_homeTeam) == (int) Utility.GetTeamUID(myTeamID) || (int) Utility.GetTeamUID(teamRoundInfo.m_awayTeam) == (int) Utility.GetTeamUID(myTeamID))
+        {
+          switch (enemyTeamType)
+          {
+            case TEAM_TYPE.eTM_AWAY:
+              if ((int) teamRoundInfo.m_awayTeam != (int) enemyTeamID)
+                return false;
+              // Ties fail on both sides, so only outright wins count.
+              if ((int) teamRoundInfo.m_awayTeamScore >= (int) teamRoundInfo.m_homeTeamScore)
+                return false;
+              break;
+            case TEAM_TYPE.eTM_HOME:
+              if ((int) teamRoundInfo.m_homeTeam != (int) enemyTeamID)
+                return false;
+              if ((int) teamRoundInfo.m_awayTeamScore <= (int) teamRoundInfo.m_homeTeamScore)
+                return false;
+              break;
+          }
+        }
+      }
+      --num1;
+    }
+    return true;
+  }
+
+  /// <summary>
+  /// Tab handlers return early when the tab is already open, so the grids are not rebuilt for
+  /// nothing.
+  /// </summary>
+  public void OnMatchResultClicked()
+  {
+    GlobalData.GetCommonSoundManager().PlaySound(E_COMMON_SOUND.eCS_COMMON_SELECT);
+    if (this.eCurrentUI == LeagueMatchResult.E_LEAGUE_MATCH_RESULT_UI.eLMRU_RESULT)
+      return;
+    this.eCurrentUI = LeagueMatchResult.E_LEAGUE_MATCH_RESULT_UI.eLMRU_RESULT;
+    this.UI_Match_Result.SetActive(true);
+    this.UI_Match_Other.SetActive(false);
+    this.UI_Match_Record.SetActive(false);
+  }
+
+  public void OnMatchOtherTeamClicked()
+  {
+    GlobalData.GetCommonSoundManager().PlaySound(E_COMMON_SOUND.eCS_COMMON_SELECT);
+    if (this.eCurrentUI == LeagueMatchResult.E_LEAGUE_MATCH_RESULT_UI.eLMRU_OTHER)
+      return;
+    this.eCurrentUI = LeagueMatchResult.E_LEAGUE_MATCH_RESULT_UI.eLMRU_OTHER;
+    this.UI_Match_Result.SetActive(false);
+    this.UI_Match_Other.SetActive(true);
+    this.UI_Match_Record.SetActive(false);
+    GameObject gameObject = GameObject.Find("UI_Grid_OtherMatch");
+    Utility.ClearGridList(gameObject.GetComponent<UIGrid>());
+    LeagueData mLeagueData = this.LEVEL_MANAGER.m_GameDataStorage.m_LeagueData;
+    // By this point the server answer has advanced the round, so the previous round holds the
+    // games just played.
+    int num = (int) mLeagueData.m_LeagueRound - 1;
+    RoundInfo roundInfo = mLeagueData.m_RoundInfo[num];
+    KBO_TEAM teamUid = Utility.GetTeamUID(this.LEVEL_MANAGER.m_GameDataStorage.m_PersonalInfo.m_teamUID);
+    BTeamTBL table1 = this.LEVEL_MANAGER.m_TBLManager.GetTable(TBL_NAME.eTN_TEAM_TBL) as BTeamTBL;
+    BCommonGroundTBL table2 = this.LEVEL_MANAGER.m_TBLManager.GetTable(TBL_NAME.eTN_COMMON_GROUND_TBL) as BCommonGroundTBL;
+    BPlayerCard outCard1 = (BPlayerCard) null;
+    BPlayer outPlayer = (BPlayer) null;
+    BPlayerCardTBL bplayerCardTbl = this.LEVEL_MANAGER.m_TBLManager.GetTable(TBL_NAME.eTN_PLAYERCARD_TBL) as BPlayerCardTBL;
+    BPlayerTBL table3 = this.LEVEL_MANAGER.m_TBLManager.GetTable(TBL_NAME.eTN_PLAYER_TBL) as BPlayerTBL;
+    for (int index = 0; index < 5; ++index)
+    {
+      bool flag1 = (int) Utility.GetTeamUID(roundInfo.m_TeamRoundInfo[index].m_homeTeam) == (int) teamUid;
+      bool flag2 = (int) Utility.GetTeamUID(roundInfo.m_TeamRoundInfo[index].m_awayTeam) == (int) teamUid;
+      // Only the four games not involving the user are listed.
+      if (!flag1 && !flag2)
+      {
+        GameObject gameObject1 = Object.Instantiate(Resources.Load("UI/League/UI_League_OtherMatchResult")) as GameObject;
+        GameObject gameObject2 = gameObject1.transform.FindChild("AwayGroup/Label_Score").gameObject;
+        GameObject gameObject3 = gameObject1.transform.FindChild("AwayGroup/Label_Pitcher").gameObject;
+        GameObject gameObject4 = gameObject1.transform.FindChild("HomeGroup/Label_Score").gameObject;
+        GameObject gameObject5 = gameObject1.transform.FindChild("HomeGroup/Label_Pitcher").gameObject;
+        UILabel component1 = gameObject2.GetComponent<UILabel>();
+        string str1 = roundInfo.m_TeamRoundInfo[index].m_awayTeamScore.ToString();
+        component1.text = str1;
+        UILabel component2 = gameObject4.GetComponent<UILabel>();
+        string str2 = roundInfo.m_TeamRoundInfo[index].m_homeTeamScore.ToString();
+        component2.text = str2;
+        GameObject gameObject6 = gameObject1.transform.FindChild("AwayGroup/Texture").gameObject;
+        GameObject gameObject7 = gameObject1.transform.FindChild("HomeGroup/Texture").gameObject;
+        Texture teamLogoTexture = Utility.GetTeamLogoTexture((uint) Utility.GetTeamUID(roundInfo.m_TeamRoundInfo[index].m_awayTeam) + 1U, TEAM_LOGO_SIZE.eTLS_L);
+        if ((Object) teamLogoTexture != (Object) null)
+          gameObject6.GetComponent<UITexture>().mainTexture = teamLogoTexture;
+        Texture texture = Utility.GetTeamLogoTexture((uint) Utility.GetTeamUID(roundInfo.m_TeamRoundInfo[index].m_homeTeam) + 1U, TEAM_LOGO_SIZE.eTLS_L);
+        if ((Object) texture != (Object) null)
+          gameObject7.GetComponent<UITexture>().mainTexture = texture;
+        string str3 = string.Empty;
+        string str4 = string.Empty;
+        // The winning pitcher goes to the higher-scoring side and the losing pitcher to the lower.
+        // A tie leaves both names empty.
+        if ((int) roundInfo.m_TeamRoundInfo[index].m_awayTeamScore < (int) roundInfo.m_TeamRoundInfo[index].m_homeTeamScore)
+        {
+          if (bplayerCardTbl.FindFromTBL(roundInfo.m_TeamRoundInfo[index].m_winPitcher, out outCard1) && table3.FindFromTBL(outCard1.m_PlayerUID, out outPlayer))
+            str4 = outPlayer.m_Name;
+          if (bplayerCardTbl.FindFromTBL(roundInfo.m_TeamRoundInfo[index].m_losePitcher, out outCard1) && table3.FindFromTBL(outCard1.m_PlayerUID, out outPlayer))
+            str3 = outPlayer.m_Name;
+        }
+        if ((int) roundInfo.m_TeamRoundInfo[index].m_awayTeamScore > (int) roundInfo.m_TeamRoundInfo[index].m_homeTeamScore)
+        {
+          if (bplayerCardTbl.FindFromTBL(roundInfo.m_TeamRoundInfo[index].m_winPitcher, out outCard1) && table3.FindFromTBL(outCard1.m_PlayerUID, out outPlayer))
+            str3 = outPlayer.m_Name;
+          if (bplayerCardTbl.FindFromTBL(roundInfo.m_TeamRoundInfo[index].m_losePitcher, out outCard1) && table3.FindFromTBL(outCard1.m_PlayerUID, out outPlayer))
+            str4 = outPlayer.m_Name;
+        }
+        gameObject3.GetComponent<UILabel>().text = str3;
+        gameObject5.GetComponent<UILabel>().text = str4;
+        GameObject gameObject8 = gameObject1.transform.FindChild("Label_Stadium").gameObject;
+        gameObject8.GetComponent<UILabel>().text = string.Empty;
+        BTeam outTable;
+        // The stadium label is the home team's ground, and stays empty if either lookup fails.
+        if (table1.FindFromTBL(roundInfo.m_TeamRoundInfo[index].m_homeTeam, out outTable))
+        {
+          BCommonGround outTable2;
+          if (table2.FindFromTBL(outTable.m_HomeGround, out outTable2))
+            gameObject8.GetComponent<UILabel>().text = outTable2.m_Name;
+        }
+        gameObject1.transform.position = Vector3.zero;
+        gameObject1.transform.parent = gameObject.transform;
+        gameObject1.transform.localScale = Vector3.one;
+      }
+    }
+    gameObject.GetComponent<UIGrid>().repositionNow = true;
+  }
+
+  public void OnMatchRecordClicked()
+  {
+    GlobalData.GetCommonSoundManager().PlaySound(E_COMMON_SOUND.eCS_COMMON_SELECT);
+    if (this.eCurrentUI == LeagueMatchResult.E_LEAGUE_MATCH_RESULT_UI.eLMRU_RECORD)
+      return;
+    // The record view opens on the user's own team. btTeamRecordType indexes m_Team, with 0 for
+    // away and 1 for home.
+    bool flag = true;
+    if ((int) this.eMatchTeamUID[0] == (int) Utility.GetTeamUID(this.LEVEL_MANAGER.m_GameDataStorage.m_PersonalInfo.m_teamUID))
+      flag = false;
+    this.btTeamRecordType = flag ? (byte) 1 : (byte) 0;
+    // Always reopens on the batter list.
+    this.btPositionRecordType = (byte) 0;
+    this.eCurrentUI = LeagueMatchResult.E_LEAGUE_MATCH_RESULT_UI.eLMRU_RECORD;
+    this.UI_Match_Result.SetActive(false);
+    this.UI_Match_Other.SetActive(false);
+    this.UI_Match_Record.SetActive(true);
+    this.UpdateScoreBoard();
+    this.UpdatePlayerRecord();
+  }
+
+  /// <summary>
+  /// Rebuilds the box-score list for the team in btTeamRecordType and the batter or pitcher view in
+  /// btPositionRecordType. Both the header array and the rows must have nine columns.
+  /// </summary>
+  private void UpdatePlayerRecord()
+  {
+    GameObject[] gameObjectArray = new GameObject[9];
+    for (int index = 0; index < 9; ++index)
+      gameObjectArray[index] = GameObject.Find("Label_Record_Name_" + (index + 1).ToString());
+    GameObject gameObject1 = GameObject.Find("Label_No");
+    GameObject gameObject2 = GameObject.Find("Label_Position");
+    GameObject gameObject3 = GameObject.Find("Label_Name");
+    gameObject2.GetComponent<UILabel>().text = "포지션";
+    gameObject3.GetComponent<UILabel>().text = "선수 이름";
+    GameObject gameObject4 = GameObject.Find("UI_PlayerRecord_Grid");
+    GameObject gameObject5 = GameObject.Find("UI_PlayerRecord_ScrollView");
+    Utility.ClearGridList(gameObject4.GetComponent<UIGrid>());
+    string[] strArray = (string[]) null;
+    switch (this.btPositionRecordType)
+    {
+      case 0:
+        gameObject1.GetComponent<UILabel>().text = "타순";
+        strArray = new string[9]
+        {
+          "타율",
+          "타수",
+          "안타",
+          "홈런",
+          "타점",
+          "득점",
+          "사사구",
+          "도루",
+          "에러"
+        };
+        System.Collections.Generic.List<AIPlayerResultClass> outResult1 = (System.Collections.Generic.List<AIPlayerResultClass>) null;
+        GlobalData.m_PlayData.AIsimulator.m_Team[(int) this.btTeamRecordType].GetPlayerListBatter(out outResult1);
+        for (int index = 0; index < outResult1.Count; ++index)
+        {
+          PlayerCard playerCardInfo = outResult1[index].m_PlayerData.GetPlayerCardInfo();
+          BPlayerCardBaseInfo playerCardBaseInfo = outResult1[index].m_PlayerData.GetPlayerCardBaseInfo();
+          bool flag = false;
+          // The MVP is matched on both card ID and team, because the same card ID can appear on
+          // both teams.
+          if ((int) playerCardInfo.GetCardID() == (int) this.nMVPPlayerCardUID && (int) Utility.GetTeamUID(playerCardInfo.GetTeamID()) == (int) this.eMVPPlayerTeam)
+            flag = true;
+          this.SetPlayerCardRecordBatter(gameObject4, playerCardInfo, playerCardBaseInfo, flag, outResult1[index].bStarting);
+        }
+        break;
+      case 1:
+        gameObject1.GetComponent<UILabel>().text = "No.";
+        strArray = new string[9]
+        {
+          "방어율",
+          "투구수",
+          "이닝",
+          "피안타",
+          "실점",
+          "사사구",
+          "탈삼진",
+          "피홈런",
+          "에러"
+        };
+        System.Collections.Generic.List<AIPlayerResultClass> outResult2 = (System.Collections.Generic.List<AIPlayerResultClass>) null;
+        GlobalData.m_PlayData.AIsimulator.m_Team[(int) this.btTeamRecordType].GetPlayerListPitcher(out outResult2);
+        for (int index = 0; index < outResult2.Count; ++index)
+        {
+          PlayerCard playerCardInfo = outResult2[index].m_PlayerData.GetPlayerCardInfo();
+          BPlayerCardBaseInfo playerCardBaseInfo = outResult2[index].m_PlayerData.GetPlayerCardBaseInfo();
+          bool flag = false;
+          if ((int) playerCardInfo.GetCardID() == (int) this.nMVPPlayerCardUID && (int) Utility.GetTeamUID(playerCardInfo.GetTeamID()) == (int) this.eMVPPlayerTeam)
+            flag = true;
+          this.SetPlayerCardRecordPitcher(gameObject4, playerCardInfo, playerCardBaseInfo, flag, outResult2[index].bStarting);
+        }
+        break;
+    }
+    gameObject4.GetComponent<UIGrid>().repositionNow = true;
+    // Headers are written after the switch. Any btPositionRecordType other than 0 or 1 leaves
+    // strArray null.
+    for (int index = 0; index < 9; ++index)
+      gameObjectArray[index].GetComponent<UILabel>().text = strArray[index];
+    gameObject5.GetComponent<UIScrollView>().ResetScrollPosotion(0.0f, -125f);
+  }
+
+  private void SetPlayerCardRecordPitcher(GameObject _grid, PlayerCard _recordCard, BPlayerCardBaseInfo _baseCard, bool bMVPPlayer, bool bStarting)
+  {
+    GameObject gameObject1 = Object.Instantiate(Resources.Load("UI/League/UI_League_PlayerRecord_MatchResult")) as GameObject;
+    GameObject gameObject2 = gameObject1.transform.FindChild("Label_Player_Name").gameObject;
+    GameObject gameObject3 = gameObject1.transform.FindChild("Label_Player_Position").gameObject;
+    GameObject gameObject4 = gameObject1.transform.FindChild("Label_Player_Order").gameObject;
+    gameObject2.GetComponent<UILabel>().text = _baseCard.GetName();
+    gameObject3.GetComponent<UILabel>().text = Utility.GetCardPositionCompactName((int) _recordCard.GetPitcherSlot());
+    // Relievers get a marker in place of an order number.
+    if (bStarting)
+      gameObject4.GetComponent<UILabel>().text = "선발";
+    else
+      gameObject4.GetComponent<UILabel>().text = "ㄴ";
+    GameObject gameObject5 = gameObject1.transform.FindChild("Label_Record_Value_1").gameObject;
+    float era = _recordCard.GetERA();
+    gameObject5.GetComponent<UILabel>().text = string.Format("{0:F2}", (object) era);
+    GameObject gameObject6 = gameObject1.transform.FindChild("Label_Record_Value_2").gameObject;
+    gameObject6.GetComponent<UILabel>().text = _recordCard.GetTodayRecordValue(PLAYERCARD_RECORD.PITCHCOUNT).ToString();
+    GameObject gameObject7 = gameObject1.transform.FindChild("Label_Record_Value_3").gameObject;
+    gameObject7.GetComponent<UILabel>().text = _recordCard.GetTodayRecord().GetInning();
+    GameObject gameObject8 = gameObject1.transform.FindChild("Label_Record_Value_4").gameObject;
+    gameObject8.GetComponent<UILabel>().text = _recordCard.GetTodayRecordValue(PLAYERCARD_RECORD.P_HITS).ToString();
+    GameObject gameObject9 = gameObject1.transform.FindChild("Label_Record_Value_5").gameObject;
+    gameObject9.GetComponent<UILabel>().text = _recordCard.GetTodayRecordValue(PLAYERCARD_RECORD.P_RUNS).ToString();
+    GameObject gameObject10 = gameObject1.transform.FindChild("Label_Record_Value_6").gameObject;
+    gameObject10.GetComponent<UILabel>().text = _recordCard.GetTodayRecordValue(PLAYERCARD_RECORD.P_BALLS).ToString();
+    GameObject gameObject11 = gameObject1.transform.FindChild("Label_Record_Value_7").gameObject;
+    gameObject11.GetComponent<UILabel>().text = _recordCard.GetTodayRecordValue(PLAYERCARD_RECORD.P_STRIKEOUTS).ToString();
+    GameObject gameObject12 = gameObject1.transform.FindChild("Label_Record_Value_8").gameObject;
+    gameObject12.GetComponent<UILabel>().text = _recordCard.GetTodayRecordValue(PLAYERCARD_RECORD.P_HOMERUN).ToString();
+    GameObject gameObject13 = gameObject1.transform.FindChild("Label_Record_Value_9").gameObject;
+    // The ninth column is always shown as 0.
+    gameObject13.GetComponent<UILabel>().text = "0";
+    // The MVP badge is part of the row prefab and is removed unless this player is the MVP.
+    if (!bMVPPlayer)
+    {
+      GameObject gameObject14 = gameObject4.transform.FindChild("Sprite_MVP").gameObject;
+      gameObject14.SetActive(false);
+    }
+    gameObject1.transform.parent = _grid.transform;
+    Vector3 position = _grid.transform.position;
+    gameObject1.transform.position = position;
+    gameObject1.transform.localScale = Vector3.one;
+  }
+
+  private void SetPlayerCardRecordBatter(GameObject _grid, PlayerCard _recordCard, BPlayerCardBaseInfo _baseCard, bool bMVPPlayer, bool bStarting)
+  {
+    GameObject gameObject1 = Object.Instantiate(Resources.Load("UI/League/UI_League_PlayerRecord_MatchResult")) as GameObject;
+    GameObject gameObject2 = gameObject1.transform.FindChild("Label_Player_Name").gameObject;
+    GameObject gameObject3 = gameObject1.transform.FindChild("Label_Player_Position").gameObject;
+    GameObject gameObject4 = gameObject1.transform.FindChild("Label_Player_Order").gameObject;
+    gameObject2.GetComponent<UILabel>().text = _baseCard.GetName();
+    // Position 100 in the current game falls back to the card's usual defensive position.
+    if ((int) _recordCard.GetCurrGameDefensePosition() == 100)
+      gameObject3.GetComponent<UILabel>().text = Utility.GetCardPositionCompactName((int) _recordCard.GetDefensePosition());
+    else
+      gameObject3.GetComponent<UILabel>().text = Utility.GetCardPositionCompactName((int) _recordCard.GetCurrGameDefensePosition());
+    if (bStarting)
+      gameObject4.GetComponent<UILabel>().text = _recordCard.GetCurrGameBattingOrder().ToString();
+    else
+      gameObject4.GetComponent<UILabel>().text = "ㄴ";
+    GameObject gameObject5 = gameObject1.transform.FindChild("Label_Record_Value_1").gameObject;
+    float avg = _recordCard.GetAVG();
+    gameObject5.GetComponent<UILabel>().text = string.Format("{0:F3}", (object) avg);
+    GameObject gameObject6 = gameObject1.transform.FindChild("Label_Record_Value_2").gameObject;
+    gameObject6.GetComponent<UILabel>().text = _recordCard.GetTodayRecord().GetAB().ToString();
+    GameObject gameObject7 = gameObject1.transform.FindChild("Label_Record_Value_3").gameObject;
+    gameObject7.GetComponent<UILabel>().text = _recordCard.GetTodayRecord().GetHits().ToString();
+    GameObject gameObject8 = gameObject1.transform.FindChild("Label_Record_Value_4").gameObject;
+    gameObject8.GetComponent<UILabel>().text = _recordCard.GetTodayRecordValue(PLAYERCARD_RECORD.HOMERUN).ToString();
+    GameObject gameObject9 = gameObject1.transform.FindChild("Label_Record_Value_5").gameObject;
+    gameObject9.GetComponent<UILabel>().text = _recordCard.GetTodayRecordValue(PLAYERCARD_RECORD.RBI).ToString();
+    GameObject gameObject10 = gameObject1.transform.FindChild("Label_Record_Value_6").gameObject;
+    gameObject10.GetComponent<UILabel>().text = _recordCard.GetTodayRecordValue(PLAYERCARD_RECORD.RUNS).ToString();
+    GameObject gameObject11 = gameObject1.transform.FindChild("Label_Record_Value_7").gameObject;
+    gameObject11.GetComponent<UILabel>().text = _recordCard.GetTodayRecordValue(PLAYERCARD_RECORD.BALLS).ToString();
+    GameObject gameObject12 = gameObject1.transform.FindChild("Label_Record_Value_8").gameObject;
+    gameObject12.GetComponent<UILabel>().text = _recordCard.GetTodayRecordValue(PLAYERCARD_RECORD.STEAL_SUCCESS).ToString();
+    GameObject gameObject13 = gameObject1.transform.FindChild("Label_Record_Value_9").gameObject;
+    gameObject13.GetComponent<UILabel>().text = "0";
+    if (!bMVPPlayer)
+    {
+      GameObject gameObject14 = gameObject4.transform.FindChild("Sprite_MVP").gameObject;
+      gameObject14.SetActive(false);
+    }
+    gameObject1.transform.parent = _grid.transform;
+    Vector3 position = _grid.transform.position;
+    gameObject1.transform.position = position;
+    gameObject1.transform.localScale = Vector3.one;
+  }
+
+  /// <summary>
+  /// Draws a 12-inning line score for away then home, followed by R, H, E and B totals in that same
+  /// team order.
+  /// </summary>
+  private void UpdateScoreBoard()
+  {
+    GameObject gameObject1 = GameObject.Find("Label_Reord_AwayTeamName");
+    GameObject gameObject2 = GameObject.Find("Label_Reord_HomeTeamName");
+    BTeam outTable = (BTeam) null;
+    BTeamTBL table = this.LEVEL_MANAGER.m_TBLManager.GetTable(TBL_NAME.eTN_TEAM_TBL) as BTeamTBL;
+    if (table.FindFromTBL(GlobalData.m_PlayData.AIsimulator.m_Team[0].m_UID, out outTable))
+      gameObject1.GetComponent<UILabel>().text = outTable.m_Name;
+    if (table.FindFromTBL(GlobalData.m_PlayData.AIsimulator.m_Team[1].m_UID, out outTable))
+      gameObject2.GetComponent<UILabel>().text = outTable.m_Name;
+    GameObject gameObject3 = GameObject.Find("UI_InningNumber_Grid");
+    Utility.ClearGridList(gameObject3.GetComponent<UIGrid>());
+    for (int index = 0; index < 12; ++index)
+    {
+      GameObject gameObject4 = Object.Instantiate(Resources.Load("UI/League/UI_LeagueNumber_LabelOnly")) as GameObject;
+      GameObject gameObject5 = gameObject4.transform.FindChild("Label_Number").gameObject;
+      gameObject5.GetComponent<UILabel>().text = (index + 1).ToString();
+      gameObject4.transform.parent = gameObject3.transform;
+      gameObject4.transform.localScale = Vector3.one;
+      gameObject4.transform.localPosition = Vector3.zero;
+    }
+    gameObject3.GetComponent<UIGrid>().repositionNow = true;
+    GameObject gameObject6 = GameObject.Find("UI_InningScore_Grid");
+    Utility.ClearGridList(gameObject6.GetComponent<UIGrid>());
+    INNING_TYPE inningType = GlobalData.m_PlayData.AIsimulator.m_InningType;
+    int inning = (int) GlobalData.m_PlayData.AIsimulator.m_Inning;
+    // Zero-based index of the last inning reached. Cells after it show "-".
+    int num1 = inning - 1;
+    for (int index = 0; index < 12; ++index)
+    {
+      GameObject gameObject4 = Object.Instantiate(Resources.Load("UI/League/UI_LeagueNumber_LabelOnly")) as GameObject;
+      GameObject gameObject5 = gameObject4.transform.FindChild("Label_Number").gameObject;
+      UILabel component = gameObject5.GetComponent<UILabel>();
+      component.text = GlobalData.m_PlayData.AIsimulator.m_Team[0].m_InningScore[index].ToString();
+      if (index > num1)
+        component.text = "-";
+      else
+        component.text = GlobalData.m_PlayData.AIsimulator.m_Team[0].m_InningScore[index].ToString();
+      gameObject4.transform.parent = gameObject6.transform;
+      gameObject4.transform.localScale = Vector3.one;
+      gameObject4.transform.localPosition = Vector3.zero;
+    }
+    for (int index = 0; index < 12; ++index)
+    {
+      GameObject gameObject4 = Object.Instantiate(Resources.Load("UI/League/UI_LeagueNumber_LabelOnly")) as GameObject;
+      GameObject gameObject5 = gameObject4.transform.FindChild("Label_Number").gameObject;
+      UILabel component = gameObject5.GetComponent<UILabel>();
+      component.text = GlobalData.m_PlayData.AIsimulator.m_Team[1].m_InningScore[index].ToString();
+      if (index > num1)
+        component.text = "-";
+      else
+        component.text = GlobalData.m_PlayData.AIsimulator.m_Team[1].m_InningScore[index].ToString();
+      // Home's last cell also shows "-" when the game ended in the top half. For example, ending
+      // in the top of the 9th leaves home's 9th as "-".
+      if (inningType == INNING_TYPE.IT_TOP && index == num1)
+        component.text = "-";
+      gameObject4.transform.parent = gameObject6.transform;
+      gameObject4.transform.localScale = Vector3.one;
+      gameObject4.transform.localPosition = Vector3.zero;
+    }
+    gameObject6.GetComponent<UIGrid>().repositionNow = true;
+    GameObject _grid1 = GameObject.Find("UI_TotalRecordTitle_Grid");
+    Utility.ClearGridList(_grid1.GetComponent<UIGrid>());
+    this.UpdateScoreBoardTotal(_grid1, "R");
+    this.UpdateScoreBoardTotal(_grid1, "H");
+    this.UpdateScoreBoardTotal(_grid1, "E");
+    this.UpdateScoreBoardTotal(_grid1, "B");
+    _grid1.GetComponent<UIGrid>().repositionNow = true;
+    GameObject _grid2 = GameObject.Find("UI_TotalRecord_Grid");
+    Utility.ClearGridList(_grid2.GetComponent<UIGrid>());
+    this.UpdateScoreBoardTotal(_grid2, GlobalData.m_PlayData.AIsimulator.m_Team[0].m_Score.ToString());
+    this.UpdateScoreBoardTotal(_grid2, GlobalData.m_PlayData.AIsimulator.m_Team[0].m_HCount.ToString());
+    this.UpdateScoreBoardTotal(_grid2, GlobalData.m_PlayData.AIsimulator.m_Team[0].m_ErrorCount.ToString());
+    this.UpdateScoreBoardTotal(_grid2, GlobalData.m_PlayData.AIsimulator.m_Team[0].m_BBCount.ToString());
+    this.UpdateScoreBoardTotal(_grid2, GlobalData.m_PlayData.AIsimulator.m_Team[1].m_Score.ToString());
+    this.UpdateScoreBoardTotal(_grid2, GlobalData.m_PlayData.AIsimulator.m_Team[1].m_HCount.ToString());
+    this.UpdateScoreBoardTotal(_grid2, GlobalData.m_PlayData.AIsimulator.m_Team[1].m_ErrorCount.ToString());
+    this.UpdateScoreBoardTotal(_grid2, GlobalData.m_PlayData.AIsimulator.m_Team[1].m_BBCount.ToString());
+    _grid2.GetComponent<UIGrid>().repositionNow = true;
+  }
+
+  private void UpdateScoreBoardTotal(GameObject _grid, string _value)
+  {
+    GameObject _parent = Object.Instantiate(Resources.Load("UI/League/UI_LeagueNumber_LabelOnly")) as GameObject;
+    GameObject gameObject = _parent.transform.FindChild("Label_Number").gameObject;
+    gameObject.GetComponent<UILabel>().text = _value;
+    _parent.transform.parent = _grid.transform;
+    _parent.transform.localScale = Vector3.one;
+    _parent.transform.localPosition = Vector3.zero;
+  }
+
+  /// <summary>
+  /// Swaps between the two teams' records. The button label names the team that is not currently
+  /// shown, worked out from whether the user was away.
+  /// </summary>
+  public void OnTeamRecordChangeClicked()
+  {
+    GlobalData.GetCommonSoundManager().PlaySound(E_COMMON_SOUND.eCS_COMMON_OK);
+    this.UI_PlayerRecord_ScrollView.ResetScrollPosotion(0.0f, -125f);
+    this.btTeamRecordType = (int) this.btTeamRecordType != 1 ? (byte) 1 : (byte) 0;
+    GameObject gameObject = GameObject.Find("Button_Team");
+    GameObject _parent = gameObject.transform.FindChild("Label").gameObject;
+    bool flag = true;
+    if ((int) this.eMatchTeamUID[0] == (int) Utility.GetTeamUID(this.LEVEL_MANAGER.m_GameDataStorage.m_PersonalInfo.m_teamUID))
+      flag = false;
+    UILabel component;
+    string str1;
+    if ((int) this.btTeamRecordType == 0)
+    {
+      component = _parent.GetComponent<UILabel>();
+      str1 = !flag ? "상대팀 기록 보기" : "내팀 기록 보기";
+    }
+    else
+    {
+      component = _parent.GetComponent<UILabel>();
+      str1 = flag ? "상대팀 기록 보기" : "내팀 기록 보기";
+    }
+    component.text = str1;
+    this.UpdatePlayerRecord();
+  }
+
+  /// <summary>
+  /// Toggles batters and pitchers, and the label names the other view.
+  /// </summary>
+  public void OnTeamPositionChangeClicked()
+  {
+    GlobalData.GetCommonSoundManager().PlaySound(E_COMMON_SOUND.eCS_COMMON_OK);
+    this.UI_PlayerRecord_ScrollView.ResetScrollPosotion(0.0f, -125f);
+    this.btPositionRecordType = (int) this.btPositionRecordType != 1 ? (byte) 1 : (byte) 0;
+    GameObject gameObject = GameObject.Find("Button_Position");
+    GameObject _parent = gameObject.transform.FindChild("Label").gameObject;
+    UILabel component = _parent.GetComponent<UILabel>();
+    string str = this.btPositionRecordType == 0 ? "투수 기록 보기" : "타자 기록 보기";
+    component.text = str;
+    this.UpdatePlayerRecord();
+  }
+
+  /// <summary>
+  /// Tab currently shown. It starts at eLMRU_RESULT, which matches the first tab being selected in
+  /// Start.
+  /// </summary>
+  private enum E_LEAGUE_MATCH_RESULT_UI
+  {
+    eLMRU_RESULT,
+    eLMRU_OTHER,
+    eLMRU_RECORD,
+  }
+}

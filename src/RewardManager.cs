@@ -1,0 +1,10 @@
+using UnityEngine;
+using SERVICE;
+
+/// <summary>
+/// Holds no state; constructing it has no effect.
+/// </summary>
+public class RewardManager
+{
+    public RewardManager() { }
+}

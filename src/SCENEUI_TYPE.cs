@@ -1,0 +1,32 @@
+public enum SCENEUI_TYPE
+{	
+  eSUT_NONE = 0,
+  eSUT_HIT_LOCALSCENE = 1,
+  eSUT_HIT_SCENE = 2,
+  eSUT_THROW_LOCALSCENE = 3,
+  eSUT_THROW_SCENE = 4,
+  eSUT_PLAY_SCENE = 5,
+
+  eSUT_MENU_SCENE = 6,
+
+  /// <summary>
+  /// Numbering restarts here, so 5 and 6 each have two names, and a switch cannot list both names
+  /// of a pair as cases.
+  /// </summary>
+  eSUT_TEAM_SELECT_SCENE = 5,
+  eSUT_MYTEAM_MANAGEMENT = 6,
+  eSUT_SHOP = 7,
+  eSUT_MAILBOX = 8,
+  eSUT_MYITEM = 9,
+  eSUT_PLAYERCARD_DETAIL = 10,
+  eSUT_PLAYERCARD_MIX = 11,
+  eSUT_PLAYERCARD_ENCHANT = 12,
+  eSUT_MISSION = 13,
+  eSUT_TEAMMANAGEMENT_SCENE = 14,
+  eSUT_LEAGUE_SETTING_SCENE = 15,
+  eSUT_LEAGUE_MAIN_SCENE = 16,
+  eSUT_LEAGUE_MATCH_RESULT_SCENE = 17,
+  eSUT_LEAGUE_TEAM_SELECT_SCENE = 18,
+  eSUT_LEAGUE_PLAY_SETTING_SCENE = 19,
+  eSUT_NEW_TEAM_PLAY_STTING_SCENE = 20,
+};

@@ -1,0 +1,1555 @@
+using System;
+using UnityEngine;
+
+// Token: 0x0200063F RID: 1599
+public class UITextBroadCast : MonoBehaviour
+{
+    public bool GAME_ON
+    {
+        get
+        {
+            return this.m_On;
+        }
+        set
+        {
+            this.m_On = value;
+        }
+    }
+
+    // Token: 0x0600231D RID: 8989 RVA: 0x00112DDC File Offset: 0x001111DC
+    public void InitializeTextBroadCaset(HDLSceneManager _HDLSceneManager)
+    {
+        this.m_HDLSceneManager = _HDLSceneManager;
+        this.m_SimulationManager = GlobalData.m_PlayData.AIsimulator;
+        this.m_SimulationManager.InitializeUITextBroadCast(this);
+        this.m_homeTeam = this.m_SimulationManager.m_Team[1];
+        this.m_awayTeam = this.m_SimulationManager.m_Team[0];
+        this.m_ChancePlayAlarmPopupTimer = new CustomTimer();
+        this.m_InBatterBox = true;
+        if (GlobalData.m_PlayData.mode == E_GAME_MODE.Challenge)
+        {
+            this.goIntervention.SetActive(false);
+            this.UIButton_Alram.gameObject.SetActive(false);
+        }
+        KBO_TEAM team_uid = Utility.GetTeamUID(this.m_awayTeam.m_UID);
+        string teamName = string.Empty;
+        if (GlobalData.m_PlayData.mode == E_GAME_MODE.Promotion)
+        {
+            if (GlobalData.m_PlayData.IsMyHome)
+            {
+                this.Score_Player[0].SetActive(false);
+                this.Score_Player[1].SetActive(true);
+            }
+            else
+            {
+                this.Score_Player[0].SetActive(true);
+                this.Score_Player[1].SetActive(false);
+            }
+        }
+        else
+        {
+            if (GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalInfo.m_teamUID == this.m_awayTeam.m_UID)
+            {
+                this.Score_Player[0].SetActive(true);
+                this.Score_Player[1].SetActive(false);
+            }
+            else
+            {
+                this.Score_Player[0].SetActive(false);
+                this.Score_Player[1].SetActive(true);
+            }
+        }
+        if (GlobalData.m_PlayData.mode == E_GAME_MODE.Battle)
+        {
+            teamName = Utility.GetTeamName(team_uid);
+            this.ALG_Logo.spriteName = teamName;
+            this.APIG_Logo.spriteName = teamName;
+            teamName = Utility.GetTeamName(team_uid, false);
+            this.ALG_TeamName.text = GlobalData.m_PlayData.EnemyTeamName;
+            this.APIG_TeamName.text = GlobalData.m_PlayData.EnemyTeamName;
+            teamName = Utility.GetTeamName(team_uid, true);
+            this.ScoreAway_Team.text = teamName;
+            team_uid = Utility.GetTeamUID(this.m_homeTeam.m_UID);
+            teamName = Utility.GetTeamName(team_uid);
+            this.HLG_Logo.spriteName = teamName;
+            this.HPIG_Logo.spriteName = teamName;
+            teamName = Utility.GetTeamName(team_uid, false);
+            this.HLG_TeamName.text = GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalInfo.m_teamName;
+            this.HPIG_TeamName.text = GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalInfo.m_teamName;
+            teamName = Utility.GetTeamName(team_uid, true);
+            this.ScoreHome_Team.text = teamName;
+        }
+        else
+        {
+            teamName = Utility.GetTeamName(team_uid);
+            this.ALG_Logo.spriteName = teamName;
+            this.APIG_Logo.spriteName = teamName;
+            teamName = Utility.GetTeamName(team_uid, false);
+            this.ALG_TeamName.text = teamName;
+            this.APIG_TeamName.text = teamName;
+            teamName = Utility.GetTeamName(team_uid, true);
+            this.ScoreAway_Team.text = teamName;
+            team_uid = Utility.GetTeamUID(this.m_homeTeam.m_UID);
+            teamName = Utility.GetTeamName(team_uid);
+            this.HLG_Logo.spriteName = teamName;
+            this.HPIG_Logo.spriteName = teamName;
+            teamName = Utility.GetTeamName(team_uid, false);
+            this.HLG_TeamName.text = teamName;
+            this.HPIG_TeamName.text = teamName;
+            teamName = Utility.GetTeamName(team_uid, true);
+            this.ScoreHome_Team.text = teamName;
+        }
+        string empty = string.Empty;
+        if (GlobalData.m_PlayData.IsMyHome)
+        {
+            int curAppliedTeamDeck = GlobalData.GetLevelManager().m_MyTeamPlayerCardManager.m_TeamDeckManager.GetCurAppliedTeamDeck();
+            if (curAppliedTeamDeck != 0)
+            {
+                BTeamDeckTBL btbl = GlobalData.GetTable(TBL_NAME.eTN_TEAM_DECK_TBL) as BTeamDeckTBL;
+                BTeamDeckData teamDeckData = btbl.GetTeamDeckData(curAppliedTeamDeck);
+                empty = teamDeckData.DeckName;
+                this.HLG_TeamDeck.text = empty;
+                this.HPIG_TeamDeck.text = empty;
+            }
+        }
+        else
+        {
+            int curAppliedTeamDeck2 = GlobalData.GetLevelManager().m_MyTeamPlayerCardManager.m_TeamDeckManager.GetCurAppliedTeamDeck();
+            if (curAppliedTeamDeck2 != 0)
+            {
+                BTeamDeckTBL btbl2 = GlobalData.GetTable(TBL_NAME.eTN_TEAM_DECK_TBL) as BTeamDeckTBL;
+                BTeamDeckData teamDeckData2 = btbl2.GetTeamDeckData(curAppliedTeamDeck2);
+                empty = teamDeckData2.DeckName;
+                this.ALG_TeamDeck.text = empty;
+                this.APIG_TeamDeck.text = empty;
+            }
+        }
+        if (GlobalData.m_PlayData.mode == E_GAME_MODE.Promotion)
+        {
+            this.HLG_TeamDeck.text = "팀덱 없음";
+            this.HPIG_TeamDeck.text = "팀덱 없음";
+            this.ALG_TeamDeck.text = "팀덱 없음";
+            this.APIG_TeamDeck.text = "팀덱 없음";
+        }
+        // Both lineups are assumed to have exactly 9 batters and 9 list entries. With
+        // optionCanBeNone set, every toggle can start unselected.
+        for (int i = 0; i < 9; i++)
+        {
+            this.AIPlayerList_Away[i].GetComponent<UIToggle>().optionCanBeNone = true;
+            this.AIPlayerList_Home[i].GetComponent<UIToggle>().optionCanBeNone = true;
+            this.AIPlayerList_Away[i].GetComponent<UIToggle>().value = false;
+            this.AIPlayerList_Home[i].GetComponent<UIToggle>().value = false;
+            this.SetPlayerInfoList(this.AIPlayerList_Away[i], this.m_awayTeam.m_BatterLineup[i].GetPlayerCardInfo(), this.m_awayTeam.m_BatterLineup[i].GetPlayerCardBaseInfo());
+            this.SetPlayerInfoList(this.AIPlayerList_Home[i], this.m_homeTeam.m_BatterLineup[i].GetPlayerCardInfo(), this.m_homeTeam.m_BatterLineup[i].GetPlayerCardBaseInfo());
+        }
+        this.SetPitcherInfo_List();
+        this.ShowPitcherInfo_Away();
+        this.ShowPitcherInfo_Home();
+        this.SetAwayPitcherInfo();
+        this.SetHomePitcherInfo();
+        // The broadcast group starts hidden. Passing false also leaves the fade flag untouched.
+        this.SetBroadCaseText(string.Empty, TEXT_EFFECT_TYPE.eTET_NONE, false);
+        switch (GlobalData.m_PlayData.mode)
+        {
+            case E_GAME_MODE.Season:
+                if (GlobalData.m_PlayData.playType != eGAME_PLAY_TYPE.eGPT_CHANCE)
+                {
+                    GlobalData.GetLevelManager().m_GameDataStorage.save_Config.m_ChancePlayPush = 0;
+                    GlobalData.GetLevelManager().m_GameDataStorage.UpdateConfig();
+                }
+                else
+                {
+                    GlobalData.GetLevelManager().m_GameDataStorage.save_Config.m_ChancePlayPush = 1;
+                    GlobalData.GetLevelManager().m_GameDataStorage.UpdateConfig();
+                }
+                this.UIButton_Alram.gameObject.SetActive((GlobalData.m_PlayData.playType != eGAME_PLAY_TYPE.eGPT_CHANCE) ? false : true);
+                this.OptionInfo_Alram.gameObject.SetActive((GlobalData.m_PlayData.playType != eGAME_PLAY_TYPE.eGPT_CHANCE) ? false : true);
+                break;
+            case E_GAME_MODE.Promotion:
+                this.UIButton_Alram.gameObject.SetActive(false);
+                this.goIntervention.gameObject.SetActive(false);
+                break;
+        }
+        this.UIButton_Alram.optionCanBeNone = true;
+        this.UpdateNextEnterPoint();
+        for (int j = 0; j < this.Icon_Speed.Length; j++)
+        {
+            this.Icon_Speed[j].SetActive(false);
+        }
+        // m_nGameSpeed must be a valid index into Icon_Speed. Its default of 0 shows the first
+        // icon.
+        this.Icon_Speed[this.m_nGameSpeed].SetActive(true);
+        for (int k = 0; k < this.BaseRunner.Length; k++)
+        {
+            this.SetBaseRunner(false, k, null);
+        }
+        bool isOn = false;
+        if (GlobalData.m_PlayData.mode == E_GAME_MODE.Battle)
+        {
+            isOn = ((GlobalData.GetLevelManager().m_GameDataStorage.save_Config.m_NetworkInningAlarm != 1) ? false : true);
+        }
+        else
+        {
+            isOn = ((GlobalData.GetLevelManager().m_GameDataStorage.save_Config.m_ChancePlayPush != 1) ? false : true);
+        }
+        // The alarm toggle reflects the saved setting for the current mode: the network alarm in
+        // Battle, and chance push in other modes.
+        this.SetInterventionInfo(isOn);
+        this.SetSpeedInfo(this.m_nGameSpeed);
+    }
+
+    // Token: 0x0600231E RID: 8990 RVA: 0x0011345C File Offset: 0x0011185C
+    public void UpdateUITextBroadCaset()
+    {
+        if (GlobalData.m_PlayData.mode == E_GAME_MODE.Battle)
+        {
+            // 네트워크 이닝 알람입니다.
+            if (this.m_ChancePlayAlarmPopupTimer.Active)
+            {
+                // Timer advances by deltaTime × timeScale, so the 10-second countdown stretches or
+                // shrinks with playback speed and freezes while timeScale is 0. After the popup
+                // closes the flow falls through to the normal tick below, since this branch has no
+                // return.
+                this.m_ChancePlayAlarmPopupTimer.Time += Time.deltaTime * Time.timeScale;
+                // Once the timer passes 10, the popup is closed and the intervention is cancelled
+                // through the scene manager, just as pressing Cancel would do.
+                if (this.m_ChancePlayAlarmPopupTimer.Time > 10f)
+                {
+                    this.ShowNetworkInningAlarmMsgBox(false);
+                    this.m_HDLSceneManager.NetworkInterventionCancel();
+                }
+                else
+                {
+                    int nPoint = GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalInfo.m_nPoint;
+                    int inventionGold = GlobalData.m_PlayData.inventionGold;
+                    string text = string.Concat(new string[]
+                    {
+                        BCommonStringTBL.GetStringG(220872u),
+                        " ",
+                        Utility.BuildMoneyText(nPoint),
+                        ", ",
+                        BCommonStringTBL.GetStringG(220873u),
+                        " ",
+                        Utility.BuildMoneyText(inventionGold)
+                    });
+                    string empty = string.Empty;
+                    if (this.m_SimulationManager.m_InningType == INNING_TYPE.TOP)
+                    {
+                        string text2 = text;
+                        string stringG = BCommonStringTBL.GetStringG(220868u);
+                        empty = string.Format(stringG, this.m_SimulationManager.m_Inning) + "\n\n" + text2;
+                    }
+                    else
+                    {
+                        string text2 = text;
+                        string stringG = BCommonStringTBL.GetStringG(220869u);
+                        empty = string.Format(stringG, this.m_SimulationManager.m_Inning) + "\n\n" + text2;
+                    }
+                    // The seconds left are truncated rather than rounded. With Time = 3.7 it shows
+                    // (int)6.3 = 6, and it counts down from 9 one frame after the popup opens at
+                    // 10.
+                    string str = string.Format(BCommonStringTBL.GetStringG(220425u), (int)(10f - this.m_ChancePlayAlarmPopupTimer.Time));
+                    // The "^&" marker joins the body text to the countdown line. It is passed
+                    // through GetLinePeedText before display, so it must stay in place for that
+                    // call to split the popup into lines.
+                    string text3 = BCommonStringTBL.GetStringG(220919u) + empty + "^&" + str;
+                    GameUI.UpdateOKCancelPopupString(Utility.GetLinePeedText(text3), false);
+                }
+            }
+        }
+        else
+        {
+            if (GlobalData.m_PlayData.mode != E_GAME_MODE.Challenge)
+            {
+                if (this.m_ChancePlayAlarmPopupTimer.Active)
+                {
+                    // The countdown here uses the same time-scaled clock as the Battle branch, so
+                    // it also depends on playback speed.
+                    this.m_ChancePlayAlarmPopupTimer.Time += Time.deltaTime * Time.timeScale;
+                    if (this.m_ChancePlayAlarmPopupTimer.Time > 10f)
+                    {
+                        // When the popup times out, m_ChancePlayInterventionCancel is set so the
+                        // scoring-chance check below does not open it again in the same
+                        // half-inning. The flag clears only on an inning change.
+                        this.m_ChancePlayAlarmPopupTimer.Active = false;
+                        this.m_ChancePlayInterventionCancel = true;
+                        GameUI.ActiveOKCancelPopup(false, string.Empty, string.Empty, null, string.Empty, string.Empty, string.Empty, string.Empty, false, false);
+                    }
+                    else
+                    {
+                        string str2 = string.Format(BCommonStringTBL.GetStringG(220425u), (int)(10f - this.m_ChancePlayAlarmPopupTimer.Time));
+                        if (this.m_SimulationManager.IsMyTeamAttack())
+                        {
+                            string text4 = BCommonStringTBL.GetStringG(220524u) + "^&" + str2;
+                            GameUI.UpdateOKCancelPopupString(Utility.GetLinePeedText(text4), false);
+                        }
+                        else
+                        {
+                            string text4 = BCommonStringTBL.GetStringG(220525u) + "^&" + str2;
+                            GameUI.UpdateOKCancelPopupString(Utility.GetLinePeedText(text4), false);
+                        }
+                    }
+                    // While the chance popup is open the whole tick stops here, so the simulation
+                    // does not advance until the popup closes or times out. The Battle branch
+                    // above has no such return.
+                    return;
+                }
+            }
+        }
+
+        // m_On is cleared by the intervention button, by the network alarm popup and by game end,
+        // and that halts all simulation stepping.
+        if (!this.m_On)
+        {
+            return;
+        }
+        // The step clock uses smoothDeltaTime, not timeScale. Speed changes therefore act through
+        // the scene manager or m_Interval and not through this accumulator.
+        this.m_Time += Time.smoothDeltaTime;
+        if (this.m_gameEnd)
+        {
+            // After the last plate appearance, the result is handed off only once 1 second has
+            // passed, so the final broadcast stays on screen briefly. GAME_ON is cleared first so
+            // the handoff happens once.
+            if (this.m_Time > 1f)
+            {
+                this.GAME_ON = false;
+                int homescore = 0;
+                int awayscore = 0;
+                this.m_SimulationManager.GameResult(out homescore, out awayscore);
+                // Team index 1 is home and index 0 is away, the same as in
+                // InitializeTextBroadCaset. The final scores are written back to the shared
+                // simulator before the scene moves on.
+                GlobalData.m_PlayData.AIsimulator.m_Team[1].m_Score = homescore;
+                GlobalData.m_PlayData.AIsimulator.m_Team[0].m_Score = awayscore;
+                E_GAME_MODE mode = GlobalData.m_PlayData.mode;
+                if (mode != E_GAME_MODE.Season)
+                {
+                    this.m_HDLSceneManager.GameEndMoveNextScene();
+                }
+                else
+                {
+                    m_HDLSceneManager._NOTIFY_LEAGUE_TBC_ENDGAME();
+                    // A Season game opens the league EXP screen only when m_PlayCount is above 0,
+                    // and only if that screen is not already processing, which blocks a re-entry
+                    // on the following frames. With zero plays it goes straight to the next scene.
+                    if (GlobalData.m_PlayData.AIsimulator.m_PlayCount > 0)
+                    {
+                        if (!this.m_HDLSceneManager.m_SceneUI.LeagueEXP.m_bProcess)
+                        {
+                            this.m_HDLSceneManager.m_SceneUI.ResultUI.gameObject.SetActive(false);
+                            this.m_HDLSceneManager.m_SceneUI.ShowAllUI(false);
+                            this.m_HDLSceneManager.m_SceneUI.LeagueEXP.Initialize();
+                            this.m_HDLSceneManager.m_SceneUI.LeagueEXP.gameObject.SetActive(true);
+                        }
+                    }
+                    else
+                    {
+                        this.m_HDLSceneManager.GameEndMoveNextScene();
+                    }
+                }
+            }
+        }
+        else
+        {
+            if (this.m_Time > this.m_Interval)
+            {
+                // A scoring chance first checks the push setting. When the setting is on, the
+                // popup opens and the tick returns early. When it is off, control hands directly
+                // to TBCToPlay.
+                if (this.m_SimulationManager.IsScoringPosition() && !this.m_ChancePlayInterventionCancel)
+                {
+                    if (GlobalData.GetLevelManager().m_GameDataStorage.save_Config.m_ChancePlayPush == 1)
+                    {
+                        this.m_ChancePlayAlarmPopupTimer.Active = true;
+                        // The timer is reset to 0 each time the popup opens, so every alert gets a
+                        // full 10 seconds.
+                        this.m_ChancePlayAlarmPopupTimer.Time = 0f;
+                        this.SetInterventionInfo(this.m_ChancePlayAlarmPopupTimer.Active);
+                        if (GlobalData.GetLevelManager().m_GameDataStorage.save_Config.m_vibe == 1)
+                        {
+                            Handheld.Vibrate();
+                        }
+                        this.ShowChancePlayMsgBox(true);
+                        return;
+                    }
+                    else
+                    {
+                        this.m_HDLSceneManager.TBCToPlay();
+                        return;
+                    }
+                }
+                // The three mode checks and the batter-box step are mutually exclusive. Only one
+                // action runs per interval.
+                if (this.m_HDLSceneManager != null && this.m_SimulationManager.IsAttackModeAttack())
+                {
+                    this.m_HDLSceneManager.TBCToPlay();
+                }
+                else if (this.m_HDLSceneManager != null && this.m_SimulationManager.IsDefenceModeAttack())
+                {
+                    this.m_HDLSceneManager.TBCToPlay();
+                }
+                else if (this.m_HDLSceneManager != null && this.m_SimulationManager.IsPromotionModeAttack())
+                {
+                    this.m_HDLSceneManager.TBCToPlay();
+                }
+                else if (this.m_InBatterBox)
+                {
+                    // A plate appearance takes two ticks. The first puts the batter in the box and
+                    // updates the display, and the second runs BatterSimulation.
+                    this.m_SimulationManager.InBatterBox();
+                    this.m_InBatterBox = false;
+                    this.m_SimulationManager.DisplayStateUI();
+                }
+                else
+                {
+                    // BatterSimulation returning false means the game is over. m_gameEnd then
+                    // routes later ticks to the 1-second end handoff.
+                    if (!this.m_SimulationManager.BatterSimulation())
+                    {
+                        this.m_gameEnd = true;
+                    }
+                    else if (this.m_SimulationManager.m_turn)
+                    {
+                        this.m_InBatterBox = true;
+                    }
+                    if (this.m_HDLSceneManager != null)
+                    {
+                        this.m_HDLSceneManager.SavePlayerData();
+                    }
+
+                    if (GlobalData.g_LevelManager.m_bDevelopNetLeague)
+                    {
+                        m_HDLSceneManager._NOTIFY_LEAGUE_TBC_PLAY_START_SCENE();
+                    }
+                }
+                // The interval clock is reset after each step. It is not carried over, so a long
+                // frame never causes two steps at once.
+                this.m_Time = 0f;
+                if (this.m_SimulationManager.m_InningChange)
+                {
+                    this.m_ChancePlayInterventionCancel = false;
+                    // An inning change sets a negative start time, giving a longer pause. With
+                    // m_Interval = 1, the next step waits 1 - (-2) = 3 seconds instead of 1. This
+                    // also re-arms the scoring-chance alert.
+                    this.m_Time = -2f * this.m_Interval;
+                    this.m_SimulationManager.m_InningChange = false;
+                }
+            }
+            if (this.m_bBroadCastText)
+            {
+                Color color = this.BroadCastText.color;
+                // The broadcast text fades by a fixed alpha each frame, not each second, so the
+                // fade time depends on frame rate. At 60 fps it takes about 500 frames, or roughly
+                // 8 seconds.
+                color.a -= 0.002f;
+                if (color.a <= 0f)
+                {
+                    this.SetBroadCaseText(string.Empty, TEXT_EFFECT_TYPE.eTET_NONE, false);
+                    this.m_bBroadCastText = false;
+                }
+                else
+                {
+                    this.BroadCastText.color = color;
+                }
+            }
+        }
+    }
+
+    // Token: 0x0600231F RID: 8991 RVA: 0x0011399C File Offset: 0x00111D9C
+    public void SetPlayerInfoList(GameObject rootObj, PlayerCard pCard, BPlayerCardBaseInfo baseInfo)
+    {
+        Transform transform = rootObj.transform.FindChild("Position");
+        string defPositionString = Utility.GetDefPositionString((BPLAYER_DEF_POSITION)pCard.GetCurrGameDefensePosition());
+        transform.GetComponent<UILabel>().text = defPositionString;
+        transform = rootObj.transform.FindChild("Year");
+        // Substring(2) keeps the last two digits of the year, so 2015 shows as "15". A year with
+        // fewer than 3 digits would throw.
+        string text = baseInfo.GetYear().ToString().Substring(2);
+        transform.GetComponent<UILabel>().text = text;
+        Color playerCardKindColor = Utility.GetPlayerCardKindColor((int)baseInfo.GetKind());
+        transform = rootObj.transform.FindChild("Icon_Kind");
+        transform.GetComponent<UISprite>().color = playerCardKindColor;
+        transform = rootObj.transform.FindChild("Grade");
+        string text2 = baseInfo.GetGrade().ToString();
+        transform.GetComponent<UILabel>().text = text2;
+        transform = rootObj.transform.FindChild("Name");
+        string name = baseInfo.GetName();
+        transform.GetComponent<UILabel>().text = name;
+    }
+
+    // Token: 0x06002320 RID: 8992 RVA: 0x00113B30 File Offset: 0x00111F30
+    public void SetPitcherInfo_List()
+    {
+        PlayerCard playerCardInfo = this.m_awayTeam.m_Pitcher.GetPlayerCardInfo();
+        BPlayerCardBaseInfo playerCardBaseInfo = this.m_awayTeam.m_Pitcher.GetPlayerCardBaseInfo();
+        this.SetPlayerInfoList(this.ALG_AIPlayerList_Pitcher, playerCardInfo, playerCardBaseInfo);
+        PlayerCard playerCardInfo2 = this.m_homeTeam.m_Pitcher.GetPlayerCardInfo();
+        BPlayerCardBaseInfo playerCardBaseInfo2 = this.m_homeTeam.m_Pitcher.GetPlayerCardBaseInfo();
+        this.SetPlayerInfoList(this.HLG_AIPlayerList_Pitcher, playerCardInfo2, playerCardBaseInfo2);
+    }
+
+    // Token: 0x06002321 RID: 8993 RVA: 0x00113B9C File Offset: 0x00111F9C
+    public void SetPlayerInfo_Small(GameObject rootObj, PlayerCard pCard)
+    {
+        BPlayerCardBaseInfo bplayerCardBaseInfo = new BPlayerCardBaseInfo();
+        // The base info is rebuilt from the card ID each time. The team check decides which team's
+        // card data applies in Battle mode.
+        bplayerCardBaseInfo.initialize(pCard.GetCardID(), Utility.CheckBattleModeMyTeam(pCard.GetTeamID()));
+        Color playerCardKindColor = Utility.GetPlayerCardKindColor((int)bplayerCardBaseInfo.GetKind());
+        Transform transform = rootObj.transform.FindChild("Kind");
+        transform.GetComponent<UISprite>().color = playerCardKindColor;
+        transform = rootObj.transform.FindChild("Name");
+        string name = bplayerCardBaseInfo.GetName();
+        transform.GetComponent<UILabel>().text = name;
+    }
+
+    // Token: 0x06002322 RID: 8994 RVA: 0x00113C1A File Offset: 0x0011201A
+    public void SetAwayNextBatterInfo(PlayerCard pCard)
+    {
+        this.BatterInfo_NextHome.SetActive(false);
+        this.BatterInfo_NextAway.SetActive(true);
+        this.SetPlayerInfo_Small(this.BatterInfo_NextAway, pCard);
+    }
+
+    // Token: 0x06002323 RID: 8995 RVA: 0x00113C3F File Offset: 0x0011203F
+    public void SetHomeNextBatterInfo(PlayerCard pCard)
+    {
+        this.BatterInfo_NextAway.SetActive(false);
+        this.BatterInfo_NextHome.SetActive(true);
+        this.SetPlayerInfo_Small(this.BatterInfo_NextHome, pCard);
+    }
+
+    // Token: 0x06002324 RID: 8996 RVA: 0x00113C64 File Offset: 0x00112064
+    public void SetHomePitcherInfo()
+    {
+        PlayerCard playerCardInfo = this.m_homeTeam.m_Pitcher.GetPlayerCardInfo();
+        PlayerCardDisplay2015.DisplayPlayerCard_Small(this.HPIG_PlayerCard, playerCardInfo);
+        this.SetPlayerInfo_Small(this.PitcherInfo, playerCardInfo);
+        string inning = playerCardInfo.GetTodayRecord().GetInning();
+        // Record slot 32 is shown next to innings pitched. Its meaning is defined by the record
+        // layout, not here.
+        int num = playerCardInfo.GetTodayRecord().m_Record[32];
+        string text = inning + BCommonStringTBL.GetStringG(220039u) + " " + num + BCommonStringTBL.GetStringG(220043u);
+        this.HPIG_PitcherTodayRecord.text = text;
+        this.HPIG_PitcherEraTitle.text = BCommonStringTBL.GetStringG(220038u);
+        E_GAME_MODE mode = GlobalData.m_PlayData.mode;
+        // Outside Season mode the stats come from today's record only. Season mode shows the
+        // card's overall ERA or AVG.
+        if (mode != E_GAME_MODE.Season)
+        {
+            this.HPIG_PitcherEra.text = string.Format("{0:F2}", playerCardInfo.GetTodayRecord().GetERA());
+        }
+        else
+        {
+            this.HPIG_PitcherEra.text = string.Format("{0:F2}", playerCardInfo.GetERA());
+        }
+    }
+
+    // Token: 0x06002325 RID: 8997 RVA: 0x00113D94 File Offset: 0x00112194
+    public void SetHomeBatterInfo()
+    {
+        PlayerCard playerCardInfo = this.m_homeTeam.GetCurrBatter().GetPlayerCardInfo();
+        PlayerCardDisplay2015.DisplayPlayerCard_Small(this.HPIG_PlayerCard, playerCardInfo);
+        this.SetCurBatterInfo_Small(playerCardInfo);
+        int ab = playerCardInfo.GetTodayRecord().GetAB();
+        int hits = playerCardInfo.GetTodayRecord().GetHits();
+        string text = ab + BCommonStringTBL.GetStringG(220044u) + " " + hits + BCommonStringTBL.GetStringG(220046u);
+        this.HPIG_PitcherTodayRecord.text = text;
+        this.HPIG_PitcherEraTitle.text = BCommonStringTBL.GetStringG(220045u);
+        E_GAME_MODE mode = GlobalData.m_PlayData.mode;
+        if (mode != E_GAME_MODE.Season)
+        {
+            this.HPIG_PitcherEra.text = string.Format("{0:F3}", playerCardInfo.GetTodayRecord().GetAVG());
+        }
+        else
+        {
+            this.HPIG_PitcherEra.text = string.Format("{0:F3}", playerCardInfo.GetAVG());
+        }
+    }
+
+    // Token: 0x06002326 RID: 8998 RVA: 0x00113EB8 File Offset: 0x001122B8
+    private void SetCurBatterInfo_Small(PlayerCard playercardInfo)
+    {
+        this.SetPlayerInfo_Small(this.BatterInfo, playercardInfo);
+    }
+
+    // Token: 0x06002327 RID: 8999 RVA: 0x00113EC8 File Offset: 0x001122C8
+    public void SetAwayPitcherInfo()
+    {
+        PlayerCard playerCardInfo = this.m_awayTeam.m_Pitcher.GetPlayerCardInfo();
+        PlayerCardDisplay2015.DisplayPlayerCard_Small(this.APIG_PlayerCard, playerCardInfo);
+        // The away pitcher shares the single PitcherInfo widget with the home pitcher, so
+        // whichever Set*PitcherInfo runs last is the one displayed.
+        this.SetPlayerInfo_Small(this.PitcherInfo, playerCardInfo);
+        string inning = playerCardInfo.GetTodayRecord().GetInning();
+        int num = playerCardInfo.GetTodayRecord().m_Record[32];
+        string text = inning + BCommonStringTBL.GetStringG(220039u) + " " + num + BCommonStringTBL.GetStringG(220043u);
+        this.APIG_PitcherTodayRecord.text = text;
+        this.APIG_PitcherEraTitle.text = BCommonStringTBL.GetStringG(220038u);
+        E_GAME_MODE mode = GlobalData.m_PlayData.mode;
+        if (mode != E_GAME_MODE.Season)
+        {
+            this.APIG_PitcherEra.text = string.Format("{0:F2}", playerCardInfo.GetTodayRecord().GetERA());
+        }
+        else
+        {
+            this.APIG_PitcherEra.text = string.Format("{0:F2}", playerCardInfo.GetERA());
+        }
+    }
+
+    // Token: 0x06002328 RID: 9000 RVA: 0x00113FF8 File Offset: 0x001123F8
+    public void SetAwayBatterInfo()
+    {
+        PlayerCard playerCardInfo = this.m_awayTeam.GetCurrBatter().GetPlayerCardInfo();
+        PlayerCardDisplay2015.DisplayPlayerCard_Small(this.APIG_PlayerCard, playerCardInfo);
+        this.SetCurBatterInfo_Small(playerCardInfo);
+        int ab = playerCardInfo.GetTodayRecord().GetAB();
+        int hits = playerCardInfo.GetTodayRecord().GetHits();
+        string text = ab + BCommonStringTBL.GetStringG(220044u) + " " + hits + BCommonStringTBL.GetStringG(220046u);
+        this.APIG_PitcherTodayRecord.text = text;
+        this.APIG_PitcherEraTitle.text = BCommonStringTBL.GetStringG(220045u);
+        E_GAME_MODE mode = GlobalData.m_PlayData.mode;
+        if (mode != E_GAME_MODE.Season)
+        {
+            this.APIG_PitcherEra.text = string.Format("{0:F3}", playerCardInfo.GetTodayRecord().GetAVG());
+        }
+        else
+        {
+            this.APIG_PitcherEra.text = string.Format("{0:F3}", playerCardInfo.GetAVG());
+        }
+    }
+
+    // Token: 0x06002329 RID: 9001 RVA: 0x00114124 File Offset: 0x00112524
+    public void SetHomeTeamInningScore(int inning, int score)
+    {
+        // inning is used directly as an index into ScoreHome, so the caller must keep it within
+        // the label array.
+        this.ScoreHome[inning].text = score.ToString();
+    }
+
+    // Token: 0x0600232A RID: 9002 RVA: 0x0011413F File Offset: 0x0011253F
+    public void SetAwayTeamInningScore(int inning, int score)
+    {
+        this.ScoreAway[inning].text = score.ToString();
+    }
+
+    // Token: 0x0600232B RID: 9003 RVA: 0x0011415A File Offset: 0x0011255A
+    public void NotifyTBCPlayChangeInnig(INNING_TYPE eAfterInning)
+    {
+        this.m_HDLSceneManager._NOTIFY_LEAGUE_TBC_PLAY_CHANGE_INNING(eAfterInning);
+    }
+
+    // Token: 0x0600232C RID: 9004 RVA: 0x00114169 File Offset: 0x00112569
+    public void SetHomeTeamRun(int run)
+    {
+        this.ScoreHome_R.text = run.ToString();
+    }
+
+    // Token: 0x0600232D RID: 9005 RVA: 0x0011417F File Offset: 0x0011257F
+    public void SetAwayTeamRun(int run)
+    {
+        this.ScoreAway_R.text = run.ToString();
+    }
+
+    // Token: 0x0600232E RID: 9006 RVA: 0x00114195 File Offset: 0x00112595
+    public void SetHomeTeamHit(int hit)
+    {
+        this.ScoreHome_H.text = hit.ToString();
+    }
+
+    // Token: 0x0600232F RID: 9007 RVA: 0x001141AB File Offset: 0x001125AB
+    public void SetAwayTeamHit(int hit)
+    {
+        this.ScoreAway_H.text = hit.ToString();
+    }
+
+    // Token: 0x06002330 RID: 9008 RVA: 0x001141C1 File Offset: 0x001125C1
+    public void SetHomeTeamBall(int ball)
+    {
+        this.ScoreHome_B.text = ball.ToString();
+    }
+
+    // Token: 0x06002331 RID: 9009 RVA: 0x001141D7 File Offset: 0x001125D7
+    public void SetAwayTeamBall(int ball)
+    {
+        this.ScoreAway_B.text = ball.ToString();
+    }
+
+    // Token: 0x06002332 RID: 9010 RVA: 0x001141ED File Offset: 0x001125ED
+    public void SetHomeTeamError(int error)
+    {
+        this.ScoreHome_E.text = error.ToString();
+    }
+
+    // Token: 0x06002333 RID: 9011 RVA: 0x00114203 File Offset: 0x00112603
+    public void SetAwayTeamError(int error)
+    {
+        this.ScoreAway_E.text = error.ToString();
+    }
+
+    // Token: 0x06002334 RID: 9012 RVA: 0x00114219 File Offset: 0x00112619
+    public void SetCurHomeBatterTBCSelect(int CurBatter)
+    {
+        // 홈팀 타순 셋팅, 이전 타자가 선택되지 않도록
+        int i = CurBatter - 1;
+        if (i == -1)
+        {
+            i = 8;
+        }
+        this.AIPlayerList_Home[i].GetComponent<UIToggle>().value = false;
+        this.AIPlayerList_Home[CurBatter].GetComponent<UIToggle>().value = true;
+    }
+
+    // Token: 0x06002335 RID: 9013 RVA: 0x00114259 File Offset: 0x00112659
+    public void SetCurAwayBatterTBCSelect(int CurBatter)
+    {
+        // 원정팀 타순 셋팅, 이전 타자가 선택되지 않도록
+        int i = CurBatter - 1;
+        if (i == -1)
+        {
+            i = 8;
+        }
+        this.AIPlayerList_Away[i].GetComponent<UIToggle>().value = false;
+        this.AIPlayerList_Away[CurBatter].GetComponent<UIToggle>().value = true;
+    }
+
+    // Token: 0x06002336 RID: 9014 RVA: 0x00114298 File Offset: 0x00112698
+    public void ShowNetworkInningAlarmMsgBox(bool show)
+    {
+        // While the network alarm is shown, simulation stepping is paused. Closing the alarm
+        // resumes it through m_On.
+        this.m_On = !show;
+        // Auto intervention is flagged here. A manual press of Button_Intervention clears the
+        // flag.
+        this.m_HDLSceneManager.m_bNetworkAutoIntervention = true;
+        this.m_ChancePlayAlarmPopupTimer.Active = show;
+        if (show)
+        {
+            this.m_ChancePlayAlarmPopupTimer.Time = 0f;
+            // This first popup text has no spaces around the labels and shows raw point numbers.
+            // The per-frame update in UpdateUITextBroadCaset then replaces it with the
+            // money-formatted version.
+            string text = BCommonStringTBL.GetStringG(220872u) + GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalInfo.m_nPoint.ToString() + ", " + BCommonStringTBL.GetStringG(220873u) + GlobalData.m_PlayData.inventionGold.ToString();
+            string text2;
+            if (this.m_SimulationManager.m_InningType == INNING_TYPE.TOP)
+            {
+                text2 = string.Format(BCommonStringTBL.GetStringG(220868u), this.m_SimulationManager.m_Inning) + "\n\n" + text;
+            }
+            else
+            {
+                text2 = string.Format(BCommonStringTBL.GetStringG(220869u), this.m_SimulationManager.m_Inning) + "\n\n" + text;
+            }
+            // The first frame shows a fixed 10. Later frames show the truncated remaining seconds.
+            string str = string.Format(BCommonStringTBL.GetStringG(220425u), 10);
+            if (this.m_SimulationManager.IsMyTeamAttack())
+            {
+                string text3 = BCommonStringTBL.GetStringG(220919u) + text2 + "^&" + str;
+                GameUI.ActiveOKCancelPopup(true, string.Empty, Utility.GetLinePeedText(text3), this.m_HDLSceneManager, "OnChancePlayOKButton", "OnChancePlayCancelButton", string.Empty, string.Empty, false, false);
+            }
+            else
+            {
+                string text3 = BCommonStringTBL.GetStringG(220920u) + text2 + "^&" + str;
+                GameUI.ActiveOKCancelPopup(true, string.Empty, Utility.GetLinePeedText(text3), this.m_HDLSceneManager, "OnChancePlayOKButton", "OnChancePlayCancelButton", string.Empty, string.Empty, false, false);
+            }
+        }
+    }
+
+    // Token: 0x06002337 RID: 9015 RVA: 0x00114444 File Offset: 0x00112844
+    public void ShowChancePlayMsgBox(bool show)
+    {
+        // Challenge mode never shows the chance popup. This matches the tick, which skips the
+        // countdown in Challenge mode.
+        if (GlobalData.m_PlayData.mode == E_GAME_MODE.Challenge)
+        {
+            return;
+        }
+
+        this.m_ChancePlayAlarmPopupTimer.Active = show;
+        if (show)
+        {
+            string text = string.Format(BCommonStringTBL.GetStringG(220425u), 10);
+            if (this.m_SimulationManager.IsMyTeamAttack())
+            {
+                string text2 = BCommonStringTBL.GetStringG(220524u) + "^&" + text;
+                GameUI.ActiveOKCancelPopup(true, string.Empty, Utility.GetLinePeedText(text2), this.m_HDLSceneManager, "OnChancePlayOKButton", "OnChancePlayCancelButton", string.Empty, string.Empty, false, false);
+                Debug.Log(text2);
+            }
+            else
+            {
+                string text2 = BCommonStringTBL.GetStringG(220525u) + "^&" + text;
+                GameUI.ActiveOKCancelPopup(true, string.Empty, Utility.GetLinePeedText(text2), this.m_HDLSceneManager, "OnChancePlayOKButton", "OnChancePlayCancelButton", string.Empty, string.Empty, false, false);
+                Debug.Log(text2);
+            }
+        }
+    }
+
+    // Token: 0x06002338 RID: 9016 RVA: 0x001145A8 File Offset: 0x001129A8
+    public void SetLineup()
+    {
+        this.m_homeTeam = this.m_SimulationManager.m_Team[1];
+        this.m_awayTeam = this.m_SimulationManager.m_Team[0];
+        for (int i = 0; i < 9; i++)
+        {
+            this.SetPlayerInfoList(this.AIPlayerList_Away[i], this.m_awayTeam.m_BatterLineup[i].GetPlayerCardInfo(), this.m_awayTeam.m_BatterLineup[i].GetPlayerCardBaseInfo());
+            this.SetPlayerInfoList(this.AIPlayerList_Home[i], this.m_homeTeam.m_BatterLineup[i].GetPlayerCardInfo(), this.m_homeTeam.m_BatterLineup[i].GetPlayerCardBaseInfo());
+        }
+        this.SetPitcherInfo_List();
+    }
+
+    // Token: 0x06002339 RID: 9017 RVA: 0x0011466D File Offset: 0x00112A6D
+    public void SetOutCount(int nOutCount)
+    {
+        this.OutCount.text = nOutCount.ToString();
+    }
+
+    // Token: 0x0600233A RID: 9018 RVA: 0x00114684 File Offset: 0x00112A84
+    public void SetBroadCaseText(string szText, TEXT_EFFECT_TYPE type, bool bActive = true)
+    {
+        if (bActive)
+        {
+            this.BroadCastText.color = new Color(1f, 1f, 1f, 1f);
+            this.m_bBroadCastText = bActive;
+        }
+        this.BroadCastGroup.SetActive(bActive);
+        this.BroadCastText.text = szText;
+        this.BroadCast_Effect.gameObject.SetActive(false);
+        switch (type)
+        {
+            case TEXT_EFFECT_TYPE.eTET_2BASE:
+            case TEXT_EFFECT_TYPE.eTET_3BASE:
+                this.BroadCast_Effect.gameObject.SetActive(true);
+                this.BroadCast_Effect.spriteName = "uitextbroadcast_effect_hit";
+                break;
+            case TEXT_EFFECT_TYPE.eTET_HOMERUN:
+            case TEXT_EFFECT_TYPE.eTET_HOMERUN2:
+            case TEXT_EFFECT_TYPE.eTET_HOMERUN3:
+            case TEXT_EFFECT_TYPE.eTET_HOMERUN4:
+                this.BroadCast_Effect.gameObject.SetActive(true);
+                this.BroadCast_Effect.spriteName = "uitextbroadcast_effect_score";
+                break;
+            case TEXT_EFFECT_TYPE.eTET_STRIKEOUT:
+                this.BroadCast_Effect.gameObject.SetActive(true);
+                this.BroadCast_Effect.spriteName = "uitextbroadcast_effect_3out";
+                break;
+            case TEXT_EFFECT_TYPE.eTET_TEAMCHANGE:
+                this.BroadCast_Effect.gameObject.SetActive(true);
+                this.BroadCast_Effect.spriteName = "uitextbroadcast_effect_change";
+                break;
+            case TEXT_EFFECT_TYPE.eTET_DOUBLEPLAY:
+                this.BroadCast_Effect.gameObject.SetActive(true);
+                this.BroadCast_Effect.spriteName = "uitextbroadcast_effect_double";
+                break;
+            case TEXT_EFFECT_TYPE.eTET_2BASESCORE:
+            case TEXT_EFFECT_TYPE.eTET_3BASESCORE:
+            case TEXT_EFFECT_TYPE.eTET_SCORE:
+                this.BroadCast_Effect.gameObject.SetActive(true);
+                this.BroadCast_Effect.spriteName = "uitextbroadcast_effect_score";
+                break;
+        }
+    }
+
+    // Token: 0x0600233B RID: 9019 RVA: 0x0011480C File Offset: 0x00112C0C
+    public void BroadCast_Hit(BROADECAST_SUB_TYPE eSubType)
+    {
+        uint num = 0u;
+        Debug.Log(eSubType);
+        switch (eSubType)
+        {
+            case BROADECAST_SUB_TYPE.eTCT_BATTER_1HIT:
+                // Random.Range(int, int) excludes the upper bound, so this picks an ID from
+                // 1030026 up to 1030039.
+                num = (uint)UnityEngine.Random.Range(1030026, 1030040);
+                break;
+            case BROADECAST_SUB_TYPE.eTCT_BATTER_1HIT_1POINT:
+                num = 1030025u;
+                break;
+            case BROADECAST_SUB_TYPE.eTCT_BATTER_1HIT_2POINT:
+                num = 1020326u;
+                break;
+            case BROADECAST_SUB_TYPE.eTCT_BATTER_2HIT:
+                num = 1030041u;
+                break;
+            case BROADECAST_SUB_TYPE.eTCT_BATTER_2HIT_1POINT:
+                num = 1030042u;
+                break;
+            case BROADECAST_SUB_TYPE.eTCT_BATTER_2HIT_2POINT:
+                num = 1030043u;
+                break;
+            case BROADECAST_SUB_TYPE.eTCT_BATTER_2HIT_3POINT:
+                num = 1030044u;
+                break;
+            case BROADECAST_SUB_TYPE.eTCT_BATTER_3HIT:
+                num = 1030045u;
+                break;
+            case BROADECAST_SUB_TYPE.eTCT_BATTER_3HIT_1POINT:
+                num = 1030046u;
+                break;
+            case BROADECAST_SUB_TYPE.eTCT_BATTER_3HIT_2POINT:
+                num = 1030047u;
+                break;
+            case BROADECAST_SUB_TYPE.eTCT_BATTER_3HIT_3POINT:
+                num = 1030048u;
+                break;
+            case BROADECAST_SUB_TYPE.eTCT_BATTER_HOMERUN:
+                num = 1030102u;
+                break;
+            case BROADECAST_SUB_TYPE.eTCT_BATTER_HOMERUN_2POINT:
+                num = 1030103u;
+                break;
+            case BROADECAST_SUB_TYPE.eTCT_BATTER_HOMERUN_3POINT:
+                num = 1030104u;
+                break;
+            case BROADECAST_SUB_TYPE.eTCT_BATTER_HOMERUN_4POINT:
+                // This draws one of 1030102 to 1030104, the same IDs used by the solo, 2-run and
+                // 3-run home-run cases.
+                num = (uint)UnityEngine.Random.Range(1030102, 1030105);
+                break;
+            case BROADECAST_SUB_TYPE.eTCT_GROUND_1RUN_BOUT:
+                num = 1030085u;
+                break;
+            case BROADECAST_SUB_TYPE.eTCT_GROUND_1OUT_BRUN:
+                num = 1030086u;
+                break;
+            case BROADECAST_SUB_TYPE.eTCT_GROUND_2RUN_BOUT:
+                num = 1030087u;
+                break;
+            case BROADECAST_SUB_TYPE.eTCT_GROUND_1POINT_BOUT:
+                num = 1030090u;
+                break;
+            case BROADECAST_SUB_TYPE.eTCT_GROUND_3OUT_BRUN:
+                num = 1030091u;
+                break;
+            case BROADECAST_SUB_TYPE.eTCT_GROUND_BOUT_1OUT_2RUN:
+                num = 1030092u;
+                break;
+            case BROADECAST_SUB_TYPE.eTCT_GROUND_BOUT_1RUN_2OUT:
+                num = 1030093u;
+                break;
+            case BROADECAST_SUB_TYPE.eTCT_GROUND_BOUT_1OUT_1POINT:
+                num = 1030094u;
+                break;
+            case BROADECAST_SUB_TYPE.eTCT_GROUND_BRUN_1RUN_3OUT:
+                num = 1030095u;
+                break;
+            case BROADECAST_SUB_TYPE.eTCT_GROUND_BRUN_2RUN_3OUT:
+                num = 1030097u;
+                break;
+            case BROADECAST_SUB_TYPE.eTCT_GROUND_BOUT_2RUN_3RUN:
+                num = 1030096u;
+                break;
+            case BROADECAST_SUB_TYPE.eTCT_GROUND_BOUT_1OUT_2RUN_1POINT:
+                num = 1030100u;
+                break;
+            case BROADECAST_SUB_TYPE.eTCT_GROUND_BOUT_1RUN_2OUT_1POINT:
+                num = 1030101u;
+                break;
+            case BROADECAST_SUB_TYPE.eTCT_GROUND_BRUN_1RUN_2RUN_3OUT:
+                num = 1030099u;
+                break;
+            case BROADECAST_SUB_TYPE.eTCT_GROUND_DOUBLE_PLAY:
+                num = 1030084u;
+                break;
+            case BROADECAST_SUB_TYPE.eTCT_GROUND_1OUT_BOUT:
+                num = 1030084u;
+                break;
+            case BROADECAST_SUB_TYPE.eTCT_BATTER_INFIELD_FLY:
+                num = (uint)UnityEngine.Random.Range(1030049, 1030054);
+                break;
+            case BROADECAST_SUB_TYPE.eTCT_BATTER_OUTFIELD_FLY:
+                num = (uint)UnityEngine.Random.Range(1030041, 1030043);
+                break;
+            case BROADECAST_SUB_TYPE.eTCT_BATTER_OUTFIELD_FLY_1RUN:
+                num = 1030042u;
+                break;
+            case BROADECAST_SUB_TYPE.eTCT_BATTER_OUTFIELD_FLY_2RUN_1POINT:
+                num = 1030041u;
+                break;
+            case BROADECAST_SUB_TYPE.eTCT_BATTER_OUTFIELD_FLY_1POINT:
+                num = (uint)UnityEngine.Random.Range(1030041, 1030043);
+                break;
+            case BROADECAST_SUB_TYPE.eTCT_BATTER_OUTFIELD_FLY_1OUT:
+                num = 1030041u;
+                break;
+            case BROADECAST_SUB_TYPE.eTCT_BATTER_OUTFIELD_FLY_2OUT:
+                num = (uint)UnityEngine.Random.Range(1030041, 1030043);
+                break;
+            case BROADECAST_SUB_TYPE.eTCT_GROUND:
+                num = (uint)UnityEngine.Random.Range(1030072, 1030083);
+                break;
+        }
+        // An unmatched sub-type leaves num at 0. GetBallEffectG then decides the index, and
+        // OnHitAniStart plays nothing if that index is -1.
+        this.m_CurBallEffectIdx = AIBallEffectTBL.GetBallEffectG((int)num);
+        this.OnHitAniStart();
+    }
+
+    // Token: 0x0600233C RID: 9020 RVA: 0x00114BF4 File Offset: 0x00112FF4
+    public void OnHitAniStart()
+    {
+        if (this.m_CurBallEffectIdx != -1)
+        {
+            // Trail playback speed follows the game speed: (speed + 1) × 0.5, giving 0.5, 1.0 and
+            // 1.5 for speeds 0, 1 and 2.
+            this.MLB14_Eff_AITrail.Play(this.m_CurBallEffectIdx, ((float)this.m_nGameSpeed + 1f) * 0.5f);
+            // The index is cleared after playing, so a repeated call does not replay the same
+            // effect.
+            this.m_CurBallEffectIdx = -1;
+        }
+    }
+
+    // Token: 0x0600233D RID: 9021 RVA: 0x00114C40 File Offset: 0x00113040
+    public void OnHitAniStop()
+    {
+        this.m_CurBallEffectIdx = -1;
+        this.MLB14_Eff_AITrail.Stop();
+    }
+
+    // Token: 0x0600233E RID: 9022 RVA: 0x00114C58 File Offset: 0x00113058
+    public void UpdateNextEnterPoint()
+    {
+        int inventionGold = GlobalData.m_PlayData.inventionGold;
+        this.Intervention_Cost.text = Utility.BuildMoneyText(inventionGold);
+    }
+
+    // Token: 0x0600233F RID: 9023 RVA: 0x0011458E File Offset: 0x0011298E
+    public void SetPlaySpeedButton(int nSpeed)
+    {
+    }
+
+    // Token: 0x06002340 RID: 9024 RVA: 0x00114E48 File Offset: 0x00113248
+    public void Button_Alram(UIToggle toggleButton)
+    {
+        if (GlobalData.m_PlayData.mode == E_GAME_MODE.Battle)
+        {
+            // Battle mode stores the toggle in the network-inning-alarm setting. Other modes use
+            // the chance-play push setting, which the tick reads.
+            GlobalData.GetLevelManager().m_GameDataStorage.save_Config.m_NetworkInningAlarm = ((!toggleButton.value) ? 0 : 1);
+        }
+        else
+        {
+            GlobalData.GetLevelManager().m_GameDataStorage.save_Config.m_ChancePlayPush = ((!toggleButton.value) ? 0 : 1);
+        }
+        this.SetInterventionInfo(toggleButton.value);
+        GlobalData.GetLevelManager().m_GameDataStorage.UpdateConfig();
+    }
+
+    // Token: 0x06002341 RID: 9025 RVA: 0x00114ECC File Offset: 0x001132CC
+    public void Button_Intervention()
+    {
+        if (this.m_gameEnd)
+        {
+            return;
+        }
+
+        // Intervention is refused at three outs, during the side change.
+        if (this.m_SimulationManager.m_OutCount == 3)
+        {
+            return;
+        }
+
+        this.m_HDLSceneManager.m_bNetworkAutoIntervention = false;
+        // The simulation is paused before the popup opens. Resuming depends on the handler the
+        // scene manager calls next.
+        this.GAME_ON = false;
+        GlobalData.GetLevelManager().m_MissionManager.AutoPlay = false;
+        int nPoint = GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalInfo.m_nPoint;
+        int inventionGold = GlobalData.m_PlayData.inventionGold;
+        string text = string.Concat(new string[]
+        {
+            BCommonStringTBL.GetStringG(220872u),
+            " ",
+            Utility.BuildMoneyText(nPoint),
+            ", ",
+            BCommonStringTBL.GetStringG(220873u),
+            " ",
+            Utility.BuildMoneyText(inventionGold)
+        });
+        // When points are below the cost, the popup offers the gold-charge handler instead of the
+        // intervention handlers.
+        bool flag = GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalInfo.m_nPoint < GlobalData.m_PlayData.inventionGold;
+        if (flag)
+        {
+            string text2 = BCommonStringTBL.GetStringG(220905u) + "\n";
+            GameUI.ActiveOKCancelPopup(true, string.Empty, text2 + text, this.m_HDLSceneManager, "OpenGoldChargePopup", "NetworkInterventionOkPoupClose", string.Empty, string.Empty, false, false);
+        }
+        else
+        {
+            if (this.m_SimulationManager.m_InningType == INNING_TYPE.TOP)
+            {
+                string text3 = string.Format(BCommonStringTBL.GetStringG(220868u), this.m_SimulationManager.m_Inning) + "\n";
+                GameUI.ActiveOKCancelPopup(true, string.Empty, text3 + text, this.m_HDLSceneManager, "NetworkInterventionOK", "NetworkInterventionCancel", string.Empty, string.Empty, false, false);
+            }
+            else
+            {
+                string text3 = string.Format(BCommonStringTBL.GetStringG(220869u), this.m_SimulationManager.m_Inning) + "\n";
+                GameUI.ActiveOKCancelPopup(true, string.Empty, text3 + text, this.m_HDLSceneManager, "NetworkInterventionOK", "NetworkInterventionCancel", string.Empty, string.Empty, false, false);
+            }
+        }
+
+        if (GlobalData.m_PlayData.mode == E_GAME_MODE.Tutorial && this.m_HDLSceneManager.m_TutorialInGame.state == E_TUTORIAL_INGAME_STEP.eTIS_COMMON_INTERVENTION)
+        {
+            this.m_HDLSceneManager.m_TutorialInGame.m_SceneUI.goStepUI[12].SetActive(false);
+            this.m_HDLSceneManager.m_TutorialInGame.SetText(this.m_HDLSceneManager.m_TutorialInGame.m_SceneUI.goStepUIEx[8]);
+            this.m_HDLSceneManager.m_TutorialInGame.m_SceneUI.goStepUIEx[8].SetActive(true);
+        }
+    }
+
+    // Token: 0x06002342 RID: 9026 RVA: 0x00115178 File Offset: 0x00113578
+    public void Button_Speed()
+    {
+        // The speed only cycles while the game is running. When paused, pressing the button
+        // re-applies the current speed instead, which acts as a resume.
+        if (GAME_ON)
+        {
+            this.m_nGameSpeed++;
+            // The speed cycles 0 → 1 → 2 → 0 and must stay below Icon_Speed.Length.
+            if (this.m_nGameSpeed >= 3)
+            {
+                this.m_nGameSpeed = 0;
+            }
+        }
+        this.SetSpeedInfo(this.m_nGameSpeed);
+        for (int i = 0; i < this.Icon_Speed.Length; i++)
+        {
+            this.Icon_Speed[i].SetActive(false);
+        }
+        this.Icon_Speed[this.m_nGameSpeed].SetActive(true);
+        switch (this.m_nGameSpeed)
+        {
+            case 0:
+                this.m_HDLSceneManager.OnTBCSlowButton();
+                break;
+            case 1:
+                this.m_HDLSceneManager.OnTBCNormalButton();
+                break;
+            case 2:
+                this.m_HDLSceneManager.OnTBCFastButton();
+                break;
+        }
+    }
+
+    // Token: 0x06002343 RID: 9027 RVA: 0x00115244 File Offset: 0x00113644
+    public void Button_Stop()
+    {
+        this.m_HDLSceneManager.OnTBCPauseButton();
+        // -1 selects the paused text. SetSpeedInfo otherwise shows the speed as nKind + 1.
+        this.SetSpeedInfo(-1);
+    }
+
+    // Token: 0x06002344 RID: 9028 RVA: 0x0011525D File Offset: 0x0011365D
+    public void ShowLineupList_Away()
+    {
+        this.PlayerInfoGroup_Away.SetActive(false);
+        this.LineupGroup_Away.SetActive(true);
+    }
+
+    // Token: 0x06002345 RID: 9029 RVA: 0x00115276 File Offset: 0x00113676
+    public void ShowLineupList_Home()
+    {
+        this.PlayerInfoGroup_Home.SetActive(false);
+        this.LineupGroup_Home.SetActive(true);
+    }
+
+    // Token: 0x06002346 RID: 9030 RVA: 0x0011528F File Offset: 0x0011368F
+    public void ShowPitcherInfo_Away()
+    {
+        this.PlayerInfoGroup_Away.SetActive(true);
+        this.LineupGroup_Away.SetActive(false);
+    }
+
+    // Token: 0x06002347 RID: 9031 RVA: 0x001152A8 File Offset: 0x001136A8
+    public void ShowPitcherInfo_Home()
+    {
+        this.PlayerInfoGroup_Home.SetActive(true);
+        this.LineupGroup_Home.SetActive(false);
+    }
+
+    // Token: 0x06002348 RID: 9032 RVA: 0x001152C1 File Offset: 0x001136C1
+    public void SetBaseRunner(bool bActive, int index, PlayerCard pCard = null)
+    {
+        this.BaseRunner[index].SetActive(bActive);
+        if (bActive)
+        {
+            this.SetPlayerInfo_Small(this.BaseRunner[index], pCard);
+        }
+    }
+
+    // Token: 0x06002349 RID: 9033 RVA: 0x001152E4 File Offset: 0x001136E4
+    private void SetInterventionInfo(bool bActive)
+    {
+        // The toggle is written only when the value differs, so its change callback does not fire
+        // again and loop back into Button_Alram.
+        if (this.UIButton_Alram.value != bActive)
+        {
+            this.UIButton_Alram.value = bActive;
+        }
+        if (bActive)
+        {
+            this.OptionInfo_Alram.text = BCommonStringTBL.GetStringG(230080u);
+            this.UIButton_Alram_Title.text = BCommonStringTBL.GetStringG(220426u);
+        }
+        else
+        {
+            this.OptionInfo_Alram.text = BCommonStringTBL.GetStringG(230081u);
+            this.UIButton_Alram_Title.text = BCommonStringTBL.GetStringG(220427u);
+        }
+    }
+
+    // Token: 0x0600234A RID: 9034 RVA: 0x00115366 File Offset: 0x00113766
+    private void SetSpeedInfo(int nKind)
+    {
+        if (nKind == -1)
+        {
+            this.OptionInfo_Speed.text = BCommonStringTBL.GetStringG(230082u);
+        }
+        else
+        {
+            this.OptionInfo_Speed.text = string.Format(BCommonStringTBL.GetStringG(230083u), nKind + 1);
+        }
+    }
+
+    // Token: 0x0600234B RID: 9035 RVA: 0x001153A8 File Offset: 0x001137A8
+    public void ActiveFocusAttackTeam(INNING_TYPE type)
+    {
+        if (type == INNING_TYPE.TOP)
+        {
+            this.ALG_Attack.SetActive(true);
+            this.ScoreAway_Attack.SetActive(true);
+            this.HLG_Attack.SetActive(false);
+            this.ScoreHome_Attack.SetActive(false);
+        }
+        else
+        {
+            this.ALG_Attack.SetActive(false);
+            this.ScoreAway_Attack.SetActive(false);
+            this.HLG_Attack.SetActive(true);
+            this.ScoreHome_Attack.SetActive(true);
+        }
+    }
+
+    // Token: 0x0600234C RID: 9036 RVA: 0x00115410 File Offset: 0x00113810
+    public bool OnBackButton()
+    {
+        // Back while the countdown is active cancels the chance popup in every mode. The method
+        // always returns false.
+        if (this.m_ChancePlayAlarmPopupTimer.Active)
+        {
+            if (GlobalData.m_PlayData.mode == E_GAME_MODE.Battle)
+            {
+                this.m_HDLSceneManager.OnChancePlayCancelButton();
+                return false;
+            }
+            this.m_HDLSceneManager.OnChancePlayCancelButton();
+            return false;
+        }
+        if (GameUI.s_IsActive_CommonPopup)
+        {
+            // Tutorial status 100 or 7 closes an open common popup. Otherwise, back pauses the
+            // playback.
+            if (GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalInfo.m_TutorialStatus == 100 || GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalInfo.m_TutorialStatus == 7)
+            {
+                GameUI.DeactiveCommonPopup();
+                return false;
+            }
+        }
+        this.Button_Stop();
+        return false;
+    }
+
+    // Token: 0x04002A88 RID: 10888
+    private HDLSceneManager m_HDLSceneManager;
+
+    // Token: 0x04002A89 RID: 10889
+    public AISimulationManager m_SimulationManager;
+
+    // Token: 0x04002A8A RID: 10890
+    private AISimulationTeam m_homeTeam;
+
+    // Token: 0x04002A8B RID: 10891
+    private AISimulationTeam m_awayTeam;
+
+    // Token: 0x04002A8C RID: 10892
+    public float m_Time;
+
+    // Token: 0x04002A8D RID: 10893
+    public bool m_gameEnd;
+
+    // Token: 0x04002A8E RID: 10894
+    private bool m_On;
+
+    // Token: 0x04002A8F RID: 10895
+    public bool m_InBatterBox;
+
+    // Token: 0x04002A90 RID: 10896
+    private int m_nGameSpeed;
+
+    // Token: 0x04002A91 RID: 10897
+    public float m_Interval;
+
+    // Token: 0x04002A92 RID: 10898
+    public int m_beforeTime;
+
+    // Token: 0x04002A93 RID: 10899
+    public bool m_ChancePlayInterventionCancel;
+
+    // Token: 0x04002A94 RID: 10900
+    public CustomTimer m_ChancePlayAlarmPopupTimer;
+
+    // Token: 0x04002A95 RID: 10901
+    private bool m_bBroadCastText;
+
+    // Token: 0x04002A96 RID: 10902
+    public bool m_bIsShowInterventionPopup;
+
+    // Token: 0x04002A97 RID: 10903
+    [SerializeField]
+    private UILabel OutCount;
+
+    // Token: 0x04002A98 RID: 10904
+    [SerializeField]
+    private GameObject BatterInfo;
+
+    // Token: 0x04002A99 RID: 10905
+    [SerializeField]
+    private GameObject BatterInfo_NextAway;
+
+    // Token: 0x04002A9A RID: 10906
+    [SerializeField]
+    private GameObject BatterInfo_NextHome;
+
+    // Token: 0x04002A9B RID: 10907
+    [SerializeField]
+    private GameObject PitcherInfo;
+
+    // Token: 0x04002A9C RID: 10908
+    [SerializeField]
+    private GameObject[] BaseRunner;
+
+    // Token: 0x04002A9D RID: 10909
+    [SerializeField]
+    private GameObject BroadCastGroup;
+
+    // Token: 0x04002A9E RID: 10910
+    [SerializeField]
+    private UILabel BroadCastText;
+
+    // Token: 0x04002A9F RID: 10911
+    [SerializeField]
+    private UISprite BroadCast_Effect;
+
+    // Token: 0x04002AA0 RID: 10912
+    [SerializeField]
+    private GameObject LineupGroup_Away;
+
+    // Token: 0x04002AA1 RID: 10913
+    [SerializeField]
+    private GameObject ALG_AIPlayerList_Pitcher;
+
+    // Token: 0x04002AA2 RID: 10914
+    [SerializeField]
+    private GameObject ALG_Attack;
+
+    // Token: 0x04002AA3 RID: 10915
+    [SerializeField]
+    private GameObject[] AIPlayerList_Away;
+
+    // Token: 0x04002AA4 RID: 10916
+    [SerializeField]
+    private UISprite ALG_Logo;
+
+    // Token: 0x04002AA5 RID: 10917
+    [SerializeField]
+    private UILabel ALG_TeamDeck;
+
+    // Token: 0x04002AA6 RID: 10918
+    [SerializeField]
+    private UILabel ALG_TeamName;
+
+    // Token: 0x04002AA7 RID: 10919
+    [SerializeField]
+    private GameObject LineupGroup_Home;
+
+    // Token: 0x04002AA8 RID: 10920
+    [SerializeField]
+    private GameObject HLG_AIPlayerList_Pitcher;
+
+    // Token: 0x04002AA9 RID: 10921
+    [SerializeField]
+    private GameObject HLG_Attack;
+
+    // Token: 0x04002AAA RID: 10922
+    [SerializeField]
+    private GameObject[] AIPlayerList_Home;
+
+    // Token: 0x04002AAB RID: 10923
+    [SerializeField]
+    private UISprite HLG_Logo;
+
+    // Token: 0x04002AAC RID: 10924
+    [SerializeField]
+    private UILabel HLG_TeamDeck;
+
+    // Token: 0x04002AAD RID: 10925
+    [SerializeField]
+    private UILabel HLG_TeamName;
+
+    // Token: 0x04002AAE RID: 10926
+    [SerializeField]
+    private UILabel OptionInfo_Alram;
+
+    // Token: 0x04002AAF RID: 10927
+    [SerializeField]
+    private UILabel OptionInfo_Speed;
+
+    // Token: 0x04002AB0 RID: 10928
+    [SerializeField]
+    private GameObject PlayerInfoGroup_Away;
+
+    // Token: 0x04002AB1 RID: 10929
+    [SerializeField]
+    private UISprite APIG_Logo;
+
+    // Token: 0x04002AB2 RID: 10930
+    [SerializeField]
+    private UILabel APIG_PitcherEraTitle;
+
+    // Token: 0x04002AB3 RID: 10931
+    [SerializeField]
+    private UILabel APIG_PitcherEra;
+
+    // Token: 0x04002AB4 RID: 10932
+    [SerializeField]
+    private UILabel APIG_PitcherTodayRecord;
+
+    // Token: 0x04002AB5 RID: 10933
+    [SerializeField]
+    private GameObject APIG_PlayerCard;
+
+    // Token: 0x04002AB6 RID: 10934
+    [SerializeField]
+    private UILabel APIG_TeamDeck;
+
+    // Token: 0x04002AB7 RID: 10935
+    [SerializeField]
+    private UILabel APIG_TeamName;
+
+    // Token: 0x04002AB8 RID: 10936
+    [SerializeField]
+    private GameObject PlayerInfoGroup_Home;
+
+    // Token: 0x04002AB9 RID: 10937
+    [SerializeField]
+    private UISprite HPIG_Logo;
+
+    // Token: 0x04002ABA RID: 10938
+    [SerializeField]
+    private UILabel HPIG_PitcherEraTitle;
+
+    // Token: 0x04002ABB RID: 10939
+    [SerializeField]
+    private UILabel HPIG_PitcherEra;
+
+    // Token: 0x04002ABC RID: 10940
+    [SerializeField]
+    private UILabel HPIG_PitcherTodayRecord;
+
+    // Token: 0x04002ABD RID: 10941
+    [SerializeField]
+    private GameObject HPIG_PlayerCard;
+
+    // Token: 0x04002ABE RID: 10942
+    [SerializeField]
+    private UILabel HPIG_TeamDeck;
+
+    // Token: 0x04002ABF RID: 10943
+    [SerializeField]
+    private UILabel HPIG_TeamName;
+
+    // Token: 0x04002AC0 RID: 10944
+    [SerializeField]
+    private UIToggle UIButton_Alram;
+
+    // Token: 0x04002AC1 RID: 10945
+    [SerializeField]
+    private UILabel UIButton_Alram_Title;
+
+    // Token: 0x04002AC2 RID: 10946
+    [SerializeField]
+    private UILabel Intervention_Cost;
+
+    // Token: 0x04002AC3 RID: 10947
+    [SerializeField]
+    private GameObject goIntervention;
+
+    // Token: 0x04002AC4 RID: 10948
+    [SerializeField]
+    private GameObject[] Icon_Speed;
+
+    // Token: 0x04002AC5 RID: 10949
+    [SerializeField]
+    private GameObject ScoreAway_Attack;
+
+    // Token: 0x04002AC6 RID: 10950
+    [SerializeField]
+    private GameObject ScoreHome_Attack;
+
+    // Token: 0x04002AC7 RID: 10951
+    [SerializeField]
+    private UILabel[] ScoreAway;
+
+    // Token: 0x04002AC8 RID: 10952
+    [SerializeField]
+    private UILabel ScoreAway_R;
+
+    // Token: 0x04002AC9 RID: 10953
+    [SerializeField]
+    private UILabel ScoreAway_H;
+
+    // Token: 0x04002ACA RID: 10954
+    [SerializeField]
+    private UILabel ScoreAway_E;
+
+    // Token: 0x04002ACB RID: 10955
+    [SerializeField]
+    private UILabel ScoreAway_B;
+
+    // Token: 0x04002ACC RID: 10956
+    [SerializeField]
+    private UILabel[] ScoreHome;
+
+    // Token: 0x04002ACD RID: 10957
+    [SerializeField]
+    private UILabel ScoreHome_R;
+
+    // Token: 0x04002ACE RID: 10958
+    [SerializeField]
+    private UILabel ScoreHome_H;
+
+    // Token: 0x04002ACF RID: 10959
+    [SerializeField]
+    private UILabel ScoreHome_E;
+
+    // Token: 0x04002AD0 RID: 10960
+    [SerializeField]
+    private UILabel ScoreHome_B;
+
+    // Token: 0x04002AD1 RID: 10961
+    [SerializeField]
+    private UILabel ScoreAway_Team;
+
+    // Token: 0x04002AD2 RID: 10962
+    [SerializeField]
+    private UILabel ScoreHome_Team;
+
+    // Token: 0x04002AD3 RID: 10963
+    [SerializeField]
+    private GameObject[] Score_Player;
+
+    // Token: 0x04002AD4 RID: 10964
+    [SerializeField]
+    private AI_BallTrail_Effect MLB14_Eff_AITrail;
+
+    // Token: 0x04002AD5 RID: 10965
+    private int m_CurBallEffectIdx = -1;
+}
