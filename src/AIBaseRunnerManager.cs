@@ -3152,7 +3152,7 @@ public class AIBaseRunnerManager
 	// 그림자 활성화
 	public void ApplyShadow(SHADOW_OPTION shOption)
 	{
-		if (shOption == SHADOW_OPTION.eSO_OFF)
+		if (shOption == SHADOW_OPTION.eSHO_NONE)
 		{
 			foreach (AIPlayer aiPlayer in m_RunnerList)
 			{

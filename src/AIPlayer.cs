@@ -2353,7 +2353,7 @@ public bool CheckGroundCatchPossible2(out Vector3 Pos, out float fPlayerReachTim
 			// The team's dugout side picks which dugout base to walk to. The walk and run clips
 			// alternate until the AI stops them.
 			Vector3 v3TargetPos = Vector3.zero;
-			if ( GetTeamManager().GetDugOutType() == TEAM_TYPE.eTM_HOME ) {
+			if ( GetTeamManager().GetDugOutType() == TEAM_TYPE.eTT_HOME ) {
 				v3TargetPos = m_AIManager.m_1stDugBase.transform.position;
 			}
 			else {
@@ -2364,7 +2364,7 @@ public bool CheckGroundCatchPossible2(out Vector3 Pos, out float fPlayerReachTim
 		}
 		else if ( motion == PLAYER_MOTION_TYPE.ePMT_D_INNINGCHANGE_WALK ) {
 			Vector3 v3TargetPos = Vector3.zero;
-			if ( GetTeamManager().GetDugOutType() == TEAM_TYPE.eTM_HOME ) {
+			if ( GetTeamManager().GetDugOutType() == TEAM_TYPE.eTT_HOME ) {
 				v3TargetPos = m_AIManager.m_1stDugBase.transform.position;
 			}
 			else {
@@ -2608,7 +2608,7 @@ public bool CheckGroundCatchPossible2(out Vector3 Pos, out float fPlayerReachTim
 	public void OutProcess() {
 		if ( m_AIManager.GetAIBallStatus() != AI_BALL_STATUS.eABS_RUNNER_HOLD_STATUS ) {
 			Vector3 v3TargetPos = Vector3.zero;
-			if ( m_AIManager.m_AttackTeam.GetDugOutType() == TEAM_TYPE.eTM_HOME ) {
+			if ( m_AIManager.m_AttackTeam.GetDugOutType() == TEAM_TYPE.eTT_HOME ) {
 				v3TargetPos = m_AIManager.m_1stDugBase.transform.position;
 			}
 			else {
@@ -2730,7 +2730,7 @@ public bool CheckGroundCatchPossible2(out Vector3 Pos, out float fPlayerReachTim
 	}
 	
 	// 팀별 아이템 로딩 중복된 함수는 단순화 해야함
-	private void AttachItem( ITEM_EQUIP iEquip, uint itemUID) {
+	protected void AttachItem( ITEM_EQUIP iEquip, uint itemUID) {
 		BPlayerPartsItemTBL tbl = GlobalData.GetTable(TBL_NAME.eTN_PLAYER_PARTSITEM_TBL) as BPlayerPartsItemTBL;
 		BPlayerPartsItem bItem = null;
 
@@ -2916,7 +2916,7 @@ public bool CheckGroundCatchPossible2(out Vector3 Pos, out float fPlayerReachTim
 	}
 	
 	//AI 선수 얼굴 Body ETC
-	private void BuildTeamEquip(BPlayerParts bParts, BPlayerTeamUniform teamUniform, PLAYER_EQUIP_TYPE equipType) {
+	protected void BuildTeamEquip(BPlayerParts bParts, BPlayerTeamUniform teamUniform, PLAYER_EQUIP_TYPE equipType) {
 		BTeamTBL teamTBL = GlobalData.GetTable(TBL_NAME.eTN_TEAM_TBL) as BTeamTBL;
 		BTeam pTeam = null;
 		BPlayerTeamUniform cTeamUniform = null;
@@ -2938,12 +2938,12 @@ public bool CheckGroundCatchPossible2(out Vector3 Pos, out float fPlayerReachTim
 			}
 			
 			BplayerTeamUniformTBL plTeamTBL = GlobalData.GetTable(TBL_NAME.eTN_PLAYER_TEAM_UNIFORM_TBL) as BplayerTeamUniformTBL;
-			if ( GetTeamManager().GetSimulationTeamData().m_teamType == TEAM_TYPE.eTM_HOME ) {
+			if ( GetTeamManager().GetSimulationTeamData().m_teamType == TEAM_TYPE.eTT_HOME ) {
 				if (!plTeamTBL.FindFromTBL(pTeam.m_HomeUniform, out cTeamUniform)) {
 					Debug.LogError("BplayerTeamUniformTBL ID Find Error!!, ID : "+ pTeam.m_HomeUniform);
 				}
 			}
-			else if( GetTeamManager().GetSimulationTeamData().m_teamType == TEAM_TYPE.eTM_AWAY ) {
+			else if( GetTeamManager().GetSimulationTeamData().m_teamType == TEAM_TYPE.eTT_VISITOR ) {
 				if (!plTeamTBL.FindFromTBL(pTeam.m_AwayUniform, out cTeamUniform)) {
 					Debug.LogError("BplayerTeamUniformTBL ID Find Error!!, ID : "+ pTeam.m_AwayUniform);
 				}

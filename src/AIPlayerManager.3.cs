@@ -1,5 +1,4 @@
 using UnityEngine;
-using common.utils;
 
 public partial class AIPlayerManager
 {

@@ -1,4 +1,3 @@
-using ExLib.Utils;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -601,7 +600,7 @@ public partial class AIPlayerManager
       m_DefenseTeam.InitializeTurn();
     }
 
-    if (GlobalData.m_PlayData.mode == PlayData.PlayMode.eMODE_LEAGUE_GAME)
+    if (GlobalData.m_PlayData.mode == E_GAME_MODE.Season)
     {
       // The record is sent before CreateAtkPlayer, using whatever hitter m_BattingInfo holds at
       // this point.
@@ -677,21 +676,21 @@ public partial class AIPlayerManager
     m_BaseRunnerManager.ClearOutPlayer();
     m_BaseRunnerManager.ClearAllPlayer();
 
-    m_TeamManager[(int)TEAM_TYPE.eTM_HOME].SetAttackTeam(false);
-    m_TeamManager[(int)TEAM_TYPE.eTM_AWAY].SetAttackTeam(false);
+    m_TeamManager[(int)TEAM_TYPE.eTT_HOME].SetAttackTeam(false);
+    m_TeamManager[(int)TEAM_TYPE.eTT_VISITOR].SetAttackTeam(false);
 
-    m_TeamManager[(int)TEAM_TYPE.eTM_HOME].CloseInning();
-    m_TeamManager[(int)TEAM_TYPE.eTM_AWAY].CloseInning();
+    m_TeamManager[(int)TEAM_TYPE.eTT_HOME].CloseInning();
+    m_TeamManager[(int)TEAM_TYPE.eTT_VISITOR].CloseInning();
 
-    if (attackTeam == TEAM_TYPE.eTM_HOME)
+    if (attackTeam == TEAM_TYPE.eTT_HOME)
     {
-      SetAttackTeam(TEAM_TYPE.eTM_HOME);
-      SetDefenseTeam(TEAM_TYPE.eTM_AWAY);
+      SetAttackTeam(TEAM_TYPE.eTT_HOME);
+      SetDefenseTeam(TEAM_TYPE.eTT_VISITOR);
     }
     else
     {
-      SetAttackTeam(TEAM_TYPE.eTM_AWAY);
-      SetDefenseTeam(TEAM_TYPE.eTM_HOME);
+      SetAttackTeam(TEAM_TYPE.eTT_VISITOR);
+      SetDefenseTeam(TEAM_TYPE.eTT_HOME);
     }
 
     m_AttackTeam.SetAttackTeam(true);

@@ -399,7 +399,7 @@ public partial class AIPlayerManager
 		}
 
 		// A pitcher covering makes the home umpire signal safe, whatever the base check found.
-		if (aiBaseMan.GetAIRole() == AIPLAYER_ROLE.eAPR_PICTHER)
+		if (aiBaseMan.GetAIRole() == AIPLAYER_ROLE.eAPR_PITCHER)
 		{
 			m_JudgeManager.JudgeSafe(AIPLAYER_ROLE.eAPR_JUDGE_HOME);
 		}
@@ -853,7 +853,7 @@ public partial class AIPlayerManager
 											Vector3 vStartPos = Vector3.zero;
 											// The home team's scorers go to the 1st-side dugout
 											// base, the visitors' to the 3rd-side one.
-											if (m_AttackTeam.GetDugOutType() == TEAM_TYPE.eTM_HOME)
+											if (m_AttackTeam.GetDugOutType() == TEAM_TYPE.eTT_HOME)
 											{
 												vStartPos = m_1stDugBase.transform.position;
 											}

@@ -5,7 +5,7 @@ using UnityEngine;
 /// Holds both teams, the base runners, the base markers and the fielders who cover each base, and
 /// decides throws, runner holds and lead-off length for the AI.
 /// </summary>
-public class AIPlayerManager {
+public partial class AIPlayerManager {
     public AIBaseRunnerManager		m_BaseRunnerManager;
     
     private uint[] 					m_AtkPlayerIDList;
@@ -261,7 +261,7 @@ public class AIPlayerManager {
     public void StartChangeInning() {
         Vector3 rivalDugPos = Vector3.zero;
         
-        if(m_AttackTeam.GetDugOutType() == TEAM_TYPE.eTM_HOME) {
+        if(m_AttackTeam.GetDugOutType() == TEAM_TYPE.eTT_HOME) {
             rivalDugPos = m_1stDugBase.transform.position;
         }
         else {

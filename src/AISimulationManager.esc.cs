@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using System.Collections.Generic;
-using Per;
 
 public class AISimulationManager
 {
@@ -113,11 +112,11 @@ public class AISimulationManager
 			{
 				// Bottom half closed out with the teams level falls through here, so extra innings
 				// follow unless the 12th check below applies.
-				if ( m_OutCount == 3 && m_Team[(int)TEAM_TYPE.eTM_HOME].m_Score != m_Team[(int)TEAM_TYPE.eTM_AWAY].m_Score )
+				if ( m_OutCount == 3 && m_Team[(int)TEAM_TYPE.eTT_HOME].m_Score != m_Team[(int)TEAM_TYPE.eTT_VISITOR].m_Score )
 				{
 					return true;
 				}
-				else if ( m_OutCount < 3 && m_Team[(int)TEAM_TYPE.eTM_HOME].m_Score > m_Team[(int)TEAM_TYPE.eTM_AWAY].m_Score )
+				else if ( m_OutCount < 3 && m_Team[(int)TEAM_TYPE.eTT_HOME].m_Score > m_Team[(int)TEAM_TYPE.eTT_VISITOR].m_Score )
 				{
 					return true;
 				}
@@ -130,7 +129,7 @@ public class AISimulationManager
 			{
 				// Home leading after the top half means home needs no at-bats, so the game ends
 				// now.
-				if ( m_OutCount == 3 && m_Team[(int)TEAM_TYPE.eTM_HOME].m_Score > m_Team[(int)TEAM_TYPE.eTM_AWAY].m_Score )
+				if ( m_OutCount == 3 && m_Team[(int)TEAM_TYPE.eTT_HOME].m_Score > m_Team[(int)TEAM_TYPE.eTT_VISITOR].m_Score )
 				{
 					return true;
 				}
@@ -143,11 +142,11 @@ public class AISimulationManager
 	public TEAM_TYPE GetCurrentAtkTeam()
 	{
 		if ( m_InningType == INNING_TYPE.eIT_TOP )
-			return TEAM_TYPE.eTM_AWAY;
+			return TEAM_TYPE.eTT_VISITOR;
 		else if ( m_InningType == INNING_TYPE.eIT_BOTTOM )
-			return TEAM_TYPE.eTM_HOME;
+			return TEAM_TYPE.eTT_HOME;
 
-		return TEAM_TYPE.eTM_MAX;
+		return TEAM_TYPE.eTT_MAX;
 	}
 
 	private AISimulationPlayer FindPlayerCardData( uint cardID )
@@ -199,7 +198,7 @@ public class AISimulationManager
 
 		m_winningHitBatter.Clear();
 
-		for ( int i = 0; i < (int)TEAM_TYPE.eTM_MAX; ++i )
+		for ( int i = 0; i < (int)TEAM_TYPE.eTT_MAX; ++i )
 		{
 			m_Team[i].Init();
 		}
@@ -240,8 +239,8 @@ public class AISimulationManager
 		m_aiSimulData = GlobalData.GetLevelManager().m_AISimulationData;
 
 		uint userTeamUID = GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalInfo.m_teamUID;
-		if ( m_Team[(int)TEAM_TYPE.eTM_HOME].m_UID == userTeamUID ||
-			 m_Team[(int)TEAM_TYPE.eTM_AWAY].m_UID == userTeamUID )
+		if ( m_Team[(int)TEAM_TYPE.eTT_HOME].m_UID == userTeamUID ||
+			 m_Team[(int)TEAM_TYPE.eTT_VISITOR].m_UID == userTeamUID )
 		{
 			m_IsMyTeamMatch = true;
 		}
@@ -265,20 +264,20 @@ public class AISimulationManager
 
 		m_IsGameOn = true;
 
-		m_Team[(int)TEAM_TYPE.eTM_HOME].m_UID = homeTeam;
-		m_Team[(int)TEAM_TYPE.eTM_AWAY].m_UID = awayTeam;
-		m_Team[(int)TEAM_TYPE.eTM_HOME].m_teamType = TEAM_TYPE.eTM_HOME;
-		m_Team[(int)TEAM_TYPE.eTM_AWAY].m_teamType = TEAM_TYPE.eTM_AWAY;
+		m_Team[(int)TEAM_TYPE.eTT_HOME].m_UID = homeTeam;
+		m_Team[(int)TEAM_TYPE.eTT_VISITOR].m_UID = awayTeam;
+		m_Team[(int)TEAM_TYPE.eTT_HOME].m_teamType = TEAM_TYPE.eTT_HOME;
+		m_Team[(int)TEAM_TYPE.eTT_VISITOR].m_teamType = TEAM_TYPE.eTT_VISITOR;
 
 		if( eGameMode == E_GAME_MODE.Promotion )
 		{
-			m_Team[(int)TEAM_TYPE.eTM_HOME].TeamPlayerSettingSimulation( eGameMode, homeRot, false);
-			m_Team[(int)TEAM_TYPE.eTM_AWAY].TeamPlayerSettingSimulation( eGameMode, awayRot, false);
+			m_Team[(int)TEAM_TYPE.eTT_HOME].TeamPlayerSettingSimulation( eGameMode, homeRot, false);
+			m_Team[(int)TEAM_TYPE.eTT_VISITOR].TeamPlayerSettingSimulation( eGameMode, awayRot, false);
 		}
 		else
 		{
-			m_Team[(int)TEAM_TYPE.eTM_HOME].TeamPlayerSettingSimulation( eGameMode, homeRot, bHomeMyLineup);
-			m_Team[(int)TEAM_TYPE.eTM_AWAY].TeamPlayerSettingSimulation( eGameMode, awayRot, bAwayMyLineup);
+			m_Team[(int)TEAM_TYPE.eTT_HOME].TeamPlayerSettingSimulation( eGameMode, homeRot, bHomeMyLineup);
+			m_Team[(int)TEAM_TYPE.eTT_VISITOR].TeamPlayerSettingSimulation( eGameMode, awayRot, bAwayMyLineup);
 		}
 
 		m_UITextBroadCast = null;
@@ -416,9 +415,9 @@ public class AISimulationManager
 		BTeamTBL teamTable = GlobalData.GetTable(TBL_NAME.eTN_TEAM_TBL) as BTeamTBL;
 		BTeam teamData = null;
 
-		if ( teamTable.FindFromTBL( m_Team[(int)TEAM_TYPE.eTM_HOME].m_UID, out teamData ) == false )
+		if ( teamTable.FindFromTBL( m_Team[(int)TEAM_TYPE.eTT_HOME].m_UID, out teamData ) == false )
 		{
-			Debug.LogError( "BTeamTBL ID not Exist!! ID : " + m_Team[(int)TEAM_TYPE.eTM_HOME].m_UID );
+			Debug.LogError( "BTeamTBL ID not Exist!! ID : " + m_Team[(int)TEAM_TYPE.eTT_HOME].m_UID );
 			return;
 		}
 
@@ -459,34 +458,34 @@ public class AISimulationManager
 		{
 			for ( int i = 0; i < m_Inning; ++i )
 			{
-				m_UITextBroadCast.SetAwayTeamInningScore( i, m_Team[(int)TEAM_TYPE.eTM_AWAY].m_InningScore[i] );
+				m_UITextBroadCast.SetAwayTeamInningScore( i, m_Team[(int)TEAM_TYPE.eTT_VISITOR].m_InningScore[i] );
 
 				if ( m_Inning - 1 == i )
 					continue;
 
-				m_UITextBroadCast.SetHomeTeamInningScore( i, m_Team[(int)TEAM_TYPE.eTM_HOME].m_InningScore[i] );
+				m_UITextBroadCast.SetHomeTeamInningScore( i, m_Team[(int)TEAM_TYPE.eTT_HOME].m_InningScore[i] );
 			}
 		}
 		else
 		{
 			for ( int i = 0; i < m_Inning; ++i )
 			{
-				m_UITextBroadCast.SetAwayTeamInningScore( i, m_Team[(int)TEAM_TYPE.eTM_AWAY].m_InningScore[i] );
-				m_UITextBroadCast.SetHomeTeamInningScore( i, m_Team[(int)TEAM_TYPE.eTM_HOME].m_InningScore[i] );
+				m_UITextBroadCast.SetAwayTeamInningScore( i, m_Team[(int)TEAM_TYPE.eTT_VISITOR].m_InningScore[i] );
+				m_UITextBroadCast.SetHomeTeamInningScore( i, m_Team[(int)TEAM_TYPE.eTT_HOME].m_InningScore[i] );
 			}
 		}
 
-		m_UITextBroadCast.SetAwayTeamRun( m_Team[(int)TEAM_TYPE.eTM_AWAY].m_Score );
-		m_UITextBroadCast.SetHomeTeamRun( m_Team[(int)TEAM_TYPE.eTM_HOME].m_Score );
+		m_UITextBroadCast.SetAwayTeamRun( m_Team[(int)TEAM_TYPE.eTT_VISITOR].m_Score );
+		m_UITextBroadCast.SetHomeTeamRun( m_Team[(int)TEAM_TYPE.eTT_HOME].m_Score );
 
-		m_UITextBroadCast.SetAwayTeamHit( m_Team[(int)TEAM_TYPE.eTM_AWAY].m_HCount );
-		m_UITextBroadCast.SetHomeTeamHit( m_Team[(int)TEAM_TYPE.eTM_HOME].m_HCount );
+		m_UITextBroadCast.SetAwayTeamHit( m_Team[(int)TEAM_TYPE.eTT_VISITOR].m_HCount );
+		m_UITextBroadCast.SetHomeTeamHit( m_Team[(int)TEAM_TYPE.eTT_HOME].m_HCount );
 
-		m_UITextBroadCast.SetAwayTeamBall( m_Team[(int)TEAM_TYPE.eTM_AWAY].m_BBCount );
-		m_UITextBroadCast.SetHomeTeamBall( m_Team[(int)TEAM_TYPE.eTM_HOME].m_BBCount );
+		m_UITextBroadCast.SetAwayTeamBall( m_Team[(int)TEAM_TYPE.eTT_VISITOR].m_BBCount );
+		m_UITextBroadCast.SetHomeTeamBall( m_Team[(int)TEAM_TYPE.eTT_HOME].m_BBCount );
 
-		m_UITextBroadCast.SetAwayTeamError( m_Team[(int)TEAM_TYPE.eTM_AWAY].m_ErrorCount );
-		m_UITextBroadCast.SetHomeTeamError( m_Team[(int)TEAM_TYPE.eTM_HOME].m_ErrorCount );
+		m_UITextBroadCast.SetAwayTeamError( m_Team[(int)TEAM_TYPE.eTT_VISITOR].m_ErrorCount );
+		m_UITextBroadCast.SetHomeTeamError( m_Team[(int)TEAM_TYPE.eTT_HOME].m_ErrorCount );
 	}
 
 	public void DisplayStateUI()
@@ -499,7 +498,7 @@ public class AISimulationManager
 
 		if ( m_InningType == INNING_TYPE.eIT_TOP )
 		{
-			nextBatterIndex = m_Team[(int)TEAM_TYPE.eTM_AWAY].m_CurrBatterLineUp;
+			nextBatterIndex = m_Team[(int)TEAM_TYPE.eTT_VISITOR].m_CurrBatterLineUp;
 
 			m_UITextBroadCast.SetAwayBatterInfo();
 			m_UITextBroadCast.SetHomePitcherInfo();
@@ -510,11 +509,11 @@ public class AISimulationManager
 			if ( nextBatterIndex >= 9 )
 				nextBatterIndex = 0;
 
-			m_UITextBroadCast.SetAwayNextBatterInfo( m_Team[(int)TEAM_TYPE.eTM_AWAY].m_BatterLineup[nextBatterIndex].GetPlayerCardInfo() );
+			m_UITextBroadCast.SetAwayNextBatterInfo( m_Team[(int)TEAM_TYPE.eTT_VISITOR].m_BatterLineup[nextBatterIndex].GetPlayerCardInfo() );
 		}
 		else if ( m_InningType == INNING_TYPE.eIT_BOTTOM )
 		{
-			nextBatterIndex = m_Team[(int)TEAM_TYPE.eTM_HOME].m_CurrBatterLineUp;
+			nextBatterIndex = m_Team[(int)TEAM_TYPE.eTT_HOME].m_CurrBatterLineUp;
 
 			m_UITextBroadCast.SetHomeBatterInfo();
 			m_UITextBroadCast.SetAwayPitcherInfo();
@@ -525,7 +524,7 @@ public class AISimulationManager
 			if ( nextBatterIndex >= 9 )
 				nextBatterIndex = 0;
 
-			m_UITextBroadCast.SetHomeNextBatterInfo( m_Team[(int)TEAM_TYPE.eTM_HOME].m_BatterLineup[nextBatterIndex].GetPlayerCardInfo() );
+			m_UITextBroadCast.SetHomeNextBatterInfo( m_Team[(int)TEAM_TYPE.eTT_HOME].m_BatterLineup[nextBatterIndex].GetPlayerCardInfo() );
 		}
 
 		//--------------------------------
@@ -566,11 +565,11 @@ public class AISimulationManager
 	{
 		if ( m_InningType == INNING_TYPE.eIT_TOP )
 		{
-			return m_Team[(int)TEAM_TYPE.eTM_HOME];
+			return m_Team[(int)TEAM_TYPE.eTT_HOME];
 		}
 		else if ( m_InningType == INNING_TYPE.eIT_BOTTOM )
 		{
-			return m_Team[(int)TEAM_TYPE.eTM_AWAY];
+			return m_Team[(int)TEAM_TYPE.eTT_VISITOR];
 		}
 
 		return null;
@@ -588,25 +587,25 @@ public class AISimulationManager
 
 		if ( m_InningType == INNING_TYPE.eIT_TOP )
 		{
-			batter = m_Team[(int)TEAM_TYPE.eTM_AWAY].GetCurrBatter();
-			pitch = m_Team[(int)TEAM_TYPE.eTM_HOME].m_Pitcher;
+			batter = m_Team[(int)TEAM_TYPE.eTT_VISITOR].GetCurrBatter();
+			pitch = m_Team[(int)TEAM_TYPE.eTT_HOME].m_Pitcher;
 
 			//skill check
 			if ( batter.GetPlayerCardInfo().GetSkillManager() != null )
-				batter.GetPlayerCardInfo().GetSkillManager().CheckSkill( TEAM_TYPE.eTM_AWAY );
+				batter.GetPlayerCardInfo().GetSkillManager().CheckSkill( TEAM_TYPE.eTT_VISITOR );
 			if ( pitch.GetPlayerCardInfo().GetSkillManager() != null )
-				pitch.GetPlayerCardInfo().GetSkillManager().CheckSkill( TEAM_TYPE.eTM_HOME );
+				pitch.GetPlayerCardInfo().GetSkillManager().CheckSkill( TEAM_TYPE.eTT_HOME );
 		}
 		else if ( m_InningType == INNING_TYPE.eIT_BOTTOM )
 		{
-			batter = m_Team[(int)TEAM_TYPE.eTM_HOME].GetCurrBatter();
-			pitch = m_Team[(int)TEAM_TYPE.eTM_AWAY].m_Pitcher;
+			batter = m_Team[(int)TEAM_TYPE.eTT_HOME].GetCurrBatter();
+			pitch = m_Team[(int)TEAM_TYPE.eTT_VISITOR].m_Pitcher;
 
 			//skill check
 			if ( batter.GetPlayerCardInfo().GetSkillManager() != null )
-				batter.GetPlayerCardInfo().GetSkillManager().CheckSkill( TEAM_TYPE.eTM_HOME );
+				batter.GetPlayerCardInfo().GetSkillManager().CheckSkill( TEAM_TYPE.eTT_HOME );
 			if ( pitch.GetPlayerCardInfo().GetSkillManager() != null )
-				pitch.GetPlayerCardInfo().GetSkillManager().CheckSkill( TEAM_TYPE.eTM_AWAY );
+				pitch.GetPlayerCardInfo().GetSkillManager().CheckSkill( TEAM_TYPE.eTT_VISITOR );
 		}
 
 		//check steal base
@@ -682,11 +681,11 @@ public class AISimulationManager
 			// so the same batter comes up again.
 			if ( m_InningType == INNING_TYPE.eIT_TOP )
 			{
-				m_Team[(int)TEAM_TYPE.eTM_AWAY].AddNextLineUp();
+				m_Team[(int)TEAM_TYPE.eTT_VISITOR].AddNextLineUp();
 			}
 			else if ( m_InningType == INNING_TYPE.eIT_BOTTOM )
 			{
-				m_Team[(int)TEAM_TYPE.eTM_HOME].AddNextLineUp();
+				m_Team[(int)TEAM_TYPE.eTT_HOME].AddNextLineUp();
 			}
 
 			m_ab++;
@@ -708,21 +707,21 @@ public class AISimulationManager
 
 				// The winner's name comes from the team table. A tie reaches here only through the
 				// 12th-inning limit.
-				if ( m_Team[(int)TEAM_TYPE.eTM_HOME].m_Score > m_Team[(int)TEAM_TYPE.eTM_AWAY].m_Score )
+				if ( m_Team[(int)TEAM_TYPE.eTT_HOME].m_Score > m_Team[(int)TEAM_TYPE.eTT_VISITOR].m_Score )
 				{
 					BTeamTBL teamTable = GlobalData.GetTable(TBL_NAME.eTN_TEAM_TBL) as BTeamTBL;
 					BTeam teamData = null;
 
-					teamTable.FindFromTBL( m_Team[(int)TEAM_TYPE.eTM_HOME].m_UID, out teamData );
+					teamTable.FindFromTBL( m_Team[(int)TEAM_TYPE.eTT_HOME].m_UID, out teamData );
 
 					text = teamData.m_Name + " " + BCommonStringTBL.GetStringG( GAME_TEXT.eGT_220089 );
 				}
-				else if ( m_Team[(int)TEAM_TYPE.eTM_HOME].m_Score < m_Team[(int)TEAM_TYPE.eTM_AWAY].m_Score )
+				else if ( m_Team[(int)TEAM_TYPE.eTT_HOME].m_Score < m_Team[(int)TEAM_TYPE.eTT_VISITOR].m_Score )
 				{
 					BTeamTBL teamTable = GlobalData.GetTable(TBL_NAME.eTN_TEAM_TBL) as BTeamTBL;
 					BTeam teamData = null;
 
-					teamTable.FindFromTBL( m_Team[(int)TEAM_TYPE.eTM_AWAY].m_UID, out teamData );
+					teamTable.FindFromTBL( m_Team[(int)TEAM_TYPE.eTT_VISITOR].m_UID, out teamData );
 
 					text = teamData.m_Name + " " + BCommonStringTBL.GetStringG( GAME_TEXT.eGT_220089 );
 				}
@@ -843,18 +842,18 @@ public class AISimulationManager
 		{
 			if ( m_InningType == INNING_TYPE.eIT_TOP )
 			{
-				m_UITextBroadCast.SetAwayTeamInningScore( (m_Inning - 1), m_Team[(int)TEAM_TYPE.eTM_AWAY].m_InningScore[(m_Inning - 1)] );
+				m_UITextBroadCast.SetAwayTeamInningScore( (m_Inning - 1), m_Team[(int)TEAM_TYPE.eTT_VISITOR].m_InningScore[(m_Inning - 1)] );
 			}
 			else
 			{
-				m_UITextBroadCast.SetHomeTeamInningScore( (m_Inning - 1), m_Team[(int)TEAM_TYPE.eTM_HOME].m_InningScore[(m_Inning - 1)] );
+				m_UITextBroadCast.SetHomeTeamInningScore( (m_Inning - 1), m_Team[(int)TEAM_TYPE.eTT_HOME].m_InningScore[(m_Inning - 1)] );
 			}
 
 			HDLSceneManager sceneMgr = (HDLSceneManager)GlobalData.GetGameManager();
 			if( null != sceneMgr )
 				sceneMgr.m_SceneUI.ScoreUI.SetOldScore(
-										m_Team[(int)TEAM_TYPE.eTM_AWAY].m_Score,
-										m_Team[(int)TEAM_TYPE.eTM_HOME].m_Score
+										m_Team[(int)TEAM_TYPE.eTT_VISITOR].m_Score,
+										m_Team[(int)TEAM_TYPE.eTT_HOME].m_Score
 										);
 
 			m_UITextBroadCast.ActiveFocusAttackTeam( m_InningType );
@@ -884,15 +883,15 @@ public class AISimulationManager
 	/// </summary>
 	public void GameResult( out int nHomeScore, out int nAwayScore )
 	{
-		nHomeScore = m_Team[(int)TEAM_TYPE.eTM_HOME].m_Score;
-		nAwayScore = m_Team[(int)TEAM_TYPE.eTM_AWAY].m_Score;
+		nHomeScore = m_Team[(int)TEAM_TYPE.eTT_HOME].m_Score;
+		nAwayScore = m_Team[(int)TEAM_TYPE.eTT_VISITOR].m_Score;
 
 		bool resultWin = false;
 
 		if ( nHomeScore > nAwayScore )
 		{
-			m_Team[(int)TEAM_TYPE.eTM_HOME].PlayerResult( true, m_winPitcher, m_losePitcher, m_holdPitcher, m_winningHitBatter );
-			m_Team[(int)TEAM_TYPE.eTM_AWAY].PlayerResult( false, m_winPitcher, m_losePitcher, m_holdPitcher, m_winningHitBatter );
+			m_Team[(int)TEAM_TYPE.eTT_HOME].PlayerResult( true, m_winPitcher, m_losePitcher, m_holdPitcher, m_winningHitBatter );
+			m_Team[(int)TEAM_TYPE.eTT_VISITOR].PlayerResult( false, m_winPitcher, m_losePitcher, m_holdPitcher, m_winningHitBatter );
 
 			if ( true == GlobalData.m_PlayData.IsMyHome )
 			{
@@ -901,8 +900,8 @@ public class AISimulationManager
 		}
 		else if ( nHomeScore < nAwayScore )
 		{
-			m_Team[(int)TEAM_TYPE.eTM_HOME].PlayerResult( false, m_winPitcher, m_losePitcher, m_holdPitcher, m_winningHitBatter );
-			m_Team[(int)TEAM_TYPE.eTM_AWAY].PlayerResult( true, m_winPitcher, m_losePitcher, m_holdPitcher, m_winningHitBatter );
+			m_Team[(int)TEAM_TYPE.eTT_HOME].PlayerResult( false, m_winPitcher, m_losePitcher, m_holdPitcher, m_winningHitBatter );
+			m_Team[(int)TEAM_TYPE.eTT_VISITOR].PlayerResult( true, m_winPitcher, m_losePitcher, m_holdPitcher, m_winningHitBatter );
 
 			if ( false == GlobalData.m_PlayData.IsMyHome )
 			{
@@ -911,8 +910,8 @@ public class AISimulationManager
 		}
 		else
 		{
-			m_Team[(int)TEAM_TYPE.eTM_HOME].PlayerResult( false, m_winPitcher, m_losePitcher, m_holdPitcher, m_winningHitBatter );
-			m_Team[(int)TEAM_TYPE.eTM_AWAY].PlayerResult( false, m_winPitcher, m_losePitcher, m_holdPitcher, m_winningHitBatter );
+			m_Team[(int)TEAM_TYPE.eTT_HOME].PlayerResult( false, m_winPitcher, m_losePitcher, m_holdPitcher, m_winningHitBatter );
+			m_Team[(int)TEAM_TYPE.eTT_VISITOR].PlayerResult( false, m_winPitcher, m_losePitcher, m_holdPitcher, m_winningHitBatter );
 		}
 
 		if ( GlobalData.m_PlayData.mode == E_GAME_MODE.Challenge )
@@ -959,16 +958,16 @@ public class AISimulationManager
 	/// </summary>
 	private AISimulationPlayer GetHomeTeamPitcher( uint cardID )
 	{
-		if ( cardID == m_Team[(int)TEAM_TYPE.eTM_HOME].m_Pitcher.GetPlayerCardInfo().GetCardID() )
+		if ( cardID == m_Team[(int)TEAM_TYPE.eTT_HOME].m_Pitcher.GetPlayerCardInfo().GetCardID() )
 		{
-			return m_Team[(int)TEAM_TYPE.eTM_HOME].m_Pitcher;
+			return m_Team[(int)TEAM_TYPE.eTT_HOME].m_Pitcher;
 		}
 
 		for ( int i = 0; i < 6; ++i )
 		{
-			if ( cardID == m_Team[(int)TEAM_TYPE.eTM_HOME].m_PitcherSub[i].GetPlayerCardInfo().GetCardID() )
+			if ( cardID == m_Team[(int)TEAM_TYPE.eTT_HOME].m_PitcherSub[i].GetPlayerCardInfo().GetCardID() )
 			{
-				return m_Team[(int)TEAM_TYPE.eTM_HOME].m_PitcherSub[i];
+				return m_Team[(int)TEAM_TYPE.eTT_HOME].m_PitcherSub[i];
 			}
 		}
 
@@ -977,16 +976,16 @@ public class AISimulationManager
 
 	private AISimulationPlayer GetAwayTeamPitcher( uint cardID )
 	{
-		if ( cardID == m_Team[(int)TEAM_TYPE.eTM_AWAY].m_Pitcher.GetPlayerCardInfo().GetCardID() )
+		if ( cardID == m_Team[(int)TEAM_TYPE.eTT_VISITOR].m_Pitcher.GetPlayerCardInfo().GetCardID() )
 		{
-			return m_Team[(int)TEAM_TYPE.eTM_AWAY].m_Pitcher;
+			return m_Team[(int)TEAM_TYPE.eTT_VISITOR].m_Pitcher;
 		}
 
 		for ( int i = 0; i < 6; ++i )
 		{
-			if ( cardID == m_Team[(int)TEAM_TYPE.eTM_AWAY].m_PitcherSub[i].GetPlayerCardInfo().GetCardID() )
+			if ( cardID == m_Team[(int)TEAM_TYPE.eTT_VISITOR].m_PitcherSub[i].GetPlayerCardInfo().GetCardID() )
 			{
-				return m_Team[(int)TEAM_TYPE.eTM_AWAY].m_PitcherSub[i];
+				return m_Team[(int)TEAM_TYPE.eTT_VISITOR].m_PitcherSub[i];
 			}
 		}
 
@@ -1053,25 +1052,25 @@ public class AISimulationManager
 		if ( m_InningType == INNING_TYPE.eIT_TOP )
 		{
 			//---------------------------score
-			m_Team[(int)TEAM_TYPE.eTM_AWAY].AddScore( m_Inning );
+			m_Team[(int)TEAM_TYPE.eTT_VISITOR].AddScore( m_Inning );
 
 			if ( null != m_UITextBroadCast )
 			{
-				m_UITextBroadCast.SetAwayTeamRun( m_Team[(int)TEAM_TYPE.eTM_AWAY].m_Score );
+				m_UITextBroadCast.SetAwayTeamRun( m_Team[(int)TEAM_TYPE.eTT_VISITOR].m_Score );
 
-				m_UITextBroadCast.SetAwayTeamInningScore( ( m_Inning - 1 ), m_Team[(int)TEAM_TYPE.eTM_AWAY].m_InningScore[( m_Inning - 1 )] );
+				m_UITextBroadCast.SetAwayTeamInningScore( ( m_Inning - 1 ), m_Team[(int)TEAM_TYPE.eTT_VISITOR].m_InningScore[( m_Inning - 1 )] );
 			}
 		}
 		else if ( m_InningType == INNING_TYPE.eIT_BOTTOM )
 		{
 			//---------------------------score
-			m_Team[(int)TEAM_TYPE.eTM_HOME].AddScore( m_Inning );
+			m_Team[(int)TEAM_TYPE.eTT_HOME].AddScore( m_Inning );
 
 			if ( null != m_UITextBroadCast )
 			{
-				m_UITextBroadCast.SetHomeTeamRun( m_Team[(int)TEAM_TYPE.eTM_HOME].m_Score );
+				m_UITextBroadCast.SetHomeTeamRun( m_Team[(int)TEAM_TYPE.eTT_HOME].m_Score );
 
-				m_UITextBroadCast.SetHomeTeamInningScore( ( m_Inning - 1 ), m_Team[(int)TEAM_TYPE.eTM_HOME].m_InningScore[( m_Inning - 1 )] );
+				m_UITextBroadCast.SetHomeTeamInningScore( ( m_Inning - 1 ), m_Team[(int)TEAM_TYPE.eTT_HOME].m_InningScore[( m_Inning - 1 )] );
 			}
 		}
 
@@ -1087,11 +1086,11 @@ public class AISimulationManager
 	{
 		if ( m_InningType == INNING_TYPE.eIT_TOP )
 		{
-			m_Team[(int)TEAM_TYPE.eTM_HOME].m_Pitcher.AddPitcherOut();
+			m_Team[(int)TEAM_TYPE.eTT_HOME].m_Pitcher.AddPitcherOut();
 		}
 		else if ( m_InningType == INNING_TYPE.eIT_BOTTOM )
 		{
-			m_Team[(int)TEAM_TYPE.eTM_AWAY].m_Pitcher.AddPitcherOut();
+			m_Team[(int)TEAM_TYPE.eTT_VISITOR].m_Pitcher.AddPitcherOut();
 		}
 
 		m_OutCount += 1;
@@ -2157,13 +2156,13 @@ public class AISimulationManager
 			// updated earlier regardless.
 			if ( m_InningType == INNING_TYPE.eIT_TOP )
 			{
-				m_Team[(int)TEAM_TYPE.eTM_AWAY].AddBB();
-				m_UITextBroadCast.SetAwayTeamBall( m_Team[(int)TEAM_TYPE.eTM_AWAY].m_BBCount );
+				m_Team[(int)TEAM_TYPE.eTT_VISITOR].AddBB();
+				m_UITextBroadCast.SetAwayTeamBall( m_Team[(int)TEAM_TYPE.eTT_VISITOR].m_BBCount );
 			}
 			else if ( m_InningType == INNING_TYPE.eIT_BOTTOM )
 			{
-				m_Team[(int)TEAM_TYPE.eTM_HOME].AddBB();
-				m_UITextBroadCast.SetHomeTeamBall( m_Team[(int)TEAM_TYPE.eTM_HOME].m_BBCount );
+				m_Team[(int)TEAM_TYPE.eTT_HOME].AddBB();
+				m_UITextBroadCast.SetHomeTeamBall( m_Team[(int)TEAM_TYPE.eTT_HOME].m_BBCount );
 			}
 		}
 	}
@@ -2291,13 +2290,13 @@ public class AISimulationManager
 			// Team hit totals are only kept while a display is attached.
 			if ( m_InningType == INNING_TYPE.eIT_TOP )
 			{
-				m_Team[(int)TEAM_TYPE.eTM_AWAY].AddHit();
-				m_UITextBroadCast.SetAwayTeamHit( m_Team[(int)TEAM_TYPE.eTM_AWAY].m_HCount );
+				m_Team[(int)TEAM_TYPE.eTT_VISITOR].AddHit();
+				m_UITextBroadCast.SetAwayTeamHit( m_Team[(int)TEAM_TYPE.eTT_VISITOR].m_HCount );
 			}
 			else if ( m_InningType == INNING_TYPE.eIT_BOTTOM )
 			{
-				m_Team[(int)TEAM_TYPE.eTM_HOME].AddHit();
-				m_UITextBroadCast.SetHomeTeamHit( m_Team[(int)TEAM_TYPE.eTM_HOME].m_HCount );
+				m_Team[(int)TEAM_TYPE.eTT_HOME].AddHit();
+				m_UITextBroadCast.SetHomeTeamHit( m_Team[(int)TEAM_TYPE.eTT_HOME].m_HCount );
 			}
 		}
 	}
@@ -2409,13 +2408,13 @@ public class AISimulationManager
 
 			if ( m_InningType == INNING_TYPE.eIT_TOP )
 			{
-				m_Team[(int)TEAM_TYPE.eTM_AWAY].AddHit();
-				m_UITextBroadCast.SetAwayTeamHit( m_Team[(int)TEAM_TYPE.eTM_AWAY].m_HCount );
+				m_Team[(int)TEAM_TYPE.eTT_VISITOR].AddHit();
+				m_UITextBroadCast.SetAwayTeamHit( m_Team[(int)TEAM_TYPE.eTT_VISITOR].m_HCount );
 			}
 			else if ( m_InningType == INNING_TYPE.eIT_BOTTOM )
 			{
-				m_Team[(int)TEAM_TYPE.eTM_HOME].AddHit();
-				m_UITextBroadCast.SetHomeTeamHit( m_Team[(int)TEAM_TYPE.eTM_HOME].m_HCount );
+				m_Team[(int)TEAM_TYPE.eTT_HOME].AddHit();
+				m_UITextBroadCast.SetHomeTeamHit( m_Team[(int)TEAM_TYPE.eTT_HOME].m_HCount );
 			}
 		}
 	}
@@ -2512,13 +2511,13 @@ public class AISimulationManager
 
 			if ( m_InningType == INNING_TYPE.eIT_TOP )
 			{
-				m_Team[(int)TEAM_TYPE.eTM_AWAY].AddHit();
-				m_UITextBroadCast.SetAwayTeamHit( m_Team[(int)TEAM_TYPE.eTM_AWAY].m_HCount );
+				m_Team[(int)TEAM_TYPE.eTT_VISITOR].AddHit();
+				m_UITextBroadCast.SetAwayTeamHit( m_Team[(int)TEAM_TYPE.eTT_VISITOR].m_HCount );
 			}
 			else if ( m_InningType == INNING_TYPE.eIT_BOTTOM )
 			{
-				m_Team[(int)TEAM_TYPE.eTM_HOME].AddHit();
-				m_UITextBroadCast.SetHomeTeamHit( m_Team[(int)TEAM_TYPE.eTM_HOME].m_HCount );
+				m_Team[(int)TEAM_TYPE.eTT_HOME].AddHit();
+				m_UITextBroadCast.SetHomeTeamHit( m_Team[(int)TEAM_TYPE.eTT_HOME].m_HCount );
 			}
 		}
 	}
@@ -2624,13 +2623,13 @@ public class AISimulationManager
 
 			if ( m_InningType == INNING_TYPE.eIT_TOP )
 			{
-				m_Team[(int)TEAM_TYPE.eTM_AWAY].AddHit();
-				m_UITextBroadCast.SetAwayTeamHit( m_Team[(int)TEAM_TYPE.eTM_AWAY].m_HCount );
+				m_Team[(int)TEAM_TYPE.eTT_VISITOR].AddHit();
+				m_UITextBroadCast.SetAwayTeamHit( m_Team[(int)TEAM_TYPE.eTT_VISITOR].m_HCount );
 			}
 			else if ( m_InningType == INNING_TYPE.eIT_BOTTOM )
 			{
-				m_Team[(int)TEAM_TYPE.eTM_HOME].AddHit();
-				m_UITextBroadCast.SetHomeTeamHit( m_Team[(int)TEAM_TYPE.eTM_HOME].m_HCount );
+				m_Team[(int)TEAM_TYPE.eTT_HOME].AddHit();
+				m_UITextBroadCast.SetHomeTeamHit( m_Team[(int)TEAM_TYPE.eTT_HOME].m_HCount );
 			}
 		}
 
@@ -2907,17 +2906,17 @@ public class AISimulationManager
 
 		if ( m_InningType == INNING_TYPE.eIT_TOP )
 		{
-			diff = m_Team[(int)TEAM_TYPE.eTM_HOME].m_Score - m_Team[(int)TEAM_TYPE.eTM_AWAY].m_Score;
+			diff = m_Team[(int)TEAM_TYPE.eTT_HOME].m_Score - m_Team[(int)TEAM_TYPE.eTT_VISITOR].m_Score;
 
-			startPitcher = m_Team[(int)TEAM_TYPE.eTM_HOME].m_StartPitcher;
-			pitcher = m_Team[(int)TEAM_TYPE.eTM_HOME].m_Pitcher;
+			startPitcher = m_Team[(int)TEAM_TYPE.eTT_HOME].m_StartPitcher;
+			pitcher = m_Team[(int)TEAM_TYPE.eTT_HOME].m_Pitcher;
 		}
 		else if ( m_InningType == INNING_TYPE.eIT_BOTTOM )
 		{
-			diff = m_Team[(int)TEAM_TYPE.eTM_AWAY].m_Score - m_Team[(int)TEAM_TYPE.eTM_HOME].m_Score;
+			diff = m_Team[(int)TEAM_TYPE.eTT_VISITOR].m_Score - m_Team[(int)TEAM_TYPE.eTT_HOME].m_Score;
 
-			startPitcher = m_Team[(int)TEAM_TYPE.eTM_AWAY].m_StartPitcher;
-			pitcher = m_Team[(int)TEAM_TYPE.eTM_AWAY].m_Pitcher;
+			startPitcher = m_Team[(int)TEAM_TYPE.eTT_VISITOR].m_StartPitcher;
+			pitcher = m_Team[(int)TEAM_TYPE.eTT_VISITOR].m_Pitcher;
 		}
 
 		// A pitcher already holding the win needs no further check.
@@ -2983,7 +2982,7 @@ public class AISimulationManager
 	/// </summary>
 	public void PitcherStateCheckScore( AISimulationPlayer runPitcher, AISimulationPlayer rbiBatter, AISimulationPlayer pitcher )
 	{
-		if ( m_Team[(int)TEAM_TYPE.eTM_HOME].m_Score == m_Team[(int)TEAM_TYPE.eTM_AWAY].m_Score )
+		if ( m_Team[(int)TEAM_TYPE.eTT_HOME].m_Score == m_Team[(int)TEAM_TYPE.eTT_VISITOR].m_Score )
 		{
 			m_winPitcher.Clear();
 			m_losePitcher.Clear();
@@ -3021,15 +3020,15 @@ public class AISimulationManager
 			if ( m_InningType == INNING_TYPE.eIT_TOP )
 			{
 				// Here diff is the batting side's lead, since that side just scored.
-				diff = m_Team[(int)TEAM_TYPE.eTM_AWAY].m_Score - m_Team[(int)TEAM_TYPE.eTM_HOME].m_Score;
-				startPitcher = m_Team[(int)TEAM_TYPE.eTM_AWAY].m_StartPitcher;
-				currPitcher = m_Team[(int)TEAM_TYPE.eTM_AWAY].m_Pitcher;
+				diff = m_Team[(int)TEAM_TYPE.eTT_VISITOR].m_Score - m_Team[(int)TEAM_TYPE.eTT_HOME].m_Score;
+				startPitcher = m_Team[(int)TEAM_TYPE.eTT_VISITOR].m_StartPitcher;
+				currPitcher = m_Team[(int)TEAM_TYPE.eTT_VISITOR].m_Pitcher;
 			}
 			else if ( m_InningType == INNING_TYPE.eIT_BOTTOM )
 			{
-				diff = m_Team[(int)TEAM_TYPE.eTM_HOME].m_Score - m_Team[(int)TEAM_TYPE.eTM_AWAY].m_Score;
-				startPitcher = m_Team[(int)TEAM_TYPE.eTM_HOME].m_StartPitcher;
-				currPitcher = m_Team[(int)TEAM_TYPE.eTM_HOME].m_Pitcher;
+				diff = m_Team[(int)TEAM_TYPE.eTT_HOME].m_Score - m_Team[(int)TEAM_TYPE.eTT_VISITOR].m_Score;
+				startPitcher = m_Team[(int)TEAM_TYPE.eTT_HOME].m_StartPitcher;
+				currPitcher = m_Team[(int)TEAM_TYPE.eTT_HOME].m_Pitcher;
 			}
 
 			// If the run puts the batting side ahead, the pitcher who allowed that runner on base
@@ -3139,11 +3138,11 @@ public class AISimulationManager
 
 		if ( m_InningType == INNING_TYPE.eIT_TOP )
 		{
-			player = m_Team[(int)TEAM_TYPE.eTM_HOME].m_Pitcher;
+			player = m_Team[(int)TEAM_TYPE.eTT_HOME].m_Pitcher;
 		}
 		else if ( m_InningType == INNING_TYPE.eIT_BOTTOM )
 		{
-			player = m_Team[(int)TEAM_TYPE.eTM_AWAY].m_Pitcher;
+			player = m_Team[(int)TEAM_TYPE.eTT_VISITOR].m_Pitcher;
 		}
 		
 		player.CalcPitcherStrength( adjStrength, pitchCount );
@@ -3163,11 +3162,11 @@ public class AISimulationManager
 
 		if ( m_InningType == INNING_TYPE.eIT_TOP )
 		{
-			diff = m_Team[(int)TEAM_TYPE.eTM_HOME].m_Score - m_Team[(int)TEAM_TYPE.eTM_AWAY].m_Score;
+			diff = m_Team[(int)TEAM_TYPE.eTT_HOME].m_Score - m_Team[(int)TEAM_TYPE.eTT_VISITOR].m_Score;
 		}
 		else if ( m_InningType == INNING_TYPE.eIT_BOTTOM )
 		{
-			diff = m_Team[(int)TEAM_TYPE.eTM_AWAY].m_Score - m_Team[(int)TEAM_TYPE.eTM_HOME].m_Score;
+			diff = m_Team[(int)TEAM_TYPE.eTT_VISITOR].m_Score - m_Team[(int)TEAM_TYPE.eTT_HOME].m_Score;
 		}
 
 		if ( diff > 0 )
@@ -3195,13 +3194,13 @@ public class AISimulationManager
 		{
 			if ( m_InningType == INNING_TYPE.eIT_TOP )
 			{
-				m_Team[(int)TEAM_TYPE.eTM_HOME].m_Pitcher.m_HoldConditionOutCount = outCnt;
-				GlobalData.GetLevelManager().m_LeagueNetworkManager.NotifyManager._NOTIFY_LEAGUE_ONGAME_PLAYER_RECORD_HOLD( m_Team[(int)TEAM_TYPE.eTM_HOME].m_Pitcher );
+				m_Team[(int)TEAM_TYPE.eTT_HOME].m_Pitcher.m_HoldConditionOutCount = outCnt;
+				GlobalData.GetLevelManager().m_LeagueNetworkManager.NotifyManager._NOTIFY_LEAGUE_ONGAME_PLAYER_RECORD_HOLD( m_Team[(int)TEAM_TYPE.eTT_HOME].m_Pitcher );
 			}
 			else if ( m_InningType == INNING_TYPE.eIT_BOTTOM )
 			{
-				m_Team[(int)TEAM_TYPE.eTM_AWAY].m_Pitcher.m_HoldConditionOutCount = outCnt;
-				GlobalData.GetLevelManager().m_LeagueNetworkManager.NotifyManager._NOTIFY_LEAGUE_ONGAME_PLAYER_RECORD_HOLD( m_Team[(int)TEAM_TYPE.eTM_AWAY].m_Pitcher );
+				m_Team[(int)TEAM_TYPE.eTT_VISITOR].m_Pitcher.m_HoldConditionOutCount = outCnt;
+				GlobalData.GetLevelManager().m_LeagueNetworkManager.NotifyManager._NOTIFY_LEAGUE_ONGAME_PLAYER_RECORD_HOLD( m_Team[(int)TEAM_TYPE.eTT_VISITOR].m_Pitcher );
 			}
 		}
 	}
@@ -3229,13 +3228,13 @@ public class AISimulationManager
 
 			if ( m_InningType == INNING_TYPE.eIT_TOP )
 			{
-				pitcher = m_Team[(int)TEAM_TYPE.eTM_HOME].m_Pitcher;
-				batter = m_Team[(int)TEAM_TYPE.eTM_AWAY].GetCurrBatter();
+				pitcher = m_Team[(int)TEAM_TYPE.eTT_HOME].m_Pitcher;
+				batter = m_Team[(int)TEAM_TYPE.eTT_VISITOR].GetCurrBatter();
 			}
 			else if ( m_InningType == INNING_TYPE.eIT_BOTTOM )
 			{
-				pitcher = m_Team[(int)TEAM_TYPE.eTM_AWAY].m_Pitcher;
-				batter = m_Team[(int)TEAM_TYPE.eTM_HOME].GetCurrBatter();
+				pitcher = m_Team[(int)TEAM_TYPE.eTT_VISITOR].m_Pitcher;
+				batter = m_Team[(int)TEAM_TYPE.eTT_HOME].GetCurrBatter();
 			}
 
 			bool ableChange = false;
@@ -3264,14 +3263,14 @@ public class AISimulationManager
 
 				if ( m_InningType == INNING_TYPE.eIT_TOP )
 				{
-					if ( m_Team[(int)TEAM_TYPE.eTM_AWAY].ChangeBatter( bInputPlayerLeft ) == true )
+					if ( m_Team[(int)TEAM_TYPE.eTT_VISITOR].ChangeBatter( bInputPlayerLeft ) == true )
 					{
 						if ( null != m_UITextBroadCast )
 						{
 							m_UITextBroadCast.SetLineup();
 							
 							string text = batter.GetPlayerCardBaseInfo().GetName() + " -> " + 
-								m_Team[(int)TEAM_TYPE.eTM_AWAY].GetCurrBatter().GetPlayerCardBaseInfo().GetName() + " " +
+								m_Team[(int)TEAM_TYPE.eTT_VISITOR].GetCurrBatter().GetPlayerCardBaseInfo().GetName() + " " +
 								BCommonStringTBL.GetStringG( GAME_TEXT.eGT_220100 );
 
 							m_UITextBroadCast.SetBroadCaseText( text, TEXT_EFFECT_TYPE.eTET_PLAYERCHANGE, true );
@@ -3282,14 +3281,14 @@ public class AISimulationManager
 				}
 				else if ( m_InningType == INNING_TYPE.eIT_BOTTOM )
 				{
-					if ( m_Team[(int)TEAM_TYPE.eTM_HOME].ChangeBatter( bInputPlayerLeft ) == true )
+					if ( m_Team[(int)TEAM_TYPE.eTT_HOME].ChangeBatter( bInputPlayerLeft ) == true )
 					{
 						if ( null != m_UITextBroadCast )
 						{
 							m_UITextBroadCast.SetLineup();
 
 							string text = batter.GetPlayerCardBaseInfo().GetName() + " -> " +
-											m_Team[(int)TEAM_TYPE.eTM_HOME].GetCurrBatter().GetPlayerCardBaseInfo().GetName() + " " +
+											m_Team[(int)TEAM_TYPE.eTT_HOME].GetCurrBatter().GetPlayerCardBaseInfo().GetName() + " " +
 											BCommonStringTBL.GetStringG( GAME_TEXT.eGT_220100 );
 
 							m_UITextBroadCast.SetBroadCaseText( text, TEXT_EFFECT_TYPE.eTET_PLAYERCHANGE, true );
@@ -3316,17 +3315,17 @@ public class AISimulationManager
 
 		if ( m_InningType == INNING_TYPE.eIT_TOP )
 		{
-			diff = m_Team[(int)TEAM_TYPE.eTM_HOME].m_Score - m_Team[(int)TEAM_TYPE.eTM_AWAY].m_Score;
+			diff = m_Team[(int)TEAM_TYPE.eTT_HOME].m_Score - m_Team[(int)TEAM_TYPE.eTT_VISITOR].m_Score;
 
-			pitcher = m_Team[(int)TEAM_TYPE.eTM_HOME].m_Pitcher;
-			startPitcher = m_Team[(int)TEAM_TYPE.eTM_HOME].m_StartPitcher;
+			pitcher = m_Team[(int)TEAM_TYPE.eTT_HOME].m_Pitcher;
+			startPitcher = m_Team[(int)TEAM_TYPE.eTT_HOME].m_StartPitcher;
 		}
 		else if ( m_InningType == INNING_TYPE.eIT_BOTTOM )
 		{
-			diff = m_Team[(int)TEAM_TYPE.eTM_AWAY].m_Score - m_Team[(int)TEAM_TYPE.eTM_HOME].m_Score;
+			diff = m_Team[(int)TEAM_TYPE.eTT_VISITOR].m_Score - m_Team[(int)TEAM_TYPE.eTT_HOME].m_Score;
 
-			pitcher = m_Team[(int)TEAM_TYPE.eTM_AWAY].m_Pitcher;
-			startPitcher = m_Team[(int)TEAM_TYPE.eTM_AWAY].m_StartPitcher;
+			pitcher = m_Team[(int)TEAM_TYPE.eTT_VISITOR].m_Pitcher;
+			startPitcher = m_Team[(int)TEAM_TYPE.eTT_VISITOR].m_StartPitcher;
 		}
 
 		bool ableChangeStarting = false;
@@ -3502,21 +3501,21 @@ public class AISimulationManager
 		string prePlayerName = null;
 		if ( m_InningType == INNING_TYPE.eIT_TOP )
 		{
-			prePlayerName = m_Team[(int)TEAM_TYPE.eTM_HOME].m_Pitcher.GetPlayerCardBaseInfo().GetName();
-			if ( m_Team[(int)TEAM_TYPE.eTM_HOME].ChangePitcher( slot ) == true )
+			prePlayerName = m_Team[(int)TEAM_TYPE.eTT_HOME].m_Pitcher.GetPlayerCardBaseInfo().GetName();
+			if ( m_Team[(int)TEAM_TYPE.eTT_HOME].ChangePitcher( slot ) == true )
 			{
 				if ( null != m_UITextBroadCast )
 				{
 					m_UITextBroadCast.SetLineup();
 
 					string text = prePlayerName + " -> " +
-								  m_Team[(int)TEAM_TYPE.eTM_HOME].m_Pitcher.GetPlayerCardBaseInfo().GetName() + " " +
+								  m_Team[(int)TEAM_TYPE.eTT_HOME].m_Pitcher.GetPlayerCardBaseInfo().GetName() + " " +
 								  BCommonStringTBL.GetStringG( GAME_TEXT.eGT_220100 );
 
 					m_UITextBroadCast.SetBroadCaseText( text, TEXT_EFFECT_TYPE.eTET_PLAYERCHANGE, true );
 				}
 
-				m_Team[(int)TEAM_TYPE.eTM_HOME].m_Pitcher.m_ReliefSlot = slot;
+				m_Team[(int)TEAM_TYPE.eTT_HOME].m_Pitcher.m_ReliefSlot = slot;
 				CheckHoldCondition();
 
 				SaveOnGameData();
@@ -3526,21 +3525,21 @@ public class AISimulationManager
 		}
 		else if ( m_InningType == INNING_TYPE.eIT_BOTTOM )
 		{
-			prePlayerName = m_Team[(int)TEAM_TYPE.eTM_AWAY].m_Pitcher.GetPlayerCardBaseInfo().GetName(); 
-			if ( m_Team[(int)TEAM_TYPE.eTM_AWAY].ChangePitcher( slot ) == true )
+			prePlayerName = m_Team[(int)TEAM_TYPE.eTT_VISITOR].m_Pitcher.GetPlayerCardBaseInfo().GetName(); 
+			if ( m_Team[(int)TEAM_TYPE.eTT_VISITOR].ChangePitcher( slot ) == true )
 			{
 				if ( null != m_UITextBroadCast )
 				{
 					m_UITextBroadCast.SetLineup();
 
 					string text = prePlayerName + " -> " +
-								  m_Team[(int)TEAM_TYPE.eTM_AWAY].m_Pitcher.GetPlayerCardBaseInfo().GetName() + " " +
+								  m_Team[(int)TEAM_TYPE.eTT_VISITOR].m_Pitcher.GetPlayerCardBaseInfo().GetName() + " " +
 								  BCommonStringTBL.GetStringG( GAME_TEXT.eGT_220100 );
 					
 					m_UITextBroadCast.SetBroadCaseText( text, TEXT_EFFECT_TYPE.eTET_PLAYERCHANGE, true );
 				}
 
-				m_Team[(int)TEAM_TYPE.eTM_AWAY].m_Pitcher.m_ReliefSlot = slot;
+				m_Team[(int)TEAM_TYPE.eTT_VISITOR].m_Pitcher.m_ReliefSlot = slot;
 				CheckHoldCondition();
 
 				SaveOnGameData();
@@ -3568,23 +3567,23 @@ public class AISimulationManager
 	/// </summary>
 	public uint GetSavePitcher()
 	{
-		if ( m_Team[(int)TEAM_TYPE.eTM_HOME].m_Score > m_Team[(int)TEAM_TYPE.eTM_AWAY].m_Score )
+		if ( m_Team[(int)TEAM_TYPE.eTT_HOME].m_Score > m_Team[(int)TEAM_TYPE.eTT_VISITOR].m_Score )
 		{
 			for ( int i = 0; i < m_holdPitcher.Count; ++i )
 			{
-				if ( m_holdPitcher[i].m_PlayerUID == m_Team[(int)TEAM_TYPE.eTM_HOME].m_Pitcher.GetPlayerCardInfo().GetCardID() )
+				if ( m_holdPitcher[i].m_PlayerUID == m_Team[(int)TEAM_TYPE.eTT_HOME].m_Pitcher.GetPlayerCardInfo().GetCardID() )
 				{
-					return m_Team[(int)TEAM_TYPE.eTM_HOME].m_Pitcher.GetPlayerCardInfo().GetCardID();
+					return m_Team[(int)TEAM_TYPE.eTT_HOME].m_Pitcher.GetPlayerCardInfo().GetCardID();
 				}
 			}
 		}
-		else if ( m_Team[(int)TEAM_TYPE.eTM_HOME].m_Score < m_Team[(int)TEAM_TYPE.eTM_AWAY].m_Score )
+		else if ( m_Team[(int)TEAM_TYPE.eTT_HOME].m_Score < m_Team[(int)TEAM_TYPE.eTT_VISITOR].m_Score )
 		{
 			for ( int i = 0; i < m_holdPitcher.Count; ++i )
 			{
-				if ( m_holdPitcher[i].m_PlayerUID == m_Team[(int)TEAM_TYPE.eTM_AWAY].m_Pitcher.GetPlayerCardInfo().GetCardID() )
+				if ( m_holdPitcher[i].m_PlayerUID == m_Team[(int)TEAM_TYPE.eTT_VISITOR].m_Pitcher.GetPlayerCardInfo().GetCardID() )
 				{
-					return m_Team[(int)TEAM_TYPE.eTM_AWAY].m_Pitcher.GetPlayerCardInfo().GetCardID();
+					return m_Team[(int)TEAM_TYPE.eTT_VISITOR].m_Pitcher.GetPlayerCardInfo().GetCardID();
 				}
 			}
 		}
@@ -3602,11 +3601,11 @@ public class AISimulationManager
 		{
 			if ( m_InningType == INNING_TYPE.eIT_TOP )
 			{
-				m_Team[(int)TEAM_TYPE.eTM_HOME].OnDrawGizmos();
+				m_Team[(int)TEAM_TYPE.eTT_HOME].OnDrawGizmos();
 			}
 			else if ( m_InningType == INNING_TYPE.eIT_BOTTOM )
 			{
-				m_Team[(int)TEAM_TYPE.eTM_AWAY].OnDrawGizmos();
+				m_Team[(int)TEAM_TYPE.eTT_VISITOR].OnDrawGizmos();
 			}
 
 			Gizmos.color = Color.yellow;
@@ -3622,17 +3621,17 @@ public class AISimulationManager
 
 	public AISimulationPlayer GetCurrentPitcher()
 	{
-		return ( m_InningType == INNING_TYPE.eIT_TOP ) ? m_Team[(int)TEAM_TYPE.eTM_HOME].m_Pitcher : m_Team[(int)TEAM_TYPE.eTM_AWAY].m_Pitcher;
+		return ( m_InningType == INNING_TYPE.eIT_TOP ) ? m_Team[(int)TEAM_TYPE.eTT_HOME].m_Pitcher : m_Team[(int)TEAM_TYPE.eTT_VISITOR].m_Pitcher;
 	}
 
 	public AISimulationPlayer GetCurrentBatter()
 	{
-		return ( m_InningType == INNING_TYPE.eIT_TOP ) ? m_Team[(int)TEAM_TYPE.eTM_AWAY].GetCurrBatter() : m_Team[(int)TEAM_TYPE.eTM_HOME].GetCurrBatter();
+		return ( m_InningType == INNING_TYPE.eIT_TOP ) ? m_Team[(int)TEAM_TYPE.eTT_VISITOR].GetCurrBatter() : m_Team[(int)TEAM_TYPE.eTT_HOME].GetCurrBatter();
 	}
 
 	public int GetCurrentBatterLineup()
 	{
-		return ( m_InningType == INNING_TYPE.eIT_TOP ) ? m_Team[(int)TEAM_TYPE.eTM_AWAY].m_CurrBatterLineUp : m_Team[(int)TEAM_TYPE.eTM_HOME].m_CurrBatterLineUp;
+		return ( m_InningType == INNING_TYPE.eIT_TOP ) ? m_Team[(int)TEAM_TYPE.eTT_VISITOR].m_CurrBatterLineUp : m_Team[(int)TEAM_TYPE.eTT_HOME].m_CurrBatterLineUp;
 	}
 
 	/// <summary>
@@ -4230,13 +4229,13 @@ public class AISimulationManager
     }
     public void GetScore(out int nHomeScore, out int nAwayScore)
     {
-        nHomeScore = m_Team[(int)TEAM_TYPE.eTM_HOME].m_Score;
-        nAwayScore = m_Team[(int)TEAM_TYPE.eTM_AWAY].m_Score;
+        nHomeScore = m_Team[(int)TEAM_TYPE.eTT_HOME].m_Score;
+        nAwayScore = m_Team[(int)TEAM_TYPE.eTT_VISITOR].m_Score;
     }
 
     public int CompareScore()
     {
-        return m_Team[(int)TEAM_TYPE.eTM_HOME].m_Score - m_Team[(int)TEAM_TYPE.eTM_AWAY].m_Score;
+        return m_Team[(int)TEAM_TYPE.eTT_HOME].m_Score - m_Team[(int)TEAM_TYPE.eTT_VISITOR].m_Score;
     }
 
 	/// <summary>
@@ -4249,21 +4248,21 @@ public class AISimulationManager
 		PlayerCard mvpCard = null;
 		AISimulationTeam team = null;
 
-		if ( m_Team[(int)TEAM_TYPE.eTM_HOME].m_Score > m_Team[(int)TEAM_TYPE.eTM_AWAY].m_Score )
+		if ( m_Team[(int)TEAM_TYPE.eTT_HOME].m_Score > m_Team[(int)TEAM_TYPE.eTT_VISITOR].m_Score )
 		{
-			team = m_Team[(int)TEAM_TYPE.eTM_HOME];
+			team = m_Team[(int)TEAM_TYPE.eTT_HOME];
 		}
-		else if ( m_Team[(int)TEAM_TYPE.eTM_HOME].m_Score < m_Team[(int)TEAM_TYPE.eTM_AWAY].m_Score )
+		else if ( m_Team[(int)TEAM_TYPE.eTT_HOME].m_Score < m_Team[(int)TEAM_TYPE.eTT_VISITOR].m_Score )
 		{
-			team = m_Team[(int)TEAM_TYPE.eTM_AWAY];
+			team = m_Team[(int)TEAM_TYPE.eTT_VISITOR];
 		}
 		else
 		{
-			team = m_Team[(int)TEAM_TYPE.eTM_AWAY];
+			team = m_Team[(int)TEAM_TYPE.eTT_VISITOR];
 
-			if ( m_Team[(int)TEAM_TYPE.eTM_HOME].m_bMyTeam == true )
+			if ( m_Team[(int)TEAM_TYPE.eTT_HOME].m_bMyTeam == true )
 			{
-				team = m_Team[(int)TEAM_TYPE.eTM_HOME];
+				team = m_Team[(int)TEAM_TYPE.eTT_HOME];
 			}
 		}
 
@@ -4275,18 +4274,18 @@ public class AISimulationManager
 			playerRecord.CalcBatterGongPoint();
 			// The strict comparison keeps the earliest player on equal points. If every score is
 			// zero or less, no card is chosen and null is returned.
-			if ( mvpValue < playerRecord.m_Record[(int)PLAYERCARD_RECORD.GONG] )
+			if ( mvpValue < playerRecord.m_Record[(int)PLAYERCARD_RECORD.GONG_POINT] )
 			{
-				mvpValue = playerRecord.m_Record[(int)PLAYERCARD_RECORD.GONG];
+				mvpValue = playerRecord.m_Record[(int)PLAYERCARD_RECORD.GONG_POINT];
 				mvpCard = team.m_BatterLineup[i].GetPlayerCardInfo();
 			}
 		}
 
 		playerRecord = team.m_Pitcher.GetPlayerCardInfo().GetTodayRecord();
 		playerRecord.CalcBatterGongPoint();
-		if ( mvpValue < playerRecord.m_Record[(int)PLAYERCARD_RECORD.GONG] )
+		if ( mvpValue < playerRecord.m_Record[(int)PLAYERCARD_RECORD.GONG_POINT] )
 		{
-			mvpValue = playerRecord.m_Record[(int)PLAYERCARD_RECORD.GONG];
+			mvpValue = playerRecord.m_Record[(int)PLAYERCARD_RECORD.GONG_POINT];
 			mvpCard = team.m_Pitcher.GetPlayerCardInfo();
 		}
 
@@ -4294,9 +4293,9 @@ public class AISimulationManager
 		{
 			playerRecord = team.m_PitcherSub[i].GetPlayerCardInfo().GetTodayRecord();
 			playerRecord.CalcBatterGongPoint();
-			if ( mvpValue < playerRecord.m_Record[(int)PLAYERCARD_RECORD.GONG] )
+			if ( mvpValue < playerRecord.m_Record[(int)PLAYERCARD_RECORD.GONG_POINT] )
 			{
-				mvpValue = playerRecord.m_Record[(int)PLAYERCARD_RECORD.GONG];
+				mvpValue = playerRecord.m_Record[(int)PLAYERCARD_RECORD.GONG_POINT];
 				mvpCard = team.m_PitcherSub[i].GetPlayerCardInfo();
 			}
 		}
@@ -4309,11 +4308,11 @@ public class AISimulationManager
     /// </summary>
     public Int32 IsHome(uint nTeamUID)
     {
-        if( m_Team[(int)TEAM_TYPE.eTM_AWAY].m_UID == nTeamUID )
+        if( m_Team[(int)TEAM_TYPE.eTT_VISITOR].m_UID == nTeamUID )
         {
             return -1;
         }
-        else if ( m_Team[(int)TEAM_TYPE.eTM_HOME].m_UID == nTeamUID )
+        else if ( m_Team[(int)TEAM_TYPE.eTT_HOME].m_UID == nTeamUID )
         {
             return 1;
         }

@@ -379,7 +379,7 @@ public class AISimulationPlayer
 		if ( mgr != null && mgr.GetClassType() == CONST_TYPE.COBJECT_TYPE_GAME_MGR && 
 			 m_PlayerCard.GetUniqueID() == 0 &&
 			 bIsDisplay == false &&
-			 GlobalData.m_PlayData.mode == E_GAME_MODE.League )
+			 GlobalData.m_PlayData.mode == E_GAME_MODE.Season )
 		{
 			inStat += GlobalData.g_nLeagueBuffRandomStat;
 		}
@@ -514,7 +514,7 @@ public class AISimulationPlayer
 			break;
 		}
 
-		if ( GlobalData.m_PlayData.mode == E_GAME_MODE.League )
+		if ( GlobalData.m_PlayData.mode == E_GAME_MODE.Season )
 		{
 			m_PlayerCard.DecLeagueStamina( strength );
 		}

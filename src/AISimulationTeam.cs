@@ -5,7 +5,7 @@ using System.Collections.Generic;
 public class AISimulationTeam
 {
     public uint m_UID = 0;
-    public TEAM_TYPE m_teamType = TEAM_TYPE.eTM_HOME;        
+    public TEAM_TYPE m_teamType = TEAM_TYPE.eTT_HOME;        
     // 팀 기본 정보
     public bool m_bMyTeam = false;
     public bool m_bLinkPlayerRecord = false;
@@ -213,7 +213,7 @@ public class AISimulationTeam
             PromotionCharacterData promCardInfo    = GlobalData.GetLevelManager().m_GameDataStorage.m_PromotionMgr.FindCardCharacter(GlobalData.m_PlayData.mode == E_GAME_MODE.Promotion, aiPlayer.GetPlayerCardInfo().GetCardID(), returnbool );
             if (promCardInfo != null)
             {
-                for (int i = 0; i < (int)PLAYERCARD_ADD_STAT.MAX_ADD_STATUS; i++)
+                for (int i = 0; i < (int)PLAYERCARD_ADD_STAT.MAX; i++)
                 {
                     if (promCardInfo.GetTotalAddStat((PLAYERCARD_ADD_STAT)i) > 0)
                     {
@@ -224,7 +224,7 @@ public class AISimulationTeam
                 if (GlobalData.m_PlayData.mode == E_GAME_MODE.Promotion)
                 {
                     PlayerRecord pRecord = GlobalData.GetLevelManager().m_GameDataStorage.m_PromotionInfo.SeasonRecord[stage];
-                    for (int i = 0; i < (int)PLAYERCARD_RECORD.MAX_RECORD; i++)
+                    for (int i = 0; i < (int)PLAYERCARD_RECORD.MAX; i++)
                     {
                         aiPlayer.GetPlayerCardInfo().SetTotalRecordValue((PLAYERCARD_RECORD)i, pRecord.m_Record[i]);
                     }
@@ -240,14 +240,14 @@ public class AISimulationTeam
                         aiPlayer.GetPlayerCardInfo().GetSkillManager().CheckFixedStatSkill();
 
                         //필요스탯도 같이 가져온다.
-                        for (int i = 0; i < (int)PLAYERCARD_ADD_STAT.MAX_ADD_STATUS; i++)
+                        for (int i = 0; i < (int)PLAYERCARD_ADD_STAT.MAX; i++)
                         {
                             aiPlayer.GetPlayerCardInfo().SetTeamDeckAddStatus((PLAYERCARD_ADD_STAT)i, pCard.GetTeamDeckAddStatus((PLAYERCARD_ADD_STAT)i));
                         }
 
                         if (bLinkMyRecord)
                         {
-                            for (int i = 0; i < (int)PLAYERCARD_RECORD.MAX_RECORD; i++)
+                            for (int i = 0; i < (int)PLAYERCARD_RECORD.MAX; i++)
                             {
                                 aiPlayer.GetPlayerCardInfo().SetTotalRecordValue((PLAYERCARD_RECORD)i, pCard.GetTotalRecordValue((PLAYERCARD_RECORD)i));
                                 aiPlayer.GetPlayerCardInfo().SetMonthRecordValue((PLAYERCARD_RECORD)i, pCard.GetMonthRecordValue((PLAYERCARD_RECORD)i));
@@ -266,7 +266,7 @@ public class AISimulationTeam
                 {
                     aiPlayer.GetPlayerCardInfo().SetAccrueEnchant( pCard.GetAccrueEnchant());
                     aiPlayer.GetPlayerCardInfo().SetCurrentEnchant(pCard.GetCurrentEnchant());
-                    for (int i = 0; i < (int)PLAYERCARD_ADD_STAT.MAX_ADD_STATUS; i++)
+                    for (int i = 0; i < (int)PLAYERCARD_ADD_STAT.MAX; i++)
                     {
                         aiPlayer.GetPlayerCardInfo().SetAddStatus(          (PLAYERCARD_ADD_STAT)i, pCard.GetAddStatus(         (PLAYERCARD_ADD_STAT)i));
                         aiPlayer.GetPlayerCardInfo().SetTeamDeckAddStatus(  (PLAYERCARD_ADD_STAT)i, pCard.GetTeamDeckAddStatus( (PLAYERCARD_ADD_STAT)i));
@@ -276,7 +276,7 @@ public class AISimulationTeam
                     aiPlayer.GetPlayerCardInfo().GetSkillManager().CheckFixedStatSkill();
                     if (bLinkMyRecord)
                     {
-                        for (int i = 0; i < (int)PLAYERCARD_RECORD.MAX_RECORD; i++)
+                        for (int i = 0; i < (int)PLAYERCARD_RECORD.MAX; i++)
                         {
                             aiPlayer.GetPlayerCardInfo().SetTotalRecordValue((PLAYERCARD_RECORD)i, pCard.GetTotalRecordValue((PLAYERCARD_RECORD)i));
                             aiPlayer.GetPlayerCardInfo().SetMonthRecordValue((PLAYERCARD_RECORD)i, pCard.GetMonthRecordValue((PLAYERCARD_RECORD)i));
@@ -287,12 +287,12 @@ public class AISimulationTeam
         }
         else
         {
-            if ((int)E_GAME_MODE.League == (int)GlobalData.m_PlayData.mode)
+            if ((int)E_GAME_MODE.Season == (int)GlobalData.m_PlayData.mode)
             {
                 LeaguePlayerData leaguePlayerData = null;
                 if (GlobalData.GetLevelManager().m_GameDataStorage.FindLeaguePlayerData((int)aiPlayer.GetPlayerCardInfo().GetCardID(), out leaguePlayerData))
                 {
-                    for (int i = 0; i < (int)PLAYERCARD_RECORD.MAX_RECORD; i++)
+                    for (int i = 0; i < (int)PLAYERCARD_RECORD.MAX; i++)
                     {
                         aiPlayer.GetPlayerCardInfo().SetTotalRecordValue((PLAYERCARD_RECORD)i, leaguePlayerData.m_TotalRecord[i]);
                     }
@@ -553,7 +553,7 @@ public class AISimulationTeam
         // Other modes roll a random condition and start at full stamina.
         switch (eGameMode)
         {
-            case E_GAME_MODE.League:
+            case E_GAME_MODE.Season:
                 if (bMyLineup)
                 {
                     PlayerCard playerCard = GlobalData.GetLevelManager().m_MyTeamPlayerCardManager.GetPlayerCardtoCardID(newCard.GetCardID());
@@ -742,7 +742,7 @@ public class AISimulationTeam
                         {
                             if (GameRule.CheckMissionStatus())
                             {
-                                if (GlobalData.m_PlayData.mode == E_GAME_MODE.League || GlobalData.m_PlayData.mode == E_GAME_MODE.Battle)
+                                if (GlobalData.m_PlayData.mode == E_GAME_MODE.Season || GlobalData.m_PlayData.mode == E_GAME_MODE.Battle)
                                 {
                                     GlobalData.GetLevelManager().m_MissionManager.MissionSuccess(E_MISSION_NEW_CONDITION_TYPE.eMCT_GET_P_CG, 1);
                                     GlobalData.GetLevelManager().m_MissionManager.MissionSuccess(E_MISSION_NEW_CONDITION_TYPE.eMCT_GET_P_SHO, 1);
@@ -762,7 +762,7 @@ public class AISimulationTeam
                                     //퍼팩트
                                     if (GameRule.CheckMissionStatus())
                                     {
-                                        if (GlobalData.m_PlayData.mode == E_GAME_MODE.League || GlobalData.m_PlayData.mode == E_GAME_MODE.Battle)
+                                        if (GlobalData.m_PlayData.mode == E_GAME_MODE.Season || GlobalData.m_PlayData.mode == E_GAME_MODE.Battle)
                                         {
                                             GlobalData.GetLevelManager().m_MissionManager.MissionSuccess(E_MISSION_NEW_CONDITION_TYPE.eMCT_GET_B_NOHITNORUN, 1);
                                             GlobalData.GetLevelManager().m_MissionManager.MissionSuccess(E_MISSION_NEW_CONDITION_TYPE.eMCT_GET_B_PERFECTGAME, 1);
@@ -776,7 +776,7 @@ public class AISimulationTeam
                                     //노히트
                                     if (GameRule.CheckMissionStatus())
                                     {
-                                        if (GlobalData.m_PlayData.mode == E_GAME_MODE.League || GlobalData.m_PlayData.mode == E_GAME_MODE.Battle)
+                                        if (GlobalData.m_PlayData.mode == E_GAME_MODE.Season || GlobalData.m_PlayData.mode == E_GAME_MODE.Battle)
                                         {
                                             GlobalData.GetLevelManager().m_MissionManager.MissionSuccess(E_MISSION_NEW_CONDITION_TYPE.eMCT_GET_B_NOHITNORUN, 1);
                                         }
@@ -798,7 +798,7 @@ public class AISimulationTeam
                         {
                             if (GameRule.CheckMissionStatus())
                             {
-                                if (GlobalData.m_PlayData.mode == E_GAME_MODE.League || GlobalData.m_PlayData.mode == E_GAME_MODE.Battle)
+                                if (GlobalData.m_PlayData.mode == E_GAME_MODE.Season || GlobalData.m_PlayData.mode == E_GAME_MODE.Battle)
                                 {
                                     GlobalData.GetLevelManager().m_MissionManager.MissionSuccess(E_MISSION_NEW_CONDITION_TYPE.eMCT_GET_P_CG, 1);
                                 }
@@ -912,7 +912,7 @@ public class AISimulationTeam
         // The inning is 1-based, so inning 1 writes m_InningScore[0].
         m_InningScore[inning - 1]++;
         // 리그일 경우
-        if ((int)E_GAME_MODE.League == (int)GlobalData.m_PlayData.mode)
+        if ((int)E_GAME_MODE.Season == (int)GlobalData.m_PlayData.mode)
         {
             if (GlobalData.GetGameManager().GetClassType() == HDLSceneManager.CLASS_TYPE && GlobalData.GetLevelManager().m_LeagueNetworkManager.NotifyManager != null)
             {
@@ -930,9 +930,9 @@ public class AISimulationTeam
                 if (pCurScene != null)
                 {
                     GlobalData.GetLevelManager().m_LeagueNetworkManager.NotifyManager._NOTIFY_LEAGUE_ONGAME_BALLCOUNT(GlobalData.m_PlayData.AIsimulator.m_InningType, pCurScene.GetAIPlayerManager().GetPitcher().m_AIPlayerData.GetPlayerCardInfo().GetCurrentLeagueStamina(), GlobalData.m_PlayData.AIsimulator.m_OutCount, 0, 0);
-                    pCurScene._NOTIFY_LEAGUE_ONGAME_PLAYER_RECORD_TEAM(TEAM_TYPE.eTM_AWAY);
+                    pCurScene._NOTIFY_LEAGUE_ONGAME_PLAYER_RECORD_TEAM(TEAM_TYPE.eTT_VISITOR);
 
-                    pCurScene._NOTIFY_LEAGUE_ONGAME_PLAYER_RECORD_TEAM(TEAM_TYPE.eTM_HOME);
+                    pCurScene._NOTIFY_LEAGUE_ONGAME_PLAYER_RECORD_TEAM(TEAM_TYPE.eTT_HOME);
                 }
             }
         }
@@ -1309,18 +1309,18 @@ public class AISimulationTeam
         for (int i = 0; i < GlobalBaseaballData.maxBatterLineupNum; i++)
         {
             PlayerRecord record = m_BatterLineup[i].GetPlayerCardInfo().GetTodayRecord();
-            Count += record.m_Record[(int)PLAYERCARD_RECORD.SINGLE];
-            Count += record.m_Record[(int)PLAYERCARD_RECORD.DOUBLE];
-            Count += record.m_Record[(int)PLAYERCARD_RECORD.TRIPLE];
+            Count += record.m_Record[(int)PLAYERCARD_RECORD.HIT1];
+            Count += record.m_Record[(int)PLAYERCARD_RECORD.HIT2];
+            Count += record.m_Record[(int)PLAYERCARD_RECORD.HIT3];
             Count += record.m_Record[(int)PLAYERCARD_RECORD.HOMERUN];
         }
 
         for (int i = 0; i < GlobalBaseaballData.maxBatterSubNum; i++)
         {
             PlayerRecord record = m_BatterSub[i].GetPlayerCardInfo().GetTodayRecord();
-            Count += record.m_Record[(int)PLAYERCARD_RECORD.SINGLE];
-            Count += record.m_Record[(int)PLAYERCARD_RECORD.DOUBLE];
-            Count += record.m_Record[(int)PLAYERCARD_RECORD.TRIPLE];
+            Count += record.m_Record[(int)PLAYERCARD_RECORD.HIT1];
+            Count += record.m_Record[(int)PLAYERCARD_RECORD.HIT2];
+            Count += record.m_Record[(int)PLAYERCARD_RECORD.HIT3];
             Count += record.m_Record[(int)PLAYERCARD_RECORD.HOMERUN];
         }
         return Count;
@@ -1347,7 +1347,7 @@ public class AISimulationTeam
     {        
         // Substitutions are reported to the scene only in League mode. A pitching change also
         // sends the outgoing pitcher's stamina.
-        if ((int)E_GAME_MODE.League == (int)GlobalData.m_PlayData.mode)
+        if ((int)E_GAME_MODE.Season == (int)GlobalData.m_PlayData.mode)
         {
             MonoBehaviourExtend pCurScene = GlobalData.g_currGameManager;
             if (null != pCurScene && HDLSceneManager.CLASS_TYPE == pCurScene.GetClassType())
@@ -1359,8 +1359,8 @@ public class AISimulationTeam
                 }        
                 // 교체 패킷
                 pInGameScene._REQ_LEAGUE_ONGAME_CHANGE_PLAYER(eLEAGUE_NOTIFY_PLAYERCHANGE.eLEAGUE_NOTIFY_PLAYERCHANGE_TYPE_LINEUP, aiSrcPlayer.GetPlayerCardInfo().GetUniqueID(), aiSrcPlayer.GetPlayerCardInfo().GetCardID(), aiDstPlayer.GetPlayerCardInfo().GetUniqueID(), aiDstPlayer.GetPlayerCardInfo().GetCardID());
-                pInGameScene._NOTIFY_LEAGUE_ONGAME_PLAYER_RECORD_TEAM(TEAM_TYPE.eTM_AWAY);
-                pInGameScene._NOTIFY_LEAGUE_ONGAME_PLAYER_RECORD_TEAM(TEAM_TYPE.eTM_HOME);
+                pInGameScene._NOTIFY_LEAGUE_ONGAME_PLAYER_RECORD_TEAM(TEAM_TYPE.eTT_VISITOR);
+                pInGameScene._NOTIFY_LEAGUE_ONGAME_PLAYER_RECORD_TEAM(TEAM_TYPE.eTT_HOME);
 			}
         }
     }
@@ -1382,7 +1382,7 @@ public class AISimulationTeam
                 {
                     PlayerCard playerSubData = m_BatterSub[x].GetPlayerCardInfo();
                     PlayerRecord record = playerSubData.GetTodayRecord();
-                    if (record.m_Record[(int)PLAYERCARD_RECORD.PA] == 0) { continue; }
+                    if (record.m_Record[(int)PLAYERCARD_RECORD.BATS] == 0) { continue; }
                     if (i == playerSubData.GetCurrGameBattingOrder() - 1)
                     {
                         AIPlayerResultClass tSU = new AIPlayerResultClass();
@@ -1425,7 +1425,7 @@ public class AISimulationTeam
             PlayerRecord record = m_PitcherSub[x].GetPlayerCardInfo().GetTodayRecord();
             // Relief pitchers are filtered on PA, and only those with a value above 0 are listed.
             // After sorting by play order, the first entry is marked as the starter.
-            if (record.m_Record[(int)PLAYERCARD_RECORD.PA] == 0) { continue; }
+            if (record.m_Record[(int)PLAYERCARD_RECORD.BATS] == 0) { continue; }
             AIPlayerResultClass tSU = new AIPlayerResultClass();
             tSU.m_PlayerData = m_PitcherSub[x];
             pResult.Add(tSU);

@@ -24,7 +24,7 @@ public class BBattingZoneTBL : ClassObject
 
     public override int GetClassType()
     {
-        return (int)TBL_NAME.eTN_BATTINGZONE_TBL;
+        return (int)TBL_NAME.eTN_HIT_BATTINGZONE_TBL;
     }
 
     bool LoadData(string tblName)

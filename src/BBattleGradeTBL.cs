@@ -22,7 +22,7 @@ public class BBattleGradeTBL : ClassObject
     //-------------------------------------------------------------------------------------------------
     public override System.Int32 GetClassType()
     {
-        return (System.Int32)TBL_NAME.eTN_RANK_GRADE_TBL;
+        return (System.Int32)TBL_NAME.eTN_BATTLE_GRADE_TBL;
     }
 
     //-------------------------------------------------------------------------------------------------

@@ -30,7 +30,7 @@ public class BCommentatorListTBL : ClassObject
 
     public override System.Int32 GetClassType()
     {
-        return (System.Int32)TBL_NAME.eTN_BROADCASTING_TBL;
+        return (System.Int32)TBL_NAME.eTN_COMMENTATOR_LIST_TBL;
     }
 
     //-------------------------------------------------------------------------------------------------

@@ -29,7 +29,7 @@ public class BCommentatorTBL : ClassObject
 
     public override System.Int32 GetClassType()
     {
-        return (System.Int32)TBL_NAME.eTN_BROADCASTING_TBL;
+        return (System.Int32)TBL_NAME.eTN_COMMENTATOR_TBL;
     }
 
     //-------------------------------------------------------------------------------------------------

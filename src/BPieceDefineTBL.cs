@@ -33,7 +33,7 @@ public class BPieceDefineTBL : ClassObject
 
     public override int GetClassType()
     {
-        return (int)EClassType.PieceDefine;
+        return (int)TBL_NAME.eTN_PIECE_DEFINE_TBL;
     }
 
     private bool LoadData(string tblName)

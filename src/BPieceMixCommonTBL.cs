@@ -19,7 +19,7 @@ public class BPieceMixCommonTBL : ClassObject
 
     public override int GetClassType()
     {
-        return (int)EClassType.PieceMixCommon;
+        return (int)TBL_NAME.eTN_PIECE_MIX_COMMON_TBL;
     }
 
     private bool LoadData(string tblName)

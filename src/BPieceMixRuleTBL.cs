@@ -28,7 +28,7 @@ public class BPieceMixRuleTBL : ClassObject
 
     public override int GetClassType()
     {
-        return (int)EClassType.PieceMixRule;
+        return (int)TBL_NAME.eTN_PIECE_MIX_RULE_TBL;
     }
 
     private bool LoadData(string tblName)

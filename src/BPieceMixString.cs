@@ -33,7 +33,7 @@ public class BPieceMixStringTBL : ClassObject
 
     public override int GetClassType()
     {
-        return (int)EClassType.PieceMixString;
+        return (int)TBL_NAME.eTN_PIECE_MIX_STRING_TBL;
     }
 
     private bool LoadData(string tblName)

@@ -52,7 +52,7 @@ public class BPlayerCardTBL : ClassObject
 
     public override int GetClassType()
     {
-        return (int)EClassType.PlayerCard;
+        return (int)TBL_NAME.eTN_PLAYERCARD_TBL;
     }
 
     private bool LoadData(string tblName)
@@ -236,7 +236,7 @@ public class BPlayerCardTBL : ClassObject
 
 		if (this.m_PlayerCardTBL.TryGetValue(cardID, out myData))
 		{
-			if (myData.m_Kind == (ushort)PLAYERCARD_KIND.eBPK_LEVEL5)
+			if (myData.m_Kind == (ushort)PLAYERCARD_KIND.LEGEND)
 			{
 				return null;
 			}

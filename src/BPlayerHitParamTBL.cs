@@ -44,7 +44,7 @@ public class BPlayerHitParamTBL : ClassObject
 
     public override int GetClassType()
     {
-        return (int)EClassType.PlayerHitParam;
+        return (int)TBL_NAME.eTN_PLAYER_HIT_PARAM_TBL;
     }
 
     private bool LoadData(string tblName)

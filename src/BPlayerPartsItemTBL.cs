@@ -35,7 +35,7 @@ public class BPlayerPartsItemTBL : ClassObject
 
 	public override int GetClassType()
 	{
-		return (int)EClassType.PlayerPartsItem;
+		return (int)TBL_NAME.eTN_PLAYER_PARTSITEM_TBL;
 	}
 
 	private bool LoadData(string tblName)

@@ -27,8 +27,8 @@ public class BPlayerParts
     /// One slot per ITEM_EQUIP for each of the attack and defence outfits. The file lists all
     /// attack columns first, then all defence columns.
     /// </summary>
-    public int[] m_AtkEquip = new int[(int)ITEM_EQUIP.eITEM_MAX];
-    public int[] m_defEquip = new int[(int)ITEM_EQUIP.eITEM_MAX];
+    public int[] m_AtkEquip = new int[(int)ITEM_EQUIP.eIE_MAX];
+    public int[] m_defEquip = new int[(int)ITEM_EQUIP.eIE_MAX];
 
 };
 
@@ -48,7 +48,7 @@ public class BPlayerPartsTBL : ClassObject
 
     public override int GetClassType()
     {
-        return (int)EClassType.PlayerParts;
+        return (int)TBL_NAME.eTN_PLAYER_PARTS_TBL;
     }
 
     private bool LoadData(string tblName)
@@ -85,12 +85,12 @@ public class BPlayerPartsTBL : ClassObject
             playerPartsData.m_bCapStyle = byte.Parse(words[wordCnt++]);
 
             // Filling starts at eIE_BODY; slots below it are left 0.
-            for (ITEM_EQUIP i = ITEM_EQUIP.eIE_BODY; i < ITEM_EQUIP.eITEM_MAX; i++)
+            for (ITEM_EQUIP i = ITEM_EQUIP.eIE_BODY; i < ITEM_EQUIP.eIE_MAX; i++)
             {
                 playerPartsData.m_AtkEquip[(int)i] = int.Parse(words[wordCnt++]);
             }
 
-            for (ITEM_EQUIP i = ITEM_EQUIP.eIE_BODY; i < ITEM_EQUIP.eITEM_MAX; i++)
+            for (ITEM_EQUIP i = ITEM_EQUIP.eIE_BODY; i < ITEM_EQUIP.eIE_MAX; i++)
             {
                 playerPartsData.m_defEquip[(int)i] = int.Parse(words[wordCnt++]);
             }

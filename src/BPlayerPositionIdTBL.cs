@@ -26,7 +26,7 @@ public class BPlayerPositionIdTBL : ClassObject
 
 	public override int GetClassType()
 	{
-		return (int)EClassType.PlayerPositionId;
+		return (int)TBL_NAME.eTN_PLAYER_POSITION_ID_TBL;
 	}
 
 	private bool LoadData(string tblName)

@@ -25,7 +25,7 @@ public class BPlayerPositionTBL : ClassObject
 
     public override int GetClassType()
     {
-        return (int)EClassType.PlayerPosition;
+        return (int)TBL_NAME.eTN_PLAYER_POSITION_TBL;
     }
 
     private bool LoadData(string tblName)

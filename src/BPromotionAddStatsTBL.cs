@@ -23,7 +23,7 @@ public class BPromotionAddStatsTBL : ClassObject
 
     public override int GetClassType()
     {
-        return (int)TBL_NAME.eTN_BPROMOTION_ADD_STATS_TBL;
+        return (int)TBL_NAME.eTN_PROMOTION_ADDSTAT_TBL;
     }
 
     public bool Initialize(string tblName)

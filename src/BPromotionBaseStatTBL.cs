@@ -73,7 +73,7 @@ public class BPromotionBaseStatTBL : ClassObject
 
     public override int GetClassType()
     {
-        return (int)TBL_NAME.eTN_BPROMOTION_BASESTAT_TBL;
+        return (int)TBL_NAME.eTN_PROMOTION_CREATE_STAT_TBL;
     }
 
     bool LoadData(string tblName)

@@ -30,7 +30,7 @@ public class BPromotionCoachExpectTBL : ClassObject
 
     public override int GetClassType()
     {
-        return (int)TBL_NAME.eTN_PROMOTION_COACHEXPECT_TBL;
+        return (int)TBL_NAME.eTN_PROMOTION_COACH_EXPECT_TBL;
     }
 
     public bool Initialize(string tblName)

@@ -31,7 +31,7 @@ public class BPromotionMotionTBL : ClassObject
 
     public override int GetClassType()
     {
-        return (int)TBL_NAME.eTN_PROMOTION_MOTION_TBL;
+        return (int)TBL_NAME.eTN_PROMOTION_CREATE_MOTION_TBL;
     }
 
     bool LoadData(string tblName)

@@ -37,7 +37,7 @@ public class BPromotionReceivePointTBL : ClassObject
 
     public override int GetClassType()
     {
-        return (int)TBL_NAME.eTN_PROMOTION_RECEIVE_POINT_TBL;
+        return (int)TBL_NAME.eTN_PROMOTION_RECIEVEPOINT_TBL;
     }
 
     public bool Initialize(string tblName)

@@ -3,7 +3,6 @@ using System.IO;
 using System.Text;
 using System.Collections.Generic;
 using UnityEngine;
-using STELLA;
 
 // 승강 로스터 스케쥴 TBL
 public class BPromotionScheduleTBL : ClassObject

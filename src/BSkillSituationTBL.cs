@@ -41,7 +41,7 @@ public class BSkillSituationTBL : ClassObject
 
 	public override int GetClassType()
 	{
-		return (int)TBL_NAME.eTN_SKILLSITUATION_TBL;
+		return (int)TBL_NAME.eTN_SKILL_SITUATION_TBL;
 	}
 	
 	//------------------------------------------------------------------------------

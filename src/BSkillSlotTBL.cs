@@ -25,7 +25,7 @@ public class BSkillSlotTBL : ClassObject
 
 	public override int GetClassType()
 	{
-		return (int)TBL_NAME.eTN_SKILLSLOT_TBL;
+		return (int)TBL_NAME.eTN_SKILL_SKILLSLOT_TBL;
 	}	
 
 	//------------------------------------------------------------------------------

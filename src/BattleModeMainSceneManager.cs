@@ -968,7 +968,7 @@ public class BattleModeMainSceneManager : MonoBehaviourExtend, INetwork
 				uint nPlayerUID = GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalInfo.m_teamUID;
 				// The uniform variant is random, in 1..5, since Random.Range with ints excludes
 				// the upper bound.
-				GlobalData.m_PlayData.BuildTeam(TEAM_TYPE.eTM_HOME, true, nPlayerUID, false, (uint)UnityEngine.Random.Range(1, 6), 0, GameRule.GetUniformIDEx(TEAM_TYPE.eTM_HOME, true, nPlayerUID));
+				GlobalData.m_PlayData.BuildTeam(TEAM_TYPE.eTT_HOME, true, nPlayerUID, false, (uint)UnityEngine.Random.Range(1, 6), 0, GameRule.GetUniformIDEx(TEAM_TYPE.eTT_HOME, true, nPlayerUID));
 
                 bool bLimitTime;
                 // The ticket is taken locally only after the server accepts the match.
@@ -986,7 +986,7 @@ public class BattleModeMainSceneManager : MonoBehaviourExtend, INetwork
 					GlobalData.m_PlayData.EnemyTeamName = teamData.m_Name;
 					Away_TeamName.text = GlobalData.m_PlayData.EnemyTeamName;
 
-					GlobalData.m_PlayData.BuildTeam(TEAM_TYPE.eTM_AWAY, false, (uint)nHiddenTeamUID, false, (uint)UnityEngine.Random.Range(1, 6), 0, GameRule.GetUniformIDEx(TEAM_TYPE.eTM_AWAY, false, (uint)nHiddenTeamUID));
+					GlobalData.m_PlayData.BuildTeam(TEAM_TYPE.eTT_VISITOR, false, (uint)nHiddenTeamUID, false, (uint)UnityEngine.Random.Range(1, 6), 0, GameRule.GetUniformIDEx(TEAM_TYPE.eTT_VISITOR, false, (uint)nHiddenTeamUID));
 
 					Game_Reward_WinPoint.GetComponent<Animator>().enabled = true;
 					Game_Reward_WinPoint.GetComponent<Animator>().Play("Game_Reward_WinPoint");
@@ -1076,7 +1076,7 @@ public class BattleModeMainSceneManager : MonoBehaviourExtend, INetwork
 					int[] nItemArr = new int[]{nItem1, nItem2, nItem3, nItem4};
 					GlobalData.SetEquipItemState(nItemArr);
 
-					GlobalData.m_PlayData.BuildTeam(TEAM_TYPE.eTM_AWAY, false, nHiddenTeamNetForData, true, (uint)UnityEngine.Random.Range(1, 6), 0, GameRule.GetUniformIDEx(TEAM_TYPE.eTM_AWAY, false, nHiddenTeamNetForData), true);
+					GlobalData.m_PlayData.BuildTeam(TEAM_TYPE.eTT_VISITOR, false, nHiddenTeamNetForData, true, (uint)UnityEngine.Random.Range(1, 6), 0, GameRule.GetUniformIDEx(TEAM_TYPE.eTT_VISITOR, false, nHiddenTeamNetForData), true);
 
 				}
 
@@ -1383,7 +1383,7 @@ public class BattleModeMainSceneManager : MonoBehaviourExtend, INetwork
         promotionCharacterData.ResetItemStat();
         promotionCharacterData.SetEquipItem(nItemIndex);
 
-        for (PLAYERCARD_ADD_STAT i = PLAYERCARD_ADD_STAT.C_STAMINA; i < PLAYERCARD_ADD_STAT.C_MAX; ++i)
+        for (PLAYERCARD_ADD_STAT i = PLAYERCARD_ADD_STAT.C_STAMINA; i < PLAYERCARD_ADD_STAT.MAX; ++i)
         {
             promotionCharacterData.GetPlayerCard().AddStatus(i, promotionCharacterData.GetTotalAddStat(i));            
         }

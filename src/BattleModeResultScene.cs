@@ -1,11 +1,8 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using BaseballGame.SimulationKBO;
 
-using BaseballGame.Main;
 
-using SubMission;
 
 public class BattleModeResultScene : MonoBehaviourExtend ,INetwork
 {
@@ -536,7 +533,7 @@ public class BattleModeResultScene : MonoBehaviourExtend ,INetwork
             }
             // When the game ended in the top half of an inning, home has not batted yet, so that
             // inning's home cell shows "-".
-            if (inningType == INNING_TYPE.eINNING_TOP)
+            if (inningType == INNING_TYPE.eIT_TOP)
             {
                 if(i==curInning)label.GetComponent<UILabel>().text = "-";
             }

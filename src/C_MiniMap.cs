@@ -150,7 +150,7 @@ public class Minimap : MonoBehaviour
         m_PlayerList = new List< MinimapItem >();
 
         FormationData def = null;
-        LevelManager manager = GlobalData.GetLevelManager();
+        s_LevelManager manager = GlobalData.GetLevelManager();
         // Any missing formation entry aborts Initialize before the base positions are read and the
         // cache is built.
         if (!manager.m_FormationDataManager.FindDefShiftData((uint)DEF_FORMATION.eMMDF_NORMAL, out def)) return;
@@ -420,7 +420,7 @@ public class Minimap : MonoBehaviour
         m_Formation4Button.SetActive(false);
 
         FormationData def2 = null;
-        LevelManager manager = GlobalData.GetLevelManager();
+        s_LevelManager manager = GlobalData.GetLevelManager();
         if (!manager.m_FormationDataManager.FindDefShiftData((uint)def, out def2)) return;
     }
 

@@ -222,16 +222,16 @@ public class ChallengeManager
 
         // The team batting first in the set inning gets nStartOrder, the same order SetBaseRunner
         // uses to place runners. The other team gets its own random order.
-        GlobalData.m_PlayData.BuildTeam(TEAM_TYPE.eTM_AWAY, m_stSetting.bHome ? false : true, m_stSetting.bHome ? nAITeamIndex : nMyTeamIndex,
+        GlobalData.m_PlayData.BuildTeam(TEAM_TYPE.eTT_VISITOR, m_stSetting.bHome ? false : true, m_stSetting.bHome ? nAITeamIndex : nMyTeamIndex,
                                         false, arrUsing[0] ? arrPitcher[0] : (uint)Random.Range(1, 6), m_stSetting.bTop ? nStartOrder : Random.Range(0, 9),
-                                        GetUniform(TEAM_TYPE.eTM_AWAY, m_stSetting.bHome ? false : true, GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalInfo.m_teamUID == nMyTeamIndex ? true : false),false);
+                                        GetUniform(TEAM_TYPE.eTT_VISITOR, m_stSetting.bHome ? false : true, GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalInfo.m_teamUID == nMyTeamIndex ? true : false),false);
 
         //! 두번째 팀
         TeamTbl.FindFromTBL(m_stSetting.bHome ? nMyTeamIndex : nAITeamIndex, out GlobalData.m_PlayData.teamTbl[1]);
 
-        GlobalData.m_PlayData.BuildTeam(TEAM_TYPE.eTM_HOME, m_stSetting.bHome ? true : false, m_stSetting.bHome ? nMyTeamIndex : nAITeamIndex,
+        GlobalData.m_PlayData.BuildTeam(TEAM_TYPE.eTT_HOME, m_stSetting.bHome ? true : false, m_stSetting.bHome ? nMyTeamIndex : nAITeamIndex,
                                         false, arrUsing[1] ? arrPitcher[1] : (uint)Random.Range(1, 6), !m_stSetting.bTop ? nStartOrder : Random.Range(0, 9),
-                                        GetUniform(TEAM_TYPE.eTM_HOME, m_stSetting.bHome ? true : false, GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalInfo.m_teamUID == nMyTeamIndex ? true : false), false);
+                                        GetUniform(TEAM_TYPE.eTT_HOME, m_stSetting.bHome ? true : false, GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalInfo.m_teamUID == nMyTeamIndex ? true : false), false);
 
         //! swap?
         for(int i=0; i < arrUsing.Length; ++i)
@@ -251,7 +251,7 @@ public class ChallengeManager
         GlobalData.m_PlayData.runnerOrder = SetBaseRunner(arrTeam, nStartOrder, m_stSetting.bTop ? arrPitcher[1] : arrPitcher[0]);
 
         //! 이닝
-        GlobalData.m_PlayData.BuildInning(m_stSetting.nStartIninning, m_stSetting.bTop ? INNING_TYPE.INNING_TOP : INNING_TYPE.INNING_BOTTOM);
+        GlobalData.m_PlayData.BuildInning(m_stSetting.nStartIninning, m_stSetting.bTop ? INNING_TYPE.eIT_TOP : INNING_TYPE.eIT_BOTTOM);
 
         //! 볼카운트
         GlobalData.m_PlayData.BuildBallCount(m_stSetting.nBall, m_stSetting.nStrike, m_stSetting.nOut);
@@ -761,10 +761,10 @@ public class ChallengeManager
         // the player's own team. Otherwise the table's home or away uniform is used.
         if (true == bMyTeam && true == bTblMyTeam)
         {
-            return GameRule.GetUniformID(eTeam == TEAM_TYPE.eTM_HOME ? true : false);
+            return GameRule.GetUniformID(eTeam == TEAM_TYPE.eTT_HOME ? true : false);
         }
 
-        return eTeam == TEAM_TYPE.eTM_AWAY ? GlobalData.m_PlayData.teamTbl[(int)eTeam].m_AwayUniform : GlobalData.m_PlayData.teamTbl[(int)eTeam].m_HomeUniform; 
+        return eTeam == TEAM_TYPE.eTT_VISITOR ? GlobalData.m_PlayData.teamTbl[(int)eTeam].m_AwayUniform : GlobalData.m_PlayData.teamTbl[(int)eTeam].m_HomeUniform; 
     }
 
     //-------------------------------------------------------------------------

@@ -1,5 +1,4 @@
 using UnityEngine;
-using PROTOCAL;
 
 /// <summary>
 /// Results screen after a challenge match: sends the game-end report, shows the result popup, then

@@ -72,7 +72,7 @@ public class ChallengePopupRewardStar : MonoBehaviour
 		base.gameObject.SetActive(bShow);
 		// Closing the star reward popup opens the level reward popup when that one has an item
 		// set.
-		if (this.eType == E_Challenge_Popup.eCP_RewardStar && !bShow && this.m_Scene.m_PopupLevelReward.IsEnablePopup())
+		if (this.eType == E_Challenge_Popup.eCP_Reward && !bShow && this.m_Scene.m_PopupLevelReward.IsEnablePopup())
 		{
 			this.m_Scene.ShowPopup(E_Challenge_Popup.eCP_RewardLevel, true);
 		}

@@ -1,5 +1,4 @@
 using UnityEngine;
-using PROTOCAL;
 
 /// <summary>
 /// Challenge level and stage selection scene; asks the server for stage progress and starts

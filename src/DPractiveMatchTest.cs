@@ -61,14 +61,14 @@ public class DPractiveMatchTest : MonoBehaviour
 		btbl.FindFromTBL( ( m_bMyHome == true ) ? nHomeTeam : nAwayTeam, out GlobalData.m_PlayData.teamTbl[0] );
 		// The comparison with the player's team is made against nAwayTeam for both teams. It
 		// decides whether GameRule's uniform is used.
-		GlobalData.m_PlayData.BuildTeam(TEAM_TYPE.eTM_AWAY, (m_bMyHome == true) ? false : true, (uint)( ( m_bMyHome == true ) ? nHomeTeam : nAwayTeam ),
-		                                false, (uint)m_nAwayPitcherRot, 0, _GetUniform( TEAM_TYPE.eTM_AWAY, (m_bMyHome == true) ? false : true, ( GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalInfo.m_teamUID == nAwayTeam ) ? true : false ), false );
+		GlobalData.m_PlayData.BuildTeam(TEAM_TYPE.eTT_VISITOR, (m_bMyHome == true) ? false : true, (uint)( ( m_bMyHome == true ) ? nHomeTeam : nAwayTeam ),
+		                                false, (uint)m_nAwayPitcherRot, 0, _GetUniform( TEAM_TYPE.eTT_VISITOR, (m_bMyHome == true) ? false : true, ( GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalInfo.m_teamUID == nAwayTeam ) ? true : false ), false );
 		
 		
 		
 		btbl.FindFromTBL( ( m_bMyHome == true ) ? nAwayTeam : nHomeTeam, out GlobalData.m_PlayData.teamTbl[1] );
-		GlobalData.m_PlayData.BuildTeam(TEAM_TYPE.eTM_HOME, (m_bMyHome == true) ? true : false, (uint)( ( m_bMyHome == true ) ? nAwayTeam : nHomeTeam ),
-		                                false, (uint)m_nHomePitcherRot, 0, _GetUniform( TEAM_TYPE.eTM_HOME,  (m_bMyHome == true) ? true : false, ( GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalInfo.m_teamUID == nAwayTeam ) ? true : false ), false );
+		GlobalData.m_PlayData.BuildTeam(TEAM_TYPE.eTT_HOME, (m_bMyHome == true) ? true : false, (uint)( ( m_bMyHome == true ) ? nAwayTeam : nHomeTeam ),
+		                                false, (uint)m_nHomePitcherRot, 0, _GetUniform( TEAM_TYPE.eTT_HOME,  (m_bMyHome == true) ? true : false, ( GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalInfo.m_teamUID == nAwayTeam ) ? true : false ), false );
 		
 		// 어웨이팀, 홈팀 순서로 저장
 		uint[] aTeamList			= new uint[2] { (m_bMyHome == true ) ? nHomeTeam : nAwayTeam, ( m_bMyHome == true ) ? nAwayTeam : nHomeTeam };
@@ -105,9 +105,9 @@ public class DPractiveMatchTest : MonoBehaviour
 		if( bMyTeam == true && bTblMyTeam == true ) {
 			// The GameRule uniform is used only when the team is both flagged as the player's and
 			// matches the player's team UID. Otherwise the table uniform for that side is used.
-			return GameRule.GetUniformID( (eTeam == TEAM_TYPE.eTM_HOME) ? true : false );
+			return GameRule.GetUniformID( (eTeam == TEAM_TYPE.eTT_HOME) ? true : false );
 		} else {
-			if( eTeam == TEAM_TYPE.eTM_AWAY ) {
+			if( eTeam == TEAM_TYPE.eTT_VISITOR ) {
 				return GlobalData.m_PlayData.teamTbl[(int)eTeam].m_AwayUniform;
 			} else {
 				return GlobalData.m_PlayData.teamTbl[(int)eTeam].m_HomeUniform;

@@ -342,7 +342,7 @@ public class GameDataStorage
                 // An equipped card that cannot be found is logged by method name, and the rest of
                 // the results are still applied.
                 if( pPlayerCard != null ){
-                    for( int j = 0; j < (int)PLAYERCARD_RECORD.ePR_MAX; j++ ){
+                    for( int j = 0; j < (int)PLAYERCARD_RECORD.MAX; j++ ){
                         pPlayerCard.AddMonthRecord( (PLAYERCARD_RECORD)j, pResult[i].TodayRecord.m_Record[j] );
                         pPlayerCard.AddTotalRecord( (PLAYERCARD_RECORD)j, pResult[i].TodayRecord.m_Record[j] );
                     }
@@ -387,7 +387,7 @@ public class GameDataStorage
                 pPlayerData.nCondition = (int)pStatSpecial.GetRandomCondition();
 
                 // 라인업 혹은 선발 등판
-                if( pResult[i].TodayRecord.m_Record[(int)PLAYERCARD_RECORD.ePR_G] > 0 ){
+                if( pResult[i].TodayRecord.m_Record[(int)PLAYERCARD_RECORD.GAMES] > 0 ){
                     pPlayerData.nStamina = (int)pResult[i].fRemainStamina;
                 }
                 else{
@@ -412,7 +412,7 @@ public class GameDataStorage
                 // added and the row is not saved. A later UpdateLeaguePlayerData call would
                 // persist them.
                 if( IsPostseason == false ){
-                    for( int j = 0; j < (int)PLAYERCARD_RECORD.ePR_MAX; j++ ){
+                    for( int j = 0; j < (int)PLAYERCARD_RECORD.MAX; j++ ){
                         // Each record index is added to both the season total and the month total,
                         // so both stay in step until the month totals are cleared.
                         pPlayerData.m_TotalRecord[j] += pResult[i].TodayRecord.m_Record[j];

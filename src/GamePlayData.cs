@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using KBO_NETWORK_CODE;
 /**
 * @file GamePlayData.cs
 * @brief 게임 세팅값
@@ -36,10 +35,10 @@ public class GamePlayData {
     private uint[] m_nUniformUID;
     private int[] m_nBallCount;
     private int m_nBuffValue;
-    private List<SimulPlayerInfo.S_PlayerData>[] m_listPlayer;
-    private List<SimulPlayerInfo.S_ScoreData> m_listScore;
-    private List<SimulPlayerInfo.SimulPlayerInfo> m_listHoldPitcherList;
-    private List<SimulPlayerInfo.S_PlayerRecordData> m_listPlayerRecord;
+    private List<S_PlayerData>[] m_listPlayer;
+    private List<S_ScoreData> m_listScore;
+    private List<SimulPlayerInfo> m_listHoldPitcherList;
+    private List<S_PlayerRecordData> m_listPlayerRecord;
     private bool m_bContinue;
     private ChallengeManager m_ChallengeMGR;
     private int[] m_nRunnerOrder;
@@ -77,19 +76,19 @@ public class GamePlayData {
         
         if( m_listScore == null)
         {
-            m_listScore = new List<SimulPlayerInfo.S_ScoreData>();
+            m_listScore = new List<S_ScoreData>();
         }
         
         if( m_listPlayer == null)
         {
-            m_listPlayer = new List<SimulPlayerInfo.S_PlayerData>[2];
-            m_listPlayer[0] = new List<SimulPlayerInfo.S_PlayerData>();
-            m_listPlayer[1] = new List<SimulPlayerInfo.S_PlayerData>();
+            m_listPlayer = new List<S_PlayerData>[2];
+            m_listPlayer[0] = new List<S_PlayerData>();
+            m_listPlayer[1] = new List<S_PlayerData>();
         }
         
         if( m_listPlayerRecord == null)
         {
-            m_listPlayerRecord = new List<SimulPlayerInfo.S_PlayerRecordData>();
+            m_listPlayerRecord = new List<S_PlayerRecordData>();
         }
         
         if( m_nRunnerPlayerUID == null)
@@ -119,7 +118,7 @@ public class GamePlayData {
         
         if( m_listHoldPitcherList == null)
         {
-	        m_listHoldPitcherList = new List<SimulPlayerInfo.SimulPlayerInfo>();
+	        m_listHoldPitcherList = new List<SimulPlayerInfo>();
         }
         
         if( m_nUniformUID == null)
@@ -316,17 +315,17 @@ public class GamePlayData {
         get { return m_eAITeam; }
         set { m_eAITeam = value; }
     }
-    public List<SimulPlayerInfo.S_ScoreData> listScore
+    public List<S_ScoreData> listScore
     {
         get { return m_listScore; }
         set { m_listScore = value; }
     }
     
-    public List<SimulPlayerInfo.S_PlayerData>[] listPlayer
+    public List<S_PlayerData>[] listPlayer
     {
         get { return m_listPlayer; }
     }
-    public List<SimulPlayerInfo.S_PlayerRecordData> listPlayerRecord
+    public List<S_PlayerRecordData> listPlayerRecord
     {
         get { return m_listPlayerRecord; }
         set { m_listPlayerRecord = value; }
@@ -362,7 +361,7 @@ public class GamePlayData {
 	    set { m_nBuffValue = value; }
     }
     
-    public List<SimulPlayerInfo.SimulPlayerInfo> listHoldPitcher
+    public List<SimulPlayerInfo> listHoldPitcher
     {
         get { return m_listHoldPitcherList; }
         set { m_listHoldPitcherList = value; }
@@ -371,13 +370,13 @@ public class GamePlayData {
     public uint myTeamUID {
 	    // The user's lineup is the home index when m_bHome is set and the away index otherwise.
 	    // otherTeamUID reads and writes the opposite index.
-	    get { return m_bHome ? lineupUID[(int)TEAM_TYPE.eTM_HOME] : lineupUID[(int)TEAM_TYPE.eTM_AWAY];}
+	    get { return m_bHome ? lineupUID[(int)TEAM_TYPE.eTT_HOME] : lineupUID[(int)TEAM_TYPE.eTT_VISITOR];}
     }
 
 
     public uint otherTeamUID {
-	    get { return m_bHome ? lineupUID[(int)TEAM_TYPE.eTM_AWAY] : lineupUID[(int)TEAM_TYPE.eTM_HOME];}
-	    set { if(m_bHome) lineupUID[(int)TEAM_TYPE.eTM_AWAY]=value; else lineupUID[(int)TEAM_TYPE.eTM_HOME]=value; }
+	    get { return m_bHome ? lineupUID[(int)TEAM_TYPE.eTT_VISITOR] : lineupUID[(int)TEAM_TYPE.eTT_HOME];}
+	    set { if(m_bHome) lineupUID[(int)TEAM_TYPE.eTT_VISITOR]=value; else lineupUID[(int)TEAM_TYPE.eTT_HOME]=value; }
     }
     
     public string EnemyTeamName
@@ -434,12 +433,12 @@ public class GamePlayData {
         
         // The starting rotation defaults to pitcher 1, because the clear above would otherwise
         // leave 0, which matches no 1-based rotation number.
-        m_nStartPitcherOrder[(int)TEAM_TYPE.eTM_HOME]
-	    =m_nStartPitcherOrder[(int)TEAM_TYPE.eTM_AWAY] = 1;
+        m_nStartPitcherOrder[(int)TEAM_TYPE.eTT_HOME]
+	    =m_nStartPitcherOrder[(int)TEAM_TYPE.eTT_VISITOR] = 1;
 
         m_listScore.Clear();
-        m_listPlayer[(int)TEAM_TYPE.eTM_AWAY].Clear();
-        m_listPlayer[(int)TEAM_TYPE.eTM_HOME].Clear();
+        m_listPlayer[(int)TEAM_TYPE.eTT_VISITOR].Clear();
+        m_listPlayer[(int)TEAM_TYPE.eTT_HOME].Clear();
         m_listPlayerRecord.Clear();
         m_listHoldPitcherList.Clear();
         m_PromotionRecordMgr.Reset();
@@ -490,7 +489,7 @@ public class GamePlayData {
         // m_bHome is only ever set to true here, never back to false. It becomes true when the
         // user's team is the home side, whichever call reaches this first, so BuildGame must run
         // beforehand to reset it.
-        if ((eTeam == TEAM_TYPE.eTM_HOME && bMyTeam) || (eTeam == TEAM_TYPE.eTM_AWAY && bMyTeam == false))
+        if ((eTeam == TEAM_TYPE.eTT_HOME && bMyTeam) || (eTeam == TEAM_TYPE.eTT_VISITOR && bMyTeam == false))
             m_bHome = true;
 
         BTeamTBL tblTeam = GlobalData.GetTable(TBL_NAME.eTN_TEAM_TBL) as BTeamTBL;
@@ -677,8 +676,8 @@ public class GamePlayData {
      */
     public void BuildScore( int nAwayScore , int nHomeScore )
     {
-        m_nScore[(int)TEAM_TYPE.eTM_HOME] = nHomeScore;
-	    m_nScore[(int)TEAM_TYPE.eTM_AWAY] = nAwayScore;
+        m_nScore[(int)TEAM_TYPE.eTT_HOME] = nHomeScore;
+	    m_nScore[(int)TEAM_TYPE.eTT_VISITOR] = nAwayScore;
     }
 
     /**
@@ -704,9 +703,9 @@ public class GamePlayData {
         * @param S_PlayerData stData       [out] : 플레이어 데이터 구조체
      * @return bool
      */
-	public bool FindPlayerData( TEAM_TYPE eTeam , uint nCardUID , out SimulPlayerInfo.S_PlayerData stData )
+	public bool FindPlayerData( TEAM_TYPE eTeam , uint nCardUID , out S_PlayerData stData )
 	{
-		foreach(SimulPlayerInfo.S_PlayerData tdata in listPlayer[(int)eTeam])
+		foreach(S_PlayerData tdata in listPlayer[(int)eTeam])
 		{
 			if( tdata.nPlayerCardUID == nCardUID )
 			{
@@ -715,7 +714,7 @@ public class GamePlayData {
 			}
 		}
 		
-		stData = new SimulPlayerInfo.S_PlayerData();
+		stData = new S_PlayerData();
 		return false;
 	}
 	
@@ -733,7 +732,7 @@ public class GamePlayData {
      */
     public void AddScore( byte btInningType ,  byte btInningNumber , int nScore )
     {
-        SimulPlayerInfo.S_ScoreData newScore = new SimulPlayerInfo.S_ScoreData();
+        S_ScoreData newScore = new S_ScoreData();
         
         newScore.btInningType   = btInningType;
         newScore.btInningNumber = btInningNumber;
@@ -742,7 +741,7 @@ public class GamePlayData {
         // A value of btInningType used as an index into m_nScore must be below the team count, and
         // the inning number must be below INNING_MAX. Out-of-range data is logged and dropped
         // without changing the score.
-        if( (int)MATCH_DEFINE.INNING_MAX <= btInningNumber || (int)TEAM_TYPE.eTM_MAX <= btInningType )
+        if( (int)MATCH_DEFINE.INNING_MAX <= btInningNumber || (int)TEAM_TYPE.eTT_MAX <= btInningType )
         {
 	        Debug.LogError("ERROR : _ANS_LEAGUE_ONGAME_DATA() Value is out of range : " + btInningNumber + " " + newScore.btInningType);
 	        return ;
@@ -761,8 +760,8 @@ public class GamePlayData {
      */
     public bool SwapPitcher( TEAM_TYPE eTeam , int nPitcherSubSlotIndex )
     {
-	    SimulPlayerInfo.S_PlayerData tData;
-	    SimulPlayerInfo.S_PlayerData tDateSwap;
+	    S_PlayerData tData;
+	    S_PlayerData tDateSwap;
 		
 	    if(
         FindPlayerPosition( eTeam , BPLAYER_DEF_POSITION.eBPDP_PITCHER , out tData )
@@ -803,9 +802,9 @@ public class GamePlayData {
         * @param S_PlayerData stData       [out] : 플레이어 데이터 구조체
      * @return bool
      */
-    private bool FindPlayerPosition( TEAM_TYPE eTeam , BPLAYER_DEF_POSITION ePos , out SimulPlayerInfo.S_PlayerData stData )
+    private bool FindPlayerPosition( TEAM_TYPE eTeam , BPLAYER_DEF_POSITION ePos , out S_PlayerData stData )
     {
-        foreach(SimulPlayerInfo.S_PlayerData tdata in listPlayer[(int)eTeam])
+        foreach(S_PlayerData tdata in listPlayer[(int)eTeam])
         {
 		    if( tdata.nCurrentPosition == (int)ePos )
 		    {
@@ -814,7 +813,7 @@ public class GamePlayData {
 		    }
 	    }
 	    
-	    stData = new SimulPlayerInfo.S_PlayerData();
+	    stData = new S_PlayerData();
 	    return false;
     }
     
@@ -827,9 +826,9 @@ public class GamePlayData {
         * @param S_PlayerData stData       [out] : 플레이어 데이터 구조체
      * @return bool
      */
-    private bool FindPlayerPositionAndSlot( TEAM_TYPE eTeam , BPLAYER_DEF_POSITION ePos , int nSlot , out SimulPlayerInfo.S_PlayerData stData )
+    private bool FindPlayerPositionAndSlot( TEAM_TYPE eTeam , BPLAYER_DEF_POSITION ePos , int nSlot , out S_PlayerData stData )
     {
-        foreach(SimulPlayerInfo.S_PlayerData tdata in listPlayer[(int)eTeam])
+        foreach(S_PlayerData tdata in listPlayer[(int)eTeam])
         {
 	        if( tdata.nCurrentPosition == (int)ePos && tdata.btSlotIndex == nSlot )
 	        {
@@ -838,7 +837,7 @@ public class GamePlayData {
 	        }
         }
 
-	    stData = new SimulPlayerInfo.S_PlayerData();
+	    stData = new S_PlayerData();
 	    return false;
     }
     
@@ -856,7 +855,7 @@ public class GamePlayData {
         * @param int nCondition            [in] : 
      * @return S_PlayerData             [out] : 
      */
-    public SimulPlayerInfo.S_PlayerData AddPlayerList( 
+    public S_PlayerData AddPlayerList( 
 	    TEAM_TYPE eTeam ,
 	    uint nUserCardID	,
 	    uint nPlayerUID 	,
@@ -868,7 +867,7 @@ public class GamePlayData {
 	    int nCondition
 	    ,int[] nSkillID = null		)
     {
-	    SimulPlayerInfo.S_PlayerData tData = new SimulPlayerInfo.S_PlayerData();
+	    S_PlayerData tData = new S_PlayerData();
 
 	    tData.nUserCardUID      	= nUserCardID		;
 	    tData.nPlayerUID       	= nPlayerUID 		;
@@ -906,7 +905,7 @@ public class GamePlayData {
     public void AddPlayerRecordList( TEAM_TYPE eTeamtype , uint nPlayerCardUID , byte btRecordType , int nRecordValue )
     {
 	    //찾고
-	    SimulPlayerInfo.S_PlayerRecordData pData = null;
+	    S_PlayerRecordData pData = null;
 	    if( FindRecord( eTeamtype , nPlayerCardUID , out pData ) )
 	    {
 		    // Record types at or above eBTR_MAX cannot index m_Record. Only the special
@@ -925,7 +924,7 @@ public class GamePlayData {
 	    }
 	    else
 	    {
-		    pData = new SimulPlayerInfo.S_PlayerRecordData();
+		    pData = new S_PlayerRecordData();
 
 		    pData.eTeamType			= eTeamtype;
 		    pData.nPlayerCardUID	= nPlayerCardUID;
@@ -956,7 +955,7 @@ public class GamePlayData {
         * @param S_PlayerRecordData pData      [out] : 레코드 데이터 구조체
      * @return bool
      */
-	private bool FindRecord( TEAM_TYPE eTeamtype , uint nPlayerCardUID , out SimulPlayerInfo.S_PlayerRecordData pData )
+	private bool FindRecord( TEAM_TYPE eTeamtype , uint nPlayerCardUID , out S_PlayerRecordData pData )
 	{
 		for( int i = 0 ; i < m_listPlayerRecord.Count ; ++i )
 		{
@@ -1005,8 +1004,8 @@ public class GamePlayData {
 	        return false;
         }
 
-	    m_AISimulator.m_Team[(int)TEAM_TYPE.eTM_AWAY].ClearPlayerRecord_Today();
-	    m_AISimulator.m_Team[(int)TEAM_TYPE.eTM_HOME].ClearPlayerRecord_Today();
+	    m_AISimulator.m_Team[(int)TEAM_TYPE.eTT_VISITOR].ClearPlayerRecord_Today();
+	    m_AISimulator.m_Team[(int)TEAM_TYPE.eTT_HOME].ClearPlayerRecord_Today();
         for( int i = 0 ; i < m_listPlayerRecord.Count ; ++i )
         {
 		    //Team구별해서 Player찾기
@@ -1139,11 +1138,11 @@ public class GamePlayData {
 				// Only the pitcher whose slot matches the team's current pitcher index maps to the
 				// simulator's active pitcher. Any other pitcher entry sets IsContinue so the
 				// caller skips it.
-				if( nTeam == (int)TEAM_TYPE.eTM_AWAY && (byte)m_nCurrPitcherIndex[(int)TEAM_TYPE.eTM_AWAY] == btSlotIndex )
+				if( nTeam == (int)TEAM_TYPE.eTT_VISITOR && (byte)m_nCurrPitcherIndex[(int)TEAM_TYPE.eTT_VISITOR] == btSlotIndex )
 				{
 					return m_AISimulator.m_Team[nTeam].m_Pitcher;
 				}
-				else if( nTeam == (int)TEAM_TYPE.eTM_HOME && (byte)m_nCurrPitcherIndex[(int)TEAM_TYPE.eTM_HOME] == btSlotIndex )
+				else if( nTeam == (int)TEAM_TYPE.eTT_HOME && (byte)m_nCurrPitcherIndex[(int)TEAM_TYPE.eTT_HOME] == btSlotIndex )
 				{
 					return m_AISimulator.m_Team[nTeam].m_Pitcher;
 				}

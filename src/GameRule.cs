@@ -2672,7 +2672,7 @@ public class GameRule {
 				if(itemInfo.ItemCategory == ItemInfo.E_ITEM_CATEGORY.E_UNIFORM && itemInfo.EffectCategory == ItemInfo.E_EFFECT_CATEGORY.E_UNIFORM) {
 					if(false == bHome) {
 						// ItemEquipSlot is one above the TEAM_TYPE value it is equipped for.
-						if((inven.ItemEquipSlot - 1) == (int)TEAM_TYPE.eTM_AWAY) {
+						if((inven.ItemEquipSlot - 1) == (int)TEAM_TYPE.eTT_VISITOR) {
 							// A uniform item has three stat slots. The first one matching the
 							// category wins.
 							for(int i=0; i<3; i++) {
@@ -2683,7 +2683,7 @@ public class GameRule {
 						}
 					}
 					else {
-						if((inven.ItemEquipSlot - 1) == (int)TEAM_TYPE.eTM_HOME) {
+						if((inven.ItemEquipSlot - 1) == (int)TEAM_TYPE.eTT_HOME) {
 							for(int i=0; i<3; i++) {
 								if(itemInfo.arrStat[i].StatCategory == statCategory) {
 									return (uint)itemInfo.arrStat[i].StatValue;
@@ -2725,7 +2725,7 @@ public class GameRule {
 		if( bMyTeam ) {
 			// Your own team uses the equipped uniform. An opponent uses its team table's home or
 			// away uniform.
-			return GetUniformID( eTeamType == TEAM_TYPE.eTM_HOME ? true : false );
+			return GetUniformID( eTeamType == TEAM_TYPE.eTT_HOME ? true : false );
 		}
 
 		// 상대일 경우 팀 uid 받아옴.
@@ -2736,7 +2736,7 @@ public class GameRule {
 			return 0;
 		}
 
-		return eTeamType == TEAM_TYPE.eTM_HOME ? Team.m_HomeUniform : Team.m_AwayUniform;
+		return eTeamType == TEAM_TYPE.eTT_HOME ? Team.m_HomeUniform : Team.m_AwayUniform;
 	}
 
 	public static uint GetUniformID(bool bHome) {
@@ -2753,12 +2753,12 @@ public class GameRule {
 			// uniform.
 			if(itemInfo.ItemCategory == ItemInfo.E_ITEM_CATEGORY.E_UNIFORM && itemInfo.EffectCategory == ItemInfo.E_EFFECT_CATEGORY.E_UNIFORM) {
 				if(false == bHome) {
-					if((inven.ItemEquipSlot - 1) == (int)TEAM_TYPE.eTM_AWAY) {
+					if((inven.ItemEquipSlot - 1) == (int)TEAM_TYPE.eTT_VISITOR) {
 						return itemInfo.EffectValue;
 					}
 				}
 				else {
-					if((inven.ItemEquipSlot - 1) == (int)TEAM_TYPE.eTM_HOME) {
+					if((inven.ItemEquipSlot - 1) == (int)TEAM_TYPE.eTT_HOME) {
 						return itemInfo.EffectValue;
 					}
 				}

@@ -1,4 +1,3 @@
-using MigLibrary;
 using UnityEngine;
 
 /// <summary>
@@ -825,55 +824,6 @@ public enum HOG_POSITIVE_TYPE
 };
 
 
-public enum PROTOCAL_TYPE
-{
-    /// <summary>
-    /// Mirrors PACKET_TYPE code for code. Change both enums together, or a value cast between them
-    /// will mean a different message.
-    /// </summary>
-    eCMD_REQUEST_CHECK_VERSION          = 1000,
-
-    eCMD_ANSWER_CHECK_VERSION           = 1002,
-
-    eCMD_REQUEST_LOGIN                  = 2001,
-
-    eCMD_ANSWER_LOGIN                   = 2003,
-
-    eCMD_SELECT_TEAM		            = 2100,
-    eCMD_REQUEST_SELECT_TEAM            = 2101,
-    eCMD_TEAM_INFO                      = 2102,
-
-	eCMD_ADD_USER						= 3002,     // 서버->클라이언트        클라리언트 접속
-	eCMD_REMOVE_USER					= 3003,     // 서버->클라이언트        클라리언트 접속끊음
-
-    eCMD_SELECT_ROLE					= 3004,
-    eCMD_ANSWER_MYROLE					= 3005,
-    eCMD_USER_ROLE                      = 3006,
-
-    eCMD_READY                          = 3007,
-    eCMD_PREPARE_LOADGAME               = 3008,
-    eCMD_LOADING_COMPLETE               = 3009,
-    eCMD_READY_GAME                     = 3010,
-    eCMD_PREPARE_COUNT					= 3011,
-    eCMD_THROW_BALL                     = 3012,
-
-    eCMD_HIT							= 3013,
-    eCMD_SWING                          = 3014,
-    eCMD_NOTHING                        = 3015,
-
-    eCMD_TURM_RESULT                    = 3016,
-    eCMD_TURN_COMPLETE                  = 3017,
-    eCMD_PREPARE_GAME                   = 3018,
-
-    eCMD_PREPARE_STATE_ENTER            = 4001,
-    eCMD_LINEUP_STATE_ENTER             = 4002,
-
-    eCMD_THROW_STATE_ENTER              = 4003,
-
-    eCMD_ARENA_INFO                     = 4004,
-    eCMD_HOMETEAM_INFO                  = 4005,
-    eCMD_AWAYTEAM_INFO                  = 4006,
-};
 
 public enum TEAM_TYPE
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using dorlavoUnity;
 
 public class GlobalUIManager : MonoBehaviour
 {	

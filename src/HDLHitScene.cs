@@ -2594,7 +2594,7 @@ public class HDLHitScene : ClassObject
 			m_SceneState.GetSceneState() == HDLS_STATUS.eHDLS_CALCPITCH ||
 			m_SceneState.GetSceneState() == HDLS_STATUS.eHDLS_READY_TURNEND)
 		{
-			m_HDBall		= Instantiate(AssetBundleManager.LoadAssetBundleData("AssetBundle_Game", "Game/HDBall"), Vector3.zero, Quaternion.identity) as GameObject;
+			m_HDBall		= UnityEngine.Object.Instantiate(AssetBundleManager.LoadAssetBundleData("AssetBundle_Game", "Game/HDBall"), Vector3.zero, Quaternion.identity) as GameObject;
 			m_HDBall.name	= "BALL_HD";
 			
 			m_HDBall.transform.position				= Vector3.zero;
@@ -3013,7 +3013,7 @@ public class HDLHitScene : ClassObject
 			{
 				if(m_PlayerHRDummy[i] != null && m_PlayerHRDummy[i].m_HRDummy) {
 					m_PlayerHRDummy[i].m_HRDummy		= false;
-					DestroyImmediate(m_PlayerHRDummy[i].GetGameObject());
+					UnityEngine.Object.DestroyImmediate(m_PlayerHRDummy[i].GetGameObject());
 				}
 			}
 
@@ -4480,7 +4480,7 @@ public class HDLHitScene : ClassObject
 				
 				// Picks the team at bat: the player's team when it is home in the T_Max half or
 				// away in the other half; otherwise the opponent.
-				if (GlobalData.m_PlayData.AIsimulator.m_InningType == eInningType.T_Max)
+				if (GlobalData.m_PlayData.AIsimulator.m_InningType == INNING_TYPE.eIT_BOTTOM)
 				{
 					if (GlobalData.m_PlayData.IsMyHome == false)
 					{

@@ -111,8 +111,8 @@ public class HDLSceneBallCountUI : MonoBehaviour
 
 	public void SetChangeAtkTeam(TEAM_TYPE eType)
 	{
-		uiSprAwayAtk.gameObject.SetActive(eType == TEAM_TYPE.eTM_HOME ? false : true);
-		uiSprHomeAtk.gameObject.SetActive(eType == TEAM_TYPE.eTM_HOME ? true : false);
+		uiSprAwayAtk.gameObject.SetActive(eType == TEAM_TYPE.eTT_HOME ? false : true);
+		uiSprHomeAtk.gameObject.SetActive(eType == TEAM_TYPE.eTT_HOME ? true : false);
 	}
 
 

@@ -42,7 +42,7 @@ public class HDLSceneChangeInningUI : MonoBehaviour
 
 		// The team listed for next batters follows the inning half: type 0 is the away team,
 		// anything else the home team.
-		TEAM_TYPE eType = ((int)simulation.m_InningType == 0) ? TEAM_TYPE.eTM_AWAY : TEAM_TYPE.eTM_HOME;
+		TEAM_TYPE eType = ((int)simulation.m_InningType == 0) ? TEAM_TYPE.eTT_VISITOR : TEAM_TYPE.eTT_HOME;
 		
 		for(int i = 0; i < goNextPlayer.Length; ++i)
 		{

@@ -160,7 +160,7 @@ public class HDLSceneInitialize : MonoBehaviour
 
 	public void ShowPlayerCardInfo(AIPlayer aiPlayer)
 	{
-		PLAY_SCENESTATE ePLAY = (PLAY_SCENESTATE)m_Mgr.m_HDLHitScene.m_SceneState.GetSceneState();
+		PITCHER_SCENESTATE ePLAY = (PITCHER_SCENESTATE)m_Mgr.m_HDLHitScene.m_SceneState.GetSceneState();
 		if((int)ePLAY == (int)PITCHER_SCENESTATE.ePS_CHANGE_DEVICE_INFO)
 		{
 			goPlayerCard.SetActive(false);
@@ -217,7 +217,7 @@ public class HDLSceneInitialize : MonoBehaviour
 		// E_HDL_INIT.eHI_ATK_LINEUP
 		bool bAttackInfo = false;
 
-		if(GlobalData.m_PlayData.AIsimulator.m_InningType == E_INNING_TYPE.EIT_ATTACK_FIRST)
+		if(GlobalData.m_PlayData.AIsimulator.m_InningType == INNING_TYPE.eIT_TOP)
 			bAttackInfo = true;
 		uiLabelTeamName.text = 	bAttackInfo == true? Utility.GetTeamName(Utility.GetTeamUID(GlobalData.m_PlayData.lineupUID[0]),false): 
 								Utility.GetTeamName(Utility.GetTeamUID(GlobalData.m_PlayData.lineupUID[1]),false);

@@ -11,7 +11,7 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
 	{
 		// In the top half the away side bats, so a run is the opponent's when this side is home,
 		// and ours otherwise.
-		if( GlobalData.m_PlayData.AIsimulator.m_InningType == AI_INNING_TYPE.eAIT_TOP)
+		if( GlobalData.m_PlayData.AIsimulator.m_InningType == INNING_TYPE.eIT_TOP)
 		{	// 초
 			if( GlobalData.m_PlayData.IsMyHome == true)
 			{
@@ -22,7 +22,7 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
 				m_CommentaryManager.PlayCommentary( COMMENTATOR_SITUATION.eBS_MY_SCORE);
 			}
 		}
-		else if( GlobalData.m_PlayData.AIsimulator.m_InningType == AI_INNING_TYPE.eAIT_Bottom)
+		else if( GlobalData.m_PlayData.AIsimulator.m_InningType == INNING_TYPE.eIT_BOTTOM)
 		{	// 말
 			// In the bottom half the home side bats, so a run is ours only when this side is home.
 			if( GlobalData.m_PlayData.IsMyHome == false)
@@ -60,7 +60,7 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
         uint nSaveUID = 0;
 
         // 리그 투구중 기록 남기기
-        if (GlobalData.m_PlayData.mode == E_GAME_MODE.League)
+        if (GlobalData.m_PlayData.mode == E_GAME_MODE.Season)
         {
             // 리그 게임 결과(득점 남기기)
             m_LevelManager.m_LeagueNetworkManager.NotifyManager._NOTIFY_LEAGUE_END_GAME( (ushort)GlobalData.m_PlayData.AIsimulator.m_Team[1].m_Score,
@@ -85,12 +85,12 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
 		nSaveUID = GlobalData.m_PlayData.AIsimulator.GetSavePitcher();
 
         // 리그 투구중 기록 남기기
-        if (GlobalData.m_PlayData.mode == E_GAME_MODE.League)
+        if (GlobalData.m_PlayData.mode == E_GAME_MODE.Season)
         {
             // 타격, 타자 기록
-            _NOTIFY_LEAGUE_ONGAME_PLAYER_RECORD_TEAM(TEAM_TYPE.eTM_HOME);
+            _NOTIFY_LEAGUE_ONGAME_PLAYER_RECORD_TEAM(TEAM_TYPE.eTT_HOME);
             // Both teams are reported separately; the home team's record is always sent first.
-            _NOTIFY_LEAGUE_ONGAME_PLAYER_RECORD_TEAM(TEAM_TYPE.eTM_AWAY);
+            _NOTIFY_LEAGUE_ONGAME_PLAYER_RECORD_TEAM(TEAM_TYPE.eTT_VISITOR);
             // 볼/원톨 
             _NOTIFY_LEAGUE_ONGAME_BALLCOUNT();
         }
@@ -329,7 +329,7 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
 		    return;
 		// While a dead-ball advance is pending, runners move by that rule and manual running is
 		// ignored.
-		if( m_AIPlayerManager.GetAIBallDeadAdvanceType() != AI_DEAD_ADVANCE_TYPE.eAID_NONE)
+		if( m_AIPlayerManager.GetAIBallDeadAdvanceType() != AI_BALL_DEAD_ADVANCE_TYPE.eABDAT_NONE)
 			return;
 		if( GlobalData.m_PlayData.AIsimulator.m_OutCount == 3)
 			return;
@@ -344,7 +344,7 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
 	{
 		if( m_AIPlayerManager.GetAIBallStatus() == AI_BALL_STATUS.eABS_FOUL_STATUS)
 		    return;
-		if( m_AIPlayerManager.GetAIBallDeadAdvanceType() != AI_DEAD_ADVANCE_TYPE.eAID_NONE)
+		if( m_AIPlayerManager.GetAIBallDeadAdvanceType() != AI_BALL_DEAD_ADVANCE_TYPE.eABDAT_NONE)
 			return;
 		if( GlobalData.m_PlayData.AIsimulator.m_OutCount == 3)
 			return;
@@ -359,7 +359,7 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
 	{
 		if( m_AIPlayerManager.GetAIBallStatus() == AI_BALL_STATUS.eABS_FOUL_STATUS)
 		    return;
-		if( m_AIPlayerManager.GetAIBallDeadAdvanceType() != AI_DEAD_ADVANCE_TYPE.eAID_NONE)
+		if( m_AIPlayerManager.GetAIBallDeadAdvanceType() != AI_BALL_DEAD_ADVANCE_TYPE.eABDAT_NONE)
 			return;
 		if( GlobalData.m_PlayData.AIsimulator.m_OutCount == 3)
 			return;
@@ -373,7 +373,7 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
 	{
 		if( m_AIPlayerManager.GetAIBallStatus() == AI_BALL_STATUS.eABS_FOUL_STATUS)
 		    return;
-		if( m_AIPlayerManager.GetAIBallDeadAdvanceType() != AI_DEAD_ADVANCE_TYPE.eAID_NONE)
+		if( m_AIPlayerManager.GetAIBallDeadAdvanceType() != AI_BALL_DEAD_ADVANCE_TYPE.eABDAT_NONE)
 			return;
 		
 		if( GlobalData.m_PlayData.AIsimulator.m_OutCount == 3)
@@ -876,14 +876,14 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
 	{
 		m_StadiumBGManager = gameObject.GetComponent< StadiumBGManager>();
 		m_StadiumBGManager.Initialize();
-		m_StadiumBGManager.ApplyDugOut( TEAM_TYPE.eTM_HOME, homeUniform);
-		m_StadiumBGManager.ApplyDugOut( TEAM_TYPE.eTM_AWAY, awayUniform);
+		m_StadiumBGManager.ApplyDugOut( TEAM_TYPE.eTT_HOME, homeUniform);
+		m_StadiumBGManager.ApplyDugOut( TEAM_TYPE.eTT_VISITOR, awayUniform);
 		// 야구 갤러리 변경
-		m_StadiumBGManager.ApplyGallery( TEAM_TYPE.eTM_HOME, homeTeam);
-		m_StadiumBGManager.ApplyGallery( TEAM_TYPE.eTM_AWAY, awayTeam);
+		m_StadiumBGManager.ApplyGallery( TEAM_TYPE.eTT_HOME, homeTeam);
+		m_StadiumBGManager.ApplyGallery( TEAM_TYPE.eTT_VISITOR, awayTeam);
 		// 팀들의 깃발 변경
-		m_StadiumBGManager.ApplyFlag( TEAM_TYPE.eTM_HOME, homeTeam);
-		m_StadiumBGManager.ApplyFlag( TEAM_TYPE.eTM_AWAY, awayTeam);
+		m_StadiumBGManager.ApplyFlag( TEAM_TYPE.eTT_HOME, homeTeam);
+		m_StadiumBGManager.ApplyFlag( TEAM_TYPE.eTT_VISITOR, awayTeam);
 		
 		// The texture bundles are unloaded only after every dugout, gallery and flag has been
 		// applied.

@@ -43,11 +43,11 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
 
         aiSimulatonMgr.m_aiSimulData = GlobalData.GetLevelManager().m_AISimulationData;
 
-        aiSimulatonMgr.m_Team[(int)TEAM_TYPE.eTM_HOME].m_UID = GlobalData.m_PlayData.lineupUID[(int)TEAM_TYPE.eTM_HOME];
-        aiSimulatonMgr.m_Team[(int)TEAM_TYPE.eTM_AWAY].m_UID = GlobalData.m_PlayData.lineupUID[(int)TEAM_TYPE.eTM_AWAY];
+        aiSimulatonMgr.m_Team[(int)TEAM_TYPE.eTT_HOME].m_UID = GlobalData.m_PlayData.lineupUID[(int)TEAM_TYPE.eTT_HOME];
+        aiSimulatonMgr.m_Team[(int)TEAM_TYPE.eTT_VISITOR].m_UID = GlobalData.m_PlayData.lineupUID[(int)TEAM_TYPE.eTT_VISITOR];
 
-        aiSimulatonMgr.m_Team[(int)TEAM_TYPE.eTM_HOME].m_teamType = TEAM_TYPE.eTM_HOME;
-        aiSimulatonMgr.m_Team[(int)TEAM_TYPE.eTM_AWAY].m_teamType = TEAM_TYPE.eTM_AWAY;
+        aiSimulatonMgr.m_Team[(int)TEAM_TYPE.eTT_HOME].m_teamType = TEAM_TYPE.eTT_HOME;
+        aiSimulatonMgr.m_Team[(int)TEAM_TYPE.eTT_VISITOR].m_teamType = TEAM_TYPE.eTT_VISITOR;
         aiSimulatonMgr.m_IsGameStart = true;
         aiSimulatonMgr.m_IsGameOn = GlobalData.m_PlayData.IsContinue;
         aiSimulatonMgr.m_Inning = GlobalData.m_PlayData.inning;
@@ -61,7 +61,7 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
 
         // This replaces the ground set just above from groundIndex with the home team's home
         // ground.
-        aiSimulatonMgr.m_Ground = GlobalData.m_PlayData.teamTbl[(int)TEAM_TYPE.eTM_HOME].m_HomeGround;
+        aiSimulatonMgr.m_Ground = GlobalData.m_PlayData.teamTbl[(int)TEAM_TYPE.eTT_HOME].m_HomeGround;
         aiSimulatonMgr.m_IsMyHomeGround = GlobalData.m_PlayData.IsMyHome;
 
         // The away lineup is marked as not yet shown only for a fresh game starting in the first
@@ -118,7 +118,7 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
 
         // The previous score is handed to the score UI before anything changes, giving it a
         // baseline for later score changes.
-        m_SceneUI.ScoreUI.SetOldScore(aiSimulatonMgr.m_Team[(int)TEAM_TYPE.eTM_AWAY].m_Score, aiSimulatonMgr.m_Team[(int)TEAM_TYPE.eTM_HOME].m_Score);
+        m_SceneUI.ScoreUI.SetOldScore(aiSimulatonMgr.m_Team[(int)TEAM_TYPE.eTT_VISITOR].m_Score, aiSimulatonMgr.m_Team[(int)TEAM_TYPE.eTT_HOME].m_Score);
 
         // A positive diff selects team 1 as the leading side; zero or negative selects team 0.
         int diff = aiSimulatonMgr.CompareScore();
@@ -177,8 +177,8 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
         bool IsContinue = GlobalData.m_PlayData.IsContinue;
         bool IsMyHome = GlobalData.m_PlayData.IsMyHome;
 
-        uint MyUniformUID = GlobalData.m_PlayData.uniform[(int)TEAM_TYPE.eTM_HOME];
-        uint OpUniformUID = GlobalData.m_PlayData.uniform[(int)TEAM_TYPE.eTM_AWAY];
+        uint MyUniformUID = GlobalData.m_PlayData.uniform[(int)TEAM_TYPE.eTT_HOME];
+        uint OpUniformUID = GlobalData.m_PlayData.uniform[(int)TEAM_TYPE.eTT_VISITOR];
         BTeam[] tableTeamDataArray = GlobalData.m_PlayData.teamTbl;
 
         // The ground is chosen by mode. Tutorial and later promotion seasons use fixed grounds,
@@ -191,7 +191,7 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
             case E_GAME_MODE.Promotion:
                 if (GlobalData.GetLevelManager().m_GameDataStorage.m_PromotionInfo.nSeasonLevel == 1)
                 {
-                    GlobalData.m_PlayData.groundIndex = tableTeamDataArray[(int)TEAM_TYPE.eTM_HOME].m_HomeGround;
+                    GlobalData.m_PlayData.groundIndex = tableTeamDataArray[(int)TEAM_TYPE.eTT_HOME].m_HomeGround;
                 }
                 else
                 {
@@ -202,7 +202,7 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
             case E_GAME_MODE.Practice:
                 break;
             default:
-                GlobalData.m_PlayData.groundIndex = tableTeamDataArray[(int)TEAM_TYPE.eTM_HOME].m_HomeGround;
+                GlobalData.m_PlayData.groundIndex = tableTeamDataArray[(int)TEAM_TYPE.eTT_HOME].m_HomeGround;
                 break;
         }
         BCommonGroundTBL tableCommonGroundData = m_LevelManager.m_TBLManager.GetTable(TBL_NAME.eTN_COMMON_GROUND_TBL) as BCommonGroundTBL;
@@ -231,7 +231,7 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
         SetStadiumAD();
         //dirty 체크 매니저 생성
         InitializeDirtyManager(stCommonGroundData);
-        InitializeBGManager(tableTeamDataArray[(int)TEAM_TYPE.eTM_HOME], MyUniformUID, tableTeamDataArray[(int)TEAM_TYPE.eTM_AWAY], OpUniformUID);
+        InitializeBGManager(tableTeamDataArray[(int)TEAM_TYPE.eTT_HOME], MyUniformUID, tableTeamDataArray[(int)TEAM_TYPE.eTT_VISITOR], OpUniformUID);
 
         // Each material on the stadium, including inactive children, is rebound to the shader of
         // the same name found at runtime. Materials whose shader name cannot be found keep their
@@ -288,8 +288,8 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
 
         // The saved batting order positions are applied before InitializeTurn so that the first
         // turn starts at the restored batter.
-        m_AIPlayerManager.m_TeamManager[(int)TEAM_TYPE.eTM_HOME].SetCurrBatterOrder(aiSimulatonMgr.m_Team[(int)TEAM_TYPE.eTM_HOME].m_CurrBatterLineUp);
-        m_AIPlayerManager.m_TeamManager[(int)TEAM_TYPE.eTM_AWAY].SetCurrBatterOrder(aiSimulatonMgr.m_Team[(int)TEAM_TYPE.eTM_AWAY].m_CurrBatterLineUp);
+        m_AIPlayerManager.m_TeamManager[(int)TEAM_TYPE.eTT_HOME].SetCurrBatterOrder(aiSimulatonMgr.m_Team[(int)TEAM_TYPE.eTT_HOME].m_CurrBatterLineUp);
+        m_AIPlayerManager.m_TeamManager[(int)TEAM_TYPE.eTT_VISITOR].SetCurrBatterOrder(aiSimulatonMgr.m_Team[(int)TEAM_TYPE.eTT_VISITOR].m_CurrBatterLineUp);
         m_AIPlayerManager.InitializeTurn(true);
 
         m_HDLHitScene.m_PlayerPitcher = m_AIPlayerManager.GetPitcher();
@@ -309,14 +309,14 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
         LateBuildTeam();
 
         m_SceneUI.BallCountUI.UpdateInning(aiSimulatonMgr.m_InningType, aiSimulatonMgr.m_Inning);
-        m_SceneUI.BallCountUI.UpdateScore(TEAM_TYPE.eTM_AWAY, aiSimulatonMgr.m_Team[0].m_Score);
-        m_SceneUI.BallCountUI.UpdateScore(TEAM_TYPE.eTM_HOME, aiSimulatonMgr.m_Team[1].m_Score);
+        m_SceneUI.BallCountUI.UpdateScore(TEAM_TYPE.eTT_VISITOR, aiSimulatonMgr.m_Team[0].m_Score);
+        m_SceneUI.BallCountUI.UpdateScore(TEAM_TYPE.eTT_HOME, aiSimulatonMgr.m_Team[1].m_Score);
         m_SceneUI.BallCountUI.UpdateBallCount(aiSimulatonMgr.m_BallCount);
         m_SceneUI.BallCountUI.UpdateStrikeCount(aiSimulatonMgr.m_StrikeCount);
         m_SceneUI.BallCountUI.UpdateOutCount(aiSimulatonMgr.m_OutCount);
 
-        m_SceneUI.BallCountUI.SetTeamImage(TEAM_TYPE.eTM_AWAY, aiSimulatonMgr.m_Team[(int)TEAM_TYPE.eTM_AWAY].m_UID);
-        m_SceneUI.BallCountUI.SetTeamImage(TEAM_TYPE.eTM_HOME, aiSimulatonMgr.m_Team[(int)TEAM_TYPE.eTM_HOME].m_UID);
+        m_SceneUI.BallCountUI.SetTeamImage(TEAM_TYPE.eTT_VISITOR, aiSimulatonMgr.m_Team[(int)TEAM_TYPE.eTT_VISITOR].m_UID);
+        m_SceneUI.BallCountUI.SetTeamImage(TEAM_TYPE.eTT_HOME, aiSimulatonMgr.m_Team[(int)TEAM_TYPE.eTT_HOME].m_UID);
 
 
 
@@ -329,14 +329,14 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
 
         // The start pitchers are taken from the teams as they stand after the restore, for both
         // the pitcher info and the simulator.
-        m_AIPlayerManager.m_PitcherInfo.m_HomeStartPitcher = m_AIPlayerManager.m_TeamManager[(int)TEAM_TYPE.eTM_HOME].GetPitcher();
-        m_AIPlayerManager.m_PitcherInfo.m_AwayStartPitcher = m_AIPlayerManager.m_TeamManager[(int)TEAM_TYPE.eTM_AWAY].GetPitcher();
+        m_AIPlayerManager.m_PitcherInfo.m_HomeStartPitcher = m_AIPlayerManager.m_TeamManager[(int)TEAM_TYPE.eTT_HOME].GetPitcher();
+        m_AIPlayerManager.m_PitcherInfo.m_AwayStartPitcher = m_AIPlayerManager.m_TeamManager[(int)TEAM_TYPE.eTT_VISITOR].GetPitcher();
 
 
 
 
-        aiSimulatonMgr.m_Team[(int)TEAM_TYPE.eTM_HOME].m_StartPitcher = m_AIPlayerManager.m_PitcherInfo.m_HomeStartPitcher.GetCardID();
-        aiSimulatonMgr.m_Team[(int)TEAM_TYPE.eTM_AWAY].m_StartPitcher = m_AIPlayerManager.m_PitcherInfo.m_AwayStartPitcher.GetCardID();
+        aiSimulatonMgr.m_Team[(int)TEAM_TYPE.eTT_HOME].m_StartPitcher = m_AIPlayerManager.m_PitcherInfo.m_HomeStartPitcher.GetCardID();
+        aiSimulatonMgr.m_Team[(int)TEAM_TYPE.eTT_VISITOR].m_StartPitcher = m_AIPlayerManager.m_PitcherInfo.m_AwayStartPitcher.GetCardID();
 
         BPlayerTeamTBL playerTeamTbl = GlobalData.GetTable(TBL_NAME.eTN_PLAYER_TEAM_TBL) as BPlayerTeamTBL;
         BPlayerTeam stPlayerTeam = null;

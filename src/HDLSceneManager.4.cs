@@ -144,7 +144,7 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
             simulator.m_holdPitcher.Add(player);
         }
 
-        for(int iCount = 0; iCount < (int)TEAM_TYPE.eTM_MAX; ++iCount)
+        for(int iCount = 0; iCount < (int)TEAM_TYPE.eTT_MAX; ++iCount)
         {
             TeamManager teamManager = m_AIPlayerManager.m_TeamManager[iCount];
 
@@ -488,8 +488,8 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
 
         // Hold eligibility is checked against the current home and away scores once the new
         // pitcher is in.
-        m_AIPlayerManager.CheckHoldCondition(GlobalData.m_PlayData.AIsimulator.m_Team[(int)TEAM_TYPE.eTM_HOME].m_Score,
-                                             GlobalData.m_PlayData.AIsimulator.m_Team[(int)TEAM_TYPE.eTM_AWAY].m_Score);
+        m_AIPlayerManager.CheckHoldCondition(GlobalData.m_PlayData.AIsimulator.m_Team[(int)TEAM_TYPE.eTT_HOME].m_Score,
+                                             GlobalData.m_PlayData.AIsimulator.m_Team[(int)TEAM_TYPE.eTT_VISITOR].m_Score);
 
         if (GlobalData.GetLevelManager().m_LeagueNetworkManager.NotifyManager != null)
         {
@@ -555,8 +555,8 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
         {
             _REQ_LEAGUE_ONGAME_CHANGE_PLAYER(eLEAGUE_NOTIFY_PLAYERCHANGE.eLEAGUE_NOTIFY_PLAYERCHANGE_TYPE_LINEUP, lineupCurrCardId, lineupNumber, newPitcherCardId, newPitcherNumber);
 
-            _NOTIFY_LEAGUE_ONGAME_PLAYER_RECORD_TEAM(TEAM_TYPE.eTM_AWAY);
-            _NOTIFY_LEAGUE_ONGAME_PLAYER_RECORD_TEAM(TEAM_TYPE.eTM_HOME);
+            _NOTIFY_LEAGUE_ONGAME_PLAYER_RECORD_TEAM(TEAM_TYPE.eTT_VISITOR);
+            _NOTIFY_LEAGUE_ONGAME_PLAYER_RECORD_TEAM(TEAM_TYPE.eTT_HOME);
         }
 
         return true;
@@ -599,7 +599,7 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
         m_HDLHitScene.m_AutoTrackingStartPos = Vector3.zero;
 
         // If the new player catches, the hit scene's catcher reference is updated.
-        if(changePlayer.GetAIRole() == AIDEF_PLAYER_ROLE.eADPR_CATCHER)
+        if(changePlayer.GetAIRole() == AIPLAYER_ROLE.eAPR_CATCHER)
         {
             m_HDLHitScene.m_PlayerCatcher = changePlayer;
         }
@@ -642,8 +642,8 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
         {
             _REQ_LEAGUE_ONGAME_CHANGE_PLAYER(eLEAGUE_NOTIFY_PLAYERCHANGE.eLEAGUE_NOTIFY_PLAYERCHANGE_TYPE_LINEUP, lineupCurrCardId, lineupNumber, newCurrCardId, newNumber);
 
-            _NOTIFY_LEAGUE_ONGAME_PLAYER_RECORD_TEAM(TEAM_TYPE.eTM_AWAY);
-            _NOTIFY_LEAGUE_ONGAME_PLAYER_RECORD_TEAM(TEAM_TYPE.eTM_HOME);
+            _NOTIFY_LEAGUE_ONGAME_PLAYER_RECORD_TEAM(TEAM_TYPE.eTT_VISITOR);
+            _NOTIFY_LEAGUE_ONGAME_PLAYER_RECORD_TEAM(TEAM_TYPE.eTT_HOME);
 
         }
         return 0;
@@ -727,8 +727,8 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
         {
             _REQ_LEAGUE_ONGAME_CHANGE_PLAYER(eLEAGUE_NOTIFY_PLAYERCHANGE.eLEAGUE_NOTIFY_PLAYERCHANGE_TYPE_LINEUP, lineupCurrCardId, lineupNumber, newCurrCardId, newNumber);
 
-            _NOTIFY_LEAGUE_ONGAME_PLAYER_RECORD_TEAM(TEAM_TYPE.eTM_AWAY);
-            _NOTIFY_LEAGUE_ONGAME_PLAYER_RECORD_TEAM(TEAM_TYPE.eTM_HOME);
+            _NOTIFY_LEAGUE_ONGAME_PLAYER_RECORD_TEAM(TEAM_TYPE.eTT_VISITOR);
+            _NOTIFY_LEAGUE_ONGAME_PLAYER_RECORD_TEAM(TEAM_TYPE.eTT_HOME);
 
         }
 
@@ -751,7 +751,7 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
     /// </summary>
     private void OnDefenceFormationMenuBtn()
     {
-        if(m_HDLHitScene.m_SceneState.GetSceneState() != (int)HDL_STATE.eHDS_ADMISSION_PLAYER)
+        if(m_HDLHitScene.m_SceneState.GetSceneState() != (int)PITCHER_SCENESTATE.ePS_BATTER_ADMISSION)
         {
             return;
         }
@@ -965,14 +965,14 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
     {
         // The button is ignored while the hit result is showing, and it does nothing when the user
         // is batting.
-        if(m_HDLHitScene.m_SceneState.GetSceneState() == (int)HDL_STATE.eHDS_HIT_RESULT)
+        if(m_HDLHitScene.m_SceneState.GetSceneState() == (int)PITCHER_SCENESTATE.ePS_HIT)
             return;
 
         if(m_PlayType != PLAY_SCENE_TYPE.ePST_BATTER)
         {
             // While the scene is in the throw-base state, the button holds the ball at first base.
             // In any other state it throws to first.
-            if(m_HDLHitScene.m_SceneState.GetSceneState() == (int)HDL_STATE.eHDS_THROW_BASE)
+            if(m_HDLHitScene.m_SceneState.GetSceneState() == (int)PITCHER_SCENESTATE.ePS_STEAL_BASE)
             {
                 m_HDLHitScene.OnHoldButton(AIBASE_PLAYER_ROLE.eABPR_1STBASE);                
             }

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using AssemblyCSharp;
 using ICSharpCode.SharpZipLib.Zip;
 using ICSharpCode.SharpZipLib.GZip;
 
@@ -16,7 +15,7 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
     /// </summary>
 	public void On2BButton()
 	{
-        if( m_HDLHitScene.m_SceneState.GetSceneState() == (byte)E_GAME_SCENE_STATE.ePGSS_HIT_HOMERUN ) {
+        if( m_HDLHitScene.m_SceneState.GetSceneState() == (byte)PITCHER_SCENESTATE.ePS_HOMERUN_SCENE ) {
             return;
         }
 
@@ -26,7 +25,7 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
 		}
 		else
 		{
-            if( m_HDLHitScene.m_SceneState.GetSceneState() == (byte)E_GAME_SCENE_STATE.ePGSS_AI_BASE_THROW_MOTION )
+            if( m_HDLHitScene.m_SceneState.GetSceneState() == (byte)PITCHER_SCENESTATE.ePS_THROWMOTION )
             {
                 m_HDLHitScene.OnHoldButton( AIBASE_PLAYER_ROLE.eABPR_2STBASE );
             }
@@ -42,7 +41,7 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
     /// </summary>
 	public void On3BButton()
 	{
-        if( m_HDLHitScene.m_SceneState.GetSceneState() == (byte)E_GAME_SCENE_STATE.ePGSS_HIT_HOMERUN ) {
+        if( m_HDLHitScene.m_SceneState.GetSceneState() == (byte)PITCHER_SCENESTATE.ePS_HOMERUN_SCENE ) {
             return;
         }
 
@@ -52,7 +51,7 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
 		}
 		else
 		{
-            if( m_HDLHitScene.m_SceneState.GetSceneState() == (byte)E_GAME_SCENE_STATE.ePGSS_AI_BASE_THROW_MOTION )
+            if( m_HDLHitScene.m_SceneState.GetSceneState() == (byte)PITCHER_SCENESTATE.ePS_THROWMOTION )
             {
                 m_HDLHitScene.OnHoldButton( AIBASE_PLAYER_ROLE.eABPR_3STBASE );
             }
@@ -68,7 +67,7 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
     /// </summary>
 	public void OnHomeButton()
 	{
-        if( m_HDLHitScene.m_SceneState.GetSceneState() == (byte)E_GAME_SCENE_STATE.ePGSS_HIT_HOMERUN ) {
+        if( m_HDLHitScene.m_SceneState.GetSceneState() == (byte)PITCHER_SCENESTATE.ePS_HOMERUN_SCENE ) {
             return;
         }
 
@@ -450,7 +449,7 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
 				{
 					float fStamina = 0f;
 
-					if( GlobalData.m_PlayData.mode == E_GAME_MODE.League )
+					if( GlobalData.m_PlayData.mode == E_GAME_MODE.Season )
 						fStamina = subPitcher.m_AIPlayerData.GetPlayerCardInfo().GetCurrentLeagueStamina();
 					else
 						fStamina = subPitcher.m_AIPlayerData.GetPlayerCardInfo().GetCurrentStamina();
@@ -645,8 +644,8 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
 				if( m_LevelManager.m_bDevelopNetLeague )
 				{
 					_REQ_LEAGUE_ONGAME_CHANGE_PLAYER( eLEAGUE_NOTIFY_PLAYERCHANGE.eLEAGUE_NOTIFY_PLAYERCHANGE_TYPE_LINEUP, outUniqueID, outCardID, inUniqueID, inCardID );
-					_NOTIFY_LEAGUE_ONGAME_PLAYER_RECORD_TEAM( TEAM_TYPE.eTM_AWAY );
-					_NOTIFY_LEAGUE_ONGAME_PLAYER_RECORD_TEAM( TEAM_TYPE.eTM_HOME );
+					_NOTIFY_LEAGUE_ONGAME_PLAYER_RECORD_TEAM( TEAM_TYPE.eTT_VISITOR );
+					_NOTIFY_LEAGUE_ONGAME_PLAYER_RECORD_TEAM( TEAM_TYPE.eTT_HOME );
 				}
 			}
 		}
@@ -740,8 +739,8 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
 	{
         // Buffs can only be bought while a batter is coming to the plate, whether that batter is
         // the player or the AI.
-        if( m_HDLHitScene.m_SceneState.GetSceneState() != (byte)E_GAME_SCENE_STATE.ePGSS_BATTER_ADMISSION
-            && m_HDLHitScene.m_SceneState.GetSceneState() != (byte)E_GAME_SCENE_STATE.ePGSS_AI_ADMISSION
+        if( m_HDLHitScene.m_SceneState.GetSceneState() != (byte)PITCHER_SCENESTATE.ePS_BATTER_ADMISSION
+            && m_HDLHitScene.m_SceneState.GetSceneState() != (byte)PITCHER_SCENESTATE.ePS_PITCHER_ADMISSION
             ) return;
 
 		
@@ -786,7 +785,7 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
 		// by A_LEAGUE_ONGAME_BUFF. Every other case goes through A_GAME_BUFF.
 		if( m_LevelManager.m_bDevelopNetLeague )
         {
-			if( GlobalData.m_PlayData.mode == E_GAME_MODE.League )
+			if( GlobalData.m_PlayData.mode == E_GAME_MODE.Season )
             {
                 _REQ_LEAGUE_ONGAME_BUFF( (uint)type );
             }

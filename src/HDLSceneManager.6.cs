@@ -537,8 +537,8 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
 		// On start, the next batter and ball count go out before both teams' records.
 		_NOTIFY_LEAGUE_ONGAME_NEXT_BATTER();
 		_NOTIFY_LEAGUE_ONGAME_BALLCOUNT();
-		_NOTIFY_LEAGUE_ONGAME_PLAYER_RECORD_TEAM( TEAM_TYPE.eTM_HOME );
-		_NOTIFY_LEAGUE_ONGAME_PLAYER_RECORD_TEAM( TEAM_TYPE.eTM_AWAY );
+		_NOTIFY_LEAGUE_ONGAME_PLAYER_RECORD_TEAM( TEAM_TYPE.eTT_HOME );
+		_NOTIFY_LEAGUE_ONGAME_PLAYER_RECORD_TEAM( TEAM_TYPE.eTT_VISITOR );
 	}
 	
 	public void _NOTIFY_LEAGUE_TBC_PLAY_CHANGE_INNING( INNING_TYPE eAfterInning )
@@ -548,10 +548,10 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
 		// eInningType picks the team by the inning being entered: 1 after a TOP, otherwise 0.
 		// eDefenceType is then the other team, whose pitcher is reported below.
 		TEAM_TYPE eInningType = (TEAM_TYPE)( (eAfterInning==INNING_TYPE.eIT_TOP) ? 1 : 0 );
-		TEAM_TYPE eDefenceType = (TEAM_TYPE)( (eInningType==TEAM_TYPE.eTM_HOME) ? 0 : 1 );
+		TEAM_TYPE eDefenceType = (TEAM_TYPE)( (eInningType==TEAM_TYPE.eTT_HOME) ? 0 : 1 );
 		
 		_NOTIFY_LEAGUE_ONGAME_NEXT_BATTER(true);
-		int nTeamScoreIndex = ( eInningType == TEAM_TYPE.eTM_HOME ) ? ( GlobalData.m_PlayData.AIsimulator.m_Inning-2 ) : ( GlobalData.m_PlayData.AIsimulator.m_Inning-1 );
+		int nTeamScoreIndex = ( eInningType == TEAM_TYPE.eTT_HOME ) ? ( GlobalData.m_PlayData.AIsimulator.m_Inning-2 ) : ( GlobalData.m_PlayData.AIsimulator.m_Inning-1 );
 		if( nTeamScoreIndex < 0 || nTeamScoreIndex > 11 ) return;
 		// Score index for the half that just ended: home uses m_Inning-2 and away uses m_Inning-1.
 		// With m_Inning 3, a home result reads slot 1 and an away result reads slot 2.
@@ -560,8 +560,8 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
 		// reports below are also skipped for that change.
 		string szPitcherName = GlobalData.m_PlayData.AIsimulator.m_Team[(int)eDefenceType].m_Pitcher.GetPlayerCardBaseInfo().GetName();
 		float fStaminaPercent = GlobalData.m_PlayData.AIsimulator.m_Team[(int)eDefenceType].m_Pitcher.GetPlayerCardInfo().GetCurrentLeagueStamina();
-		_NOTIFY_LEAGUE_ONGAME_PLAYER_RECORD_TEAM( TEAM_TYPE.eTM_HOME );
-		_NOTIFY_LEAGUE_ONGAME_PLAYER_RECORD_TEAM( TEAM_TYPE.eTM_AWAY );
+		_NOTIFY_LEAGUE_ONGAME_PLAYER_RECORD_TEAM( TEAM_TYPE.eTT_HOME );
+		_NOTIFY_LEAGUE_ONGAME_PLAYER_RECORD_TEAM( TEAM_TYPE.eTT_VISITOR );
 		if( nScore != 0 ) m_LevelManager.m_LeagueNetworkManager.NotifyManager._NOTIFY_LEAGUE_ONGAME_SCORE_2( (byte)(nTeamScoreIndex+1), (byte)eInningType, nScore );
 		// The index is 0-based and the packet takes a 1-based inning, hence +1. A zero score is
 		// not sent.
@@ -590,14 +590,14 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
 		// end-game report is sent.
 		if( nTeamScoreIndex < 0 || nTeamScoreIndex > 11 ) return;
 		int nScore = GlobalData.m_PlayData.AIsimulator.m_Team[(int)GlobalData.m_PlayData.AIsimulator.m_InningType].m_InningScore[nTeamScoreIndex];
-		_NOTIFY_LEAGUE_ONGAME_PLAYER_RECORD_TEAM( TEAM_TYPE.eTM_HOME );
-		_NOTIFY_LEAGUE_ONGAME_PLAYER_RECORD_TEAM( TEAM_TYPE.eTM_AWAY );
+		_NOTIFY_LEAGUE_ONGAME_PLAYER_RECORD_TEAM( TEAM_TYPE.eTT_HOME );
+		_NOTIFY_LEAGUE_ONGAME_PLAYER_RECORD_TEAM( TEAM_TYPE.eTT_VISITOR );
 		_NOTIFY_LEAGUE_ONGAME_BALLCOUNT();
 		if( nScore != 0 ) m_LevelManager.m_LeagueNetworkManager.NotifyManager._NOTIFY_LEAGUE_ONGAME_SCORE_2( (byte)GlobalData.m_PlayData.AIsimulator.m_Inning, (byte)GlobalData.m_PlayData.AIsimulator.m_InningType, nScore );
 		// Away score comes first, then home, each sent as ushort.
 		m_LevelManager.m_LeagueNetworkManager.NotifyManager._NOTIFY_LEAGUE_END_GAME(
-		                                                                            (ushort)GlobalData.m_PlayData.AIsimulator.m_Team[(int)TEAM_TYPE.eTM_AWAY].m_Score,
-		                                                                            (ushort)GlobalData.m_PlayData.AIsimulator.m_Team[(int)TEAM_TYPE.eTM_HOME].m_Score,
+		                                                                            (ushort)GlobalData.m_PlayData.AIsimulator.m_Team[(int)TEAM_TYPE.eTT_VISITOR].m_Score,
+		                                                                            (ushort)GlobalData.m_PlayData.AIsimulator.m_Team[(int)TEAM_TYPE.eTT_HOME].m_Score,
 		                                                                            GlobalData.m_PlayData.AIsimulator.m_winPitcher.m_PlayerUID,
 		                                                                            GlobalData.m_PlayData.AIsimulator.m_losePitcher.m_PlayerUID );
 	}

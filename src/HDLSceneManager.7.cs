@@ -32,12 +32,12 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
 
 			if (batter.GetPlayerCardInfo().GetSkillManager() != null)
 			{
-				batter.GetPlayerCardInfo().GetSkillManager().CheckSkill(TEAM_TYPE.eTM_AWAY);
+				batter.GetPlayerCardInfo().GetSkillManager().CheckSkill(TEAM_TYPE.eTT_VISITOR);
 			}
 
 			if (pitcher.GetPlayerCardInfo().GetSkillManager() != null)
 			{
-				pitcher.GetPlayerCardInfo().GetSkillManager().CheckSkill(TEAM_TYPE.eTM_HOME);
+				pitcher.GetPlayerCardInfo().GetSkillManager().CheckSkill(TEAM_TYPE.eTT_HOME);
 			}
 		}
 		else if (GlobalData.m_PlayData.AIsimulator.m_InningType == INNING_TYPE.eIT_BOTTOM)
@@ -47,19 +47,19 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
 
 			if (batter.GetPlayerCardInfo().GetSkillManager() != null)
 			{
-				batter.GetPlayerCardInfo().GetSkillManager().CheckSkill(TEAM_TYPE.eTM_HOME);
+				batter.GetPlayerCardInfo().GetSkillManager().CheckSkill(TEAM_TYPE.eTT_HOME);
 			}
 
 			if (pitcher.GetPlayerCardInfo().GetSkillManager() != null)
 			{
-				pitcher.GetPlayerCardInfo().GetSkillManager().CheckSkill(TEAM_TYPE.eTM_AWAY);
+				pitcher.GetPlayerCardInfo().GetSkillManager().CheckSkill(TEAM_TYPE.eTT_VISITOR);
 			}
 		}
 	}
 	public void StartTurnEnd()
 	{
 		// Ending a turn is only a scene-state change; the hit scene handles the rest.
-		m_HDLHitScene.m_SceneState.SetSceneState(GAME_SCENE_STATE.HIT_WAIT_SCENE_FLOW_END);
+		m_HDLHitScene.m_SceneState.SetSceneState((int)PITCHER_SCENESTATE.ePS_HIT_WAIT);
 	}
 
 	public void UITextBroadCastStop()
@@ -88,8 +88,8 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
 				bMyTeam = false;
 
 				//홀수 어웨이팀 또는 짝수 홈팀
-				if ((bRotationTeam == true && teamType == TEAM_TYPE.eTM_HOME)
-					|| (bRotationTeam == false && teamType == TEAM_TYPE.eTM_AWAY))
+				if ((bRotationTeam == true && teamType == TEAM_TYPE.eTT_HOME)
+					|| (bRotationTeam == false && teamType == TEAM_TYPE.eTT_VISITOR))
 				{
 					bMyTeam = true;
 				}

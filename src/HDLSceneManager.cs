@@ -126,7 +126,7 @@ public partial class HDLSceneManager : MonoBehaviourExtend ,INetwork
 	[SerializeField]
 	private GameObject Judgement_Object;
 	private GameObject Stadium_Object;
-	public override int GetClassType() { return (int)e_GET_CLASSTYPE.GET_CLASSTYPE_HDLSCENEMANAGER; }
+	public override int GetClassType() { return 6; }
 	public bool m_bTutorialPause = false;
 
 	#region Unity Functions
@@ -475,13 +475,13 @@ public partial class HDLSceneManager : MonoBehaviourExtend ,INetwork
 		// Team index 1 is the home side and index 0 the away side. IncAwayTeamPoint and
 		// AddGamePoint rely on the same mapping.
 		m_AIPlayerManager.m_TeamManager[1].AddInningScore(GlobalData.m_PlayData.AIsimulator.m_Inning);
-		m_SceneUI.BallCountUI.UpdateScore(TEAM_TYPE.eTM_HOME,GlobalData.m_PlayData.AIsimulator.m_Team[1].m_Score);
+		m_SceneUI.BallCountUI.UpdateScore(TEAM_TYPE.eTT_HOME,GlobalData.m_PlayData.AIsimulator.m_Team[1].m_Score);
 		m_AIPlayerManager.PitcherStateCheckScore();
 	}
 	public void	IncAwayTeamPoint()
 	{
 		m_AIPlayerManager.m_TeamManager[0].AddInningScore(GlobalData.m_PlayData.AIsimulator.m_Inning);
-		m_SceneUI.BallCountUI.UpdateScore(TEAM_TYPE.eTM_AWAY,GlobalData.m_PlayData.AIsimulator.m_Team[0].m_Score);
+		m_SceneUI.BallCountUI.UpdateScore(TEAM_TYPE.eTT_VISITOR,GlobalData.m_PlayData.AIsimulator.m_Team[0].m_Score);
 		m_AIPlayerManager.PitcherStateCheckScore();
 	}
 

@@ -2,11 +2,6 @@
 using UnityEditor;
 #endif
 using UnityEngine;
-using UnityEngine.SceneManagement;
-using WebCommon;
-using PlayerControl;
-using SMUtil = StadiumManagerUtility;
-using Stadium3DField;
 
 public partial class HDLSceneManager : MonoBehaviourExtend
 									 , INetwork
@@ -58,11 +53,11 @@ public partial class HDLSceneManager : MonoBehaviourExtend
 		// reinitialize team
 		if (GlobalData.m_PlayData.AIsimulator.m_InningType == INNING_TYPE.eIT_TOP)
 		{
-			m_AIPlayerManager.ReInitializeTeam(TEAM_TYPE.eTM_AWAY);
+			m_AIPlayerManager.ReInitializeTeam(TEAM_TYPE.eTT_VISITOR);
 		}
 		else
 		{
-			m_AIPlayerManager.ReInitializeTeam(TEAM_TYPE.eTM_HOME);
+			m_AIPlayerManager.ReInitializeTeam(TEAM_TYPE.eTT_HOME);
 		}
 
 		GlobalData.GetSoundManager().FadeOutBGM(GAME_BGM.eGBGM_LINEUP);
@@ -141,8 +136,8 @@ public partial class HDLSceneManager : MonoBehaviourExtend
 		m_SceneUI.BallCountUI.UpdateBallCount(sm.m_BallCount);
 		m_SceneUI.BallCountUI.UpdateStrikeCount(sm.m_StrikeCount);
 		m_SceneUI.BallCountUI.UpdateOutCount(sm.m_OutCount);
-		m_SceneUI.BallCountUI.UpdateScore(TEAM_TYPE.eTM_AWAY, sm.m_Team[(int)TEAM_TYPE.eTM_AWAY].m_Score);
-		m_SceneUI.BallCountUI.UpdateScore(TEAM_TYPE.eTM_HOME, sm.m_Team[(int)TEAM_TYPE.eTM_HOME].m_Score);
+		m_SceneUI.BallCountUI.UpdateScore(TEAM_TYPE.eTT_VISITOR, sm.m_Team[(int)TEAM_TYPE.eTT_VISITOR].m_Score);
+		m_SceneUI.BallCountUI.UpdateScore(TEAM_TYPE.eTT_HOME, sm.m_Team[(int)TEAM_TYPE.eTT_HOME].m_Score);
 
 		for (int i = 0; i < (int)INNING_TYPE.eIT_MAX; ++i)
 		{
@@ -154,7 +149,7 @@ public partial class HDLSceneManager : MonoBehaviourExtend
 
 		if (GlobalData.m_PlayData.AIsimulator.m_InningType == INNING_TYPE.eIT_TOP)
 		{
-			m_AIPlayerManager.ReInitializeTeam(TEAM_TYPE.eTM_AWAY);
+			m_AIPlayerManager.ReInitializeTeam(TEAM_TYPE.eTT_VISITOR);
 
 			if (GlobalData.m_PlayData.IsMyHome == true)
 			{
@@ -167,7 +162,7 @@ public partial class HDLSceneManager : MonoBehaviourExtend
 		}
 		else
 		{
-			m_AIPlayerManager.ReInitializeTeam(TEAM_TYPE.eTM_HOME);
+			m_AIPlayerManager.ReInitializeTeam(TEAM_TYPE.eTT_HOME);
 
 			if (GlobalData.m_PlayData.IsMyHome == true)
 			{
@@ -232,7 +227,7 @@ public partial class HDLSceneManager : MonoBehaviourExtend
 			GlobalData.m_PlayData.AIsimulator.m_holdPitcher.Add(info);
 		}
 
-		if (GlobalData.m_PlayData.mode == GAME_PLAY_MODE.eGPM_LEAGUE)
+		if (GlobalData.m_PlayData.mode == E_GAME_MODE.Season)
 			GlobalData.GetLevelManager().m_LeagueNetworkManager.NotifyManager._NOTIFY_LEAGUE_ONGAME_HOLD_PITCHER(GlobalData.m_PlayData.AIsimulator.m_holdPitcher);
 	}
 
@@ -241,15 +236,15 @@ public partial class HDLSceneManager : MonoBehaviourExtend
 		// winning pitcher
 		if (GlobalData.m_PlayData.AIsimulator.CompareScore() > 0)
 		{
-			m_AIPlayerManager.m_PitcherInfo.m_WinPitcher = m_AIPlayerManager.m_TeamManager[(int)TEAM_TYPE.eTM_HOME].GetPlayer(GlobalData.m_PlayData.AIsimulator.m_winPitcher.m_PlayerUID);
-			m_AIPlayerManager.m_PitcherInfo.m_LosePitcher = m_AIPlayerManager.m_TeamManager[(int)TEAM_TYPE.eTM_AWAY].GetPlayer(GlobalData.m_PlayData.AIsimulator.m_losePitcher.m_PlayerUID);
-			m_AIPlayerManager.m_WinningHitBatter = m_AIPlayerManager.m_TeamManager[(int)TEAM_TYPE.eTM_HOME].GetPlayer(GlobalData.m_PlayData.AIsimulator.m_winningHitBatter.m_PlayerUID);
+			m_AIPlayerManager.m_PitcherInfo.m_WinPitcher = m_AIPlayerManager.m_TeamManager[(int)TEAM_TYPE.eTT_HOME].GetPlayer(GlobalData.m_PlayData.AIsimulator.m_winPitcher.m_PlayerUID);
+			m_AIPlayerManager.m_PitcherInfo.m_LosePitcher = m_AIPlayerManager.m_TeamManager[(int)TEAM_TYPE.eTT_VISITOR].GetPlayer(GlobalData.m_PlayData.AIsimulator.m_losePitcher.m_PlayerUID);
+			m_AIPlayerManager.m_WinningHitBatter = m_AIPlayerManager.m_TeamManager[(int)TEAM_TYPE.eTT_HOME].GetPlayer(GlobalData.m_PlayData.AIsimulator.m_winningHitBatter.m_PlayerUID);
 		}
 		else if (GlobalData.m_PlayData.AIsimulator.CompareScore() < 0)
 		{
-			m_AIPlayerManager.m_PitcherInfo.m_WinPitcher = m_AIPlayerManager.m_TeamManager[(int)TEAM_TYPE.eTM_AWAY].GetPlayer(GlobalData.m_PlayData.AIsimulator.m_winPitcher.m_PlayerUID);
-			m_AIPlayerManager.m_PitcherInfo.m_LosePitcher = m_AIPlayerManager.m_TeamManager[(int)TEAM_TYPE.eTM_HOME].GetPlayer(GlobalData.m_PlayData.AIsimulator.m_losePitcher.m_PlayerUID);
-			m_AIPlayerManager.m_WinningHitBatter = m_AIPlayerManager.m_TeamManager[(int)TEAM_TYPE.eTM_AWAY].GetPlayer(GlobalData.m_PlayData.AIsimulator.m_winningHitBatter.m_PlayerUID);
+			m_AIPlayerManager.m_PitcherInfo.m_WinPitcher = m_AIPlayerManager.m_TeamManager[(int)TEAM_TYPE.eTT_VISITOR].GetPlayer(GlobalData.m_PlayData.AIsimulator.m_winPitcher.m_PlayerUID);
+			m_AIPlayerManager.m_PitcherInfo.m_LosePitcher = m_AIPlayerManager.m_TeamManager[(int)TEAM_TYPE.eTT_HOME].GetPlayer(GlobalData.m_PlayData.AIsimulator.m_losePitcher.m_PlayerUID);
+			m_AIPlayerManager.m_WinningHitBatter = m_AIPlayerManager.m_TeamManager[(int)TEAM_TYPE.eTT_VISITOR].GetPlayer(GlobalData.m_PlayData.AIsimulator.m_winningHitBatter.m_PlayerUID);
 		}
 
 		// hold pitcher
@@ -257,14 +252,14 @@ public partial class HDLSceneManager : MonoBehaviourExtend
 		m_AIPlayerManager.m_PitcherInfo.m_HoldPitcher.Clear();
 		for(int i = 0; i < GlobalData.m_PlayData.AIsimulator.m_holdPitcher.Count; ++i)
 		{
-			player = m_AIPlayerManager.m_TeamManager[(int)TEAM_TYPE.eTM_HOME].GetPlayer(GlobalData.m_PlayData.AIsimulator.m_holdPitcher[i].m_PlayerUID);
+			player = m_AIPlayerManager.m_TeamManager[(int)TEAM_TYPE.eTT_HOME].GetPlayer(GlobalData.m_PlayData.AIsimulator.m_holdPitcher[i].m_PlayerUID);
 			if(player != null)
 			{
 				m_AIPlayerManager.m_PitcherInfo.m_HoldPitcher.Add(player);
 			}
 			else
 			{
-				player = m_AIPlayerManager.m_TeamManager[(int)TEAM_TYPE.eTM_AWAY].GetPlayer(GlobalData.m_PlayData.AIsimulator.m_holdPitcher[i].m_PlayerUID);
+				player = m_AIPlayerManager.m_TeamManager[(int)TEAM_TYPE.eTT_VISITOR].GetPlayer(GlobalData.m_PlayData.AIsimulator.m_holdPitcher[i].m_PlayerUID);
 				if(player != null)
 				{
 					m_AIPlayerManager.m_PitcherInfo.m_HoldPitcher.Add(player);
@@ -272,7 +267,7 @@ public partial class HDLSceneManager : MonoBehaviourExtend
 			}
 		}
 
-		if (GlobalData.m_PlayData.mode == GAME_PLAY_MODE.eGPM_LEAGUE)
+		if (GlobalData.m_PlayData.mode == E_GAME_MODE.Season)
 			GlobalData.GetLevelManager().m_LeagueNetworkManager.NotifyManager._NOTIFY_LEAGUE_ONGAME_HOLD_PITCHER(GlobalData.m_PlayData.AIsimulator.m_holdPitcher);
 	}
 	public void EffectEventCall()

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using HDLib.Play;
 
 public class HDLScenePitcherUI : HDLSceneRoleUIBase
 {
@@ -136,10 +135,10 @@ public class HDLScenePitcherUI : HDLSceneRoleUIBase
 		// Array slots follow E_BASE_TYPE values, so the Total value sizes the array and is used as
 		// the "all bases" option in SetEnableBaseButton.
 		goBaseButton = new GameObject[(int)E_BASE_TYPE.Total];
-		goBaseButton[(int)E_BASE_TYPE.FirstBase] = GameObject.Find("P_1BButton");
-		goBaseButton[(int)E_BASE_TYPE.SecondBase] = GameObject.Find("P_2BButton");
-		goBaseButton[(int)E_BASE_TYPE.ThirdBase] = GameObject.Find("P_3BButton");
-		goBaseButton[(int)E_BASE_TYPE.HomeBase] = GameObject.Find("P_HBButton");
+		goBaseButton[(int)E_BASE_TYPE.Base_1] = GameObject.Find("P_1BButton");
+		goBaseButton[(int)E_BASE_TYPE.Base_2] = GameObject.Find("P_2BButton");
+		goBaseButton[(int)E_BASE_TYPE.Base_3] = GameObject.Find("P_3BButton");
+		goBaseButton[(int)E_BASE_TYPE.Home] = GameObject.Find("P_HBButton");
 
 		uiLabelFormation = GameObject.Find("label_FomationState").GetComponent<UILabel>();
 
@@ -914,7 +913,7 @@ public class HDLScenePitcherUI : HDLSceneRoleUIBase
     // During this tutorial step the formation window cannot be opened.
     if(GlobalData.m_PlayData.mode == E_GAME_MODE.Tutorial)
     {
-      if(m_Mgr.m_TutorialInGame.state == TBL.E_TUTORIAL_INGAME_STEP.eTIS_PITCH_PITCHOFF_THROW)
+      if(m_Mgr.m_TutorialInGame.state == E_TUTORIAL_INGAME_STEP.eTIS_PITCH_PITCHOFF_THROW)
         return;
     }
 

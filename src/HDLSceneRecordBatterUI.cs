@@ -127,9 +127,9 @@ public class HDLSceneRecordBatterUI : MonoBehaviour
                                 uiLabelAB.text = seasonTotalRecord.GetAB().ToString();
                                 uiLabelAVG.text = seasonTotalRecord.GetAVG().ToString("F3");
                                 uiLabelH.text = seasonTotalRecord.GetHits().ToString();
-                                uiLabelRBI.text = seasonTotalRecord.m_Record[(int)PlayerRecord.PLAYERCARD_INFO_FIELD.eFD_CAREER_RBI].ToString();
-                                uiLabelHR.text = seasonTotalRecord.m_Record[(int)PlayerRecord.PLAYERCARD_INFO_FIELD.eFD_CAREER_HOMERUN].ToString();
-                                uiLabelSB.text = seasonTotalRecord.m_Record[(int)PlayerRecord.PLAYERCARD_INFO_FIELD.eFD_CAREER_STEAL_SUCCESS].ToString();
+                                uiLabelRBI.text = seasonTotalRecord.m_Record[(int)PLAYERCARD_RECORD.RBI].ToString();
+                                uiLabelHR.text = seasonTotalRecord.m_Record[(int)PLAYERCARD_RECORD.HOMERUN].ToString();
+                                uiLabelSB.text = seasonTotalRecord.m_Record[(int)PLAYERCARD_RECORD.STEAL_SUCCESS].ToString();
 
                                 uiLabelFlag[0].text = "육";
                                 uiLabelFlag[1].text = "성";

@@ -141,7 +141,7 @@ public class HDLSceneResultUI : MonoBehaviour {
 
 			// When the game ends in the top half, the home side's last inning shows "X" because
 			// they did not bat.
-			if ( bHome == true && nEndInning - 1 == i && GlobalData.m_PlayData.AIsimulator.m_InningType == E_INNING_TYPE.Up ) {
+			if ( bHome == true && nEndInning - 1 == i && GlobalData.m_PlayData.AIsimulator.m_InningType == INNING_TYPE.eIT_TOP ) {
 				label[i].text = "X";
 			}
 			else {

@@ -62,27 +62,27 @@ public class HDLSceneScoreUI : MonoBehaviour {
 		// home gets no NotDisable tracking.
 		if (m_nOldScore[0] != nAwayScore)
 		{
-			m_eChangeTeam = TEAM_TYPE.eTM_AWAY;
+			m_eChangeTeam = TEAM_TYPE.eTT_VISITOR;
 		}
 		else if (m_nOldScore[1] != nHomeScore)
 		{
-			m_eChangeTeam = TEAM_TYPE.eTM_HOME;
+			m_eChangeTeam = TEAM_TYPE.eTT_HOME;
 		}
 		else
 		{
-			m_eChangeTeam = TEAM_TYPE.eTM_MAX;
+			m_eChangeTeam = TEAM_TYPE.eTT_MAX;
 		}
 
 		// AWAY 팀
 		{
 			SetScoreSprite(nAwayScore, uiSprScoreAway, uiSprScoreAwayAnim, goScoreAwayAnim,
-				false, m_nOldScore[0], nOldScoreSplit_AwayTeam, m_eChangeTeam == TEAM_TYPE.eTM_AWAY);
+				false, m_nOldScore[0], nOldScoreSplit_AwayTeam, m_eChangeTeam == TEAM_TYPE.eTT_VISITOR);
 		}
 
 		// Home 팀
 		{
 			SetScoreSprite(nHomeScore, uiSprScoreHome, uiSprScoreHomeAnim, goScoreHomeAnim,
-				true, m_nOldScore[1], nOldScoreSplit_HomeTeam, m_eChangeTeam == TEAM_TYPE.eTM_HOME);
+				true, m_nOldScore[1], nOldScoreSplit_HomeTeam, m_eChangeTeam == TEAM_TYPE.eTT_HOME);
 		}
 
 		// The old score is updated here, before the delayed DisableOldScore runs, so that call
@@ -98,7 +98,7 @@ public class HDLSceneScoreUI : MonoBehaviour {
 	{
 		// Digits whose value did not change keep their old sprite visible, so they do not blink
 		// out.
-		if (m_eChangeTeam == TEAM_TYPE.eTM_AWAY)
+		if (m_eChangeTeam == TEAM_TYPE.eTT_VISITOR)
 		{
 			for (int i = 0; i < uiSprScoreAway.Length; i++)
 			{
@@ -108,7 +108,7 @@ public class HDLSceneScoreUI : MonoBehaviour {
 				}
 			}
 		}
-		else if (m_eChangeTeam == TEAM_TYPE.eTM_HOME)
+		else if (m_eChangeTeam == TEAM_TYPE.eTT_HOME)
 		{
 			for (int i = 0; i < uiSprScoreHome.Length; i++)
 			{

@@ -1408,7 +1408,7 @@ public class HDLSceneState : SceneState2
     {
         // The pitcher only turns to field when the AI ball status is set, that is, when the batter
         // put the ball in play.
-        if (m_SceneManager.m_HDLSceneManager.GetAIBallStatus() != BALLRESULT.ePBS_NONE)
+        if (m_SceneManager.m_HDLSceneManager.GetAIBallStatus() != AI_BALL_STATUS.eABS_NONE)
         {
             BallPhysics3 l_pPhy = GlobalData.GetBallPhysic();
 

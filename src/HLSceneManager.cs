@@ -1642,7 +1642,7 @@ private void ANS_HITMODE_SCORE()
 	// The mission result from the last hit is shown before the next mission read further down.
 	if (0 < btMissionID && missiontable.FindFromTBL(btMissionID, out missionInfo) == true)
 	{
-		m_SceneUI.SetMissionState(btIsComplete == 0 ? E_HL_MISSION_STATE.E_HLMS_Fail
+		m_SceneUI.SetMissionState(btIsComplete == 0 ? E_HL_MISSION_STATE.E_HLMS_Failed
 		                          : E_HL_MISSION_STATE.E_HLMS_Success, string.Empty, missionInfo.nRewardItemAmount.ToString());
 	}
 

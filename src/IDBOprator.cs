@@ -1,4 +1,3 @@
-using MigLibrary;
 
 /// <summary>
 /// A local database table handler: a table name, its schema, and reading and writing rows through

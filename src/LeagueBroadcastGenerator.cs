@@ -9,7 +9,7 @@ public class LeagueBroadcastGenerator
 	int m_nRandomCheckMaxIndex;
 	bool[] m_bRandomCheck;
 	BLeagueInfoTBL m_LeagueInfoTBL;
-	int[] m_nStatusMaxIndex = new int[(int)E_LEAGUE_INFO_STATUS.eLIS_DUMMY];
+	int[] m_nStatusMaxIndex = new int[(int)E_LEAGUE_INFO_STATUS.eLIS_MAX];
 
 	public LeagueBroadcastGenerator()
 	{
@@ -23,7 +23,7 @@ public class LeagueBroadcastGenerator
 
 		m_nRandomCheckMaxIndex = -1;
 
-		for( int i=0; i<(int)E_LEAGUE_INFO_STATUS.eLIS_DUMMY; ++i )
+		for( int i=0; i<(int)E_LEAGUE_INFO_STATUS.eLIS_MAX; ++i )
 		{
 			if( m_nRandomCheckMaxIndex < m_nStatusMaxIndex[i] )
 				m_nRandomCheckMaxIndex = m_nStatusMaxIndex[i];

@@ -13,14 +13,14 @@ public class LeagueCacheManager
 
 	public LeagueCacheManager()
 	{
-		m_LeagueScheduleCacheList = new Queue<GameObject>[(int)LEAGUE_SCHEDULE_CACHE_TYPE.eLSCT_DUMMY];
+		m_LeagueScheduleCacheList = new Queue<GameObject>[(int)LEAGUE_SCHEDULE_CACHE_TYPE.eLSCT_MAX];
 
-		for(int i=0; i<(int)LEAGUE_SCHEDULE_CACHE_TYPE.eLSCT_DUMMY; ++i )
+		for(int i=0; i<(int)LEAGUE_SCHEDULE_CACHE_TYPE.eLSCT_MAX; ++i )
 		{
 			m_LeagueScheduleCacheList[i]= new Queue<GameObject>();		
 		}
 
-		m_CreateLeagueScheduleCacheList = new bool[(int)LEAGUE_SCHEDULE_CACHE_TYPE.eLSCT_DUMMY];
+		m_CreateLeagueScheduleCacheList = new bool[(int)LEAGUE_SCHEDULE_CACHE_TYPE.eLSCT_MAX];
 	}
 
 	/// <summary>
@@ -29,7 +29,7 @@ public class LeagueCacheManager
 	/// </summary>
 	~LeagueCacheManager()
 	{
-		for(int i=0; i<(int)LEAGUE_SCHEDULE_CACHE_TYPE.eLSCT_DUMMY; ++i )
+		for(int i=0; i<(int)LEAGUE_SCHEDULE_CACHE_TYPE.eLSCT_MAX; ++i )
 		{
 			m_LeagueScheduleCacheList[i] = null;
 		}

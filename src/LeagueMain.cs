@@ -2219,12 +2219,12 @@ public class LeagueMain : MonoBehaviourExtend, INetwork
 				// The away team is built with nBTeamUid and nPStep, and the home team with
 				// nPTeamUid and nBStep. The server sends these keyed by pitching or batting side,
 				// not by home or away, so the pairing must be kept as it is.
-				GlobalData.m_PlayData.BuildTeam(TEAM_TYPE.eTM_AWAY, bTeamAway, roundInfo.m_TeamRoundInfo[i].m_awayTeam, true, nBTeamUid, nPStep, GameRule.GetUniformIDEx(TEAM_TYPE.eTM_AWAY, bTeamAway, roundInfo.m_TeamRoundInfo[i].m_awayTeam), false);
-				GlobalData.m_PlayData.BuildTeam(TEAM_TYPE.eTM_HOME, bTeamHome, roundInfo.m_TeamRoundInfo[i].m_homeTeam, true, nPTeamUid, nBStep, GameRule.GetUniformIDEx(TEAM_TYPE.eTM_HOME, bTeamHome, roundInfo.m_TeamRoundInfo[i].m_homeTeam), false);
+				GlobalData.m_PlayData.BuildTeam(TEAM_TYPE.eTT_VISITOR, bTeamAway, roundInfo.m_TeamRoundInfo[i].m_awayTeam, true, nBTeamUid, nPStep, GameRule.GetUniformIDEx(TEAM_TYPE.eTT_VISITOR, bTeamAway, roundInfo.m_TeamRoundInfo[i].m_awayTeam), false);
+				GlobalData.m_PlayData.BuildTeam(TEAM_TYPE.eTT_HOME, bTeamHome, roundInfo.m_TeamRoundInfo[i].m_homeTeam, true, nPTeamUid, nBStep, GameRule.GetUniformIDEx(TEAM_TYPE.eTT_HOME, bTeamHome, roundInfo.m_TeamRoundInfo[i].m_homeTeam), false);
 				
 				// eMyType is the opposite side of the one my team plays on (home gives away). It
 				// is not used further in this method.
-				TEAM_TYPE eMyType = bTeamHome? TEAM_TYPE.eTM_AWAY: TEAM_TYPE.eTM_HOME;
+				TEAM_TYPE eMyType = bTeamHome? TEAM_TYPE.eTT_VISITOR: TEAM_TYPE.eTT_HOME;
 				
 				int nCount = NETMANAGER.Read.ReadByte();
 				for (int j = 0; j < nCount; j++)
@@ -2240,17 +2240,17 @@ public class LeagueMain : MonoBehaviourExtend, INetwork
 					float fStamina = NETMANAGER.Read.ReadByte();
 					int nDurability = NETMANAGER.Read.ReadByte();
 					
-					TEAM_TYPE PlayerTeamType = TEAM_TYPE.eTM_AWAY;
+					TEAM_TYPE PlayerTeamType = TEAM_TYPE.eTT_VISITOR;
 					// A non-zero nBatterPitcherUid puts the player on my team's side and zero puts
 					// them on the opponent's side. The team type is derived from bTeamHome, not
 					// sent directly.
 					if(nBatterPitcherUid > 0)
 					{
-						PlayerTeamType = bTeamHome?TEAM_TYPE.eTM_HOME: TEAM_TYPE.eTM_AWAY;
+						PlayerTeamType = bTeamHome?TEAM_TYPE.eTT_HOME: TEAM_TYPE.eTT_VISITOR;
 					}
 					else
 					{
-						PlayerTeamType = bTeamHome?TEAM_TYPE.eTM_AWAY: TEAM_TYPE.eTM_HOME;
+						PlayerTeamType = bTeamHome?TEAM_TYPE.eTT_VISITOR: TEAM_TYPE.eTT_HOME;
 					}
 					
 					// Position 1 entries are applied only for the pitcher whose slot (1-based)
@@ -2259,9 +2259,9 @@ public class LeagueMain : MonoBehaviourExtend, INetwork
 					if(nCurrentPosition == 1)
 					{
 						int nPitcherOrderTemp = btSlotIndex + 1;
-						if(PlayerTeamType == TEAM_TYPE.eTM_HOME && nPitcherOrderTemp != nOrginalHomePitcher)
+						if(PlayerTeamType == TEAM_TYPE.eTT_HOME && nPitcherOrderTemp != nOrginalHomePitcher)
 							continue;
-						else if(PlayerTeamType == TEAM_TYPE.eTM_AWAY && nPitcherOrderTemp != nOrginalAwayPitcher)
+						else if(PlayerTeamType == TEAM_TYPE.eTT_VISITOR && nPitcherOrderTemp != nOrginalAwayPitcher)
 							continue;
 					}
 					
@@ -2297,12 +2297,12 @@ public class LeagueMain : MonoBehaviourExtend, INetwork
 					byte btPlayerRecordType = NETMANAGER.Read.ReadByte();
 					int nCount2 = NETMANAGER.Read.ReadByte();
 					
-					TEAM_TYPE PlayerTeamType = TEAM_TYPE.eTM_AWAY;
+					TEAM_TYPE PlayerTeamType = TEAM_TYPE.eTT_VISITOR;
 					if(nBatterPitcherUid > 0)
-						PlayerTeamType = bTeamHome?TEAM_TYPE.eTM_HOME: TEAM_TYPE.eTM_AWAY;
+						PlayerTeamType = bTeamHome?TEAM_TYPE.eTT_HOME: TEAM_TYPE.eTT_VISITOR;
 					else
 					{
-						PlayerTeamType = bTeamHome?TEAM_TYPE.eTM_AWAY: TEAM_TYPE.eTM_HOME;
+						PlayerTeamType = bTeamHome?TEAM_TYPE.eTT_VISITOR: TEAM_TYPE.eTT_HOME;
 					}	
 					
 					GlobalData.m_PlayData.AddPlayerRecordList(PlayerTeamType, nPlayerUid, btPlayerRecordType, nCount2);
@@ -2440,11 +2440,11 @@ public class LeagueMain : MonoBehaviourExtend, INetwork
 			
 			List<PlayerGameResult> homeTeamList = null;
 			
-			ai.GetTeamPlayResult(TEAM_TYPE.eTM_HOME, out homeTeamList);
+			ai.GetTeamPlayResult(TEAM_TYPE.eTT_HOME, out homeTeamList);
 			
 			List<PlayerGameResult> awayTeamList = null;
 			
-			ai.GetTeamPlayResult(TEAM_TYPE.eTM_AWAY, out awayTeamList);
+			ai.GetTeamPlayResult(TEAM_TYPE.eTT_VISITOR, out awayTeamList);
 			
 			// Every team except my own goes into m_OtherTeamResult. My team's list is kept
 			// separately in m_HomeResult and m_AwayResult and is reported to the server on its

@@ -382,8 +382,8 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
       TeamRoundInfo teamRoundInfo = mLeagueData.m_PostSeasonInfo.GetPostseasonSeries((SERIES_TYPE) mLeagueStatus)[(int) mLeagueData.m_LeagueRound];
       System.Collections.Generic.List<PlayerGameResult> playerList = (System.Collections.Generic.List<PlayerGameResult>) null;
       System.Collections.Generic.List<PlayerGameResult> outResult1 = (System.Collections.Generic.List<PlayerGameResult>) null;
-      GlobalData.m_PlayData.AIsimulator.GetTeamPlayResult(TEAM_TYPE.eTM_HOME, out playerList);
-      GlobalData.m_PlayData.AIsimulator.GetTeamPlayResult(TEAM_TYPE.eTM_AWAY, out outResult1);
+      GlobalData.m_PlayData.AIsimulator.GetTeamPlayResult(TEAM_TYPE.eTT_HOME, out playerList);
+      GlobalData.m_PlayData.AIsimulator.GetTeamPlayResult(TEAM_TYPE.eTT_VISITOR, out outResult1);
       // m_Team[1] is home and m_Team[0] is away, both here and in every other read of the
       // simulator.
       num1 = (int) GlobalData.m_PlayData.AIsimulator.m_Team[1].m_Score;
@@ -446,8 +446,8 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
           simulationManager.Simulation(E_GAME_MODE.Season, roundInfo.m_TeamRoundInfo[index1].m_homeTeam, roundInfo.m_TeamRoundInfo[index1].m_awayTeam, flag2, flag3, (int) roundInfo.m_TeamRoundInfo[index1].m_homeTeamPitcherRot - 1, (int) roundInfo.m_TeamRoundInfo[index1].m_awayTeamPitcherRot - 1, out num1, out num2);
           System.Collections.Generic.List<PlayerGameResult> outResult2 = (System.Collections.Generic.List<PlayerGameResult>) null;
           System.Collections.Generic.List<PlayerGameResult> outResult3 = (System.Collections.Generic.List<PlayerGameResult>) null;
-          simulationManager.GetTeamPlayResult(TEAM_TYPE.eTM_HOME, out outResult2);
-          simulationManager.GetTeamPlayResult(TEAM_TYPE.eTM_AWAY, out outResult3);
+          simulationManager.GetTeamPlayResult(TEAM_TYPE.eTT_HOME, out outResult2);
+          simulationManager.GetTeamPlayResult(TEAM_TYPE.eTT_VISITOR, out outResult3);
           // The flags are always false for other games, so both teams' lines go to the other-team
           // list.
           if (!flag2)
@@ -470,8 +470,8 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
         {
           System.Collections.Generic.List<PlayerGameResult> playerList = (System.Collections.Generic.List<PlayerGameResult>) null;
           System.Collections.Generic.List<PlayerGameResult> outResult2 = (System.Collections.Generic.List<PlayerGameResult>) null;
-          GlobalData.m_PlayData.AIsimulator.GetTeamPlayResult(TEAM_TYPE.eTM_HOME, out playerList);
-          GlobalData.m_PlayData.AIsimulator.GetTeamPlayResult(TEAM_TYPE.eTM_AWAY, out outResult2);
+          GlobalData.m_PlayData.AIsimulator.GetTeamPlayResult(TEAM_TYPE.eTT_HOME, out playerList);
+          GlobalData.m_PlayData.AIsimulator.GetTeamPlayResult(TEAM_TYPE.eTT_VISITOR, out outResult2);
           // Only the opponent's lines go to the other-team list. The user's side is kept in
           // m_HomeResult or m_AwayResult and saved with a separate flag in OnEndLeagueGame.
           if (!flag2)
@@ -1008,14 +1008,14 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
         {
           switch (enemyTeamType)
           {
-            case TEAM_TYPE.eTM_AWAY:
+            case TEAM_TYPE.eTT_VISITOR:
               if ((int) teamRoundInfo.m_awayTeam != (int) enemyTeamID)
                 return false;
               // Ties fail on both sides, so only outright wins count.
               if ((int) teamRoundInfo.m_awayTeamScore >= (int) teamRoundInfo.m_homeTeamScore)
                 return false;
               break;
-            case TEAM_TYPE.eTM_HOME:
+            case TEAM_TYPE.eTT_HOME:
               if ((int) teamRoundInfo.m_homeTeam != (int) enemyTeamID)
                 return false;
               if ((int) teamRoundInfo.m_awayTeamScore <= (int) teamRoundInfo.m_homeTeamScore)
@@ -1384,7 +1384,7 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
         component.text = GlobalData.m_PlayData.AIsimulator.m_Team[1].m_InningScore[index].ToString();
       // Home's last cell also shows "-" when the game ended in the top half. For example, ending
       // in the top of the 9th leaves home's 9th as "-".
-      if (inningType == INNING_TYPE.IT_TOP && index == num1)
+      if (inningType == INNING_TYPE.eIT_TOP && index == num1)
         component.text = "-";
       gameObject4.transform.parent = gameObject6.transform;
       gameObject4.transform.localScale = Vector3.one;

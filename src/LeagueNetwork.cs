@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityMsgPack;
 
 /// <summary>
 /// Common contract for the league sub-managers; each receives the level and net managers once, then

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityMsgPack;
 
 public class LeagueNetworkManager
 {

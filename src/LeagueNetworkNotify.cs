@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using UnityMsgPack;
 
 /// <summary>
 /// Sends in-game league reports to the server. Each sender writes fields in a fixed order and
@@ -47,7 +46,7 @@ public class LeagueNetworkNotify : LeagueNetwork
     public void _NOTIFY_LEAGUE_SCENE()
     {
         m_NetManager.Write.SerializeStart(PROTOCAL_TYPE.N_GAME_SCENE);
-        m_NetManager.Write.Serialize((byte)s_GameStateManager.GameState.MODE_LEAGUE_PLAY);
+        m_NetManager.Write.Serialize((byte)E_SERVER_GAME_SCENE.eGS_LEAGUE);
         m_NetManager.Write.SerializeEnd();
     }
 
@@ -57,7 +56,7 @@ public class LeagueNetworkNotify : LeagueNetwork
     /// </summary>
     public void _NOTIFY_LEAGUE_ONGAME_SCORE_2(byte btInningNum, byte btInningType, int nAddScore)
     {
-        if (GlobalData.m_PlayData.mode != e_PLAY_MODE.LEAGUE)
+        if (GlobalData.m_PlayData.mode != E_GAME_MODE.Season)
         {
             Debug.LogError("ERROR : LeagueNetworkNotify::_NOTIFY_LEAGUE_ONGAME_SCORE() Invalid game mode : " + GlobalData.m_PlayData.mode);
             return;
@@ -74,7 +73,7 @@ public class LeagueNetworkNotify : LeagueNetwork
 
     public void _NOTIFY_LEAGUE_ONGAME_BALLCOUNT(INNING_TYPE eInningType, float fCurrentPitcherStamina, int nOut, int nStrike, int nBall)
     {
-        if (GlobalData.m_PlayData.mode != e_PLAY_MODE.LEAGUE)
+        if (GlobalData.m_PlayData.mode != E_GAME_MODE.Season)
         {
             Debug.LogError("ERROR : LeagueNetworkNotify::_NOTIFY_LEAGUE_ONGAME_BALLCOUNT() Invalid game mode : " + GlobalData.m_PlayData.mode);
             return;
@@ -97,7 +96,7 @@ public class LeagueNetworkNotify : LeagueNetwork
 
     public void _NOTIFY_LEAGUE_ONGAME_NEXT_BATTER(byte btNextBatterLineUp, int nInningType)
     {
-        if (GlobalData.m_PlayData.mode != e_PLAY_MODE.LEAGUE)
+        if (GlobalData.m_PlayData.mode != E_GAME_MODE.Season)
         {
             Debug.LogError("ERROR : LeagueNetworkNotify::_NOTIFY_LEAGUE_ONGAME_NEXT_BATTER() Invalid game mode : " + GlobalData.m_PlayData.mode);
             return;
@@ -125,7 +124,7 @@ public class LeagueNetworkNotify : LeagueNetwork
     /// </summary>
     public void _NOTIFY_LEAGUE_ONGAME_RUNNER(uint[] uiRunner, uint[] uiOnBasePitcher)
     {
-        if (GlobalData.m_PlayData.mode != e_PLAY_MODE.LEAGUE)
+        if (GlobalData.m_PlayData.mode != E_GAME_MODE.Season)
         {
             Debug.LogError("ERROR : LeagueNetworkNotify::_NOTIFY_LEAGUE_ONGAME_RUNNER() Invalid game mode : " + GlobalData.m_PlayData.mode);
             return;
@@ -146,7 +145,7 @@ public class LeagueNetworkNotify : LeagueNetwork
 
     public void _NOTIFY_LEAGUE_ONGAME_RESULT_PITCHER(uint uiWinPitcherUID, uint uiLosePitcherUID)
     {
-        if (GlobalData.m_PlayData.mode != e_PLAY_MODE.LEAGUE)
+        if (GlobalData.m_PlayData.mode != E_GAME_MODE.Season)
         {
             Debug.LogError("ERROR : LeagueNetworkNotify::_NOTIFY_LEAGUE_ONGAME_RESULT_PITCHER() Invalid game mode : " + GlobalData.m_PlayData.mode);
             return;
@@ -217,7 +216,7 @@ public class LeagueNetworkNotify : LeagueNetwork
 
     public void _NOTIFY_LEAGUE_ONGAME_PLAYER_RECORD(PlayerCard playerCard)
     {
-        if (GlobalData.m_PlayData.mode != e_PLAY_MODE.LEAGUE)
+        if (GlobalData.m_PlayData.mode != E_GAME_MODE.Season)
         {
             Debug.LogError("ERROR : LeagueNetworkNotify::_NOTIFY_LEAGUE_ONGAME_PLAYER_RECORD() Invalid game mode : " + GlobalData.m_PlayData.mode);
             return;
@@ -255,7 +254,7 @@ public class LeagueNetworkNotify : LeagueNetwork
 
     public void _NOTIFY_LEAGUE_END_GAME(ushort uHomeTeamScore, ushort uAwayTeamScore, uint uiWinPticherUID, uint uiLosePitcherUID)
     {
-        if (GlobalData.m_PlayData.mode != e_PLAY_MODE.LEAGUE)
+        if (GlobalData.m_PlayData.mode != E_GAME_MODE.Season)
         {
             Debug.LogError("ERROR : LeagueNetworkNotify::_NOTIFY_LEAGUE_END_GAME() Invalid game mode : " + GlobalData.m_PlayData.mode);
             return;
@@ -277,7 +276,7 @@ public class LeagueNetworkNotify : LeagueNetwork
     /// </summary>
     public void _NOTIFY_LEAGUE_ONGAME_PLAYER_RECORD_HOLD(AISimulationPlayer aiSimulationPlayer)
     {
-        if (GlobalData.m_PlayData.mode != e_PLAY_MODE.LEAGUE)
+        if (GlobalData.m_PlayData.mode != E_GAME_MODE.Season)
             return;
 
         if (aiSimulationPlayer == null)
@@ -309,7 +308,7 @@ public class LeagueNetworkNotify : LeagueNetwork
     /// </summary>
     public void _NOTIFY_LEAGUE_ONGAME_HOLD_PITCHER(List<SimulPlayerInfo> holdPitcher)
     {
-        if (GlobalData.m_PlayData.mode != e_PLAY_MODE.LEAGUE)
+        if (GlobalData.m_PlayData.mode != E_GAME_MODE.Season)
             return;
 
         if (GlobalData.GetGameManager().GetClassType() != GlobalData.LIVE_SCENE_CLASSTYPE.SimulGameManager)

@@ -282,7 +282,7 @@ public class LeagueSetting : MonoBehaviourExtend, INetwork
 
     public override int GetClassType()
     {
-        return (int)ClassType.CONTENTS_SET;
+        return 21;
     }
 
     public override bool OnBackButton()

@@ -147,8 +147,8 @@ public class LeagueTodayMatchScene : MonoBehaviourExtend, INetwork
             {
                 uint tPitcherAway = (uint)pInfo.m_awayTeamPitcherRot;
                 uint tPitcherHome = (uint)pInfo.m_homeTeamPitcherRot;
-                GlobalData.m_PlayData.BuildTeam(TEAM_TYPE.eTM_AWAY, bAway, pInfo.m_awayTeam, true, tPitcherAway, 0, GameRule.GetUniformIDEx(TEAM_TYPE.eTM_AWAY, bAway, pInfo.m_awayTeam), false);
-                GlobalData.m_PlayData.BuildTeam(TEAM_TYPE.eTM_HOME, bHome, pInfo.m_homeTeam, true, tPitcherHome, 0, GameRule.GetUniformIDEx(TEAM_TYPE.eTM_HOME, bHome, pInfo.m_homeTeam), false);
+                GlobalData.m_PlayData.BuildTeam(TEAM_TYPE.eTT_VISITOR, bAway, pInfo.m_awayTeam, true, tPitcherAway, 0, GameRule.GetUniformIDEx(TEAM_TYPE.eTT_VISITOR, bAway, pInfo.m_awayTeam), false);
+                GlobalData.m_PlayData.BuildTeam(TEAM_TYPE.eTT_HOME, bHome, pInfo.m_homeTeam, true, tPitcherHome, 0, GameRule.GetUniformIDEx(TEAM_TYPE.eTT_HOME, bHome, pInfo.m_homeTeam), false);
                 GlobalData.GetCommonSoundManager().PlaySound(E_COMMON_SOUND.eCS_COMMON_PLAYBALL);
                 LEVEL_MANAGER.SetLoadSceneName("HitDefenceLocalScene");
                 Application.LoadLevel("LoadingScene");
@@ -169,10 +169,10 @@ public class LeagueTodayMatchScene : MonoBehaviourExtend, INetwork
                 {
                     uint tPitcherAway = (uint)runInfo.m_TeamRoundInfo[i].m_awayTeamPitcherRot;
                     uint tPitcherHome = (uint)runInfo.m_TeamRoundInfo[i].m_homeTeamPitcherRot;
-                    GlobalData.m_PlayData.BuildTeam(TEAM_TYPE.eTM_AWAY, bAway, runInfo.m_TeamRoundInfo[i].m_awayTeam, true, tPitcherAway, 0, GameRule.GetUniformIDEx(TEAM_TYPE.eTM_AWAY, bAway, runInfo.m_TeamRoundInfo[i].m_awayTeam), false);
-                    GlobalData.m_PlayData.BuildTeam(TEAM_TYPE.eTM_HOME, bHome, runInfo.m_TeamRoundInfo[i].m_homeTeam, true, tPitcherHome, 0, GameRule.GetUniformIDEx(TEAM_TYPE.eTM_HOME, bHome, runInfo.m_TeamRoundInfo[i].m_homeTeam), false);
+                    GlobalData.m_PlayData.BuildTeam(TEAM_TYPE.eTT_VISITOR, bAway, runInfo.m_TeamRoundInfo[i].m_awayTeam, true, tPitcherAway, 0, GameRule.GetUniformIDEx(TEAM_TYPE.eTT_VISITOR, bAway, runInfo.m_TeamRoundInfo[i].m_awayTeam), false);
+                    GlobalData.m_PlayData.BuildTeam(TEAM_TYPE.eTT_HOME, bHome, runInfo.m_TeamRoundInfo[i].m_homeTeam, true, tPitcherHome, 0, GameRule.GetUniformIDEx(TEAM_TYPE.eTT_HOME, bHome, runInfo.m_TeamRoundInfo[i].m_homeTeam), false);
                     // Picks the opponent side: away when the player is home, home otherwise.
-                    TEAM_TYPE teamType = (bHome ? TEAM_TYPE.eTM_AWAY : TEAM_TYPE.eTM_HOME);
+                    TEAM_TYPE teamType = (bHome ? TEAM_TYPE.eTT_VISITOR : TEAM_TYPE.eTT_HOME);
                     for (int j = 0; j < GlobalData.m_PlayData.listPlayer[(int)teamType].Count; j++)
                     {
                         S_PlayerData playerData = GlobalData.m_PlayData.listPlayer[(int)teamType][j];
@@ -344,8 +344,8 @@ public class LeagueTodayMatchScene : MonoBehaviourExtend, INetwork
 
 
         // 구단의 키플레이어
-        PlayerCard uiCardKeyPlayerAway = GetKeyPlayerCard(false,(bMyHomeGround ? TEAM_TYPE.eTM_AWAY : TEAM_TYPE.eTM_HOME), eKBOTeam);
-        PlayerCard uiCardKeyPlayerHome = GetKeyPlayerCard(true, (bMyHomeGround ? TEAM_TYPE.eTM_HOME : TEAM_TYPE.eTM_AWAY), eMyTeam);
+        PlayerCard uiCardKeyPlayerAway = GetKeyPlayerCard(false,(bMyHomeGround ? TEAM_TYPE.eTT_VISITOR : TEAM_TYPE.eTT_HOME), eKBOTeam);
+        PlayerCard uiCardKeyPlayerHome = GetKeyPlayerCard(true, (bMyHomeGround ? TEAM_TYPE.eTT_HOME : TEAM_TYPE.eTT_VISITOR), eMyTeam);
         if(bMyHomeGround)
         {
             goTeamInfo[1].Initialize(eMyTeam, myPitcherCard, uiCardKeyPlayerHome, this);

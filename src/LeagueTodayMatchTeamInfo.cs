@@ -68,26 +68,26 @@ public class LeagueTodayMatchTeamInfo : MonoBehaviour
                 PlayerRecord PitcherRecord = new PlayerRecord();
                 // The record is copied into a PlayerRecord so GetERA can compute from the same
                 // totals.
-                for (int i = 0; i < (int)PLAYER_RECORD.eREC_COUNT; ++i)
+                for (int i = 0; i < (int)PLAYERCARD_RECORD.MAX; ++i)
                     PitcherRecord.m_Record[i] = outLeaguePlayerData.m_TotalRecord[i];
 
-                uiLabelPitcherRecord[0].text = string.Format("{0}승 {1}패", outLeaguePlayerData.m_TotalRecord[(int)PLAYER_RECORD.eREC_PITCHER_WIN], outLeaguePlayerData.m_TotalRecord[(int)PLAYER_RECORD.eREC_PITCHER_LOSE]);
+                uiLabelPitcherRecord[0].text = string.Format("{0}승 {1}패", outLeaguePlayerData.m_TotalRecord[(int)PLAYERCARD_RECORD.WIN], outLeaguePlayerData.m_TotalRecord[(int)PLAYERCARD_RECORD.LOSE]);
                 uiLabelPitcherRecord[1].text = PitcherRecord.GetERA().ToString("F2");
-                uiLabelPitcherRecord[2].text = outLeaguePlayerData.m_TotalRecord[(int)PLAYER_RECORD.eREC_PITCHER_STRIKEOUT].ToString();
-                uiLabelPitcherRecord[3].text = outLeaguePlayerData.m_TotalRecord[(int)PLAYER_RECORD.eREC_PITCHER_BALLS].ToString();
+                uiLabelPitcherRecord[2].text = outLeaguePlayerData.m_TotalRecord[(int)PLAYERCARD_RECORD.P_STRIKEOUTS].ToString();
+                uiLabelPitcherRecord[3].text = outLeaguePlayerData.m_TotalRecord[(int)PLAYERCARD_RECORD.P_BALLS].ToString();
             }
 
             if (LGData.FindPlayerData((int)cardKeyPlayer.GetCardID(), out outLeaguePlayerData))
             {
                 // Same copy as for the pitcher, so GetAVG works from the league totals.
                 PlayerRecord KeyPlayerRecord = new PlayerRecord();
-                for (int i = 0; i < (int)PLAYER_RECORD.eREC_COUNT; ++i)
+                for (int i = 0; i < (int)PLAYERCARD_RECORD.MAX; ++i)
                     KeyPlayerRecord.m_Record[i] = outLeaguePlayerData.m_TotalRecord[i];
 
                 uiLabelKeyPlayerRecord[0].text = KeyPlayerRecord.GetAVG().ToString("F3");
-                uiLabelKeyPlayerRecord[1].text = outLeaguePlayerData.m_TotalRecord[(int)PLAYER_RECORD.eREC_BATTER_HR].ToString();
-                uiLabelKeyPlayerRecord[2].text = outLeaguePlayerData.m_TotalRecord[(int)PLAYER_RECORD.eREC_BATTER_RBI].ToString();
-                uiLabelKeyPlayerRecord[3].text = outLeaguePlayerData.m_TotalRecord[(int)PLAYER_RECORD.eREC_BATTER_STEAL_S].ToString();
+                uiLabelKeyPlayerRecord[1].text = outLeaguePlayerData.m_TotalRecord[(int)PLAYERCARD_RECORD.HOMERUN].ToString();
+                uiLabelKeyPlayerRecord[2].text = outLeaguePlayerData.m_TotalRecord[(int)PLAYERCARD_RECORD.RBI].ToString();
+                uiLabelKeyPlayerRecord[3].text = outLeaguePlayerData.m_TotalRecord[(int)PLAYERCARD_RECORD.STEAL_SUCCESS].ToString();
             }
 		}
     }

@@ -54,7 +54,7 @@ public class LoadSceneManager : MonoBehaviourExtend
 
     public override int GetClassType()
 	{
-		return (int)s_ReferenceManager.eDefType.dfLoadSceneManager;
+		return 7;
 	}
 
 	void CheckLoadComplete()

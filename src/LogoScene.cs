@@ -2,7 +2,6 @@ using System;
 
 using UnityEngine;
 
-using Kind;
 
 /// <summary>
 /// 로고 입니다
@@ -287,7 +286,7 @@ public class LogoScene : MonoBehaviourExtend, INetwork {
 		{
 		
           case E_LogoSequence.GoogleLogo: UpdateGoogleLogo(); break;
-          case E_LogoSequence.RalratiaeLogo: UpdateRalratiaLogo(Process); break;
+          case E_LogoSequence.DraterelLogo: UpdateRalratiaLogo(Process); break;
 		case E_LogoSequence.Gong: UpdateGong(Process); break;
 		case E_LogoSequence.HiveInit: UpdateHiveInit(Process); break;
           case E_LogoSequence.MainPoster: UpdateMainPoster(Process); break;
@@ -449,7 +448,7 @@ public class LogoScene : MonoBehaviourExtend, INetwork {
 		if(m_fGoogleLogoTime >= m_cfLogoSceneOutTime)
 		{
 			Google_Splash_Final_SPR.SetActive(false);
-			m_eLoginSequence = E_LogoSequence.RalratiaeLogo;
+			m_eLoginSequence = E_LogoSequence.DraterelLogo;
 		}
     }
 

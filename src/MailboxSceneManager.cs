@@ -2141,7 +2141,7 @@ public class MailboxSceneManager : MonoBehaviourExtend, INetwork
     private bool FindEmptySlotIndex(out byte btEmptySlot)
     {
         List<InvenData> iTemList = LEVEL_MANAGER.m_MyItemManager.GetList(E_ITEM.E_EQUIP_ITEM);
-        short[] arrEmptySlot = new short[(int)ITEM_SLOT_TYPE.ITEM_SLOT_MAX];
+        short[] arrEmptySlot = new short[(int)ITEM_SLOT_TYPE.TOTAL];
 
         for (int i = 0; i < arrEmptySlot.Length; ++i)
             arrEmptySlot[i] = -1;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Mariner_Message;
 
 public class MainMenuScene : MonoBehaviourExtend, INetwork
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using sorority;
 
 /// <summary>
 /// Holds the user's team cards in four arrays. The equipped batter array has 15 slots: slots 0 to 8
@@ -1535,7 +1534,7 @@ public class MyTeamPlayerCardManager
         {
             m_TeamRecord.m_Record[i] = 0;
 
-            if (eCalcType == E_RECORD_CALC_TYPE.eRCT_DAY)
+            if (eCalcType == E_RECORD_CALC_TYPE.eRCT_TODAY)
             {
                 for (int slotIndex = 0; m_EquipBatterCardList.Length > slotIndex; ++slotIndex)
                 {
@@ -2093,11 +2092,11 @@ public class MyTeamPlayerCardManager
                 PlayerRecord record = m_EquipBatterCardList[i].GetTodayRecord();
 
                 //출전을 한 카드만 정산한다.
-                if (record.m_Record[(int)PLAYERCARD_RECORD.G_AT_BAT] > 0)
+                if (record.m_Record[(int)PLAYERCARD_RECORD.BATS] > 0)
                 {
                     CardGameRecordBatter sCardGameRecord = new CardGameRecordBatter();
                     sCardGameRecord.nCardUID = (int)m_EquipBatterCardList[i].GetUniqueID();
-                    sCardGameRecord.btResultValue = (byte)record.m_Record[(int)PLAYERCARD_RECORD.G_AT_BAT];
+                    sCardGameRecord.btResultValue = (byte)record.m_Record[(int)PLAYERCARD_RECORD.BATS];
                     BatterRecord.Add(sCardGameRecord);
                 }
             }

@@ -206,15 +206,15 @@ public partial class OptionSceneManager : MonoBehaviourExtend, INetwork
     /// </summary>
     void InitOption()
     {
-        Option_ProgressBar[(int)PROGRESS_INDEX.BGM].value = LEVEL_MANAGER.m_GameDataStorage.save_Config.m_bgmVolume;
-        Option_ProgressBar[(int)PROGRESS_INDEX.SFX].value = LEVEL_MANAGER.m_GameDataStorage.save_Config.m_effVolume;
-        Option_ProgressBar[(int)PROGRESS_INDEX.BROADCAST].value = LEVEL_MANAGER.m_GameDataStorage.save_Config.m_broadcastVolume;
+        Option_ProgressBar[(int)OPTION_PROGRESSBAR.eOP_BGM].value = LEVEL_MANAGER.m_GameDataStorage.save_Config.m_bgmVolume;
+        Option_ProgressBar[(int)OPTION_PROGRESSBAR.eOP_EFFECT].value = LEVEL_MANAGER.m_GameDataStorage.save_Config.m_effVolume;
+        Option_ProgressBar[(int)OPTION_PROGRESSBAR.eOP_BROADCAST].value = LEVEL_MANAGER.m_GameDataStorage.save_Config.m_broadcastVolume;
 
         // onPress fires on press and on release; the handlers save only on release, so a drag
         // writes the config once.
-        Option_ProgressBar[(int)PROGRESS_INDEX.BGM].GetComponent<UIEventListener>().onPress = Option_ProgressBar_BGM_Press;
-        Option_ProgressBar[(int)PROGRESS_INDEX.SFX].GetComponent<UIEventListener>().onPress = Option_ProgressBar_Effect_Press;
-        Option_ProgressBar[(int)PROGRESS_INDEX.BROADCAST].GetComponent<UIEventListener>().onPress = Option_ProgressBar_BroadCast_Press;
+        Option_ProgressBar[(int)OPTION_PROGRESSBAR.eOP_BGM].GetComponent<UIEventListener>().onPress = Option_ProgressBar_BGM_Press;
+        Option_ProgressBar[(int)OPTION_PROGRESSBAR.eOP_EFFECT].GetComponent<UIEventListener>().onPress = Option_ProgressBar_Effect_Press;
+        Option_ProgressBar[(int)OPTION_PROGRESSBAR.eOP_BROADCAST].GetComponent<UIEventListener>().onPress = Option_ProgressBar_BroadCast_Press;
 
         Option_Toggle_AutoContact.optionCanBeNone = true;
         Option_Toggle_Alram.optionCanBeNone = true;

@@ -182,22 +182,22 @@ public partial class OptionSceneManager : MonoBehaviourExtend, INetwork
     public void Option_ProgressBar_BGM()
     {
         GlobalData.GetCommonSoundManager().PlaySound(E_COMMON_SOUND.eCS_COMMON_OK);
-        if (Option_ProgressBar[(int)PROGRESS_INDEX.BGM].value <= 0)
+        if (Option_ProgressBar[(int)OPTION_PROGRESSBAR.eOP_BGM].value <= 0)
         {
-            ActiveIcon_On[(int)PROGRESS_INDEX.BGM].SetActive(false);
-            MuteIcon_On[(int)PROGRESS_INDEX.BGM].SetActive(true);
+            ActiveIcon_On[(int)OPTION_PROGRESSBAR.eOP_BGM].SetActive(false);
+            MuteIcon_On[(int)OPTION_PROGRESSBAR.eOP_BGM].SetActive(true);
         }
         else
         {
-            ActiveIcon_On[(int)PROGRESS_INDEX.BGM].SetActive(true);
-            MuteIcon_On[(int)PROGRESS_INDEX.BGM].SetActive(false);
+            ActiveIcon_On[(int)OPTION_PROGRESSBAR.eOP_BGM].SetActive(true);
+            MuteIcon_On[(int)OPTION_PROGRESSBAR.eOP_BGM].SetActive(false);
         }
     }
 
     public void Button_Option_Progress_BGM_Full()
     {
         LEVEL_MANAGER.m_GameDataStorage.save_Config.m_bgmVolume = 1.0f;
-        Option_ProgressBar[(int)PROGRESS_INDEX.BGM].value = 1.0f;
+        Option_ProgressBar[(int)OPTION_PROGRESSBAR.eOP_BGM].value = 1.0f;
         LEVEL_MANAGER.m_GameDataStorage.UpdateConfig();
 
         // Only BGM volume is pushed to a live player here, scaled by SOUND_LIMIT_VALUE. Effect and
@@ -210,7 +210,7 @@ public partial class OptionSceneManager : MonoBehaviourExtend, INetwork
     public void Button_Option_Progress_BGM_Empty()
     {
         LEVEL_MANAGER.m_GameDataStorage.save_Config.m_bgmVolume = 0.0f;
-        Option_ProgressBar[(int)PROGRESS_INDEX.BGM].value = 0.0f;
+        Option_ProgressBar[(int)OPTION_PROGRESSBAR.eOP_BGM].value = 0.0f;
         LEVEL_MANAGER.m_GameDataStorage.UpdateConfig();
 
         BGMManager.Instance.SetVolume(GlobalData.GetLevelManager().m_GameDataStorage.save_Config.m_bgmVolume * GlobalDefine.SOUND_LIMIT_VALUE);
@@ -226,7 +226,7 @@ public partial class OptionSceneManager : MonoBehaviourExtend, INetwork
     {
         if (false == state)
         {
-            LEVEL_MANAGER.m_GameDataStorage.save_Config.m_bgmVolume = Option_ProgressBar[(int)PROGRESS_INDEX.BGM].value;
+            LEVEL_MANAGER.m_GameDataStorage.save_Config.m_bgmVolume = Option_ProgressBar[(int)OPTION_PROGRESSBAR.eOP_BGM].value;
             LEVEL_MANAGER.m_GameDataStorage.UpdateConfig();
 
             BGMManager.Instance.SetVolume(GlobalData.GetLevelManager().m_GameDataStorage.save_Config.m_bgmVolume * GlobalDefine.SOUND_LIMIT_VALUE);
@@ -237,22 +237,22 @@ public partial class OptionSceneManager : MonoBehaviourExtend, INetwork
     #region Effect
     public void Option_ProgressBar_Effect()
     {
-        if (Option_ProgressBar[(int)PROGRESS_INDEX.SFX].value <= 0)
+        if (Option_ProgressBar[(int)OPTION_PROGRESSBAR.eOP_EFFECT].value <= 0)
         {
-            ActiveIcon_On[(int)PROGRESS_INDEX.SFX].SetActive(false);
-            MuteIcon_On[(int)PROGRESS_INDEX.SFX].SetActive(true);
+            ActiveIcon_On[(int)OPTION_PROGRESSBAR.eOP_EFFECT].SetActive(false);
+            MuteIcon_On[(int)OPTION_PROGRESSBAR.eOP_EFFECT].SetActive(true);
         }
         else
         {
-            ActiveIcon_On[(int)PROGRESS_INDEX.SFX].SetActive(true);
-            MuteIcon_On[(int)PROGRESS_INDEX.SFX].SetActive(false);
+            ActiveIcon_On[(int)OPTION_PROGRESSBAR.eOP_EFFECT].SetActive(true);
+            MuteIcon_On[(int)OPTION_PROGRESSBAR.eOP_EFFECT].SetActive(false);
         }
     }
 
     public void Button_Option_Progress_Effect_Full()
     {
         LEVEL_MANAGER.m_GameDataStorage.save_Config.m_effVolume = 1.0f;
-        Option_ProgressBar[(int)PROGRESS_INDEX.SFX].value = 1.0f;
+        Option_ProgressBar[(int)OPTION_PROGRESSBAR.eOP_EFFECT].value = 1.0f;
         LEVEL_MANAGER.m_GameDataStorage.UpdateConfig();
 
         Option_ProgressBar_Effect();
@@ -261,7 +261,7 @@ public partial class OptionSceneManager : MonoBehaviourExtend, INetwork
     public void Button_Option_Progress_Effect_Empty()
     {
         LEVEL_MANAGER.m_GameDataStorage.save_Config.m_effVolume = 0.0f;
-        Option_ProgressBar[(int)PROGRESS_INDEX.SFX].value = 0.0f;
+        Option_ProgressBar[(int)OPTION_PROGRESSBAR.eOP_EFFECT].value = 0.0f;
         LEVEL_MANAGER.m_GameDataStorage.UpdateConfig();
 
         Option_ProgressBar_Effect();
@@ -271,7 +271,7 @@ public partial class OptionSceneManager : MonoBehaviourExtend, INetwork
     {
         if (false == state)
         {
-            LEVEL_MANAGER.m_GameDataStorage.save_Config.m_effVolume = Option_ProgressBar[(int)PROGRESS_INDEX.SFX].value;
+            LEVEL_MANAGER.m_GameDataStorage.save_Config.m_effVolume = Option_ProgressBar[(int)OPTION_PROGRESSBAR.eOP_EFFECT].value;
             LEVEL_MANAGER.m_GameDataStorage.UpdateConfig();
         }
     }
@@ -280,22 +280,22 @@ public partial class OptionSceneManager : MonoBehaviourExtend, INetwork
     #region BroadCast
     public void Option_ProgressBar_BroadCast()
     {
-        if (Option_ProgressBar[(int)PROGRESS_INDEX.BROADCAST].value <= 0)
+        if (Option_ProgressBar[(int)OPTION_PROGRESSBAR.eOP_BROADCAST].value <= 0)
         {
-            ActiveIcon_On[(int)PROGRESS_INDEX.BROADCAST].SetActive(false);
-            MuteIcon_On[(int)PROGRESS_INDEX.BROADCAST].SetActive(true);
+            ActiveIcon_On[(int)OPTION_PROGRESSBAR.eOP_BROADCAST].SetActive(false);
+            MuteIcon_On[(int)OPTION_PROGRESSBAR.eOP_BROADCAST].SetActive(true);
         }
         else
         {
-            ActiveIcon_On[(int)PROGRESS_INDEX.BROADCAST].SetActive(true);
-            MuteIcon_On[(int)PROGRESS_INDEX.BROADCAST].SetActive(false);
+            ActiveIcon_On[(int)OPTION_PROGRESSBAR.eOP_BROADCAST].SetActive(true);
+            MuteIcon_On[(int)OPTION_PROGRESSBAR.eOP_BROADCAST].SetActive(false);
         }
     }
 
     public void Button_Option_Progress_BroadCast_Full()
     {
         LEVEL_MANAGER.m_GameDataStorage.save_Config.m_broadcastVolume = 1.0f;
-        Option_ProgressBar[(int)PROGRESS_INDEX.BROADCAST].value = 1.0f;
+        Option_ProgressBar[(int)OPTION_PROGRESSBAR.eOP_BROADCAST].value = 1.0f;
         LEVEL_MANAGER.m_GameDataStorage.UpdateConfig();
 
         Option_ProgressBar_BroadCast();
@@ -304,7 +304,7 @@ public partial class OptionSceneManager : MonoBehaviourExtend, INetwork
     public void Button_Option_Progress_BroadCast_Empty()
     {
         LEVEL_MANAGER.m_GameDataStorage.save_Config.m_broadcastVolume = 0.0f;
-        Option_ProgressBar[(int)PROGRESS_INDEX.BROADCAST].value = 0.0f;
+        Option_ProgressBar[(int)OPTION_PROGRESSBAR.eOP_BROADCAST].value = 0.0f;
         LEVEL_MANAGER.m_GameDataStorage.UpdateConfig();
 
         Option_ProgressBar_BroadCast();
@@ -314,7 +314,7 @@ public partial class OptionSceneManager : MonoBehaviourExtend, INetwork
     {
         if (false == state)
         {
-            LEVEL_MANAGER.m_GameDataStorage.save_Config.m_broadcastVolume = Option_ProgressBar[(int)PROGRESS_INDEX.BROADCAST].value;
+            LEVEL_MANAGER.m_GameDataStorage.save_Config.m_broadcastVolume = Option_ProgressBar[(int)OPTION_PROGRESSBAR.eOP_BROADCAST].value;
             LEVEL_MANAGER.m_GameDataStorage.UpdateConfig();
         }
     }

@@ -135,6 +135,28 @@ public class		PhysicsUtil
 	
 	//--------------------------------------------------------------------------
 
+	// 공이 지나갈 땅 위의 점 가운데 선수에게 가장 가까운 점과 그때의 시간, 공이 멀어지기만 하면 false
+	public static		bool	GetNearestPosition( BallPhysics3 ball, Vector3 playerPos, out Vector3 rPos, out float fballTime )
+	{
+		fballTime		= 0.0f;
+		float fMinDist	= float.MaxValue;
+		for ( float fT = 0.0f ; fT <= ball.GetLiveTime() ; fT += 0.02f )
+		{
+			Vector3 v3Pos	= ball.GetPosition( fT );
+			float fDist		= Vector2.Distance( new Vector2( v3Pos.x, v3Pos.z ), new Vector2( playerPos.x, playerPos.z ) );
+			if ( fDist < fMinDist )
+			{
+				fMinDist	= fDist;
+				fballTime	= fT;
+			}
+		}
+		rPos			= ball.GetPosition( fballTime );
+		rPos.y			= 0.0f;
+		return fballTime > 0.0f;
+	}
+
+	//--------------------------------------------------------------------------
+
 	public static int MakeLayer( GAMEOBJECT_LAYER eGO1Layer )
 	{
 		// The layer number must be between 0 and 31, or the bit shift wraps around.

@@ -157,6 +157,11 @@ public class PitcherLocalSceneManager : MonoBehaviourExtend {
 		m_SceneState.SetSceneState((int)STATE_PITCHLOCAL.ePITCHLOCAL_THROW_MOTION);
 	}
 
+	// The ready button (or its timeout) ends the timing step and throws.
+	public void OnReadyButton() {
+		SetActiveThrowMotion();
+	}
+
 	public void InitPredict() {
 		m_PrecdictNo = -1;
 		m_PitchGaugeScaleValue = 1.0f;

@@ -170,7 +170,7 @@ public class PitcherLocalSceneUI : SceneUI
         if (iGameManagerType == GAMEMANAGER_TYPE.eGMT_THROW_LOCALMANAGER)
             pPlayerData = (m_SceneManager as PitcherLocalSceneManager).m_PlayerPitcher.GetPlayerData();
         else
-            pPlayerData = (m_SceneManager as PitcherSceneManager).m_PlayerPitcher.GetPlayerData();
+            pPlayerData = (m_SceneManager as PitcherLocalSceneManager).m_PlayerPitcher.GetPlayerData();
 
         // This has to run after AttachUI, because the stick sprites it reads are looked up there.
         AdjustPichingZoneBox(pPlayerData, Vector2.zero, true);
@@ -462,7 +462,7 @@ public class PitcherLocalSceneUI : SceneUI
         if (iGameManagerType == GAMEMANAGER_TYPE.eGMT_THROW_LOCALMANAGER)
             pPlayerData = (m_SceneManager as PitcherLocalSceneManager).m_PlayerPitcher.GetPlayerData();
         else
-            pPlayerData = (m_SceneManager as PitcherSceneManager).m_PlayerPitcher.GetPlayerData();
+            pPlayerData = (m_SceneManager as PitcherLocalSceneManager).m_PlayerPitcher.GetPlayerData();
 
         // 피치봉의 경우.... 위치가 항상 갱신된다.
         // 핀포인트 좌표 가져오기
@@ -549,12 +549,12 @@ public class PitcherLocalSceneUI : SceneUI
                 if (iGameManagerType == GAMEMANAGER_TYPE.eGMT_THROW_LOCALMANAGER)
                     pPlayerData = (m_SceneManager as PitcherLocalSceneManager).m_PlayerPitcher.GetPlayerData();
                 else
-                    pPlayerData = (m_SceneManager as PitcherSceneManager).m_PlayerPitcher.GetPlayerData();
+                    pPlayerData = (m_SceneManager as PitcherLocalSceneManager).m_PlayerPitcher.GetPlayerData();
                 
                 switch (touch.phase)
                 {
                     case TouchPhase.Began:
-                        if (pltm.m_SceneState.GetSceneState() == (uint)eTPS.eTPS_SelectPitching)
+                        if (pltm.m_SceneState.GetSceneState() == (uint)STATE_PITCHLOCAL.ePITCHLOCAL_PREPARE)
                         {
                             PrecdictSelect(touch.position);
                             m_PredictSelect = true;
@@ -565,7 +565,7 @@ public class PitcherLocalSceneUI : SceneUI
                         }
                         break;
                     case TouchPhase.Moved:
-                        if (pltm.m_SceneState.GetSceneState() == (uint)eTPS.eTPS_SelectPitching)
+                        if (pltm.m_SceneState.GetSceneState() == (uint)STATE_PITCHLOCAL.ePITCHLOCAL_PREPARE)
                         {
                             PrecdictSelect(touch.position);
                             m_PredictSelect = true;
@@ -579,7 +579,7 @@ public class PitcherLocalSceneUI : SceneUI
                     // committed and the throw timing starts.
                     case TouchPhase.Ended:
                     case TouchPhase.Canceled:
-                        if (pltm.m_SceneState.GetSceneState() == (uint)eTPS.eTPS_SelectPitching)
+                        if (pltm.m_SceneState.GetSceneState() == (uint)STATE_PITCHLOCAL.ePITCHLOCAL_PREPARE)
                         {
                             PrecdictSelectComplete();
                         }
@@ -599,7 +599,7 @@ public class PitcherLocalSceneUI : SceneUI
                     case TouchPhase.Ended:
                     case TouchPhase.Canceled:
                             PitcherLocalSceneManager pltm2 = m_SceneManager as PitcherLocalSceneManager;
-                            if (pltm2.m_SceneState.GetSceneState() == (uint)eTPS.eTPS_SelectPitching)
+                            if (pltm2.m_SceneState.GetSceneState() == (uint)STATE_PITCHLOCAL.ePITCHLOCAL_PREPARE)
                             {
                                 PrecdictSelectComplete();
                             }
@@ -858,9 +858,9 @@ public class PitcherLocalSceneUI : SceneUI
                         if (iGameManagerType == GAMEMANAGER_TYPE.eGMT_THROW_LOCALMANAGER)
                             pPlayerData = (m_SceneManager as PitcherLocalSceneManager).m_PlayerPitcher.GetPlayerData();
                         else
-                            pPlayerData = (m_SceneManager as PitcherSceneManager).m_PlayerPitcher.GetPlayerData();
+                            pPlayerData = (m_SceneManager as PitcherLocalSceneManager).m_PlayerPitcher.GetPlayerData();
 
-                        if (pltm.m_SceneState.GetSceneState() == (uint)eTPS.eTPS_SelectPitching)
+                        if (pltm.m_SceneState.GetSceneState() == (uint)STATE_PITCHLOCAL.ePITCHLOCAL_PREPARE)
                         {
                             PrecdictSelect(vMouse);
                             m_PredictSelect = true;
@@ -878,7 +878,7 @@ public class PitcherLocalSceneUI : SceneUI
                     if (m_PredictSelect == true)
                     {
                         PitcherLocalSceneManager pltm = m_SceneManager as PitcherLocalSceneManager;
-                        if (pltm.m_SceneState.GetSceneState() == (uint)eTPS.eTPS_SelectPitching)
+                        if (pltm.m_SceneState.GetSceneState() == (uint)STATE_PITCHLOCAL.ePITCHLOCAL_PREPARE)
                         {
                             PrecdictSelectComplete();
                         }

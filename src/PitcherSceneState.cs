@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class PitcherSceneState : SceneState 
 {
-	PitcherSceneManager		m_SceneManager;
+	PitcherLocalSceneManager	m_SceneManager;
 	PITCHER_SCENESTATE		m_SceneState;
 	CustomTimer				m_StateTimer;
 	int						m_LastCount = 0;
@@ -16,7 +16,7 @@ public class PitcherSceneState : SceneState
 
 	public override bool Initialize(MonoBehaviourExtend obj)
 	{
-		m_SceneManager		= obj as PitcherSceneManager;
+		m_SceneManager		= obj as PitcherLocalSceneManager;
 		m_StateTimer		= new CustomTimer();
 
 		return true;

@@ -340,10 +340,10 @@ public	class	PlayerRecord
 		m_Record[(int)PLAYERCARD_RECORD.GONG_POINT] += m_Record[(int)PLAYERCARD_RECORD.RBI] * 10;							// 타점(9) * 10
 		
 		m_Record[(int)PLAYERCARD_RECORD.GONG_POINT] += m_Record[(int)PLAYERCARD_RECORD.STEAL_SUCCESS] * 5;					// 도루 성공(12) * 5
-		m_Record[(int)PLAYERCARD_RECORD.GONG_POINT] += m_Record[(int)PLAYERCARD_RECORD.WALKS] * 5;							// 사구(7) * 5
+		m_Record[(int)PLAYERCARD_RECORD.GONG_POINT] += m_Record[(int)PLAYERCARD_RECORD.BALLS] * 5;							// 사구(7) * 5
 		m_Record[(int)PLAYERCARD_RECORD.GONG_POINT] += m_Record[(int)PLAYERCARD_RECORD.HBP] * 20;						// 몸에 맞는 볼(15) * 20
-		m_Record[(int)PLAYERCARD_RECORD.GONG_POINT] += m_Record[(int)PLAYERCARD_RECORD.BUNT_HIT] * 5;					// 번트(13) * 5
-		m_Record[(int)PLAYERCARD_RECORD.GONG_POINT] += m_Record[(int)PLAYERCARD_RECORD.SAC_FLY] * 5;						// 희생 플라이(14) * 5
+		m_Record[(int)PLAYERCARD_RECORD.GONG_POINT] += m_Record[(int)PLAYERCARD_RECORD.SACRIFICE_HIT] * 5;					// 번트(13) * 5
+		m_Record[(int)PLAYERCARD_RECORD.GONG_POINT] += m_Record[(int)PLAYERCARD_RECORD.SACRIFICE_FLY] * 5;						// 희생 플라이(14) * 5
 		
 		m_Record[(int)PLAYERCARD_RECORD.GONG_POINT] += m_Record[(int)PLAYERCARD_RECORD.STRIKEOUTS] * -5;				// 탈삼진(8) * 5
 		m_Record[(int)PLAYERCARD_RECORD.GONG_POINT] += m_Record[(int)PLAYERCARD_RECORD.PICK_OFF] * -10;				// 견제(16) * 10
@@ -358,27 +358,27 @@ public	class	PlayerRecord
 		m_Record[(int)PLAYERCARD_RECORD.GONG_POINT] = 0;													// POINT 는 기록 모두 합해서 계산되는 것이니 여기서 초기화해 주어야 한다.
 		
 		#region /** 공식에서 요구하는 공식들 입니다. */
-		m_Record[(int)PLAYERCARD_RECORD.GONG_POINT] += m_Record[(int)PLAYERCARD_RECORD.W] * 100;						// 승(21) * 100
+		m_Record[(int)PLAYERCARD_RECORD.GONG_POINT] += m_Record[(int)PLAYERCARD_RECORD.WIN] * 100;						// 승(21) * 100
 		
-		m_Record[(int)PLAYERCARD_RECORD.GONG_POINT] += m_Record[(int)PLAYERCARD_RECORD.INNING] > 0 ? 
-				(m_Record[(int)PLAYERCARD_RECORD.INNING] / 3) * 10 : 0;										// 이닝(19) / 3 * 10
-		m_Record[(int)PLAYERCARD_RECORD.GONG_POINT] += m_Record[(int)PLAYERCARD_RECORD.KO] * 10;						// 탈삼진(31) * 10
+		m_Record[(int)PLAYERCARD_RECORD.GONG_POINT] += m_Record[(int)PLAYERCARD_RECORD.OUTS] > 0 ? 
+				(m_Record[(int)PLAYERCARD_RECORD.OUTS] / 3) * 10 : 0;										// 이닝(19) / 3 * 10
+		m_Record[(int)PLAYERCARD_RECORD.GONG_POINT] += m_Record[(int)PLAYERCARD_RECORD.P_STRIKEOUTS] * 10;						// 탈삼진(31) * 10
 
 		m_Record[(int)PLAYERCARD_RECORD.GONG_POINT] += m_Record[(int)PLAYERCARD_RECORD.SHO] * 40;
 
 		m_Record[(int)PLAYERCARD_RECORD.GONG_POINT] += m_Record[(int)PLAYERCARD_RECORD.CG] * 20;
 
-		m_Record[(int)PLAYERCARD_RECORD.GONG_POINT] += m_Record[(int)PLAYERCARD_RECORD.L] * -25;						// 패(22) * 25
+		m_Record[(int)PLAYERCARD_RECORD.GONG_POINT] += m_Record[(int)PLAYERCARD_RECORD.LOSE] * -25;						// 패(22) * 25
 		m_Record[(int)PLAYERCARD_RECORD.GONG_POINT] += (m_Record[(int)PLAYERCARD_RECORD.P_HITS] + m_Record[(int)PLAYERCARD_RECORD.P_RUNS]) * -3;	// (피 안타(28) + 실점(29)) * 3
 		
 		m_Record[(int)PLAYERCARD_RECORD.GONG_POINT] += m_Record[(int)PLAYERCARD_RECORD.P_RUNS] * -10;					// 실점(29) * 10
-		m_Record[(int)PLAYERCARD_RECORD.GONG_POINT] += m_Record[(int)PLAYERCARD_RECORD.WALK] * -5;						// 볼넷(30) * 5
+		m_Record[(int)PLAYERCARD_RECORD.GONG_POINT] += m_Record[(int)PLAYERCARD_RECORD.P_BALLS] * -5;						// 볼넷(30) * 5
 		m_Record[(int)PLAYERCARD_RECORD.GONG_POINT] += m_Record[(int)PLAYERCARD_RECORD.P_HOMERUN] * -10;					// 피 홈런(32) * 10
 
-        m_Record[(int)PLAYERCARD_RECORD.GONG_POINT] += m_Record[(int)PLAYERCARD_RECORD.BS] * 25;						
+        m_Record[(int)PLAYERCARD_RECORD.GONG_POINT] += m_Record[(int)PLAYERCARD_RECORD.BLOWN] * 25;						
         m_Record[(int)PLAYERCARD_RECORD.GONG_POINT] += m_Record[(int)PLAYERCARD_RECORD.HOLD] * 25;						
 
-		m_Record[(int)PLAYERCARD_RECORD.GONG_POINT] += m_Record[(int)PLAYERCARD_RECORD.S] * -25;						// 세이브(25) * 25
+		m_Record[(int)PLAYERCARD_RECORD.GONG_POINT] += m_Record[(int)PLAYERCARD_RECORD.SAVE] * -25;						// 세이브(25) * 25
 		#endregion
 	}
 }

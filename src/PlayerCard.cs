@@ -543,7 +543,7 @@ public class PlayerCard
 	//! 맥스 체력 반환
 	public float GetMaxStamina()
 	{
-		if( E_GAME_MODE.League == GlobalData.m_PlayData.mode )
+		if( E_GAME_MODE.Season == GlobalData.m_PlayData.mode )
 		{
 			return m_ExStamina.m_max;
 		}
@@ -556,7 +556,7 @@ public class PlayerCard
 	//! 체력 비율
 	public float GetCurrentStaminaRate( bool bLeagueStamina = false )
 	{
-		if( E_GAME_MODE.League == GlobalData.m_PlayData.mode || true == bLeagueStamina)
+		if( E_GAME_MODE.Season == GlobalData.m_PlayData.mode || true == bLeagueStamina)
 		{
 			return m_ExStamina.m_Current / m_ExStamina.m_max;
 		}
@@ -662,7 +662,7 @@ public class PlayerCard
 	{
 		m_TodayRecord.m_Record[(int)type] += value;
 
-		if( E_GAME_MODE.League == GlobalData.m_PlayData.mode )
+		if( E_GAME_MODE.Season == GlobalData.m_PlayData.mode )
 		{
 			m_TodayRecord.AddPlayerTempRecord( type, value );
 		}

@@ -61,7 +61,7 @@ public class PlayerCardSkill
             // on class type 6 meaning the manager is an HDLSceneManager.
             if (nGameClassType == 6)
             {
-                if (GlobalData.m_PlayData.AIsimulator.m_eViewType == SIMULATION_VIEWTYPE.eSVT_RESULT)
+                if (GlobalData.m_PlayData.AIsimulator.m_eViewType == eGAME_VIEW_TYPE.eGVT_RESULT)
                 {
                     HDLSceneManager pSceneManager = (HDLSceneManager)GlobalData.GetGameManager();
                     nBatterUID = pSceneManager.m_HDLHitScene.m_PlayerBatter.m_AIPlayerData.GetPlayerCardInfo().GetCardID();
@@ -94,7 +94,7 @@ public class PlayerCardSkill
     /// and record cases. With the default eTM_MAX, the score cases return false and the position
     /// and record cases index m_Team with that value.
     /// </summary>
-    public bool IsSkillCondition(E_SKILL_SITUATION_DETAIL eType, int nValue = 0, TEAM_TYPE eTeam = TEAM_TYPE.eTM_MAX)
+    public bool IsSkillCondition(E_SKILL_SITUATION_DETAIL eType, int nValue = 0, TEAM_TYPE eTeam = TEAM_TYPE.eTT_MAX)
     {
         AISimulationManager         Simulation   = GlobalData.m_PlayData.AIsimulator;
 
@@ -108,22 +108,22 @@ public class PlayerCardSkill
 
             // The away branch counts a positive CompareScore as losing and the home branch a
             // negative one, so the sign is read from the home side.
-            case E_SKILL_SITUATION_DETAIL.eSSD_GAMESTATE_LOSE: { return ( (eTeam == TEAM_TYPE.eTM_AWAY && 0 < Simulation.CompareScore()) || (eTeam == TEAM_TYPE.eTM_HOME && 0 > Simulation.CompareScore()) ) ? true : false; }
+            case E_SKILL_SITUATION_DETAIL.eSSD_GAMESTATE_LOSE: { return ( (eTeam == TEAM_TYPE.eTT_VISITOR && 0 < Simulation.CompareScore()) || (eTeam == TEAM_TYPE.eTT_HOME && 0 > Simulation.CompareScore()) ) ? true : false; }
             case E_SKILL_SITUATION_DETAIL.eSSD_GAMESTATE_DRAW: { return ( 0 == Simulation.CompareScore() ) ? true : false; }
-            case E_SKILL_SITUATION_DETAIL.eSSD_GAMESTATE_WIN: { return ( (eTeam == TEAM_TYPE.eTM_AWAY && 0 > Simulation.CompareScore()) || (eTeam == TEAM_TYPE.eTM_HOME && 0 < Simulation.CompareScore()) ) ? true : false; }
+            case E_SKILL_SITUATION_DETAIL.eSSD_GAMESTATE_WIN: { return ( (eTeam == TEAM_TYPE.eTT_VISITOR && 0 > Simulation.CompareScore()) || (eTeam == TEAM_TYPE.eTT_HOME && 0 < Simulation.CompareScore()) ) ? true : false; }
             // Same sign convention as above: the away side compares nValue <= score and the home
             // side nValue >= score.
-            case E_SKILL_SITUATION_DETAIL.eSSD_GAMESTATE_TRAIL_SCORE: { return ( (eTeam == TEAM_TYPE.eTM_AWAY && nValue <= Simulation.CompareScore()) || (eTeam == TEAM_TYPE.eTM_HOME && nValue >= Simulation.CompareScore()) ) ? true : false; }
-            case E_SKILL_SITUATION_DETAIL.eSSD_GAMESTATE_LEAD_SCORE: { return ( (eTeam == TEAM_TYPE.eTM_AWAY && nValue >= Simulation.CompareScore()) || (eTeam == TEAM_TYPE.eTM_HOME && nValue <= Simulation.CompareScore()) ) ? true : false; }
+            case E_SKILL_SITUATION_DETAIL.eSSD_GAMESTATE_TRAIL_SCORE: { return ( (eTeam == TEAM_TYPE.eTT_VISITOR && nValue <= Simulation.CompareScore()) || (eTeam == TEAM_TYPE.eTT_HOME && nValue >= Simulation.CompareScore()) ) ? true : false; }
+            case E_SKILL_SITUATION_DETAIL.eSSD_GAMESTATE_LEAD_SCORE: { return ( (eTeam == TEAM_TYPE.eTT_VISITOR && nValue >= Simulation.CompareScore()) || (eTeam == TEAM_TYPE.eTT_HOME && nValue <= Simulation.CompareScore()) ) ? true : false; }
 
-            case E_SKILL_SITUATION_DETAIL.eSSD_RUNNER_NONE: { return ( E_BASE_RUNNER_STATE.NONE == Simulation.GetRunnerState()) ? true : false; }
+            case E_SKILL_SITUATION_DETAIL.eSSD_RUNNER_NONE: { return ( E_BASE_RUNNER_STATE.None == Simulation.GetRunnerState()) ? true : false; }
             case E_SKILL_SITUATION_DETAIL.eSSD_RUNNER_1B: { return ( E_BASE_RUNNER_STATE.Base_1 == Simulation.GetRunnerState()) ? true : false; }
             case E_SKILL_SITUATION_DETAIL.eSSD_RUNNER_2B: { return ( E_BASE_RUNNER_STATE.Base_2 == Simulation.GetRunnerState()) ? true : false; }
             case E_SKILL_SITUATION_DETAIL.eSSD_RUNNER_3B: { return ( E_BASE_RUNNER_STATE.Base_3 == Simulation.GetRunnerState()) ? true : false; }
             case E_SKILL_SITUATION_DETAIL.eSSD_RUNNER_FULLBASE: { return ( E_BASE_RUNNER_STATE.Base_1_2_3 == Simulation.GetRunnerState()) ? true : false; }
             // A scoring-position chance is any runner state other than empty, runner on first
             // only, or the Total sentinel.
-            case E_SKILL_SITUATION_DETAIL.eSSD_RUNNER_CHANCE: { return ( E_BASE_RUNNER_STATE.NONE != Simulation.GetRunnerState() && E_BASE_RUNNER_STATE.Base_1 != Simulation.GetRunnerState() && E_BASE_RUNNER_STATE.Total != Simulation.GetRunnerState() ) ? true : false; }
+            case E_SKILL_SITUATION_DETAIL.eSSD_RUNNER_CHANCE: { return ( E_BASE_RUNNER_STATE.None != Simulation.GetRunnerState() && E_BASE_RUNNER_STATE.Base_1 != Simulation.GetRunnerState() && E_BASE_RUNNER_STATE.Total != Simulation.GetRunnerState() ) ? true : false; }
 
             case E_SKILL_SITUATION_DETAIL.eSSD_POS_PLAY_INFIELDER: { return _CheckPositionType(eType, eTeam); }
             case E_SKILL_SITUATION_DETAIL.eSSD_POS_PLAY_OUTFIELDER: { return _CheckPositionType(eType, eTeam); }
@@ -214,7 +214,7 @@ public class PlayerCardSkill
             bool IsBatting = false;
             // The away team bats in the top of the inning and the home team in the bottom. Batting
             // conditions require IsBatting, and pitching conditions require the opposite.
-            if( TEAM_TYPE.eTM_AWAY == eTeam && INNING_TYPE.eIT_TOP == GlobalData.m_PlayData.AIsimulator.m_InningType || TEAM_TYPE.eTM_HOME == eTeam && INNING_TYPE.eIT_BOTTOM == GlobalData.m_PlayData.AIsimulator.m_InningType ) IsBatting = true;
+            if( TEAM_TYPE.eTT_VISITOR == eTeam && INNING_TYPE.eIT_TOP == GlobalData.m_PlayData.AIsimulator.m_InningType || TEAM_TYPE.eTT_HOME == eTeam && INNING_TYPE.eIT_BOTTOM == GlobalData.m_PlayData.AIsimulator.m_InningType ) IsBatting = true;
             switch (eType)
             {
                 case E_SKILL_SITUATION_DETAIL.eSSD_B_RECORD_SO					: { return ( IsBatting && 0 < PlayerRcd.m_Record[8] ) ? true : false; }
@@ -235,12 +235,12 @@ public class PlayerCardSkill
                     {
                         // The hand that matters belongs to the opposing team's pitcher. In the
                         // result view, the pitcher is taken from the hit scene instead.
-                        TEAM_TYPE type = (eTeam == TEAM_TYPE.eTM_AWAY) ? TEAM_TYPE.eTM_HOME : TEAM_TYPE.eTM_AWAY;
+                        TEAM_TYPE type = (eTeam == TEAM_TYPE.eTT_VISITOR) ? TEAM_TYPE.eTT_HOME : TEAM_TYPE.eTT_VISITOR;
                         AISimulationPlayer    player  = GlobalData.m_PlayData.AIsimulator.m_Team[(int)type].m_Pitcher;
                         // The cast assumes the game manager is an HDLSceneManager. In the result
                         // view, the hit scene's pitcher is used in its place.
                         HDLSceneManager SceneMgr = (HDLSceneManager)GlobalData.GetGameManager();
-                        if (null != SceneMgr && GlobalData.m_PlayData.AIsimulator.m_eViewType == SIMULATION_VIEWTYPE.eSVT_RESULT)
+                        if (null != SceneMgr && GlobalData.m_PlayData.AIsimulator.m_eViewType == eGAME_VIEW_TYPE.eGVT_RESULT)
                         {
                             player  = SceneMgr.m_HDLHitScene.m_PlayerPitcher.m_AIPlayerData;
                         }
@@ -270,10 +270,10 @@ public class PlayerCardSkill
                         // The hand that matters belongs to the batter now up for the opposing
                         // team. In the result view, the batter is taken from the hit scene
                         // instead.
-                        TEAM_TYPE type = (eTeam == TEAM_TYPE.eTM_AWAY) ? TEAM_TYPE.eTM_HOME : TEAM_TYPE.eTM_AWAY;
+                        TEAM_TYPE type = (eTeam == TEAM_TYPE.eTT_VISITOR) ? TEAM_TYPE.eTT_HOME : TEAM_TYPE.eTT_VISITOR;
                         AISimulationPlayer    player = GlobalData.m_PlayData.AIsimulator.m_Team[(int)type].GetCurrBatter();
                         HDLSceneManager SceneMgr = (HDLSceneManager)GlobalData.GetGameManager();
-                        if (null != SceneMgr && GlobalData.m_PlayData.AIsimulator.m_eViewType == SIMULATION_VIEWTYPE.eSVT_RESULT )
+                        if (null != SceneMgr && GlobalData.m_PlayData.AIsimulator.m_eViewType == eGAME_VIEW_TYPE.eGVT_RESULT )
                         {
                             player = SceneMgr.m_HDLHitScene.m_PlayerBatter.m_AIPlayerData;
                         }

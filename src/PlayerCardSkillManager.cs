@@ -44,11 +44,11 @@ public class PlayerCardSkillManager
 			}
 		}
 
-		m_BatterStatSituation = new int[(int)E_SKILL_STAT_BATTER.eSS_B_MAXCOUNT];
-		m_PitcherStatSituation = new int[(int)E_SKILL_STAT_PITCHER.eSS_P_MAXCOUNT];
+		m_BatterStatSituation = new int[(int)E_SKILL_STAT_BATTER.eSS_B_TOTAL];
+		m_PitcherStatSituation = new int[(int)E_SKILL_STAT_PITCHER.eSS_P_TOTAL];
 
-		m_BatterStatFixed = new int[(int)E_SKILL_STAT_BATTER.eSS_B_MAXCOUNT];
-		m_PitcherStatFixed = new int[(int)E_SKILL_STAT_PITCHER.eSS_P_MAXCOUNT];
+		m_BatterStatFixed = new int[(int)E_SKILL_STAT_BATTER.eSS_B_TOTAL];
+		m_PitcherStatFixed = new int[(int)E_SKILL_STAT_PITCHER.eSS_P_TOTAL];
 	}
 
 	// 슬롯에 스킬 ID 셋팅
@@ -369,7 +369,7 @@ public class PlayerCardSkillManager
 			
 			AISimulationManager manager = GlobalData.m_PlayData.AIsimulator; 
 			// -1 selects the home team and any other nonzero value the away team.
-			TEAM_TYPE eType = (nHome == -1 ? TEAM_TYPE.eTT_HOME : TEAM_TYPE.eTT_AWAY);
+			TEAM_TYPE eType = (nHome == -1 ? TEAM_TYPE.eTT_HOME : TEAM_TYPE.eTT_VISITOR);
 
 			switch(nTargetPos)
 			{
@@ -390,7 +390,7 @@ public class PlayerCardSkillManager
 					{
 						if(batterList[i].GetPlayerCardInfo().GetCurrGameDefensePosition() == nTargetPos)
 						{
-							int [] nStat = new int [(int)E_SKILL_STAT_BATTER.eSS_B_MAXCOUNT];
+							int [] nStat = new int [(int)E_SKILL_STAT_BATTER.eSS_B_TOTAL];
 							nStat = _SetStatValue(nStat, nIndex, true);
 
 							batterList[i].GetPlayerCardInfo().GetSkillManager().SetSkillStat(nStat);
@@ -405,7 +405,7 @@ public class PlayerCardSkillManager
 			case 12 : 
 					if(manager.m_Team[(int)eType].m_Pitcher.GetPlayerCardInfo().GetCurrGameDefensePosition()== nTargetPos)
 					{
-					int [] nStat = new int [(int)E_SKILL_STAT_PITCHER.eSS_P_MAXCOUNT];
+					int [] nStat = new int [(int)E_SKILL_STAT_PITCHER.eSS_P_TOTAL];
 						nStat = _SetStatValue(nStat, nIndex, true);
 						
 						manager.m_Team[(int)eType].m_Pitcher.GetPlayerCardInfo().GetSkillManager().SetSkillStat(nStat);
@@ -460,7 +460,7 @@ public class PlayerCardSkillManager
 		int[] nStats;
 		if(m_PlayerCard.IsBatter())
 		{
-			nStats = new int[(int)E_SKILL_STAT_BATTER.eSS_B_MAXCOUNT];
+			nStats = new int[(int)E_SKILL_STAT_BATTER.eSS_B_TOTAL];
 			for (int i = 0 ; i < nStats.Length ; i++)
 			{
 				nStats[i] = m_BatterStatFixed[i] + m_BatterStatSituation[i];
@@ -468,7 +468,7 @@ public class PlayerCardSkillManager
 		}
 		else
 		{
-			nStats = new int[(int)E_SKILL_STAT_PITCHER.eSS_P_MAXCOUNT];
+			nStats = new int[(int)E_SKILL_STAT_PITCHER.eSS_P_TOTAL];
 			for (int i = 0 ; i < nStats.Length ; i++)
 			{
 				nStats[i] = m_PitcherStatFixed[i] + m_PitcherStatSituation[i];

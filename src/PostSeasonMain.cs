@@ -436,21 +436,21 @@ public class PostSeasonMain : MonoBehaviourExtend, INetwork
             // an earlier call.
             if (myTeamUID == Utility.GetTeamUID(NextRoundInfo.m_homeTeam))
             {
-                nNextMatchTeamUID[(int)TEAM_TYPE.eTM_HOME] = (int)LEVEL_MANAGER.m_GameDataStorage.m_PersonalInfo.m_teamUID;
-                nNextMatchTeamUID[(int)TEAM_TYPE.eTM_AWAY] = (int)NextRoundInfo.m_awayTeam;
-                btNextMatchPitcherRotation[(int)TEAM_TYPE.eTM_HOME] = (byte)NextRoundInfo.m_homeTeamPitcherRot;
-                btNextMatchPitcherRotation[(int)TEAM_TYPE.eTM_AWAY] = (byte)NextRoundInfo.m_awayTeamPitcherRot;
+                nNextMatchTeamUID[(int)TEAM_TYPE.eTT_HOME] = (int)LEVEL_MANAGER.m_GameDataStorage.m_PersonalInfo.m_teamUID;
+                nNextMatchTeamUID[(int)TEAM_TYPE.eTT_VISITOR] = (int)NextRoundInfo.m_awayTeam;
+                btNextMatchPitcherRotation[(int)TEAM_TYPE.eTT_HOME] = (byte)NextRoundInfo.m_homeTeamPitcherRot;
+                btNextMatchPitcherRotation[(int)TEAM_TYPE.eTT_VISITOR] = (byte)NextRoundInfo.m_awayTeamPitcherRot;
                 bMyHomeGround = true;
             }
             else if (myTeamUID == Utility.GetTeamUID(NextRoundInfo.m_awayTeam))
             {
-                nNextMatchTeamUID[(int)TEAM_TYPE.eTM_AWAY] = (int)LEVEL_MANAGER.m_GameDataStorage.m_PersonalInfo.m_teamUID;
-                nNextMatchTeamUID[(int)TEAM_TYPE.eTM_HOME] = (int)NextRoundInfo.m_homeTeam;
-                btNextMatchPitcherRotation[(int)TEAM_TYPE.eTM_HOME] = (byte)NextRoundInfo.m_homeTeamPitcherRot;
-                btNextMatchPitcherRotation[(int)TEAM_TYPE.eTM_AWAY] = (byte)NextRoundInfo.m_awayTeamPitcherRot;
+                nNextMatchTeamUID[(int)TEAM_TYPE.eTT_VISITOR] = (int)LEVEL_MANAGER.m_GameDataStorage.m_PersonalInfo.m_teamUID;
+                nNextMatchTeamUID[(int)TEAM_TYPE.eTT_HOME] = (int)NextRoundInfo.m_homeTeam;
+                btNextMatchPitcherRotation[(int)TEAM_TYPE.eTT_HOME] = (byte)NextRoundInfo.m_homeTeamPitcherRot;
+                btNextMatchPitcherRotation[(int)TEAM_TYPE.eTT_VISITOR] = (byte)NextRoundInfo.m_awayTeamPitcherRot;
             }
 
-            Debug.LogError("Home :" + nNextMatchTeamUID[(int)TEAM_TYPE.eTM_HOME] + ", AWAY : " + nNextMatchTeamUID[(int)TEAM_TYPE.eTM_AWAY] + "Rot:" + btNextMatchPitcherRotation[(int)TEAM_TYPE.eTM_HOME] + "," + btNextMatchPitcherRotation[(int)TEAM_TYPE.eTM_AWAY]);
+            Debug.LogError("Home :" + nNextMatchTeamUID[(int)TEAM_TYPE.eTT_HOME] + ", AWAY : " + nNextMatchTeamUID[(int)TEAM_TYPE.eTT_VISITOR] + "Rot:" + btNextMatchPitcherRotation[(int)TEAM_TYPE.eTT_HOME] + "," + btNextMatchPitcherRotation[(int)TEAM_TYPE.eTT_VISITOR]);
 
 
             byte iMonth = LEVEL_MANAGER.m_GameDataStorage.m_LeagueData.GetLeagueMonth();
@@ -525,10 +525,10 @@ public class PostSeasonMain : MonoBehaviourExtend, INetwork
             // when the team table lookup fails, but with empty player lists.
             LEVEL_MANAGER.m_LeagueNetworkManager.HDLManager._REQ_LEAGUE_START_GAME(
                 iMonth, 
-                Utility.GetTeamUID((uint)nNextMatchTeamUID[(int)TEAM_TYPE.eTM_HOME]) , 
-                Utility.GetTeamUID((uint)nNextMatchTeamUID[(int)TEAM_TYPE.eTM_AWAY]) ,
-                btNextMatchPitcherRotation[(int)TEAM_TYPE.eTM_HOME] ,  
-                btNextMatchPitcherRotation[(int)TEAM_TYPE.eTM_AWAY] , 
+                Utility.GetTeamUID((uint)nNextMatchTeamUID[(int)TEAM_TYPE.eTT_HOME]) , 
+                Utility.GetTeamUID((uint)nNextMatchTeamUID[(int)TEAM_TYPE.eTT_VISITOR]) ,
+                btNextMatchPitcherRotation[(int)TEAM_TYPE.eTT_HOME] ,  
+                btNextMatchPitcherRotation[(int)TEAM_TYPE.eTT_VISITOR] , 
                 eGAME_PLAY_TYPE.eGPT_AI ,
                 PlayerUIDList , 
                 PlayerStatusArray , 
@@ -557,19 +557,19 @@ public class PostSeasonMain : MonoBehaviourExtend, INetwork
         KBO_TEAM myTeamUID = Utility.GetTeamUID(LEVEL_MANAGER.m_GameDataStorage.m_PersonalInfo.m_teamUID);
         LeagueData leagueData = LEVEL_MANAGER.m_GameDataStorage.m_LeagueData;
 
-        bool blsHome = (Utility.GetTeamUID((uint)nNextMatchTeamUID[(int)TEAM_TYPE.eTM_HOME]) == myTeamUID) ? true : false;
-        bool blsAway = (Utility.GetTeamUID((uint)nNextMatchTeamUID[(int)TEAM_TYPE.eTM_AWAY]) == myTeamUID) ? true : false;
+        bool blsHome = (Utility.GetTeamUID((uint)nNextMatchTeamUID[(int)TEAM_TYPE.eTT_HOME]) == myTeamUID) ? true : false;
+        bool blsAway = (Utility.GetTeamUID((uint)nNextMatchTeamUID[(int)TEAM_TYPE.eTT_VISITOR]) == myTeamUID) ? true : false;
         GlobalData.m_PlayData.Initialize();
 
         GlobalData.m_PlayData.AIsimulator.Init();
 
-        uint nAwayPitcherRot = (uint)btNextMatchPitcherRotation[(int)TEAM_TYPE.eTM_AWAY];
-        uint nHomePitcherRot = (uint)btNextMatchPitcherRotation[(int)TEAM_TYPE.eTM_HOME];
+        uint nAwayPitcherRot = (uint)btNextMatchPitcherRotation[(int)TEAM_TYPE.eTT_VISITOR];
+        uint nHomePitcherRot = (uint)btNextMatchPitcherRotation[(int)TEAM_TYPE.eTT_HOME];
 
         GlobalData.m_PlayData.AIsimulator.InitializeSimulation(
             E_GAME_MODE.Season ,
-            (uint)nNextMatchTeamUID[(int)TEAM_TYPE.eTM_HOME], //Home
-            (uint)nNextMatchTeamUID[(int)TEAM_TYPE.eTM_AWAY], //Away 
+            (uint)nNextMatchTeamUID[(int)TEAM_TYPE.eTT_HOME], //Home
+            (uint)nNextMatchTeamUID[(int)TEAM_TYPE.eTT_VISITOR], //Away 
            blsHome,
            blsAway,
                 (int)(nHomePitcherRot - 1),
@@ -594,8 +594,8 @@ public class PostSeasonMain : MonoBehaviourExtend, INetwork
         List<PlayerGameResult> homePlayerRecord = null;
         List<PlayerGameResult> awayPlayerRecord = null;
 
-        GlobalData.m_PlayData.AIsimulator.GetTeamPlayResult(TEAM_TYPE.eTM_HOME, out homePlayerRecord);
-        GlobalData.m_PlayData.AIsimulator.GetTeamPlayResult(TEAM_TYPE.eTM_AWAY, out awayPlayerRecord);
+        GlobalData.m_PlayData.AIsimulator.GetTeamPlayResult(TEAM_TYPE.eTT_HOME, out homePlayerRecord);
+        GlobalData.m_PlayData.AIsimulator.GetTeamPlayResult(TEAM_TYPE.eTT_VISITOR, out awayPlayerRecord);
 
         // Only the user's side record is sent. The dev win overrides the team score after the
         // result has been read into the locals above.
@@ -603,8 +603,8 @@ public class PostSeasonMain : MonoBehaviourExtend, INetwork
         {
             if (bDevWin)
             {
-                GlobalData.m_PlayData.AIsimulator.m_Team[(int)TEAM_TYPE.eTM_HOME].m_Score = 5;
-                GlobalData.m_PlayData.AIsimulator.m_Team[(int)TEAM_TYPE.eTM_AWAY].m_Score = 3;
+                GlobalData.m_PlayData.AIsimulator.m_Team[(int)TEAM_TYPE.eTT_HOME].m_Score = 5;
+                GlobalData.m_PlayData.AIsimulator.m_Team[(int)TEAM_TYPE.eTT_VISITOR].m_Score = 3;
             }
 
             LEVEL_MANAGER.m_LeagueNetworkManager.HDLManager._NOTIFY_LEAGUE_ONGAME_PLAYER_RECORD(homePlayerRecord);
@@ -614,8 +614,8 @@ public class PostSeasonMain : MonoBehaviourExtend, INetwork
         {
             if (bDevWin)
             {
-                GlobalData.m_PlayData.AIsimulator.m_Team[(int)TEAM_TYPE.eTM_HOME].m_Score = 3;
-                GlobalData.m_PlayData.AIsimulator.m_Team[(int)TEAM_TYPE.eTM_AWAY].m_Score = 5;
+                GlobalData.m_PlayData.AIsimulator.m_Team[(int)TEAM_TYPE.eTT_HOME].m_Score = 3;
+                GlobalData.m_PlayData.AIsimulator.m_Team[(int)TEAM_TYPE.eTT_VISITOR].m_Score = 5;
             }
 
             LEVEL_MANAGER.m_LeagueNetworkManager.HDLManager._NOTIFY_LEAGUE_ONGAME_PLAYER_RECORD(awayPlayerRecord);
@@ -718,8 +718,8 @@ public class PostSeasonMain : MonoBehaviourExtend, INetwork
 
         GlobalData.m_PlayData.BuildGame(E_GAME_MODE.Season, play_type, ScoreboardGround, 0);
         GlobalData.m_PlayData.BuildInning(inningIndex, inningType);
-        GlobalData.m_PlayData.currBatter[(int)TEAM_TYPE.eTM_HOME] = nHomeOrder;
-        GlobalData.m_PlayData.currBatter[(int)TEAM_TYPE.eTM_AWAY] = nAwayOreder;
+        GlobalData.m_PlayData.currBatter[(int)TEAM_TYPE.eTT_HOME] = nHomeOrder;
+        GlobalData.m_PlayData.currBatter[(int)TEAM_TYPE.eTT_VISITOR] = nAwayOreder;
         // The starting pitchers are stored away first, then home, which is the reverse of the team
         // order used elsewhere.
         GlobalData.m_PlayData.issuePitchUID = new uint[] { AwayPitcherUID, HomePitcherUID };
@@ -752,17 +752,17 @@ public class PostSeasonMain : MonoBehaviourExtend, INetwork
         uint homeRate = (uint)teamRoundInfo.m_homeTeamPitcherRot;
 
         #region Build Team
-        GlobalData.m_PlayData.BuildTeam(TEAM_TYPE.eTM_AWAY, blsAway, teamRoundInfo.m_awayTeam,
-            true, awayTeamUid, nAwayOreder, GameRule.GetUniformIDEx(TEAM_TYPE.eTM_AWAY, 
+        GlobalData.m_PlayData.BuildTeam(TEAM_TYPE.eTT_VISITOR, blsAway, teamRoundInfo.m_awayTeam,
+            true, awayTeamUid, nAwayOreder, GameRule.GetUniformIDEx(TEAM_TYPE.eTT_VISITOR, 
             blsAway, teamRoundInfo.m_awayTeam), false);
-        GlobalData.m_PlayData.BuildTeam(TEAM_TYPE.eTM_HOME, blsHome, teamRoundInfo.m_homeTeam,
-            true, homeTeamUid, nHomeOrder, GameRule.GetUniformIDEx(TEAM_TYPE.eTM_HOME, blsHome, 
+        GlobalData.m_PlayData.BuildTeam(TEAM_TYPE.eTT_HOME, blsHome, teamRoundInfo.m_homeTeam,
+            true, homeTeamUid, nHomeOrder, GameRule.GetUniformIDEx(TEAM_TYPE.eTT_HOME, blsHome, 
             teamRoundInfo.m_homeTeam), false);
         #endregion
 
         // The opponent's players take their condition and stamina from stored league data. The
         // user's side is left as BuildTeam set it.
-        TEAM_TYPE otherTeamType = (blsHome ? TEAM_TYPE.eTM_AWAY : TEAM_TYPE.eTM_HOME);
+        TEAM_TYPE otherTeamType = (blsHome ? TEAM_TYPE.eTT_VISITOR : TEAM_TYPE.eTT_HOME);
         for (int i = 0; i < GlobalData.m_PlayData.listPlayer[(int)otherTeamType].Count; i++)
         {
             S_PlayerData otherPlayerData = GlobalData.m_PlayData.listPlayer[(int)otherTeamType][i];
@@ -790,16 +790,16 @@ public class PostSeasonMain : MonoBehaviourExtend, INetwork
             float playerStamina = NETMANAGER.Read.ReadByte();    //스테미너
             int playerReboundCount = NETMANAGER.Read.ReadByte(); //리바운
 
-            TEAM_TYPE teamType = TEAM_TYPE.eTM_AWAY;
+            TEAM_TYPE teamType = TEAM_TYPE.eTT_VISITOR;
             // A nonzero team UID marks the user's team. Zero marks the opponent, whichever ground
             // each side plays on.
             if (uiTeamID > 0)
             {
-                teamType = ( blsHome ? TEAM_TYPE.eTM_HOME : TEAM_TYPE.eTM_AWAY);
+                teamType = ( blsHome ? TEAM_TYPE.eTT_HOME : TEAM_TYPE.eTT_VISITOR);
             }
             else
             {
-                teamType = (blsHome ? TEAM_TYPE.eTM_AWAY : TEAM_TYPE.eTM_HOME);
+                teamType = (blsHome ? TEAM_TYPE.eTT_VISITOR : TEAM_TYPE.eTT_HOME);
             }
 
             // For slot index 1, only the entry whose batter order plus one equals that side's
@@ -807,14 +807,14 @@ public class PostSeasonMain : MonoBehaviourExtend, INetwork
             if (playerSlotIndex == 1)
             {
                 int tmpRot = playerBatterOrder + 1;
-                if ( teamType == TEAM_TYPE.eTM_HOME)
+                if ( teamType == TEAM_TYPE.eTT_HOME)
                 {
                     if (tmpRot != homeRate)
                     {
                         continue;
                     }
                 }
-                else if(teamType == TEAM_TYPE.eTM_AWAY)
+                else if(teamType == TEAM_TYPE.eTT_VISITOR)
                 {
                     if (tmpRot != awayRate)
                     {
@@ -857,14 +857,14 @@ public class PostSeasonMain : MonoBehaviourExtend, INetwork
             // Only record types above 35 are restored into the play data.
             if (recordType > 35)
             {
-                TEAM_TYPE teamType = TEAM_TYPE.eTM_AWAY;
+                TEAM_TYPE teamType = TEAM_TYPE.eTT_VISITOR;
                 if (uiTeamID > 0)
                 {
-                    teamType = (blsHome ? TEAM_TYPE.eTM_HOME : TEAM_TYPE.eTM_AWAY);
+                    teamType = (blsHome ? TEAM_TYPE.eTT_HOME : TEAM_TYPE.eTT_VISITOR);
                 }
                 else
                 {
-                    teamType = (blsHome ? TEAM_TYPE.eTM_AWAY : TEAM_TYPE.eTM_HOME);
+                    teamType = (blsHome ? TEAM_TYPE.eTT_VISITOR : TEAM_TYPE.eTT_HOME);
                 }
 
                 GlobalData.m_PlayData.AddPlayerRecordList(teamType, uiPlayerID, recordType, recordParam);

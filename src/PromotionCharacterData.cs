@@ -153,7 +153,7 @@ public class PromotionCharacterData
 	public bool IsPromotionCharacterPlayerUID(uint nPlayerUID)
 	{
 		// Any player UID at or above the promotion offset counts, whatever the slot.
-		return nPlayerUID >= GameRule.PROMOTION_PLAYER_UID_OFFSET;
+		return nPlayerUID >= GameRule.g_PromotionPlayerUID;
 	}
 	public bool IsPromotionCharacterCardUID(uint nCardUID)
 	{
@@ -283,8 +283,8 @@ public class PromotionCharacterData
 				// Player and card IDs are the fixed offsets plus the slot, so each slot maps to
 				// one player and one card.
 				m_PromotionCard = GameRule.BuildNewPlayerCard((int)GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalInfo.m_teamUID, // 팀UID, 
-																(uint)(GameRule.PROMOTION_PLAYER_UID_OFFSET + m_Character.nSlot), // player id
-																(uint)(GameRule.PROMOTION_CARD_UID_OFFSET + m_Character.nSlot), // card id
+																(uint)(GameRule.g_PromotionPlayerUID + m_Character.nSlot), // player id
+																(uint)(GameRule.g_PromotionPlayerCardUID + m_Character.nSlot), // card id
 																(BPLAYER_DEF_POSITION)m_Character.nPosition,
 																(BPLAYER_DEF_POSITION)m_Character.nPosition,
 																1,
@@ -296,8 +296,8 @@ public class PromotionCharacterData
 				// Pitchers always get the pitcher position for both position arguments and 0 in
 				// place of the batter's 1.
 				m_PromotionCard = GameRule.BuildNewPlayerCard((int)GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalInfo.m_teamUID,
-																(uint)(GameRule.PROMOTION_PLAYER_UID_OFFSET + m_Character.nSlot), // player id
-																(uint)(GameRule.PROMOTION_CARD_UID_OFFSET + m_Character.nSlot), // card id
+																(uint)(GameRule.g_PromotionPlayerUID + m_Character.nSlot), // player id
+																(uint)(GameRule.g_PromotionPlayerCardUID + m_Character.nSlot), // card id
 																BPLAYER_DEF_POSITION.eBPDP_PITCHER, 
 																BPLAYER_DEF_POSITION.eBPDP_PITCHER,
 																0,
@@ -318,7 +318,7 @@ public class PromotionCharacterData
 		AISimulationManager simulationMgr = GlobalData.m_PlayData.AIsimulator;
 		TEAM_TYPE eAtkTeam		= simulationMgr.GetCurrentAtkTeam();
 		// The defending team is whichever of home and away is not attacking.
-		TEAM_TYPE eDeffTeam		= ((eAtkTeam == TEAM_TYPE.eTM_HOME) ? TEAM_TYPE.eTM_AWAY : TEAM_TYPE.eTM_HOME);
+		TEAM_TYPE eDeffTeam		= ((eAtkTeam == TEAM_TYPE.eTT_HOME) ? TEAM_TYPE.eTT_VISITOR : TEAM_TYPE.eTT_HOME);
 
 		if (m_Character.bBatter == true)
 		{
@@ -547,7 +547,7 @@ public class PromotionCharacterData
 	public BPlayerCard GetPlayerCardTBLFromCharacterData()
 	{
 		// player card uid 만들기 : 투, 타인 별로 아이디가 다르다.
-		uint cardID = (uint)(GameRule.PROMOTION_CARD_UID_OFFSET + m_Character.nSlot);
+		uint cardID = (uint)(GameRule.g_PromotionPlayerCardUID + m_Character.nSlot);
 
 		// 기본값이 될 카드( PlayerCardBase.xxx ) 
 		BPlayerCardTBL tbl = GlobalData.GetTable(TBL_NAME.eTN_PLAYERCARD_TBL) as BPlayerCardTBL;
@@ -563,7 +563,7 @@ public class PromotionCharacterData
 			// to show the capped grade.
 			playerCardData.m_Kind					= (uint)(int)Utility.GetGrade2Kind(m_nGrade);	// grade -> kind
 			playerCardData.m_Grade					= (uint)m_nGrade;
-			playerCardData.m_PlayerUID				= (uint)(GameRule.PROMOTION_PLAYER_UID_OFFSET + m_Character.nSlot);	// player uid
+			playerCardData.m_PlayerUID				= (uint)(GameRule.g_PromotionPlayerUID + m_Character.nSlot);	// player uid
 
 			// 사진
 			playerCardData.m_PhotoFileName			= refCard.m_PhotoFileName;
@@ -703,7 +703,7 @@ public class PromotionCharacterData
 	{
 		BPlayer playerData = new BPlayer();
 
-		playerData.m_UID					= (uint)(GameRule.PROMOTION_PLAYER_UID_OFFSET + m_Character.nSlot);
+		playerData.m_UID					= (uint)(GameRule.g_PromotionPlayerUID + m_Character.nSlot);
 		playerData.m_Year					= 2015;
 		playerData.m_TeamNo					= (ushort)Utility.GetTeamUID(GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalInfo.m_teamUID);
 		playerData.m_BackNo					= (byte)m_Character.nBackNumber;

@@ -1342,8 +1342,8 @@ public class PromotionCreateSceneUI : MonoBehaviour
 		BTeamTBL bteamTBL = (BTeamTBL)GlobalData.GetTable(TBL_NAME.eTN_TEAM_TBL);
 		bteamTBL.FindFromTBL(nUID, out GlobalData.m_PlayData.teamTbl[0]);
 		bteamTBL.FindFromTBL(nOpponentUID, out GlobalData.m_PlayData.teamTbl[1]);
-		GlobalData.m_PlayData.BuildTeam(TEAM_TYPE.eTM_AWAY, true, nUID, false, 1u, 0, GlobalData.m_PlayData.teamTbl[0].m_AwayUniform, false);
-		GlobalData.m_PlayData.BuildTeam(TEAM_TYPE.eTM_HOME, false, nOpponentUID, false, 1u, 0, GlobalData.m_PlayData.teamTbl[1].m_HomeUniform, false);
+		GlobalData.m_PlayData.BuildTeam(TEAM_TYPE.eTT_VISITOR, true, nUID, false, 1u, 0, GlobalData.m_PlayData.teamTbl[0].m_AwayUniform, false);
+		GlobalData.m_PlayData.BuildTeam(TEAM_TYPE.eTT_HOME, false, nOpponentUID, false, 1u, 0, GlobalData.m_PlayData.teamTbl[1].m_HomeUniform, false);
 		GlobalData.m_PlayData.BuildInning(1, INNING_TYPE.eIT_TOP);
 		GlobalData.GetLevelManager().SetLoadSceneName("HitDefenceLocalScene");
 		Application.LoadLevel("LoadingScene");

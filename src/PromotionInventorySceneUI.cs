@@ -677,7 +677,7 @@ public class PromotionInventorySceneUI : MonoBehaviour
                         case E_PROMOTION_SET_LIST.ePSL_MOTION:
                         {
                             nUID = kData.nMotionUID;
-                            eCategory = kData.bBatter ? ItemInfo.E_EFFECT_CATEGORY.E_MOTION_BATTING : ItemInfo.E_EFFECT_CATEGORY.E_MOTION_PITCHING;
+                            eCategory = kData.bBatter ? ItemInfo.E_EFFECT_CATEGORY.E_PARTS_BATTER_MOTION : ItemInfo.E_EFFECT_CATEGORY.E_PARTS_PTICHER_MOTION;
                         }
                         break;
                         case E_PROMOTION_SET_LIST.ePSL_BATGLOVE:

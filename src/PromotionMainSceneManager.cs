@@ -4078,19 +4078,19 @@ public class PromotionMainSceneManager : MonoBehaviourExtend, INetwork
 
 				List<TeamRoundInfo> pInfoList = null;
 				
-				if (btSeriesType == (byte)SERIES_TYPE.EST_KOREAN_SERIES)
+				if (btSeriesType == (byte)SERIES_TYPE.eST_KOREAN_SERIES)
 				{
 					pInfoList = LEVEL_MANAGER.m_GameDataStorage.m_PromotionInfo.m_PostSeasonInfo.m_KoreanSeriesInfo;
 				}
-				else if (btSeriesType == (byte)SERIES_TYPE.EST_PLAYOFF)
+				else if (btSeriesType == (byte)SERIES_TYPE.eST_PLAYOFF)
 				{
 					pInfoList = LEVEL_MANAGER.m_GameDataStorage.m_PromotionInfo.m_PostSeasonInfo.m_PlayOffInfo;
 				}
-				else if (btSeriesType == (byte)SERIES_TYPE.EST_SEMI_PLAYOFF)
+				else if (btSeriesType == (byte)SERIES_TYPE.eST_SEMI_PLAYOFF)
 				{
 					pInfoList = LEVEL_MANAGER.m_GameDataStorage.m_PromotionInfo.m_PostSeasonInfo.m_SemiPlayOffInfo;
 				}
-				else if (btSeriesType == (byte)SERIES_TYPE.EST_WILDCARD)
+				else if (btSeriesType == (byte)SERIES_TYPE.eST_WILD_CARD)
 				{
 					pInfoList = LEVEL_MANAGER.m_GameDataStorage.m_PromotionInfo.m_PostSeasonInfo.m_WildCardInfo;
 				}

@@ -123,8 +123,8 @@ public class PromotionMatchInfoScene : MonoBehaviourExtend, INetwork
 
 		// The away side is the player's team exactly when the player is not at home. The game
 		// number is nRoundNumber % 5 + 1, so round 7 gives 3 and the value always lies in 1..5.
-		GlobalData.m_PlayData.BuildTeam( TEAM_TYPE.eTM_AWAY, !m_bMyHome, m_nAwayTeamUID, true, (uint)(GlobalData.GetLevelManager().m_GameDataStorage.m_PromotionInfo.nRoundNumber % 5 + 1), 0, GlobalData.m_PlayData.teamTbl[0].m_AwayUniform, false );
-		GlobalData.m_PlayData.BuildTeam( TEAM_TYPE.eTM_HOME, m_bMyHome, m_nHomeTeamUID, true, (uint)(GlobalData.GetLevelManager().m_GameDataStorage.m_PromotionInfo.nRoundNumber % 5 + 1), 0, GlobalData.m_PlayData.teamTbl[1].m_HomeUniform, false );
+		GlobalData.m_PlayData.BuildTeam( TEAM_TYPE.eTT_VISITOR, !m_bMyHome, m_nAwayTeamUID, true, (uint)(GlobalData.GetLevelManager().m_GameDataStorage.m_PromotionInfo.nRoundNumber % 5 + 1), 0, GlobalData.m_PlayData.teamTbl[0].m_AwayUniform, false );
+		GlobalData.m_PlayData.BuildTeam( TEAM_TYPE.eTT_HOME, m_bMyHome, m_nHomeTeamUID, true, (uint)(GlobalData.GetLevelManager().m_GameDataStorage.m_PromotionInfo.nRoundNumber % 5 + 1), 0, GlobalData.m_PlayData.teamTbl[1].m_HomeUniform, false );
 
 		GlobalData.m_PlayData.BuildInning(1, INNING_TYPE.eIT_TOP);
 

@@ -236,32 +236,32 @@ public class PromotionRecordManager
 		{
 			if (swingData.bSwingGround)
 			{
-				AddRecordSwing(bBatter ? E_PROMOTION_RECORD.ePR_BAT_OUT_GROUND_BALL : E_PROMOTION_RECORD.ePR_CS_OUT_GROUND_BALL);
+				AddRecordSwing(bBatter ? E_PROMOTION_RECORD.ePR_GROUNDBALL : E_PROMOTION_RECORD.ePR_P_GOUNDBALL);
 			}
 			else if (swingData.bSwingFly)
 			{
-				AddRecordSwing(bBatter ? E_PROMOTION_RECORD.ePR_BAT_OUT_FLY : E_PROMOTION_RECORD.ePR_CS_OUT_FLY);
+				AddRecordSwing(bBatter ? E_PROMOTION_RECORD.ePR_FLY : E_PROMOTION_RECORD.ePR_P_FLY);
 			}
 			else if (swingData.bSwingCkeckSwing)
 			{
-				AddRecordSwing(bBatter ? E_PROMOTION_RECORD.ePR_BAT_OUT_CHECK_SWING : E_PROMOTION_RECORD.ePR_CS_OUT_CHECK_SWING);
+				AddRecordSwing(bBatter ? E_PROMOTION_RECORD.ePR_CHECKSWING : E_PROMOTION_RECORD.ePR_P_CHECKSWING);
 			}
 		}
 		else if (swingData.bSwingCkeckSwing)
 		{
-			AddRecordSwing(bBatter ? E_PROMOTION_RECORD.ePR_BAT_OUT_CHECK_SWING : E_PROMOTION_RECORD.ePR_CS_OUT_CHECK_SWING);
+			AddRecordSwing(bBatter ? E_PROMOTION_RECORD.ePR_CHECKSWING : E_PROMOTION_RECORD.ePR_P_CHECKSWING);
 		}
 		else if (swingData.bSwingHit)
 		{
-			AddRecordSwing(bBatter ? E_PROMOTION_RECORD.ePR_BAT_INPLAY_HIT_HIT : E_PROMOTION_RECORD.ePR_CS_INPLAY_HIT_HIT);
+			AddRecordSwing(bBatter ? E_PROMOTION_RECORD.ePR_HIT : E_PROMOTION_RECORD.ePR_P_HIT);
 		}
 		else if (swingData.bSwingHR)
 		{
-			AddRecordSwing(bBatter ? E_PROMOTION_RECORD.ePR_BAT_INPLAY_HIT_HR : E_PROMOTION_RECORD.ePR_CS_INPLAY_HIT_HR);
+			AddRecordSwing(bBatter ? E_PROMOTION_RECORD.ePR_HR : E_PROMOTION_RECORD.ePR_P_HR);
 		}
 		else if (swingData.bSwingFoul)
 		{
-			AddRecordSwing(bBatter ? E_PROMOTION_RECORD.ePR_BAT_INPLAY_HIT_FOUL : E_PROMOTION_RECORD.ePR_CS_INPLAY_HIT_FOUL);
+			AddRecordSwing(bBatter ? E_PROMOTION_RECORD.ePR_FOUL : E_PROMOTION_RECORD.ePR_P_FOUL);
 		}
 
 		// Flags are cleared after every call so the next pitch starts from none.

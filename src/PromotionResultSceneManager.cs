@@ -12,7 +12,7 @@ public class PromotionResultSceneManager : MonoBehaviourExtend , INetwork
 	private AISimulationTeam m_mySimulationTeam;
 	private PROMOTION_RESULTSCENE_STATE m_eSceneState;
 	private GameObject m_coachPopup;
-	private TEAM_TYPE m_eMyTeamType = TEAM_TYPE.eTM_MAX;
+	private TEAM_TYPE m_eMyTeamType = TEAM_TYPE.eTT_MAX;
 	[SerializeField]
 	private GameObject UI_Center;
 	[SerializeField]
@@ -185,9 +185,9 @@ public class PromotionResultSceneManager : MonoBehaviourExtend , INetwork
 		}
 		
 		if(isMyHome)
-			m_eMyTeamType = TEAM_TYPE.eTM_HOME;
+			m_eMyTeamType = TEAM_TYPE.eTT_HOME;
 		else
-			m_eMyTeamType = TEAM_TYPE.eTM_AWAY;
+			m_eMyTeamType = TEAM_TYPE.eTT_VISITOR;
 		
 		m_nHomeTeamScore = GlobalData.m_PlayData.AIsimulator.m_Team[1].m_Score;
 		m_nAwayTeamScore = GlobalData.m_PlayData.AIsimulator.m_Team[0].m_Score;
@@ -622,8 +622,8 @@ public class PromotionResultSceneManager : MonoBehaviourExtend , INetwork
 				strRecordList = new string[strTitleList.Length];
 				strRecordList[0] = String.Format("{0:F2}",record.GetERA());
 				strRecordList[1] = record.GetInning();
-				strRecordList[2] = record.m_Record[(int)PLAYERCARD_RECORD.P_WIN].ToString();
-				strRecordList[3] = record.m_Record[(int)PLAYERCARD_RECORD.P_LOSS].ToString();
+				strRecordList[2] = record.m_Record[(int)PLAYERCARD_RECORD.WIN].ToString();
+				strRecordList[3] = record.m_Record[(int)PLAYERCARD_RECORD.LOSE].ToString();
 				strRecordList[4] = record.m_Record[(int)PLAYERCARD_RECORD.P_HITS].ToString();
 				strRecordList[5] = record.m_Record[(int)PLAYERCARD_RECORD.P_BALLS].ToString();
 				strRecordList[6] = record.m_Record[(int)PLAYERCARD_RECORD.P_STRIKEOUTS].ToString();

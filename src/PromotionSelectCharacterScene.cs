@@ -272,7 +272,7 @@ public class PromotionSelectCharacterScene : MonoBehaviourExtend, INetwork
         // built, with previous rank 1 and 2, so the ranking UI always has entries.
         if (GlobalData.GetLevelManager().m_GameDataStorage.m_PromotionInfo.mTeamRecordList.Count == 0)
         {
-            for (int i = 0; i < (byte)KBO_TEAM.eKBOTEAM_END; ++i)
+            for (int i = 0; i < (byte)KBO_TEAM.eKT_LEAGUE_MAX; ++i)
             {
                 for (int j = 1; j <= 2; ++j)
                 {
@@ -340,7 +340,7 @@ public class PromotionSelectCharacterScene : MonoBehaviourExtend, INetwork
 
         // Each add stat total, including items, is pushed onto the player card; this must follow
         // SetEquipItem so item bonuses are included.
-        for (PLAYERCARD_ADD_STAT pcads = PLAYERCARD_ADD_STAT.C_STAMINA; pcads < PLAYERCARD_ADD_STAT.C_END; ++pcads)
+        for (PLAYERCARD_ADD_STAT pcads = PLAYERCARD_ADD_STAT.C_STAMINA; pcads < PLAYERCARD_ADD_STAT.MAX; ++pcads)
         {
             // 캐릭터 데이터 수치를 card data 에 적용
             characterData.GetPlayerCard().AddStatus(pcads,
@@ -510,7 +510,7 @@ public class PromotionSelectCharacterScene : MonoBehaviourExtend, INetwork
             uint lTeamID = LEVEL_MANAGER.m_GameDataStorage.m_PersonalInfo.m_teamUID;
             // On success the loading UI stays up; it is cleared when the build-card info event
             // arrives, which fills in this card. The card ID here is 91000000 plus the slot.
-            LEVEL_MANAGER.m_MyTeamPlayerCardManager.CreateCard((byte)nPosition, nPlayerUID, nNumber, (byte)nSlotIndex, 0, (byte)nHand, 0, 0, 0, (byte)nCardType, (uint)(91000000 + nSlotIndex), lTeamID, new int[(byte)PLAYERCARD_ADD_STAT.C_END], nCardGradeCode);
+            LEVEL_MANAGER.m_MyTeamPlayerCardManager.CreateCard((byte)nPosition, nPlayerUID, nNumber, (byte)nSlotIndex, 0, (byte)nHand, 0, 0, 0, (byte)nCardType, (uint)(91000000 + nSlotIndex), lTeamID, new int[(byte)PLAYERCARD_ADD_STAT.MAX], nCardGradeCode);
         }
         else if (btResult == (int)E_PROMOTION_ERROR_CODE.HAVE_ACTIVE_CHARACTER)
         {
@@ -623,7 +623,7 @@ public class PromotionSelectCharacterScene : MonoBehaviourExtend, INetwork
         promotionData.ResetItemStat();
         promotionData.SetEquipItem(nItemParts);
 
-        for (PLAYERCARD_ADD_STAT pcads = PLAYERCARD_ADD_STAT.C_STAMINA; pcads < PLAYERCARD_ADD_STAT.C_END; ++pcads)
+        for (PLAYERCARD_ADD_STAT pcads = PLAYERCARD_ADD_STAT.C_STAMINA; pcads < PLAYERCARD_ADD_STAT.MAX; ++pcads)
         {
             // 캐릭터 데이터 수치를 card data 에 적용
             promotionData.GetPlayerCard().AddStatus(pcads,

@@ -1,7 +1,5 @@
 using UnityEngine;
 
-using GameDataStorageDefines;
-using GAME;
 
 /// <summary>
 /// Drives the custom-player slot screen through three states: guide when no slots exist, role

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using GameDataStorageDefines;
 
 /// <summary>
 /// Holds a slot's locked and empty state; both start true on Start.

@@ -1,7 +1,5 @@
 using UnityEngine;
 
-using GameDataStorageDefines;
-using GAME;
 
 /// <summary>
 /// One slot cell in the slot list, showing a fixed card, an open character, an empty slot or a

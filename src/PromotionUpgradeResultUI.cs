@@ -1,7 +1,5 @@
 using UnityEngine;
 
-using GameDataStorageDefines;
-using GAME;
 
 /// <summary>
 /// Shows the promoted card twice side by side: the left with the old grade and the right with its

@@ -1,23 +1,7 @@
 using UnityEngine;
 
 
-public enum E_RESEND_CHECK_TYPE
-{
-	eRCT_LEAGUE_DATA	=	0,
-	eRCT_LEAGUE_SCHEDULE_DAY,
-	eRCT_LEAGUE_SCHEDULE_MONTH,
-	eRCT_FRIENDLY_CLEAR_INFO,
-	eRCT_LEAGUE_TEAM_MONTH,
-}
 
-public enum E_RESEND_CHECK_COUNT
-{
-	eRCC_LEAGUE_PLAYER_MONTH_RECORD		=	1 ,
-	eRCC_LEAGUE_MONTH_LEAGUE_SCHEDULE	=	1,
-	eRCC_LEAGUE_SEASON_HOF					=	1,
-	eRCC_FRIENDLY_CLEAR_INFO			=	1,
-	eRCC_LEAGUE_TEAM_MONTH_RECORD		=	1
-}
 
 /// <summary>
 /// Tracks, per reply type, whether each expected server reply has arrived. m_CheckCount gives the

@@ -1,5 +1,4 @@
 using UnityEngine;
-using SERVICE;
 
 /// <summary>
 /// Holds no state; constructing it has no effect.

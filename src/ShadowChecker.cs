@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// Turns off its own object when the current manager is the UI game manager and shadows are
@@ -14,7 +13,7 @@ public class ShadowChecker : MonoBehaviour
     {
 		MonoBehaviourExtend gameManager = GlobalData.GetGameManager() ;
 
-        if (gameManager != null && gameManager.GetClassType() == (int)ClassType.UIGAMEMANAGER && GlobalData.g_bUseShadow == false)
+        if (gameManager != null && gameManager.GetClassType() == 6 && GlobalData.g_bUseShadow == false)
         {
             gameObject.SetActive(false);
         }        

@@ -1125,7 +1125,7 @@ public class ShopSceneManager : MonoBehaviourExtend, INetwork
 				shopInfo.nBonusItem[btPriceKind]								= nBonusItem;
 				shopInfo.nBonusItemCount[btPriceKind]							= nBonusItemCount;
 
-				if ( shopInfo.BuyMethod == (int)ShopProductInfo.E_SHOP_BUYMETHOD.eSBU_CASH )
+				if ( shopInfo.BuyMethod == (int)ShopProductInfo.E_SHOP_BUY_METHOD.E_CASH )
 				{
 					// Cash purchases show 5% of the price as bonus mileage, truncated toward zero.
 					// Example: a price of 990 gives 49.5, shown as 49.
@@ -1761,13 +1761,13 @@ public class ShopSceneManager : MonoBehaviourExtend, INetwork
 		DetailPopup_Name_MyMileage.text = Utility.BuildMoneyText( LEVEL_MANAGER.m_GameDataStorage.m_PersonalInfo.m_nMileage );
 
 		string strPriceIcon = string.Empty;
-		if( shopInfo.BuyMethod == (int)ShopProductInfo.E_SHOP_BUYMETHOD.eSBU_GOLD )
+		if( shopInfo.BuyMethod == (int)ShopProductInfo.E_SHOP_BUY_METHOD.E_GAME_POINT )
 			strPriceIcon = "골드";
 
-		if( shopInfo.BuyMethod == (int)ShopProductInfo.E_SHOP_BUYMETHOD.eSBU_CASH )
+		if( shopInfo.BuyMethod == (int)ShopProductInfo.E_SHOP_BUY_METHOD.E_CASH )
 			strPriceIcon = "스타";
 
-		if( shopInfo.BuyMethod == (int)ShopProductInfo.E_SHOP_BUYMETHOD.eSBU_MILEAGE)
+		if( shopInfo.BuyMethod == (int)ShopProductInfo.E_SHOP_BUY_METHOD.E_MILEAGE)
 			strPriceIcon = "마일리지";
 		
 
@@ -1838,13 +1838,13 @@ public class ShopSceneManager : MonoBehaviourExtend, INetwork
 					}
 					
 					Child = obj.transform.FindChild("UIDetailIcon_PriceIcon");
-					if( shopInfo.BuyMethod == (int)ShopProductInfo.E_SHOP_BUYMETHOD.eSBU_GOLD )
+					if( shopInfo.BuyMethod == (int)ShopProductInfo.E_SHOP_BUY_METHOD.E_GAME_POINT )
 						Child.GetComponent<UISprite>().spriteName = "icon_coin";
 					
-					if( shopInfo.BuyMethod == (int)ShopProductInfo.E_SHOP_BUYMETHOD.eSBU_CASH )
+					if( shopInfo.BuyMethod == (int)ShopProductInfo.E_SHOP_BUY_METHOD.E_CASH )
 						Child.GetComponent<UISprite>().spriteName = "icon_star";
 
-					if( shopInfo.BuyMethod == (int)ShopProductInfo.E_SHOP_BUYMETHOD.eSBU_MILEAGE )
+					if( shopInfo.BuyMethod == (int)ShopProductInfo.E_SHOP_BUY_METHOD.E_MILEAGE )
 						Child.GetComponent<UISprite>().spriteName = "Mileage";
 					
 					Child = obj.transform.FindChild("UIDetailIcon_Toggle");
@@ -1914,7 +1914,7 @@ public class ShopSceneManager : MonoBehaviourExtend, INetwork
 			}
 		}
 
-		if ( m_SelectProduct.BuyMethod == (int)ShopProductInfo.E_SHOP_BUYMETHOD.eSBU_GOLD )
+		if ( m_SelectProduct.BuyMethod == (int)ShopProductInfo.E_SHOP_BUY_METHOD.E_GAME_POINT )
 		{
 			int nPrice = 0;
 
@@ -1929,7 +1929,7 @@ public class ShopSceneManager : MonoBehaviourExtend, INetwork
 				return;
 			}
 		}
-		else if( m_SelectProduct.BuyMethod == (int)ShopProductInfo.E_SHOP_BUYMETHOD.eSBU_CASH )
+		else if( m_SelectProduct.BuyMethod == (int)ShopProductInfo.E_SHOP_BUY_METHOD.E_CASH )
 		{
 			int nPrice = 0;
 
@@ -1944,7 +1944,7 @@ public class ShopSceneManager : MonoBehaviourExtend, INetwork
 				return;
 			}
 		}
-		else if( m_SelectProduct.BuyMethod == (int)ShopProductInfo.E_SHOP_BUYMETHOD.eSBU_MILEAGE )
+		else if( m_SelectProduct.BuyMethod == (int)ShopProductInfo.E_SHOP_BUY_METHOD.E_MILEAGE )
 		{
 			int nPrice = 0;
 

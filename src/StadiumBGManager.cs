@@ -12,15 +12,15 @@ public class StadiumBGManager : MonoBehaviour
 		// methods then return early.
 		m_BGDugOut = new GameObject[2];
 		m_BGDugOut[(int)TEAM_TYPE.eTT_HOME] = GameObject.Find("DUGOUT_HOME");
-		m_BGDugOut[(int)TEAM_TYPE.eTT_AWAY] = GameObject.Find("DUGOUT_AWAY");
+		m_BGDugOut[(int)TEAM_TYPE.eTT_VISITOR] = GameObject.Find("DUGOUT_AWAY");
 
 		m_BGGallery = new GameObject[2];
 		m_BGGallery[(int)TEAM_TYPE.eTT_HOME] = GameObject.Find("GALLERY_HOME");
-		m_BGGallery[(int)TEAM_TYPE.eTT_AWAY] = GameObject.Find("GALLERY_AWAY");
+		m_BGGallery[(int)TEAM_TYPE.eTT_VISITOR] = GameObject.Find("GALLERY_AWAY");
 
 		m_BGFlag = new GameObject[2];
 		m_BGFlag[(int)TEAM_TYPE.eTT_HOME] = GameObject.Find("FLAG_HOME"); 
-		m_BGFlag[(int)TEAM_TYPE.eTT_AWAY] = GameObject.Find("FLAG_AWAY"); 
+		m_BGFlag[(int)TEAM_TYPE.eTT_VISITOR] = GameObject.Find("FLAG_AWAY"); 
 	}
 
 	public void ApplyDugOut(TEAM_TYPE teamType, uint uniformID)

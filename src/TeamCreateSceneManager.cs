@@ -953,7 +953,7 @@ public class TeamCreateSceneManager : MonoBehaviourExtend, INetwork
         // server expects.
         NETMANAGER.Write.SerializeStart(PROTOCAL_TYPE.R_GAMEACCOUNT_CREATE, true);
         NETMANAGER.Write.SetEncrpt(PACKET_ENCRYPT_TYPE.pET_AES);
-        NETMANAGER.Write.Serialize(Global.m_GameIndex);
+        NETMANAGER.Write.Serialize(LEVEL_MANAGER.m_GameDataStorage.m_PersonalInfo.m_nGameIndex);
         NETMANAGER.Write.Serialize(HiveModuleDelegate.vid);
         NETMANAGER.Write.Serialize(HiveModuleDelegate.uid);
         NETMANAGER.Write.Serialize(HiveModuleDelegate.did);

@@ -579,7 +579,7 @@ public class TeamManagementKeyPlayerTab : MonoBehaviour
 
             // General cards cannot be picked; the toggle is turned back off so no row stays
             // highlighted without a selection behind it.
-            if (baseInfo.GetKind() == (uint)PLAYERCARD_KIND.PLAYERCARD_KIND_GENERAL)
+            if (baseInfo.GetKind() == (uint)PLAYERCARD_KIND.BASIC)
             {
                 listUIButton.GetComponent<UIToggle>().value = false;
                 GameUI.ActiveOKPopup(true, BCommonStringTBL.GetStringG(230155)); //*<카드 종류에 받지 마세요> 일반카드는 승급트레이드 불가능
@@ -657,7 +657,7 @@ public class TeamManagementKeyPlayerTab : MonoBehaviour
         BPlayerCardBaseInfo selectBaseInfo = new BPlayerCardBaseInfo();
         selectBaseInfo.initialize(m_PlayerCard_SelectInven.GetCardID());
 
-        if (selectBaseInfo.GetKind() == (uint)PLAYERCARD_KIND.PLAYERCARD_KIND_GENERAL)
+        if (selectBaseInfo.GetKind() == (uint)PLAYERCARD_KIND.BASIC)
         {
             GameUI.ActiveOKPopup(true, BCommonStringTBL.GetStringG(230155)); //*<카드 종류에 받지 마세요> 일반카드는 승급트레이드 불가능
             return;

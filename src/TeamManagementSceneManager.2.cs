@@ -532,9 +532,9 @@ public partial class TeamManagementSceneManager : MonoBehaviourExtend, INetwork
 					{
 						// Mix, enchant, upgrade and key-player replies are passed to their tab
 						// component, and they are dropped if the tab object is null.
-						if (m_TeamManagementTabGroup[(int)TEAMMANAGEMENT_SCENE_TAB.eTST_GABAGECARDMIX] != null)
+						if (m_TeamManagementTabGroup[(int)TEAMMANAGEMENT_SCENE_TAB.eTST_MIX] != null)
 						{
-							m_TeamManagementTabGroup[(int)TEAMMANAGEMENT_SCENE_TAB.eTST_GABAGECARDMIX].GetComponent<TeamManagementMixTab>().ANS_TEAMCARD_MIX();
+							m_TeamManagementTabGroup[(int)TEAMMANAGEMENT_SCENE_TAB.eTST_MIX].GetComponent<TeamManagementMixTab>().ANS_TEAMCARD_MIX();
 						}
 					}
 				}
@@ -640,20 +640,20 @@ public partial class TeamManagementSceneManager : MonoBehaviourExtend, INetwork
 								// The type of the detail card decides which view to refresh: the
 								// lineup batters with their batting order, the lineup pitchers, or
 								// one of the inventory lists.
-								if (m_SelectDetailPlayer.GetCardType() == PlayerCardInfo.E_CARD_TYPE.ECT_BATTER)// 라인업 타자
+								if (m_SelectDetailPlayer.GetCardType() == (int)PLAYERCARD_SLOT_TYPE.ePCT_EQUIP_BATTER)// 라인업 타자
 								{
 									SetupBatterLineup();
 									SetUpBattingOrder();
 								}
-								else if (m_SelectDetailPlayer.GetCardType() == PlayerCardInfo.E_CARD_TYPE.ECT_PITCHER)// 라인업 투수
+								else if (m_SelectDetailPlayer.GetCardType() == (int)PLAYERCARD_SLOT_TYPE.ePCT_EQUIP_PITCHER)// 라인업 투수
 								{
 									SetupPitcherLineup();
 								}
-								else if (m_SelectDetailPlayer.GetCardType() == PlayerCardInfo.E_CARD_TYPE.ECT_INVEN_BATTER)//인벤토리 타자
+								else if (m_SelectDetailPlayer.GetCardType() == (int)PLAYERCARD_SLOT_TYPE.ePCT_INVEN_BATTER)//인벤토리 타자
 								{
 									InvenSortBatter_Start();
 								}
-								else if (m_SelectDetailPlayer.GetCardType() == PlayerCardInfo.E_CARD_TYPE.ECT_INVEN_PITCHER)//인벤토리 투수
+								else if (m_SelectDetailPlayer.GetCardType() == (int)PLAYERCARD_SLOT_TYPE.ePCT_INVEN_PITCHER)//인벤토리 투수
 								{
 									InvenSortPitcher_Start();
 								}

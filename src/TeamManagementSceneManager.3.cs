@@ -1,12 +1,6 @@
 using System.Collections.Generic;
-using Web;
-using BattleServerAPIToClient.Json_Value_Object;
-using BattleServerAPIToClient.Protocols;
 using UnityEngine;
-using BaseballClubGM.BsLocalization;
 using System.Linq;
-using BaseballData;
-using Amazon.CloudFront.Model;
 using System;
 
 enum TEAM_MANAGEMENT_FLOW
@@ -16,46 +10,6 @@ enum TEAM_MANAGEMENT_FLOW
     eTMF_TRAINING,              // 선수훈련
     eTMF_MY_TEAM,               // 마이팀
     eTMF_TEAMMANAGEMENT_MENU,   // 팀관리메뉴
-}
-
-// 리스트에서 게임데이터 인덱스를 가져올 때 몇번째 리스트인가를 알기 위해서 enum을 관리
-enum PLAYERCARD_SLOT_TYPE
-{
-    ePCT_INVEN_BATTER = 0,      // 인벤토리 타자슬롯
-    ePCT_INVEN_PITCHER,         // 인벤토리 투수슬롯
-    ePCT_EQUIP_BATTER,          // 장착슬롯 타자슬롯
-    ePCT_EQUIP_PITCHER,         // 장착슬롯 투수슬롯
-    ePCT_NONE                   // 예외처리
-}
-
-// Sorting 을 거친 후 스타팅 라인업에 등록된 선수와 아닌 선수들을 표시하기 위함
-public enum LIST_MASKING
-{
-    eLM_BATTER = 0,
-    eLM_PITCHER,
-    eLM_NO_STARTING_PITCHER_SP,     // eLM_NO_STARTING + eLM_PITCHER + eLM_BPP_SPITCHER
-    eLM_NO_STARTING_PITCHER_RP,     // eLM_NO_STARTING + eLM_PITCHER + eLM_BPP_RPITCHER
-    eLM_NO_STARTING_PITCHER_CP,     // eLM_NO_STARTING + eLM_PITCHER + eLM_BPP_CPITCHER
-    eLM_NO_STARTING,
-    eLM_NO_STARTING_PITCHER,
-    eLM_NO_STARTING_BATTER,
-    eLM_NO_STARTING_BATTER_C,       // eLM_BDP_CATCHER
-    eLM_NO_STARTING_BATTER_1B,      // eLM_BDP_1STBASE
-    eLM_NO_STARTING_BATTER_2B,      // eLM_BDP_2STBASE
-    eLM_NO_STARTING_BATTER_3B,      // eLM_BDP_3STBASE     
-    eLM_NO_STARTING_BATTER_SS,      // eLM_BDP_SSMAN
-    eLM_NO_STARTING_BATTER_LF,      // eLM_BDP_LFMAN
-    eLM_NO_STARTING_BATTER_CF,      // eLM_BDP_CFMAN
-    eLM_NO_STARTING_BATTER_RF,      // eLM_BDP_RFMAN
-                                    // 만능강화 카드 리스트로 출력시 사용
-    eLM_MASTER_CARD,                // 타자, 투수 카드 모두 출력
-    eLM_MASTER_CARD_BATTER,         // 타자 카드만 출력
-    eLM_MASTER_CARD_PITCHER,        // 투수 카드만 출력
-    eLM_NO_STARTING_MASTER_CARD,                // 타자, 투수 카드 모두 출력
-    eLM_NO_STARTING_MASTER_CARD_BATTER,         // 타자 카드만 출력
-    eLM_NO_STARTING_MASTER_CARD_PITCHER,        // 투수 카드만 출력
-                                                // 모든 카드 출력 
-    eLM_NONE                                    // 인벤 모든 선수카드
 }
 
 public partial class TeamManagementSceneManager : MonoBehaviourExtend, INetwork

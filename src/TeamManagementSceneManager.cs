@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using SimpleJSON;
 using ICSharpCode.SharpZipLib.Zip;
 
 // 팀 관리 씬(ID_SCENE_MYTEAM)

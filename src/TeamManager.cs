@@ -992,7 +992,7 @@ public class TeamManager {
 
         Vector3 movePos = Vector3.zero;
         
-        if (m_DugOutType == TEAM_TYPE.eTM_HOME)
+        if (m_DugOutType == TEAM_TYPE.eTT_HOME)
         {
             movePos = m_AIManager.m_1stDugBase.transform.position;
         }
@@ -1087,7 +1087,7 @@ public class TeamManager {
     /// </summary>
     public void ApplyShadow(SHADOW_OPTION shOption)
     {
-        if (shOption == SHADOW_OPTION.eSO_DISABLE)
+        if (shOption == SHADOW_OPTION.eSHO_NONE)
         {
             foreach (KeyValuePair<uint, AIPlayer> entry in m_PlayerList)
             {

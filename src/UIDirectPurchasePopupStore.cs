@@ -114,7 +114,7 @@ public class UIDirectPurchasePopupStore : MonoBehaviour
 			#region >> Price Setting
 			// KR builds and unknown types show whole won, so 1500.0 becomes 1500 formatted won;
 			// the others show the raw dollar value, such as $4.99.
-			switch (BuildInfo.buildType)
+			switch ((BUILD_TYPE)BuildInfo.buildType)
 			{
 				case BUILD_TYPE.eBUILD_NO_TEST:
 				case BUILD_TYPE.eBUILD_NO_RELEASE:

@@ -233,7 +233,7 @@ public class UITextBroadCast : MonoBehaviour
                         Utility.BuildMoneyText(inventionGold)
                     });
                     string empty = string.Empty;
-                    if (this.m_SimulationManager.m_InningType == INNING_TYPE.TOP)
+                    if (this.m_SimulationManager.m_InningType == INNING_TYPE.eIT_TOP)
                     {
                         string text2 = text;
                         string stringG = BCommonStringTBL.GetStringG(220868u);
@@ -732,7 +732,7 @@ public class UITextBroadCast : MonoBehaviour
             // money-formatted version.
             string text = BCommonStringTBL.GetStringG(220872u) + GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalInfo.m_nPoint.ToString() + ", " + BCommonStringTBL.GetStringG(220873u) + GlobalData.m_PlayData.inventionGold.ToString();
             string text2;
-            if (this.m_SimulationManager.m_InningType == INNING_TYPE.TOP)
+            if (this.m_SimulationManager.m_InningType == INNING_TYPE.eIT_TOP)
             {
                 text2 = string.Format(BCommonStringTBL.GetStringG(220868u), this.m_SimulationManager.m_Inning) + "\n\n" + text;
             }
@@ -1075,7 +1075,7 @@ public class UITextBroadCast : MonoBehaviour
         }
         else
         {
-            if (this.m_SimulationManager.m_InningType == INNING_TYPE.TOP)
+            if (this.m_SimulationManager.m_InningType == INNING_TYPE.eIT_TOP)
             {
                 string text3 = string.Format(BCommonStringTBL.GetStringG(220868u), this.m_SimulationManager.m_Inning) + "\n";
                 GameUI.ActiveOKCancelPopup(true, string.Empty, text3 + text, this.m_HDLSceneManager, "NetworkInterventionOK", "NetworkInterventionCancel", string.Empty, string.Empty, false, false);
@@ -1212,7 +1212,7 @@ public class UITextBroadCast : MonoBehaviour
     // Token: 0x0600234B RID: 9035 RVA: 0x001153A8 File Offset: 0x001137A8
     public void ActiveFocusAttackTeam(INNING_TYPE type)
     {
-        if (type == INNING_TYPE.TOP)
+        if (type == INNING_TYPE.eIT_TOP)
         {
             this.ALG_Attack.SetActive(true);
             this.ScoreAway_Attack.SetActive(true);

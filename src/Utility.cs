@@ -223,7 +223,7 @@ public class Utility
 	/// </summary>
 	public static UInt32 GetTeamUID(TEAM_GROUP teamGroup, KBO_TEAM team, bool bSkipMyTeam = false)
 	{
-		if (team <= KBO_TEAM.eKT_NONE || team >= KBO_TEAM.eKT_MAXNUM)
+		if (team <= KBO_TEAM.eKT_NONE || team >= KBO_TEAM.eKT_MAX)
 		{
 			Debug.LogError("GetTeamUID() not defined team uid" + team.ToString());
 			return 0;
@@ -1461,7 +1461,7 @@ public class Utility
 				break;
 		}
 
-		if (eType == TEAM_TYPE.eTM_HOME)
+		if (eType == TEAM_TYPE.eTT_HOME)
 		{
 			szUnifomIconName += "_home";
 		}

@@ -4,7 +4,6 @@ using System.IO;
 using System.Collections;
 using System.Diagnostics;
 using ICSharpCode.SharpZipLib.Zip;
-using Settings;
 using System.Collections.Generic;
 
 /// <summary>

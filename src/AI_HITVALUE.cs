@@ -1,0 +1,6 @@
+public enum AI_HITVALUE
+{
+	eAH_NONE,
+	eAH_LEFT_SWING,
+	eAH_RIGHT_SWING,
+}

@@ -1,0 +1,4 @@
+public enum AI_HUSTLE_TYPE
+{
+	eAHT_NONE,
+}

@@ -1,0 +1,6 @@
+public enum AI_PITCHER_THROWPOS_TYPE
+{
+	eATPT_IN,
+	eAPTT_INSIDE,
+	eAPTT_OUTSIDE,
+}

@@ -1,0 +1,6 @@
+public enum BALLCOUNT_TYPE
+{
+	eBT_BALL,
+	eBT_STRIKE,
+	eBT_OUT,
+}

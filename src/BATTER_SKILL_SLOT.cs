@@ -1,0 +1,4 @@
+public enum BATTER_SKILL_SLOT
+{
+	BATTER_SKILL_SLOT_MAX,
+}

@@ -1,0 +1,4 @@
+public enum BATTER_SUB
+{
+	eBS_MAX,
+}

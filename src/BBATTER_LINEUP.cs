@@ -1,0 +1,4 @@
+public enum BBATTER_LINEUP
+{
+	eBBL_MAX,
+}

@@ -1,0 +1,4 @@
+public enum BENEFIT_TYPE_LIST
+{
+	eBT_NAVI_EXP_UP_RATIO,
+}

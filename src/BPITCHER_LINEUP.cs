@@ -1,0 +1,4 @@
+public enum BPITCHER_LINEUP
+{
+	eBPL_MAX,
+}

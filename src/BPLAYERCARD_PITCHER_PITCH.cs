@@ -1,0 +1,4 @@
+public enum BPLAYERCARD_PITCHER_PITCH
+{
+	eBPPT_MAX,
+}

@@ -1,0 +1,7 @@
+public enum BPLAYERCARD_STAT_BATTER
+{
+	eBPSB_LC,
+	eBPSB_RC,
+	eBPSB_POWER,
+	eBPSB_MAX,
+}

@@ -1,0 +1,9 @@
+public enum BPLAYER_CONDITION
+{
+	eBPC_WORST,
+	eBPC_BAD,
+	eBPC_NORMAL,
+	eBPC_GOOD,
+	eBPC_BEST,
+	eBPC_MAX,
+}

@@ -1,0 +1,11 @@
+public enum BPLAYER_HAND
+{
+	eBPH_LEFT,
+	eBPH_LTBH,
+	eBPH_LTLH,
+	eBPH_LTRH,
+	eBPH_RIGHT,
+	eBPH_RTBH,
+	eBPH_RTLH,
+	eBPH_RTRH,
+}

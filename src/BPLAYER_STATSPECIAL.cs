@@ -1,0 +1,5 @@
+public enum BPLAYER_STATSPECIAL
+{
+	eBPSS_KIND1,
+	eBPSS_MAX,
+}

@@ -1,0 +1,4 @@
+public enum BUYABLE_ITEM_INDEX
+{
+	eINVALID_STATE = -1,
+}

@@ -1,0 +1,4 @@
+public static class COMMENTATOR
+{
+	public const int COMMENTATOR_CNT = 10;
+}

@@ -1,0 +1,4 @@
+public enum COMMON_CHARGE_BENEFIT
+{
+	eCCB_MAX,
+}

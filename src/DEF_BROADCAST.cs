@@ -1,0 +1,4 @@
+public enum DEF_BROADCAST
+{
+	BROADCAST_RESULT,
+}

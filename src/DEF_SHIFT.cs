@@ -1,0 +1,4 @@
+public enum DEF_SHIFT
+{
+	DS_API,
+}

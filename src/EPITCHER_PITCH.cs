@@ -1,0 +1,4 @@
+public enum EPITCHER_PITCH
+{
+	ePITCH_MAX,
+}

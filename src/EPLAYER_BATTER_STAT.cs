@@ -1,0 +1,4 @@
+public enum EPLAYER_BATTER_STAT
+{
+	eBATTER_STAT_MAX,
+}

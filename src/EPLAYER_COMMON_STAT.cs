@@ -1,0 +1,4 @@
+public enum EPLAYER_COMMON_STAT
+{
+	eCOMMON_STAT_MAX,
+}

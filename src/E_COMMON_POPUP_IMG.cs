@@ -1,0 +1,4 @@
+public enum E_COMMON_POPUP_IMG
+{
+	ePOPUPIMG_1,
+}

@@ -1,0 +1,4 @@
+public enum E_ERRORCODE_TYPE
+{
+	eET_NOERROR,
+}

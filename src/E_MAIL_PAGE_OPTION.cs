@@ -1,0 +1,4 @@
+public enum E_MAIL_PAGE_OPTION
+{
+	E_MAIL_PAGESIZE,
+}

@@ -1,0 +1,5 @@
+public enum E_MISSION_TYPE
+{
+	DAILY,
+	WEEKLY,
+}

@@ -1,0 +1,4 @@
+public enum E_PLAYERCARD_PROPERTY
+{
+	ePCD_MAX,
+}

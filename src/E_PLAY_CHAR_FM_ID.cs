@@ -1,0 +1,5 @@
+public enum E_PLAY_CHAR_FM_ID
+{
+	BTF_ID_LEFT,
+	BTF_ID_RIGHT,
+}

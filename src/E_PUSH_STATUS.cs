@@ -1,0 +1,4 @@
+public enum E_PUSH_STATUS
+{
+	E_ON,
+}

@@ -1,0 +1,4 @@
+public enum E_SKILL_SLOT
+{
+	eSC_MAX,
+}

@@ -1,0 +1,5 @@
+public enum E_STAGE_LEVEL
+{
+	eEL_STAGE,
+	eEL_LEVEL,
+}

@@ -1,0 +1,7 @@
+public enum E_WIND_EFFECT
+{
+	eWE_VERY_SMALL,
+	eWE_SMALL,
+	eWE_LARGE = 3,
+	eWE_VERY_LARGE,
+}

@@ -1,0 +1,4 @@
+public enum GAMECLASS
+{
+	GC_SCENE_LOCAL_PLAYER2 = 205,
+}

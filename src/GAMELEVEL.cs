@@ -1,0 +1,4 @@
+public enum GAMELEVEL
+{
+	BATTLE = (int)eJMP_TYPE.JMP_BATTLEMODE_MAINSCENE,
+}

@@ -1,0 +1,5 @@
+public enum GAMEOBJECT_TYPE
+{
+	GOT_DEBUG = 213,
+	GOT_TEST = 214,
+}

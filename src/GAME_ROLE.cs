@@ -1,0 +1,7 @@
+public enum GAME_ROLE
+{
+	eGR_BATTER,
+	eGR_CATCHER,
+	eGR_DEFAULT,
+	eGR_PITCHER,
+}

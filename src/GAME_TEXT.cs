@@ -1,0 +1,42 @@
+public static class GAME_TEXT
+{
+	public const uint eGT_220046 = 220046;
+	public const uint eGT_220067 = 220067;
+	public const uint eGT_220068 = 220068;
+	public const uint eGT_220073 = 220073;
+	public const uint eGT_220074 = 220074;
+	public const uint eGT_220075 = 220075;
+	public const uint eGT_220076 = 220076;
+	public const uint eGT_220077 = 220077;
+	public const uint eGT_220078 = 220078;
+	public const uint eGT_220079 = 220079;
+	public const uint eGT_220080 = 220080;
+	public const uint eGT_220081 = 220081;
+	public const uint eGT_220082 = 220082;
+	public const uint eGT_220083 = 220083;
+	public const uint eGT_220084 = 220084;
+	public const uint eGT_220085 = 220085;
+	public const uint eGT_220086 = 220086;
+	public const uint eGT_220087 = 220087;
+	public const uint eGT_220088 = 220088;
+	public const uint eGT_220089 = 220089;
+	public const uint eGT_220090 = 220090;
+	public const uint eGT_220091 = 220091;
+	public const uint eGT_220092 = 220092;
+	public const uint eGT_220093 = 220093;
+	public const uint eGT_220094 = 220094;
+	public const uint eGT_220095 = 220095;
+	public const uint eGT_220096 = 220096;
+	public const uint eGT_220098 = 220098;
+	public const uint eGT_220099 = 220099;
+	public const uint eGT_220100 = 220100;
+	public const uint eGT_220101 = 220101;
+	public const uint eGT_220102 = 220102;
+	public const uint eGT_220103 = 220103;
+	public const uint eGT_220104 = 220104;
+	public const uint eGT_220105 = 220105;
+	public const uint eGT_220106 = 220106;
+	public const uint eGT_220133 = 220133;
+	public const uint eGT_220211 = 220211;
+	public const uint eGT_220212 = 220212;
+}

@@ -1,0 +1,6 @@
+public enum GLOBAL_CONST_LEVEL
+{
+	eGCL_NORMAL,
+	eGCL_HARD,
+	eGCL_VERY_HARD,
+}

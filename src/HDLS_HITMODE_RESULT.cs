@@ -1,0 +1,4 @@
+public enum HDLS_HITMODE_RESULT
+{
+	eHITMODE_STRIKE,
+}

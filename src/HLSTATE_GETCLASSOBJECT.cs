@@ -1,0 +1,4 @@
+public enum HLSTATE_GETCLASSOBJECT
+{
+	eHGC_TIMER,
+}

@@ -1,0 +1,5 @@
+public enum HOME_AWAY
+{
+	HOME_TEAM,
+	AWAY_TEAM,
+}

@@ -1,0 +1,4 @@
+public enum HSS_STATE
+{
+	eHSS_READY_PITCHING,
+}

@@ -1,0 +1,4 @@
+public enum INNING
+{
+	MAX_INNING = 12,
+}

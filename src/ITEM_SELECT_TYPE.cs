@@ -1,0 +1,4 @@
+public enum ITEM_SELECT_TYPE
+{
+	eIST_INVEN,
+}

@@ -1,0 +1,5 @@
+public enum MAIL_ERRORTYPE
+{
+	E_MAIL_FULLITEM,
+	E_MAIL_NOITEM,
+}

@@ -1,0 +1,6 @@
+public enum MATCH_DEFINE
+{
+	BALL_COUNT_MAX = 3,
+	MAX_RUNNER = 3,
+	INNING_MAX = 12,
+}

@@ -1,0 +1,4 @@
+public enum MODULE_CLASS_TYPE
+{
+	eMCT_MAIN_MENU_SCENE = 1,
+}

@@ -1,0 +1,4 @@
+public enum MONOBEHAVIOUR
+{
+	eT_HDLSceneManager = 6,
+}

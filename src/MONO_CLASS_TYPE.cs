@@ -1,0 +1,4 @@
+public enum MONO_CLASS_TYPE
+{
+	MCT_INGAME = 6,
+}

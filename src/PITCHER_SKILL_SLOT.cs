@@ -1,0 +1,4 @@
+public enum PITCHER_SKILL_SLOT
+{
+	PITCHER_SKILL_SLOT_MAX,
+}

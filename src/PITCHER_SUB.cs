@@ -1,0 +1,4 @@
+public enum PITCHER_SUB
+{
+	ePS_MAX,
+}

@@ -1,0 +1,4 @@
+public enum PLAYERCARD_GRADE
+{
+	eCG_NONE,
+}

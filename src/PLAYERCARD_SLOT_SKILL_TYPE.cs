@@ -1,0 +1,4 @@
+public enum PLAYERCARD_SLOT_SKILL_TYPE
+{
+	PCST_END,
+}

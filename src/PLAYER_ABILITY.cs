@@ -1,0 +1,5 @@
+public enum PLAYER_ABILITY
+{
+	eBATTER_STAMINA,
+	ePITCHER_STAMINA,
+}

@@ -1,0 +1,7 @@
+public enum PLAYER_HAND_TYPE
+{
+	STAT_L,
+	STAT_LL,
+	STAT_LS,
+	STAT_SWITCH,
+}

@@ -1,0 +1,4 @@
+public enum PLAYER_POSITION_TYPE
+{
+
+}

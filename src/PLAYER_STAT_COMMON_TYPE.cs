@@ -1,0 +1,4 @@
+public enum PLAYER_STAT_COMMON_TYPE
+{
+	eST_STAM,
+}

@@ -1,0 +1,6 @@
+public enum PLAY_SCENE_TYPE
+{
+	ePST_NONE,
+	ePST_BATTER,
+	ePST_PITCHER,
+}

@@ -1,0 +1,7 @@
+public enum PROMOTION_MAIN_STATE
+{
+	ePMS_NONE,
+	ePMS_DETAIL,
+	ePMS_MAIN,
+	ePMS_POINTINFO,
+}

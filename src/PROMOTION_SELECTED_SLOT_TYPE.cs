@@ -1,0 +1,4 @@
+public enum PROMOTION_SELECTED_SLOT_TYPE
+{
+	SLOTINFO,
+}

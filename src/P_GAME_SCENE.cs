@@ -1,0 +1,4 @@
+public enum P_GAME_SCENE
+{
+	LineUp,
+}

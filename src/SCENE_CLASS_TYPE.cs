@@ -1,0 +1,4 @@
+public enum SCENE_CLASS_TYPE
+{
+	PromotionSelectCharacter = 212,
+}

@@ -1,0 +1,4 @@
+public enum SCENE_TYPE
+{
+	CHALLENGE_MODE,
+}

@@ -1,0 +1,6 @@
+public enum SHOP_ELEMENT_CURRENCY
+{
+	eSEC_CRYSTAL,
+	eSEC_GOLD,
+	eSEC_STAR,
+}

@@ -1,0 +1,4 @@
+public enum SHOP_SUBCATEGORY
+{
+	eSSC_CATEGORY_1,
+}

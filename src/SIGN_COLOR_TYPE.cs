@@ -1,0 +1,4 @@
+public enum SIGN_COLOR_TYPE
+{
+	SIGN_MAX,
+}

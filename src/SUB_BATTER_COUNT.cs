@@ -1,0 +1,4 @@
+public enum SUB_BATTER_COUNT
+{
+	eSBC_COUNT,
+}

@@ -1,0 +1,4 @@
+public enum SUB_PITCHER_COUNT
+{
+	eSPC_COUNT,
+}

@@ -1,0 +1,4 @@
+public static class TABLE
+{
+	public const uint SYSTEM = 40u;
+}

@@ -1,0 +1,8 @@
+public enum TEAM_RATE
+{
+	eTR_BASIC = 1,
+	eTR_REGULAR,
+	eTR_STAR,
+	eTR_GOLDEN,
+	eTR_LEGEND,
+}

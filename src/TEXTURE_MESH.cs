@@ -1,0 +1,12 @@
+public enum TEXTURE_MESH
+{
+	eTM_START,
+	eTM_UNDERSHIRT,
+	eTM_Hand_L,
+	eTM_Hand_R,
+	eTM_UNIFORM_PANTS,
+	eTM_SPIKE,
+	eTM_UNIFORM_BODY,
+	eTM_END,
+	eTM_SIZE = eTM_END,
+}

@@ -1,0 +1,5 @@
+public enum TEXT_TYPE
+{
+	TEXT,
+	TITLE,
+}

@@ -1,0 +1,4 @@
+public enum TOGGLE_GROUP
+{
+	TOGGLE_GROUP_STAT,
+}

@@ -1,0 +1,4 @@
+public enum UIKIND
+{
+	eUIKIND_LEAGUE_TODAY_MATCH = 211,
+}

@@ -1,0 +1,6 @@
+public enum UPGRADE_CARD_BUTTON_TYPE
+{
+	eUCBT_NONE,
+	eUCBT_GOLD,
+	eUCBT_STAR,
+}

@@ -1,0 +1,6 @@
+public enum UPGRADE_TYPE
+{
+	eUT_DEFAULT,
+	eUT_USEITEM,
+	eUT_USESTAR,
+}

@@ -1,0 +1,7 @@
+public enum USEITEM_TYPE
+{
+	NONE,
+	EQUIP,
+	KEEP,
+	USE,
+}

@@ -1,0 +1,5 @@
+public enum VISIBLE_POS
+{
+	VISIBLE_POS_P,
+	VISIBLE_POS_RP,
+}

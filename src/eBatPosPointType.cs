@@ -1,0 +1,4 @@
+public enum eBatPosPointType
+{
+	eBPPT_MAX,
+}

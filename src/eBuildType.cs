@@ -1,0 +1,6 @@
+public enum eBuildType
+{
+	Android,
+	Ios,
+	Vng,
+}

@@ -1,0 +1,4 @@
+public enum eCLASS_TYPE
+{
+	CLASS_TYPE_HDLSCENEMANAGER = 6,
+}

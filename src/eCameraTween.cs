@@ -1,0 +1,7 @@
+public enum eCameraTween
+{
+	eCT_POS,
+	eCT_ROT,
+	eCT_FOV,
+	eCT_MAX,
+}

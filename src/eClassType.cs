@@ -1,0 +1,4 @@
+public enum eClassType
+{
+	eCT_GAMEMANAGER = 6,
+}

@@ -1,0 +1,9 @@
+public enum eGAME_PLAY_TYPE
+{
+	eGPT_ALL,
+	eGPT_ATTACK,
+	eGPT_DEFENCE,
+	eGPT_CHANCE,
+	eGPT_AI,
+	eGPT_PROMOTION,
+}

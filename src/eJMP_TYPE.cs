@@ -1,0 +1,4 @@
+public enum eJMP_TYPE
+{
+	JMP_BATTLEMODE_MAINSCENE = 210,
+}

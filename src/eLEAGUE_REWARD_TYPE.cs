@@ -1,0 +1,12 @@
+public enum eLEAGUE_REWARD_TYPE
+{
+	eLET_AVG,
+	eLET_BEST_POSITION,
+	eLET_ERA,
+	eLET_HR,
+	eLET_RBI,
+	eLET_SB,
+	eLET_SO,
+	eLET_SV,
+	eLET_W,
+}

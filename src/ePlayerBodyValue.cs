@@ -1,0 +1,4 @@
+public enum ePlayerBodyValue
+{
+	ePBV_AC_MAX,
+}

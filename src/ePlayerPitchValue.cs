@@ -1,0 +1,4 @@
+public enum ePlayerPitchValue
+{
+	ePPV_MAX,
+}

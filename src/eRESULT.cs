@@ -1,0 +1,4 @@
+public enum eRESULT
+{
+	OK_00,
+}

@@ -1,0 +1,7 @@
+public enum eUSER_BOAST_TYPE
+{
+	E_CARD_ENCHANT,
+	E_CARD_MIX,
+	E_CARD_OBTAIN,
+	E_FASYSTEM,
+}

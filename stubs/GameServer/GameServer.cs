@@ -1,0 +1,219 @@
+// A stand-in for the game's server, not the server itself: it lets the game's code run. It listens
+// on 127.0.0.1, reads the framing of the game's own PacketWriter (GameNetworkManager.ReadPacket)
+// and answers each request with the answer code its handler waits for, result 0 (ok). Answers
+// whose fields it knows carry them; every other answer is a zeroed body, read as result ok, zero
+// numbers, zero counts and empty strings. It keeps one account: the team, cards and currency the
+// client made or was given. Store purchases answer unpaid.
+using System;
+using System.Collections.Generic;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+
+public static class GameServer
+{
+	const int ZeroBody = 512;
+	static TcpListener s_Listener;
+	static readonly List<TcpClient> s_Clients = new List<TcpClient>();
+	static readonly object s_Lock = new object();
+	static uint s_ConIndex;
+
+	// The one account.
+	static bool s_bAccount;
+	static byte s_Team;				// KBO_TEAM, 0 = no team yet
+	static string s_TeamName = "";
+	static int s_Gold = 10000, s_Cash = 100, s_Tutorial;
+	static readonly List<int> s_Cards = new List<int>();	// card IDs given, unique ID = index + 1
+
+	public static int Main(string[] args)
+	{
+		int port = Start(args.Length > 0 ? int.Parse(args[0]) : GameNetworkManager.s_nMainServerPort);
+		Console.WriteLine("[GameServer] listening on 127.0.0.1:" + port);
+		Thread.Sleep(Timeout.Infinite);
+		return 0;
+	}
+
+	// Starts listening (port 0: any free port) and returns the bound port.
+	public static int Start(int port)
+	{
+		s_Listener = new TcpListener(IPAddress.Loopback, port);
+		s_Listener.Start();
+		TcpListener listener = s_Listener;
+		new Thread(() => Accept(listener)) { IsBackground = true }.Start();
+		return ((IPEndPoint)s_Listener.LocalEndpoint).Port;
+	}
+
+	public static void Stop()
+	{
+		if (s_Listener != null) s_Listener.Stop();
+		lock (s_Lock)
+		{
+			foreach (TcpClient c in s_Clients) c.Close();
+			s_Clients.Clear();
+			s_bAccount = false; s_Team = 0; s_TeamName = ""; s_Gold = 10000; s_Cash = 100; s_Tutorial = 0; s_Cards.Clear();
+		}
+	}
+
+	static void Accept(TcpListener listener)
+	{
+		try
+		{
+			while (true)
+			{
+				TcpClient client = listener.AcceptTcpClient();
+				lock (s_Lock) s_Clients.Add(client);
+				new Thread(() => Serve(client)) { IsBackground = true }.Start();
+			}
+		}
+		catch (Exception) { }
+	}
+
+	static void Serve(TcpClient client)
+	{
+		PacketWriter w = new PacketWriter();
+		w.SetNetworkManager(new GameNetworkManager(client));
+		PacketReader r = new PacketReader();
+		try
+		{
+			lock (s_Lock) Send(w, PROTOCAL_TYPE.NETCONNECT_RESULT, ++s_ConIndex, true);
+			while (true)
+			{
+				byte[] body;
+				PROTOCAL_TYPE type = GameNetworkManager.ReadPacket(client.GetStream(), out body);
+				r.DeSerializeStart(body);
+				lock (s_Lock) Answer(type, body.Length, r, w, ((IPEndPoint)client.Client.LocalEndPoint).Port);
+			}
+		}
+		catch (Exception) { }
+		client.Close();
+	}
+
+	static void Send(PacketWriter w, PROTOCAL_TYPE type, params object[] fields)
+	{
+		w.SerializeStart(type);
+		foreach (object f in fields)
+		{
+			switch (f)
+			{
+			case byte v: w.Serialize(v); break;
+			case bool v: w.Serialize(v); break;
+			case short v: w.Serialize(v); break;
+			case ushort v: w.Serialize(v); break;
+			case int v: w.Serialize(v); break;
+			case uint v: w.Serialize(v); break;
+			case float v: w.Serialize(v); break;
+			case double v: w.Serialize(v); break;
+			case string v: w.Serialize(v); break;
+			case byte[] v: foreach (byte b in v) w.Serialize(b); break;
+			}
+		}
+		w.SerializeEnd();
+	}
+
+	static void Answer(PROTOCAL_TYPE type, int length, PacketReader r, PacketWriter w, int port)
+	{
+		byte result = 0;
+		switch (type)
+		{
+		case PROTOCAL_TYPE.HEART_BEAT:	// nothing answers a heartbeat or a notice
+		case PROTOCAL_TYPE.N_GAME_SCENE:
+		case PROTOCAL_TYPE.N_TEAMINFO_RATING:
+		case PROTOCAL_TYPE.N_TEAMDECK_UPDATE:
+		case PROTOCAL_TYPE.N_DIRECT_PURCHASE_HIDE:
+		case PROTOCAL_TYPE.N_LEAGUE_END_GAME:
+		case PROTOCAL_TYPE.N_LEAGUE_ONGAME_BALLCOUNT:
+		case PROTOCAL_TYPE.N_LEAGUE_ONGAME_HOLD_PITCHER:
+		case PROTOCAL_TYPE.N_LEAGUE_ONGAME_NEXT_BATTER:
+		case PROTOCAL_TYPE.N_LEAGUE_ONGAME_PLAYER_RECORD:
+		case PROTOCAL_TYPE.N_LEAGUE_ONGAME_RESULT_PITCHER:
+		case PROTOCAL_TYPE.N_LEAGUE_ONGAME_RUNNER:
+		case PROTOCAL_TYPE.N_LEAGUE_ONGAME_SCORE_2:
+			return;
+		case PROTOCAL_TYPE.N_TUTORIAL_UPDATE:
+			s_Tutorial = r.ReadByte();
+			return;
+		case PROTOCAL_TYPE.N_POPUP_SHOP:
+		case PROTOCAL_TYPE.N_CPI_REWARD:
+			return;
+		case PROTOCAL_TYPE.N_BATTLE_TICKET_REFILL:
+			Send(w, PROTOCAL_TYPE.E_BATTLE_TICKET_REFILL, new byte[ZeroBody]);
+			return;
+		case PROTOCAL_TYPE.R_USER_CONNECT:	// on to the game server: this one
+			Send(w, PROTOCAL_TYPE.A_USER_CONNECT, (byte)0, BitConverter.ToUInt32(IPAddress.Loopback.GetAddressBytes(), 0), (ushort)port, (ushort)1);
+			return;
+		case PROTOCAL_TYPE.R_GAMEACCOUNT_RECONNECT:
+			Send(w, PROTOCAL_TYPE.A_GAMEACCOUNT_RECONNECT, (byte)0);
+			return;
+		case PROTOCAL_TYPE.R_GAMEACCOUNT_LOGIN:
+			if (!s_bAccount) Send(w, PROTOCAL_TYPE.A_GAMEACCOUNT_LOGIN, (byte)2);
+			else Send(w, PROTOCAL_TYPE.A_GAMEACCOUNT_LOGIN, (byte)(s_Team == 0 ? 1 : 0), 1, s_Gold, s_Cash, 0, (ushort)0,
+				(byte)30, (byte)30, (byte)30, (byte)30, (byte)30, s_TeamName, (byte)DateTime.Now.Month, (byte)1, (byte)0, DateTime.Now.ToOADate(), 0, (byte)s_Tutorial);
+			return;
+		case PROTOCAL_TYPE.R_GAMEACCOUNT_CREATE:
+			r.ReadInt32();
+			for (int i = 0; i < 4; i++) r.ReadString();
+			r.ReadByte();
+			s_Team = r.ReadByte();
+			s_TeamName = r.ReadString();
+			s_bAccount = true;
+			GiveKeyPlayers(r);
+			Send(w, PROTOCAL_TYPE.A_GAMEACCOUNT_CREATE, (byte)0, 1, s_Team, s_TeamName, s_Gold, s_Cash, (byte)30, (byte)30, (byte)30, (byte)30, (byte)30,
+				(byte)DateTime.Now.Month, DateTime.Now.ToOADate(), 1, 2);
+			PlayInfo(w);
+			return;
+		case PROTOCAL_TYPE.R_TEAMNAME_CHECK:
+			Send(w, PROTOCAL_TYPE.A_TEAMNAME_CHECK, (byte)0);
+			return;
+		case PROTOCAL_TYPE.R_TEAM_CREATE:
+			s_Team = r.ReadByte();
+			GiveKeyPlayers(r);
+			Send(w, PROTOCAL_TYPE.A_TEAM_CREATE, (byte)0, s_TeamName, s_Team, 1, 2);
+			return;
+		case PROTOCAL_TYPE.R_GAME_BASEINFO:
+			if (s_Team == 0) Send(w, PROTOCAL_TYPE.A_GAME_BASEINFO, (byte)0);
+			else Send(w, PROTOCAL_TYPE.A_GAME_BASEINFO, s_Team, s_TeamName, 0, 0, (byte)0, 1, 2);
+			PlayInfo(w);
+			if (length == 0) Send(w, PROTOCAL_TYPE.N_LEAGUE_PLAYER_RECORD, (ushort)0);	// the login's request, not team creation's
+			return;
+		case PROTOCAL_TYPE.R_LEAGUE_START_GAME:
+			Send(w, PROTOCAL_TYPE.A_LEAGUE_START_GAME, (byte)0);
+			return;
+		case PROTOCAL_TYPE.R_INAPP_PURCHASE_START:	// store purchases: unpaid
+		case PROTOCAL_TYPE.R_DIRECT_PURCHASE_START:
+		case PROTOCAL_TYPE.R_DIRECT_PURCHASE_END:
+			result = 1;
+			break;
+		case PROTOCAL_TYPE.R_POPUP_SHOP_BUY:
+			Send(w, PROTOCAL_TYPE.A_POPUP_SHOP_BUY, (byte)2, new byte[ZeroBody]);
+			return;
+		case PROTOCAL_TYPE.R_RANDOMBOX_OPEN_NEW:
+			Send(w, PROTOCAL_TYPE.A_RANDOMBOX_CARD_NEW, new byte[ZeroBody]);
+			return;
+		}
+		// Every other request R_X: its answer A_X, zeroed.
+		PROTOCAL_TYPE answer;
+		string name = type.ToString();
+		if (name.StartsWith("R_") && Enum.TryParse("A_" + name.Substring(2), out answer))
+			Send(w, answer, result, new byte[ZeroBody]);
+		else
+			Console.WriteLine("[GameServer] no answer for " + name);
+	}
+
+	// The two key players picked at creation become the team's first cards.
+	static void GiveKeyPlayers(PacketReader r)
+	{
+		s_Cards.Clear();
+		s_Cards.Add(r.ReadInt32());
+		s_Cards.Add(r.ReadInt32());
+	}
+
+	// Cards, then no skills, items or missions.
+	static void PlayInfo(PacketWriter w)
+	{
+		List<object> f = new List<object> { (byte)s_Cards.Count };
+		for (int i = 0; i < s_Cards.Count; i++)
+			f.AddRange(new object[] { (byte)0, i + 1, s_Cards[i], (byte)1, (byte)1, (byte)0, (byte)0, (byte)1, (byte)0, 0f, (byte)1, (byte)0, (byte)0 });
+		f.AddRange(new object[] { (ushort)0, (byte)0, (byte)0, (byte)0 });
+		Send(w, PROTOCAL_TYPE.N_GAME_PLAYINFO, f.ToArray());
+	}
+}

@@ -1,0 +1,48 @@
+// Stands in for the NGUI UI kit (customised 3.x): UICamera, which sends UI events (OnPress, OnClick, OnDrag...) to the objects touched. There is no input here; a caller names the object.
+using System.Reflection;
+using UnityEngine;
+
+public class UICamera : MonoBehaviour
+{
+	public static UICamera current;
+	public static GameObject hoveredObject;
+	public static GameObject pressedObject;
+
+	void Awake() { if (current == null) current = this; }
+	void OnDestroy() { if (current == this) current = null; }
+
+	// Calls funcName (with obj, if any) on every script of go that has it, as the camera does for a touch.
+	public static void Notify(GameObject go, string funcName, object obj)
+	{
+		if (go == null || !go.activeInHierarchy) return;
+		object[] args = obj == null ? null : new object[] { obj };
+		foreach (MonoBehaviour mb in go.GetComponents<MonoBehaviour>())
+		{
+			MethodInfo mi = mb != null ? EventDelegate.Find(mb.GetType(), funcName, args == null ? 0 : 1) : null;
+			if (mi != null) EventDelegate.Invoke(mi, mb, args);
+		}
+	}
+
+	// A tap: press, release and click on go.
+	public static void Click(GameObject go)
+	{
+		hoveredObject = pressedObject = go;
+		Notify(go, "OnPress", true);
+		pressedObject = null;
+		Notify(go, "OnPress", false);
+		Notify(go, "OnClick", null);
+	}
+
+	// A drag of go by delta, released over surface.
+	public static void Drag(GameObject go, Vector2 delta, GameObject surface)
+	{
+		hoveredObject = pressedObject = go;
+		Notify(go, "OnPress", true);
+		Notify(go, "OnDragStart", null);
+		Notify(go, "OnDrag", delta);
+		hoveredObject = surface;
+		Notify(go, "OnDragEnd", null);
+		pressedObject = null;
+		Notify(go, "OnPress", false);
+	}
+}

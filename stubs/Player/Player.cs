@@ -1,0 +1,133 @@
+// The start: a stand-in for the Unity player. It does Unity's part and no more: sets the data
+// folders, builds the first scene (s_BootStrap with its manager prefabs, and the LogoScene object),
+// joins each scene name the game loads to the scripts at that scene's root, and runs the frame loop.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+
+public static class Player
+{
+	// Scene name -> the src scripts at that scene's root. A name the game loads that is missing
+	// here has no script in src (README lists them); loading it makes an empty scene.
+	public static readonly Dictionary<string, string[]> Scenes = new Dictionary<string, string[]>
+	{
+		{ "LogoScene", new[] { "LogoScene" } },
+		{ "PressKeyScene", new[] { "PressKeyScene" } },
+		{ "LoadingScene", new[] { "LoadSceneManager" } },
+		{ "TeamCreateScene", new[] { "TeamCreateSceneManager" } },
+		{ "MainMenuScene", new[] { "MainMenuScene" } },
+		{ "TeamManagementScene", new[] { "TeamManagementSceneManager" } },
+		{ "TeamManagementTutorialScene", new[] { "TeamManagementTutorialManager" } },
+		{ "ShopScene", new[] { "ShopSceneManager" } },
+		{ "MailBoxScene", new[] { "MailboxSceneManager" } },
+		{ "MissionScene", new[] { "MissionSceneManager" } },
+		{ "OptionScene", new[] { "OptionSceneManager" } },
+		{ "LeagueSettingScene", new[] { "LeagueSetting" } },
+		{ "LeagueMainScene", new[] { "LeagueMain" } },
+		{ "LeaguePlaySettingScene", new[] { "LeaguePlaySetting" } },
+		{ "LeagueTodayMatchScene", new[] { "LeagueTodayMatchScene" } },
+		{ "LeagueMatchResultScene", new[] { "LeagueMatchResult" } },
+		{ "LeaguePennantRaceResult", new[] { "LeaguePennantRaceResult" } },
+		{ "PostseasonMainScene", new[] { "PostSeasonMain" } },
+		{ "PostSeasonResultScene", new[] { "PostSeasonResult" } },
+		{ "BattleModeMainScene", new[] { "BattleModeMainSceneManager" } },
+		{ "BattleModeResultScene", new[] { "BattleModeResultScene" } },
+		{ "ChallengeMainScene", new[] { "ChallengeModeScene", "ChallengeModeSceneUI" } },
+		{ "ChallengeResultScene", new[] { "ChallengeModeResultScene" } },
+		{ "HitModeMainScene", new[] { "HitModeMainScene", "HitModeMainSceneUI" } },
+		{ "PromotionSelectSlotScene", new[] { "PromotionSelectCharacterScene", "PromotionSelectCharacterSceneUI" } },
+		{ "PromotionCreateScene", new[] { "PromotionCreateScene", "PromotionCreateSceneUI" } },
+		{ "PromotionMainScene", new[] { "PromotionMainSceneManager" } },
+		{ "PromotionMatchInfo", new[] { "PromotionMatchInfoScene", "PromotionMatchInfoSceneUI" } },
+		{ "PromotionInventoryScene", new[] { "PromotionInventoryScene", "PromotionInventorySceneUI" } },
+		{ "PromotionResultScene", new[] { "PromotionResultSceneManager" } },
+		{ "PromotionLoadTest", new[] { "PromotionLoadTestScene" } },
+		{ "HitDefenceLocalScene", new[] { "HDLSceneManager" } },
+		{ "HitLocalScene", new[] { "HLSceneManager" } },
+		{ "ErrorScene", new[] { "ErrorSceneManager" } },
+		{ "DisconnectScene", new[] { "DisconnectSceneManager" } },
+	};
+
+	public static int Main(string[] args)
+	{
+		int frames = 100000;
+		string scene = null;
+		bool device = false;
+		for (int i = 0; i < args.Length; ++i)
+		{
+			if (args[i] == "--frames") frames = int.Parse(args[++i]);
+			else if (args[i] == "--scene") scene = args[++i];
+			else if (args[i] == "--device") device = true;
+		}
+		Start(null, device, scene ?? "LogoScene");
+		int ran = EngineHost.Run(frames);
+		Console.WriteLine("[Player] ran " + ran + " frames");
+		return 0;
+	}
+
+	// Sets up the host and builds the first scene. dataPath null: a folder under the temp dir.
+	public static void Start(string dataPath, bool device, string firstScene)
+	{
+		EngineHost.Reset();
+		EngineHost.PersistentDataPath = dataPath ?? Path.Combine(Path.GetTempPath(), "baseball-player");
+		Directory.CreateDirectory(EngineHost.PersistentDataPath);
+		EngineHost.ResourcesRoot = FindResources();
+		Application.isEditor = !device;
+		EngineHost.SceneLoader = LoadScene;
+		BuildBootScene(firstScene);
+	}
+
+	static string FindResources()
+	{
+		for (string d = AppContext.BaseDirectory; d != null; d = Path.GetDirectoryName(d))
+			if (File.Exists(Path.Combine(d, "Game.csproj"))) return Path.Combine(d, "Resources");
+		return Path.Combine(Directory.GetCurrentDirectory(), "Resources");
+	}
+
+	static GameObject Prefab(string name, string script)
+	{
+		GameObject go = new GameObject(name);
+		EngineHost.MakeAsset(go);
+		if (Type.GetType(script + ", Assembly-CSharp") == null) return null;
+		EngineHost.FillInspectorFields((MonoBehaviour)go.AddComponent(script));
+		return go;
+	}
+
+	static void BuildBootScene(string firstScene)
+	{
+		GameObject boot = new GameObject("BootStrap");
+		boot.SetActive(false);
+		Component bs = boot.AddComponent("s_BootStrap");
+		Type t = bs.GetType();
+		t.GetField("prefabLM").SetValue(bs, Prefab("LevelManager", "s_LevelManager"));
+		t.GetField("prefabNetWork").SetValue(bs, Prefab("NetManager", "s_NetManager"));
+		t.GetField("prefabPatchManager").SetValue(bs, Prefab("PatchManager", "AssetPatchDownloader"));
+		t.GetField("prefabPlayerCacheManager").SetValue(bs, Prefab("PlayerCacheManager", "PlayerCacheManager"));
+		boot.SetActive(true);
+		LoadScene(firstScene);
+	}
+
+	// Makes the root object of a scene with its scripts; inspector fields get blank placeholders.
+	public static void LoadScene(string name)
+	{
+		Console.WriteLine("[Player] scene " + name);
+		GameObject root = new GameObject(name);
+		root.SetActive(false);
+		string[] scripts;
+		if (!Scenes.TryGetValue(name, out scripts)) Console.WriteLine("[Player] no script in src for scene " + name);
+		List<Component> added = new List<Component>();
+		foreach (string s in scripts ?? new string[0])
+		{
+			if (Type.GetType(s + ", Assembly-CSharp") == null) Console.WriteLine("[Player] script " + s + " is not in the build");
+			else added.Add(root.AddComponent(s));
+		}
+		// A scene's scripts that point at each other (a manager's m_SceneUI) are wired to each other.
+		foreach (Component c in added)
+			foreach (System.Reflection.FieldInfo f in c.GetType().GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic))
+				foreach (Component other in added)
+					if (other != c && f.FieldType.IsInstanceOfType(other) && f.GetValue(c) == null) f.SetValue(c, other);
+		foreach (Component c in added) EngineHost.FillInspectorFields((MonoBehaviour)c);
+		root.SetActive(true);
+	}
+}

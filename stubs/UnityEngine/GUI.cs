@@ -1,0 +1,69 @@
+// Stand-in for the Unity engine (immediate-mode GUI: GUI, GUILayout, GUIStyle, GUIContent, GUIUtility, TextEditor, GUITexture, Gizmos).
+// Headless: nothing is drawn and no button is ever pressed; colours and texts are kept.
+namespace UnityEngine
+{
+	public static class GUI
+	{
+		public static Color backgroundColor { get; set; } = Color.white;
+		public static Color contentColor { get; set; } = Color.white;
+		public static bool Button(Rect position, string text) => false;
+		public static void Label(Rect position, string text) => Label(position, text, null);
+		public static void Label(Rect position, string text, GUIStyle style) { }
+	}
+
+	public sealed class GUILayoutOption { }
+
+	public static class GUILayout
+	{
+		public static void BeginHorizontal(GUIStyle style, params GUILayoutOption[] options) { }
+		public static void EndHorizontal() { }
+		public static void Label(string text, params GUILayoutOption[] options) { }
+	}
+
+	public class GUIStyleState
+	{
+		public Texture2D background { get; set; }
+		public Color textColor { get; set; } = Color.black;
+	}
+
+	public class GUIStyle
+	{
+		public GUIStyleState normal { get; set; } = new GUIStyleState();
+	}
+
+	public class GUIContent
+	{
+		public string text { get; set; } = "";
+		public GUIContent() { }
+		public GUIContent(string text) { this.text = text; }
+	}
+
+	public static class GUIUtility
+	{
+		public static string systemCopyBuffer { get; set; } = "";
+	}
+
+	public class TextEditor
+	{
+		string m_Selected;
+		public GUIContent content = new GUIContent();
+		// focusing selects the whole text, as Unity does
+		public void OnFocus() { m_Selected = content.text; }
+		public void Copy() { if (!string.IsNullOrEmpty(m_Selected)) GUIUtility.systemCopyBuffer = m_Selected; }
+	}
+
+	public class GUITexture : Behaviour
+	{
+		public Rect pixelInset { get; set; }
+		public Color color { get; set; } = new Color(0.5f, 0.5f, 0.5f, 0.5f);
+		public Texture texture { get; set; }
+	}
+
+	public static class Gizmos
+	{
+		public static void DrawLine(Vector3 from, Vector3 to) { }
+		public static void DrawSphere(Vector3 center, float radius) { }
+		public static void DrawCube(Vector3 center, Vector3 size) { }
+		public static void DrawIcon(Vector3 center, string name) { }
+	}
+}

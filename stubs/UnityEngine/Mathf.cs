@@ -1,0 +1,34 @@
+// Stand-in for the Unity engine (UnityEngine.Mathf): float math helpers.
+using System;
+
+namespace UnityEngine
+{
+	public static class Mathf
+	{
+		public const float PI = (float)Math.PI;
+		public const float Deg2Rad = PI / 180f;
+		public const float Rad2Deg = 180f / PI;
+
+		public static float Sin(float f) => (float)Math.Sin(f);
+		public static float Cos(float f) => (float)Math.Cos(f);
+		public static float Asin(float f) => (float)Math.Asin(f);
+		public static float Atan2(float y, float x) => (float)Math.Atan2(y, x);
+		public static float Sqrt(float f) => (float)Math.Sqrt(f);
+		public static float Pow(float f, float p) => (float)Math.Pow(f, p);
+		public static float Exp(float p) => (float)Math.Exp(p);
+		public static float Abs(float f) => Math.Abs(f);
+		public static int Abs(int v) => Math.Abs(v);
+		public static float Min(float a, float b) => a < b ? a : b;
+		public static int Min(int a, int b) => a < b ? a : b;
+		public static float Max(float a, float b) => a > b ? a : b;
+		public static int Max(int a, int b) => a > b ? a : b;
+		public static float Ceil(float f) => (float)Math.Ceiling(f);
+		public static float Floor(float f) => (float)Math.Floor(f);
+		public static float Round(float f) => (float)Math.Round(f);
+		public static int RoundToInt(float f) => (int)Math.Round(f);
+		public static float Clamp(float v, float min, float max) => v < min ? min : v > max ? max : v;
+		public static int Clamp(int v, int min, int max) => v < min ? min : v > max ? max : v;
+		public static float Clamp01(float v) => v < 0f ? 0f : v > 1f ? 1f : v;
+		public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
+	}
+}
