@@ -13,4 +13,5 @@ public enum AIBASE_PLAYER_ROLE
 	eABPR_HOME,
 
 	eABPR_MAX,
+	eABPR_PITCHER,	// not a base: no player is given this role
 }

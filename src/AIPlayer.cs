@@ -609,7 +609,7 @@ public class AIPlayer {
 	/// </summary>
 	public void ApplyDynamicState() {
 		if ( m_pCardBaseInfo != null ) {
-			if ( GlobalData.m_PlayData.mode == E_GAME_MODE.Normal ) {
+			if ( GlobalData.m_PlayData.mode == E_GAME_MODE.Season ) {
 				m_AIPlayerData.GetPlayerCardInfo().SetMaxLeagueStamina(m_pCardBaseInfo.GetCommonStamina());
 			}
 			else {
@@ -3545,7 +3545,7 @@ public bool CheckGroundCatchPossible2(out Vector3 Pos, out float fPlayerReachTim
 		float feverSpririt = Mathf.Lerp( mixFever, maxFever, ratio );		
 		float stamina = 0.0f;
 		
-		if ( GlobalData.m_PlayData.mode == E_GAME_MODE.Normal ) {		
+		if ( GlobalData.m_PlayData.mode == E_GAME_MODE.Season ) {		
 			stamina = m_AIPlayerData.GetPlayerCardInfo().GetCurrentLeagueStamina();
 		}
 		else {
@@ -3709,7 +3709,7 @@ public bool CheckGroundCatchPossible2(out Vector3 Pos, out float fPlayerReachTim
 	public void OnDrawGizmos() {
 		if ( m_GameAI == null ) return;
 		
-		if ( m_BipedLinker != null && GetAIRole() <= AIPLAYER_ROLE.eAPR_INFIELDER ) {
+		if ( m_BipedLinker != null && GetAIRole() <= AIPLAYER_ROLE.eAPR_SSMAN ) {
 			Vector3 v3Pos = m_ObjectRootDummy.transform.position;
 			Gizmos.color = Color.red;
 			Gizmos.DrawSphere(v3Pos, 0.2f);

@@ -660,7 +660,7 @@ public partial class AIPlayerManager
   public void ReInitializeTeam(TEAM_TYPE attackTeam)
   {
     // 미니맵에서 주자 지우기
-    for (int i = 0; i < (int)AIATK_PLAYER_ROLE.eAAPR_DEF; i++)
+    for (int i = 0; i < (int)AIATK_PLAYER_ROLE.eAAPR_MAX; i++)
     {
       AIPlayer tRunner = m_BaseRunnerManager.GetPlayer(i);
       if (tRunner != null)
@@ -884,7 +884,7 @@ public partial class AIPlayerManager
   // 볼 데드 주자 조정
   public void AdjustBallDeadRunnerPos()
   {
-    // A home run scores everyone in slots below eAAPR_DEF, the batter included. A two-base award
+    // A home run scores everyone in slots below eAAPR_MAX, the batter included. A two-base award
     // moves the batter to second and the first runner to third, and scores the second and third
     // runners. The home-in list is not cleared here.
     AIPlayer player = null;
@@ -893,7 +893,7 @@ public partial class AIPlayerManager
     {
       m_BattingInfo.m_Hitter.m_hitResult = AI_HIT_RESULT.eAHR_HOMERUN;
 
-      for (int i = 0; i < (int)AIATK_PLAYER_ROLE.eAAPR_DEF; i++)
+      for (int i = 0; i < (int)AIATK_PLAYER_ROLE.eAAPR_MAX; i++)
       {
         player = m_BaseRunnerManager.GetPlayer(i);
         if (player != null)

@@ -31,8 +31,8 @@ public partial class AIPlayerManager {
                 break;
         }
 
-        float oBaseManReachTime = oBaseMan.CalcReachTime( targetPos );
-        float newBaseManReachTime = newBaseMan.CalcReachTime( targetPos );
+        float oBaseManReachTime = oBaseMan.CalcReachTime( targetPos, true );
+        float newBaseManReachTime = newBaseMan.CalcReachTime( targetPos, true );
 
         // A player whose last motion was a failed jump or sliding catch is still getting up.
         // Adding 3 to his reach time lets a standing teammate win the comparison unless he is far
@@ -773,7 +773,7 @@ public partial class AIPlayerManager {
         }
 
         if( attendingHustlePlayer != null ) {
-            bool tryHustle = attendingHustlePlayer.InitTraceAIWithMotion( aiHustleType, throwType, bunthitType );
+            bool tryHustle = attendingHustlePlayer.InitTraceAIWithMotion( aiHustleType, throwType, bunthitType, isPickDenseBall );
             if( tryHustle ) {
                 attendingHustlePlayer.m_AIBallStatus = GetAIBallStatus( );
             }

@@ -300,7 +300,7 @@ public partial class AIPlayerManager
 		aiPlayer.m_AIPlayerData.AddBatterSB();
 		
 		// Steal records are sent to the league only in Pro mode.
-		if (GlobalData.m_PlayData.mode == E_GAME_MODE.Pro)
+		if (GlobalData.m_PlayData.mode == E_GAME_MODE.Season)
 		{
 			GlobalData.GetLevelManager().m_LeagueNetworkManager.NotifyManager._NOTIFY_LEAGUE_ONGAME_PLAYER_RECORD(aiPlayer.m_AIPlayerData.GetPlayerCardInfo());
 		}
@@ -312,7 +312,7 @@ public partial class AIPlayerManager
 	{
 		aiPlayer.m_AIPlayerData.AddBatterTrySB();
 		
-		if (GlobalData.m_PlayData.mode == E_GAME_MODE.Pro)
+		if (GlobalData.m_PlayData.mode == E_GAME_MODE.Season)
 		{
 			GlobalData.GetLevelManager().m_LeagueNetworkManager.NotifyManager._NOTIFY_LEAGUE_ONGAME_PLAYER_RECORD(aiPlayer.m_AIPlayerData.GetPlayerCardInfo());
 		}

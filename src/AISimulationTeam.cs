@@ -914,7 +914,7 @@ public class AISimulationTeam
         // 리그일 경우
         if ((int)E_GAME_MODE.Season == (int)GlobalData.m_PlayData.mode)
         {
-            if (GlobalData.GetGameManager().GetClassType() == HDLSceneManager.CLASS_TYPE && GlobalData.GetLevelManager().m_LeagueNetworkManager.NotifyManager != null)
+            if (GlobalData.GetGameManager().GetClassType() == (int)MONOBEHAVIOUR.eT_HDLSceneManager && GlobalData.GetLevelManager().m_LeagueNetworkManager.NotifyManager != null)
             {
                 GlobalData.GetLevelManager().m_LeagueNetworkManager.NotifyManager._NOTIFY_LEAGUE_ONGAME_SCORE_2((byte)inning, (byte)m_teamType, m_InningScore[inning - 1]);
                 // 타자 로테이션
@@ -1350,7 +1350,7 @@ public class AISimulationTeam
         if ((int)E_GAME_MODE.Season == (int)GlobalData.m_PlayData.mode)
         {
             MonoBehaviourExtend pCurScene = GlobalData.g_currGameManager;
-            if (null != pCurScene && HDLSceneManager.CLASS_TYPE == pCurScene.GetClassType())
+            if (null != pCurScene && (int)MONOBEHAVIOUR.eT_HDLSceneManager == pCurScene.GetClassType())
             {
                 HDLSceneManager pInGameScene = pCurScene as HDLSceneManager;
                 if (bPitcher == true)

@@ -14,9 +14,9 @@ public class BGlobalConstTBL : ClassObject
 
     public BGlobalConstTBL()
     {
-        m_GlobalConstDataNormalList = new float[(int)GLOBAL_CONST_TYPE.UI_HOLDTIME_MIN_MAX + 1];
-        m_GlobalConstDataHardList = new float[(int)GLOBAL_CONST_TYPE.UI_HOLDTIME_MIN_MAX + 1];
-        m_GlobalConstDataVeryHardList = new float[(int)GLOBAL_CONST_TYPE.UI_HOLDTIME_MIN_MAX + 1];
+        m_GlobalConstDataNormalList = new float[(int)GLOBAL_CONST_TYPE.cMax];
+        m_GlobalConstDataHardList = new float[(int)GLOBAL_CONST_TYPE.cMax];
+        m_GlobalConstDataVeryHardList = new float[(int)GLOBAL_CONST_TYPE.cMax];
     }
    
 	~BGlobalConstTBL() 

@@ -116,6 +116,8 @@ public class ItemInfo
         E_UPGRADE_ITEM_MATERIAL_100		= 40,
         E_EXTRA_ENCHANT					= 41,
         E_PROMOTION_BALL				= 42,
+        eEC_SUPER						= 43,	// super slot card effect (A_TEAMITEM_USECARD)
+        eEC_THIRD						= 44,	// slot card effect
 
         E_PARTS_PTICHER_MOTION			= 100,
         E_PARTS_BATTER_MOTION			= 101,

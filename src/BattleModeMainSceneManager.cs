@@ -963,7 +963,7 @@ public class BattleModeMainSceneManager : MonoBehaviourExtend, INetwork
                 }
 
 				GlobalData.m_PlayData.Initialize();
-				GlobalData.m_PlayData.BuildGame(E_GAME_MODE.Battle, eGAME_PLAY_TYPE.eGPT_AI);
+				GlobalData.m_PlayData.BuildGame(E_GAME_MODE.Battle, eGAME_PLAY_TYPE.eGPT_AI, 0, 0);
 
 				uint nPlayerUID = GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalInfo.m_teamUID;
 				// The uniform variant is random, in 1..5, since Random.Range with ints excludes

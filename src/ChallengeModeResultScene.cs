@@ -283,7 +283,7 @@ public class ChallengeModeResultScene : MonoBehaviourExtend, INetwork
 		m_PopupLevelReward.SetResultData( nLevelItemUID, nLevelItemAmount );
 		m_PopupResult.SetResultData( nClearStar );
 		// Zero stars counts as a failed match, whatever nStageClear says.
-		m_PopupResult.state = (nClearStar > 0) ? E_CHALLENGE_RESULT.eCR_Clear : E_CHALLENGE_RESULT.eCR_Fail;
+		m_PopupResult.state = (nClearStar > 0) ? E_CHALLENGE_RESULT.Score : E_CHALLENGE_RESULT.All;
 		m_PopupResult.ShowWIndow( true );
 
 		// These flags feed CheckRewardPopup; a UID of zero or less means no reward of that kind.

@@ -254,4 +254,5 @@ public enum GLOBAL_CONST_TYPE
 	/// Equals the number of keys before it, so it can size arrays indexed by this enum.
 	/// </summary>
 	cMax,
+	eRESET_VALUE = -1,	// not a key: SQLAgent.ReadStart reads every row for it
 };

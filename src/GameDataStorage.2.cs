@@ -338,13 +338,13 @@ public class GameDataStorage
                 return;
             }
             for( int i = 0; i < pResult.Count; i++ ){
-                PlayerCard pPlayerCard = GlobalData.GetLevelManager().m_MyTeamPlayerCardManager.GetEquipPlayerPlayerCardID((uint)pResult[i].nPlayerCardUID);
+                PlayerCard pMyCard = GlobalData.GetLevelManager().m_MyTeamPlayerCardManager.GetEquipPlayerPlayerCardID((uint)pResult[i].nPlayerCardUID);
                 // An equipped card that cannot be found is logged by method name, and the rest of
                 // the results are still applied.
-                if( pPlayerCard != null ){
+                if( pMyCard != null ){
                     for( int j = 0; j < (int)PLAYERCARD_RECORD.MAX; j++ ){
-                        pPlayerCard.AddMonthRecord( (PLAYERCARD_RECORD)j, pResult[i].TodayRecord.m_Record[j] );
-                        pPlayerCard.AddTotalRecord( (PLAYERCARD_RECORD)j, pResult[i].TodayRecord.m_Record[j] );
+                        pMyCard.AddMonthRecord( (PLAYERCARD_RECORD)j, pResult[i].TodayRecord.m_Record[j] );
+                        pMyCard.AddTotalRecord( (PLAYERCARD_RECORD)j, pResult[i].TodayRecord.m_Record[j] );
                     }
                 }
                 else{

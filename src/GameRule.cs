@@ -46,6 +46,11 @@ public class GameRule {
 
 	public const int	g_PromotionPlayerUID = 91000000;			// 프로모션에서 사용하는 플레이어 테이블 고유 ID
 	public const int	g_PromotionPlayerCardUID = 90000000;		// 프로모션에서 사용하는 플레이어 카드 테이블의 고유 ID
+
+	// Defence form ids: right-hand codes keep form 0, left-hand codes form 1 (BPromotionCreateTBL).
+	public enum E_PLAY_CHAR_HD_ID { BTH_ID_FD_MOTION_RIGHT = 0, BTH_ID_FD_MOTION_LEFT = 1 }
+	// Cap style: 0 is the black cap; any other style takes the visor mesh (AIPlayer).
+	public enum E_PLAY_CHAR_CAP_COLOR { BTCAP_RED = 1 }
 	public const int	g_HitCompareGapLmit = 7;					// 한계치
 
 
@@ -2913,7 +2918,7 @@ public class GameRule {
 		return "-";
 	}
 
-	public static float CalcStat(int nBase, int nAdd, int nItemStat, int nCondition) {
+	public static float CalcStat(int nBase, int nAdd, int nItemStat = 0, int nCondition = (int)BPLAYER_CONDITION_STATE.eBPCS_MAX) {
 		int nStat = nBase + nAdd;
 		// This is integer division, so the item bonus truncates: a stat of 95 with 7% gives 6.
 		int nItemAdd = nStat * nItemStat / 100;

@@ -644,7 +644,7 @@ public class GameUI{
 	public static void OnBroadCast(bool bActive,string szText,byte btType)
 	{
 		// Broadcasts are dropped before any real scene is up.
-		if( GlobalData.GetLevelManager().GetCurrentScene() == GameScene.NullScene ||
+		if( GlobalData.GetLevelManager().GetCurrentScene() == GameScene.None ||
 			GlobalData.GetLevelManager().GetCurrentScene() == GameScene.PreLoadingScene)
 			return;
 

@@ -207,7 +207,7 @@ public enum MAIN_ROLE
 public enum PLAYERCARD_KIND
 {
      /// <summary>
-     /// Grades are explicit and not contiguous: 8 and 9 are unused, and PLAYERCARD_MAX is 12 rather
+     /// Grades are explicit and not contiguous: 8 and 9 are the event and anniversary kinds, and PLAYERCARD_MAX is 12 rather
      /// than a count of members.
      /// </summary>
      BASIC = 1   
@@ -217,6 +217,8 @@ public enum PLAYERCARD_KIND
     ,LEGEND     = 5   
     ,PLATINUM   = 6   
     ,LIMITED    = 7   
+    ,PLAYERCARD_KIND_EVENT = 8
+    ,PLAYERCARD_KIND_ANNIVERSARY = 9
     ,ELITE   = 10   
 
     ,SUPERSTAR  =   11
@@ -415,6 +417,7 @@ internal enum PITCHER_SCENESTATE
 
 	ePS_PITCHER_TIRED,	//STAMINA 가 0일때 상태에 따른 처리
 	ePS_PITCHER_CHANGED,	//투수교체가 완료가 됐을때 처리
+	ePS_CHANGE_DEVICE_INFO,	// player card stays hidden in this state
 };
 
 public enum INNING_TYPE

@@ -250,7 +250,7 @@ public class GlobalUIManager : MonoBehaviour
 			return;
 		
 		// Boasts are ignored in the blank and preloading scenes and for class types 6 and 2.
-		if(GlobalData.GetLevelManager().GetCurrentScene() == GameScene.BlankBg ||
+		if(GlobalData.GetLevelManager().GetCurrentScene() == GameScene.None ||
 			GlobalData.GetLevelManager().GetCurrentScene() == GameScene.PreLoadingScene)
 			return;
 		
@@ -273,7 +273,7 @@ public class GlobalUIManager : MonoBehaviour
 	
 	public void SetUserBoast(string userName, uint playerUID, int enchantCount, byte type)
 	{
-		if(GlobalData.GetLevelManager().GetCurrentScene() == GameScene.BlankBg ||
+		if(GlobalData.GetLevelManager().GetCurrentScene() == GameScene.None ||
 			GlobalData.GetLevelManager().GetCurrentScene() == GameScene.PreLoadingScene)
 			return;
 		

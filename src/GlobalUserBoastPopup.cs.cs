@@ -30,7 +30,7 @@ public class GlobalUserBoastPopup : MonoBehaviour
 	{
 		// Suppressed in the init and preloading scenes and under game managers of class type 6 or
 		// 2.
-		if (GlobalData.GetLevelManager().GetCurrentScene() == GameScene.InitScene || GlobalData.GetLevelManager().GetCurrentScene() == GameScene.PreLoadingScene || GlobalData.GetGameManager().GetClassType() == 6 || GlobalData.GetGameManager().GetClassType() == 2)
+		if (GlobalData.GetLevelManager().GetCurrentScene() == GameScene.None || GlobalData.GetLevelManager().GetCurrentScene() == GameScene.PreLoadingScene || GlobalData.GetGameManager().GetClassType() == 6 || GlobalData.GetGameManager().GetClassType() == 2)
 		{
 			this.UserBoast_TextGroup.SetActive(false);
 		}
@@ -66,7 +66,7 @@ public class GlobalUserBoastPopup : MonoBehaviour
 
 	public void SetUserBoast(string userName, uint playerUID, int enchantCount, byte type)
 	{
-		if (GlobalData.GetLevelManager().GetCurrentScene() == GameScene.InitScene || GlobalData.GetLevelManager().GetCurrentScene() == GameScene.PreLoadingScene || GlobalData.GetGameManager().GetClassType() == 6 || GlobalData.GetGameManager().GetClassType() == 2)
+		if (GlobalData.GetLevelManager().GetCurrentScene() == GameScene.None || GlobalData.GetLevelManager().GetCurrentScene() == GameScene.PreLoadingScene || GlobalData.GetGameManager().GetClassType() == 6 || GlobalData.GetGameManager().GetClassType() == 2)
 		{
 			this.UserBoast_TextGroup.SetActive(false);
 		}
@@ -136,7 +136,7 @@ public class GlobalUserBoastPopup : MonoBehaviour
 
 	private void Update()
 	{
-		if (GlobalData.GetLevelManager().GetCurrentScene() == GameScene.InitScene || GlobalData.GetLevelManager().GetCurrentScene() == GameScene.PreLoadingScene || GlobalData.GetGameManager().GetClassType() == 6 || GlobalData.GetGameManager().GetClassType() == 2)
+		if (GlobalData.GetLevelManager().GetCurrentScene() == GameScene.None || GlobalData.GetLevelManager().GetCurrentScene() == GameScene.PreLoadingScene || GlobalData.GetGameManager().GetClassType() == 6 || GlobalData.GetGameManager().GetClassType() == 2)
 		{
 			// On suppressed screens, queued messages are dropped and the ticker is hidden.
 			if (this.m_BoastTextList.Count != 0)

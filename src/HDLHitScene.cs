@@ -1060,7 +1060,7 @@ public class HDLHitScene : ClassObject
 			{
 				if (GlobalData.m_PlayData.mode == E_GAME_MODE.Tutorial)	//##Tutorial
 				{
-					if(m_HDLSceneManager.m_TutorialInGame.state == E_TUTORIAL_INGAME_STEP.eTIS_HIT_PITCHING)
+					if(m_HDLSceneManager.m_TutorialInGame.state == E_TUTORIAL_INGAME_STEP.eTIS_PITCH_PERFECT_PITCH)
 					{
 						m_HDLSceneManager.m_SceneUI.StickUI.stickLock			= true;
 						m_HDLSceneManager.m_TutorialInGame.m_SceneUI.goStepUIEx[0].SetActive(false);

@@ -193,7 +193,7 @@ public class HDLSceneInitialize : MonoBehaviour
 		// E_HDL_INIT.eHI_TEAM
 		{
 			texLogo = Utility.GetTeamLogoTexture(
-				Utility.GetTeamUID(GlobalData.m_PlayData.lineupUID[0])+1,
+				(uint)Utility.GetTeamUID(GlobalData.m_PlayData.lineupUID[0])+1,
 				TEAM_LOGO_SIZE.eTLS_L);
 			if(null != texLogo)
 			{
@@ -202,7 +202,7 @@ public class HDLSceneInitialize : MonoBehaviour
 			}
 
 			texLogo = Utility.GetTeamLogoTexture(
-				Utility.GetTeamUID(GlobalData.m_PlayData.lineupUID[1])+1,
+				(uint)Utility.GetTeamUID(GlobalData.m_PlayData.lineupUID[1])+1,
 				TEAM_LOGO_SIZE.eTLS_L);
 			if(null != texLogo)
 			{
@@ -222,7 +222,7 @@ public class HDLSceneInitialize : MonoBehaviour
 		uiLabelTeamName.text = 	bAttackInfo == true? Utility.GetTeamName(Utility.GetTeamUID(GlobalData.m_PlayData.lineupUID[0]),false): 
 								Utility.GetTeamName(Utility.GetTeamUID(GlobalData.m_PlayData.lineupUID[1]),false);
 		texLogo = Utility.GetTeamLogoTexture(
-			Utility.GetTeamUID(GlobalData.m_PlayData.lineupUID[bAttackInfo==true?0:1])+1,
+			(uint)Utility.GetTeamUID(GlobalData.m_PlayData.lineupUID[bAttackInfo==true?0:1])+1,
 			TEAM_LOGO_SIZE.eTLS_M);
 		if(null != texLogo)
 		{
@@ -232,7 +232,7 @@ public class HDLSceneInitialize : MonoBehaviour
 		
 		// E_HDL_INIT.eHI_DEF_POSITION
 		texLogo = Utility.GetTeamLogoTexture(
-			Utility.GetTeamUID(GlobalData.m_PlayData.lineupUID[bAttackInfo==true?1:0])+1,
+			(uint)Utility.GetTeamUID(GlobalData.m_PlayData.lineupUID[bAttackInfo==true?1:0])+1,
 			TEAM_LOGO_SIZE.eTLS_M);
 		if(null != texLogo)
 		{

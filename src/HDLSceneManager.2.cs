@@ -36,7 +36,7 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
 		}
 		// The score sound plays for every run, even when the inning type matches neither branch
 		// and no commentary plays.
-		GlobalData.GetSoundManager().PlaySound( GAME_SOUND.eGS_SCORE, null);
+		GlobalData.GetSoundManager().PlaySound( GAME_SOUND.eGS_SCORE);
 	}
 	
 	/// <summary>
@@ -265,12 +265,12 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
 	public void ActiveFoul()
 	{
 		m_SceneUI.SetActiveHitResult( true, HIT_RESULT_TYPE.eHRT_FOUL, false);
-		GlobalData.GetSoundManager().PlaySound( GAME_SOUND.eGS_FOUL, null);
+		GlobalData.GetSoundManager().PlaySound( GAME_SOUND.eGS_FOUL);
 	}
 		
 	public void ActiveHold( AIBASE_PLAYER_ROLE aiBase)
 	{
-		GlobalData.GetSoundManager().PlaySound( GAME_SOUND.eGS_SPECTATOR_CROWD3, null);
+		GlobalData.GetSoundManager().PlaySound( GAME_SOUND.eGS_SPECTATOR_CROWD3);
 		
 		/// 볼을 잡아라, UI Action 제어
 		m_AIPlayerManager.ActiveRunnerHold( aiBase);

@@ -167,8 +167,8 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
             simulator.m_Team[iCount].m_BatterLineup[7] = teamManager.GetBatter(BATTER_LINEUP.eBL_NUM_8).m_AIPlayerData;
             simulator.m_Team[iCount].m_BatterLineup[8] = teamManager.GetBatter(BATTER_LINEUP.eBL_NUM_9).m_AIPlayerData;
 
-            // Every inning up to INNING_MAX is copied, including innings not yet played.
-            for(int inningCount = 0; inningCount < GlobalDefine.INNING_MAX; ++inningCount)
+            // Every inning up to MAX_INNING is copied, including innings not yet played.
+            for(int inningCount = 0; inningCount < (int)INNING.MAX_INNING; ++inningCount)
             {
                 simulator.m_Team[iCount].m_InningScore[inningCount] = teamManager.GetInningScore(inningCount);
             }
@@ -190,7 +190,7 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
     /// </summary>
     public void SavePlayerData()
     {
-        if (GlobalData.m_PlayData.mode == E_GAME_MODE.Exhibition)
+        if (GlobalData.m_PlayData.mode == E_GAME_MODE.Season)
         {
         }
         else
@@ -788,7 +788,7 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
         {
             TBCToPlay();
         }
-        else if (GlobalData.m_PlayData.mode == E_GAME_MODE.Exhibition)
+        else if (GlobalData.m_PlayData.mode == E_GAME_MODE.Season)
         {
             _REQ_LEAGUE_ONGAME_ENTER();
         }
@@ -846,7 +846,7 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
         {
             GameObject createObj = Instantiate(Resources.Load("UI/UITextBroadCast")) as GameObject;
             m_UITextBroadCast = createObj.GetComponent<UITextBroadCast>();
-            m_UITextBroadCast.transform.parent = GameObject.Find(GlobalDefine.UI_ROOT_NAME).gameObject.transform;
+            m_UITextBroadCast.transform.parent = GameObject.Find("UI Root").gameObject.transform;
             m_UITextBroadCast.transform.localScale = Vector3.one;
             OnTBCNormalButton();
             m_CommentaryManager.StopSound();

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using System.ComponentModel;
 
 public partial class HDLSceneManager : MonoBehaviourExtend ,INetwork
 {
@@ -549,7 +548,7 @@ public partial class HDLSceneManager : MonoBehaviourExtend ,INetwork
 	/// so it reflects the bases at the moment of the out. The lead-change flag is always cleared
 	/// here and never set by this method.
 	/// </summary>
-	public void AddOutCount( bool isStrikeOut )
+	public void AddOutCount( bool isStrikeOut = false )
 	{
 		m_LastIsStrikeOut = isStrikeOut;
 		m_PossiblePointSituation = false;

@@ -42,7 +42,7 @@ public partial class HDLSceneManager : MonoBehaviourExtend
 		int nLeaguePlayEnter = m_LevelManager.m_MyItemManager.GetItemCountEffectCategoryFirstItemUID(
 																ItemInfo.E_EFFECT_CATEGORY.E_LEAGUE_PLAY_ENTER, itemTBL, out uid);
 
-		for (int i = 0; i < (int)INNING_TYPE.eIT_MAX; ++i)
+		for (int i = 0; i < (int)TEAM_TYPE.eTT_MAX; ++i)
 		{
 			m_AIPlayerManager.m_TeamManager[i].CloseInning();
 			m_AIPlayerManager.m_TeamManager[i].ReLocatePlayerLineup();
@@ -101,7 +101,7 @@ public partial class HDLSceneManager : MonoBehaviourExtend
 		int nLeaguePlayEnter = m_LevelManager.m_MyItemManager.GetItemCountEffectCategoryFirstItemUID(
 																ItemInfo.E_EFFECT_CATEGORY.E_LEAGUE_PLAY_ENTER, itemTBL, out uid);
 
-		for (int i = 0; i < (int)INNING_TYPE.eIT_MAX; ++i)
+		for (int i = 0; i < (int)TEAM_TYPE.eTT_MAX; ++i)
 		{
 			m_AIPlayerManager.m_TeamManager[i].CloseInning();
 			m_AIPlayerManager.m_TeamManager[i].ReLocatePlayerLineup();
@@ -139,7 +139,7 @@ public partial class HDLSceneManager : MonoBehaviourExtend
 		m_SceneUI.BallCountUI.UpdateScore(TEAM_TYPE.eTT_VISITOR, sm.m_Team[(int)TEAM_TYPE.eTT_VISITOR].m_Score);
 		m_SceneUI.BallCountUI.UpdateScore(TEAM_TYPE.eTT_HOME, sm.m_Team[(int)TEAM_TYPE.eTT_HOME].m_Score);
 
-		for (int i = 0; i < (int)INNING_TYPE.eIT_MAX; ++i)
+		for (int i = 0; i < (int)TEAM_TYPE.eTT_MAX; ++i)
 		{
 			m_AIPlayerManager.m_TeamManager[i].SetAttackTeam(false);
 			m_AIPlayerManager.m_TeamManager[i].CloseInning();
@@ -660,7 +660,7 @@ public partial class HDLSceneManager : MonoBehaviourExtend
 
 	public void AdjustForceRunner()
 	{
-		if (m_HDLHitScene.m_SceneState.GetSceneState() == (int)HDLHitScene.SCENE_STATE.eSS_ADJUST_POSITION)
+		if (m_HDLHitScene.m_SceneState.GetSceneState() == (int)PITCHER_SCENESTATE.ePS_HIT)
 		{
 			m_AIPlayerManager.AdjustForceRunner();
 

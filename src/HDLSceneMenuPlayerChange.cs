@@ -459,24 +459,24 @@ public class HDLSceneMenuPlayerChange : MonoBehaviour
 			int num = 0;
 			// Batter contact is computed against the handedness of the pitcher currently in the
 			// hit scene, so the shown value depends on today's opposing pitcher.
-			bool flag = m_HDLSceneManager.m_HDLHitScene.m_PlayerPitcher.GetCardBaseInfo().IsLeftThrowHand(bOriginal: false);
-			num = (int)aiPlayer.BatterContact(enable: true, flag);
+			bool flag = m_HDLSceneManager.m_HDLHitScene.m_PlayerPitcher.GetCardBaseInfo().IsLeftThrowHand(false);
+			num = (int)aiPlayer.BatterContact(true, flag);
 			array2[0] = num;
-			num = (int)aiPlayer.BatterPower(enable: true);
+			num = (int)aiPlayer.BatterPower(true);
 			array2[1] = num;
-			num = (int)aiPlayer.CommonSpeed(AIPLAYER_ROLE.eAPR_HITTER, enable: true);
+			num = (int)aiPlayer.CommonSpeed(AIPLAYER_ROLE.eAPR_HITTER, true);
 			array2[2] = num;
-			num = (int)aiPlayer.CommonThrow(enable: true);
+			num = (int)aiPlayer.CommonThrow(true);
 			array2[3] = num;
-			num = (int)aiPlayer.CommonDefence(enable: true);
+			num = (int)aiPlayer.CommonDefence(true);
 			array2[4] = num;
 		}
 		else
 		{
 			int num2 = 0;
-			num2 = (int)aiPlayer.PitcherControl(enable: true);
+			num2 = (int)aiPlayer.PitcherControl(true);
 			array2[0] = num2;
-			num2 = (int)aiPlayer.PitcherSpeed(enable: true);
+			num2 = (int)aiPlayer.PitcherSpeed(true);
 			array2[1] = num2;
 			// Stamina and recovery are base card values plus the card's added status. Mental is
 			// the AI spirits value plus the added mental status.
@@ -484,7 +484,7 @@ public class HDLSceneMenuPlayerChange : MonoBehaviour
 			array2[2] = num2;
 			num2 = bPlayerCardBaseInfo.GetCommonRecovery() + pCard.GetTotalAddStatus(PLAYERCARD_ADD_STAT.C_RECOVERY);
 			array2[3] = num2;
-			num2 = (int)aiPlayer.CommonSpirits(enable: true) + pCard.GetTotalAddStatus(PLAYERCARD_ADD_STAT.C_MENTAL);
+			num2 = (int)aiPlayer.CommonSpirits(true) + pCard.GetTotalAddStatus(PLAYERCARD_ADD_STAT.C_MENTAL);
 			array2[4] = num2;
 		}
 		// Index 0 fills the lineup (first) column and index 1 the inventory (second) column, in
@@ -599,7 +599,7 @@ public class HDLSceneMenuPlayerChange : MonoBehaviour
 		Button_Close();
 		m_HDLSceneManager.m_SceneUI.InGameUIMenu.OnClickClose();
 		// The tired indicator is reset to neither blinking nor tired after a successful change.
-		m_HDLSceneManager.m_SceneUI.PitcherTiredUI.ShowWindow(bBlink: false, bTired: false);
+		m_HDLSceneManager.m_SceneUI.PitcherTiredUI.ShowWindow(false, false);
 	}
 
 	public void Button_Close()

@@ -214,9 +214,9 @@ public class HDLScenePromotionInfoUI : MonoBehaviour
             {
                 strInfo = pAISimulator.GetCurrentPitcher().GetPlayerCardBaseInfo().GetName();
             }
-            else if(nType == (int)PLAYERCARD_RECORD.P_WALKS || nType == (int)PLAYERCARD_RECORD.P_HITTEDBALL || nType == (int)PLAYERCARD_RECORD.P_HITS
-                || nType == (int)PLAYERCARD_RECORD.P_HOMERUNS || nType == (int)PLAYERCARD_RECORD.P_STRIKES || nType == (int)PLAYERCARD_RECORD.P_RUNS
-                || nType == (int)PLAYERCARD_RECORD.P_STRIKEOUTS || nType == (int)PLAYERCARD_RECORD.P_EARNED_RUNS)
+            else if(nType == (int)PLAYERCARD_RECORD.P_BALLS || nType == (int)PLAYERCARD_RECORD.P_HITS
+                || nType == (int)PLAYERCARD_RECORD.P_HOMERUN || nType == (int)PLAYERCARD_RECORD.P_RUNS
+                || nType == (int)PLAYERCARD_RECORD.P_STRIKEOUTS)
             {
                 // For a promoted pitcher, these pitch-outcome records get "-" in place of the
                 // opponent's name.

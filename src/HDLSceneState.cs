@@ -2047,7 +2047,7 @@ public class HDLSceneState : SceneState2
         {
             if (m_SkipTimer.Active == true)
             {
-                BallPhysics3 l_pTestBall = GlobalData.GetSMHitBall();
+                BallPhysics3 l_pTestBall = GlobalData.GetBallPhysic();
                 if (l_pTestBall == null)
                     m_SkipTimer.Active = false;
                 else

@@ -1706,7 +1706,7 @@ private void ANS_HITMODE_SCORE()
 	case E_HOMERUN_HIT_RESULT.eHHR_FOUL:
 		m_SceneUI.ShowCommonStateEffect(2);
 		break;
-	case E_HOMERUN_HIT_RESULT.eHHR_STRIKE:
+	case E_HOMERUN_HIT_RESULT.eHHR_OUT:
 		m_SceneUI.ShowCommonStateEffect(3);
 		break;
 	default:

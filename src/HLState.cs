@@ -656,14 +656,14 @@ public class HLState : SceneState
         {
             GlobalData.GetSoundManager().PlaySound(GAME_SOUND.eGS_STRIKE);
 
-            m_Mgr.REQ_HITMODE_SCORE((int)HDLS_HITMODE_RESULT.eHITMODE_STRIKE);
+            m_Mgr.REQ_HITMODE_SCORE((byte)HDLS_HITMODE_RESULT.eHITMODE_STRIKE, 0, 0);
         }
         else
         {
             if (m_Mgr.IsBallInStrikeZone())
             {
                 GlobalData.GetSoundManager().PlaySound(GAME_SOUND.eGS_STRIKE);
-                m_Mgr.REQ_HITMODE_SCORE((int)HDLS_HITMODE_RESULT.eHITMODE_STRIKE);
+                m_Mgr.REQ_HITMODE_SCORE((byte)HDLS_HITMODE_RESULT.eHITMODE_STRIKE, 0, 0);
             }
         }
     }

@@ -537,7 +537,7 @@ public class InGameTutorialMgr : MonoBehaviour
                 {
                     // SetState sets m_bStepCheck3 on entry. It is true here only after this branch
                     // has fired, which makes the transition one-shot.
-                    if(false == m_bStepCheck3 && HDLSceneState.eState.ePS_NEXT_GAME == m_Mgr.m_HDLHitScene.m_SceneState.GetSceneState())
+                    if(false == m_bStepCheck3 && (int)PITCHER_SCENESTATE.ePS_STEAL_BASE == m_Mgr.m_HDLHitScene.m_SceneState.GetSceneState())
                     {
                         m_fStepTick		+= Time.deltaTime * Time.timeScale;
 

@@ -60,7 +60,7 @@ public class JudgeMananager
 	{
 		// Low shadow quality turns shadows off for all umpires; every other option applies the
 		// normal shadow.
-		if ( shOption == SHADOW_OPTION.eSO_LOW )
+		if ( shOption == SHADOW_OPTION.eSHO_NONE )
 		{
 			foreach ( AIPlayer it in m_JudgeList )
 			{

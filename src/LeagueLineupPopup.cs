@@ -253,7 +253,7 @@ public class LeagueLineupPopup : MonoBehaviour {
 	{
 		// A null-scene packet is written before the item request, in its own serialize block.
 		NETMANAGER.Write.SerializeStart(PROTOCAL_TYPE.N_GAME_SCENE);
-		NETMANAGER.Write.Serialize((byte)GameScene.NullScene);
+		NETMANAGER.Write.Serialize((byte)E_SERVER_GAME_SCENE.eGS_GLOBAL);
 		NETMANAGER.Write.SerializeEnd();
 		
 		NETMANAGER.Write.SerializeStart(PROTOCAL_TYPE.R_TEAMITEM_USECARD);

@@ -2213,8 +2213,8 @@ public class LeagueMain : MonoBehaviourExtend, INetwork
 			
 			if(bTeamHome || bTeamAway)
 			{
-				uint nOrginalAwayPitcher = roundInfo.m_TeamRoundInfo[i].m_awayTeamPitcherRot;
-				uint nOrginalHomePitcher = roundInfo.m_TeamRoundInfo[i].m_homeTeamPitcherRot;
+				uint nOrginalAwayPitcher = (uint)roundInfo.m_TeamRoundInfo[i].m_awayTeamPitcherRot;
+				uint nOrginalHomePitcher = (uint)roundInfo.m_TeamRoundInfo[i].m_homeTeamPitcherRot;
 				
 				// The away team is built with nBTeamUid and nPStep, and the home team with
 				// nPTeamUid and nBStep. The server sends these keyed by pitching or batting side,

@@ -843,10 +843,10 @@ public class LeagueNetworkInfo : LeagueNetwork
 		// the slot is left untouched.
 		if(Player > 0 && GP > 0)
 		{
-			MonthlyPlayer Mon = m_LevelManager.m_GameDataStorage.m_LeagueData.GetMonthlyPlayer((int)btOld);
+			MonthlyPlayer Mon = m_LevelManager.m_GameDataStorage.m_LeagueData.GetMonthlyPlayer(btOld);
 			if(Mon != null)
 			{
-				Mon.m_month = (int)btOld;
+				Mon.m_month = btOld;
 				Mon.m_PlayerCardID = (uint)Player;
 				Mon.m_gp = GP;
 				Mon.m_teamUID = (KBO_TEAM)TeamUID;

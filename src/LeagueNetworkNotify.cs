@@ -285,7 +285,7 @@ public class LeagueNetworkNotify : LeagueNetwork
         if (aiSimulationPlayer.GetPlayerCardInfo() == null)
             return;
 
-        if (GlobalData.GetGameManager().GetClassType() != GlobalData.LIVE_SCENE_CLASSTYPE.SimulGameManager)
+        if (GlobalData.GetGameManager().GetClassType() != (int)MONOBEHAVIOUR.eT_HDLSceneManager)
             return;
 
         uint uiPlayerUID = aiSimulationPlayer.GetPlayerCardInfo().GetUniqueID(); // PlayerUniqueID;
@@ -296,7 +296,7 @@ public class LeagueNetworkNotify : LeagueNetwork
         m_NetManager.Write.Serialize((short)1);
         m_NetManager.Write.Serialize((int)uiPlayerUID);
         m_NetManager.Write.Serialize((int)uiPlayerCardUID);    
-        m_NetManager.Write.Serialize((byte)PLAYERCARD_RECORD.BESTSCORE_LEVEREAGE);  
+        m_NetManager.Write.Serialize((byte)PLAYERCARD_RECORD.HOLD_CONDITION_OUT);  
         m_NetManager.Write.Serialize((byte)aiSimulationPlayer.m_HoldConditionOutCount); 
         m_NetManager.Write.SerializeEnd();
     }
@@ -311,7 +311,7 @@ public class LeagueNetworkNotify : LeagueNetwork
         if (GlobalData.m_PlayData.mode != E_GAME_MODE.Season)
             return;
 
-        if (GlobalData.GetGameManager().GetClassType() != GlobalData.LIVE_SCENE_CLASSTYPE.SimulGameManager)
+        if (GlobalData.GetGameManager().GetClassType() != (int)MONOBEHAVIOUR.eT_HDLSceneManager)
             return;
 
         if (holdPitcher == null)

@@ -423,7 +423,7 @@ public class LeaguePlaySetting : MonoBehaviourExtend, INetwork
         GlobalData.GetCommonSoundManager().PlaySound(E_COMMON_SOUND.eCS_COMMON_OK);
 
         GlobalData.m_PlayData.Initialize();
-        GlobalData.m_PlayData.BuildGame(E_GAME_MODE.Season, eLeaguePlayType);
+        GlobalData.m_PlayData.BuildGame(E_GAME_MODE.Season, eLeaguePlayType, 0, 0);
         // Picking chance play turns its push setting on and saves it immediately, before the scene
         // changes.
         if (eLeaguePlayType == eGAME_PLAY_TYPE.eGPT_CHANCE)

@@ -309,7 +309,7 @@ public class LeagueSetting : MonoBehaviourExtend, INetwork
         // earlier at that depth.
         if (nNowDepth <= 0)
         {
-            GlobalData.onBackButton();
+            GlobalData.onBackButton(true);
             return;
         }
 

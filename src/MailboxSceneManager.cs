@@ -863,7 +863,7 @@ public class MailboxSceneManager : MonoBehaviourExtend, INetwork
                             // change-state notice, then a switch back to the item scene. These
                             // three packets are written in a fixed order.
                             NETMANAGER.Write.SerializeStart(PROTOCAL_TYPE.N_GAME_SCENE);
-                            NETMANAGER.Write.Serialize((byte)E_SERVER_GAME_SCENE.eGS_CHANGE_STATE);
+                            NETMANAGER.Write.Serialize((byte)E_SERVER_GAME_SCENE.eGS_MYCARD);
                             NETMANAGER.Write.SerializeEnd();
 
                             NETMANAGER.Write.SerializeStart(PROTOCAL_TYPE.R_TEAMITEM_USEITEM);

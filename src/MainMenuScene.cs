@@ -1119,7 +1119,7 @@ public class MainMenuScene : MonoBehaviourExtend, INetwork
 			
 			// The next stage is derived from the current level and its cleared stage count.
 			ushort nCurLvl = (ushort)GlobalData.m_PlayData.challengeMgr.currLevel;
-			ushort nClearStage = LEVEL_MANAGER.m_GameDataStorage.m_ChallengeModeInfo.GetClearStageInLevel(nCurLvl);
+			ushort nClearStage = (ushort)LEVEL_MANAGER.m_GameDataStorage.m_ChallengeModeInfo.GetClearStageInLevel(nCurLvl);
 			
 			
 			GlobalData.m_PlayData.challengeMgr.GetNextStageInfo(nCurLvl, nClearStage, out nLvl, out nStage);
@@ -1377,7 +1377,7 @@ public class MainMenuScene : MonoBehaviourExtend, INetwork
 
 		int nLvl = 0;
 		int nStage = 0;
-		ushort nClearStage = LEVEL_MANAGER.m_GameDataStorage.m_ChallengeModeInfo.GetClearStageInLevel( nCurLevel );
+		ushort nClearStage = (ushort)LEVEL_MANAGER.m_GameDataStorage.m_ChallengeModeInfo.GetClearStageInLevel( nCurLevel );
 		
 		GlobalData.m_PlayData.challengeMgr.GetNextStageInfo( nCurLevel, nClearStage, out nLvl, out nStage );
 		

@@ -1359,7 +1359,7 @@ public class MyTeamPlayerCardManager
                 basecard.GetRandomCondition(), basecard.GetCommonStamina(), basecard.GetMaxExp());
             m_InventoryBatterCardList[m_InvenBatterLastSlotIndex].SetAccrueEnchant(btStackEnchant);
             //기존에 강화된 스텟 연결
-            for (int i = 0; i < (int)PLAYERCARD_ADD_STAT.ADDSTAT_HALFWAY; ++i)
+            for (int i = 0; i < (int)PLAYERCARD_ADD_STAT.MAX; ++i)
             {
                 // The copy is taken before removal because RefreshInvenBatterCardList overwrites
                 // slot contents in place.
@@ -1401,7 +1401,7 @@ public class MyTeamPlayerCardManager
                 basecard.GetRandomCondition(), basecard.GetCommonStamina(), basecard.GetMaxExp());
             m_InventoryPitcherCardList[m_InvenPitcherLastSlotIndex].SetAccrueEnchant(btStackEnchant);
             //기존에 강화된 스텟 연결
-            for (int i = 0; i < (int)PLAYERCARD_ADD_STAT.ADDSTAT_HALFWAY; ++i)
+            for (int i = 0; i < (int)PLAYERCARD_ADD_STAT.MAX; ++i)
             {
                 m_InventoryPitcherCardList[m_InvenPitcherLastSlotIndex].AddStatus((PLAYERCARD_ADD_STAT)i, tempCard.GetAddStatus((PLAYERCARD_ADD_STAT)i));
             }
@@ -1530,7 +1530,7 @@ public class MyTeamPlayerCardManager
     /// </summary>
     public void CalcMyTeamRecord(E_RECORD_CALC_TYPE eCalcType)
     {
-        for (int i = 0; (int)PLAYERCARD_RECORD.RECORD_HALFWAY > i; ++i)
+        for (int i = 0; (int)PLAYERCARD_RECORD.MAX > i; ++i)
         {
             m_TeamRecord.m_Record[i] = 0;
 
@@ -1606,7 +1606,7 @@ public class MyTeamPlayerCardManager
     /// </summary>
     public void CalcMyTeamRecordOnGame()
     {
-        for (int i = 0; (int)PLAYERCARD_RECORD.RECORD_HALFWAY > i; ++i)
+        for (int i = 0; (int)PLAYERCARD_RECORD.MAX > i; ++i)
         {
             for (int slotIndex = 0; m_EquipBatterCardList.Length > slotIndex; ++slotIndex)
             {
@@ -2108,11 +2108,11 @@ public class MyTeamPlayerCardManager
                 PlayerRecord record = m_EquipPitcherCardList[i].GetTodayRecord();
 
                 //출전을 한 카드만 정산한다.
-                if (record.m_Record[(int)PLAYERCARD_RECORD.P_BETTER_INNING] > 0)
+                if (record.m_Record[(int)PLAYERCARD_RECORD.PITCHCOUNT] > 0)
                 {
                     CardGameRecordPitcher sCardGameRecord = new CardGameRecordPitcher();
                     sCardGameRecord.nCardUID = (int)m_EquipPitcherCardList[i].GetUniqueID();
-                    sCardGameRecord.btResultValue = (byte)record.m_Record[(int)PLAYERCARD_RECORD.P_BETTER_INING_OUT];
+                    sCardGameRecord.btResultValue = (byte)record.m_Record[(int)PLAYERCARD_RECORD.OUTS];
                     sCardGameRecord.btStamina = (byte)m_EquipPitcherCardList[i].GetCurrentLeagueStamina();
                     PitcherRecord.Add(sCardGameRecord);
                 }

@@ -394,6 +394,7 @@ public enum PROTOCAL_TYPE {
 	/// </summary>
 	R_ADD_ENCHANT	= 4567,
 	A_ADD_ENCHANT	= 4568,
+	N_NORMAL_ACK	= 4569,
 	
 	
 	/// <summary>

@@ -329,7 +329,7 @@ public	class	PlayerRecord
 		
 		#region	/** 공식에서 요구하는 공식들 입니다. */
 		m_Record[(int)PLAYERCARD_RECORD.GONG_POINT] += m_Record[(int)PLAYERCARD_RECORD.RUNS] * 5;						// 득점 * 5
-		m_Record[(int)PLAYERCARD_RECORD.GONG_POINT] += m_Record[(int)PLAYERCARD_RECORD.HITS] * 10;						// 안타 * 10
+		m_Record[(int)PLAYERCARD_RECORD.GONG_POINT] += GetHits() * 10;						// 안타 * 10
 
 		m_Record[(int)PLAYERCARD_RECORD.GONG_POINT] += m_Record[(int)PLAYERCARD_RECORD.HIT2] * 20;						
 
@@ -341,15 +341,15 @@ public	class	PlayerRecord
 		
 		m_Record[(int)PLAYERCARD_RECORD.GONG_POINT] += m_Record[(int)PLAYERCARD_RECORD.STEAL_SUCCESS] * 5;					// 도루 성공(12) * 5
 		m_Record[(int)PLAYERCARD_RECORD.GONG_POINT] += m_Record[(int)PLAYERCARD_RECORD.BALLS] * 5;							// 사구(7) * 5
-		m_Record[(int)PLAYERCARD_RECORD.GONG_POINT] += m_Record[(int)PLAYERCARD_RECORD.HBP] * 20;						// 몸에 맞는 볼(15) * 20
+		m_Record[(int)PLAYERCARD_RECORD.GONG_POINT] += m_Record[(int)PLAYERCARD_RECORD.WINNING_HIT] * 20;						// 몸에 맞는 볼(15) * 20
 		m_Record[(int)PLAYERCARD_RECORD.GONG_POINT] += m_Record[(int)PLAYERCARD_RECORD.SACRIFICE_HIT] * 5;					// 번트(13) * 5
 		m_Record[(int)PLAYERCARD_RECORD.GONG_POINT] += m_Record[(int)PLAYERCARD_RECORD.SACRIFICE_FLY] * 5;						// 희생 플라이(14) * 5
 		
 		m_Record[(int)PLAYERCARD_RECORD.GONG_POINT] += m_Record[(int)PLAYERCARD_RECORD.STRIKEOUTS] * -5;				// 탈삼진(8) * 5
-		m_Record[(int)PLAYERCARD_RECORD.GONG_POINT] += m_Record[(int)PLAYERCARD_RECORD.PICK_OFF] * -10;				// 견제(16) * 10
+		m_Record[(int)PLAYERCARD_RECORD.GONG_POINT] += m_Record[(int)PLAYERCARD_RECORD.DOUBLE_PLAY] * -10;				// 견제(16) * 10
 		
 		m_Record[(int)PLAYERCARD_RECORD.GONG_POINT] += ((GetAB() - GetHits()) * -5);									// (타수 - 안타 수(3~6)) * 5
-		m_Record[(int)PLAYERCARD_RECORD.GONG_POINT] += m_Record[(int)PLAYERCARD_RECORD.ERROR] * -5;						// 실책(17) * 5
+		m_Record[(int)PLAYERCARD_RECORD.GONG_POINT] += m_Record[(int)PLAYERCARD_RECORD.RUNNING_OUT] * -5;						// 실책(17) * 5
 		#endregion
 	}
 	

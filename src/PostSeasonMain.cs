@@ -878,7 +878,7 @@ public class PostSeasonMain : MonoBehaviourExtend, INetwork
         for (int i = 0; i < TurnCount ; i++)
         {
             byte iTurnTypd = NETMANAGER.Read.ReadByte(); //턴 타입
-            byte iOut = NETMANAGER.Read.ReadByte();      //OUT 횟수    
+            byte iTurnOut = NETMANAGER.Read.ReadByte();      //OUT 횟수    
 
 
 

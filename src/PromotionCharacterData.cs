@@ -283,8 +283,8 @@ public class PromotionCharacterData
 				// Player and card IDs are the fixed offsets plus the slot, so each slot maps to
 				// one player and one card.
 				m_PromotionCard = GameRule.BuildNewPlayerCard((int)GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalInfo.m_teamUID, // 팀UID, 
-																(uint)(GameRule.g_PromotionPlayerUID + m_Character.nSlot), // player id
-																(uint)(GameRule.g_PromotionPlayerCardUID + m_Character.nSlot), // card id
+																GameRule.g_PromotionPlayerUID + m_Character.nSlot, // player id
+																GameRule.g_PromotionPlayerCardUID + m_Character.nSlot, // card id
 																(BPLAYER_DEF_POSITION)m_Character.nPosition,
 																(BPLAYER_DEF_POSITION)m_Character.nPosition,
 																1,
@@ -296,8 +296,8 @@ public class PromotionCharacterData
 				// Pitchers always get the pitcher position for both position arguments and 0 in
 				// place of the batter's 1.
 				m_PromotionCard = GameRule.BuildNewPlayerCard((int)GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalInfo.m_teamUID,
-																(uint)(GameRule.g_PromotionPlayerUID + m_Character.nSlot), // player id
-																(uint)(GameRule.g_PromotionPlayerCardUID + m_Character.nSlot), // card id
+																GameRule.g_PromotionPlayerUID + m_Character.nSlot, // player id
+																GameRule.g_PromotionPlayerCardUID + m_Character.nSlot, // card id
 																BPLAYER_DEF_POSITION.eBPDP_PITCHER, 
 																BPLAYER_DEF_POSITION.eBPDP_PITCHER,
 																0,

@@ -87,7 +87,7 @@ public class PromotionCharacterManager
 	/// <summary>
 	/// 캐릭터 리스트 중 가져오려는 선수 카드 id 일치하는 게 있으면 해당 캐릭터 리턴
 	/// </summary>
-	public S_PROMOTION_CHARACTER	GetPromotionCharacterData(bool bPromotionMode, uint nCardUID = 0)
+	public S_PROMOTION_CHARACTER	GetPromotionCharacterData(bool bPromotionMode = true, uint nCardUID = 0)
 	{
 		PromotionCharacterData Card = FindCardCharacter(bPromotionMode, nCardUID);
 		if(Card != null)

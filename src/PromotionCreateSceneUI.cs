@@ -1153,9 +1153,9 @@ public class PromotionCreateSceneUI : MonoBehaviour
 	{
 		if (!this.m_bBatter)
 		{
-			return ((!this.IsCheckLeftType(false)) ? E_PROMOTION_HAND.eRRLT : E_PROMOTION_HAND.eLLRT);
+			return ((!this.IsCheckLeftType(false)) ? E_PROMOTION_HAND.ePH_RIGHT : E_PROMOTION_HAND.ePH_LEFT);
 		}
-		return ((!this.IsCheckLeftType(true)) ? E_PROMOTION_HAND.eRR : E_PROMOTION_HAND.eLL);
+		return ((!this.IsCheckLeftType(true)) ? E_PROMOTION_HAND.ePH_RIGHT_HIT : E_PROMOTION_HAND.ePH_LEFT_HIT);
 	}
 
 	/// <summary>

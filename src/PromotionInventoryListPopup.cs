@@ -64,7 +64,7 @@ public class PromotionInventoryListPopup : MonoBehaviour {
 			{
 				m_Scene.m_SceneUI.ResetSelect();
 				m_Scene.m_SceneUI._PlayDefaultAnimation(E_PROMOTION_SET_LIST.TOTAL);
-				m_Scene.m_SceneUI.ShowParts();
+				m_Scene.m_SceneUI.ShowParts(false, true);
 			}
 		}
 	}

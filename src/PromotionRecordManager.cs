@@ -306,9 +306,9 @@ public class PromotionRecordManager
 		{
 			if (patternData.nPitchKind != -1)
 			{
-				// Pitch kinds map onto consecutive pattern values starting at ePP_PITCH_FF, so
-				// nPitchKind 2 records ePP_PITCH_FF + 2.
-				ePattern = (E_PROMOTION_PATTERN)((int)E_PROMOTION_PATTERN.ePP_PITCH_FF + patternData.nPitchKind);
+				// Pitch kinds map onto consecutive pattern values starting at ePP_PITCH_1, so
+				// nPitchKind 2 records ePP_PITCH_1 + 2.
+				ePattern = (E_PROMOTION_PATTERN)((int)E_PROMOTION_PATTERN.ePP_PITCH_1 + patternData.nPitchKind);
 				AddRecordPatern(ePattern);
 
 				patternData.nPitchKind = -1;

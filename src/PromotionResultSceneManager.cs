@@ -1055,7 +1055,7 @@ public class PromotionResultSceneManager : MonoBehaviourExtend , INetwork
 			return;
 		}
 
-		GameUI.ActiveLoadingUI();
+		GameUI.ActiveLoadingUI(true);
 		NETMANAGER.Write.SerializeStart(PROTOCAL_TYPE.R_PROMOTION_END_GAME);
 		
 		// Field order must match the server's reading: league 1 fixtures, league 2 fixtures,
@@ -1290,7 +1290,7 @@ public class PromotionResultSceneManager : MonoBehaviourExtend , INetwork
 			return;
 		}
 
-		GameUI.ActiveLoadingUI();
+		GameUI.ActiveLoadingUI(true);
 		TeamRoundInfo roundInfo = UpdateGameResult();		
 		KBO_TEAM homeTeamUID = Utility.GetTeamUID(roundInfo.m_homeTeam);
 		KBO_TEAM awayTeamUID = Utility.GetTeamUID(roundInfo.m_awayTeam);
@@ -1455,7 +1455,7 @@ public class PromotionResultSceneManager : MonoBehaviourExtend , INetwork
 			return;
 		}
 
-		GameUI.ActiveLoadingUI();
+		GameUI.ActiveLoadingUI(true);
 		NETMANAGER.Write.SerializeStart(PROTOCAL_TYPE.R_PROMOTION_CHECK_POINT);
 		NETMANAGER.Write.SerializeEnd();
 	}
@@ -1505,7 +1505,7 @@ public class PromotionResultSceneManager : MonoBehaviourExtend , INetwork
 			return;
 		}
 
-		GameUI.ActiveLoadingUI();
+		GameUI.ActiveLoadingUI(true);
 		NETMANAGER.Write.SerializeStart(PROTOCAL_TYPE.R_PROMOTION_END_SEASON);
 		NETMANAGER.Write.SerializeEnd();
 		

@@ -2264,8 +2264,8 @@ public class ShopSceneManager : MonoBehaviourExtend, INetwork
 		m_nGachaTicketUID = 3300006u;
 		UIShop_RoulettePopup.SetActive( false );
 		LEVEL_MANAGER.SetShopJump( s_LevelManager.JUMP_SHOP_CATEGORY.eJSC_FUNCTION, (int)m_nGachaTicketUID );
-		IniSubCategory( (byte)SHOP_CATEGORY.eSC_CONSUMABLE );
-		ChangeShopPage( (byte)SHOP_CATEGORY.eSC_CONSUMABLE );
+		IniSubCategory( (byte)SHOP_CATEGORY.eSC_ITEM );
+		ChangeShopPage( (byte)SHOP_CATEGORY.eSC_ITEM );
 	}
 
 	void GoToShopBuyStarRouletteTicket()
@@ -2276,8 +2276,8 @@ public class ShopSceneManager : MonoBehaviourExtend, INetwork
 		m_nGachaTicketUID = 3300007u;
 		UIShop_RoulettePopup.SetActive( false );
 		LEVEL_MANAGER.SetShopJump( s_LevelManager.JUMP_SHOP_CATEGORY.eJSC_FUNCTION, (int)m_nGachaTicketUID );
-		IniSubCategory( (byte)SHOP_CATEGORY.eSC_CONSUMABLE );
-		ChangeShopPage( (byte)SHOP_CATEGORY.eSC_CONSUMABLE );
+		IniSubCategory( (byte)SHOP_CATEGORY.eSC_ITEM );
+		ChangeShopPage( (byte)SHOP_CATEGORY.eSC_ITEM );
 	}
 
 	void GoToShopBuyMileageRouletteTicket()
@@ -2515,40 +2515,40 @@ public class ShopSceneManager : MonoBehaviourExtend, INetwork
 	{
 		GlobalData.GetCommonSoundManager().PlaySound(E_COMMON_SOUND.eCS_COMMON_SELECT);
 
-		if ( UI_BottomToggle[ (byte)SHOP_CATEGORY.eSC_CONSUMABLE ].value == false )
+		if ( UI_BottomToggle[ (byte)SHOP_CATEGORY.eSC_ITEM ].value == false )
 		{
-			UI_BottomToggle[ (byte)SHOP_CATEGORY.eSC_CONSUMABLE ].value = true;
+			UI_BottomToggle[ (byte)SHOP_CATEGORY.eSC_ITEM ].value = true;
 			return;
 		}
 
 		//이전에 쓴 값과 지금 쓰려는 값이 같으면 처리하지 않는다.
-		if( m_btSelectPage == (byte)SHOP_CATEGORY.eSC_CONSUMABLE )
+		if( m_btSelectPage == (byte)SHOP_CATEGORY.eSC_ITEM )
 			return;
 
 		GlobalUIManager.Instance.SetChangeTitleName( "상점 - 소모성 아이템" );
 		m_btSelectSubCategory = (byte)SHOP_SUBCATEGORY.eSSC_CATEGORY_1;
-		IniSubCategory( (byte)SHOP_CATEGORY.eSC_CONSUMABLE );
-		ChangeShopPage( (byte)SHOP_CATEGORY.eSC_CONSUMABLE );
+		IniSubCategory( (byte)SHOP_CATEGORY.eSC_ITEM );
+		ChangeShopPage( (byte)SHOP_CATEGORY.eSC_ITEM );
 	}
 	
 	public void Button_Toggle_Promotion()
 	{
 		GlobalData.GetCommonSoundManager().PlaySound( E_COMMON_SOUND.eCS_COMMON_SELECT );
 
-		if ( UI_BottomToggle[ (byte)SHOP_CATEGORY.eSC_TRAINING ].value == false )
+		if ( UI_BottomToggle[ (byte)SHOP_CATEGORY.eSC_PROMOTION ].value == false )
 		{
-			UI_BottomToggle[ (byte)SHOP_CATEGORY.eSC_TRAINING ].value = true;
+			UI_BottomToggle[ (byte)SHOP_CATEGORY.eSC_PROMOTION ].value = true;
 			return;
 		}
 
 		//이전에 쓴 값과 지금 쓰려는 값이 같으면 처리하지 않는다.
-		if( m_btSelectPage == (byte)SHOP_CATEGORY.eSC_TRAINING )
+		if( m_btSelectPage == (byte)SHOP_CATEGORY.eSC_PROMOTION )
 			return;
 		
 		GlobalUIManager.Instance.SetChangeTitleName( "상점 - 육성아이템" );
 		m_btSelectSubCategory = (byte)SHOP_SUBCATEGORY.eSSC_CATEGORY_1;
-		IniSubCategory( (byte)SHOP_CATEGORY.eSC_TRAINING );
-		ChangeShopPage( (byte)SHOP_CATEGORY.eSC_TRAINING );
+		IniSubCategory( (byte)SHOP_CATEGORY.eSC_PROMOTION );
+		ChangeShopPage( (byte)SHOP_CATEGORY.eSC_PROMOTION );
 	}
 	
 	public void Button_Toggle_VIP()

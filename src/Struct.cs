@@ -86,4 +86,8 @@ public enum PLAYERCARD_SLOT_TYPE {
 	ePCT_EQUIP_PITCHER = 2,	// セット中のペットカード先発投手
 	ePCT_INVEN_BATTER = 3,	// インベントリ中のペットカード野手
 	ePCT_INVEN_PITCHER = 4,	// インベントリ中のペットカード先発投手
+	// promotion slots 1..3 hold batters, 4..6 pitchers (PromotionSelectCharacterSceneUI.InitializeSlot)
+	eCR_TYPE_BATTER_PROMOTION_01 = 1,
+	eCR_TYPE_BATTER_PROMOTION_02 = 2,
+	eCR_TYPE_BATTER_PROMOTION_03 = 3,
 };

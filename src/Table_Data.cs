@@ -772,6 +772,7 @@ public enum E_GAME_MODE
 	Option,
 	Notice,
 	GameInfo,
+	Close,	// the closed main-menu tile
 	Practice = 99,
 	Tutorial = 100,
 	Total,

@@ -515,7 +515,7 @@ public partial class TeamManagementSceneManager : MonoBehaviourExtend, INetwork
         // scene.
         switch (m_TeamSceneTab)
         {
-            case TEAMMANAGEMENT_SCENE_TAB.eTST_IDLE:
+            case TEAMMANAGEMENT_SCENE_TAB.eTST_LINEUP:
                 {
                     GlobalData.GetCommonSoundManager().PlaySound(E_COMMON_SOUND.eCS_COMMON_PREV);
                     return true;

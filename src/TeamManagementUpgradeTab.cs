@@ -1007,7 +1007,7 @@ public class TeamManagementUpgradeTab : MonoBehaviour
                     Boolean btemp = false;
                     LEVEL_MANAGER.m_MyItemManager.DecreaseItemData((uint)p2, 1, out btemp);
                 }
-                newCard = LEVEL_MANAGER.m_MyTeamPlayerCardManager.CreateCard(pType, nNewCardUID, pCard, battingOrder, battingPosition, enchant, btPosition, (byte)0, 0, Rank, confPlayerUID, teamUID, nSkillSlotItemID, skillCount, (int)btExchangeType);
+                newCard = LEVEL_MANAGER.m_MyTeamPlayerCardManager.CreateCard(pType, nNewCardUID, pCard, battingOrder, battingPosition, enchant, btPosition, (byte)0, 0, Rank, confPlayerUID, teamUID, nSkillSlotItemID, skillCount, btExchangeType);
                 m_TeamDeckPopup_PlayerCard = newCard;
 
                 BPlayerCardBaseInfo baseInfo = new BPlayerCardBaseInfo();

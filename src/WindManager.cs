@@ -65,7 +65,7 @@ public class WindManager  {
 	/// Overwrites the rolled wind with given values without range checks, so a speed outside 0..9
 	/// or a TOTAL direction passes straight into the effect math.
 	/// </summary>
-	public void SetWindData(E_WIND_DIR eDir , int nSpeed)
+	public void SetWindData(E_WIND_DIR eDir , int nSpeed = 0)
 	{
 		m_eDir = eDir;
 		m_nSpeed = nSpeed;

@@ -3,6 +3,7 @@ using System;
 using System.IO;
 using System.Collections;
 using System.Diagnostics;
+using Debug = UnityEngine.Debug;
 using ICSharpCode.SharpZipLib.Zip;
 using System.Collections.Generic;
 

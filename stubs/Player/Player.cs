@@ -60,6 +60,7 @@ public static class Player
 			else if (args[i] == "--scene") scene = args[++i];
 			else if (args[i] == "--device") device = true;
 		}
+		EngineHost.RealTime = true;	// frames keep to wall-clock time, so network waits behave as on a device
 		Start(null, device, scene ?? "LogoScene");
 		int ran = EngineHost.Run(frames);
 		Console.WriteLine("[Player] ran " + ran + " frames");
@@ -75,6 +76,9 @@ public static class Player
 		EngineHost.ResourcesRoot = FindResources();
 		Application.isEditor = !device;
 		EngineHost.SceneLoader = LoadScene;
+		// The game server stand-in runs in-process on 127.0.0.1; the game's main-server setting points at it.
+		GameServer.Stop();
+		GameNetworkManager.s_nMainServerPort = GameServer.Start(0);
 		BuildBootScene(firstScene);
 	}
 

@@ -29,6 +29,8 @@ namespace UnityEngine
 	public class GUIStyle
 	{
 		public GUIStyleState normal { get; set; } = new GUIStyleState();
+		public string name;
+		public static implicit operator GUIStyle(string styleName) { return new GUIStyle { name = styleName }; }
 	}
 
 	public class GUIContent
@@ -61,6 +63,7 @@ namespace UnityEngine
 
 	public static class Gizmos
 	{
+		public static Color color { get; set; } = Color.white;
 		public static void DrawLine(Vector3 from, Vector3 to) { }
 		public static void DrawSphere(Vector3 center, float radius) { }
 		public static void DrawCube(Vector3 center, Vector3 size) { }

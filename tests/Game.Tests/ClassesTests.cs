@@ -31,12 +31,12 @@ public class ClassesTests
 	public void ServerPlayerListMarksOwnCardsAndStarters()
 	{
 		GamePlayData d = new GamePlayData();
-		S_PlayerData mine = d.AddPlayerList(TEAM_TYPE.eTM_HOME, 77, 1, 10, 1, (int)BPLAYER_DEF_POSITION.eBPDP_PITCHER, 0, 80f, 3);
-		S_PlayerData sub = d.AddPlayerList(TEAM_TYPE.eTM_HOME, 0, 2, 11, 10, (int)BPLAYER_DEF_POSITION.eBPDP_SUB_BATTER, 0, 90f, 3);
+		S_PlayerData mine = d.AddPlayerList(TEAM_TYPE.eTT_HOME, 77, 1, 10, 1, (int)BPLAYER_DEF_POSITION.eBPDP_PITCHER, 0, 80f, 3);
+		S_PlayerData sub = d.AddPlayerList(TEAM_TYPE.eTT_HOME, 0, 2, 11, 10, (int)BPLAYER_DEF_POSITION.eBPDP_SUB_BATTER, 0, 90f, 3);
 		Assert.True(mine.bMyTeam && mine.bStartingMember);
 		Assert.False(sub.bMyTeam || sub.bStartingMember);
 		Assert.Equal(new[] { -1, -1, -1, -1 }, sub.nSkillID);
-		Assert.True(d.FindPlayerData(TEAM_TYPE.eTM_HOME, 11, out S_PlayerData found));
+		Assert.True(d.FindPlayerData(TEAM_TYPE.eTT_HOME, 11, out S_PlayerData found));
 		Assert.Same(sub, found);
 	}
 }
