@@ -1,4 +1,4 @@
 public enum EPITCHER_PITCH
 {
-	ePITCH_MAX,
+	ePITCH_MAX = 8,	// BPlayerCard.m_PitcherPitch holds 8
 }

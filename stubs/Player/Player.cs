@@ -79,6 +79,13 @@ public static class Player
 		// The game server stand-in runs in-process on 127.0.0.1; the game's main-server setting points at it.
 		GameServer.Stop();
 		GameNetworkManager.s_nMainServerPort = GameServer.Start(0);
+		// On a device the patch comes from the game's placeholder CDN hosts: they reach the stand-in's patch host.
+		EngineHost.UrlRewriter = null;
+		if (device)
+		{
+			string cdn = "http://127.0.0.1:" + PatchHost.Start();
+			EngineHost.UrlRewriter = u => { Uri x; return Uri.TryCreate(u, UriKind.Absolute, out x) && (x.Host == "cdn.example" || x.Host == "patch.example") ? cdn + x.PathAndQuery : u; };
+		}
 		BuildBootScene(firstScene);
 	}
 

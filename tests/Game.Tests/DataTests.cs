@@ -23,6 +23,7 @@ public class DataTests
 		var teams = (BTeamTBL)tbl.GetTable(TBL_NAME.eTN_TEAM_TBL_20140709);
 		var cards = (BPlayerCardTBL)tbl.GetTable(TBL_NAME.eTN_PLAYERCARD_TBL);
 		var players = (BPlayerTBL)tbl.GetTable(TBL_NAME.eTN_PLAYER_TBL);
+		var hitParams = (BPlayerHitParamTBL)tbl.GetTable(TBL_NAME.eTN_PLAYER_HIT_PARAM_TBL);
 		Assert.True(groups.FindFromTBL((int)TEAM_GROUP.eTG_PLAYER_BASE, out BTeamGroup group));
 		for (int j = 0; j < (int)KBO_TEAM.eKT_LEAGUE_MAX; ++j)
 		{
@@ -34,6 +35,9 @@ public class DataTests
 				Assert.True(players.FindFromTBL(card.m_PlayerUID, out BPlayer player));
 				Assert.Equal(team.m_Team, player.m_TeamNo);
 				Assert.Equal(team.m_BatterPosition[i], player.m_MainPosition);
+				// Read after the stat columns, so it only resolves when the stat column counts are right.
+				hitParams.FindFromTBL(card.m_HitParamUID, out BPlayerHitParam hit);
+				Assert.NotNull(hit);
 			}
 			Assert.Equal(9, team.m_BatterPosition.Distinct().Count());
 			Assert.DoesNotContain(BPLAYER_DEF_POSITION.eBPDP_PITCHER, team.m_BatterPosition);
