@@ -59,7 +59,7 @@ public class EncryptSteam : MonoBehaviour
             UnicodeEncoding UE = new UnicodeEncoding();
             byte[] key = UE.GetBytes(EncryptKey);
 
-            string tempFile = outputFile.Replace(".bin", "_Temp.bin");
+            string tempFile = outputFile + "_Temp";	// a name without ".bin" (the .unity3d bundles) must not make the temp file the output itself
             FileStream fsCrypt = new FileStream(tempFile, FileMode.Create);
             RijndaelManaged RMCrypto = new RijndaelManaged();
             CryptoStream cs = new CryptoStream(fsCrypt, RMCrypto.CreateEncryptor(key, key), CryptoStreamMode.Write);

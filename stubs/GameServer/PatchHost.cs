@@ -50,7 +50,7 @@ public static class PatchHost
 			s.Write(head, 0, head.Length);
 			if (body != null && req[0] != "HEAD") s.Write(body, 0, body.Length);
 		}
-		catch (IOException) { }
+		catch (Exception e) { Console.WriteLine("[PatchHost] " + e.Message); }
 	}
 
 	static byte[] Body(string name)
