@@ -28,8 +28,8 @@ public class TeamManagementMixTab : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Picks an inventory card as material, or drops it when it is already picked. Lineup cards
-	/// and a full pick are refused.
+	/// Picks an inventory card as material, or drops it when it is already picked. Lineup cards,
+	/// empty slots and a full pick are refused.
 	/// </summary>
 	public bool Button_SelectMaterial(PLAYERCARD_SLOT_TYPE eType, int nIndex)
 	{
@@ -41,7 +41,7 @@ public class TeamManagementMixTab : MonoBehaviour
 		}
 
 		PlayerCard card = LEVEL_MANAGER.m_MyTeamPlayerCardManager.GetPlayerCard(eType, nIndex);
-		if (card == null || m_SelectSlot.Count >= MIX_MATERIAL_MAX ||
+		if (card == null || card.GetUniqueID() == 0 || m_SelectSlot.Count >= MIX_MATERIAL_MAX ||
 			(eType != PLAYERCARD_SLOT_TYPE.ePCT_INVEN_BATTER && eType != PLAYERCARD_SLOT_TYPE.ePCT_INVEN_PITCHER))
 			return false;
 
