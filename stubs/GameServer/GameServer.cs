@@ -10,7 +10,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Threading;
 
-public static class GameServer
+public static partial class GameServer
 {
 	const int ZeroBody = 512;
 	static TcpListener s_Listener;
@@ -81,6 +81,7 @@ public static class GameServer
 				byte[] body;
 				PROTOCAL_TYPE type = GameNetworkManager.ReadPacket(client.GetStream(), out body);
 				r.DeSerializeStart(body);
+				Console.WriteLine("[GameServer] <- " + type);
 				lock (s_Lock) Answer(type, body.Length, r, w, ((IPEndPoint)client.Client.LocalEndPoint).Port);
 			}
 		}
@@ -90,6 +91,7 @@ public static class GameServer
 
 	static void Send(PacketWriter w, PROTOCAL_TYPE type, params object[] fields)
 	{
+		Console.WriteLine("[GameServer] -> " + type);
 		w.SerializeStart(type);
 		foreach (object f in fields)
 		{
@@ -113,6 +115,9 @@ public static class GameServer
 	static void Answer(PROTOCAL_TYPE type, int length, PacketReader r, PacketWriter w, int port)
 	{
 		byte result = 0;
+		// The answers of each part of the game: GameServer.Shop.cs, .Cards.cs, .League.cs, .Modes.cs.
+		if (AnswerShop(type, r, w) || AnswerCards(type, r, w) || AnswerLeague(type, r, w) || AnswerModes(type, r, w))
+			return;
 		switch (type)
 		{
 		case PROTOCAL_TYPE.HEART_BEAT:	// nothing answers a heartbeat or a notice

@@ -116,6 +116,8 @@ public static class Player
 		t.GetField("prefabPatchManager").SetValue(bs, Prefab("PatchManager", "AssetPatchDownloader"));
 		t.GetField("prefabPlayerCacheManager").SetValue(bs, Prefab("PlayerCacheManager", "PlayerCacheManager"));
 		boot.SetActive(true);
+		foreach (string name in new[] { "LevelManager", "NetManager", "PatchManager", "PlayerCacheManager" })
+			Console.WriteLine("[Player] boot made " + name + ": " + (GameObject.Find(name) != null));
 		LoadScene(firstScene);
 	}
 
