@@ -1,6 +1,6 @@
 public enum P_TEAMITEM_USECARD
 {
-	Success = 1,
+	Success = 0,
 	NoNumber,
 	NoT0Number,
 }

@@ -1,12 +1,293 @@
 // Part of the game server stand-in: the answers for career (promotion), battle, challenge and home-run modes.
+// It keeps the promotion characters the client created (by slot, with their season progress), the
+// battle record, the challenge stars by level and stage, and the running home-run game.
+using System.Collections.Generic;
+using System.Linq;
+
 public static partial class GameServer
 {
+	class PromoChar
+	{
+		public string Name;
+		public byte Pos, Hand, Back, Shirt, Pants, Race, Season = 1, Level, Round;
+		public int Body, Motion, Ex;
+		public bool Fixed;
+		public List<object> Parts = new List<object>();	// count, then (index, UID) pairs
+	}
+
+	static readonly SortedDictionary<byte, PromoChar> s_Promo = new SortedDictionary<byte, PromoChar>();
+	static readonly SortedSet<byte> s_PromoOpen = new SortedSet<byte> { 1, 4 };	// batter slots 1-3, pitcher slots 4-6
+	static byte s_PromoSlot;
+	static PROTOCAL_TYPE s_Prev;
+	static int s_BattleWin, s_BattleLose, s_BattleDraw, s_BattlePoint;
+	static readonly SortedDictionary<int, SortedDictionary<int, int>> s_Challenge = new SortedDictionary<int, SortedDictionary<int, int>>();	// level -> stage -> stars
+	static int s_ChLevel, s_ChStage;
+	static int s_HrChance, s_HrCombo, s_HrMaxCombo, s_HrScore, s_HrHomeruns, s_HrBest, s_HrBestCombo, s_HrBatter;
+
+	static void ResetModes()
+	{
+		s_Promo.Clear(); s_PromoOpen.Clear(); s_PromoOpen.Add(1); s_PromoOpen.Add(4); s_PromoSlot = 0; s_Prev = 0;
+		s_BattleWin = s_BattleLose = s_BattleDraw = s_BattlePoint = 0; s_Challenge.Clear(); s_HrBest = s_HrBestCombo = s_HrBatter = 0;
+	}
+
 	static bool AnswerModes(PROTOCAL_TYPE type, PacketReader r, PacketWriter w)
 	{
+		// MainMenuScene sends N_GAME_SCENE right before its R_PROMOTION_SELECT; its handler reads another layout.
+		bool fromMenu = s_Prev == PROTOCAL_TYPE.N_GAME_SCENE;
+		if (type != PROTOCAL_TYPE.HEART_BEAT) s_Prev = type;
+		PromoChar c = s_Promo.TryGetValue(s_PromoSlot, out c) ? c : new PromoChar();
+		byte b;
 		switch (type)
 		{
-		default:
+		case PROTOCAL_TYPE.R_GAMEACCOUNT_CREATE:	// a new account starts with no mode progress; GameServer.cs answers
+			ResetModes();
 			return false;
+
+		// Promotion. MainMenuScene.ANS_PROMOTION_INFO (:1506): the current slot (0: none) and its progress.
+		case PROTOCAL_TYPE.R_PROMOTION_INFO:
+			Send(w, PROTOCAL_TYPE.A_PROMOTION_INFO, s_Promo.ContainsKey(s_PromoSlot) ? s_PromoSlot : (byte)0, c.Season, c.Level, c.Round, (byte)0, 0f, (short)0, (short)0);
+			return true;
+		case PROTOCAL_TYPE.R_PROMOTION_SLOT_LIST:	// PromotionSelectCharacterScene.ANS_PROMOTION_SLOT_LIST (:325)
+		{
+			List<object> f = new List<object> { (byte)s_PromoOpen.Count };
+			f.AddRange(s_PromoOpen.Select(s => (object)s));
+			f.Add((byte)s_Promo.Count);
+			foreach (KeyValuePair<byte, PromoChar> p in s_Promo)
+				f.AddRange(new object[] { p.Key, 90000000 + p.Key, p.Value.Name, p.Value.Pos, (byte)(p.Value.Fixed ? 1 : 0), (byte)(p.Value.Fixed ? 1 : 0) });
+			Send(w, PROTOCAL_TYPE.A_PROMOTION_SLOT_LIST, f.ToArray());
+			return true;
 		}
+		case PROTOCAL_TYPE.R_PROMOTION_OPEN_SLOT:	// PromotionSelectCharacterScene.ANS_PROMOTION_OPEN_SLOT (:414): result, slot, cash
+			s_PromoOpen.Add(b = r.ReadByte());
+			Send(w, PROTOCAL_TYPE.A_PROMOTION_OPEN_SLOT, (byte)0, b, s_Cash);
+			return true;
+		case PROTOCAL_TYPE.R_PROMOTION_NEW_CHARACTER:	// sent by PromotionCharacterData.Save (:204); PromotionCreateScene.ANS_PROMOTION_NEW_CHARACTER (:199)
+		{
+			b = r.ReadByte();
+			r.ReadInt32();
+			PromoChar n = new PromoChar { Name = r.ReadString(), Pos = r.ReadByte(), Hand = r.ReadByte(), Back = r.ReadByte(), Body = r.ReadInt32(), Shirt = r.ReadByte(), Pants = r.ReadByte() };
+			byte count = r.ReadByte();
+			n.Parts.Add(count);
+			for (int i = 0; i < count; i++) { n.Parts.Add(r.ReadByte()); n.Parts.Add(r.ReadInt32()); }
+			n.Race = r.ReadByte(); n.Motion = r.ReadInt32(); n.Ex = r.ReadInt32();
+			s_Promo[b] = n;
+			s_PromoOpen.Add(s_PromoSlot = b);
+			Send(w, PROTOCAL_TYPE.A_PROMOTION_NEW_CHARACTER, (byte)0, b);
+			return true;
+		}
+		case PROTOCAL_TYPE.R_PROMOTION_SELECT:
+		{
+			// Identity, look and training, then the parts: read by both MainMenuScene.ANS_PROMOTION_SELECT (:1556)
+			// and PromotionSelectCharacterScene.ANS_PROMOTION_SELECT (:112); after that each reads its own layout.
+			c = s_Promo.TryGetValue(b = r.ReadByte(), out c) ? c : new PromoChar { Name = "" };
+			s_PromoSlot = b;
+			List<object> f = new List<object> { b, (byte)(c.Fixed ? 1 : 0), 90000000 + b, c.Name, c.Pos, c.Hand, c.Back, c.Body, c.Shirt, c.Pants, c.Race, c.Motion, c.Ex, 0, (byte)0, (byte)0, 0 };
+			f.AddRange(c.Parts.Count > 0 ? c.Parts : new List<object> { (byte)0 });
+			if (fromMenu)	// no growth stats, 5 position and 3 pitch bytes, no records, season as ints, slot 1
+				f.AddRange(new object[] { new byte[10], (int)c.Season, (int)c.Level, (int)c.Round, 0, 0, (byte)1, (byte)0, (byte)0 });
+			else	// no add stats, season as bytes, slot 1, no records
+				f.AddRange(new object[] { (byte)0, c.Season, c.Level, c.Round, (byte)0, (byte)0, (byte)1, (byte)0, (byte)0, (byte)0 });
+			f.Add(new byte[4]);	// no team ranking, position values, pitch values or items
+			Send(w, PROTOCAL_TYPE.A_PROMOTION_SELECT, f.ToArray());
+			return true;
+		}
+		case PROTOCAL_TYPE.R_PROMOTION_DELETE_CHARACTER:	// PromotionSelectCharacterScene.ANS_PROMOTION_DELETE_CHARACTER (:443)
+		{
+			b = r.ReadByte();
+			bool built = s_Promo.TryGetValue(b, out c) && c.Fixed;
+			s_Promo.Remove(b);
+			// a fixed card leaves the inventory (card type + 1 = inventory batter 3 / pitcher 4); otherwise none
+			Send(w, PROTOCAL_TYPE.A_PROMOTION_DELETE_CHARACTER, (byte)0, b, (byte)(built ? (b <= 3 ? 2 : 3) : 0), built ? 90000000 + b : 0);
+			return true;
+		}
+		case PROTOCAL_TYPE.R_PROMOTION_BUILD_CARD:
+		{
+			// PromotionSelectCharacterScene.ANS_PROMOTION_BUILD_CARD (:495) makes the inventory card (card type, unique ID,
+			// card ID 90000000 + slot), then EVENT_PROMOTION_BUILD_CARDINFO (:540) fills it from the character.
+			if (!s_Promo.TryGetValue(b = r.ReadByte(), out c)) { Send(w, PROTOCAL_TYPE.A_PROMOTION_BUILD_CARD, (byte)2); return true; }
+			c.Fixed = true;
+			Send(w, PROTOCAL_TYPE.A_PROMOTION_BUILD_CARD, (byte)0, b, (byte)(b <= 3 ? 2 : 3), 90000000 + b, 90000000 + b, (byte)0, (byte)0, (byte)0);
+			List<object> f = new List<object> { b, c.Name, c.Pos, c.Hand, c.Back, c.Body, c.Shirt, c.Pants, c.Race, c.Motion, c.Ex };
+			f.AddRange(c.Parts);
+			f.Add(new byte[4]);	// no add stats, position values, pitch values or items
+			Send(w, PROTOCAL_TYPE.E_PROMOTION_BUILD_CARDINFO, f.ToArray());
+			return true;
+		}
+		case PROTOCAL_TYPE.R_PROMOTION_DETAIL_INFO:	// PromotionDetailRecord._ANS_PROMOTION_DETAIL_INFO: result, no records
+			Send(w, PROTOCAL_TYPE.A_PROMOTION_DETAIL_INFO, (byte)0, (byte)0);
+			return true;
+		case PROTOCAL_TYPE.R_PROMOTION_BALL_STATUS:	// PromotionMainSceneManager (:3487), PromotionMatchInfoScene (:297): balls full
+			Send(w, PROTOCAL_TYPE.A_PROMOTION_BALL_STATUS, (short)5, 0);
+			return true;
+		case PROTOCAL_TYPE.R_PROMOTION_BALL_PURCHASE:	// PromotionMainSceneManager (:4698), PromotionMatchInfoScene (:329): result, cash, balls
+			Send(w, PROTOCAL_TYPE.A_PROMOTION_BALL_PURCHASE, (byte)0, s_Cash, (short)5);
+			return true;
+		case PROTOCAL_TYPE.R_PROMOTION_CONDITION_UPDATE:	// PromotionMatchInfoScene.ANS_PROMOTION_CONDITION_UPDATE (:358): result, item, condition
+			Send(w, PROTOCAL_TYPE.A_PROMOTION_CONDITION_UPDATE, (byte)0, r.ReadInt32(), (byte)0);
+			return true;
+		case PROTOCAL_TYPE.R_PROMOTION_START_GAME:
+			// PromotionMainSceneManager (:3581), PromotionMatchInfoScene (:200): result, season, level, round, series,
+			// coach and fan buff, then the ticket (echoed, the client spends it) and 0
+			r.ReadInt32();
+			Send(w, PROTOCAL_TYPE.A_PROMOTION_START_GAME, (byte)0, c.Season, c.Level, c.Round, (byte)0, (byte)1, 1f, r.ReadInt32(), 0);
+			return true;
+		case PROTOCAL_TYPE.R_PROMOTION_PLAY_END:	// HDLSceneManager.ANS_PROMOTION_PLAY_END (.6.cs:716): fan buff back to 1
+			Send(w, PROTOCAL_TYPE.A_PROMOTION_PLAY_END, 1f);
+			return true;
+		case PROTOCAL_TYPE.R_PROMOTION_END_GAME:
+		{
+			// PromotionResultSceneManager.ANS_PROMOTION_END_GAME (:1188): the next round; after the 36 spring camp
+			// rounds a check point (which raises the level), after the 144 league rounds the season's end (series 5)
+			byte check = 0, series = 0;
+			if (++c.Round >= 36 && c.Level == 0) { c.Round = 0; check = 1; }
+			else if (c.Round >= 144) { c.Round = 143; series = 5; }
+			Send(w, PROTOCAL_TYPE.A_PROMOTION_END_GAME, (byte)0, (byte)0, series, (byte)0, c.Round, check, (short)0, (byte)1, (byte)0, 0, 0);
+			return true;
+		}
+		case PROTOCAL_TYPE.R_PROMOTION_CHECK_POINT:
+			// PromotionResultSceneManager (:1463): result, check point, level, slot, coach bonus byte and int;
+			// PromotionMainSceneManager (:3431) reads the same bytes as result, play, level, turn, slot
+			c.Level = 1;
+			Send(w, PROTOCAL_TYPE.A_PROMOTION_CHECK_POINT, (byte)0, (byte)0, c.Level, (byte)1, (byte)0, 0);
+			return true;
+		case PROTOCAL_TYPE.R_PROMOTION_END_SEASON:	// PromotionResultSceneManager (:1514), PromotionMainSceneManager (:4435): result, season
+			c.Season++; c.Level = 0; c.Round = 0;
+			Send(w, PROTOCAL_TYPE.A_PROMOTION_END_SEASON, (byte)0, c.Season);
+			return true;
+		case PROTOCAL_TYPE.R_PROMOTION_ADD_STAT:
+		{
+			// PromotionMainSceneManager.ANS_PROMOTION_ADD_STAT (:3946): result, training points, the stats given
+			b = r.ReadByte();
+			List<object> f = new List<object> { (byte)0, 0, b };
+			for (int i = 0; i < b * 2; i++) f.Add(r.ReadByte());
+			Send(w, PROTOCAL_TYPE.A_PROMOTION_ADD_STAT, f.ToArray());
+			return true;
+		}
+		case PROTOCAL_TYPE.R_PROMOTION_UPDATE_POSITION_STAT:	// PromotionMainSceneManager (:4481): result, position, level, points
+			Send(w, PROTOCAL_TYPE.A_PROMOTION_UPDATE_POSITION_STAT, (byte)0, r.ReadByte(), (byte)0, 0);
+			return true;
+		case PROTOCAL_TYPE.R_PROMOTION_UPDATE_PITCH_STAT:	// PromotionMainSceneManager (:4572): result, pitch, level, points
+			Send(w, PROTOCAL_TYPE.A_PROMOTION_UPDATE_PITCH_STAT, (byte)0, r.ReadByte(), (byte)0, 0);
+			return true;
+		case PROTOCAL_TYPE.R_PROMOTION_TRAININGLIST:	// PromotionMainSceneManager (:3655): no training done yet
+			Send(w, PROTOCAL_TYPE.A_PROMOTION_TRAININGLIST, (byte)0);
+			return true;
+		case PROTOCAL_TYPE.R_PROMOTION_TRAINING_UPDATE:	// PromotionMainSceneManager (:3743): result, type, level, time left (done at once), gold
+			Send(w, PROTOCAL_TYPE.A_PROMOTION_TRAINING_UPDATE, (byte)0, r.ReadByte(), (byte)r.ReadInt32(), 0, s_Gold);
+			return true;
+		case PROTOCAL_TYPE.R_PROMOTION_TRAINING_COMPLETE:	// PromotionMainSceneManager (:3806): result, stat raised (the type), cash, no motion
+			Send(w, PROTOCAL_TYPE.A_PROMOTION_TRAINING_COMPLETE, (byte)0, r.ReadByte(), s_Cash, 0);
+			return true;
+		case PROTOCAL_TYPE.R_PROMOTION_TRAINING_DECREASE:	// PromotionMainSceneManager (:4759): result, the item used, time left
+			Send(w, PROTOCAL_TYPE.A_PROMOTION_TRAINING_DECREASE, (byte)0, r.ReadInt32(), 0);
+			return true;
+		case PROTOCAL_TYPE.R_PROMOTION_ITEM_LIST:	// PromotionInventoryScene.ANS_PROMOTION_ITEM_LIST (:154): no items
+			Send(w, PROTOCAL_TYPE.A_PROMOTION_ITEM_LIST, (byte)0);
+			return true;
+		case PROTOCAL_TYPE.R_PROMOTION_ITEM_EQUIP:	// PromotionInventoryScene.ANS_PROMOTION_ITEM_EQUIP (:101): the item sent goes on, nothing comes off
+			Send(w, PROTOCAL_TYPE.A_PROMOTION_ITEM_EQUIP, (byte)0, r.ReadInt32(), r.ReadInt32(), 0, 0);
+			return true;
+		// R_PROMOTION_TRAINING_CANCEL, _POSTSEASON_* keep the zeroed answer: result 0 and (postseason, never
+		// reached here since the series stays 0) no teams or series.
+
+		// Battle. MainMenuScene.ANS_BATTLE_INFO (:1461): rank, points, grade (1: the scene opens only from grade 1)
+		case PROTOCAL_TYPE.R_BATTLE_INFO:
+			Send(w, PROTOCAL_TYPE.A_BATTLE_INFO, (short)1, s_BattlePoint, (byte)1);
+			return true;
+		case PROTOCAL_TYPE.R_BATTLE_PLAYINFO:	// BattleModeMainSceneManager.ANS_BATTLE_PLAYINFO (:753)
+			Send(w, PROTOCAL_TYPE.A_BATTLE_PLAYINFO, (ushort)1, (byte)1, (ushort)s_BattleWin, (ushort)s_BattleLose, (ushort)s_BattleDraw, (ushort)0, s_BattlePoint, (ushort)1);
+			return true;
+		case PROTOCAL_TYPE.R_BATTLE_RANKINGLIST:	// BattleModeMainSceneManager.ANS_BATTLE_RANKINGLIST (:857): no other players
+			Send(w, PROTOCAL_TYPE.A_BATTLE_RANKINGLIST, (byte)0);
+			return true;
+		case PROTOCAL_TYPE.R_BATTLE_START:	// BattleModeMainSceneManager.ANS_BATTLE_START (:917): a hidden team from BTeamTBL as opponent
+			Send(w, PROTOCAL_TYPE.A_BATTLE_START, (byte)0, "", (byte)0, (byte)0, 0, s_Team % 10 + 1, (byte)1);
+			return true;
+		case PROTOCAL_TYPE.R_BATTLE_ENTER_GAME:	// HDLSceneManager.5.cs:1017: result, gold, next entry cost
+			Send(w, PROTOCAL_TYPE.A_BATTLE_ENTER_GAME, (byte)0, s_Gold, 0);
+			return true;
+		case PROTOCAL_TYPE.R_BATTLE_END:
+		{
+			// BattleModeResultScene.ANS_BATTLE_END (:702): result, no rewards, grade, win/loss points (+1/-1), streak
+			int d = System.Math.Sign(r.ReadUInt16() - r.ReadUInt16());
+			if (d > 0) s_BattleWin++; else if (d < 0) s_BattleLose++; else s_BattleDraw++;
+			s_BattlePoint = System.Math.Max(0, s_BattlePoint + d);
+			Send(w, PROTOCAL_TYPE.A_BATTLE_END, (byte)0, 0, 0, (byte)1, d, 0, (byte)1, (ushort)0);
+			return true;
+		}
+
+		// Challenge. MainMenuScene.ANS_CHALLENGE_INFO (:1332): stars, reward stars, then the levels open
+		// (level 1 always) with their cleared stage and stars.
+		case PROTOCAL_TYPE.R_CHALLENGE_INFO:
+		{
+			Level(1);
+			List<object> f = new List<object> { s_Challenge.Values.Sum(l => l.Values.Sum()), 0, (byte)s_Challenge.Count };
+			foreach (KeyValuePair<int, SortedDictionary<int, int>> l in s_Challenge)
+				f.AddRange(new object[] { (byte)l.Key, (byte)l.Value.Where(s => s.Value > 0).Select(s => s.Key).DefaultIfEmpty(0).Max(), (byte)l.Value.Values.Sum() });
+			Send(w, PROTOCAL_TYPE.A_CHALLENGE_INFO, f.ToArray());
+			return true;
+		}
+		case PROTOCAL_TYPE.R_CHALLENGE_STAGE:
+		{
+			// ChallengeModeScene.ANS_CHALLENGE_STAGE (:170): level, the stages played with their stars
+			int level = r.ReadInt32();
+			List<object> f = new List<object> { (byte)level, (byte)Level(level).Count };
+			foreach (KeyValuePair<int, int> s in Level(level)) f.AddRange(new object[] { (byte)s.Key, (byte)s.Value });
+			Send(w, PROTOCAL_TYPE.A_CHALLENGE_STAGE, f.ToArray());
+			return true;
+		}
+		case PROTOCAL_TYPE.R_CHALLENGE_GAME_START:	// ChallengeModeScene.ANS_CHALLENGE_GAME_START (:245): result, level, stage
+			s_ChLevel = r.ReadByte(); s_ChStage = r.ReadByte();
+			Send(w, PROTOCAL_TYPE.A_CHALLENGE_GAME_START, (byte)0, (byte)s_ChLevel, (byte)s_ChStage);
+			return true;
+		case PROTOCAL_TYPE.R_CHALLENGE_GAME_END:
+		{
+			// ChallengeModeResultScene.ANS_CHALLENGE_GAME_END (:244): result, gold, cash (totals), stars, cleared,
+			// no rewards. A won game clears the stage with one star.
+			int star = r.ReadByte() > r.ReadByte() ? 1 : 0;
+			SortedDictionary<int, int> l = Level(s_ChLevel);
+			int old;
+			l[s_ChStage] = System.Math.Max(star, l.TryGetValue(s_ChStage, out old) ? old : 0);
+			Send(w, PROTOCAL_TYPE.A_CHALLENGE_GAME_END, (byte)0, s_Gold, s_Cash, star, star, 0, 0, 0, 0, 0, (byte)0);
+			return true;
+		}
+
+		// Home run. MainMenuScene.ANS_HITMODE_INFO (:1409): pitcher, best score, best combo, rank, batter
+		case PROTOCAL_TYPE.R_HOMERUN_INFO:
+			Send(w, PROTOCAL_TYPE.A_HOMERUN_INFO, (ushort)0, s_HrBest, s_HrBestCombo, 1, s_HrBatter);
+			return true;
+		case PROTOCAL_TYPE.R_HOMERUN_RANKING:	// HitModeMainScene.ANS_HITMODE_RANK (:94): page, my rank, batter, name, score, no others
+			Send(w, PROTOCAL_TYPE.A_HOMERUN_RANKING, r.ReadUInt16(), 1, s_HrBatter, s_TeamName, s_HrBest, (byte)0);
+			return true;
+		case PROTOCAL_TYPE.R_HOMERUN_GAME_START:	// HLSceneManager.ANS_HITMODE_START (:1582): result, 4 seats; 5 chances (HLSceneUI sends it with no body)
+			s_HrChance = 5; s_HrCombo = s_HrMaxCombo = s_HrScore = s_HrHomeruns = 0;
+			Send(w, PROTOCAL_TYPE.A_HOMERUN_GAME_START, (byte)0, 0, 0, 0, 0);
+			return true;
+		case PROTOCAL_TYPE.R_HOMERUN_SCORE:
+		{
+			// HLSceneManager.ANS_HITMODE_SCORE (:1620): a home run scores its distance and keeps the chance and the
+			// combo going; anything else costs a chance. No missions, no gold.
+			byte hit = r.ReadByte(), score = r.ReadByte();
+			bool hr = hit == (byte)E_HOMERUN_HIT_RESULT.eHHR_HOMERUN;
+			if (hr) { s_HrHomeruns++; s_HrMaxCombo = System.Math.Max(s_HrMaxCombo, ++s_HrCombo); s_HrScore += score; }
+			else { s_HrCombo = 0; s_HrChance--; }
+			Send(w, PROTOCAL_TYPE.A_HOMERUN_SCORE, hit, score, 0, (byte)0, s_HrMaxCombo, s_HrScore, 0, (ushort)s_HrCombo, (ushort)s_HrHomeruns,
+				(byte)System.Math.Max(0, s_HrChance), 0, hr ? (int)score : 0, 0, 0);
+			return true;
+		}
+		case PROTOCAL_TYPE.R_HOMERUN_GAME_END:	// HLSceneManager.ANS_HITMODE_GAME_END (:1754): result, combo, score, gold, no item used
+			if (s_HrScore > s_HrBest) { s_HrBest = s_HrScore; s_HrBestCombo = s_HrMaxCombo; s_HrBatter = r.ReadInt32(); }
+			Send(w, PROTOCAL_TYPE.A_HOMERUN_GAME_END, (byte)0, s_HrMaxCombo, s_HrScore, 0, 0);
+			return true;
+		}
+		return false;
+	}
+
+	// The stages played in a challenge level; asking for a level opens it.
+	static SortedDictionary<int, int> Level(int level)
+	{
+		SortedDictionary<int, int> l;
+		if (!s_Challenge.TryGetValue(level, out l)) s_Challenge[level] = l = new SortedDictionary<int, int>();
+		return l;
 	}
 }

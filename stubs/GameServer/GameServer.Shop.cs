@@ -1,12 +1,159 @@
 // Part of the game server stand-in: the answers for shop, items, random boxes, charges, VIP, buffs.
+// Prices, item kinds and cards come from the shipped tables (Resources/TBL), as the client reads them.
+using System;
+using System.Collections.Generic;
+using System.IO;
+
 public static partial class GameServer
 {
+	static int s_Mileage, s_InvenUID;
+	static readonly Dictionary<int, int> s_Inven = new Dictionary<int, int>();	// inventory UID -> item ID, of items bought here
+	static readonly Dictionary<int, int> s_Equip = new Dictionary<int, int>();	// equip slot -> inventory UID
+	static readonly Random s_Rand = new Random();
+
 	static bool AnswerShop(PROTOCAL_TYPE type, PacketReader r, PacketWriter w)
 	{
 		switch (type)
 		{
+		case PROTOCAL_TYPE.R_SHOP_BUY:	// ShopSceneManager.cs:382 A_SHOP_BUY (0: gold, cash, mileage), :529 E_SHOP_BUY_ITEM
+			{
+				uint uid = r.ReadUInt32();
+				int idx = r.ReadByte();
+				string[] p = TblRow("BShopTBL", uid);
+				if (p == null || !Pay(TblCol(p, 5), TblCol(p, TblCol(p, 27) > 0 ? 28 + idx : 7 + 2 * idx)))
+				{
+					Send(w, PROTOCAL_TYPE.A_SHOP_BUY, (byte)4);	// the handler's error branch
+					return true;
+				}
+				Send(w, PROTOCAL_TYPE.A_SHOP_BUY, (byte)0, s_Gold, s_Cash, s_Mileage);
+				int item = TblCol(p, 25), count = TblCol(p, 6 + 2 * idx);
+				bool stacked = TblCol(TblRow("BItemTBL", item), 13) == 1;	// else the count is days of use
+				s_Inven[++s_InvenUID] = item;
+				Send(w, PROTOCAL_TYPE.E_SHOP_BUY_ITEM, (byte)0, (byte)1, s_InvenUID, item,
+					stacked || count == 0 ? 0.0 : DateTime.Now.AddDays(count).ToOADate(), (ushort)(stacked ? Math.Max(1, count) : 1));
+				return true;
+			}
+		case PROTOCAL_TYPE.R_LIMITED_SHOP:	// ShopSceneManager.cs:1038: no limited products, no prices
+			Send(w, PROTOCAL_TYPE.A_LIMITED_SHOP, (byte)0, (byte)0);
+			return true;
+		case PROTOCAL_TYPE.R_LIMITED_SHOP_BUY:	// ShopSceneManager.cs:808: none listed, so nothing left
+			Send(w, PROTOCAL_TYPE.A_LIMITED_SHOP_BUY, (byte)0, r.ReadInt32(), s_Gold, s_Cash, s_Mileage, 0);
+			return true;
+		case PROTOCAL_TYPE.R_ROULETTE_INFO:	// ShopSceneManager.cs:929: expiry, no prizes
+			Send(w, PROTOCAL_TYPE.A_ROULETTE_INFO, DateTime.Now.AddDays(1).ToOADate(), (byte)0);
+			return true;
+		case PROTOCAL_TYPE.R_ROULETTE_PURCHASE:	// ShopSceneManager.cs:980: an error, as a spin needs 15 prizes listed (:2155)
+			Send(w, PROTOCAL_TYPE.A_ROULETTE_PURCHASE, (byte)2, r.ReadInt32(), (byte)0, 0, 0, 0);
+			return true;
+		case PROTOCAL_TYPE.R_CHARGE_GOLD:	// s_NetManager.cs:429: gold added, then cash into m_nCash and gold into m_nPoint
+			{
+				string[] c = TblRow("BCommonChargeTBL", r.ReadUInt32());
+				int star = TblCol(c, 6), gold = TblCol(c, 7) + TblCol(c, 8);
+				if (c == null || s_Cash < star) Send(w, PROTOCAL_TYPE.A_CHARGE_GOLD, (byte)1);
+				else
+				{
+					s_Cash -= star; s_Gold += gold;
+					Send(w, PROTOCAL_TYPE.A_CHARGE_GOLD, (byte)0, gold, s_Cash, s_Gold);
+				}
+				return true;
+			}
+		case PROTOCAL_TYPE.R_VIP_INFO:	// GlobalStarChargePopup.cs:407: points to lose, date
+			Send(w, PROTOCAL_TYPE.A_VIP_INFO, 0, DateTime.Now.AddMonths(1).ToOADate());
+			return true;
+		case PROTOCAL_TYPE.R_GAME_BUFF:	// HDLSceneManager.5.cs:1047: result, buff, cash, gold; the buff costs cash
+			{
+				byte id = r.ReadByte();
+				string[] b = TblRow("BGameBuff", id);
+				bool ok = b != null && s_Cash >= TblCol(b, 7);
+				if (ok) s_Cash -= TblCol(b, 7);
+				Send(w, PROTOCAL_TYPE.A_GAME_BUFF, (byte)(ok ? 0 : 1), id, s_Cash, s_Gold);
+				return true;
+			}
+		case PROTOCAL_TYPE.R_DIRECT_PURCHASE_LIST:	// DirectPurchaseManager.cs:308: month, type (the page asked), none bought
+			r.ReadByte();
+			Send(w, PROTOCAL_TYPE.A_DIRECT_PURCHASE_LIST, (byte)0, (byte)DateTime.Now.Month, r.ReadByte(), (byte)0);
+			return true;
+		case PROTOCAL_TYPE.R_RANDOMBOX_OPEN_NEW:	// MailboxSceneManager.cs: by the box's effect
+			{
+				byte cat = r.ReadByte();
+				int inven = r.ReadInt32();
+				byte n = r.ReadByte();
+				string[] it = InvenItem(inven);
+				switch (TblCol(it, 5))
+				{
+				case 6: case 20:	// card boxes, :3007 A_RANDOMBOX_CARD_NEW: a card from the table per box
+					List<object> f = new List<object> { (byte)0, cat, inven, n, n };
+					string[] cards = Array.FindAll(File.ReadAllLines(TblPath("BPlayerCardTBL")), l => l.Length > 0);
+					for (int i = 0; i < n; i++)
+					{
+						string[] card = cards[s_Rand.Next(cards.Length)].Split(',');
+						s_Cards.Add(TblCol(card, 0));	// inventory batter 2 or pitcher 3 (wire slot types), condition normal, full stamina
+						f.AddRange(new object[] { (byte)(TblCol(TblRow("BPlayerTBL", card[3]), 5) >= 100 ? 3 : 2), s_Cards.Count, TblCol(card, 0), (byte)2, (byte)TblCol(card, 5), 0f, (byte)0 });
+					}
+					Send(w, PROTOCAL_TYPE.A_RANDOMBOX_CARD_NEW, f.ToArray());
+					break;
+				case 36:	// skill packs, :2905 E_RANDOMBOX_SKILL: no skills
+					Send(w, PROTOCAL_TYPE.E_RANDOMBOX_SKILL, (byte)0, cat, inven, n, (byte)0);
+					break;
+				default:	// item boxes, :2775 A_RANDOMBOX_ITEM: no gold, cash or items; an unknown box fails
+					Send(w, PROTOCAL_TYPE.A_RANDOMBOX_ITEM, cat, inven, (byte)(it == null ? 1 : 0), 0, 0, (byte)0);
+					break;
+				}
+				return true;
+			}
+		case PROTOCAL_TYPE.R_TEAMITEM_USEITEM:	// ShopSceneManager.cs:628, MailboxSceneManager.cs:3108: inventory, result, effect, value
+			{
+				int inven = r.ReadInt32();
+				string[] it = InvenItem(inven);
+				Send(w, PROTOCAL_TYPE.A_TEAMITEM_USEITEM, inven, (byte)(it == null ? 1 : 0), (byte)TblCol(it, 5), (byte)TblCol(it, 6));
+				return true;
+			}
+		case PROTOCAL_TYPE.R_TEAMITEM_USECARD:	// TeamManagementSceneManager.2.cs:604, LeaguePlaySetting.cs:344
+			{
+				byte slot = r.ReadByte();
+				int card = r.ReadInt32(), inven = r.ReadInt32();
+				string[] it = InvenItem(inven);
+				Send(w, PROTOCAL_TYPE.A_TEAMITEM_USECARD, slot, card, inven, (byte)(it == null ? 1 : 0), (byte)TblCol(it, 5), (byte)TblCol(it, 6), (float)TblCol(it, 6));
+				return true;
+			}
+		case PROTOCAL_TYPE.R_TEAMITEM_EQUIP:	// MailboxSceneManager.cs:3181: the request, result, the item taken off that slot
+			{
+				byte cat = r.ReadByte();
+				int inven = r.ReadInt32();
+				byte on = r.ReadByte(), slot = r.ReadByte();
+				int off = 0;
+				if (on == 1 && s_Equip.TryGetValue(slot, out off) && off == inven) off = 0;
+				if (on == 1) s_Equip[slot] = inven; else s_Equip.Remove(slot);
+				Send(w, PROTOCAL_TYPE.A_TEAMITEM_EQUIP, cat, inven, on, slot, (byte)0, off);
+				return true;
+			}
+		case PROTOCAL_TYPE.R_TEAMITEM_DELETE:	// MailboxSceneManager.cs:3154: category, inventory, result
+			{
+				byte cat = r.ReadByte();
+				int inven = r.ReadInt32();
+				s_Inven.Remove(inven);
+				Send(w, PROTOCAL_TYPE.A_TEAMITEM_DELETE, cat, inven, (byte)0);
+				return true;
+			}
 		default:
 			return false;
 		}
+	}
+
+	// Takes a price in the shop's buy method (1 gold, 2 cash, 3 mileage) if the account has it.
+	static bool Pay(int method, int price)
+	{
+		if (method == 1 && s_Gold >= price) s_Gold -= price;
+		else if (method == 2 && s_Cash >= price) s_Cash -= price;
+		else if (method == 3 && s_Mileage >= price) s_Mileage -= price;
+		else return false;
+		return true;
+	}
+
+	// The item table row of an inventory item bought here, or null.
+	static string[] InvenItem(int inven)
+	{
+		int item;
+		return s_Inven.TryGetValue(inven, out item) ? TblRow("BItemTBL", item) : null;
 	}
 }

@@ -6,6 +6,7 @@
 // client made or was given. Store purchases answer unpaid.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
@@ -51,6 +52,9 @@ public static partial class GameServer
 			foreach (TcpClient c in s_Clients) c.Close();
 			s_Clients.Clear();
 			s_bAccount = false; s_Team = 0; s_TeamName = ""; s_Gold = 10000; s_Cash = 100; s_Tutorial = 0; s_Cards.Clear();
+			s_Mileage = s_InvenUID = 0; s_Inven.Clear(); s_Equip.Clear(); s_ExtraEnchant.Clear(); s_Emblems.Clear();
+			s_Season = s_LeagueType = s_Round = s_RewardDue = s_GameMonth = s_Month = 0; s_Stage = (byte)E_LEAGUE_STATUS.eLS_LEAGUE_END; s_Interventions = 0;
+			ResetModes();
 		}
 	}
 
@@ -180,9 +184,6 @@ public static partial class GameServer
 			PlayInfo(w);
 			if (length == 0) Send(w, PROTOCAL_TYPE.N_LEAGUE_PLAYER_RECORD, (ushort)0);	// the login's request, not team creation's
 			return;
-		case PROTOCAL_TYPE.R_LEAGUE_START_GAME:
-			Send(w, PROTOCAL_TYPE.A_LEAGUE_START_GAME, (byte)0);
-			return;
 		case PROTOCAL_TYPE.R_INAPP_PURCHASE_START:	// store purchases: unpaid
 		case PROTOCAL_TYPE.R_DIRECT_PURCHASE_START:
 		case PROTOCAL_TYPE.R_DIRECT_PURCHASE_END:
@@ -190,9 +191,6 @@ public static partial class GameServer
 			break;
 		case PROTOCAL_TYPE.R_POPUP_SHOP_BUY:
 			Send(w, PROTOCAL_TYPE.A_POPUP_SHOP_BUY, (byte)2, new byte[ZeroBody]);
-			return;
-		case PROTOCAL_TYPE.R_RANDOMBOX_OPEN_NEW:
-			Send(w, PROTOCAL_TYPE.A_RANDOMBOX_CARD_NEW, new byte[ZeroBody]);
 			return;
 		}
 		// Every other request R_X: its answer A_X, zeroed.
@@ -203,6 +201,23 @@ public static partial class GameServer
 		else
 			Console.WriteLine("[GameServer] no answer for " + name);
 	}
+
+	// The shipped tables (Resources/TBL), read as the client reads them: prices, items and cards.
+	static string TblPath(string name) { return Path.Combine(UnityEngine.EngineHost.ResourcesRoot, "TBL", name + ".txt"); }
+
+	// The row of a shipped table whose first column is uid (null: the first row), or null.
+	static string[] TblRow(string table, object uid)
+	{
+		if (File.Exists(TblPath(table)))
+			foreach (string line in File.ReadLines(TblPath(table)))
+			{
+				string[] t = line.Split(',');
+				if (uid == null || t[0] == uid.ToString()) return t;
+			}
+		return null;
+	}
+
+	static int TblCol(string[] row, int i) { return row == null ? 0 : (int)float.Parse(row[i], System.Globalization.CultureInfo.InvariantCulture); }
 
 	// The two key players picked at creation become the team's first cards.
 	static void GiveKeyPlayers(PacketReader r)
