@@ -3800,7 +3800,6 @@ public class AISimulationManager
 		    && x >= m_aiSimulData.GetData( AI_SIMULATION_DATA.eASD_INFIELD_GROUND_3BASE_ADVANCE_X_MIN ) && y >= m_aiSimulData.GetData( AI_SIMULATION_DATA.eASD_INFIELD_GROUND_3BASE_ADVANCE_Y_MIN ) )
 		{
 			batter.AddBatterRBI();
-			batter.AddBatterBat();
 
 			AddPoint( m_BaseRunner[2], batter, pitcher );
 			m_BaseRunner[2].Init();
@@ -3959,7 +3958,6 @@ public class AISimulationManager
 
 			if ( m_OutCount < 3 )
 			{
-				batter.AddBatterBat();
 				AddPoint( m_BaseRunner[2], null, pitcher );
 				m_BaseRunner[2].Init();
 				m_r++;
@@ -4055,7 +4053,6 @@ public class AISimulationManager
 						&& x >= m_aiSimulData.GetData( AI_SIMULATION_DATA.eASD_INFIELD_GROUND_2_3BASE_BATTER_OUT_X_MIN ) )
 		{
 			batter.AddBatterRBI();
-			batter.AddBatterBat();
 
 			AddPoint( m_BaseRunner[2], batter, pitcher );
 			m_BaseRunner[2].Init();
@@ -4110,7 +4107,6 @@ public class AISimulationManager
 
 			if ( m_OutCount < 3 )
 			{
-				batter.AddBatterBat();
 				AddPoint( m_BaseRunner[2], null, pitcher );
 				m_BaseRunner[2].Init();
 				m_r++;
@@ -4155,7 +4151,6 @@ public class AISimulationManager
 
 			if ( m_OutCount < 3 )
 			{
-				batter.AddBatterBat();
 				AddPoint( m_BaseRunner[2], null, pitcher );
 				m_BaseRunner[2].Init();
 				m_r++;

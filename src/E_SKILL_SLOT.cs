@@ -1,4 +1,4 @@
 public enum E_SKILL_SLOT
 {
-	eSC_MAX,
+	eSC_MAX = 4,
 }

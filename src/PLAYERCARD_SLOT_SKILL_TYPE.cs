@@ -1,4 +1,4 @@
 public enum PLAYERCARD_SLOT_SKILL_TYPE
 {
-	PCST_END,
+	PCST_END = 4,
 }

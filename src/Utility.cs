@@ -717,24 +717,23 @@ public class Utility
 		Byte checkSize = 0;
 		for(int i=0; i< text.Length; ++i )
 		{
-			// For a char, GetHashCode yields its UTF-16 code, so these ranges are code-point
-			// ranges.
-			if( text[i].GetHashCode() >= 65 && text[i].GetHashCode() <= 90 )
+			// A char compares as its UTF-16 code, so these ranges are code-point ranges.
+			if( text[i] >= 65 && text[i] <= 90 )
 			{
 				// 영어 대문자 체크							
 				checkSize += 1;
 			}			
-			else if( text[i].GetHashCode() >= 97 && text[i].GetHashCode() <= 122 )
+			else if( text[i] >= 97 && text[i] <= 122 )
 			{
 				// 영어 소문자 체크
 				checkSize += 1;
 			}
-			else if( text[i].GetHashCode() >= 48 && text[i].GetHashCode() <= 57 )
+			else if( text[i] >= 48 && text[i] <= 57 )
 			{
 				// 숫자 체크
 				checkSize += 1;
 			}
-			else if( text[i].GetHashCode() >= 44032 && text[i].GetHashCode() <= 55203 )
+			else if( text[i] >= 44032 && text[i] <= 55203 )
 			{
 				// 한글 체크 (국한문)
 				checkSize += 2;

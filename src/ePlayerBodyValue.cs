@@ -1,4 +1,4 @@
 public enum ePlayerBodyValue
 {
-	ePBV_AC_MAX,
+	ePBV_AC_MAX = 11,
 }

@@ -231,8 +231,8 @@ public static partial class GameServer
 	static void PlayInfo(PacketWriter w)
 	{
 		List<object> f = new List<object> { (byte)s_Cards.Count };
-		for (int i = 0; i < s_Cards.Count; i++)
-			f.AddRange(new object[] { (byte)0, i + 1, s_Cards[i], (byte)1, (byte)1, (byte)0, (byte)0, (byte)1, (byte)0, 0f, (byte)1, (byte)0, (byte)0 });
+		for (int i = 0; i < s_Cards.Count; i++)	// inventory batter 2 or pitcher 3 (wire slot types)
+			f.AddRange(new object[] { (byte)(TblCol(TblRow("BPlayerTBL", TblRow("BPlayerCardTBL", s_Cards[i])?[3]), 5) >= 100 ? 3 : 2), i + 1, s_Cards[i], (byte)1, (byte)1, (byte)0, (byte)0, (byte)1, (byte)0, 0f, (byte)1, (byte)0, (byte)0 });
 		f.AddRange(new object[] { (ushort)0, (byte)0, (byte)0, (byte)0 });
 		Send(w, PROTOCAL_TYPE.N_GAME_PLAYINFO, f.ToArray());
 	}

@@ -1,0 +1,131 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using UnityEngine;
+using Xunit;
+
+// Team creation through TeamCreateSceneManager against the game server stand-in, and the device
+// patch flow of AssetPatchDownloader against its patch host.
+public class AccountTests : INetwork
+{
+	bool m_bConnected;
+
+	public void OnConnectServer() { m_bConnected = true; }
+	public void OnDisconnectServer() { }
+	public void OnReceiveServerMessage(PROTOCAL_TYPE pType) { }
+
+	static void Pump(Func<bool> done)
+	{
+		for (int i = 0; i < 600 && !done(); i++) { EngineHost.Frame(); Thread.Sleep(5); }
+		Assert.True(done());
+	}
+
+	static void Set(object o, string field, object v) { o.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(o, v); }
+
+	// The scene's BGM object, team list, card slots and NGUI root are scene content: Initialize stops
+	// at them after taking the server's messages; the picks the UI would make are set as it sets them.
+	static BTeam CreateTeam(s_LevelManager lm, KBO_TEAM team)
+	{
+		new GameObject("UI Root");	// the scene's NGUI root, for the loading overlay
+		lm.PushScene(GameScene.TeamCreateScene);	// as PressKeyScene, or the option screen's team reset, does
+		Pump(() => GameObject.Find("TeamCreateScene") != null);
+		new GameObject("UI Root");
+		EngineHost.Frame();
+		TeamCreateSceneManager tc = GameObject.Find("TeamCreateScene").GetComponent<TeamCreateSceneManager>();
+		BTeam row;
+		Assert.True(((BTeamTBL)GlobalData.GetTable(TBL_NAME.eTN_TEAM_TBL)).FindFromTBL(Utility.GetTeamUID(TEAM_GROUP.eTG_PLAYER_BASE, team), out row));
+		Set(tc, "m_SelectedTeam", team);
+		Set(tc, "m_uiKeyPlayerUID_Batter", row.m_StartingBatterLineUp[0]);
+		Set(tc, "m_uiKeyPlayerUID_Pitcher", row.m_StartingPitcher[0]);
+		Set(tc, "m_szTeamName", "Gulls");
+		tc.Button_CreateTeamConfirm();
+		return row;
+	}
+
+	[Fact]
+	public void NewAccountThenTeamResetBringTheTeamAndItsKeyCards()
+	{
+		Player.Start(Path.Combine(Path.GetTempPath(), "account-test"), false, "NoScene");
+		try
+		{
+			EngineHost.Run(3);
+			s_LevelManager lm = GameObject.Find("LevelManager").GetComponent<s_LevelManager>();
+			Assert.True(lm.LoadData());
+			s_NetManager net = GameObject.Find("NetManager").GetComponent<s_NetManager>();
+			net.SetDataManager(lm);	// as LogoScene does, and PressKeyScene's preloading, before team creation
+			GlobalData.g_PreLoading = true;
+			net.SetInterface(this);
+			Assert.True(net.ConnectServer());
+			Pump(() => m_bConnected);
+			PersonalInfo p = lm.m_GameDataStorage.m_PersonalInfo;
+			MyTeamPlayerCardManager cards = lm.m_MyTeamPlayerCardManager;
+
+			// No account yet: R_GAMEACCOUNT_CREATE, answered by A_GAMEACCOUNT_CREATE and N_GAME_PLAYINFO.
+			BTeam first = CreateTeam(lm, KBO_TEAM.eKT_KIA);
+			Pump(() => GameObject.Find("TeamCreateScene") == null);	// N_GAME_PLAYINFO's end: on to the main menu
+			Assert.Equal(1, p.m_nGameIndex);
+			Assert.Equal("Gulls", p.m_teamName);
+			Assert.Equal(Utility.GetTeamUID(TEAM_GROUP.eTG_PLAYER_BASE, KBO_TEAM.eKT_KIA), p.m_teamUID);
+			Assert.NotNull(cards.GetPlayerCardtoCardID(first.m_StartingBatterLineUp[0]));
+			Assert.NotNull(cards.GetPlayerCardtoCardID(first.m_StartingPitcher[0]));
+
+			// The account now exists (team reset): R_TEAM_CREATE -> A_TEAM_CREATE -> R_GAME_BASEINFO ->
+			// A_GAME_BASEINFO and N_GAME_PLAYINFO, whose cards replace the old team's.
+			BTeam second = CreateTeam(lm, KBO_TEAM.eKT_DOOSAN);
+			Pump(() => GameObject.Find("TeamCreateScene") == null);
+			Assert.Equal(Utility.GetTeamUID(TEAM_GROUP.eTG_PLAYER_BASE, KBO_TEAM.eKT_DOOSAN), p.m_teamUID);
+			Assert.NotNull(cards.GetPlayerCardtoCardID(second.m_StartingBatterLineUp[0]));
+			Assert.NotNull(cards.GetPlayerCardtoCardID(second.m_StartingPitcher[0]));
+			Assert.Null(cards.GetPlayerCardtoCardID(first.m_StartingBatterLineUp[0]));
+		}
+		finally
+		{
+			GlobalData.g_PreLoading = false;
+			GameServer.Stop();
+			EngineHost.Reset();
+		}
+	}
+
+	// --device: the patch list from the patch host names three bundles the fresh data folder lacks;
+	// after the download popup's OK they are fetched, saved, loaded, and the tables come from the
+	// TBL bundle. A second start compares the saved list with the host's: nothing is newer.
+	[Fact]
+	public void DevicePatchDownloadsTheBundlesOnceAndTablesLoadFromThem()
+	{
+		string dir = Path.Combine(Path.GetTempPath(), "patch-test");
+		if (Directory.Exists(dir)) Directory.Delete(dir, true);
+		Player.Start(dir, true, "LogoScene");
+		try
+		{
+			EngineHost.Run(3);	// LogoScene.Initialize: it is the game manager; its login UI is scene content
+			LogoScene logo = GameObject.Find("LogoScene").GetComponent<LogoScene>();
+			AssetPatchDownloader pd = GameObject.Find("PatchManager").GetComponent<AssetPatchDownloader>();
+			GameUI.s_IsActive_CommonPopup = false;
+			pd.DownloadStart();
+			Pump(() => GameUI.s_IsActive_CommonPopup);	// ActiveAssetPatchPopup
+			Assert.False(pd.IsMajorVersionFail());
+			logo.Button_PopupOK_ServerDataDownload();
+			Pump(() => pd.IsComplete());
+			Assert.Equal(3u, AssetBundleManager.GetLoadedAssetCount());
+			Assert.Equal(3, AssetBundleManager.LoadedCount());
+			TextAsset t = (TextAsset)AssetBundleManager.LoadAssetBundleData("AssetBundle_TBL", "TBL/BTeamTBL");
+			Assert.NotSame(Resources.Load("TBL/BTeamTBL"), t);	// from the bundle, not Resources
+			Assert.Equal(File.ReadAllText(Path.Combine(EngineHost.ResourcesRoot, "TBL", "BTeamTBL.txt")), t.text);
+			Assert.True(GameObject.Find("LevelManager").GetComponent<s_LevelManager>().LoadData());
+
+			pd.ResetDownload();
+			AssetBundleManager.Reset();
+			pd.DownloadStart();
+			Pump(() => pd.IsComplete());
+			Assert.Equal(0u, AssetBundleManager.GetLoadedAssetCount());
+		}
+		finally
+		{
+			PatchHost.Stop();
+			Application.isEditor = true;
+			GameServer.Stop();
+			EngineHost.Reset();
+		}
+	}
+}

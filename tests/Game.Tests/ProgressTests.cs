@@ -1,0 +1,114 @@
+using System;
+using System.IO;
+using System.Threading;
+using UnityEngine;
+using Xunit;
+
+// Scene history, daily missions and challenge stages through the level manager, as the scenes use them.
+public class ProgressTests : INetwork
+{
+	bool m_bConnected;
+	public void OnConnectServer() { m_bConnected = true; }
+	public void OnDisconnectServer() { }
+	public void OnReceiveServerMessage(PROTOCAL_TYPE pType) { }
+
+	static void Pump(Func<bool> done)
+	{
+		for (int i = 0; i < 400 && !done(); i++) { EngineHost.Frame(); Thread.Sleep(5); }
+		Assert.True(done());
+	}
+
+	// The boot and the logo scene's table load; with net, connected to the game server stand-in.
+	s_LevelManager Boot(bool net)
+	{
+		Player.Start(Path.Combine(Path.GetTempPath(), "progress-test"), false, "LogoScene");
+		EngineHost.Run(3);
+		s_LevelManager lm = GameObject.Find("LevelManager").GetComponent<s_LevelManager>();
+		Assert.True(lm.LoadData());
+		GlobalData.SetLevelManager(lm);
+		if (net)
+		{
+			m_bConnected = false;
+			lm.GetNetManager().SetInterface(this);
+			Assert.True(lm.GetNetManager().ConnectServer());
+			Pump(() => m_bConnected);
+		}
+		return lm;
+	}
+
+	static void Go(Action a, string scene)
+	{
+		new GameObject("UI Root");	// the scene's NGUI root, for the loading overlay
+		a();
+		Pump(() => GameObject.Find(scene) != null);
+	}
+
+	[Fact]
+	public void BackFromMailSkipsTheShopAndEmptiesTheHistory()
+	{
+		s_LevelManager lm = Boot(false);
+		try
+		{
+			lm.SetCurrentScene(GameScene.MainMenuScene);
+			Go(() => lm.PushScene(GameScene.ShopScene), "ShopScene");
+			Go(() => lm.PushScene(GameScene.MailBoxScene), "MailBoxScene");
+			Assert.True(lm.m_GameSceneManager.IsExistsScene(GameScene.ShopScene));
+			Go(() => lm.PopScene(), "MainMenuScene");	// the shop is skipped on the way back
+			Assert.False(lm.m_GameSceneManager.IsExistsScene(GameScene.ShopScene) || lm.m_GameSceneManager.IsExistsScene(GameScene.MainMenuScene));
+		}
+		finally { GameServer.Stop(); EngineHost.Reset(); }
+	}
+
+	[Fact]
+	public void DailyMissionCountsAHitUntilItsTargetThenStopsReporting()
+	{
+		try
+		{
+			foreach (byte done in new byte[] { 0, 1 })
+			{
+				MisssionManager mm = Boot(true).m_MissionManager;
+				mm.SetDailyMission(0, 1, new byte[] { done, 0, 0, 0, 0 });	// login: mission 1 wants one single
+				Assert.Equal(done == 1, mm.GetDailyMission(0).m_bDailyComplete);
+				mm.UpdateMissionEnvironment(PLAYERCARD_RECORD.HIT1, 1);	// a single in the match
+				mm._REQ_MISSION_DAILY();	// its answer comes after the reports'
+				Pump(() => mm.DailyPopup);
+				Assert.Equal(1u, mm.GetMissionEnvironmentValue(E_MISSION_NEW_CONDITION_TYPE.eMCT_GET_B_HIT1));
+			}
+		}
+		finally { GameServer.Stop(); EngineHost.Reset(); }
+	}
+
+	[Fact]
+	public void WonStageGetsItsStarAndTheNextStageFollows()
+	{
+		s_LevelManager lm = Boot(true);
+		try
+		{
+			ChallengeManager cm = GlobalData.m_PlayData.challengeMgr;
+			(GlobalData.GetTable(TBL_NAME.eTN_CHALLENGE_PROPERTY_TBL) as BChallengePropertyTBL).FindFromTBL(1, 1, out S_ChallengeProperty p);
+			(GlobalData.GetTable(TBL_NAME.eTN_CHALLENGE_SETTING_TBL) as BChallengeGameSettingTBL).FindFromTBL(p.nGamesettingUID, out S_ChallengeSetting s);
+			cm.Init(p, s);	// a win and one hit
+			s_NetManager n = lm.GetNetManager();
+			n.Write.SerializeStart(PROTOCAL_TYPE.R_CHALLENGE_GAME_START);	// ChallengeModeScene's send for Init
+			n.Write.Serialize((byte)1);
+			n.Write.Serialize((byte)1);
+			n.Write.SerializeEnd();
+			cm.UpdateChallenge(E_CHALLENGE_TYPE.eCT_Hit, 1);
+			cm.UpdateChallenge(E_CHALLENGE_TYPE.eCT_Game_Win, 1);
+			Assert.True(cm.resultData.Count == 2 && cm.resultData.TrueForAll(d => d.bComplete));
+			GlobalData.m_PlayData.AIsimulator.m_Team[s.bHome ? 1 : 0].m_Score = 3;	// my team's runs
+			lm.PushScene(GameScene.ChallengeResultScene, true);	// the match's end
+			// The result scene's Start stops at its popups' panels (prefab children); its last step, as it would:
+			Pump(() => GlobalData.GetGameManager() is ChallengeModeResultScene);
+			new GameObject("UI Root");	// the scene's NGUI root, for the loading overlay
+			cm.SetResult();
+			Pump(() => cm.m_bClearStage);
+			Assert.Equal(1, cm.m_nClearStar);
+			cm.GetNextStageInfo(1, 1, out int lv, out int st);
+			Assert.Equal((1, 2), (lv, st));
+			cm.GetNextStageInfo(1, 3, out lv, out st);	// the last stage of the last level stays
+			Assert.Equal((1, 3), (lv, st));
+		}
+		finally { GameServer.Stop(); EngineHost.Reset(); }
+	}
+}

@@ -1,0 +1,61 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+using R = PLAYERCARD_RECORD;
+
+// Job 30: league games simulated as LeagueMatchResult simulates a round's other games (a fresh
+// AISimulationManager a game), between shipped teams with the shipped tables. Forty rounds, so
+// that rare plays (runners scoring on grounders, extra innings) come up.
+public class SimulationTests
+{
+	[Fact]
+	public void SimulatedRoundKeepsTheRulesOfEachResult()
+	{
+		Player.Start(Path.Combine(Path.GetTempPath(), "sim-test"), false, "NoScene");
+		try
+		{
+			EngineHost.Run(3);
+			s_LevelManager lm = GameObject.Find("LevelManager").GetComponent<s_LevelManager>();
+			Assert.True(lm.LoadData());
+			GlobalData.SetLevelManager(lm);
+			lm.m_LeagueNetworkManager.Initialize();	// as MainMenuScene does
+			GlobalData.SetGameManager(new GameObject().AddComponent<LeagueMatchResult>());	// the scene that simulates; its Start is not run
+			Random.seed = 30;
+			for (int n = 0; n < 200; n++)
+			{
+				int g = n % 5;
+				var sim = new AISimulationManager();
+				sim.Init();
+				sim.Simulation(E_GAME_MODE.Season, Utility.GetTeamUID(TEAM_GROUP.eTG_LEAGUE_1_SEASON, (KBO_TEAM)g), Utility.GetTeamUID(TEAM_GROUP.eTG_LEAGUE_1_SEASON, (KBO_TEAM)(g + 5)), false, false, g, 4 - g, out int h, out int a);
+				sim.GetTeamPlayResult(TEAM_TYPE.eTT_HOME, out List<PlayerGameResult> home);
+				sim.GetTeamPlayResult(TEAM_TYPE.eTT_VISITOR, out List<PlayerGameResult> away);
+				int Sum(List<PlayerGameResult> l, params R[] rs) => l.Sum(p => rs.Sum(r => p.TodayRecord.m_Record[(int)r]));
+				Assert.InRange(sim.m_Inning, 9, 12);
+				// It ends only when decided: home ahead after a top half or on a walk-off, else after a bottom half (level only after the 12th).
+				bool top = sim.m_InningType == INNING_TYPE.eIT_TOP;
+				if (top || sim.m_OutCount < 3) Assert.True(h > a);
+				else Assert.True(h != a || sim.m_Inning == 12);
+				foreach (var (t, bat, field, outs) in new[] { (sim.m_Team[0], home, away, 3 * sim.m_Inning - (top ? 3 : 3 - sim.m_OutCount)), (sim.m_Team[1], away, home, 3 * sim.m_Inning) })
+				{
+					Assert.Equal(t.m_Score, t.m_InningScore.Sum());
+					Assert.Equal(t.m_Score, Sum(bat, R.RUNS));
+					Assert.Equal(t.m_Score, Sum(field, R.P_RUNS));
+					// Each plate appearance without a hit or walk costs an out; other outs fall on the bases.
+					int made = Sum(field, R.OUTS), atBatOuts = Sum(bat, R.BATS) - Sum(bat, R.HIT1, R.HIT2, R.HIT3, R.HOMERUN, R.BALLS);
+					Assert.InRange(made, System.Math.Max(outs, atBatOuts), atBatOuts + Sum(bat, R.DOUBLE_PLAY, R.RUNNING_OUT, R.STEAL_TRY) - Sum(bat, R.STEAL_SUCCESS));
+				}
+				if (h != a)
+				{
+					Assert.Contains(h > a ? home : away, p => p.nPlayerCardUID == sim.GetWinPitcher() && p.TodayRecord.m_Record[(int)R.WIN] == 1);
+					Assert.Contains(h > a ? away : home, p => p.nPlayerCardUID == sim.GetLosePitcher() && p.TodayRecord.m_Record[(int)R.LOSE] == 1);
+				}
+			}
+		}
+		finally
+		{
+			EngineHost.Reset();
+		}
+	}
+}
