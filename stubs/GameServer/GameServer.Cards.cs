@@ -8,6 +8,7 @@ public static partial class GameServer
 {
 	static readonly Dictionary<int, byte> s_ExtraEnchant = new Dictionary<int, byte>();	// card UID -> extra enchants
 	static readonly Dictionary<int, int> s_Emblems = new Dictionary<int, int>();	// emblem mission ID -> count reported
+	static bool s_bMail = true;	// the welcome mail is kept
 
 	static byte[] Echo(PacketReader r, int n)
 	{
@@ -86,14 +87,20 @@ public static partial class GameServer
 			s_Team = 0; s_Cards.Clear(); s_ExtraEnchant.Clear();
 			Send(w, PROTOCAL_TYPE.A_TEAM_DELETE, (byte)0);
 			return true;
-		case PROTOCAL_TYPE.R_MAIL_LIST:	// page, no mail; MailboxSceneManager.cs:2378
-			Send(w, PROTOCAL_TYPE.A_MAIL_LIST, r.ReadByte(), 0, (byte)0);
+		// One welcome mail (UID 1, 1000 gold: BItemTBL item 1) until taken or deleted; MailboxSceneManager.cs:2378
+		case PROTOCAL_TYPE.R_MAIL_LIST:	// page, total, the page's mails
+			if (s_bMail) Send(w, PROTOCAL_TYPE.A_MAIL_LIST, r.ReadByte(), 1, (byte)1, 1, (byte)E_MAIL_TYPE.eMT_REG_REWARD, "", 1, 1000, (ushort)168);
+			else Send(w, PROTOCAL_TYPE.A_MAIL_LIST, r.ReadByte(), 0, (byte)0);
 			return true;
-		case PROTOCAL_TYPE.R_MAIL_RECV:	// no mail to take: E_MAIL_NOITEM; MailboxSceneManager.cs:2436
-			Send(w, PROTOCAL_TYPE.A_MAIL_RECV, (byte)MAIL_ERRORTYPE.E_MAIL_NOITEM);
+		case PROTOCAL_TYPE.R_MAIL_RECV:	// gold, cash, mails gone, then no items, cards, skills or pieces; none left: E_MAIL_NOITEM; :2436
+			if (!s_bMail) Send(w, PROTOCAL_TYPE.A_MAIL_RECV, (byte)MAIL_ERRORTYPE.E_MAIL_NOITEM);
+			else { s_Gold += 1000; Send(w, PROTOCAL_TYPE.A_MAIL_RECV, (byte)0, 1000, 0, (byte)1, 1, (byte)0, (byte)0, (byte)0, (byte)0, 0); }
+			s_bMail = false;
 			return true;
-		case PROTOCAL_TYPE.R_MAIL_DELETE:	// ok, none deleted; MailboxSceneManager.cs:2742
-			Send(w, PROTOCAL_TYPE.A_MAIL_DELETE, (byte)0, (byte)0);
+		case PROTOCAL_TYPE.R_MAIL_DELETE:	// ok, mails gone; :2742
+			if (s_bMail) Send(w, PROTOCAL_TYPE.A_MAIL_DELETE, (byte)0, (byte)1, 1);
+			else Send(w, PROTOCAL_TYPE.A_MAIL_DELETE, (byte)0, (byte)0);
+			s_bMail = false;
 			return true;
 		case PROTOCAL_TYPE.R_MISSION_DAILY:	// ok, no missions; MissionSuccessManager.cs:579, :618
 			Send(w, PROTOCAL_TYPE.A_MISSION_DAILY, (byte)0, (byte)0);

@@ -200,8 +200,8 @@ public static partial class GameServer
 		case PROTOCAL_TYPE.R_BATTLE_RANKINGLIST:	// BattleModeMainSceneManager.ANS_BATTLE_RANKINGLIST (:857): no other players
 			Send(w, PROTOCAL_TYPE.A_BATTLE_RANKINGLIST, (byte)0);
 			return true;
-		case PROTOCAL_TYPE.R_BATTLE_START:	// BattleModeMainSceneManager.ANS_BATTLE_START (:917): a hidden team from BTeamTBL as opponent
-			Send(w, PROTOCAL_TYPE.A_BATTLE_START, (byte)0, "", (byte)0, (byte)0, 0, s_Team % 10 + 1, (byte)1);
+		case PROTOCAL_TYPE.R_BATTLE_START:	// BattleModeMainSceneManager.ANS_BATTLE_START (:917): a hidden team from BTeamTBL as opponent, the next club (row = club + 1)
+			Send(w, PROTOCAL_TYPE.A_BATTLE_START, (byte)0, "", (byte)0, (byte)0, 0, (s_Team + 1) % 10 + 1, (byte)1);
 			return true;
 		case PROTOCAL_TYPE.R_BATTLE_ENTER_GAME:	// HDLSceneManager.5.cs:1017: result, gold, next entry cost
 			Send(w, PROTOCAL_TYPE.A_BATTLE_ENTER_GAME, (byte)0, s_Gold, 0);

@@ -52,7 +52,7 @@ public static partial class GameServer
 			foreach (TcpClient c in s_Clients) c.Close();
 			s_Clients.Clear();
 			s_bAccount = false; s_Team = 0; s_TeamName = ""; s_Gold = 10000; s_Cash = 100; s_Tutorial = 0; s_Cards.Clear();
-			s_Mileage = s_InvenUID = 0; s_Inven.Clear(); s_Equip.Clear(); s_ExtraEnchant.Clear(); s_Emblems.Clear();
+			s_Mileage = s_InvenUID = 0; s_Inven.Clear(); s_Equip.Clear(); s_ExtraEnchant.Clear(); s_Emblems.Clear(); s_bMail = true;
 			s_Season = s_LeagueType = s_Round = s_RewardDue = s_GameMonth = s_Month = 0; s_Stage = (byte)E_LEAGUE_STATUS.eLS_LEAGUE_END; s_Interventions = 0;
 			ResetModes();
 		}
@@ -144,8 +144,9 @@ public static partial class GameServer
 		case PROTOCAL_TYPE.N_POPUP_SHOP:
 		case PROTOCAL_TYPE.N_CPI_REWARD:
 			return;
-		case PROTOCAL_TYPE.N_BATTLE_TICKET_REFILL:
-			Send(w, PROTOCAL_TYPE.E_BATTLE_TICKET_REFILL, new byte[ZeroBody]);
+		case PROTOCAL_TYPE.N_BATTLE_TICKET_REFILL:	// BattleModeMainSceneManager.EVENT_BATTLE_TICKET_REFILL (:708): a new entry of one ticket (BItemTBL 11)
+			s_Inven[++s_InvenUID] = 11;
+			Send(w, PROTOCAL_TYPE.E_BATTLE_TICKET_REFILL, (byte)0, 0, (byte)1, 11, s_InvenUID, (byte)1);
 			return;
 		case PROTOCAL_TYPE.R_USER_CONNECT:	// on to the game server: this one
 			Send(w, PROTOCAL_TYPE.A_USER_CONNECT, (byte)0, BitConverter.ToUInt32(IPAddress.Loopback.GetAddressBytes(), 0), (ushort)port, (ushort)1);
@@ -155,7 +156,7 @@ public static partial class GameServer
 			return;
 		case PROTOCAL_TYPE.R_GAMEACCOUNT_LOGIN:
 			if (!s_bAccount) Send(w, PROTOCAL_TYPE.A_GAMEACCOUNT_LOGIN, (byte)2);
-			else Send(w, PROTOCAL_TYPE.A_GAMEACCOUNT_LOGIN, (byte)(s_Team == 0 ? 1 : 0), 1, s_Gold, s_Cash, 0, (ushort)0,
+			else Send(w, PROTOCAL_TYPE.A_GAMEACCOUNT_LOGIN, (byte)(s_Team == 0 ? 1 : 0), 1, s_Gold, s_Cash, 0, (ushort)(s_bMail ? 1 : 0),
 				(byte)30, (byte)30, (byte)30, (byte)30, (byte)30, s_TeamName, (byte)DateTime.Now.Month, (byte)1, (byte)0, DateTime.Now.ToOADate(), 0, (byte)s_Tutorial);
 			return;
 		case PROTOCAL_TYPE.R_GAMEACCOUNT_CREATE:

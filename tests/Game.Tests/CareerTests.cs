@@ -1,0 +1,106 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using UnityEngine;
+using Xunit;
+
+// Job 35, career mode, against the game server stand-in through the scenes' own handlers: a character
+// made in the create scene comes back in the slot list; selecting it (from the slot list, and from the
+// main menu, whose answer layout differs) loads its season; a game's end advances the round, and the
+// end of the 36 spring camp rounds asks for the check point, which raises the league level. Each
+// scene's Start stops at its BGM (an art asset), after it has become the receiver; the step it
+// would take next is taken here.
+public class CareerTests : INetwork
+{
+	bool m_bConnected;
+	public void OnConnectServer() { m_bConnected = true; }
+	public void OnDisconnectServer() { }
+	public void OnReceiveServerMessage(PROTOCAL_TYPE pType) { }
+
+	static void Pump(Func<bool> done)
+	{
+		for (int i = 0; i < 400 && !done(); i++) { EngineHost.Frame(); Thread.Sleep(5); }
+		Assert.True(done());
+	}
+
+	// A request from the scene, with the scene's NGUI root for its loading overlay, until done.
+	static void Ask(Action a, Func<bool> done)
+	{
+		new GameObject("UI Root");
+		a();
+		Pump(done);
+	}
+
+	// A step that loads a scene; its script, once its Start has run.
+	static T Go<T>(Action a, string name) where T : Component
+	{
+		Ask(a, () => GameObject.Find(name) != null);
+		EngineHost.Frame();
+		return GameObject.Find(name).GetComponent<T>();
+	}
+
+	static void Send(s_NetManager n, PROTOCAL_TYPE t) { n.Write.SerializeStart(t); n.Write.SerializeEnd(); }
+
+	[Fact]
+	public void CreatedCharacterIsListedSelectedAndItsGameAdvancesTheRound()
+	{
+		Player.Start(Path.Combine(Path.GetTempPath(), "career-test"), false, "LogoScene");
+		try
+		{
+			EngineHost.Run(3);
+			s_LevelManager lm = GameObject.Find("LevelManager").GetComponent<s_LevelManager>();
+			Assert.True(lm.LoadData());
+			GlobalData.SetLevelManager(lm);
+			s_NetManager net = lm.GetNetManager();
+			net.SetInterface(this);
+			Assert.True(net.ConnectServer());
+			Pump(() => m_bConnected);
+			lm.m_GameDataStorage.m_PersonalInfo.m_teamUID = Utility.GetTeamUID(TEAM_GROUP.eTG_PLAYER_BASE, KBO_TEAM.eKT_LOTTE);	// as the login does
+			PromotionInfo info = lm.m_GameDataStorage.m_PromotionInfo;
+
+			Go<PromotionSelectCharacterScene>(() => lm.PushScene(GameScene.PromotionSelectCharacter), "PromotionSelectSlotScene");
+			Send(net, PROTOCAL_TYPE.R_PROMOTION_SLOT_LIST);	// Start's request after its BGM
+			Pump(() => info.GetSlotInfo(1) == null && info.IsHaveSlot(4));
+
+			PromotionSlotItem item = new GameObject("slot").AddComponent<PromotionSlotItem>();
+			item.m_nSlotIndex = 1;
+			PromotionCreateScene create = Go<PromotionCreateScene>(item.OnClickCreateCharacter, "PromotionCreateScene");
+			PromotionBuildCharacter b = lm.m_GameDataStorage.m_PromotionMgr.FindCardCharacter(true).m_CreateCharacter;
+			b.SetPosition(true, (int)BPLAYER_DEF_POSITION.eBPDP_SSMAN);
+			b.SetName("Kim");
+			b.SetMotionNO(1);
+			GameUI.s_IsActive_CommonPopup = false;
+			new GameObject("confirm").AddComponent<PromotionConfirmPopup>().OnClickConfirm();
+			Pump(() => GameUI.s_IsActive_CommonPopup);	// A_PROMOTION_NEW_CHARACTER's popup, whose OK goes on
+			PromotionSelectCharacterScene select = Go<PromotionSelectCharacterScene>(create.OnCreateComplete, "PromotionSelectSlotScene");
+			Send(net, PROTOCAL_TYPE.R_PROMOTION_SLOT_LIST);
+			Pump(() => info.GetSlotInfo(1) != null);
+			Assert.Equal(("Kim", (int)BPLAYER_DEF_POSITION.eBPDP_SSMAN), (info.GetSlotInfo(1).szName, info.GetSlotInfo(1).nPosition));
+
+			Go<PromotionMainSceneManager>(() => select.REQ_PROMOTION_SELECT(1), "PromotionMainScene");
+			void Selected() => Assert.Equal((1, 1, 0, 1, 0), (info.nCurrSlot, info.nSeasonNumber, info.nRoundNumber, (int)info.btMySlotIndex, info.nSeriesType));
+			Selected();
+
+			MainMenuScene menu = Go<MainMenuScene>(() => lm.PushScene(GameScene.MainMenuScene, true), "MainMenuScene");
+			Ask(menu.REQ_PROMOTION_INFO, () => info.bPromotionRecieveData);
+			Assert.Equal(1, info.nInfoSlot);
+			Go<PromotionMainSceneManager>(menu.REQ_PROMOTION_SELECT, "PromotionMainScene");
+			Selected();
+
+			PromotionMatchInfoScene match = Go<PromotionMatchInfoScene>(() => lm.PushScene(GameScene.PromotionMatchInfoScene, false), "PromotionMatchInfo");
+			info.nSeasonNumber = 0;
+			Go<Component>(match.REQ_PROMOTION_START_GAME, "LoadingScene");	// a played (not auto) game: on to the HDL scene
+			Assert.Equal(1, info.nSeasonNumber);
+			PromotionResultSceneManager result = Go<PromotionResultSceneManager>(() => lm.PushScene(GameScene.PromotionResultScene, true), "PromotionResultScene");
+			// Start's step after its BGM and UI: the spring camp game's end, R_PROMOTION_END_GAME
+			MethodInfo end = typeof(PromotionResultSceneManager).GetMethod("UpdateOtherTeamResult", BindingFlags.Instance | BindingFlags.NonPublic);
+			for (int round = 1; round < 36; round++)
+				Ask(() => end.Invoke(result, null), () => info.nRoundNumber == round);
+			Assert.Equal((0, 0), (info.nSeasonLevel, (int)info.btCheckPoint));
+			Ask(() => end.Invoke(result, null), () => info.nSeasonLevel == 1);
+			Assert.Equal((0, 0), (info.nRoundNumber, (int)info.btCheckPoint));
+		}
+		finally { GameServer.Stop(); EngineHost.Reset(); }
+	}
+}

@@ -1,0 +1,137 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using UnityEngine;
+using Xunit;
+
+// Jobs 32 (battle) and 34 (home-run derby) through the scene managers' own handlers and the game
+// server stand-in. The scenes are loaded as the Player loads them; their Starts stop at content
+// that isn't there (the global UI prefab, the ball prefabs), so the requests those Starts and their
+// UI would send are called on the managers directly.
+public class ModesTests : INetwork
+{
+	bool m_bConnected;
+
+	public void OnConnectServer() { m_bConnected = true; }
+	public void OnDisconnectServer() { }
+	public void OnReceiveServerMessage(PROTOCAL_TYPE pType) { }
+
+	const BindingFlags F = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
+	static T Get<T>(object o, string f) => (T)o.GetType().GetField(f, F).GetValue(o);
+	static void Set(object o, string f, object v) => o.GetType().GetField(f, F).SetValue(o, v);
+	static void Call(object o, string m) => o.GetType().GetMethod(m, F).Invoke(o, null);
+
+	static void Pump(Func<bool> done)
+	{
+		for (int i = 0; i < 400 && !done(); i++) { EngineHost.Frame(); Thread.Sleep(5); }
+		Assert.True(done());
+	}
+
+	static T Scene<T>(string name) where T : Component
+	{
+		Player.LoadScene(name);
+		EngineHost.Frame();	// Start
+		return GameObject.Find(name).GetComponent<T>();
+	}
+
+	void Run(Action<s_LevelManager> test)
+	{
+		Player.Start(Path.Combine(Path.GetTempPath(), "modes-test"), false, "NoScene");
+		try
+		{
+			EngineHost.Run(3);
+			s_LevelManager lm = GameObject.Find("LevelManager").GetComponent<s_LevelManager>();
+			Assert.True(lm.LoadData());
+			GlobalData.SetLevelManager(lm);
+			new GameObject("UI Root");	// the scenes' NGUI root: each request shows the loading overlay under it
+			lm.m_GameDataStorage.m_PersonalInfo.m_teamUID = Utility.GetTeamUID(TEAM_GROUP.eTG_LEAGUE_1_SEASON, KBO_TEAM.eKT_LOTTE, false);
+			lm.m_MyTeamPlayerCardManager.InitPlayerCard();
+			s_NetManager net = GameObject.Find("NetManager").GetComponent<s_NetManager>();
+			net.SetInterface(this);
+			Assert.True(net.ConnectServer());
+			Pump(() => m_bConnected);
+			test(lm);
+		}
+		finally
+		{
+			GameServer.Stop();
+			EngineHost.Reset();
+		}
+	}
+
+	// The refill gives a ticket, a start spends it against another club from the team table, and a won
+	// game (home ahead) shows as a win, +1 point, and comes back in the play info's record.
+	[Fact]
+	public void BattleSpendsATicketAndAWinGoesIntoTheRecord() => Run(lm =>
+	{
+		BattleModeMainSceneManager main = Scene<BattleModeMainSceneManager>("BattleModeMainScene");
+		Call(main, "NOTIFY_BATTLE_TICKET_REFILL");	// sent after the play info's answer
+		Pump(() => Get<int>(main, "m_nItemCount") == 1);
+		uint ticket = Get<uint>(main, "m_BattleTicket");
+		GameObject icon = Get<GameObject>(main, "Away_RandomIcon");	// scene content: the start answer plays its tweens before it goes on
+		icon.AddComponent<TweenRotation>();
+		icon.AddComponent<TweenAlpha>();
+		main.Button_GameStart();
+		InvenData item;
+		Pump(() => !lm.m_MyItemManager.FindInven(ticket, out item));
+		Assert.Equal("Red Tigers", GlobalData.m_PlayData.EnemyTeamName);	// the next club, not mine (Lotte's: Harbor Gulls)
+
+		GlobalData.m_PlayData.AIsimulator.m_Team[1].m_Score = 5;	// the result scene's home
+		GlobalData.m_PlayData.AIsimulator.m_Team[0].m_Score = 3;
+		BattleModeResultScene result = Scene<BattleModeResultScene>("BattleModeResultScene");
+		Pump(() => Get<UISprite>(result, "Sprite_Result").spriteName == "TXT_WIN");
+		Assert.Equal("1", Get<UILabel>(result, "Label_BattleValue_1").text);
+
+		BattleModeMyInfo info = new BattleModeMyInfo();
+		Set(main, "m_battleModeMyInfo", info);
+		GameObject.Find("NetManager").GetComponent<s_NetManager>().SetInterface(main);
+		Call(main, "REQ_BATTLE_PLAYINFO");
+		Pump(() => info.btBattleGrade == 1);
+		Assert.Equal(new[] { 1, 0, 0, 1 }, new[] { info.nWinCount, info.nLoseCount, info.nDrawCount, info.nTotalPoint });
+	});
+
+	// A home run keeps the chance, adds its distance and runs the combo; any other result costs a
+	// chance. With none left the game ends, and its score is the best that the lobby's info brings back.
+	[Fact]
+	public void HomeRunKeepsTheChanceAndTheGameEndsWithNoneLeft() => Run(lm =>
+	{
+		HLSceneManager hl = Scene<HLSceneManager>("HitLocalScene");
+		// Start stops at the ball prefabs (asset bundle content) before it makes the answer timer
+		// and joins the managers; that is done here as Start and Initialize do it.
+		Set(hl, "m_TimerReqWait", new CustomTimer());
+		hl.LEVEL_MANAGER = lm;
+		(hl.NETMANAGER = GameObject.Find("NetManager").GetComponent<s_NetManager>()).SetInterface(hl);
+		(hl.m_SceneState = new HLState()).Initialize(hl);
+		Set(hl.m_SceneUI, "uiSprChance", new UISprite[0]);	// scene content: the chance icons
+		hl.REQ_HITMODE_START();
+		Action<E_HOMERUN_HIT_RESULT, byte> swing = (hit, distance) =>
+		{
+			hl.REQ_HITMODE_SCORE((byte)hit, distance, 0);
+			Pump(() => !Get<CustomTimer>(hl, "m_TimerReqWait").Active);
+		};
+		swing(E_HOMERUN_HIT_RESULT.eHHR_HOMERUN, 120);
+		swing(E_HOMERUN_HIT_RESULT.eHHR_HOMERUN, 130);
+		Assert.Equal(new[] { 5, 250, 2 }, new[] { Get<int>(hl, "m_nChanceCount"), Get<int>(hl, "m_nTotalScore"), Get<int>(hl, "m_nComboCount") });
+		for (int i = 4; i >= 0; i--)
+		{
+			Assert.False(hl.m_bPause);
+			swing(E_HOMERUN_HIT_RESULT.eHHR_FOUL, 0);
+			Assert.Equal(new[] { i, 250, 0 }, new[] { Get<int>(hl, "m_nChanceCount"), Get<int>(hl, "m_nTotalScore"), Get<int>(hl, "m_nComboCount") });
+		}
+		Assert.True(hl.m_bPause);	// and the end goes out 1.5 s later
+		HitModeInfo best = lm.m_GameDataStorage.m_HitModeInfo;
+		Pump(() => best.nMaxScore == 250);
+
+		best.nMaxScore = best.nMaxCombo = 0;
+		GameObject menuScene = new GameObject("MainMenuScene");
+		menuScene.SetActive(false);	// its Start is not run: only its info request and answer
+		MainMenuScene menu = menuScene.AddComponent<MainMenuScene>();
+		Set(menu, "LEVEL_MANAGER", lm);
+		Set(menu, "NETMANAGER", hl.NETMANAGER);
+		hl.NETMANAGER.SetInterface(menu);
+		menu.REQ_HITMODE_INFO();
+		Pump(() => best.nMaxScore == 250);
+		Assert.Equal(2, best.nMaxCombo);
+	});
+}
