@@ -86,7 +86,11 @@ public static partial class GameServer
 				PROTOCAL_TYPE type = GameNetworkManager.ReadPacket(client.GetStream(), out body);
 				r.DeSerializeStart(body);
 				Console.WriteLine("[GameServer] <- " + type);
-				lock (s_Lock) Answer(type, body.Length, r, w, ((IPEndPoint)client.Client.LocalEndPoint).Port);
+				lock (s_Lock)
+				{
+					if (!s_Clients.Contains(client)) break;	// closed by Stop: no answer into the next start's state
+					Answer(type, body.Length, r, w, ((IPEndPoint)client.Client.LocalEndPoint).Port);
+				}
 			}
 		}
 		catch (Exception) { }

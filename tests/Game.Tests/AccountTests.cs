@@ -1,26 +1,12 @@
-using System;
 using System.IO;
 using System.Reflection;
-using System.Threading;
 using UnityEngine;
 using Xunit;
 
 // Team creation through TeamCreateSceneManager against the game server stand-in, and the device
 // patch flow of AssetPatchDownloader against its patch host.
-public class AccountTests : INetwork
+public class AccountTests
 {
-	bool m_bConnected;
-
-	public void OnConnectServer() { m_bConnected = true; }
-	public void OnDisconnectServer() { }
-	public void OnReceiveServerMessage(PROTOCAL_TYPE pType) { }
-
-	static void Pump(Func<bool> done)
-	{
-		for (int i = 0; i < 600 && !done(); i++) { EngineHost.Frame(); Thread.Sleep(5); }
-		Assert.True(done());
-	}
-
 	static void Set(object o, string field, object v) { o.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(o, v); }
 
 	// The scene's BGM object, team list, card slots and NGUI root are scene content: Initialize stops
@@ -29,7 +15,7 @@ public class AccountTests : INetwork
 	{
 		new GameObject("UI Root");	// the scene's NGUI root, for the loading overlay
 		lm.PushScene(GameScene.TeamCreateScene);	// as PressKeyScene, or the option screen's team reset, does
-		Pump(() => GameObject.Find("TeamCreateScene") != null);
+		Host.Pump(() => GameObject.Find("TeamCreateScene") != null);
 		new GameObject("UI Root");
 		EngineHost.Frame();
 		TeamCreateSceneManager tc = GameObject.Find("TeamCreateScene").GetComponent<TeamCreateSceneManager>();
@@ -46,24 +32,18 @@ public class AccountTests : INetwork
 	[Fact]
 	public void NewAccountThenTeamResetBringTheTeamAndItsKeyCards()
 	{
-		Player.Start(Path.Combine(Path.GetTempPath(), "account-test"), false, "NoScene");
+		s_LevelManager lm = Host.Boot("account-test");
 		try
 		{
-			EngineHost.Run(3);
-			s_LevelManager lm = GameObject.Find("LevelManager").GetComponent<s_LevelManager>();
-			Assert.True(lm.LoadData());
-			s_NetManager net = GameObject.Find("NetManager").GetComponent<s_NetManager>();
-			net.SetDataManager(lm);	// as LogoScene does, and PressKeyScene's preloading, before team creation
+			Host.Net.SetDataManager(lm);	// as LogoScene does, and PressKeyScene's preloading, before team creation
 			GlobalData.g_PreLoading = true;
-			net.SetInterface(this);
-			Assert.True(net.ConnectServer());
-			Pump(() => m_bConnected);
+			new Host().Connect();
 			PersonalInfo p = lm.m_GameDataStorage.m_PersonalInfo;
 			MyTeamPlayerCardManager cards = lm.m_MyTeamPlayerCardManager;
 
 			// No account yet: R_GAMEACCOUNT_CREATE, answered by A_GAMEACCOUNT_CREATE and N_GAME_PLAYINFO.
 			BTeam first = CreateTeam(lm, KBO_TEAM.eKT_KIA);
-			Pump(() => GameObject.Find("TeamCreateScene") == null);	// N_GAME_PLAYINFO's end: on to the main menu
+			Host.Pump(() => GameObject.Find("TeamCreateScene") == null);	// N_GAME_PLAYINFO's end: on to the main menu
 			Assert.Equal(1, p.m_nGameIndex);
 			Assert.Equal("Gulls", p.m_teamName);
 			Assert.Equal(Utility.GetTeamUID(TEAM_GROUP.eTG_PLAYER_BASE, KBO_TEAM.eKT_KIA), p.m_teamUID);
@@ -73,18 +53,13 @@ public class AccountTests : INetwork
 			// The account now exists (team reset): R_TEAM_CREATE -> A_TEAM_CREATE -> R_GAME_BASEINFO ->
 			// A_GAME_BASEINFO and N_GAME_PLAYINFO, whose cards replace the old team's.
 			BTeam second = CreateTeam(lm, KBO_TEAM.eKT_DOOSAN);
-			Pump(() => GameObject.Find("TeamCreateScene") == null);
+			Host.Pump(() => GameObject.Find("TeamCreateScene") == null);
 			Assert.Equal(Utility.GetTeamUID(TEAM_GROUP.eTG_PLAYER_BASE, KBO_TEAM.eKT_DOOSAN), p.m_teamUID);
 			Assert.NotNull(cards.GetPlayerCardtoCardID(second.m_StartingBatterLineUp[0]));
 			Assert.NotNull(cards.GetPlayerCardtoCardID(second.m_StartingPitcher[0]));
 			Assert.Null(cards.GetPlayerCardtoCardID(first.m_StartingBatterLineUp[0]));
 		}
-		finally
-		{
-			GlobalData.g_PreLoading = false;
-			GameServer.Stop();
-			EngineHost.Reset();
-		}
+		finally { Host.End(); }
 	}
 
 	// --device: the patch list from the patch host names three bundles the fresh data folder lacks;
@@ -95,6 +70,7 @@ public class AccountTests : INetwork
 	{
 		string dir = Path.Combine(Path.GetTempPath(), "patch-test");
 		if (Directory.Exists(dir)) Directory.Delete(dir, true);
+		Host.Reset();
 		Player.Start(dir, true, "LogoScene");
 		try
 		{
@@ -103,10 +79,10 @@ public class AccountTests : INetwork
 			AssetPatchDownloader pd = GameObject.Find("PatchManager").GetComponent<AssetPatchDownloader>();
 			GameUI.s_IsActive_CommonPopup = false;
 			pd.DownloadStart();
-			Pump(() => GameUI.s_IsActive_CommonPopup);	// ActiveAssetPatchPopup
+			Host.Pump(() => GameUI.s_IsActive_CommonPopup);	// ActiveAssetPatchPopup
 			Assert.False(pd.IsMajorVersionFail());
 			logo.Button_PopupOK_ServerDataDownload();
-			Pump(() => pd.IsComplete());
+			Host.Pump(() => pd.IsComplete());
 			Assert.Equal(3u, AssetBundleManager.GetLoadedAssetCount());
 			Assert.Equal(3, AssetBundleManager.LoadedCount());
 			TextAsset t = (TextAsset)AssetBundleManager.LoadAssetBundleData("AssetBundle_TBL", "TBL/BTeamTBL");
@@ -117,15 +93,14 @@ public class AccountTests : INetwork
 			pd.ResetDownload();
 			AssetBundleManager.Reset();
 			pd.DownloadStart();
-			Pump(() => pd.IsComplete());
+			Host.Pump(() => pd.IsComplete());
 			Assert.Equal(0u, AssetBundleManager.GetLoadedAssetCount());
 		}
 		finally
 		{
 			PatchHost.Stop();
 			Application.isEditor = true;
-			GameServer.Stop();
-			EngineHost.Reset();
+			Host.End();
 		}
 	}
 }

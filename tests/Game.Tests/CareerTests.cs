@@ -1,7 +1,5 @@
 using System;
-using System.IO;
 using System.Reflection;
-using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -11,25 +9,14 @@ using Xunit;
 // end of the 36 spring camp rounds asks for the check point, which raises the league level. Each
 // scene's Start stops at its BGM (an art asset), after it has become the receiver; the step it
 // would take next is taken here.
-public class CareerTests : INetwork
+public class CareerTests
 {
-	bool m_bConnected;
-	public void OnConnectServer() { m_bConnected = true; }
-	public void OnDisconnectServer() { }
-	public void OnReceiveServerMessage(PROTOCAL_TYPE pType) { }
-
-	static void Pump(Func<bool> done)
-	{
-		for (int i = 0; i < 400 && !done(); i++) { EngineHost.Frame(); Thread.Sleep(5); }
-		Assert.True(done());
-	}
-
 	// A request from the scene, with the scene's NGUI root for its loading overlay, until done.
 	static void Ask(Action a, Func<bool> done)
 	{
 		new GameObject("UI Root");
 		a();
-		Pump(done);
+		Host.Pump(done);
 	}
 
 	// A step that loads a scene; its script, once its Start has run.
@@ -45,23 +32,16 @@ public class CareerTests : INetwork
 	[Fact]
 	public void CreatedCharacterIsListedSelectedAndItsGameAdvancesTheRound()
 	{
-		Player.Start(Path.Combine(Path.GetTempPath(), "career-test"), false, "LogoScene");
+		s_LevelManager lm = Host.Boot("career-test", "LogoScene");
 		try
 		{
-			EngineHost.Run(3);
-			s_LevelManager lm = GameObject.Find("LevelManager").GetComponent<s_LevelManager>();
-			Assert.True(lm.LoadData());
-			GlobalData.SetLevelManager(lm);
-			s_NetManager net = lm.GetNetManager();
-			net.SetInterface(this);
-			Assert.True(net.ConnectServer());
-			Pump(() => m_bConnected);
+			s_NetManager net = new Host().Connect();
 			lm.m_GameDataStorage.m_PersonalInfo.m_teamUID = Utility.GetTeamUID(TEAM_GROUP.eTG_PLAYER_BASE, KBO_TEAM.eKT_LOTTE);	// as the login does
 			PromotionInfo info = lm.m_GameDataStorage.m_PromotionInfo;
 
 			Go<PromotionSelectCharacterScene>(() => lm.PushScene(GameScene.PromotionSelectCharacter), "PromotionSelectSlotScene");
 			Send(net, PROTOCAL_TYPE.R_PROMOTION_SLOT_LIST);	// Start's request after its BGM
-			Pump(() => info.GetSlotInfo(1) == null && info.IsHaveSlot(4));
+			Host.Pump(() => info.GetSlotInfo(1) == null && info.IsHaveSlot(4));
 
 			PromotionSlotItem item = new GameObject("slot").AddComponent<PromotionSlotItem>();
 			item.m_nSlotIndex = 1;
@@ -72,10 +52,10 @@ public class CareerTests : INetwork
 			b.SetMotionNO(1);
 			GameUI.s_IsActive_CommonPopup = false;
 			new GameObject("confirm").AddComponent<PromotionConfirmPopup>().OnClickConfirm();
-			Pump(() => GameUI.s_IsActive_CommonPopup);	// A_PROMOTION_NEW_CHARACTER's popup, whose OK goes on
+			Host.Pump(() => GameUI.s_IsActive_CommonPopup);	// A_PROMOTION_NEW_CHARACTER's popup, whose OK goes on
 			PromotionSelectCharacterScene select = Go<PromotionSelectCharacterScene>(create.OnCreateComplete, "PromotionSelectSlotScene");
 			Send(net, PROTOCAL_TYPE.R_PROMOTION_SLOT_LIST);
-			Pump(() => info.GetSlotInfo(1) != null);
+			Host.Pump(() => info.GetSlotInfo(1) != null);
 			Assert.Equal(("Kim", (int)BPLAYER_DEF_POSITION.eBPDP_SSMAN), (info.GetSlotInfo(1).szName, info.GetSlotInfo(1).nPosition));
 
 			Go<PromotionMainSceneManager>(() => select.REQ_PROMOTION_SELECT(1), "PromotionMainScene");
@@ -101,6 +81,6 @@ public class CareerTests : INetwork
 			Ask(() => end.Invoke(result, null), () => info.nSeasonLevel == 1);
 			Assert.Equal((0, 0), (info.nRoundNumber, (int)info.btCheckPoint));
 		}
-		finally { GameServer.Stop(); EngineHost.Reset(); }
+		finally { Host.End(); }
 	}
 }

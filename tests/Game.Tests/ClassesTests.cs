@@ -45,10 +45,7 @@ public class ClassesTests
 
 	static s_LevelManager Boot()
 	{
-		Player.Start(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "classes-test"), false, "LogoScene");
-		EngineHost.Run(3);
-		s_LevelManager lm = GameObject.Find("LevelManager").GetComponent<s_LevelManager>();
-		Assert.True(lm.LoadData());
+		s_LevelManager lm = Host.Boot("classes-test", "LogoScene");
 		lm.m_MyTeamPlayerCardManager.SetDefaultMyTeamData(1);
 		return lm;
 	}
@@ -82,7 +79,7 @@ public class ClassesTests
 		l.Start();
 		TcpClient c = new TcpClient();
 		c.Connect((IPEndPoint)l.LocalEndpoint);
-		s_NetManager net = GameObject.Find("NetManager").GetComponent<s_NetManager>();
+		s_NetManager net = Host.Net;
 		net.Write.SetNetworkManager(new GameNetworkManager(c));
 		new GameObject("UI Root");	// the scene's NGUI root, for the loading overlay
 		TeamManagementMixTab tab = new GameObject("Mix").AddComponent<TeamManagementMixTab>();

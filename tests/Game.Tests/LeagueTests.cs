@@ -1,84 +1,57 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
-using System.Threading;
 using UnityEngine;
 using Xunit;
 
 // A match day's start and end through LeagueNetworkHDL and the result scene's reader, the standings
 // order after results, and the season schedule InitLeagueData builds from the schedule table.
-public class LeagueTests : INetwork
+public class LeagueTests
 {
 	s_LevelManager m_Lm;
-	bool m_bConnected, m_bHandled;
-	PROTOCAL_TYPE m_Last;
 	object[] m_EndArgs = { 0, (byte)0 };
 
-	public void OnConnectServer() { m_bConnected = true; }
-	public void OnDisconnectServer() { }
-	public void OnReceiveServerMessage(PROTOCAL_TYPE t)
+	bool Handle(PROTOCAL_TYPE t)
 	{
-		m_bHandled = m_Lm.m_LeagueNetworkManager.onNetworkEventHandler(t);	// as every league scene does
-		if (t == PROTOCAL_TYPE.A_LEAGUE_END_GAME && m_bHandled)	// then LeagueMatchResult reads the answer
-		{
-			BindingFlags f = BindingFlags.NonPublic | BindingFlags.Instance;
-			object r = RuntimeHelpers.GetUninitializedObject(typeof(LeagueMatchResult));
-			typeof(LeagueMatchResult).GetField("LEVEL_MANAGER", f).SetValue(r, m_Lm);
-			typeof(LeagueMatchResult).GetField("NETMANAGER", f).SetValue(r, GameObject.Find("NetManager").GetComponent<s_NetManager>());
-			m_bHandled = (bool)typeof(LeagueMatchResult).GetMethod("_A_LEAGUE_END_GAME", f).Invoke(r, m_EndArgs);
-		}
-		m_Last = t;
-	}
-
-	void Answered(PROTOCAL_TYPE type, Action request)
-	{
-		m_Last = PROTOCAL_TYPE.HEART_BEAT;
-		request();
-		for (int i = 0; i < 400 && m_Last != type; i++) { EngineHost.Frame(); Thread.Sleep(5); }
-		Assert.Equal(type, m_Last);
-		Assert.True(m_bHandled);
+		bool handled = m_Lm.m_LeagueNetworkManager.onNetworkEventHandler(t);	// as every league scene does
+		if (t != PROTOCAL_TYPE.A_LEAGUE_END_GAME || !handled) return handled;
+		// then LeagueMatchResult reads the answer
+		BindingFlags f = BindingFlags.NonPublic | BindingFlags.Instance;
+		object r = RuntimeHelpers.GetUninitializedObject(typeof(LeagueMatchResult));
+		typeof(LeagueMatchResult).GetField("LEVEL_MANAGER", f).SetValue(r, m_Lm);
+		typeof(LeagueMatchResult).GetField("NETMANAGER", f).SetValue(r, Host.Net);
+		return (bool)typeof(LeagueMatchResult).GetMethod("_A_LEAGUE_END_GAME", f).Invoke(r, m_EndArgs);
 	}
 
 	void Run(Action<LeagueData> test)
 	{
-		Player.Start(Path.Combine(Path.GetTempPath(), "league-tests"), false, "NoScene");
+		m_Lm = Host.Boot("league-tests");
 		try
 		{
-			EngineHost.Run(3);
-			m_Lm = GameObject.Find("LevelManager").GetComponent<s_LevelManager>();
-			Assert.True(m_Lm.LoadData());
-			GlobalData.SetLevelManager(m_Lm);
 			m_Lm.m_GameDataStorage.m_PersonalInfo.m_teamUID = Utility.GetTeamUID(TEAM_GROUP.eTG_LEAGUE_1_SEASON, KBO_TEAM.eKT_LOTTE, false);
 			m_Lm.m_GameDataStorage.m_LeagueData.Init();
 			test(m_Lm.m_GameDataStorage.m_LeagueData);
 		}
-		finally
-		{
-			GameServer.Stop();
-			EngineHost.Reset();
-		}
+		finally { Host.End(); }
 	}
 
 	[Fact]
 	public void MatchDayStartsAndEndsWithTheNextRound() => Run(d =>
 	{
 		m_Lm.m_MyTeamPlayerCardManager.InitPlayerCard();
-		s_NetManager net = GameObject.Find("NetManager").GetComponent<s_NetManager>();
-		net.SetInterface(this);
-		Assert.True(net.ConnectServer());
-		for (int i = 0; i < 400 && !m_bConnected; i++) { EngineHost.Frame(); Thread.Sleep(5); }
+		Host h = new Host { m_OnMessage = Handle };
+		h.Connect();
 		m_Lm.m_LeagueNetworkManager.Initialize();
 		LeagueNetworkHDL hdl = m_Lm.m_LeagueNetworkManager.HDLManager;
 
-		Answered(PROTOCAL_TYPE.A_LEAGUE_START_SEASON, () => m_Lm.m_LeagueNetworkManager.InfoManager._REQ_LEAGUE_START_SEASON(1, LEAGUE_TYPE.eLT_FULL_TIME));
-		Answered(PROTOCAL_TYPE.A_LEAGUE_START_GAME, () => hdl._REQ_LEAGUE_START_GAME(4, KBO_TEAM.eKT_LOTTE, KBO_TEAM.eKT_NC, 1, 1,
+		h.Answered(PROTOCAL_TYPE.A_LEAGUE_START_SEASON, () => m_Lm.m_LeagueNetworkManager.InfoManager._REQ_LEAGUE_START_SEASON(1, LEAGUE_TYPE.eLT_FULL_TIME));
+		h.Answered(PROTOCAL_TYPE.A_LEAGUE_START_GAME, () => hdl._REQ_LEAGUE_START_GAME(4, KBO_TEAM.eKT_LOTTE, KBO_TEAM.eKT_NC, 1, 1,
 			eGAME_PLAY_TYPE.eGPT_AI, new List<uint> { 7 }, new List<byte> { 3 }, new List<byte> { 100 }));
 		d.m_eLeagueOnGameStatus = E_LEAGUE_GAME_STATUS.eLGS_PLAY;
 		// The start answer frees the send lock, or the end request is never sent.
-		Answered(PROTOCAL_TYPE.A_LEAGUE_END_GAME, () => hdl._REQ_LEAGUE_END_GAME(4, 80));
+		h.Answered(PROTOCAL_TYPE.A_LEAGUE_END_GAME, () => hdl._REQ_LEAGUE_END_GAME(4, 80));
 		Assert.Equal((byte)5, m_EndArgs[1]);
 		Assert.Equal(E_LEAGUE_STATUS.eLS_PENNANT_RACE, d.m_eLeagueStatus);
 		Assert.Equal(E_LEAGUE_GAME_STATUS.eLGS_BEFORE_START, d.m_eLeagueOnGameStatus);

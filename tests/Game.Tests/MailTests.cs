@@ -1,45 +1,26 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Reflection;
-using System.Threading;
 using UnityEngine;
 using Xunit;
 
 // Jobs 22, 24 and 11 through the game's scene managers and the game server stand-in: a mailbox claim,
 // an emblem equipped from the emblem tab, and the main menu's entry and mode routing.
-public class MailTests : INetwork
+public class MailTests
 {
-	bool m_bConnected;
-	public void OnConnectServer() { m_bConnected = true; }
-	public void OnDisconnectServer() { }
-	public void OnReceiveServerMessage(PROTOCAL_TYPE pType) { }
-
-	static void Pump(Func<bool> done)
-	{
-		for (int i = 0; i < 400 && !done(); i++) { EngineHost.Frame(); Thread.Sleep(5); }
-		Assert.True(done());
-	}
-
 	static FieldInfo F(Type t, string f) { return t.GetField(f, BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public); }
 	static T Get<T>(object o, string f) { return (T)F(o.GetType(), f).GetValue(o); }
 
 	// The boot and table load, connected to the game server stand-in, with the scene's NGUI root.
 	void Run(Action<s_LevelManager, PersonalInfo> test)
 	{
-		Player.Start(Path.Combine(Path.GetTempPath(), "mail-test"), false, "NoScene");
+		s_LevelManager lm = Host.Boot("mail-test");
 		try
 		{
-			EngineHost.Run(3);
-			s_LevelManager lm = GameObject.Find("LevelManager").GetComponent<s_LevelManager>();
-			Assert.True(lm.LoadData());
-			GlobalData.SetLevelManager(lm);
-			s_NetManager net = GameObject.Find("NetManager").GetComponent<s_NetManager>();
+			s_NetManager net = Host.Net;
 			net.SetDataManager(lm);	// as LogoScene does
 			lm.SetNetManager(net);
-			net.SetInterface(this);
-			Assert.True(net.ConnectServer());
-			Pump(() => m_bConnected);
+			new Host().Connect();
 			new GameObject("UI Root");
 			// The GlobalUI prefab's parts GlobalUI.Init finds by path are prefab content: made here, as
 			// every scene's Start sets up its top bar there before its first request.
@@ -59,7 +40,7 @@ public class MailTests : INetwork
 			}
 			test(lm, lm.m_GameDataStorage.m_PersonalInfo);
 		}
-		finally { GameServer.Stop(); EngineHost.Reset(); }
+		finally { Host.End(); }
 	}
 
 	// A scene's manager with the Player's inspector placeholders; wire adds what a test needs before Start.
@@ -94,11 +75,11 @@ public class MailTests : INetwork
 				}
 			});
 			List<MailDesc> mails = null;
-			Pump(() => (mails = Get<List<MailDesc>>(mb, "m_MailList"))?.Count == 1);	// the welcome mail
+			Host.Pump(() => (mails = Get<List<MailDesc>>(mb, "m_MailList"))?.Count == 1);	// the welcome mail
 			Assert.Equal(0, p.m_usMailCount);
 			int gold = p.m_nPoint;
 			mb.Button_ReceiveMail_5();
-			Pump(() => mails.Count == 0);
+			Host.Pump(() => mails.Count == 0);
 			Assert.Equal(gold + 1000, p.m_nPoint);
 			Assert.True(Get<GameObject>(mb, "Mail_EmptyGroup").activeSelf);
 		});
@@ -114,9 +95,9 @@ public class MailTests : INetwork
 			// The emblem row prefab's script (prefab content): the list is built of its copies.
 			MissionSceneManager ms = Scene<MissionSceneManager>(m => EngineHost.FillInspectorFields(Get<GameObject>(m, "MissionEmblem_List_Element").AddComponent<MissionEmblemElement>()));
 			ms.Button_Toggle_Emblem();
-			Pump(() => Get<MissionSceneEmblemData>(ms, "m_SelectEmblemData") != null);
+			Host.Pump(() => Get<MissionSceneEmblemData>(ms, "m_SelectEmblemData") != null);
 			ms.Button_ActiveEmblem();
-			Pump(() => p.m_nEmblemUID == 1);
+			Host.Pump(() => p.m_nEmblemUID == 1);
 			Assert.Equal(1, p.m_btEmblemLevel);
 		});
 	}
@@ -151,7 +132,7 @@ public class MailTests : INetwork
 				F(m.GetType(), "Bottom_Pannel").SetValue(m, new[] { modes[0].gameObject.AddComponent<UIPanel>(), modes[1].gameObject.AddComponent<UIPanel>() });
 			});
 			menu.OnModeClicked(E_GAME_MODE.Battle, true);	// entering dropped the old info: the tap only asks
-			Pump(() => lm.m_GameDataStorage.m_BattleModeInfo.m_BattleModeReceived);
+			Host.Pump(() => lm.m_GameDataStorage.m_BattleModeInfo.m_BattleModeReceived);
 			Assert.Equal(GameScene.MainMenuScene, lm.m_GameSceneManager.CurrentScene);
 			Assert.EndsWith("Rookie", modes[1].uiLabelInfoTitle.text);	// the tile shows the grade answered
 			menu.OnModeClicked(E_GAME_MODE.Battle, true);

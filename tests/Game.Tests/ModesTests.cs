@@ -1,7 +1,5 @@
 using System;
-using System.IO;
 using System.Reflection;
-using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -9,24 +7,12 @@ using Xunit;
 // server stand-in. The scenes are loaded as the Player loads them; their Starts stop at content
 // that isn't there (the global UI prefab, the ball prefabs), so the requests those Starts and their
 // UI would send are called on the managers directly.
-public class ModesTests : INetwork
+public class ModesTests
 {
-	bool m_bConnected;
-
-	public void OnConnectServer() { m_bConnected = true; }
-	public void OnDisconnectServer() { }
-	public void OnReceiveServerMessage(PROTOCAL_TYPE pType) { }
-
 	const BindingFlags F = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
 	static T Get<T>(object o, string f) => (T)o.GetType().GetField(f, F).GetValue(o);
 	static void Set(object o, string f, object v) => o.GetType().GetField(f, F).SetValue(o, v);
 	static void Call(object o, string m) => o.GetType().GetMethod(m, F).Invoke(o, null);
-
-	static void Pump(Func<bool> done)
-	{
-		for (int i = 0; i < 400 && !done(); i++) { EngineHost.Frame(); Thread.Sleep(5); }
-		Assert.True(done());
-	}
 
 	static T Scene<T>(string name) where T : Component
 	{
@@ -37,27 +23,16 @@ public class ModesTests : INetwork
 
 	void Run(Action<s_LevelManager> test)
 	{
-		Player.Start(Path.Combine(Path.GetTempPath(), "modes-test"), false, "NoScene");
+		s_LevelManager lm = Host.Boot("modes-test");
 		try
 		{
-			EngineHost.Run(3);
-			s_LevelManager lm = GameObject.Find("LevelManager").GetComponent<s_LevelManager>();
-			Assert.True(lm.LoadData());
-			GlobalData.SetLevelManager(lm);
 			new GameObject("UI Root");	// the scenes' NGUI root: each request shows the loading overlay under it
 			lm.m_GameDataStorage.m_PersonalInfo.m_teamUID = Utility.GetTeamUID(TEAM_GROUP.eTG_LEAGUE_1_SEASON, KBO_TEAM.eKT_LOTTE, false);
 			lm.m_MyTeamPlayerCardManager.InitPlayerCard();
-			s_NetManager net = GameObject.Find("NetManager").GetComponent<s_NetManager>();
-			net.SetInterface(this);
-			Assert.True(net.ConnectServer());
-			Pump(() => m_bConnected);
+			new Host().Connect();
 			test(lm);
 		}
-		finally
-		{
-			GameServer.Stop();
-			EngineHost.Reset();
-		}
+		finally { Host.End(); }
 	}
 
 	// The refill gives a ticket, a start spends it against another club from the team table, and a won
@@ -67,27 +42,27 @@ public class ModesTests : INetwork
 	{
 		BattleModeMainSceneManager main = Scene<BattleModeMainSceneManager>("BattleModeMainScene");
 		Call(main, "NOTIFY_BATTLE_TICKET_REFILL");	// sent after the play info's answer
-		Pump(() => Get<int>(main, "m_nItemCount") == 1);
+		Host.Pump(() => Get<int>(main, "m_nItemCount") == 1);
 		uint ticket = Get<uint>(main, "m_BattleTicket");
 		GameObject icon = Get<GameObject>(main, "Away_RandomIcon");	// scene content: the start answer plays its tweens before it goes on
 		icon.AddComponent<TweenRotation>();
 		icon.AddComponent<TweenAlpha>();
 		main.Button_GameStart();
 		InvenData item;
-		Pump(() => !lm.m_MyItemManager.FindInven(ticket, out item));
+		Host.Pump(() => !lm.m_MyItemManager.FindInven(ticket, out item));
 		Assert.Equal("Red Tigers", GlobalData.m_PlayData.EnemyTeamName);	// the next club, not mine (Lotte's: Harbor Gulls)
 
 		GlobalData.m_PlayData.AIsimulator.m_Team[1].m_Score = 5;	// the result scene's home
 		GlobalData.m_PlayData.AIsimulator.m_Team[0].m_Score = 3;
 		BattleModeResultScene result = Scene<BattleModeResultScene>("BattleModeResultScene");
-		Pump(() => Get<UISprite>(result, "Sprite_Result").spriteName == "TXT_WIN");
+		Host.Pump(() => Get<UISprite>(result, "Sprite_Result").spriteName == "TXT_WIN");
 		Assert.Equal("1", Get<UILabel>(result, "Label_BattleValue_1").text);
 
 		BattleModeMyInfo info = new BattleModeMyInfo();
 		Set(main, "m_battleModeMyInfo", info);
-		GameObject.Find("NetManager").GetComponent<s_NetManager>().SetInterface(main);
+		Host.Net.SetInterface(main);
 		Call(main, "REQ_BATTLE_PLAYINFO");
-		Pump(() => info.btBattleGrade == 1);
+		Host.Pump(() => info.btBattleGrade == 1);
 		Assert.Equal(new[] { 1, 0, 0, 1 }, new[] { info.nWinCount, info.nLoseCount, info.nDrawCount, info.nTotalPoint });
 	});
 
@@ -101,14 +76,14 @@ public class ModesTests : INetwork
 		// and joins the managers; that is done here as Start and Initialize do it.
 		Set(hl, "m_TimerReqWait", new CustomTimer());
 		hl.LEVEL_MANAGER = lm;
-		(hl.NETMANAGER = GameObject.Find("NetManager").GetComponent<s_NetManager>()).SetInterface(hl);
+		(hl.NETMANAGER = Host.Net).SetInterface(hl);
 		(hl.m_SceneState = new HLState()).Initialize(hl);
 		Set(hl.m_SceneUI, "uiSprChance", new UISprite[0]);	// scene content: the chance icons
 		hl.REQ_HITMODE_START();
 		Action<E_HOMERUN_HIT_RESULT, byte> swing = (hit, distance) =>
 		{
 			hl.REQ_HITMODE_SCORE((byte)hit, distance, 0);
-			Pump(() => !Get<CustomTimer>(hl, "m_TimerReqWait").Active);
+			Host.Pump(() => !Get<CustomTimer>(hl, "m_TimerReqWait").Active);
 		};
 		swing(E_HOMERUN_HIT_RESULT.eHHR_HOMERUN, 120);
 		swing(E_HOMERUN_HIT_RESULT.eHHR_HOMERUN, 130);
@@ -121,7 +96,7 @@ public class ModesTests : INetwork
 		}
 		Assert.True(hl.m_bPause);	// and the end goes out 1.5 s later
 		HitModeInfo best = lm.m_GameDataStorage.m_HitModeInfo;
-		Pump(() => best.nMaxScore == 250);
+		Host.Pump(() => best.nMaxScore == 250);
 
 		best.nMaxScore = best.nMaxCombo = 0;
 		GameObject menuScene = new GameObject("MainMenuScene");
@@ -131,7 +106,7 @@ public class ModesTests : INetwork
 		Set(menu, "NETMANAGER", hl.NETMANAGER);
 		hl.NETMANAGER.SetInterface(menu);
 		menu.REQ_HITMODE_INFO();
-		Pump(() => best.nMaxScore == 250);
+		Host.Pump(() => best.nMaxScore == 250);
 		Assert.Equal(2, best.nMaxCombo);
 	});
 }

@@ -9,7 +9,7 @@ public class PhysicsTests
 {
 	static BallPhysics3 Hit(float lh, float lr, float force)
 	{
-		EngineHost.Reset();
+		Host.Reset();
 		GlobalData.SetHitBall(new GameObject("BALL_SM").AddComponent<BallPhysics3>().gameObject);
 		BallPhysics3 b = GlobalData.GetBallPhysic();
 		b.SetLRDegree(lr);
@@ -68,7 +68,7 @@ public class PhysicsTests
 	{
 		string d = AppContext.BaseDirectory;
 		while (!File.Exists(Path.Combine(d, "Resources/TBL/FormationData.txt"))) d = Path.GetDirectoryName(d);
-		EngineHost.Reset();
+		Host.Reset();
 		EngineHost.ResourcesRoot = Path.Combine(d, "Resources");
 		FormationDataManager m = new FormationDataManager();
 		Assert.True(m.Initialize());

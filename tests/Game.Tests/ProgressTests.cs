@@ -1,38 +1,15 @@
 using System;
-using System.IO;
-using System.Threading;
 using UnityEngine;
 using Xunit;
 
 // Scene history, daily missions and challenge stages through the level manager, as the scenes use them.
-public class ProgressTests : INetwork
+public class ProgressTests
 {
-	bool m_bConnected;
-	public void OnConnectServer() { m_bConnected = true; }
-	public void OnDisconnectServer() { }
-	public void OnReceiveServerMessage(PROTOCAL_TYPE pType) { }
-
-	static void Pump(Func<bool> done)
-	{
-		for (int i = 0; i < 400 && !done(); i++) { EngineHost.Frame(); Thread.Sleep(5); }
-		Assert.True(done());
-	}
-
 	// The boot and the logo scene's table load; with net, connected to the game server stand-in.
-	s_LevelManager Boot(bool net)
+	static s_LevelManager Boot(bool net)
 	{
-		Player.Start(Path.Combine(Path.GetTempPath(), "progress-test"), false, "LogoScene");
-		EngineHost.Run(3);
-		s_LevelManager lm = GameObject.Find("LevelManager").GetComponent<s_LevelManager>();
-		Assert.True(lm.LoadData());
-		GlobalData.SetLevelManager(lm);
-		if (net)
-		{
-			m_bConnected = false;
-			lm.GetNetManager().SetInterface(this);
-			Assert.True(lm.GetNetManager().ConnectServer());
-			Pump(() => m_bConnected);
-		}
+		s_LevelManager lm = Host.Boot("progress-test", "LogoScene");
+		if (net) new Host().Connect();
 		return lm;
 	}
 
@@ -40,7 +17,7 @@ public class ProgressTests : INetwork
 	{
 		new GameObject("UI Root");	// the scene's NGUI root, for the loading overlay
 		a();
-		Pump(() => GameObject.Find(scene) != null);
+		Host.Pump(() => GameObject.Find(scene) != null);
 	}
 
 	[Fact]
@@ -56,7 +33,7 @@ public class ProgressTests : INetwork
 			Go(() => lm.PopScene(), "MainMenuScene");	// the shop is skipped on the way back
 			Assert.False(lm.m_GameSceneManager.IsExistsScene(GameScene.ShopScene) || lm.m_GameSceneManager.IsExistsScene(GameScene.MainMenuScene));
 		}
-		finally { GameServer.Stop(); EngineHost.Reset(); }
+		finally { Host.End(); }
 	}
 
 	[Fact]
@@ -71,11 +48,11 @@ public class ProgressTests : INetwork
 				Assert.Equal(done == 1, mm.GetDailyMission(0).m_bDailyComplete);
 				mm.UpdateMissionEnvironment(PLAYERCARD_RECORD.HIT1, 1);	// a single in the match
 				mm._REQ_MISSION_DAILY();	// its answer comes after the reports'
-				Pump(() => mm.DailyPopup);
+				Host.Pump(() => mm.DailyPopup);
 				Assert.Equal(1u, mm.GetMissionEnvironmentValue(E_MISSION_NEW_CONDITION_TYPE.eMCT_GET_B_HIT1));
 			}
 		}
-		finally { GameServer.Stop(); EngineHost.Reset(); }
+		finally { Host.End(); }
 	}
 
 	[Fact]
@@ -99,16 +76,16 @@ public class ProgressTests : INetwork
 			GlobalData.m_PlayData.AIsimulator.m_Team[s.bHome ? 1 : 0].m_Score = 3;	// my team's runs
 			lm.PushScene(GameScene.ChallengeResultScene, true);	// the match's end
 			// The result scene's Start stops at its popups' panels (prefab children); its last step, as it would:
-			Pump(() => GlobalData.GetGameManager() is ChallengeModeResultScene);
+			Host.Pump(() => GlobalData.GetGameManager() is ChallengeModeResultScene);
 			new GameObject("UI Root");	// the scene's NGUI root, for the loading overlay
 			cm.SetResult();
-			Pump(() => cm.m_bClearStage);
+			Host.Pump(() => cm.m_bClearStage);
 			Assert.Equal(1, cm.m_nClearStar);
 			cm.GetNextStageInfo(1, 1, out int lv, out int st);
 			Assert.Equal((1, 2), (lv, st));
 			cm.GetNextStageInfo(1, 3, out lv, out st);	// the last stage of the last level stays
 			Assert.Equal((1, 3), (lv, st));
 		}
-		finally { GameServer.Stop(); EngineHost.Reset(); }
+		finally { Host.End(); }
 	}
 }

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -13,13 +12,9 @@ public class SimulationTests
 	[Fact]
 	public void SimulatedRoundKeepsTheRulesOfEachResult()
 	{
-		Player.Start(Path.Combine(Path.GetTempPath(), "sim-test"), false, "NoScene");
+		s_LevelManager lm = Host.Boot("sim-test");
 		try
 		{
-			EngineHost.Run(3);
-			s_LevelManager lm = GameObject.Find("LevelManager").GetComponent<s_LevelManager>();
-			Assert.True(lm.LoadData());
-			GlobalData.SetLevelManager(lm);
 			lm.m_LeagueNetworkManager.Initialize();	// as MainMenuScene does
 			GlobalData.SetGameManager(new GameObject().AddComponent<LeagueMatchResult>());	// the scene that simulates; its Start is not run
 			Random.seed = 30;
@@ -53,9 +48,6 @@ public class SimulationTests
 				}
 			}
 		}
-		finally
-		{
-			EngineHost.Reset();
-		}
+		finally { Host.End(); }
 	}
 }

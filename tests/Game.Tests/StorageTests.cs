@@ -9,7 +9,7 @@ public class StorageTests
 	[Fact]
 	public void ConfigSavedThroughSqlAgentIsReadBack()
 	{
-		EngineHost.Reset();
+		Host.Reset();
 		EngineHost.PersistentDataPath = Path.Combine(Path.GetTempPath(), "storage-test-" + System.Guid.NewGuid());
 		Directory.CreateDirectory(EngineHost.PersistentDataPath);
 		GameDataStorage s = new GameDataStorage();

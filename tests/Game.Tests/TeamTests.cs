@@ -11,10 +11,7 @@ public class TeamTests
 	// MakeEmptySlotLineUp. Each card gets one open skill slot.
 	static MyTeamPlayerCardManager Login(out s_LevelManager lm)
 	{
-		Player.Start(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "team-test"), false, "LogoScene");
-		EngineHost.Run(3);
-		lm = GameObject.Find("LevelManager").GetComponent<s_LevelManager>();
-		Assert.True(lm.LoadData());
+		lm = Host.Boot("team-test", "LogoScene");
 		lm.m_GameDataStorage.m_PersonalInfo.m_btBatterInvenCount = 4;
 		MyTeamPlayerCardManager m = lm.m_MyTeamPlayerCardManager;
 		m.Clear();
