@@ -831,10 +831,11 @@ public enum HOG_POSITIVE_TYPE
 public enum TEAM_TYPE
 {
     /// <summary>
-    /// Home is 0 and visitor is 1, so the values index two-element team arrays of size eTT_MAX.
+    /// Visitor is 0 and home is 1, as the callers index their two-element team arrays (the team
+    /// batting in the top half is 0), so the values index arrays of size eTT_MAX.
     /// </summary>
-    eTT_HOME    = 0,
-    eTT_VISITOR = 1,
+    eTT_VISITOR = 0,
+    eTT_HOME    = 1,
 
     eTT_MAX     = 2,
 };

@@ -31,9 +31,10 @@ public class Host : INetwork
 		GlobalData.Clear();
 		GlobalData.m_PlayData = new GamePlayData();
 		GlobalData.SetGameManager(null);
-		GlobalData.g_PreLoading = false;
+		GlobalData.g_PreLoading = GlobalData.m_bTutorialProcess = GlobalData.m_bTutorialCheckLock = false;
 		GameUI.s_IsActive_CommonPopup = false;
 		UnityEngine.Random.seed = 1;
+		HiveModuleDelegate.isLoginComplete = false;
 	}
 
 	// The Player's start and the logo scene's table load.

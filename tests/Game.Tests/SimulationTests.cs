@@ -32,7 +32,7 @@ public class SimulationTests
 				bool top = sim.m_InningType == INNING_TYPE.eIT_TOP;
 				if (top || sim.m_OutCount < 3) Assert.True(h > a);
 				else Assert.True(h != a || sim.m_Inning == 12);
-				foreach (var (t, bat, field, outs) in new[] { (sim.m_Team[0], home, away, 3 * sim.m_Inning - (top ? 3 : 3 - sim.m_OutCount)), (sim.m_Team[1], away, home, 3 * sim.m_Inning) })
+				foreach (var (t, bat, field, outs) in new[] { (sim.m_Team[(int)TEAM_TYPE.eTT_HOME], home, away, 3 * sim.m_Inning - (top ? 3 : 3 - sim.m_OutCount)), (sim.m_Team[(int)TEAM_TYPE.eTT_VISITOR], away, home, 3 * sim.m_Inning) })
 				{
 					Assert.Equal(t.m_Score, t.m_InningScore.Sum());
 					Assert.Equal(t.m_Score, Sum(bat, R.RUNS));

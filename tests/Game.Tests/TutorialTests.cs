@@ -1,0 +1,132 @@
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+// Jobs 12, 6 and 9: the tutorial steps the main menu takes and the game server stand-in stores,
+// the title screen's tap, and the error screen's message and way out by disconnect type.
+public class TutorialTests
+{
+	static FieldInfo F(System.Type t, string f) { return t.GetField(f, BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public); }
+	static int Stored => (int)F(typeof(GameServer), "s_Tutorial").GetValue(null);	// what N_TUTORIAL_UPDATE left on the server
+
+	// Back from the tutorial match (status 2) the menu's Start moves to the reward step 3; its first
+	// Update after the login's check lock moves 3 to the team-management step 4; each on the server too.
+	[Fact]
+	public void BackFromTheTutorialMatchTheMenuStoresRewardThenTeamManagementStep()
+	{
+		s_LevelManager lm = Host.Boot("tutorial-test");
+		try
+		{
+			Host.Net.SetDataManager(lm);	// as LogoScene does
+			lm.SetNetManager(Host.Net);
+			new Host().Connect();
+			new GameObject("UI Root");
+			// Prefab content the menu's Start reaches: the GlobalUI labels, the BGM object, the reward popup's script.
+			GameObject ui = new GameObject("GlobalUI(Clone)");
+			ui.AddComponent<GlobalUIManager>();
+			foreach (string path in new[] { "TopRight/Gold/UITop_GoldValue", "TopRight/Star/UITop_StarValue", "TopRight/Star/UITop_SpriteEvent_First",
+				"TopRight/Star/UITop_SpriteEvent_Month", "TopLeft/TopBar_TitleText", "TopLeft/Advice_Button", "Center/UI_Advice_Group" })
+			{
+				Transform t = ui.transform;
+				foreach (string n in path.Split('/'))
+				{
+					Transform c = t.FindChild(n);
+					if (c == null) (c = new GameObject(n).transform).parent = t;
+					t = c;
+				}
+				t.gameObject.AddComponent<UILabel>();
+			}
+			BGMManager bgm = new GameObject("[BGM]").AddComponent<BGMManager>();
+			bgm.audioBGM = new AudioSource[0];
+			F(typeof(BGMManager), "instance").SetValue(null, bgm);
+			EngineHost.FillInspectorFields(((GameObject)Resources.Load("UI/UITutorial_RewardPopup")).AddComponent<TutorialRewardpopup>());
+
+			PersonalInfo p = lm.m_GameDataStorage.m_PersonalInfo;
+			p.m_bLogined = true;	// the daily check popup is not this job's
+			p.m_TutorialStatus = 2;	// the match reached its inning change
+			GlobalData.m_bTutorialProcess = true;	// as DPractiveMatchTest.StartGame(false) sets it
+			GlobalData.m_bTutorialCheckLock = true;	// as LogoScene's login sets it
+			lm.SetCurrentScene(GameScene.MainMenuScene);
+
+			// The menu with the Player's placeholders; its mode tiles and bottom panels are scene content.
+			GameObject go = new GameObject("MainMenuScene");
+			go.SetActive(false);
+			MainMenuScene menu = go.AddComponent<MainMenuScene>();
+			EngineHost.FillInspectorFields(menu);
+			MainMenuMode mode = go.AddComponent<MainMenuMode>();
+			mode.uiSprMark = new UISprite[0];
+			EngineHost.FillInspectorFields(mode);
+			mode.uiToggle.activeGameObject = new GameObject();
+			F(typeof(MainMenuScene), "goMode").SetValue(menu, new[] { null, null, mode });
+			F(typeof(MainMenuScene), "Bottom_Pannel").SetValue(menu, new[] { new GameObject().AddComponent<UIPanel>(), new GameObject().AddComponent<UIPanel>() });
+			go.SetActive(true);
+			EngineHost.Frame();	// Start
+			Assert.Equal(1, p.m_usMailCount);	// the reward is in the mailbox
+			Assert.NotNull(GameObject.Find("TutorialRewardUI"));
+			Host.Pump(() => Stored == 4);	// Start's 3, then Update's 4
+			Assert.Equal(4, p.m_TutorialStatus);
+			Assert.False(GlobalData.m_bTutorialProcess);
+		}
+		finally { Host.End(); }
+	}
+
+	// The title screen shows the version and marks preloading done; a tap opens team creation while
+	// the player has no team, else the main menu. Label_VersionName is scene content Start finds by
+	// name; the stand-in's Input has no taps, so the tap's handler is sent as Update sends it.
+	[Fact]
+	public void TitleTapGoesToTeamCreationWithoutATeamElseToTheMainMenu()
+	{
+		s_LevelManager lm = Host.Boot("title-test");
+		try
+		{
+			lm.PushScene(GameScene.PreLoadingScene, true);	// as LogoScene's end does
+			EngineHost.Frame();	// the load
+			new GameObject("UI Root");	// for the loading overlay of team creation
+			UILabel version = new GameObject("Label_VersionName").AddComponent<UILabel>();
+			EngineHost.Frame();
+			Assert.StartsWith("version ", version.text);
+			Assert.True(GlobalData.g_PreLoading);
+			GameObject title = GameObject.Find("PressKeyScene");
+			PersonalInfo p = lm.m_GameDataStorage.m_PersonalInfo;
+			p.m_teamUID = 10000001;
+			title.SendMessage("MoveMainMenu");	// a forced load: the menu is current at once
+			Assert.Equal(GameScene.MainMenuScene, lm.m_GameSceneManager.CurrentScene);
+			p.m_teamUID = 0;
+			title.SendMessage("MoveMainMenu");
+			Assert.Equal(GameScene.TeamCreateScene, lm.m_GameSceneManager.CurrentScene);
+		}
+		finally { Host.End(); }
+	}
+
+	// A plain disconnect shows its message, keeps the level manager and OK goes back to the logo scene;
+	// a duplicate login shows its own message and drops the level manager (its OK ends the process:
+	// not run). "Label" is scene content Start finds by name.
+	[Fact]
+	public void ErrorSceneShowsTheMessageOfItsDisconnectTypeAndOkReturnsToLogo()
+	{
+		s_LevelManager lm = Host.Boot("error-test");
+		try
+		{
+			UILabel label = null;
+			ErrorSceneManager Go(DISCONNECT_TYPE t)
+			{
+				lm.GotoErrorScene(t);
+				EngineHost.Frame();	// the load
+				label = new GameObject("Label").AddComponent<UILabel>();
+				EngineHost.Frame();
+				return GameObject.Find("ErrorScene").GetComponent<ErrorSceneManager>();
+			}
+			ErrorSceneManager err = Go(DISCONNECT_TYPE.eDT_DISCONNECT);
+			Assert.Equal(BCommonStringTBL.GetStringG(230130u), label.text);
+			err.OnOKClicked();
+			EngineHost.Frame();
+			Assert.NotNull(GameObject.Find("LogoScene"));
+			Assert.True(lm);
+
+			Go(DISCONNECT_TYPE.eDT_DUPLICATE);
+			Assert.Equal(BCommonStringTBL.GetStringG(230131u), label.text);
+			Assert.False(lm);
+		}
+		finally { Host.End(); }
+	}
+}
