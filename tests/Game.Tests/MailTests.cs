@@ -17,27 +17,7 @@ public class MailTests
 		s_LevelManager lm = Host.Boot("mail-test");
 		try
 		{
-			s_NetManager net = Host.Net;
-			net.SetDataManager(lm);	// as LogoScene does
-			lm.SetNetManager(net);
-			new Host().Connect();
-			new GameObject("UI Root");
-			// The GlobalUI prefab's parts GlobalUI.Init finds by path are prefab content: made here, as
-			// every scene's Start sets up its top bar there before its first request.
-			GameObject ui = new GameObject("GlobalUI(Clone)");
-			ui.AddComponent<GlobalUIManager>();
-			foreach (string path in new[] { "TopRight/Gold/UITop_GoldValue", "TopRight/Star/UITop_StarValue", "TopRight/Star/UITop_SpriteEvent_First",
-				"TopRight/Star/UITop_SpriteEvent_Month", "TopLeft/TopBar_TitleText", "TopLeft/Advice_Button", "Center/UI_Advice_Group" })
-			{
-				Transform t = ui.transform;
-				foreach (string n in path.Split('/'))
-				{
-					Transform c = t.FindChild(n);
-					if (c == null) (c = new GameObject(n).transform).parent = t;
-					t = c;
-				}
-				t.gameObject.AddComponent<UILabel>();
-			}
+			Host.Scene(lm);
 			test(lm, lm.m_GameDataStorage.m_PersonalInfo);
 		}
 		finally { Host.End(); }
@@ -111,10 +91,7 @@ public class MailTests
 			p.m_TutorialStatus = 100;	// as are the tutorial's steps
 			lm.m_GameDataStorage.m_BattleModeInfo.m_BattleModeReceived = true;	// from an earlier visit
 			lm.SetCurrentScene(GameScene.MainMenuScene);
-			// Scene content Start reaches: the BGM prefab's script, the mode tiles and the two bottom panels.
-			BGMManager bgm = new GameObject("[BGM]").AddComponent<BGMManager>();
-			bgm.audioBGM = new AudioSource[0];
-			F(typeof(BGMManager), "instance").SetValue(null, bgm);
+			// Scene content Start reaches: the mode tiles and the two bottom panels.
 			MainMenuMode[] modes = new MainMenuMode[5];
 			MainMenuScene menu = Scene<MainMenuScene>(m =>
 			{

@@ -17,28 +17,7 @@ public class TutorialTests
 		s_LevelManager lm = Host.Boot("tutorial-test");
 		try
 		{
-			Host.Net.SetDataManager(lm);	// as LogoScene does
-			lm.SetNetManager(Host.Net);
-			new Host().Connect();
-			new GameObject("UI Root");
-			// Prefab content the menu's Start reaches: the GlobalUI labels, the BGM object, the reward popup's script.
-			GameObject ui = new GameObject("GlobalUI(Clone)");
-			ui.AddComponent<GlobalUIManager>();
-			foreach (string path in new[] { "TopRight/Gold/UITop_GoldValue", "TopRight/Star/UITop_StarValue", "TopRight/Star/UITop_SpriteEvent_First",
-				"TopRight/Star/UITop_SpriteEvent_Month", "TopLeft/TopBar_TitleText", "TopLeft/Advice_Button", "Center/UI_Advice_Group" })
-			{
-				Transform t = ui.transform;
-				foreach (string n in path.Split('/'))
-				{
-					Transform c = t.FindChild(n);
-					if (c == null) (c = new GameObject(n).transform).parent = t;
-					t = c;
-				}
-				t.gameObject.AddComponent<UILabel>();
-			}
-			BGMManager bgm = new GameObject("[BGM]").AddComponent<BGMManager>();
-			bgm.audioBGM = new AudioSource[0];
-			F(typeof(BGMManager), "instance").SetValue(null, bgm);
+			Host.Scene(lm);
 			EngineHost.FillInspectorFields(((GameObject)Resources.Load("UI/UITutorial_RewardPopup")).AddComponent<TutorialRewardpopup>());
 
 			PersonalInfo p = lm.m_GameDataStorage.m_PersonalInfo;
