@@ -100,7 +100,6 @@ public static class Player
 	{
 		GameObject go = new GameObject(name);
 		EngineHost.MakeAsset(go);
-		if (Type.GetType(script + ", Assembly-CSharp") == null) return null;
 		EngineHost.FillInspectorFields((MonoBehaviour)go.AddComponent(script));
 		return go;
 	}
@@ -131,10 +130,7 @@ public static class Player
 		if (!Scenes.TryGetValue(name, out scripts)) Console.WriteLine("[Player] no script in src for scene " + name);
 		List<Component> added = new List<Component>();
 		foreach (string s in scripts ?? new string[0])
-		{
-			if (Type.GetType(s + ", Assembly-CSharp") == null) Console.WriteLine("[Player] script " + s + " is not in the build");
-			else added.Add(root.AddComponent(s));
-		}
+			added.Add(root.AddComponent(s));
 		// A scene's scripts that point at each other (a manager's m_SceneUI) are wired to each other.
 		foreach (Component c in added)
 			foreach (System.Reflection.FieldInfo f in c.GetType().GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic))
