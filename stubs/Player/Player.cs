@@ -76,6 +76,7 @@ public static class Player
 		EngineHost.ResourcesRoot = FindResources();
 		Application.isEditor = !device;
 		EngineHost.SceneLoader = LoadScene;
+		foreach (string name in Scenes.Keys) EngineHost.HostName(name);
 		// The game server stand-in runs in-process on 127.0.0.1; the game's main-server setting points at it.
 		GameServer.Stop();
 		GameNetworkManager.s_nMainServerPort = GameServer.Start(0);
@@ -98,7 +99,7 @@ public static class Player
 
 	static GameObject Prefab(string name, string script)
 	{
-		GameObject go = new GameObject(name);
+		GameObject go = EngineHost.HostObject(name, null, false);
 		EngineHost.MakeAsset(go);
 		EngineHost.FillInspectorFields((MonoBehaviour)go.AddComponent(script));
 		return go;
@@ -106,7 +107,7 @@ public static class Player
 
 	static void BuildBootScene(string firstScene)
 	{
-		GameObject boot = new GameObject("BootStrap");
+		GameObject boot = EngineHost.HostObject("BootStrap", null, false);
 		boot.SetActive(false);
 		Component bs = boot.AddComponent("s_BootStrap");
 		Type t = bs.GetType();
@@ -124,8 +125,9 @@ public static class Player
 	public static void LoadScene(string name)
 	{
 		Console.WriteLine("[Player] scene " + name);
-		GameObject root = new GameObject(name);
+		GameObject root = EngineHost.HostObject(name, null, false);
 		root.SetActive(false);
+		EngineHost.SceneRoot = root;
 		string[] scripts;
 		if (!Scenes.TryGetValue(name, out scripts)) Console.WriteLine("[Player] no script in src for scene " + name);
 		List<Component> added = new List<Component>();

@@ -31,6 +31,7 @@ namespace UnityEngine
 		{
 			var go = new GameObject(src.name) { layer = src.layer, tag = src.tag };
 			go.m_activeSelf = src.m_activeSelf;
+			go.m_placeholder = src.m_placeholder;
 			map[src] = go;
 			var t = go.m_transform;
 			map[src.m_transform] = t;

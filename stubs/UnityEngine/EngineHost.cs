@@ -8,7 +8,7 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-	public static class EngineHost
+	public static partial class EngineHost
 	{
 		public static bool QuitRequested;
 		public static Action<string> SceneLoader;
@@ -82,35 +82,46 @@ namespace UnityEngine
 		}
 
 		// Each inspector-wired field (public or [SerializeField], of a Component or GameObject type) left null gets a blank placeholder named after the field; arrays stay as they are.
-		public static void FillInspectorFields(MonoBehaviour mb) => Fill(mb, new List<MonoBehaviour>());
+		// An inspector array of objects that the script leaves null or empty gets BlankArrayLength blank entries, and a null entry a blank one.
+		public const int BlankArrayLength = 16;
+		public static void FillInspectorFields(MonoBehaviour mb) { s_hosting++; try { Fill(mb, new List<MonoBehaviour>()); } finally { s_hosting--; } }
 		static void Fill(MonoBehaviour mb, List<MonoBehaviour> chain)
 		{
 			chain.Add(mb);
 			foreach (var f in Cloner.SerializedFields(mb.GetType()))
 			{
-				var ft = f.FieldType;
-				if (f.IsDefined(typeof(HideInInspector)) || Object.Alive(f.GetValue(mb) as Object)) continue;
-				if (ft == typeof(GameObject))
+				if (f.IsDefined(typeof(HideInInspector))) continue;
+				if (f.FieldType.IsArray && Blankable(f.FieldType.GetElementType()))
 				{
-					var go = new GameObject(f.Name);
-					if (f.Name.IndexOf("pref", StringComparison.OrdinalIgnoreCase) >= 0) MakeAsset(go);
-					else { go.m_activeSelf = false; go.m_transform.SetParent(mb.transform, false); }
-					f.SetValue(mb, go);
+					var a = f.GetValue(mb) as Array;
+					if (a == null || a.Length == 0) a = Array.CreateInstance(f.FieldType.GetElementType(), BlankArrayLength);
+					for (int i = 0; i < a.Length; i++)
+						if (!Object.Alive(a.GetValue(i) as Object)) a.SetValue(Blank(mb, f.Name + "[" + i + "]", f.FieldType.GetElementType(), chain), i);
+					f.SetValue(mb, a);
 				}
-				else if (typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract && ft != typeof(Component) && ft != typeof(Behaviour) && ft != typeof(MonoBehaviour))
-				{
-					var up = typeof(MonoBehaviour).IsAssignableFrom(ft) ? chain.Select(c => c.GetComponent(ft)).FirstOrDefault(c => c != null) : null;
-					if (up != null) { f.SetValue(mb, up); continue; }
-					var go = new GameObject(f.Name);
-					go.m_activeSelf = false;
-					go.m_transform.SetParent(mb.transform, false);
-					var c = go.AddComponent(ft);
-					f.SetValue(mb, c);
-					if (c is MonoBehaviour m && m.GetType().Assembly != typeof(Object).Assembly && chain.Count < 4) Fill(m, chain);
-					go.SetActive(true);
-				}
+				else if (Blankable(f.FieldType) && !Object.Alive(f.GetValue(mb) as Object)) f.SetValue(mb, Blank(mb, f.Name, f.FieldType, chain));
 			}
 			chain.Remove(mb);
+		}
+		static bool Blankable(Type ft) => ft == typeof(GameObject) || (typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract && ft != typeof(Component) && ft != typeof(Behaviour) && ft != typeof(MonoBehaviour));
+		static Object Blank(MonoBehaviour mb, string name, Type ft, List<MonoBehaviour> chain)
+		{
+			if (ft == typeof(GameObject))
+			{
+				var go = new GameObject(name) { m_placeholder = true };
+				if (name.IndexOf("pref", StringComparison.OrdinalIgnoreCase) >= 0) MakeAsset(go);
+				else { go.m_activeSelf = false; go.m_transform.SetParent(mb.transform, false); }
+				return go;
+			}
+			var up = typeof(MonoBehaviour).IsAssignableFrom(ft) ? chain.Select(c => c.m_go.FindComponent(ft)).FirstOrDefault(c => c != null) : null;
+			if (up != null) return up;
+			var g = new GameObject(name) { m_placeholder = true };
+			g.m_activeSelf = false;
+			g.m_transform.SetParent(mb.transform, false);
+			var comp = g.AddComponent(ft);
+			if (comp is MonoBehaviour m && m.GetType().Assembly != typeof(Object).Assembly && chain.Count < 4) Fill(m, chain);
+			g.SetActive(true);
+			return comp;
 		}
 
 		public static void Reset()
@@ -118,7 +129,7 @@ namespace UnityEngine
 			foreach (var go in s_objects.ToArray()) if (go.m_transform.m_parent == null) DestroyNow(go);
 			s_objects.Clear(); s_behaviours.Clear(); s_coroutines.Clear(); s_invokes.Clear(); s_destroyQueue.Clear();
 			lock (s_posted) s_posted.Clear();
-			s_level = null; s_levelOp = null; QuitRequested = false; FrameCount = 0;
+			s_level = null; s_levelOp = null; QuitRequested = false; FrameCount = 0; SceneRoot = null; s_madeNames.Clear();
 			Time.Reset(); Resources.s_cache.Clear();
 		}
 
@@ -211,6 +222,7 @@ namespace UnityEngine
 		{
 			if (o.m_destroyQueued) return;
 			o.m_destroyQueued = true;
+			if (o is GameObject g) NameMade(g.name);
 			s_destroyQueue.Add(o);
 		}
 

@@ -9,7 +9,7 @@ namespace UnityEngine
 	{
 		internal readonly List<Component> m_comps = new List<Component>();
 		internal Transform m_transform;
-		internal bool m_activeSelf = true, m_asset, m_keep;
+		internal bool m_activeSelf = true, m_asset, m_keep, m_placeholder;	// m_placeholder: a blank object standing for scene or prefab content (Placeholders.cs)
 		public int layer { get; set; }
 		public string tag { get; set; } = "Untagged";
 
@@ -17,12 +17,14 @@ namespace UnityEngine
 		public GameObject(string name)
 		{
 			this.name = name;
+			EngineHost.NameMade(name);
 			m_transform = new Transform();
 			m_transform.m_go = this;
 			m_comps.Add(m_transform);
 			EngineHost.Register(this);
 		}
 
+		public override string name { get { return base.name; } set { base.name = value; if (m_transform != null) EngineHost.NameMade(value); } }
 		public Transform transform => m_transform;
 		public GameObject gameObject => this;
 		public bool activeSelf => m_activeSelf;
@@ -55,7 +57,8 @@ namespace UnityEngine
 			return AddComponent(t);
 		}
 
-		public Component GetComponent(Type type)
+		public Component GetComponent(Type type) => FindComponent(type) ?? (m_placeholder && !m_destroyed ? EngineHost.AddBlank(this, type) : null);
+		internal Component FindComponent(Type type)
 		{
 			foreach (var c in m_comps) if (!c.m_destroyed && type.IsInstanceOfType(c)) return c;
 			return null;
@@ -64,7 +67,8 @@ namespace UnityEngine
 		public Component GetComponent(string type)
 		{
 			foreach (var c in m_comps) if (!c.m_destroyed && c.GetType().Name == type) return c;
-			return null;
+			var t = m_placeholder && !m_destroyed ? EngineHost.FindType(type) : null;
+			return t != null ? EngineHost.AddBlank(this, t) : null;
 		}
 		public T[] GetComponents<T>() where T : Component => m_comps.OfType<T>().Where(c => !c.m_destroyed).ToArray();
 
@@ -106,7 +110,7 @@ namespace UnityEngine
 				for (; i >= 0; i--) { t = t.m_parent; if (t == null || t.m_go.name != parts[i]) break; }
 				if (i < 0 && (!rooted || t.m_parent == null)) return go;
 			}
-			return null;
+			return EngineHost.FindPlaceholder(name);
 		}
 
 		public Animation animation => GetComponent<Animation>();

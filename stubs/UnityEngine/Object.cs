@@ -32,7 +32,7 @@ namespace UnityEngine
 		internal Object CloneShallow() { var o = (Object)MemberwiseClone(); o.m_id = ++s_nextId; return o; }
 
 		public static void Destroy(Object obj) { if (Alive(obj)) EngineHost.QueueDestroy(obj); }
-		public static void DestroyImmediate(Object obj) { if (Alive(obj)) EngineHost.DestroyNow(obj); }
+		public static void DestroyImmediate(Object obj) { if (!Alive(obj)) return; if (obj is GameObject g) EngineHost.NameMade(g.name); EngineHost.DestroyNow(obj); }
 		public static void DontDestroyOnLoad(Object obj)
 		{
 			var go = obj as GameObject ?? (obj as Component)?.gameObject;

@@ -22,14 +22,16 @@ namespace UnityEngine
 			return s_cache[path] = Placeholder(path, name);
 		}
 
-		// No art is shipped: the kind of a missing asset is judged from its folder, as the callers' casts show (UITexture/.., Sound/.., *_mat); anything else is a prefab.
+		// No art is shipped: the kind of a missing asset is judged from its folder, as the callers' casts show (UITexture/.., Sound/.., *_mat); anything else is a prefab, a blank placeholder.
 		internal static Object Placeholder(string path, string name)
 		{
 			string p = path.ToLowerInvariant();
 			if (p.Contains("material") || p.EndsWith("_mat")) return new Material(Shader.Find("Diffuse")) { name = name };
 			if (p.Contains("texture") || p.Contains("logo") || p.Contains("icon") || p.Contains("image")) return new Texture2D(2, 2) { name = name };
-			if (p.StartsWith("sound") || p.Contains("/sound") || p.Contains("audio") || p.Contains("bgm")) return new AudioClip { name = name };
-			return EngineHost.MakeAsset(new GameObject(name));
+			var dirs = p.Split('/');
+			bool folderPrefab = dirs.Length > 1 && dirs[dirs.Length - 2] == dirs[dirs.Length - 1];	// a folder's own prefab ("Sound/BGM/BGM")
+			if (!folderPrefab && (p.StartsWith("sound") || p.Contains("/sound") || p.Contains("audio") || p.Contains("bgm"))) return new AudioClip { name = name };
+			return EngineHost.MakeAsset(EngineHost.HostObject(name));
 		}
 
 		public static AsyncOperation UnloadUnusedAssets() => new AsyncOperation(true);

@@ -45,7 +45,7 @@ namespace UnityEngine
 		public IEnumerator GetEnumerator() => m_children.ToArray().GetEnumerator();
 		public void DetachChildren() { foreach (var c in m_children.ToArray()) c.parent = null; }
 
-		public Transform Find(string name) => Find(this, name.Split('/'), 0);
+		public Transform Find(string name) => Find(this, name.Split('/'), 0) ?? (m_go.m_placeholder && !m_go.m_destroyed ? EngineHost.BlankChildren(this, name.Split('/'), 0) : null);
 		public Transform FindChild(string name) => Find(name);
 		static Transform Find(Transform t, string[] parts, int i)
 		{

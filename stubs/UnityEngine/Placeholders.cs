@@ -1,0 +1,125 @@
+// Stand-in for the Unity engine: what a scene or prefab would hold, answered with blank placeholders (not a Unity API; the rules of LAYOUT.md, "The start").
+// - In a scene the Player loaded, GameObject.Find of a name no live object has, and that the game's code does not make, gives a blank object under the scene's root.
+//   The code makes a name when it creates, instantiates, renames or destroys an object by it in this run, or when its own IL hands a literal (or a format's
+//   fixed start) to GameObject's constructor or to .name; "(Clone)" names are always the code's.
+// - A blank object answers Transform.Find of a child it lacks with blank children, and GetComponent of a component it lacks by adding a blank one
+//   (a src script so added gets its inspector fields filled, then wakes as on a prefab).
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+
+namespace UnityEngine
+{
+	public static partial class EngineHost
+	{
+		// The root of the scene the Player loaded last (null while the boot scene is built).
+		public static GameObject SceneRoot;
+		static int s_hosting;
+		static readonly HashSet<string> s_madeNames = new HashSet<string>();
+		static List<string> s_codeNames, s_codePrefixes;
+
+		// A blank object the host makes (its name is not the code's).
+		public static GameObject HostObject(string name, Transform parent = null, bool placeholder = true)
+		{
+			s_hosting++;
+			try
+			{
+				var go = new GameObject(name) { m_placeholder = placeholder };
+				if (parent != null) go.m_transform.SetParent(parent, false);
+				return go;
+			}
+			finally { s_hosting--; }
+		}
+
+		internal static void NameMade(string name) { if (s_hosting == 0) s_madeNames.Add(name); }
+		// A name the host gives its own objects (a scene's root): never scene content.
+		public static void HostName(string name) => s_madeNames.Add(name);
+
+		static bool CodeMakes(string name)
+		{
+			if (name.EndsWith("(Clone)") || s_madeNames.Contains(name)) return true;
+			if (s_codeNames == null) ScanCode();
+			return s_codeNames.Contains(name) || s_codePrefixes.Any(p => name.StartsWith(p));
+		}
+
+		// GameObject.Find's answer where no live active object has the name.
+		internal static GameObject FindPlaceholder(string path)
+		{
+			if (!Object.Alive(SceneRoot) || !SceneRoot.IsLive) return null;
+			var parts = path.Trim('/').Split('/');
+			if (parts.Any(CodeMakes) || LiveObjects().Any(g => g.name == parts[parts.Length - 1])) return null;
+			var first = LiveObjects().FirstOrDefault(g => g.name == parts[0]) ?? HostObject(parts[0], SceneRoot.m_transform);
+			if (parts.Length == 1) return first;
+			var t = first.m_transform.Find(string.Join("/", parts.Skip(1))) ?? BlankChildren(first.m_transform, parts, 1);
+			return t.m_go.activeInHierarchy ? t.m_go : null;
+		}
+
+		// Transform.Find's answer on a blank object: the missing part of the path as blank children.
+		internal static Transform BlankChildren(Transform t, string[] parts, int i)
+		{
+			for (; i < parts.Length; i++)
+				t = t.m_children.FirstOrDefault(c => c.m_go.name == parts[i]) ?? HostObject(parts[i], t).m_transform;
+			return t;
+		}
+
+		// GetComponent's answer on a blank object: a blank component of that type.
+		internal static Component AddBlank(GameObject go, Type type)
+		{
+			if (type.IsAbstract || type.IsInterface || type == typeof(Component) || type == typeof(Behaviour) || type == typeof(MonoBehaviour)) return null;
+			var c = (Component)Activator.CreateInstance(type, true);
+			c.m_go = go;
+			go.m_comps.Add(c);
+			if (c is MonoBehaviour mb && type.Assembly != typeof(Object).Assembly)
+			{
+				s_hosting++;
+				try { FillInspectorFields(mb); } finally { s_hosting--; }
+			}
+			ComponentAdded(c);
+			return c;
+		}
+
+		// The names the game's own IL gives objects: a string literal loaded shortly before a call to GameObject(string) or to a set_name.
+		static void ScanCode()
+		{
+			s_codeNames = new List<string>();
+			s_codePrefixes = new List<string>();
+			var asm = AppDomain.CurrentDomain.GetAssemblies().FirstOrDefault(a => a.GetName().Name == "Assembly-CSharp");
+			if (asm == null) return;
+			var names = new HashSet<string>();
+			foreach (var t in asm.GetTypes())
+				foreach (var m in t.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly).Cast<MethodBase>()
+					.Concat(t.GetConstructors(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)))
+				{
+					byte[] il;
+					try { il = m.GetMethodBody()?.GetILAsByteArray(); } catch (Exception) { il = null; }
+					if (il == null) continue;
+					for (int i = 0; i + 5 <= il.Length; i++)
+					{
+						if (il[i] != 0x72 || il[i + 4] != 0x70) continue;
+						string s;
+						try { s = m.Module.ResolveString(BitConverter.ToInt32(il, i + 1)); } catch (Exception) { continue; }
+						for (int j = i + 5; j + 5 <= il.Length && j < i + 5 + 40; j++)
+						{
+							if (il[j] != 0x28 && il[j] != 0x6F && il[j] != 0x73) continue;
+							MethodBase callee;
+							try { callee = m.Module.ResolveMethod(BitConverter.ToInt32(il, j + 1)); } catch (Exception) { continue; }
+							if (callee == null) continue;
+							if (callee.Name == "set_name" || (callee.IsConstructor && callee.DeclaringType == typeof(GameObject) && callee.GetParameters().Length > 0))
+							{
+								names.Add(s);
+								break;
+							}
+							if (callee.Name != "Format" && callee.Name != "Concat" && callee.Name != "ToString") break;
+						}
+					}
+				}
+			foreach (var s in names)
+			{
+				int k = s.IndexOf('{');
+				if (k < 0) s_codeNames.Add(s);
+				else if (k >= 3) s_codePrefixes.Add(s.Substring(0, k));
+			}
+		}
+	}
+}
