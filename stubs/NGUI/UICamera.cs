@@ -1,4 +1,4 @@
-// Stands in for the NGUI UI kit (customised 3.x): UICamera, which sends UI events (OnPress, OnClick, OnDrag...) to the objects touched. There is no input here; a caller names the object.
+// Stands in for the NGUI UI kit (customised 3.x): UICamera, which sends UI events (OnPress, OnClick, OnDrag...) to the objects touched. The touched object is named by the caller (the Player's typed `tap NAME`).
 using System.Reflection;
 using UnityEngine;
 

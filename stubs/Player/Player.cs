@@ -62,7 +62,7 @@ public static class Player
 		}
 		EngineHost.RealTime = true;	// frames keep to wall-clock time, so network waits behave as on a device
 		Start(null, device, scene ?? "LogoScene");
-		int ran = EngineHost.Run(frames);
+		int ran = Touches.Run(frames);	// the frame loop, with the typed touches and keys from standard input
 		Console.WriteLine("[Player] ran " + ran + " frames");
 		return 0;
 	}

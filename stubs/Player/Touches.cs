@@ -1,0 +1,107 @@
+// Part of the start (stubs/Player): the device's touch screen and keys, typed. Standard input gives one command
+// a line (README lists them); the frame loop carries out one before each frame, as a finger on the phone would.
+using System;
+using System.Collections.Concurrent;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using UnityEngine;
+using Object = UnityEngine.Object;
+
+public static class Touches
+{
+	static readonly ConcurrentQueue<string> s_lines = new ConcurrentQueue<string>();
+	static int s_hold;
+
+	// EngineHost.Run's loop, with the typed command and Input.BeginFrame before each frame.
+	public static int Run(int maxFrames)
+	{
+		Thread reader = new Thread(() => { string line; while ((line = Console.In.ReadLine()) != null) s_lines.Enqueue(line); });
+		reader.IsBackground = true;
+		reader.Start();
+		int n = 0;
+		var sw = System.Diagnostics.Stopwatch.StartNew();
+		while (n < maxFrames && !EngineHost.QuitRequested)
+		{
+			Step();
+			Input.BeginFrame();
+			EngineHost.Frame(); n++;
+			long wait = (long)(n * EngineHost.FixedDeltaTime * 1000) - sw.ElapsedMilliseconds;
+			if (EngineHost.RealTime && wait > 0) Thread.Sleep((int)wait);
+		}
+		EngineHost.Run(0);	// runs no frame; calls OnApplicationQuit when the game asked to quit
+		return n;
+	}
+
+	static void Step()
+	{
+		if (s_hold > 0) { s_hold--; return; }
+		string line;
+		do { if (!s_lines.TryDequeue(out line)) return; } while (line.Trim().Length == 0);
+		line = line.Trim();
+		Console.WriteLine("[Player] > " + line);
+		string[] w = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+		try { Do(w, line); }
+		catch (TargetInvocationException e) { Debug.LogException(e.InnerException ?? e); }
+		catch (Exception e) { Debug.LogException(e); }
+	}
+
+	static void Do(string[] w, string line)
+	{
+		KeyCode key;
+		int frames;
+		if (w[0] == "tap" && w.Length == 1) { Input.Tap(); s_hold = 1; }
+		else if (w[0] == "tap" && w.Length <= 3) TapName(w[1], w.Length == 3 ? w[2] : null);
+		else if (w[0] == "type" && w.Length >= 3) TypeText(w[1], line.Substring(line.IndexOf(w[1], 4) + w[1].Length).Trim());
+		else if (w[0] == "back" && w.Length == 1) { Input.PressKey(KeyCode.Escape); s_hold = 1; }
+		else if (w[0] == "key" && w.Length == 2 && !char.IsDigit(w[1][0]) && Enum.TryParse(w[1], out key) && Enum.IsDefined(typeof(KeyCode), key)) { Input.PressKey(key); s_hold = 1; }
+		else if (w[0] == "key" && w.Length == 2) Console.WriteLine("[Player] no key " + w[1]);
+		else if (w[0] == "wait" && w.Length == 2 && int.TryParse(w[1], out frames) && frames >= 0) s_hold = frames;
+		else Console.WriteLine("[Player] unknown command: " + line);
+	}
+
+	// The live active object of that name or path "a/b" (GameObject.Find over live objects, without placeholders).
+	static GameObject Live(string name)
+	{
+		string[] parts = name.Trim('/').Split('/');
+		foreach (Transform t in Object.FindObjectsOfType(typeof(Transform)))
+		{
+			Transform p = t;
+			int i = parts.Length - 1;
+			for (; i >= 0 && p != null && p.name == parts[i]; i--) p = p.parent;
+			if (i < 0) return t.gameObject;
+		}
+		return null;
+	}
+
+	// A click on the object, as NGUI's camera sends it; with no such object, what the scene's button would do:
+	// the public method of that name on the newest live game script, given the named object if it takes one.
+	static void TapName(string name, string objName)
+	{
+		GameObject obj = objName == null ? null : Live(objName);
+		if (objName != null && obj == null) { Console.WriteLine("[Player] no live object " + objName); return; }
+		GameObject go = Live(name);
+		if (go != null) { UICamera.Click(go); return; }
+		foreach (MonoBehaviour mb in Object.FindObjectsOfType(typeof(MonoBehaviour)).Reverse())
+		{
+			if (mb.GetType().Assembly == typeof(Object).Assembly) continue;
+			MethodInfo m = mb.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public)
+				.Where(x => x.Name == name && (x.GetParameters().Length == 0 || (x.GetParameters().Length == 1 && x.GetParameters()[0].ParameterType == typeof(GameObject))))
+				.OrderBy(x => x.GetParameters().Length == (obj == null ? 0 : 1) ? 0 : 1).FirstOrDefault();
+			if (m == null) continue;
+			m.Invoke(mb, m.GetParameters().Length == 0 ? null : new object[] { obj });
+			return;
+		}
+		Console.WriteLine("[Player] no live object or script method " + name);
+	}
+
+	// Sets the text of the object's UIInput (its onChange runs), then submits it to the object's OnSubmit receivers.
+	static void TypeText(string name, string text)
+	{
+		GameObject go = Live(name);
+		UIInput input = go != null ? go.GetComponent<UIInput>() : null;
+		if (input == null) { Console.WriteLine("[Player] no live UIInput " + name); return; }
+		input.value = text;
+		UICamera.Notify(go, "OnSubmit", text);
+	}
+}
