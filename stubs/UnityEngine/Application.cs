@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: UnityEngine.Application and RuntimePlatform (isEditor is set by the host; a non-editor run is an Android device).
+// Stand-in for the Unity engine: UnityEngine.Application and RuntimePlatform (isEditor is set by the host and picks the data source; the device is an Android phone, so its back key works).
 using System;
 using System.IO;
 
@@ -7,7 +7,7 @@ namespace UnityEngine
 	public static class Application
 	{
 		public static bool isEditor { get; set; } = true;
-		public static RuntimePlatform platform => isEditor ? RuntimePlatform.WindowsEditor : RuntimePlatform.Android;
+		public static RuntimePlatform platform => RuntimePlatform.Android;
 		public static string persistentDataPath { get { Directory.CreateDirectory(EngineHost.PersistentDataPath); return EngineHost.PersistentDataPath; } }
 		public static bool runInBackground { get; set; }
 		public static void LoadLevel(string name) => EngineHost.LoadLevel(name, false);
@@ -16,5 +16,5 @@ namespace UnityEngine
 		public static void OpenURL(string url) => Console.WriteLine("[OpenURL] " + url);
 	}
 
-	public enum RuntimePlatform { WindowsEditor = 7, Android = 11 }
+	public enum RuntimePlatform { Android = 11 }
 }
