@@ -43,8 +43,8 @@ public class UICenterOnChild : MonoBehaviour
 	public void CenterOn(Transform target)
 	{
 		UIPanel panel = UIPanel.Find(transform);
-		if (panel == null || target == null) return;
-		Spring(panel, target, springStrength);
+		if (target == null) return;
+		if (panel != null) Spring(panel, target, springStrength);	// with no panel there is nothing to move; the child is centred all the same
 		if (onCenter != null) onCenter(target.gameObject);
 	}
 

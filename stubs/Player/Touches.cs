@@ -81,6 +81,9 @@ public static class Touches
 		GameObject obj = objName == null ? null : Live(objName);
 		if (objName != null && obj == null) { Console.WriteLine("[Player] no live object " + objName); return; }
 		GameObject go = Live(name);
+		// A blank item of a centred list stands for a prefab item, which takes the click as NGUI's UICenterOnClick does.
+		if (go != null && EngineHost.IsBlank(go) && go.transform.parent != null && go.transform.parent.gameObject.GetComponents<UICenterOnChild>().Length > 0 && go.GetComponents<UICenterOnClick>().Length == 0)
+			go.AddComponent<UICenterOnClick>();
 		if (go != null) { UICamera.Click(go); return; }
 		foreach (MonoBehaviour mb in Object.FindObjectsOfType(typeof(MonoBehaviour)).Reverse())
 		{

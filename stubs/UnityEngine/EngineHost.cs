@@ -96,30 +96,33 @@ namespace UnityEngine
 					var a = f.GetValue(mb) as Array;
 					if (a == null || a.Length == 0) a = Array.CreateInstance(f.FieldType.GetElementType(), BlankArrayLength);
 					for (int i = 0; i < a.Length; i++)
-						if (!Object.Alive(a.GetValue(i) as Object)) a.SetValue(Blank(mb, f.Name + "[" + i + "]", f.FieldType.GetElementType(), chain), i);
+						if (!Object.Alive(a.GetValue(i) as Object)) a.SetValue(Blank(mb, f.Name + "[" + i + "]", f.FieldType.GetElementType(), chain, true), i);
 					f.SetValue(mb, a);
 				}
-				else if (Blankable(f.FieldType) && !Object.Alive(f.GetValue(mb) as Object)) f.SetValue(mb, Blank(mb, f.Name, f.FieldType, chain));
+				else if (Blankable(f.FieldType) && !Object.Alive(f.GetValue(mb) as Object)) f.SetValue(mb, Blank(mb, f.Name, f.FieldType, chain, false));
 			}
 			chain.Remove(mb);
 		}
 		static bool Blankable(Type ft) => ft == typeof(GameObject) || (typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract && ft != typeof(Component) && ft != typeof(Behaviour) && ft != typeof(MonoBehaviour));
-		static Object Blank(MonoBehaviour mb, string name, Type ft, List<MonoBehaviour> chain)
+		// A single GameObject starts hidden (a popup or panel the script shows); an array's entries are shown (slots, tabs, cards).
+		// A script field of a type that the scene's root or the chain of scripts above holds points at that script, as the scene wires it.
+		internal static bool Scripted(Type t) => typeof(MonoBehaviour).IsAssignableFrom(t) && t.Namespace != "UnityEngine";
+		static Object Blank(MonoBehaviour mb, string name, Type ft, List<MonoBehaviour> chain, bool entry)
 		{
 			if (ft == typeof(GameObject))
 			{
 				var go = new GameObject(name) { m_placeholder = true };
 				if (name.IndexOf("pref", StringComparison.OrdinalIgnoreCase) >= 0) MakeAsset(go);
-				else { go.m_activeSelf = false; go.m_transform.SetParent(mb.transform, false); }
+				else { go.m_activeSelf = entry; go.m_transform.SetParent(mb.transform, false); }
 				return go;
 			}
-			var up = typeof(MonoBehaviour).IsAssignableFrom(ft) ? chain.Select(c => c.m_go.FindComponent(ft)).FirstOrDefault(c => c != null) : null;
+			var up = typeof(MonoBehaviour).IsAssignableFrom(ft) ? chain.Select(c => c.m_go.FindComponent(ft)).FirstOrDefault(c => c != null) ?? (Object.Alive(SceneRoot) ? SceneRoot.FindComponent(ft) : null) : null;
 			if (up != null) return up;
 			var g = new GameObject(name) { m_placeholder = true };
 			g.m_activeSelf = false;
 			g.m_transform.SetParent(mb.transform, false);
 			var comp = g.AddComponent(ft);
-			if (comp is MonoBehaviour m && m.GetType().Assembly != typeof(Object).Assembly && chain.Count < 4) Fill(m, chain);
+			if (comp is MonoBehaviour m && Scripted(m.GetType()) && chain.Count < 4) Fill(m, chain);
 			g.SetActive(true);
 			return comp;
 		}

@@ -33,6 +33,8 @@ namespace UnityEngine
 		}
 
 		internal static void NameMade(string name) { if (s_hosting == 0) s_madeNames.Add(name); }
+		public static bool IsBlank(GameObject go) => go.m_placeholder;
+
 		// A name the host gives its own objects (a scene's root): never scene content.
 		public static void HostName(string name) => s_madeNames.Add(name);
 
@@ -70,7 +72,7 @@ namespace UnityEngine
 			var c = (Component)Activator.CreateInstance(type, true);
 			c.m_go = go;
 			go.m_comps.Add(c);
-			if (c is MonoBehaviour mb && type.Assembly != typeof(Object).Assembly)
+			if (c is MonoBehaviour mb && Scripted(type))
 			{
 				s_hosting++;
 				try { FillInspectorFields(mb); } finally { s_hosting--; }
