@@ -125,7 +125,7 @@ public partial class HDLSceneManager : MonoBehaviourExtend ,INetwork
 	[SerializeField]
 	private GameObject Judgement_Object;
 	private GameObject Stadium_Object;
-	public override int GetClassType() { return 6; }
+	public override int GetClassType() { return (int)e_GET_CLASSTYPE.GET_CLASSTYPE_HDLSCENEMANAGER; }
 	public bool m_bTutorialPause = false;
 
 	#region Unity Functions

@@ -44,7 +44,7 @@ public class HitModeMainScene : MonoBehaviourExtend, INetwork
 
     public override int GetClassType()
     {
-        return 4;
+        return (int)A_CLASS_TYPE.eCT_GAME_HITMODE_MGR;
     }
 
     /// <summary>

@@ -323,7 +323,7 @@ public class LeaguePlaySetting : MonoBehaviourExtend, INetwork
     //------------------------------------------------------------------------------
     public override int GetClassType()
     {
-        return 23;
+        return (int)Defines.E_CLASS_BASE.eCB_LEAGUE_PLAY_SETTING;
     }
 
     //------------------------------------------------------------------------------

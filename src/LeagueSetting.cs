@@ -282,7 +282,7 @@ public class LeagueSetting : MonoBehaviourExtend, INetwork
 
     public override int GetClassType()
     {
-        return 21;
+        return (int)ClassType.CONTENTS_SET;
     }
 
     public override bool OnBackButton()

@@ -54,7 +54,7 @@ public class LoadSceneManager : MonoBehaviourExtend
 
     public override int GetClassType()
 	{
-		return 7;
+		return (int)s_ReferenceManager.eDefType.dfLoadSceneManager;
 	}
 
 	void CheckLoadComplete()

@@ -1,0 +1,4 @@
+public enum ClassType
+{
+	CONTENTS_SET = 21,
+}

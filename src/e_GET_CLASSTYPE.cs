@@ -1,0 +1,4 @@
+public enum e_GET_CLASSTYPE
+{
+	GET_CLASSTYPE_HDLSCENEMANAGER = 6,
+}

@@ -1,0 +1,7 @@
+public static class s_ReferenceManager
+{
+	public enum eDefType
+	{
+		dfLoadSceneManager = 7,
+	}
+}
