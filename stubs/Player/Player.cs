@@ -129,7 +129,9 @@ public static class Player
 		root.SetActive(false);
 		EngineHost.SceneRoot = root;
 		string[] scripts;
-		if (!Scenes.TryGetValue(name, out scripts)) Console.WriteLine("[Player] no script in src for scene " + name);
+		// A name that is no scene but a src script class (a developer tool): a test scene with that script at its root.
+		if (!Scenes.TryGetValue(name, out scripts) && typeof(MonoBehaviour).IsAssignableFrom(typeof(s_BootStrap).Assembly.GetType(name))) scripts = new[] { name };
+		else if (scripts == null) Console.WriteLine("[Player] no script in src for scene " + name);
 		List<Component> added = new List<Component>();
 		foreach (string s in scripts ?? new string[0])
 			added.Add(root.AddComponent(s));
