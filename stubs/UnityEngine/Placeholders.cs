@@ -3,7 +3,7 @@
 //   The code makes a name when it creates, instantiates, renames or destroys an object by it in this run, or when its own IL hands a literal (or a format's
 //   fixed start) to GameObject's constructor or to .name; "(Clone)" names are always the code's.
 // - A blank object answers Transform.Find of a child it lacks with blank children, and GetComponent of a component it lacks by adding a blank one
-//   (a src script so added gets its inspector fields filled, then wakes as on a prefab).
+//   (a src script so added gets its inspector fields filled, then wakes as on a prefab; a blank Projector holds a blank material).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -70,6 +70,7 @@ namespace UnityEngine
 			var c = (Component)Activator.CreateInstance(type, true);
 			c.m_go = go;
 			go.m_comps.Add(c);
+			if (c is Projector p) p.material = new Material(new Shader());	// a projector on a prefab holds its material
 			if (c is MonoBehaviour mb && type.Assembly != typeof(Object).Assembly)
 			{
 				s_hosting++;
