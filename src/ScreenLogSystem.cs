@@ -104,7 +104,7 @@ public class ScreenLogSystem
 
 			myStyle.normal.background = m_Texture2D;
 
-			if ( m_LogSystemType == LOG_SYSTEM_TYPE.eLST_STRING )
+			if ( m_LogSystemType == LOG_SYSTEM_TYPE.eLST_LIST )
 			{
 				foreach ( string sData in m_ScreenLogList )
 				{

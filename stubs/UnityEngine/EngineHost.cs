@@ -159,13 +159,14 @@ namespace UnityEngine
 			}
 		}
 
+		// A message method may be static too (Unity calls those as well, as DetectLeaks.OnGUI expects).
 		internal static MethodInfo FindMethod(Type type, string name)
 		{
 			lock (s_methods)
 			{
 				if (s_methods.TryGetValue((type, name), out var m)) return m;
 				for (var t = type; m == null && t != null && t != typeof(MonoBehaviour); t = t.BaseType)
-					m = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
+					m = t.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
 						.Where(x => x.Name == name && x.GetParameters().Length <= 1).OrderBy(x => x.GetParameters().Length).FirstOrDefault();
 				return s_methods[(type, name)] = m;
 			}

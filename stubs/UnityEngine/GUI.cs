@@ -1,14 +1,32 @@
 // Stand-in for the Unity engine (immediate-mode GUI: GUI, GUILayout, GUIStyle, GUIContent, GUIUtility, TextEditor, GUITexture, Gizmos).
-// Headless: nothing is drawn and no button is ever pressed; colours and texts are kept.
+// Headless: nothing is drawn and no button is ever pressed; colours and texts are kept. Like UILabel, a control's text is the
+// screen: `[GUI] Button (x,y): text` is written when a control first shows at that place or its text there changes.
+using System.Collections.Generic;
+
 namespace UnityEngine
 {
 	public static class GUI
 	{
 		public static Color backgroundColor { get; set; } = Color.white;
 		public static Color contentColor { get; set; } = Color.white;
-		public static bool Button(Rect position, string text) => false;
+		public static bool Button(Rect position, string text) { Show("Button (" + position.x + "," + position.y + ")", text); return false; }
 		public static void Label(Rect position, string text) => Label(position, text, null);
-		public static void Label(Rect position, string text, GUIStyle style) { }
+		public static void Label(Rect position, string text, GUIStyle style) => Show("Label (" + position.x + "," + position.y + ")", text);
+
+		// place -> (text, frame) last drawn there; a place not drawn in the frame before shows anew
+		static readonly Dictionary<string, (string text, int frame)> s_shown = new Dictionary<string, (string, int)>();
+		static int s_layoutFrame, s_layoutCount;
+		internal static void Show(string place, string text)
+		{
+			int f = Time.frameCount;
+			if (!s_shown.TryGetValue(place, out var was) || was.text != text || was.frame < f - 1 || was.frame > f) System.Console.WriteLine("[GUI] " + place + ": " + text);
+			s_shown[place] = (text, f);
+		}
+		internal static string LayoutPlace()
+		{
+			if (s_layoutFrame != Time.frameCount) { s_layoutFrame = Time.frameCount; s_layoutCount = 0; }
+			return "Label #" + (++s_layoutCount);
+		}
 	}
 
 	public sealed class GUILayoutOption { }
@@ -17,7 +35,7 @@ namespace UnityEngine
 	{
 		public static void BeginHorizontal(GUIStyle style, params GUILayoutOption[] options) { }
 		public static void EndHorizontal() { }
-		public static void Label(string text, params GUILayoutOption[] options) { }
+		public static void Label(string text, params GUILayoutOption[] options) => GUI.Show(GUI.LayoutPlace(), text);
 	}
 
 	public class GUIStyleState
