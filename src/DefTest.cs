@@ -47,6 +47,7 @@ public class DefTest : MonoBehaviourExtend
 	{
 		// Throws if the scene has no object named "LevelManager".
 		GlobalData.SetLevelManager(GameObject.Find("LevelManager").GetComponent<s_LevelManager>());		
+		GlobalData.CreateBallCacheManager();
 	}
 
 	private void OnHit()
