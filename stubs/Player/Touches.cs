@@ -95,7 +95,8 @@ public static class Touches
 			m.Invoke(mb, m.GetParameters().Length == 0 ? null : new object[] { obj });
 			return;
 		}
-		Console.WriteLine("[Player] no live object or script method " + name);
+		if (GUI.Shows(name)) { GUI.Pressed = name; return; }	// a GUI button showing that text
+		Console.WriteLine("[Player] no live object, script method or GUI button " + name);
 	}
 
 	// Sets the text of the object's UIInput (its onChange runs), then submits it to the object's OnSubmit receivers.

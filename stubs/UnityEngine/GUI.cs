@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (immediate-mode GUI: GUI, GUILayout, GUIStyle, GUIContent, GUIUtility, TextEditor, GUITexture, Gizmos).
-// Headless: nothing is drawn and no button is ever pressed; colours and texts are kept. Like UILabel, a control's text is the
+// Headless: nothing is drawn; a button is pressed only by a typed `tap TEXT`; colours and texts are kept. Like UILabel, a control's text is the
 // screen: `[GUI] Button (x,y): text` is written when a control first shows at that place or its text there changes.
 using System.Collections.Generic;
 
@@ -9,7 +9,16 @@ namespace UnityEngine
 	{
 		public static Color backgroundColor { get; set; } = Color.white;
 		public static Color contentColor { get; set; } = Color.white;
-		public static bool Button(Rect position, string text) { Show("Button (" + position.x + "," + position.y + ")", text); return false; }
+		public static bool Button(Rect position, string text)
+		{
+			Show("Button (" + position.x + "," + position.y + ")", text);
+			if (text != Pressed || Pressed == null) return false;
+			Pressed = null;
+			return true;
+		}
+		// The text of a button the typed touch screen tapped: the next Button call with that text answers true.
+		public static string Pressed;
+		public static bool Shows(string text) { foreach (var v in s_shown.Values) if (v.text == text && v.frame >= Time.frameCount - 1) return true; return false; }
 		public static void Label(Rect position, string text) => Label(position, text, null);
 		public static void Label(Rect position, string text, GUIStyle style) => Show("Label (" + position.x + "," + position.y + ")", text);
 
