@@ -71,31 +71,12 @@ public class Host : INetwork
 		Assert.True(m_Got[type]);
 	}
 
-	// The boot's net manager joined as LogoScene joins it and linked to the server, with what every
-	// scene's Start reaches that is scene or prefab content: "UI Root", the GlobalUI labels, the BGM script.
+	// The boot's net manager joined as LogoScene joins it and linked to the server.
 	public static void Scene(s_LevelManager lm)
 	{
 		Net.SetDataManager(lm);
 		lm.SetNetManager(Net);
 		new Host().Connect();
-		new GameObject("UI Root");
-		GameObject ui = new GameObject("GlobalUI(Clone)");
-		ui.AddComponent<GlobalUIManager>();
-		foreach (string path in new[] { "TopRight/Gold/UITop_GoldValue", "TopRight/Star/UITop_StarValue", "TopRight/Star/UITop_SpriteEvent_First",
-			"TopRight/Star/UITop_SpriteEvent_Month", "TopLeft/TopBar_TitleText", "TopLeft/Advice_Button", "Center/UI_Advice_Group" })
-		{
-			Transform t = ui.transform;
-			foreach (string n in path.Split('/'))
-			{
-				Transform c = t.FindChild(n);
-				if (c == null) (c = new GameObject(n).transform).parent = t;
-				t = c;
-			}
-			t.gameObject.AddComponent<UILabel>();
-		}
-		BGMManager bgm = new GameObject("[BGM]").AddComponent<BGMManager>();
-		bgm.audioBGM = new AudioSource[0];
-		typeof(BGMManager).GetField("instance", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).SetValue(null, bgm);
 	}
 
 	public static void End()
