@@ -13,10 +13,8 @@ public class AccountTests
 	// at them after taking the server's messages; the picks the UI would make are set as it sets them.
 	static BTeam CreateTeam(s_LevelManager lm, KBO_TEAM team)
 	{
-		new GameObject("UI Root");	// the scene's NGUI root, for the loading overlay
 		lm.PushScene(GameScene.TeamCreateScene);	// as PressKeyScene, or the option screen's team reset, does
 		Host.Pump(() => GameObject.Find("TeamCreateScene") != null);
-		new GameObject("UI Root");
 		EngineHost.Frame();
 		TeamCreateSceneManager tc = GameObject.Find("TeamCreateScene").GetComponent<TeamCreateSceneManager>();
 		BTeam row;

@@ -6,15 +6,13 @@ using Xunit;
 // Job 35, career mode, against the game server stand-in through the scenes' own handlers: a character
 // made in the create scene comes back in the slot list; selecting it (from the slot list, and from the
 // main menu, whose answer layout differs) loads its season; a game's end advances the round, and the
-// end of the 36 spring camp rounds asks for the check point, which raises the league level. Each
-// scene's Start stops at its BGM (an art asset), after it has become the receiver; the step it
-// would take next is taken here.
+// end of the 36 spring camp rounds asks for the check point, which raises the league level. Where a
+// scene's Start stops short of its next step, that step is taken here.
 public class CareerTests
 {
-	// A request from the scene, with the scene's NGUI root for its loading overlay, until done.
+	// A request from the scene, until done.
 	static void Ask(Action a, Func<bool> done)
 	{
-		new GameObject("UI Root");
 		a();
 		Host.Pump(done);
 	}
@@ -27,20 +25,17 @@ public class CareerTests
 		return GameObject.Find(name).GetComponent<T>();
 	}
 
-	static void Send(s_NetManager n, PROTOCAL_TYPE t) { n.Write.SerializeStart(t); n.Write.SerializeEnd(); }
-
 	[Fact]
 	public void CreatedCharacterIsListedSelectedAndItsGameAdvancesTheRound()
 	{
 		s_LevelManager lm = Host.Boot("career-test", "LogoScene");
 		try
 		{
-			s_NetManager net = new Host().Connect();
+			new Host().Connect();
 			lm.m_GameDataStorage.m_PersonalInfo.m_teamUID = Utility.GetTeamUID(TEAM_GROUP.eTG_PLAYER_BASE, KBO_TEAM.eKT_LOTTE);	// as the login does
 			PromotionInfo info = lm.m_GameDataStorage.m_PromotionInfo;
 
 			Go<PromotionSelectCharacterScene>(() => lm.PushScene(GameScene.PromotionSelectCharacter), "PromotionSelectSlotScene");
-			Send(net, PROTOCAL_TYPE.R_PROMOTION_SLOT_LIST);	// Start's request after its BGM
 			Host.Pump(() => info.GetSlotInfo(1) == null && info.IsHaveSlot(4));
 
 			PromotionSlotItem item = new GameObject("slot").AddComponent<PromotionSlotItem>();
@@ -51,10 +46,9 @@ public class CareerTests
 			b.SetName("Kim");
 			b.SetMotionNO(1);
 			GameUI.s_IsActive_CommonPopup = false;
-			new GameObject("confirm").AddComponent<PromotionConfirmPopup>().OnClickConfirm();
+			create.m_SceneUI.goConfirmPopup.OnClickConfirm();
 			Host.Pump(() => GameUI.s_IsActive_CommonPopup);	// A_PROMOTION_NEW_CHARACTER's popup, whose OK goes on
 			PromotionSelectCharacterScene select = Go<PromotionSelectCharacterScene>(create.OnCreateComplete, "PromotionSelectSlotScene");
-			Send(net, PROTOCAL_TYPE.R_PROMOTION_SLOT_LIST);
 			Host.Pump(() => info.GetSlotInfo(1) != null);
 			Assert.Equal(("Kim", (int)BPLAYER_DEF_POSITION.eBPDP_SSMAN), (info.GetSlotInfo(1).szName, info.GetSlotInfo(1).nPosition));
 
@@ -73,9 +67,9 @@ public class CareerTests
 			Go<Component>(match.REQ_PROMOTION_START_GAME, "LoadingScene");	// a played (not auto) game: on to the HDL scene
 			Assert.Equal(1, info.nSeasonNumber);
 			PromotionResultSceneManager result = Go<PromotionResultSceneManager>(() => lm.PushScene(GameScene.PromotionResultScene, true), "PromotionResultScene");
-			// Start's step after its BGM and UI: the spring camp game's end, R_PROMOTION_END_GAME
+			Host.Pump(() => info.nRoundNumber == 1);	// Start's R_PROMOTION_END_GAME: the spring camp game's end
 			MethodInfo end = typeof(PromotionResultSceneManager).GetMethod("UpdateOtherTeamResult", BindingFlags.Instance | BindingFlags.NonPublic);
-			for (int round = 1; round < 36; round++)
+			for (int round = 2; round < 36; round++)
 				Ask(() => end.Invoke(result, null), () => info.nRoundNumber == round);
 			Assert.Equal((0, 0), (info.nSeasonLevel, (int)info.btCheckPoint));
 			Ask(() => end.Invoke(result, null), () => info.nSeasonLevel == 1);

@@ -81,7 +81,6 @@ public class ClassesTests
 		c.Connect((IPEndPoint)l.LocalEndpoint);
 		s_NetManager net = Host.Net;
 		net.Write.SetNetworkManager(new GameNetworkManager(c));
-		new GameObject("UI Root");	// the scene's NGUI root, for the loading overlay
 		TeamManagementMixTab tab = new GameObject("Mix").AddComponent<TeamManagementMixTab>();
 		tab.InitializeMixTab(null, lm, net);
 		Assert.False(tab.Button_SelectMaterial(PLAYERCARD_SLOT_TYPE.ePCT_EQUIP_BATTER, 0));

@@ -65,7 +65,6 @@ public class MatchSetupTests
 		Host.Boot("rank-test");
 		try
 		{
-			new GameObject("UI Root");
 			new Host().Connect();
 			Player.LoadScene("BattleModeMainScene");
 			EngineHost.Frame();	// Start, which stops at the global UI prefab before it makes the list

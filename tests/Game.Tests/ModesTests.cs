@@ -26,7 +26,6 @@ public class ModesTests
 		s_LevelManager lm = Host.Boot("modes-test");
 		try
 		{
-			new GameObject("UI Root");	// the scenes' NGUI root: each request shows the loading overlay under it
 			lm.m_GameDataStorage.m_PersonalInfo.m_teamUID = Utility.GetTeamUID(TEAM_GROUP.eTG_LEAGUE_1_SEASON, KBO_TEAM.eKT_LOTTE, false);
 			lm.m_MyTeamPlayerCardManager.InitPlayerCard();
 			new Host().Connect();

@@ -15,7 +15,6 @@ public class ProgressTests
 
 	static void Go(Action a, string scene)
 	{
-		new GameObject("UI Root");	// the scene's NGUI root, for the loading overlay
 		a();
 		Host.Pump(() => GameObject.Find(scene) != null);
 	}
@@ -77,7 +76,6 @@ public class ProgressTests
 			lm.PushScene(GameScene.ChallengeResultScene, true);	// the match's end
 			// The result scene's Start stops at its popups' panels (prefab children); its last step, as it would:
 			Host.Pump(() => GlobalData.GetGameManager() is ChallengeModeResultScene);
-			new GameObject("UI Root");	// the scene's NGUI root, for the loading overlay
 			cm.SetResult();
 			Host.Pump(() => cm.m_bClearStage);
 			Assert.Equal(1, cm.m_nClearStar);

@@ -14,7 +14,6 @@ public class SessionTests
 	{
 		m_Lm = Host.Boot("session-test");
 		Host.Net.SetDataManager(m_Lm);	// as LogoScene does
-		new GameObject("UI Root");	// the scene's NGUI root, for the loading overlay
 		return m_Host.Connect();
 	}
 

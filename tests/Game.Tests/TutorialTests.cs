@@ -18,8 +18,6 @@ public class TutorialTests
 		try
 		{
 			Host.Scene(lm);
-			EngineHost.FillInspectorFields(((GameObject)Resources.Load("UI/UITutorial_RewardPopup")).AddComponent<TutorialRewardpopup>());
-
 			PersonalInfo p = lm.m_GameDataStorage.m_PersonalInfo;
 			p.m_bLogined = true;	// the daily check popup is not this job's
 			p.m_TutorialStatus = 2;	// the match reached its inning change
@@ -27,18 +25,7 @@ public class TutorialTests
 			GlobalData.m_bTutorialCheckLock = true;	// as LogoScene's login sets it
 			lm.SetCurrentScene(GameScene.MainMenuScene);
 
-			// The menu with the Player's placeholders; its mode tiles and bottom panels are scene content.
-			GameObject go = new GameObject("MainMenuScene");
-			go.SetActive(false);
-			MainMenuScene menu = go.AddComponent<MainMenuScene>();
-			EngineHost.FillInspectorFields(menu);
-			MainMenuMode mode = go.AddComponent<MainMenuMode>();
-			mode.uiSprMark = new UISprite[0];
-			EngineHost.FillInspectorFields(mode);
-			mode.uiToggle.activeGameObject = new GameObject();
-			F(typeof(MainMenuScene), "goMode").SetValue(menu, new[] { null, null, mode });
-			F(typeof(MainMenuScene), "Bottom_Pannel").SetValue(menu, new[] { new GameObject().AddComponent<UIPanel>(), new GameObject().AddComponent<UIPanel>() });
-			go.SetActive(true);
+			Player.LoadScene("MainMenuScene");
 			EngineHost.Frame();	// Start
 			Assert.Equal(1, p.m_usMailCount);	// the reward is in the mailbox
 			Assert.NotNull(GameObject.Find("TutorialRewardUI"));
@@ -60,10 +47,8 @@ public class TutorialTests
 		{
 			lm.PushScene(GameScene.PreLoadingScene, true);	// as LogoScene's end does
 			EngineHost.Frame();	// the load
-			new GameObject("UI Root");	// for the loading overlay of team creation
-			UILabel version = new GameObject("Label_VersionName").AddComponent<UILabel>();
 			EngineHost.Frame();
-			Assert.StartsWith("version ", version.text);
+			Assert.StartsWith("version ", GameObject.Find("Label_VersionName").GetComponent<UILabel>().text);
 			Assert.True(GlobalData.g_PreLoading);
 			GameObject title = GameObject.Find("PressKeyScene");
 			PersonalInfo p = lm.m_GameDataStorage.m_PersonalInfo;
@@ -91,8 +76,8 @@ public class TutorialTests
 			{
 				lm.GotoErrorScene(t);
 				EngineHost.Frame();	// the load
-				label = new GameObject("Label").AddComponent<UILabel>();
 				EngineHost.Frame();
+				label = GameObject.Find("Label").GetComponent<UILabel>();
 				return GameObject.Find("ErrorScene").GetComponent<ErrorSceneManager>();
 			}
 			ErrorSceneManager err = Go(DISCONNECT_TYPE.eDT_DISCONNECT);

@@ -25,7 +25,6 @@ public class UpgradeTests
 		try
 		{
 			lm.m_MyTeamPlayerCardManager.SetDefaultMyTeamData(1);
-			new GameObject("UI Root");	// the scene's NGUI root, for the loading overlay
 			Host host = new Host();
 			s_NetManager net = host.Connect();
 			TeamManagementUpgradeTab tab = new GameObject("Upgrade").AddComponent<TeamManagementUpgradeTab>();
@@ -72,7 +71,6 @@ public class UpgradeTests
 		{
 			new Host().Connect();
 			HiveModuleDelegate.isLoginComplete = true;	// the logo scene's guest login
-			new GameObject("UI Root");
 			OptionSceneManager o = new GameObject("Option").AddComponent<OptionSceneManager>();
 			EngineHost.FillInspectorFields(o);
 			Transform login = Field<GameObject>(o, "Info_Button_Login").transform;
