@@ -9,8 +9,7 @@ public class AccountTests
 {
 	static void Set(object o, string field, object v) { o.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(o, v); }
 
-	// The scene's BGM object, team list, card slots and NGUI root are scene content: Initialize stops
-	// at them after taking the server's messages; the picks the UI would make are set as it sets them.
+	// The scene as the game loads it; the picks its team list and slots would make are set as the UI sets them.
 	static BTeam CreateTeam(s_LevelManager lm, KBO_TEAM team)
 	{
 		lm.PushScene(GameScene.TeamCreateScene);	// as PressKeyScene, or the option screen's team reset, does

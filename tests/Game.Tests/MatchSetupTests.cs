@@ -57,8 +57,7 @@ public class MatchSetupTests
 
 	// The rank tab asks for page 1; the stand-in has no other players, so all ten rows go. A page
 	// with players (rank 2 sent first) fills the rows by rank with club, name, rate, points and the
-	// grade their points and rank reach. The ten rows, their labels and the loading overlay's
-	// label are scene content the code finds by name.
+	// grade their points and rank reach.
 	[Fact]
 	public void BattleRankPageFillsRowsByRankWithTheirGrade()
 	{
@@ -67,15 +66,10 @@ public class MatchSetupTests
 		{
 			new Host().Connect();
 			Player.LoadScene("BattleModeMainScene");
-			EngineHost.Frame();	// Start, which stops at the global UI prefab before it makes the list
+			EngineHost.Frame();	// Start
 			BattleModeMainSceneManager main = GameObject.Find("BattleModeMainScene").GetComponent<BattleModeMainSceneManager>();
-			typeof(BattleModeMainSceneManager).GetField("m_BattleModeRankList", F).SetValue(main, new Dictionary<int, BattlemodeRankList>());
 			string[] cols = { "Rank", "Team", "Name", "TeamRate", "WinPoint", "Class" };
-			GameObject[] rows = Enumerable.Range(0, 10).Select(i => new GameObject()).ToArray();
-			foreach (GameObject r in rows)
-				foreach (string c in cols) new GameObject("RankElement_" + c).AddComponent<UILabel>().transform.parent = r.transform;
-			typeof(BattleModeMainSceneManager).GetField("RankElement", F).SetValue(main, rows);
-			new GameObject("CommonLoading_text").AddComponent<UILabel>().transform.parent = new GameObject("CommonLoading(Clone)").transform;	// the request's loading text
+			GameObject[] rows = ((GameObject[])typeof(BattleModeMainSceneManager).GetField("RankElement", F).GetValue(main)).Take(10).ToArray();	// the ten fixed rows
 			main.Button_ChageState_Rank();
 			Host.Pump(() => !rows[0].activeSelf);
 			Assert.DoesNotContain(rows, r => r.activeSelf);

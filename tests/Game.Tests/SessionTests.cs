@@ -17,13 +17,6 @@ public class SessionTests
 		return m_Host.Connect();
 	}
 
-	// The loading overlay prefab's instance with its label: OnDisconnect writes "connecting" on it
-	// (prefab content; without it OnDisconnect stops before scheduling the reconnect).
-	static void LoadingOverlay()
-	{
-		new GameObject("CommonLoading_text").AddComponent<UILabel>().transform.parent = new GameObject("CommonLoading(Clone)").transform;
-	}
-
 	[Fact]
 	public void HeartbeatThenReconnectAfterDropThenLogoWhenServerStaysDown()
 	{
@@ -35,7 +28,6 @@ public class SessionTests
 			s_NetManager net = Connect();
 			Host.Pump(() => log.ToString().Contains("<- HEART_BEAT"));	// 5 s after the connect completed
 
-			LoadingOverlay();
 			GameServer.Stop();	// the link drops
 			Host.Pump(() => m_Host.m_nDrops == 1);
 			GameServer.Start(GameNetworkManager.s_nMainServerPort);	// back before the 0.5 s retry
@@ -44,7 +36,6 @@ public class SessionTests
 			Assert.True(net.IsConnectComplete());
 
 			EngineHost.Frame();
-			LoadingOverlay();
 			GameServer.Stop();	// down for good: 7 retries, then the logo scene
 			Host.Pump(() => net.IsReConnectFail_GotoLogo());
 			Assert.Equal(2, m_Host.m_nConnects);

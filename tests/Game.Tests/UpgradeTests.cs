@@ -9,15 +9,8 @@ public class UpgradeTests
 {
 	static T Field<T>(object o, string name) { return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o); }
 
-	static UILabel[] Labels(TeamManagementUpgradeTab tab, string field)
-	{
-		UILabel[] a = { new GameObject(field).AddComponent<UILabel>(), new GameObject(field).AddComponent<UILabel>() };
-		tab.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(tab, a);
-		return a;
-	}
-
-	// The inspector-wired label arrays are set as the prefab wires them; the result effect (named
-	// children) and the scene's lineup redraw after the answer are scene content: the handler stops there.
+	// The result effect (named children) and the scene's lineup redraw after the answer are scene
+	// content: the handler stops there.
 	[Fact]
 	public void KeyPlayerUpgradeShowsItsOwnPriceAndTheAnswerSetsTheMoney()
 	{
@@ -29,9 +22,7 @@ public class UpgradeTests
 			s_NetManager net = host.Connect();
 			TeamManagementUpgradeTab tab = new GameObject("Upgrade").AddComponent<TeamManagementUpgradeTab>();
 			EngineHost.FillInspectorFields(tab);
-			UILabel[] gold = Labels(tab, "Upgrade_Button_Upgrade_Gold_Label");
-			Labels(tab, "Upgrade_Button_Upgrade_Star_Label");
-			Labels(tab, "Upgrade_Button_Add_Label");
+			UILabel[] gold = Field<UILabel[]>(tab, "Upgrade_Button_Upgrade_Gold_Label");
 			host.m_OnMessage = t =>
 			{
 				if (t == PROTOCAL_TYPE.A_TEAMCARD_MIXUP_GAUGE) tab.ANS_TEAMCARD_MIXUP_GAUGE();
@@ -60,9 +51,8 @@ public class UpgradeTests
 		finally { Host.End(); }
 	}
 
-	// The login button's "Background" and "Label" children are scene content the code finds by
-	// name: made here, as the login rule can't be reached without them. The reset's confirm popup
-	// is a prefab with named children; its OK calls _REQ_TEAM_DELETE by name, as done here.
+	// The reset's confirm popup is a prefab with named children; its OK calls _REQ_TEAM_DELETE by
+	// name, as done here.
 	[Fact]
 	public void LoginButtonFollowsThePlatformAndTeamResetLeadsToTeamCreation()
 	{
@@ -71,13 +61,10 @@ public class UpgradeTests
 		{
 			new Host().Connect();
 			HiveModuleDelegate.isLoginComplete = true;	// the logo scene's guest login
-			OptionSceneManager o = new GameObject("Option").AddComponent<OptionSceneManager>();
-			EngineHost.FillInspectorFields(o);
-			Transform login = Field<GameObject>(o, "Info_Button_Login").transform;
-			UISprite bg = new GameObject("Background").AddComponent<UISprite>();
-			bg.transform.parent = login;
-			new GameObject("Label").AddComponent<UILabel>().transform.parent = login;
+			Player.LoadScene("OptionScene");
 			EngineHost.Frame();	// Start: the platform's and the server's listener
+			OptionSceneManager o = EngineHost.SceneRoot.GetComponent<OptionSceneManager>();
+			UISprite bg = Field<GameObject>(o, "Info_Button_Login").transform.FindChild("Background").GetComponent<UISprite>();
 			Assert.Equal("HIVE_logout", bg.spriteName);
 			o.OnLoginExec();	// log out; the platform's Login answer turns the button to log in
 			Assert.False(HiveModuleDelegate.isLoginComplete);
