@@ -43,9 +43,6 @@ public class ModesTests
 		Call(main, "NOTIFY_BATTLE_TICKET_REFILL");	// sent after the play info's answer
 		Host.Pump(() => Get<int>(main, "m_nItemCount") == 1);
 		uint ticket = Get<uint>(main, "m_BattleTicket");
-		GameObject icon = Get<GameObject>(main, "Away_RandomIcon");	// scene content: the start answer plays its tweens before it goes on
-		icon.AddComponent<TweenRotation>();
-		icon.AddComponent<TweenAlpha>();
 		main.Button_GameStart();
 		InvenData item;
 		Host.Pump(() => !lm.m_MyItemManager.FindInven(ticket, out item));
@@ -77,7 +74,6 @@ public class ModesTests
 		hl.LEVEL_MANAGER = lm;
 		(hl.NETMANAGER = Host.Net).SetInterface(hl);
 		(hl.m_SceneState = new HLState()).Initialize(hl);
-		Set(hl.m_SceneUI, "uiSprChance", new UISprite[0]);	// scene content: the chance icons
 		hl.REQ_HITMODE_START();
 		Action<E_HOMERUN_HIT_RESULT, byte> swing = (hit, distance) =>
 		{

@@ -74,10 +74,7 @@ public class ProgressTests
 			Assert.True(cm.resultData.Count == 2 && cm.resultData.TrueForAll(d => d.bComplete));
 			GlobalData.m_PlayData.AIsimulator.m_Team[s.bHome ? 1 : 0].m_Score = 3;	// my team's runs
 			lm.PushScene(GameScene.ChallengeResultScene, true);	// the match's end
-			// The result scene's Start stops at its popups' panels (prefab children); its last step, as it would:
-			Host.Pump(() => GlobalData.GetGameManager() is ChallengeModeResultScene);
-			cm.SetResult();
-			Host.Pump(() => cm.m_bClearStage);
+			Host.Pump(() => cm.m_bClearStage);	// the result scene's Start: cm.SetResult()
 			Assert.Equal(1, cm.m_nClearStar);
 			cm.GetNextStageInfo(1, 1, out int lv, out int st);
 			Assert.Equal((1, 2), (lv, st));
