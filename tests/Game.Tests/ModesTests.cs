@@ -4,9 +4,8 @@ using UnityEngine;
 using Xunit;
 
 // Jobs 32 (battle) and 34 (home-run derby) through the scene managers' own handlers and the game
-// server stand-in. The scenes are loaded as the Player loads them; their Starts stop at content
-// that isn't there (the global UI prefab, the ball prefabs), so the requests those Starts and their
-// UI would send are called on the managers directly.
+// server stand-in. The scenes are loaded as the Player loads them; where their Starts stop short
+// (the ball prefabs), the requests those Starts and their UI would send are called on the managers directly.
 public class ModesTests
 {
 	const BindingFlags F = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
