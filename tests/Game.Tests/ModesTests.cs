@@ -4,9 +4,8 @@ using UnityEngine;
 using Xunit;
 
 // Jobs 32 (battle) and 34 (home-run derby) through the scene managers' own handlers and the game
-// server stand-in. The scenes are loaded as the Player loads them; their Starts stop at content
-// that isn't there (the global UI prefab, the ball prefabs), so the requests those Starts and their
-// UI would send are called on the managers directly.
+// server stand-in. The scenes are loaded as the Player loads them; where their Starts stop short
+// (the ball prefabs), the requests those Starts and their UI would send are called on the managers directly.
 public class ModesTests
 {
 	const BindingFlags F = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
@@ -26,7 +25,6 @@ public class ModesTests
 		s_LevelManager lm = Host.Boot("modes-test");
 		try
 		{
-			new GameObject("UI Root");	// the scenes' NGUI root: each request shows the loading overlay under it
 			lm.m_GameDataStorage.m_PersonalInfo.m_teamUID = Utility.GetTeamUID(TEAM_GROUP.eTG_LEAGUE_1_SEASON, KBO_TEAM.eKT_LOTTE, false);
 			lm.m_MyTeamPlayerCardManager.InitPlayerCard();
 			new Host().Connect();
@@ -44,9 +42,6 @@ public class ModesTests
 		Call(main, "NOTIFY_BATTLE_TICKET_REFILL");	// sent after the play info's answer
 		Host.Pump(() => Get<int>(main, "m_nItemCount") == 1);
 		uint ticket = Get<uint>(main, "m_BattleTicket");
-		GameObject icon = Get<GameObject>(main, "Away_RandomIcon");	// scene content: the start answer plays its tweens before it goes on
-		icon.AddComponent<TweenRotation>();
-		icon.AddComponent<TweenAlpha>();
 		main.Button_GameStart();
 		InvenData item;
 		Host.Pump(() => !lm.m_MyItemManager.FindInven(ticket, out item));
@@ -78,7 +73,6 @@ public class ModesTests
 		hl.LEVEL_MANAGER = lm;
 		(hl.NETMANAGER = Host.Net).SetInterface(hl);
 		(hl.m_SceneState = new HLState()).Initialize(hl);
-		Set(hl.m_SceneUI, "uiSprChance", new UISprite[0]);	// scene content: the chance icons
 		hl.REQ_HITMODE_START();
 		Action<E_HOMERUN_HIT_RESULT, byte> swing = (hit, distance) =>
 		{
