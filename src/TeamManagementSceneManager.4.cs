@@ -530,56 +530,56 @@ public partial class TeamManagementSceneManager : MonoBehaviourExtend, INetwork
             if (defPosition < BPLAYER_POSITION.INVALID_POSITION)
                 bMissPosition = pCard.GetBatterPosValue((int)defPosition) <= 0 ? true : false;
 
-            // Position 0 is remapped only after the miss-position check, so the out-of-position
+            // The designated hitter is remapped only after the miss-position check, so the out-of-position
             // test uses the raw value while the display slot uses the designated hitter.
-            if (nDefPosition == 0)
+            if (nDefPosition == (int)BPLAYER_DEF_POSITION.eBPDP_DH)
             {
                 nDefPosition = (int)BPLAYER_POSITION.DESIGNATED_HITTER;
             }
 
-            // Lineup slots are indexed by defense position minus 2; a card with position 0 is
+            // Lineup slots are indexed by defense position, as on team creation; a designated hitter is
             // mapped to the designated hitter slot first, so every starter lands in a slot keyed
             // by its position rather than by its batting index i.
-            m_LineupBatterDisplay[nDefPosition-2].m_pCard = pCard;
+            m_LineupBatterDisplay[nDefPosition].m_pCard = pCard;
             // The display slot keeps the equip index i, not the position, so a later swap can find
             // the card in the equip batter slots even though the display array is ordered by
             // position.
-            m_LineupBatterDisplay[nDefPosition-2].m_nLineupIndex = i;
-            m_LineupBatterDisplay[nDefPosition-2].m_pCard.GetSkillManager().CheckFixedStatSkill();
+            m_LineupBatterDisplay[nDefPosition].m_nLineupIndex = i;
+            m_LineupBatterDisplay[nDefPosition].m_pCard.GetSkillManager().CheckFixedStatSkill();
 
             if (m_BatterLineupTeamDeckDic.ContainsKey(pCard.GetCardID()))
-                m_LineupBatterDisplay[nDefPosition-2].m_LineupTeamDeck.SetActive(true);
+                m_LineupBatterDisplay[nDefPosition].m_LineupTeamDeck.SetActive(true);
             else
-                m_LineupBatterDisplay[nDefPosition - 2].m_LineupTeamDeck.SetActive(false);
+                m_LineupBatterDisplay[nDefPosition].m_LineupTeamDeck.SetActive(false);
 
             BPlayerCardBaseInfo baseInfo = new BPlayerCardBaseInfo();
             if (baseInfo.initialize(pCard.GetCardID(), true))
             {
-                PlayerCardDisplay2015.DisplayPlayerCard_Small(m_LineupBatterDisplay[nDefPosition - 2].m_ListCardObj, pCard);
+                PlayerCardDisplay2015.DisplayPlayerCard_Small(m_LineupBatterDisplay[nDefPosition].m_ListCardObj, pCard);
 
                 if ( m_bActiveShowStat )
-                    PlayerCardDisplay2015.FlipDisplayPlayerCard_Small(m_LineupBatterDisplay[nDefPosition - 2].m_ListCardObj, 1);
+                    PlayerCardDisplay2015.FlipDisplayPlayerCard_Small(m_LineupBatterDisplay[nDefPosition].m_ListCardObj, 1);
 
-                m_LineupBatterDisplay[nDefPosition - 2].m_ListGroup.GetComponent<UIDragDropInvenList>().OnDragDropStartCallFunc = OnDragDropStartCall_Lineup;
-				m_LineupBatterDisplay[nDefPosition - 2].m_ListGroup.GetComponent<UIDragDropInvenList>().OnDragDropMoveCallFunc = OnDragDropMoveCall_Lineup;
-				m_LineupBatterDisplay[nDefPosition - 2].m_ListGroup.GetComponent<UIDragDropInvenList>().OnDragDropEndCallFunc = OnDragDropEndCall_Lineup;
+                m_LineupBatterDisplay[nDefPosition].m_ListGroup.GetComponent<UIDragDropInvenList>().OnDragDropStartCallFunc = OnDragDropStartCall_Lineup;
+				m_LineupBatterDisplay[nDefPosition].m_ListGroup.GetComponent<UIDragDropInvenList>().OnDragDropMoveCallFunc = OnDragDropMoveCall_Lineup;
+				m_LineupBatterDisplay[nDefPosition].m_ListGroup.GetComponent<UIDragDropInvenList>().OnDragDropEndCallFunc = OnDragDropEndCall_Lineup;
             }
 
             if (bMissPosition == true)
             {
-                if (null != m_LineupBatterDisplay[nDefPosition - 2].m_LineupPosText)
-                    m_LineupBatterDisplay[nDefPosition - 2].m_LineupPosText.GetComponent<UILabel>().color = new Color(0.8f, 0.16f, 0.16f);
+                if (null != m_LineupBatterDisplay[nDefPosition].m_LineupPosText)
+                    m_LineupBatterDisplay[nDefPosition].m_LineupPosText.GetComponent<UILabel>().color = new Color(0.8f, 0.16f, 0.16f);
 
-                if (null != m_LineupBatterDisplay[nDefPosition - 2].m_LineupPosMissPosition)
-                    m_LineupBatterDisplay[nDefPosition - 2].m_LineupPosMissPosition.transform.localScale = Vector3.one;
+                if (null != m_LineupBatterDisplay[nDefPosition].m_LineupPosMissPosition)
+                    m_LineupBatterDisplay[nDefPosition].m_LineupPosMissPosition.transform.localScale = Vector3.one;
             }
             else
             {
-                if (null != m_LineupBatterDisplay[nDefPosition - 2].m_LineupPosText)
-                    m_LineupBatterDisplay[nDefPosition - 2].m_LineupPosText.GetComponent<UILabel>().color = new Color(255 / 255.0f, 255 / 255.0f, 255 / 255.0f);
+                if (null != m_LineupBatterDisplay[nDefPosition].m_LineupPosText)
+                    m_LineupBatterDisplay[nDefPosition].m_LineupPosText.GetComponent<UILabel>().color = new Color(255 / 255.0f, 255 / 255.0f, 255 / 255.0f);
 
-                if (null != m_LineupBatterDisplay[nDefPosition - 2].m_LineupPosMissPosition)
-                    m_LineupBatterDisplay[nDefPosition - 2].m_LineupPosMissPosition.transform.localScale = Vector3.zero;
+                if (null != m_LineupBatterDisplay[nDefPosition].m_LineupPosMissPosition)
+                    m_LineupBatterDisplay[nDefPosition].m_LineupPosMissPosition.transform.localScale = Vector3.zero;
             }
         }
 
