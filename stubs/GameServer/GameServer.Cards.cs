@@ -48,9 +48,25 @@ public static partial class GameServer
 		case PROTOCAL_TYPE.R_TEAMCARD_UPDATE_POSITION:	// type, 2 x (UID, card ID, position); .2.cs:269
 			Send(w, PROTOCAL_TYPE.A_TEAMCARD_UPDATE_POSITION, Echo(r, 19), (byte)0);
 			return true;
-		case PROTOCAL_TYPE.R_TEAMCARD_OPTIMIZER:	// no batters or pitchers moved; .2.cs:327
-			Send(w, PROTOCAL_TYPE.A_TEAMCARD_OPTIMIZER, (byte)0, (byte)0, (byte)0);
+		case PROTOCAL_TYPE.R_TEAMCARD_OPTIMIZER:	// the team's cards take the lineup: (UID, equip type, slot, position); .2.cs:327
+		{
+			// A batter goes to the slot of his main position (the client numbers a new team's empty
+			// slots by position), one per position; pitchers start from slot 0 as starters (100).
+			List<object> b = new List<object>(), p = new List<object>();
+			HashSet<int> taken = new HashSet<int>();
+			for (int i = 0; i < s_Cards.Count; i++)
+			{
+				int pos = TblCol(TblRow("BPlayerTBL", TblRow("BPlayerCardTBL", s_Cards[i])?[3]), 5);
+				if (pos >= 100 && p.Count < 5 * 4) p.AddRange(new object[] { i + 1, (byte)1, (byte)(p.Count / 4), (byte)pos });
+				else if (pos < 100 && taken.Add(pos)) b.AddRange(new object[] { i + 1, (byte)0, (byte)pos, (byte)pos });
+			}
+			List<object> f = new List<object> { (byte)0, (byte)(b.Count / 4) };
+			f.AddRange(b);
+			f.Add((byte)(p.Count / 4));
+			f.AddRange(p);
+			Send(w, PROTOCAL_TYPE.A_TEAMCARD_OPTIMIZER, f.ToArray());
 			return true;
+		}
 		case PROTOCAL_TYPE.R_TEAMCARD_MIX:	// gold, type, new UID, card ID, position; TeamManagementMixTab.cs:93
 		{
 			r.ReadByte();
