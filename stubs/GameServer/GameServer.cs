@@ -189,8 +189,10 @@ public static partial class GameServer
 			PlayInfo(w);
 			if (length == 0) Send(w, PROTOCAL_TYPE.N_LEAGUE_PLAYER_RECORD, (ushort)0);	// the login's request, not team creation's
 			return;
-		case PROTOCAL_TYPE.R_INAPP_PURCHASE_START:	// store purchases: unpaid
-		case PROTOCAL_TYPE.R_DIRECT_PURCHASE_START:
+		case PROTOCAL_TYPE.R_INAPP_PURCHASE_START:	// a star package: a purchase ticket, handed on to the store, which answers unpaid
+			Send(w, PROTOCAL_TYPE.A_INAPP_PURCHASE_START, (byte)0, (int)r.ReadUInt32(), Guid.NewGuid().ToByteArray());
+			return;
+		case PROTOCAL_TYPE.R_DIRECT_PURCHASE_START:	// store purchases: unpaid
 		case PROTOCAL_TYPE.R_DIRECT_PURCHASE_END:
 			result = 1;
 			break;
