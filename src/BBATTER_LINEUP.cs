@@ -1,4 +1,4 @@
 public enum BBATTER_LINEUP
 {
-	eBBL_MAX,
+	eBBL_MAX = 9,	// the nine starting batters (BTeam.m_StartingBatterLineUp)
 }
