@@ -174,4 +174,23 @@ public class TeamTests
 		batter.GetSkillManager().CheckSkill(TEAM_TYPE.eTT_VISITOR);
 		Assert.Equal((int)(b.GetBatterContactL() * 0.05f), batter.GetSkillAddStat(PLAYERCARD_ADD_STAT.B_LCONTACT));
 	}
+
+	[Fact]
+	public void TeamRateAveragesTheNineStartingBatters()
+	{
+		Host.Boot("team-test", "LogoScene");
+		uint uid = Utility.GetTeamUID(TEAM_GROUP.eTG_PLAYER_BASE, KBO_TEAM.eKT_LOTTE);
+		TeamRate rate = new TeamRate();
+		Utility.CalcTeamRate(uid, rate);
+		BTeam team;
+		((BTeamTBL)GlobalData.GetTable(TBL_NAME.eTN_TEAM_TBL)).FindFromTBL(uid, out team);
+		BPlayerCardBaseInfo b = new BPlayerCardBaseInfo();
+		float sum = 0f;
+		foreach (uint card in team.m_StartingBatterLineUp)
+		{
+			b.initialize(card, true);
+			sum += b.GetBatterContactL() + b.GetBatterContactR() + b.GetBatterPower();
+		}
+		Assert.Equal(sum / 27f, rate.m_Batting, 3);
+	}
 }
