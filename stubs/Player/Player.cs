@@ -77,6 +77,8 @@ public static class Player
 		Application.isEditor = !device;
 		EngineHost.SceneLoader = LoadScene;
 		foreach (string name in Scenes.Keys) EngineHost.HostName(name);
+		foreach (string[] scripts in Scenes.Values) EngineHost.SceneScripts.UnionWith(scripts);
+		EngineHost.SceneScripts.UnionWith(new[] { "s_BootStrap", "s_LevelManager", "s_NetManager", "AssetPatchDownloader", "PlayerCacheManager" });
 		// The game server stand-in runs in-process on 127.0.0.1; the game's main-server setting points at it.
 		GameServer.Stop();
 		GameNetworkManager.s_nMainServerPort = GameServer.Start(0);

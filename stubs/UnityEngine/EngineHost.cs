@@ -104,8 +104,13 @@ namespace UnityEngine
 			chain.Remove(mb);
 		}
 		static bool Blankable(Type ft) => ft == typeof(GameObject) || (typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract && ft != typeof(Component) && ft != typeof(Behaviour) && ft != typeof(MonoBehaviour));
+		// The scripts at a scene's root or on the boot's prefabs (the Player names them): never scene content of another
+		// object. A field of such a type is the loaded scene's own one, else stays null, as in Unity across scenes.
+		public static readonly HashSet<string> SceneScripts = new HashSet<string>();
+		internal static bool IsSceneScript(Type t) => SceneScripts.Contains(t.Name);
 		static Object Blank(MonoBehaviour mb, string name, Type ft, List<MonoBehaviour> chain)
 		{
+			if (IsSceneScript(ft)) return Object.Alive(SceneRoot) ? SceneRoot.FindComponent(ft) : null;
 			if (ft == typeof(GameObject))
 			{
 				var go = new GameObject(name) { m_placeholder = true };

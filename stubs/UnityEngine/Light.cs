@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (UnityEngine.Light, UnityEngine.Projector): settings holders; light and project nothing.
+// Stand-in for the Unity engine (UnityEngine.Light, UnityEngine.Projector): settings holders; light and project nothing (a blank projector holds a blank material).
 namespace UnityEngine
 {
 	public class Light : Behaviour
@@ -9,7 +9,7 @@ namespace UnityEngine
 
 	public class Projector : Behaviour
 	{
-		public Material material { get; set; }
+		public Material material { get; set; } = new Material(new Shader());	// a blank projector's material (art): a shader of no name
 		public float orthographicSize { get; set; } = 10f;
 		public float orthoGraphicSize { get => orthographicSize; set => orthographicSize = value; }
 	}

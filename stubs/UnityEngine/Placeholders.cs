@@ -1,9 +1,9 @@
 // Stand-in for the Unity engine: what a scene or prefab would hold, answered with blank placeholders (not a Unity API; the rules of LAYOUT.md, "The start").
-// - In a scene the Player loaded, GameObject.Find of a name no live object has, and that the game's code does not make, gives a blank object under the scene's root.
+// - In a scene the Player loaded, GameObject.Find of a name no live object has (an inactive blank in a script's field doesn't count), and that the game's code does not make, gives a blank object under the scene's root.
 //   The code makes a name when it creates, instantiates, renames or destroys an object by it in this run, or when its own IL hands a literal (or a format's
 //   fixed start) to GameObject's constructor or to .name; "(Clone)" names are always the code's.
 // - A blank object answers Transform.Find of a child it lacks with blank children, and GetComponent of a component it lacks by adding a blank one
-//   (a src script so added gets its inspector fields filled, then wakes as on a prefab).
+//   (a src script so added gets its inspector fields filled, then wakes as on a prefab); a scene's root script or a boot prefab's is never added so.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -48,12 +48,15 @@ namespace UnityEngine
 		{
 			if (!Object.Alive(SceneRoot) || !SceneRoot.IsLive) return null;
 			var parts = path.Trim('/').Split('/');
-			if (parts.Any(CodeMakes) || LiveObjects().Any(g => g.name == parts[parts.Length - 1])) return null;
-			var first = LiveObjects().FirstOrDefault(g => g.name == parts[0]) ?? HostObject(parts[0], SceneRoot.m_transform);
+			if (parts.Any(CodeMakes) || LiveObjects().Any(g => g.name == parts[parts.Length - 1] && !HiddenBlank(g))) return null;
+			var first = LiveObjects().FirstOrDefault(g => g.name == parts[0] && !HiddenBlank(g)) ?? HostObject(parts[0], SceneRoot.m_transform);
 			if (parts.Length == 1) return first;
 			var t = first.m_transform.Find(string.Join("/", parts.Skip(1))) ?? BlankChildren(first.m_transform, parts, 1);
 			return t.m_go.activeInHierarchy ? t.m_go : null;
 		}
+
+		// An inactive blank a script's field holds: not the scene object of that name that a Find looks for.
+		static bool HiddenBlank(GameObject g) => g.m_placeholder && !g.activeInHierarchy;
 
 		// Transform.Find's answer on a blank object: the missing part of the path as blank children.
 		internal static Transform BlankChildren(Transform t, string[] parts, int i)
@@ -66,7 +69,7 @@ namespace UnityEngine
 		// GetComponent's answer on a blank object: a blank component of that type.
 		internal static Component AddBlank(GameObject go, Type type)
 		{
-			if (type.IsAbstract || type.IsInterface || type == typeof(Component) || type == typeof(Behaviour) || type == typeof(MonoBehaviour)) return null;
+			if (type.IsAbstract || type.IsInterface || type == typeof(Component) || type == typeof(Behaviour) || type == typeof(MonoBehaviour) || IsSceneScript(type)) return null;
 			var c = (Component)Activator.CreateInstance(type, true);
 			c.m_go = go;
 			go.m_comps.Add(c);
