@@ -1,4 +1,4 @@
 public enum SUB_BATTER_COUNT
 {
-	eSBC_COUNT,
+	eSBC_COUNT = 6,	// the sub batter slots the match fills (HDLSceneManager.BuildTeam)
 }

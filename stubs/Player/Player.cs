@@ -43,7 +43,7 @@ public static class Player
 		{ "PromotionInventoryScene", new[] { "PromotionInventoryScene", "PromotionInventorySceneUI" } },
 		{ "PromotionResultScene", new[] { "PromotionResultSceneManager" } },
 		{ "PromotionLoadTest", new[] { "PromotionLoadTestScene" } },
-		{ "HitDefenceLocalScene", new[] { "HDLSceneManager" } },
+		{ "HitDefenceLocalScene", new[] { "HDLSceneManager", "DayLightManager", "StadiumBGManager" } },
 		{ "HitLocalScene", new[] { "HLSceneManager" } },
 		{ "ErrorScene", new[] { "ErrorSceneManager" } },
 		{ "DisconnectScene", new[] { "DisconnectSceneManager" } },

@@ -111,6 +111,7 @@ namespace UnityEngine
 		static Object Blank(MonoBehaviour mb, string name, Type ft, List<MonoBehaviour> chain)
 		{
 			if (IsSceneScript(ft)) return Object.Alive(SceneRoot) ? SceneRoot.FindComponent(ft) : null;
+			if (CodeAdds(ft)) return null;
 			if (ft == typeof(GameObject))
 			{
 				var go = new GameObject(name) { m_placeholder = true };

@@ -9,7 +9,7 @@ namespace UnityEngine
 
 	public class Projector : Behaviour
 	{
-		public Material material { get; set; } = new Material(new Shader());	// a blank projector's material (art): a shader of no name
+		public Material material { get; set; } = new Material(Shader.Find("Diffuse"));	// a blank projector's material (art): the default one
 		public float orthographicSize { get; set; } = 10f;
 		public float orthoGraphicSize { get => orthographicSize; set => orthographicSize = value; }
 	}

@@ -78,8 +78,85 @@ namespace UnityEngine
 				s_hosting++;
 				try { FillInspectorFields(mb); } finally { s_hosting--; }
 			}
+			if (c is Renderer r) r.sharedMaterials = new[] { new Material(Shader.Find("Diffuse")) };	// a blank renderer holds a blank material
+			if (type.GetMethod("FindBiped", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new[] { typeof(string) }, null) != null) BlankBones(go);
 			ComponentAdded(c);
 			return c;
+		}
+
+		// A script the game's code adds itself (AddComponent<T>, as the match adds its tutorial manager): made at run time, never
+		// inspector content, so a field of its type is left as the code leaves it.
+		static HashSet<Type> s_codeAdds;
+		internal static bool CodeAdds(Type t)
+		{
+			if (s_codeAdds == null)
+			{
+				s_codeAdds = new HashSet<Type>();
+				var asm = AppDomain.CurrentDomain.GetAssemblies().FirstOrDefault(a => a.GetName().Name == "Assembly-CSharp");
+				foreach (var ty in asm?.GetTypes() ?? new Type[0])
+					foreach (var m in ty.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					{
+						byte[] il;
+						try { il = m.GetMethodBody()?.GetILAsByteArray(); } catch (Exception) { il = null; }
+						for (int i = 0; il != null && i + 5 <= il.Length; i++)
+						{
+							if (il[i] != 0x28 && il[i] != 0x6F || il[i + 4] != 0x2B) continue;
+							MethodBase callee;
+							try { callee = m.Module.ResolveMethod(BitConverter.ToInt32(il, i + 1)); } catch (Exception) { continue; }
+							if (callee is MethodInfo mi && mi.Name == "AddComponent" && mi.IsGenericMethod && mi.GetGenericArguments()[0].Assembly == asm) s_codeAdds.Add(mi.GetGenericArguments()[0]);
+						}
+					}
+			}
+			return s_codeAdds.Contains(t);
+		}
+
+		// A blank model's skeleton: when its bone index (a script with FindBiped(string)) is asked for, the model gets a plain
+		// child (a bone or part: a skinned mesh with a blank material, and no blank components) for each bone name the game's code looks up, a literal handed to FindBiped or the literal a string getter returns right before it.
+		static List<string> s_boneNames;
+		static void BlankBones(GameObject go)
+		{
+			if (s_boneNames == null) s_boneNames = ScanBoneNames();
+			foreach (var n in s_boneNames)
+				if (!go.m_transform.m_children.Any(c => c.m_go.name == n))
+					HostObject(n, go.m_transform, false).AddComponent<SkinnedMeshRenderer>().sharedMaterials = new[] { new Material(Shader.Find("Diffuse")) };
+		}
+		static List<string> ScanBoneNames()
+		{
+			var names = new HashSet<string>();
+			var asm = AppDomain.CurrentDomain.GetAssemblies().FirstOrDefault(a => a.GetName().Name == "Assembly-CSharp");
+			if (asm == null) return new List<string>();
+			foreach (var t in asm.GetTypes())
+				foreach (var m in t.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					byte[] il;
+					try { il = m.GetMethodBody()?.GetILAsByteArray(); } catch (Exception) { il = null; }
+					if (il == null) continue;
+					for (int i = 0; i + 5 <= il.Length; i++)
+					{
+						if (il[i] != 0x28 && il[i] != 0x6F) continue;
+						MethodBase callee;
+						try { callee = m.Module.ResolveMethod(BitConverter.ToInt32(il, i + 1)); } catch (Exception) { continue; }
+						if (callee?.Name != "FindBiped") continue;
+						for (int j = Math.Max(0, i - 12); j < i; j++)
+						{
+							if (il[j] == 0x72 && il[j + 4] == 0x70)
+								try { names.Add(m.Module.ResolveString(BitConverter.ToInt32(il, j + 1))); } catch (Exception) { }
+							else if (il[j] == 0x28)
+							{
+								MethodBase g;
+								try { g = m.Module.ResolveMethod(BitConverter.ToInt32(il, j + 1)); } catch (Exception) { continue; }
+								if (g is MethodInfo mi && mi.ReturnType == typeof(string) && mi.DeclaringType?.Assembly == asm)
+								{
+									byte[] gil = mi.GetMethodBody()?.GetILAsByteArray();
+									for (int k = 0; gil != null && k + 5 <= gil.Length; k++)
+										if (gil[k] == 0x72 && gil[k + 4] == 0x70)
+											try { names.Add(mi.Module.ResolveString(BitConverter.ToInt32(gil, k + 1))); } catch (Exception) { }
+								}
+							}
+						}
+					}
+				}
+			return names.ToList();
 		}
 
 		// The names the game's own IL gives objects: a string literal loaded shortly before a call to GameObject(string) or to a set_name.
