@@ -10,6 +10,6 @@ public enum BPLAYER_POSITION
 	eBPP_CFMAN,
 	eBPP_RFMAN,
 	DESIGNATED_HITTER,
-	eBPP_MAX,
+	eBPP_MAX = 11,	// the position table's columns: the eight fielders, then starter, reliever and closer (read at 8 to 10)
 	eBPP_RFIELDER = eBPP_RFMAN,
 }

@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine (legacy UnityEngine.Animation, AnimationState, AnimationClip, Animator).
 // No pose is computed; clip playback time is real, worked out from Time.time when asked, so isPlaying ends when a clip runs out.
+// Clips are art: a blank object's Animation (a blank model's) answers a clip name it lacks with a blank clip of BlankClipLength seconds, so a motion plays and ends.
 using System.Collections;
 using System.Collections.Generic;
 
@@ -64,7 +65,17 @@ namespace UnityEngine
 			set { m_Wrap = value; foreach (var s in m_States) s.wrapMode = value; }
 		}
 
-		public AnimationState this[string name] { get { Own(); return m_States.Find(s => s.name == name); } }
+		public static float BlankClipLength = 1f;
+		public AnimationState this[string name]
+		{
+			get
+			{
+				Own();
+				var st = m_States.Find(s => s.name == name);
+				if (st == null && name != null && m_go != null && m_go.m_placeholder) AddClip(new AnimationClip { name = name, length = BlankClipLength }, name);
+				return st ?? m_States.Find(s => s.name == name);
+			}
+		}
 		public AnimationClip GetClip(string name) => this[name]?.clip;
 
 		public void AddClip(AnimationClip c, string newName)

@@ -99,7 +99,7 @@ namespace UnityEngine
 						if (!Object.Alive(a.GetValue(i) as Object)) a.SetValue(Blank(mb, f.Name + "[" + i + "]", f.FieldType.GetElementType(), chain), i);
 					f.SetValue(mb, a);
 				}
-				else if (Blankable(f.FieldType) && !Object.Alive(f.GetValue(mb) as Object)) f.SetValue(mb, Blank(mb, f.Name, f.FieldType, chain));
+				else if (Blankable(f.FieldType) && !Object.Alive(f.GetValue(mb) as Object) && !(typeof(MonoBehaviour).IsAssignableFrom(f.FieldType) && CodeMakesLazily(f))) f.SetValue(mb, Blank(mb, f.Name, f.FieldType, chain));
 			}
 			chain.Remove(mb);
 		}

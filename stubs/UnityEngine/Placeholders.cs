@@ -110,6 +110,41 @@ namespace UnityEngine
 			return s_codeAdds.Contains(t);
 		}
 
+		// A script field the class's own code makes when it finds it null (a null test of the field, and a store to it, in one method):
+		// the code's, never inspector content, so it is left null as the code expects (the match's text broadcast, made on demand).
+		static readonly Dictionary<FieldInfo, bool> s_lazy = new Dictionary<FieldInfo, bool>();
+		internal static bool CodeMakesLazily(FieldInfo f)
+		{
+			if (s_lazy.TryGetValue(f, out bool lazy)) return lazy;
+			foreach (var m in f.DeclaringType.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+			{
+				byte[] il;
+				try { il = m.GetMethodBody()?.GetILAsByteArray(); } catch (Exception) { il = null; }
+				bool tested = false, stored = false;
+				for (int i = 0; il != null && i + 5 <= il.Length; i++)
+				{
+					if (il[i] != 0x7B && il[i] != 0x7D) continue;
+					FieldInfo g;
+					try { g = m.Module.ResolveField(BitConverter.ToInt32(il, i + 1)); } catch (Exception) { continue; }
+					if (g != f) continue;
+					if (il[i] == 0x7D) { stored = true; continue; }
+					for (int j = i + 5; j < il.Length && j < i + 12; j++)
+					{
+						if (il[j] == 0x2C || il[j] == 0x2D || il[j] == 0x39 || il[j] == 0x3A) { tested = true; break; }
+						if (il[j] == 0x28 && j + 5 <= il.Length)
+						{
+							MethodBase c;
+							try { c = m.Module.ResolveMethod(BitConverter.ToInt32(il, j + 1)); } catch (Exception) { break; }
+							tested |= c != null && (c.Name == "op_Equality" || c.Name == "op_Inequality" || c.Name == "op_Implicit");
+							break;
+						}
+					}
+				}
+				if (tested && stored) return s_lazy[f] = true;
+			}
+			return s_lazy[f] = false;
+		}
+
 		// A blank model's skeleton: when its bone index (a script with FindBiped(string)) is asked for, the model gets a plain
 		// child (a bone or part: a skinned mesh with a blank material, and no blank components) for each bone name the game's code looks up, a literal handed to FindBiped or the literal a string getter returns right before it.
 		static List<string> s_boneNames;

@@ -1,0 +1,76 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using UnityEngine;
+using Xunit;
+
+// Job 29 (the match engine) reached as season mode reaches it (job 28): the play setting's
+// BuildGame, the today-match scene's start answer (BuildTeam for both sides, LoadingScene), then
+// HitDefenceLocalScene on the game's own code, frame by frame, to the mode's result scene.
+public class MatchTests
+{
+	const BindingFlags F = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
+	static readonly int[] Field = { 0, 1, 2, 3, 4, 5, 6, 7, 9 };	// catcher .. right field, DH
+
+	// A booted game with my team (a full equipped roster, as the login sends it), a season started,
+	// and today's match loading with the play type given.
+	static s_LevelManager SeasonMatchDay(eGAME_PLAY_TYPE playType)
+	{
+		s_LevelManager lm = Host.Boot("match-test");
+		Host.Net.SetDataManager(lm);
+		lm.SetNetManager(Host.Net);
+		Host h = new Host { m_OnMessage = t => lm.m_LeagueNetworkManager.onNetworkEventHandler(t) };
+		h.Connect();
+		lm.m_MyItemManager.Initialize();
+		lm.m_GameDataStorage.InitializeUserDB(16);
+		lm.m_GameDataStorage.m_PersonalInfo.m_teamUID = Utility.GetTeamUID(TEAM_GROUP.eTG_LEAGUE_1_SEASON, KBO_TEAM.eKT_LOTTE, false);
+		lm.m_GameDataStorage.m_LeagueData.Init();
+		MyTeamPlayerCardManager m = lm.m_MyTeamPlayerCardManager;
+		m.InitPlayerCard();
+		int[] subs = { 100115, 100116, 100215, 100216, 100315, 100316 }, relief = { 100117, 100118, 100119, 100217, 100218, 100219 };
+		for (int i = 0; i < 15; i++)
+			m.CreateCard(0, i + 1, i < 9 ? 100101 + i : subs[i - 9], (byte)i, (byte)(i < 9 ? Field[i] : 103), 2, 0, 0, 0f, 100, 0, 1, new int[11]);
+		for (int i = 0; i < 11; i++)
+			m.CreateCard(1, 21 + i, i < 5 ? 100110 + i : relief[i - 5], (byte)i, (byte)(i < 5 ? 1 : 104), 2, 0, 0, 0f, 100, 0, 1, new int[11]);
+		lm.m_LeagueNetworkManager.Initialize();
+		h.Answered(PROTOCAL_TYPE.A_LEAGUE_START_SEASON, () => lm.m_LeagueNetworkManager.InfoManager._REQ_LEAGUE_START_SEASON(1, LEAGUE_TYPE.eLT_FULL_TIME));
+		// LeaguePlaySetting.GameStartButtonClick, then LeagueTodayMatchScene's answer to the start request
+		GlobalData.m_PlayData.Initialize();
+		GlobalData.m_PlayData.BuildGame(E_GAME_MODE.Season, playType, 0, 0);
+		object today = RuntimeHelpers.GetUninitializedObject(typeof(LeagueTodayMatchScene));
+		typeof(LeagueTodayMatchScene).GetField("LEVEL_MANAGER", F).SetValue(today, lm);
+		typeof(LeagueTodayMatchScene).GetMethod("OnStartLeagueGame", F).Invoke(today, null);
+		return lm;
+	}
+
+	// Frames until the scene after the match has run its Start (a match is at most ~20 000 frames).
+	static void PlayUntil(string nextScene)
+	{
+		for (int i = 0; i < 60000 && (EngineHost.SceneRoot == null || EngineHost.SceneRoot.name != nextScene); i++) EngineHost.Frame();
+		Assert.Equal(nextScene, EngineHost.SceneRoot.name);
+		for (int i = 0; i < 5; i++) EngineHost.Frame();
+	}
+
+	// The AI plays both sides from the first pitch to the last out; each team's score is the sum of
+	// the runs the rules gave it inning by inning, nine innings or more were played, and the result
+	// scene writes that score into today's round.
+	[Fact]
+	public void SeasonMatchPlaysToTheLastOutAndTheResultTakesItsScore()
+	{
+		s_LevelManager lm = SeasonMatchDay(eGAME_PLAY_TYPE.eGPT_AI);
+		try
+		{
+			LeagueData d = lm.m_GameDataStorage.m_LeagueData;
+			RoundInfo today = d.m_RoundInfo[(int)d.m_LeagueRound];
+			PlayUntil("LeagueMatchResultScene");
+			AISimulationManager sim = GlobalData.m_PlayData.AIsimulator;
+			Assert.True(sim.m_Inning >= 9);
+			foreach (AISimulationTeam t in sim.m_Team)
+				Assert.Equal(t.m_InningScore.Take(sim.m_Inning).Sum(x => (int)x), (int)t.m_Score);
+			TeamRoundInfo mine = today.m_TeamRoundInfo.Single(g => Utility.GetTeamUID(g.m_homeTeam) == KBO_TEAM.eKT_LOTTE || Utility.GetTeamUID(g.m_awayTeam) == KBO_TEAM.eKT_LOTTE);
+			Assert.Equal(new[] { (int)sim.m_Team[1].m_Score, (int)sim.m_Team[0].m_Score }, new[] { (int)mine.m_homeTeamScore, (int)mine.m_awayTeamScore });
+		}
+		finally { Host.End(); }
+	}
+}
