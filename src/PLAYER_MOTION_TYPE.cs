@@ -303,8 +303,8 @@ public enum PLAYER_MOTION_TYPE
 	ePMT_MAX = 349,
 	ePMT_B_RP_SINGLEHIT = 350,
 	ePMT_B_RP_SINGLEHIT2 = 351,
-	ePMT_P_WAIT = 352,
-	ePMT_P_WAIT_RES = 353,
+	ePMT_P_WAIT = 193,	// the pitcher block's two free slots (the pitch form table fills 172 to 200)
+	ePMT_P_WAIT_RES = 194,
 	ePMT_P_TIRED_1 = 354,
 	ePMT_P_TIRED_1_A = 355,
 	ePMT_R_WINNING_HITTER = 356,

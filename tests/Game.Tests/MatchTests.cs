@@ -15,7 +15,7 @@ public class MatchTests
 
 	// A booted game with my team (a full equipped roster, as the login sends it), a season started,
 	// and today's match loading with the play type given.
-	static s_LevelManager SeasonMatchDay(eGAME_PLAY_TYPE playType)
+	internal static s_LevelManager SeasonMatchDay(eGAME_PLAY_TYPE playType)
 	{
 		s_LevelManager lm = Host.Boot("match-test");
 		Host.Net.SetDataManager(lm);
