@@ -49,6 +49,13 @@ public static class Player
 		{ "DisconnectScene", new[] { "DisconnectSceneManager" } },
 	};
 
+	// The match scenes' root object, which holds the game manager, is "GameManager" (MotionEvent finds it by that name).
+	public static readonly Dictionary<string, string> RootNames = new Dictionary<string, string>
+	{
+		{ "HitDefenceLocalScene", "GameManager" },
+		{ "HitLocalScene", "GameManager" },
+	};
+
 	public static int Main(string[] args)
 	{
 		int frames = 100000;
@@ -77,6 +84,7 @@ public static class Player
 		Application.isEditor = !device;
 		EngineHost.SceneLoader = LoadScene;
 		foreach (string name in Scenes.Keys) EngineHost.HostName(name);
+		foreach (string name in RootNames.Values) EngineHost.HostName(name);
 		foreach (string[] scripts in Scenes.Values) EngineHost.SceneScripts.UnionWith(scripts);
 		EngineHost.SceneScripts.UnionWith(new[] { "s_BootStrap", "s_LevelManager", "s_NetManager", "AssetPatchDownloader", "PlayerCacheManager" });
 		// The game server stand-in runs in-process on 127.0.0.1; the game's main-server setting points at it.
@@ -127,7 +135,8 @@ public static class Player
 	public static void LoadScene(string name)
 	{
 		Console.WriteLine("[Player] scene " + name);
-		GameObject root = EngineHost.HostObject(name, null, false);
+		string rootName;
+		GameObject root = EngineHost.HostObject(RootNames.TryGetValue(name, out rootName) ? rootName : name, null, false);
 		root.SetActive(false);
 		EngineHost.SceneRoot = root;
 		string[] scripts;

@@ -18,7 +18,7 @@ public class ModesTests
 	{
 		Player.LoadScene(name);
 		EngineHost.Frame();	// Start
-		return GameObject.Find(name).GetComponent<T>();
+		return EngineHost.SceneRoot.GetComponent<T>();
 	}
 
 	void Run(Action<s_LevelManager> test)
