@@ -100,7 +100,7 @@ namespace UnityEngine
 						if (!Object.Alive(a.GetValue(i) as Object)) a.SetValue(Blank(mb, f.Name + (i + 1), f.FieldType.GetElementType(), chain, true), i);
 					f.SetValue(mb, a);
 				}
-				else if (Blankable(f.FieldType) && !Object.Alive(f.GetValue(mb) as Object)) f.SetValue(mb, Blank(mb, f.Name, f.FieldType, chain, false));
+				else if (Blankable(f.FieldType) && !Object.Alive(f.GetValue(mb) as Object) && !(typeof(MonoBehaviour).IsAssignableFrom(f.FieldType) && CodeMakesLazily(f))) f.SetValue(mb, Blank(mb, f.Name, f.FieldType, chain, false));
 			}
 			chain.Remove(mb);
 		}
@@ -108,8 +108,14 @@ namespace UnityEngine
 		// A single GameObject starts hidden (a popup or panel the script shows); an array's entries are shown (slots, tabs, cards).
 		// A script field of a type that the scene's root or the chain of scripts above holds points at that script, as the scene wires it.
 		internal static bool Scripted(Type t) => typeof(MonoBehaviour).IsAssignableFrom(t) && t.Namespace != "UnityEngine";
+		// The scripts at a scene's root or on the boot's prefabs (the Player names them): never scene content of another
+		// object. A field of such a type is the loaded scene's own one, else stays null, as in Unity across scenes.
+		public static readonly HashSet<string> SceneScripts = new HashSet<string>();
+		internal static bool IsSceneScript(Type t) => SceneScripts.Contains(t.Name);
 		static Object Blank(MonoBehaviour mb, string name, Type ft, List<MonoBehaviour> chain, bool entry)
 		{
+			if (IsSceneScript(ft)) return Object.Alive(SceneRoot) ? SceneRoot.FindComponent(ft) : null;
+			if (CodeAdds(ft)) return null;
 			if (ft == typeof(GameObject))
 			{
 				var go = new GameObject(name) { m_placeholder = true };

@@ -1,9 +1,10 @@
 // Stand-in for the Unity engine: what a scene or prefab would hold, answered with blank placeholders (not a Unity API; the rules of LAYOUT.md, "The start").
-// - In a scene the Player loaded, GameObject.Find of a name no live object has, and that the game's code does not make, gives a blank object under the scene's root.
+// - In a scene the Player loaded, GameObject.Find of a name no live object has (an inactive blank in a script's field doesn't count), and that the game's code does not make, gives a blank object under the scene's root.
 //   The code makes a name when it creates, instantiates, renames or destroys an object by it in this run, or when its own IL hands a literal (or a format's
 //   fixed start) to GameObject's constructor or to .name; "(Clone)" names are always the code's.
 // - A blank object answers Transform.Find of a child it lacks with blank children, and GetComponent of a component it lacks by adding a blank one
-//   (a src script so added gets its inspector fields filled, then wakes as on a prefab; a blank Projector holds a blank material).
+//   (a src script so added gets its inspector fields filled, then wakes as on a prefab);
+//   a scene's root script or a boot prefab's is never added so.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -50,12 +51,15 @@ namespace UnityEngine
 		{
 			if (!Object.Alive(SceneRoot) || !SceneRoot.IsLive) return null;
 			var parts = path.Trim('/').Split('/');
-			if (parts.Any(CodeMakes) || LiveObjects().Any(g => g.name == parts[parts.Length - 1])) return null;
-			var first = LiveObjects().FirstOrDefault(g => g.name == parts[0]) ?? HostObject(parts[0], SceneRoot.m_transform);
+			if (parts.Any(CodeMakes) || LiveObjects().Any(g => g.name == parts[parts.Length - 1] && !HiddenBlank(g))) return null;
+			var first = LiveObjects().FirstOrDefault(g => g.name == parts[0] && !HiddenBlank(g)) ?? HostObject(parts[0], SceneRoot.m_transform);
 			if (parts.Length == 1) return first;
 			var t = first.m_transform.Find(string.Join("/", parts.Skip(1))) ?? BlankChildren(first.m_transform, parts, 1);
 			return t.m_go.activeInHierarchy ? t.m_go : null;
 		}
+
+		// An inactive blank a script's field holds: not the scene object of that name that a Find looks for.
+		static bool HiddenBlank(GameObject g) => g.m_placeholder && !g.activeInHierarchy;
 
 		// Transform.Find's answer on a blank object: the missing part of the path as blank children.
 		internal static Transform BlankChildren(Transform t, string[] parts, int i)
@@ -68,18 +72,129 @@ namespace UnityEngine
 		// GetComponent's answer on a blank object: a blank component of that type.
 		internal static Component AddBlank(GameObject go, Type type)
 		{
-			if (type.IsAbstract || type.IsInterface || type == typeof(Component) || type == typeof(Behaviour) || type == typeof(MonoBehaviour)) return null;
+			if (type.IsAbstract || type.IsInterface || type == typeof(Component) || type == typeof(Behaviour) || type == typeof(MonoBehaviour) || IsSceneScript(type)) return null;
 			var c = (Component)Activator.CreateInstance(type, true);
 			c.m_go = go;
 			go.m_comps.Add(c);
-			if (c is Projector p) p.material = new Material(new Shader());	// a projector on a prefab holds its material
 			if (c is MonoBehaviour mb && Scripted(type))
 			{
 				s_hosting++;
 				try { FillInspectorFields(mb); } finally { s_hosting--; }
 			}
+			if (c is Renderer r) r.sharedMaterials = new[] { new Material(Shader.Find("Diffuse")) };	// a blank renderer holds a blank material
+			if (type.GetMethod("FindBiped", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new[] { typeof(string) }, null) != null) BlankBones(go);
 			ComponentAdded(c);
 			return c;
+		}
+
+		// A script the game's code adds itself (AddComponent<T>, as the match adds its tutorial manager): made at run time, never
+		// inspector content, so a field of its type is left as the code leaves it.
+		static HashSet<Type> s_codeAdds;
+		internal static bool CodeAdds(Type t)
+		{
+			if (s_codeAdds == null)
+			{
+				s_codeAdds = new HashSet<Type>();
+				var asm = AppDomain.CurrentDomain.GetAssemblies().FirstOrDefault(a => a.GetName().Name == "Assembly-CSharp");
+				foreach (var ty in asm?.GetTypes() ?? new Type[0])
+					foreach (var m in ty.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					{
+						byte[] il;
+						try { il = m.GetMethodBody()?.GetILAsByteArray(); } catch (Exception) { il = null; }
+						for (int i = 0; il != null && i + 5 <= il.Length; i++)
+						{
+							if (il[i] != 0x28 && il[i] != 0x6F || il[i + 4] != 0x2B) continue;
+							MethodBase callee;
+							try { callee = m.Module.ResolveMethod(BitConverter.ToInt32(il, i + 1)); } catch (Exception) { continue; }
+							if (callee is MethodInfo mi && mi.Name == "AddComponent" && mi.IsGenericMethod && mi.GetGenericArguments()[0].Assembly == asm) s_codeAdds.Add(mi.GetGenericArguments()[0]);
+						}
+					}
+			}
+			return s_codeAdds.Contains(t);
+		}
+
+		// A script field the class's own code makes when it finds it null (a null test of the field, and a store to it, in one method):
+		// the code's, never inspector content, so it is left null as the code expects (the match's text broadcast, made on demand).
+		static readonly Dictionary<FieldInfo, bool> s_lazy = new Dictionary<FieldInfo, bool>();
+		internal static bool CodeMakesLazily(FieldInfo f)
+		{
+			if (s_lazy.TryGetValue(f, out bool lazy)) return lazy;
+			foreach (var m in f.DeclaringType.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+			{
+				byte[] il;
+				try { il = m.GetMethodBody()?.GetILAsByteArray(); } catch (Exception) { il = null; }
+				bool tested = false, stored = false;
+				for (int i = 0; il != null && i + 5 <= il.Length; i++)
+				{
+					if (il[i] != 0x7B && il[i] != 0x7D) continue;
+					FieldInfo g;
+					try { g = m.Module.ResolveField(BitConverter.ToInt32(il, i + 1)); } catch (Exception) { continue; }
+					if (g != f) continue;
+					if (il[i] == 0x7D) { stored = true; continue; }
+					for (int j = i + 5; j < il.Length && j < i + 12; j++)
+					{
+						if (il[j] == 0x2C || il[j] == 0x2D || il[j] == 0x39 || il[j] == 0x3A) { tested = true; break; }
+						if (il[j] == 0x28 && j + 5 <= il.Length)
+						{
+							MethodBase c;
+							try { c = m.Module.ResolveMethod(BitConverter.ToInt32(il, j + 1)); } catch (Exception) { break; }
+							tested |= c != null && (c.Name == "op_Equality" || c.Name == "op_Inequality" || c.Name == "op_Implicit");
+							break;
+						}
+					}
+				}
+				if (tested && stored) return s_lazy[f] = true;
+			}
+			return s_lazy[f] = false;
+		}
+
+		// A blank model's skeleton: when its bone index (a script with FindBiped(string)) is asked for, the model gets a plain
+		// child (a bone or part: a skinned mesh with a blank material, and no blank components) for each bone name the game's code looks up, a literal handed to FindBiped or the literal a string getter returns right before it.
+		static List<string> s_boneNames;
+		static void BlankBones(GameObject go)
+		{
+			if (s_boneNames == null) s_boneNames = ScanBoneNames();
+			foreach (var n in s_boneNames)
+				if (!go.m_transform.m_children.Any(c => c.m_go.name == n))
+					HostObject(n, go.m_transform, false).AddComponent<SkinnedMeshRenderer>().sharedMaterials = new[] { new Material(Shader.Find("Diffuse")) };
+		}
+		static List<string> ScanBoneNames()
+		{
+			var names = new HashSet<string>();
+			var asm = AppDomain.CurrentDomain.GetAssemblies().FirstOrDefault(a => a.GetName().Name == "Assembly-CSharp");
+			if (asm == null) return new List<string>();
+			foreach (var t in asm.GetTypes())
+				foreach (var m in t.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					byte[] il;
+					try { il = m.GetMethodBody()?.GetILAsByteArray(); } catch (Exception) { il = null; }
+					if (il == null) continue;
+					for (int i = 0; i + 5 <= il.Length; i++)
+					{
+						if (il[i] != 0x28 && il[i] != 0x6F) continue;
+						MethodBase callee;
+						try { callee = m.Module.ResolveMethod(BitConverter.ToInt32(il, i + 1)); } catch (Exception) { continue; }
+						if (callee?.Name != "FindBiped") continue;
+						for (int j = Math.Max(0, i - 12); j < i; j++)
+						{
+							if (il[j] == 0x72 && il[j + 4] == 0x70)
+								try { names.Add(m.Module.ResolveString(BitConverter.ToInt32(il, j + 1))); } catch (Exception) { }
+							else if (il[j] == 0x28)
+							{
+								MethodBase g;
+								try { g = m.Module.ResolveMethod(BitConverter.ToInt32(il, j + 1)); } catch (Exception) { continue; }
+								if (g is MethodInfo mi && mi.ReturnType == typeof(string) && mi.DeclaringType?.Assembly == asm)
+								{
+									byte[] gil = mi.GetMethodBody()?.GetILAsByteArray();
+									for (int k = 0; gil != null && k + 5 <= gil.Length; k++)
+										if (gil[k] == 0x72 && gil[k + 4] == 0x70)
+											try { names.Add(mi.Module.ResolveString(BitConverter.ToInt32(gil, k + 1))); } catch (Exception) { }
+								}
+							}
+						}
+					}
+				}
+			return names.ToList();
 		}
 
 		// The names the game's own IL gives objects: a string literal loaded shortly before a call to GameObject(string) or to a set_name.
