@@ -84,7 +84,7 @@ namespace UnityEngine
 		// Each inspector-wired field (public or [SerializeField], of a Component or GameObject type) left null gets a blank placeholder named after the field; arrays stay as they are.
 		// An inspector array of objects that the script leaves null or empty gets BlankArrayLength blank entries, and a null entry a blank one,
 		// named after the field and numbered from 1 (StarCharge_Button1.., as the game's own names of such entries go).
-		public const int BlankArrayLength = 16;
+		public const int BlankArrayLength = 15;	// the team's equipped batter slots, the longest list a screen fills from the team
 		public static void FillInspectorFields(MonoBehaviour mb) { s_hosting++; try { Fill(mb, new List<MonoBehaviour>()); } finally { s_hosting--; } }
 		static void Fill(MonoBehaviour mb, List<MonoBehaviour> chain)
 		{
