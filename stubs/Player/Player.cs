@@ -9,7 +9,8 @@ using UnityEngine;
 public static class Player
 {
 	// Scene name -> the src scripts at that scene's root. A name the game loads that is missing
-	// here has no script in src (README lists them); loading it makes an empty scene.
+	// here has no script in src (README lists them); loading it makes an empty scene. The match scene also
+	// holds the two developer tools that work on a running match (inert until a typed tap reaches them).
 	public static readonly Dictionary<string, string[]> Scenes = new Dictionary<string, string[]>
 	{
 		{ "LogoScene", new[] { "LogoScene" } },
@@ -43,7 +44,7 @@ public static class Player
 		{ "PromotionInventoryScene", new[] { "PromotionInventoryScene", "PromotionInventorySceneUI" } },
 		{ "PromotionResultScene", new[] { "PromotionResultSceneManager" } },
 		{ "PromotionLoadTest", new[] { "PromotionLoadTestScene" } },
-		{ "HitDefenceLocalScene", new[] { "HDLSceneManager", "DayLightManager", "StadiumBGManager" } },
+		{ "HitDefenceLocalScene", new[] { "HDLSceneManager", "DayLightManager", "StadiumBGManager", "DHDLSceneDevTest", "DChallengeDevTestUI" } },
 		{ "HitLocalScene", new[] { "HLSceneManager" } },
 		{ "ErrorScene", new[] { "ErrorSceneManager" } },
 		{ "DisconnectScene", new[] { "DisconnectSceneManager" } },

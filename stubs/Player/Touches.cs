@@ -75,10 +75,12 @@ public static class Touches
 	}
 
 	// A click on the object, as NGUI's camera sends it; with no such object, what the scene's button would do:
-	// the public method of that name on the newest live game script, given the named object if it takes one.
+	// the public method of that name on the newest live game script, given the named object if it takes one
+	// (or, for a method that takes an enum, as a developer tool's inspector button does, the value of that name).
 	static void TapName(string name, string objName)
 	{
 		GameObject obj = objName == null ? null : Live(objName);
+		if (objName != null && obj == null && TapEnum(name, objName)) return;
 		if (objName != null && obj == null) { Console.WriteLine("[Player] no live object " + objName); return; }
 		GameObject go = Live(name);
 		// A blank item of a centred list stands for a prefab item, which takes the click as NGUI's UICenterOnClick does.
@@ -97,6 +99,19 @@ public static class Touches
 		}
 		if (GUI.Shows(name)) { GUI.Pressed = name; return; }	// a GUI button showing that text
 		Console.WriteLine("[Player] no live object, script method or GUI button " + name);
+	}
+
+	static bool TapEnum(string name, string value)
+	{
+		foreach (MonoBehaviour mb in Object.FindObjectsOfType(typeof(MonoBehaviour)).Reverse())
+		{
+			MethodInfo m = mb.GetType().Assembly == typeof(Object).Assembly ? null : mb.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public)
+				.FirstOrDefault(x => x.Name == name && x.GetParameters().Length == 1 && x.GetParameters()[0].ParameterType.IsEnum && Enum.IsDefined(x.GetParameters()[0].ParameterType, value));
+			if (m == null) continue;
+			m.Invoke(mb, new[] { Enum.Parse(m.GetParameters()[0].ParameterType, value) });
+			return true;
+		}
+		return false;
 	}
 
 	// Sets the text of the object's UIInput (its onChange runs), then submits it to the object's OnSubmit receivers.
