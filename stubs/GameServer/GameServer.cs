@@ -25,6 +25,7 @@ public static partial class GameServer
 	static string s_TeamName = "";
 	static int s_Gold = 10000, s_Cash = 100, s_Tutorial;
 	static readonly List<int> s_Cards = new List<int>();	// card IDs given, unique ID = index + 1
+	static readonly Dictionary<int, byte[]> s_Lineup = new Dictionary<int, byte[]>();	// card index -> wire slot type, slot, position of an equipped card
 
 	public static int Main(string[] args)
 	{
@@ -51,7 +52,7 @@ public static partial class GameServer
 		{
 			foreach (TcpClient c in s_Clients) c.Close();
 			s_Clients.Clear();
-			s_bAccount = false; s_Team = 0; s_TeamName = ""; s_Gold = 10000; s_Cash = 100; s_Tutorial = 0; s_Cards.Clear();
+			s_bAccount = false; s_Team = 0; s_TeamName = ""; s_Gold = 10000; s_Cash = 100; s_Tutorial = 0; s_Cards.Clear(); s_Lineup.Clear();
 			s_Mileage = s_InvenUID = 0; s_Inven.Clear(); s_Equip.Clear(); s_ExtraEnchant.Clear(); s_Emblems.Clear(); s_bMail = true;
 			s_Season = s_LeagueType = s_Round = s_RewardDue = s_GameMonth = s_Month = 0; s_Stage = (byte)E_LEAGUE_STATUS.eLS_LEAGUE_END; s_Interventions = 0;
 			ResetModes();
@@ -226,12 +227,23 @@ public static partial class GameServer
 
 	static int TblCol(string[] row, int i) { return row == null ? 0 : (int)float.Parse(row[i], System.Globalization.CultureInfo.InvariantCulture); }
 
-	// The two key players picked at creation become the team's first cards.
+	// The two key players picked at creation become the team's first cards; the club's roster in the
+	// team table (BTeamTBL: nine batters with their positions, five starters, subs, relievers) is
+	// equipped, so the team has a lineup to play a match with. Batter slots go by position as the
+	// client numbers them (catcher 0 .. right field 7, the designated hitter 8), subs from slot 9 on
+	// the bench (10); starters are pitcher slots 0-4 (100), relievers from slot 5 on the bench (20).
 	static void GiveKeyPlayers(PacketReader r)
 	{
-		s_Cards.Clear();
+		s_Cards.Clear(); s_Lineup.Clear();
 		s_Cards.Add(r.ReadInt32());
 		s_Cards.Add(r.ReadInt32());
+		string[] t = TblRow("BTeamTBL", s_Team + 1);
+		if (t == null) return;
+		Action<int, int, int, int> equip = (card, type, slot, pos) => { if (card > 0) { s_Lineup[s_Cards.Count] = new[] { (byte)type, (byte)slot, (byte)pos }; s_Cards.Add(card); } };
+		for (int i = 0; i < 9; i++) equip(TblCol(t, 13 + 2 * i), 0, TblCol(t, 14 + 2 * i) == 9 ? 8 : TblCol(t, 14 + 2 * i), TblCol(t, 14 + 2 * i));
+		for (int i = 0; i < 5; i++) equip(TblCol(t, 31 + 2 * i), 1, i, 100);
+		for (int i = 0; i < 6; i++) equip(TblCol(t, 41 + i), 0, 9 + i, 10);
+		for (int i = 0; i < 6; i++) equip(TblCol(t, 47 + i), 1, 5 + i, 20);
 	}
 
 	// Cards, then no skills, items or missions.
@@ -239,7 +251,10 @@ public static partial class GameServer
 	{
 		List<object> f = new List<object> { (byte)s_Cards.Count };
 		for (int i = 0; i < s_Cards.Count; i++)	// inventory batter 2 or pitcher 3 (wire slot types)
-			f.AddRange(new object[] { (byte)(TblCol(TblRow("BPlayerTBL", TblRow("BPlayerCardTBL", s_Cards[i])?[3]), 5) >= 100 ? 3 : 2), i + 1, s_Cards[i], (byte)1, (byte)1, (byte)0, (byte)0, (byte)1, (byte)0, 0f, (byte)1, (byte)0, (byte)0 });
+		{
+			byte[] e = s_Lineup.ContainsKey(i) ? s_Lineup[i] : new byte[] { (byte)(TblCol(TblRow("BPlayerTBL", TblRow("BPlayerCardTBL", s_Cards[i])?[3]), 5) >= 100 ? 3 : 2), 1, 1 };
+			f.AddRange(new object[] { e[0], i + 1, s_Cards[i], e[1], e[2], (byte)0, (byte)0, (byte)1, (byte)0, 0f, (byte)1, (byte)0, (byte)0 });
+		}
 		f.AddRange(new object[] { (ushort)0, (byte)0, (byte)0, (byte)0 });
 		Send(w, PROTOCAL_TYPE.N_GAME_PLAYINFO, f.ToArray());
 	}
