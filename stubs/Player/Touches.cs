@@ -60,7 +60,7 @@ public static class Touches
 		else Console.WriteLine("[Player] unknown command: " + line);
 	}
 
-	// The live active object of that name or path "a/b" (GameObject.Find over live objects, without placeholders).
+	// The live active object of that name or path "a/b" (GameObject.Find over live objects, without placeholders; a path under a blank object gives its blank child).
 	static GameObject Live(string name)
 	{
 		string[] parts = name.Trim('/').Split('/');
@@ -71,11 +71,13 @@ public static class Touches
 			for (; i >= 0 && p != null && p.name == parts[i]; i--) p = p.parent;
 			if (i < 0) return t.gameObject;
 		}
-		return null;
+		// A path under a live blank object: what the blank stands for holds that child (a blank one, as Transform.Find answers).
+		GameObject blank = parts.Length > 1 ? Live(parts[0]) : null;
+		return blank != null && EngineHost.IsBlank(blank) ? blank.transform.Find(string.Join("/", parts.Skip(1))).gameObject : null;
 	}
 
 	// A click on the object, as NGUI's camera sends it; with no such object, what the scene's button would do:
-	// the public method of that name on the newest live game script, given the named object if it takes one
+	// the public method of that name on the newest live game script, given the named object (or its component) if it takes one
 	// (or, for a method that takes an enum, as a developer tool's inspector button does, the value of that name).
 	static void TapName(string name, string objName)
 	{
@@ -91,15 +93,19 @@ public static class Touches
 		{
 			if (mb.GetType().Assembly == typeof(Object).Assembly) continue;
 			MethodInfo m = mb.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public)
-				.Where(x => x.Name == name && (x.GetParameters().Length == 0 || (x.GetParameters().Length == 1 && x.GetParameters()[0].ParameterType == typeof(GameObject))))
+				.Where(x => x.Name == name && (x.GetParameters().Length == 0 || (x.GetParameters().Length == 1 && Takes(x.GetParameters()[0].ParameterType))))
 				.OrderBy(x => x.GetParameters().Length == (obj == null ? 0 : 1) ? 0 : 1).FirstOrDefault();
 			if (m == null) continue;
-			m.Invoke(mb, m.GetParameters().Length == 0 ? null : new object[] { obj });
+			Type t = m.GetParameters().Length == 0 ? null : m.GetParameters()[0].ParameterType;
+			m.Invoke(mb, t == null ? null : new object[] { t == typeof(GameObject) || obj == null ? (object)obj : obj.GetComponent(t) });
 			return;
 		}
 		if (GUI.Shows(name)) { GUI.Pressed = name; return; }	// a GUI button showing that text
 		Console.WriteLine("[Player] no live object, script method or GUI button " + name);
 	}
+
+	// A button's handler takes the tapped object, or its widget (a UIToggle, ...).
+	static bool Takes(Type t) => t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t);
 
 	static bool TapEnum(string name, string value)
 	{
