@@ -100,7 +100,7 @@ public static partial class GameServer
 			Send(w, PROTOCAL_TYPE.A_TEAMCARD_UPDATE_KEYPLAYER, (byte)0, (byte)0, r.ReadInt32(), s_Gold, s_Cash);
 			return true;
 		case PROTOCAL_TYPE.R_TEAM_DELETE:	// the team goes; the client makes a new one; OptionSceneManager.cs:402
-			s_Team = 0; s_Cards.Clear(); s_ExtraEnchant.Clear();
+			s_Team = 0; s_Cards.Clear(); s_Slots.Clear(); s_ExtraEnchant.Clear();
 			Send(w, PROTOCAL_TYPE.A_TEAM_DELETE, (byte)0);
 			return true;
 		// One welcome mail (UID 1, 1000 gold: BItemTBL item 1) until taken or deleted; MailboxSceneManager.cs:2378

@@ -25,6 +25,8 @@ public static partial class GameServer
 	static string s_TeamName = "";
 	static int s_Gold = 10000, s_Cash = 100, s_Tutorial;
 	static readonly List<int> s_Cards = new List<int>();	// card IDs given, unique ID = index + 1
+	static readonly Dictionary<int, byte[]> s_Slots = new Dictionary<int, byte[]>();	// unique ID -> equip type, slot, position of the lineup's cards
+	static int[] s_KeyUIDs = { 1, 2 };	// the key batter's and pitcher's unique IDs
 
 	public static int Main(string[] args)
 	{
@@ -51,7 +53,7 @@ public static partial class GameServer
 		{
 			foreach (TcpClient c in s_Clients) c.Close();
 			s_Clients.Clear();
-			s_bAccount = false; s_Team = 0; s_TeamName = ""; s_Gold = 10000; s_Cash = 100; s_Tutorial = 0; s_Cards.Clear();
+			s_bAccount = false; s_Team = 0; s_TeamName = ""; s_Gold = 10000; s_Cash = 100; s_Tutorial = 0; s_Cards.Clear(); s_Slots.Clear(); s_KeyUIDs = new[] { 1, 2 };
 			s_Mileage = s_InvenUID = 0; s_Inven.Clear(); s_Equip.Clear(); s_ExtraEnchant.Clear(); s_Emblems.Clear(); s_bMail = true;
 			s_Season = s_LeagueType = s_Round = s_RewardDue = s_GameMonth = s_Month = 0; s_Stage = (byte)E_LEAGUE_STATUS.eLS_LEAGUE_END; s_Interventions = 0;
 			ResetModes();
@@ -172,7 +174,7 @@ public static partial class GameServer
 			s_bAccount = true;
 			GiveKeyPlayers(r);
 			Send(w, PROTOCAL_TYPE.A_GAMEACCOUNT_CREATE, (byte)0, 1, s_Team, s_TeamName, s_Gold, s_Cash, (byte)30, (byte)30, (byte)30, (byte)30, (byte)30,
-				(byte)DateTime.Now.Month, DateTime.Now.ToOADate(), 1, 2);
+				(byte)DateTime.Now.Month, DateTime.Now.ToOADate(), s_KeyUIDs[0], s_KeyUIDs[1]);
 			PlayInfo(w);
 			return;
 		case PROTOCAL_TYPE.R_TEAMNAME_CHECK:
@@ -181,11 +183,11 @@ public static partial class GameServer
 		case PROTOCAL_TYPE.R_TEAM_CREATE:
 			s_Team = r.ReadByte();
 			GiveKeyPlayers(r);
-			Send(w, PROTOCAL_TYPE.A_TEAM_CREATE, (byte)0, s_TeamName, s_Team, 1, 2);
+			Send(w, PROTOCAL_TYPE.A_TEAM_CREATE, (byte)0, s_TeamName, s_Team, s_KeyUIDs[0], s_KeyUIDs[1]);
 			return;
 		case PROTOCAL_TYPE.R_GAME_BASEINFO:
 			if (s_Team == 0) Send(w, PROTOCAL_TYPE.A_GAME_BASEINFO, (byte)0);
-			else Send(w, PROTOCAL_TYPE.A_GAME_BASEINFO, s_Team, s_TeamName, 0, 0, (byte)0, 1, 2);
+			else Send(w, PROTOCAL_TYPE.A_GAME_BASEINFO, s_Team, s_TeamName, 0, 0, (byte)0, s_KeyUIDs[0], s_KeyUIDs[1]);
 			PlayInfo(w);
 			if (length == 0) Send(w, PROTOCAL_TYPE.N_LEAGUE_PLAYER_RECORD, (ushort)0);	// the login's request, not team creation's
 			return;
@@ -226,20 +228,38 @@ public static partial class GameServer
 
 	static int TblCol(string[] row, int i) { return row == null ? 0 : (int)float.Parse(row[i], System.Globalization.CultureInfo.InvariantCulture); }
 
-	// The two key players picked at creation become the team's first cards.
+	// A new team is the club's roster as team creation shows it (the BTeamTBL row of its team, KBO_TEAM + 1: nine starters by position, catcher 0 .. right
+	// field 7 and the designated hitter 8, six sub batters, five starting and six relief pitchers), equipped in those
+	// slots, in normal condition with full stamina; the two key players picked at creation are among them.
 	static void GiveKeyPlayers(PacketReader r)
 	{
-		s_Cards.Clear();
-		s_Cards.Add(r.ReadInt32());
-		s_Cards.Add(r.ReadInt32());
+		int keyBatter = r.ReadInt32(), keyPitcher = r.ReadInt32();
+		s_Cards.Clear(); s_Slots.Clear();
+		string[] t = Array.Find(File.ReadAllLines(TblPath("BTeamTBL")), l => l.Split(',').Length > 2 && l.Split(',')[2] == (s_Team + 1).ToString())?.Split(',');
+		for (int i = 0; t != null && i < 26; i++)
+		{
+			int col = i < 9 ? 13 + 2 * i : i < 14 ? 31 + 2 * (i - 9) : 27 + i;	// starters (card, position), pitchers (card, position), subs
+			int card = TblCol(t, col), pos = i < 9 ? TblCol(t, col + 1) : 0;
+			if (card <= 0) continue;
+			s_Cards.Add(card);
+			s_Slots[s_Cards.Count] = i < 9 ? new byte[] { 0, (byte)(pos == (int)BPLAYER_DEF_POSITION.eBPDP_DH ? 8 : pos), (byte)pos }
+				: i < 14 ? new byte[] { 1, (byte)(i - 9), (byte)BPLAYER_DEF_POSITION.eBPDP_PITCHER }
+				: i < 20 ? new byte[] { 0, (byte)(i - 5), (byte)BPLAYER_DEF_POSITION.eBPDP_SUB_BATTER }
+				: new byte[] { 1, (byte)(i - 15), (byte)BPLAYER_DEF_POSITION.eBPDP_SUB_PITCHER };
+		}
+		foreach (int key in new[] { keyBatter, keyPitcher })
+			if (!s_Cards.Contains(key)) s_Cards.Add(key);
+		s_KeyUIDs = new[] { s_Cards.IndexOf(keyBatter) + 1, s_Cards.IndexOf(keyPitcher) + 1 };
 	}
 
 	// Cards, then no skills, items or missions.
 	static void PlayInfo(PacketWriter w)
 	{
 		List<object> f = new List<object> { (byte)s_Cards.Count };
-		for (int i = 0; i < s_Cards.Count; i++)	// inventory batter 2 or pitcher 3 (wire slot types)
-			f.AddRange(new object[] { (byte)(TblCol(TblRow("BPlayerTBL", TblRow("BPlayerCardTBL", s_Cards[i])?[3]), 5) >= 100 ? 3 : 2), i + 1, s_Cards[i], (byte)1, (byte)1, (byte)0, (byte)0, (byte)1, (byte)0, 0f, (byte)1, (byte)0, (byte)0 });
+		for (int i = 0; i < s_Cards.Count; i++)	// equipped batter 0 or pitcher 1, slot, position; else inventory batter 2 or pitcher 3 (wire slot types)
+			f.AddRange(s_Slots.TryGetValue(i + 1, out byte[] e)
+				? new object[] { e[0], i + 1, s_Cards[i], e[1], e[2], (byte)2, (byte)0, (byte)1, (byte)0, 0f, (byte)100, (byte)0, (byte)0 }
+				: new object[] { (byte)(TblCol(TblRow("BPlayerTBL", TblRow("BPlayerCardTBL", s_Cards[i])?[3]), 5) >= 100 ? 3 : 2), i + 1, s_Cards[i], (byte)1, (byte)1, (byte)0, (byte)0, (byte)1, (byte)0, 0f, (byte)1, (byte)0, (byte)0 });
 		f.AddRange(new object[] { (ushort)0, (byte)0, (byte)0, (byte)0 });
 		Send(w, PROTOCAL_TYPE.N_GAME_PLAYINFO, f.ToArray());
 	}
