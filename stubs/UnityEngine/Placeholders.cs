@@ -113,8 +113,9 @@ namespace UnityEngine
 			return s_codeAdds.Contains(t);
 		}
 
-		// A script field the class's own code makes when it finds it null (a null test of the field, and a store to it, in one method):
-		// the code's, never inspector content, so it is left null as the code expects (the match's text broadcast, made on demand).
+		// A script field the class's own code makes when it finds it null (a null test of the field, and a store to it, in one method),
+		// or that a property setter of the class stores: the code's, never inspector content, so it is left null as the code expects
+		// (the match's text broadcast, made on demand; the batting UI's stick, handed in by the scene UI).
 		static readonly Dictionary<FieldInfo, bool> s_lazy = new Dictionary<FieldInfo, bool>();
 		internal static bool CodeMakesLazily(FieldInfo f)
 		{
@@ -143,7 +144,7 @@ namespace UnityEngine
 						}
 					}
 				}
-				if (tested && stored) return s_lazy[f] = true;
+				if (tested && stored || stored && m.IsSpecialName && m.Name.StartsWith("set_")) return s_lazy[f] = true;
 			}
 			return s_lazy[f] = false;
 		}
