@@ -77,7 +77,7 @@ public static class Touches
 	}
 
 	// A click on the object, as NGUI's camera sends it; with no such object, what the scene's button would do:
-	// the public method of that name on the newest live game script, given the named object (or its component) if it takes one
+	// the public method of that name on the named object's own script, else on the newest live game script, given the named object (or its component) if it takes one
 	// (or, for a method that takes an enum, as a developer tool's inspector button does, the value of that name).
 	static void TapName(string name, string objName)
 	{
@@ -89,7 +89,8 @@ public static class Touches
 		if (go != null && EngineHost.IsBlank(go) && go.transform.parent != null && go.transform.parent.gameObject.GetComponents<UICenterOnChild>().Length > 0 && go.GetComponents<UICenterOnClick>().Length == 0)
 			go.AddComponent<UICenterOnClick>();
 		if (go != null) { UICamera.Click(go); return; }
-		foreach (MonoBehaviour mb in Object.FindObjectsOfType(typeof(MonoBehaviour)).Reverse())
+		// The tapped object's own scripts first (the item the user touched), then the newest live script.
+		foreach (MonoBehaviour mb in Object.FindObjectsOfType(typeof(MonoBehaviour)).Reverse().OrderBy(x => obj != null && ((MonoBehaviour)x).gameObject == obj ? 0 : 1))
 		{
 			if (mb.GetType().Assembly == typeof(Object).Assembly) continue;
 			MethodInfo m = mb.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public)
