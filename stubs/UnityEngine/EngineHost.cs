@@ -83,7 +83,8 @@ namespace UnityEngine
 
 		// Each inspector-wired field (public or [SerializeField], of a Component or GameObject type) left null gets a blank placeholder named after the field; arrays stay as they are.
 		// An inspector array of objects that the script leaves null or empty gets BlankArrayLength blank entries, and a null entry a blank one,
-		// named after the field and numbered from 1 (StarCharge_Button1.., as the game's own names of such entries go).
+		// named after the field and numbered from 1 (StarCharge_Button1.., as the game's own names of such entries go); an array the
+		// game's code indexes with a higher constant, or with an enum argument, gets entries up to it.
 		public const int BlankArrayLength = 15;	// the team's equipped batter slots, the longest list a screen fills from the team
 		public static void FillInspectorFields(MonoBehaviour mb) { s_hosting++; try { Fill(mb, new List<MonoBehaviour>()); } finally { s_hosting--; } }
 		static void Fill(MonoBehaviour mb, List<MonoBehaviour> chain)
@@ -95,7 +96,7 @@ namespace UnityEngine
 				if (f.FieldType.IsArray && Blankable(f.FieldType.GetElementType()))
 				{
 					var a = f.GetValue(mb) as Array;
-					if (a == null || a.Length == 0) a = Array.CreateInstance(f.FieldType.GetElementType(), BlankArrayLength);
+					if (a == null || a.Length == 0) a = Array.CreateInstance(f.FieldType.GetElementType(), Math.Max(BlankArrayLength, CodeIndexes(f)));
 					for (int i = 0; i < a.Length; i++)
 						if (!Object.Alive(a.GetValue(i) as Object)) a.SetValue(Blank(mb, f.Name + (i + 1), f.FieldType.GetElementType(), chain, true), i);
 					f.SetValue(mb, a);

@@ -113,6 +113,40 @@ namespace UnityEngine
 			return s_codeAdds.Contains(t);
 		}
 
+		// How many entries the game's code reaches in an array field by a constant index, or by a method's enum argument (every
+		// value of that enum): the highest such index plus one.
+		static Dictionary<FieldInfo, int> s_constIndex;
+		internal static int CodeIndexes(FieldInfo f)
+		{
+			if (s_constIndex == null)
+			{
+				s_constIndex = new Dictionary<FieldInfo, int>();
+				var asm = AppDomain.CurrentDomain.GetAssemblies().FirstOrDefault(a => a.GetName().Name == "Assembly-CSharp");
+				foreach (var ty in asm?.GetTypes() ?? new Type[0])
+					foreach (var m in ty.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					{
+						byte[] il;
+						try { il = m.GetMethodBody()?.GetILAsByteArray(); } catch (Exception) { il = null; }
+						for (int i = 0; il != null && i + 7 <= il.Length; i++)
+						{
+							if (il[i] != 0x7B) continue;
+							int j = i + 5, n;
+							int arg = il[j] >= 0x02 && il[j] <= 0x05 ? il[j] - 0x02 : il[j] == 0x0E ? il[j + 1] : -1, p = m.IsStatic ? arg : arg - 1;
+							Type at = p >= 0 && p < m.GetParameters().Length ? m.GetParameters()[p].ParameterType : null;
+							if (il[j] >= 0x16 && il[j] <= 0x1E) { n = il[j] - 0x16; j += 1; }
+							else if (il[j] == 0x1F) { n = (sbyte)il[j + 1]; j += 2; }
+							else if (at != null && at.IsEnum && Enum.GetValues(at).Length > 0 && Convert.ToInt64(Enum.GetValues(at).Cast<object>().Max()) < 64) { n = (int)Convert.ToInt64(Enum.GetValues(at).Cast<object>().Max()); j += il[j] == 0x0E ? 2 : 1; }
+							else continue;
+							if (j >= il.Length || (il[j] != 0x9A && il[j] != 0x8F && il[j] != 0xA3)) continue;
+							FieldInfo g;
+							try { g = m.Module.ResolveField(BitConverter.ToInt32(il, i + 1)); } catch (Exception) { continue; }
+							if (g != null && g.FieldType.IsArray) s_constIndex[g] = Math.Max(n + 1, s_constIndex.TryGetValue(g, out int k) ? k : 0);
+						}
+					}
+			}
+			return s_constIndex.TryGetValue(f, out int c) ? c : 0;
+		}
+
 		// A script field the class's own code makes when it finds it null (a null test of the field, and a store to it, in one method),
 		// or that a property setter of the class stores: the code's, never inspector content, so it is left null as the code expects
 		// (the match's text broadcast, made on demand; the batting UI's stick, handed in by the scene UI).
