@@ -69,12 +69,13 @@ public static class Player
 			else if (args[i] == "--device") device = true;
 		}
 		EngineHost.RealTime = true;	// frames keep to wall-clock time, so network waits behave as on a device
-		// Each run is a new install, as the server stand-in starts with no account: the data folder starts empty.
-		string data = Path.Combine(Path.GetTempPath(), "baseball-player");
-		if (Directory.Exists(data)) Directory.Delete(data, true);
+		// Each run is a new install, as the server stand-in starts with no account: a data folder of its own, empty, gone at the end.
+		string data = Path.Combine(Path.GetTempPath(), "baseball-player-" + Environment.ProcessId);
 		Start(data, device, scene ?? "LogoScene");
 		int ran = Touches.Run(frames);	// the frame loop, with the typed touches and keys from standard input
 		Console.WriteLine("[Player] ran " + ran + " frames");
+		GameServer.Stop();
+		try { Directory.Delete(data, true); } catch (IOException) { }
 		return 0;
 	}
 
