@@ -59,7 +59,7 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
 	public void StartTurnEnd()
 	{
 		// Ending a turn is only a scene-state change; the hit scene handles the rest.
-		m_HDLHitScene.m_SceneState.SetSceneState((int)PITCHER_SCENESTATE.ePS_HIT_WAIT);
+		m_HDLHitScene.m_SceneState.SetSceneState((int)PITCHER_SCENESTATE.ePS_TURN_END);
 	}
 
 	public void UITextBroadCastStop()
