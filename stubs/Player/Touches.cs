@@ -78,7 +78,8 @@ public static class Touches
 
 	// A click on the object, as NGUI's camera sends it; with no such object, what the scene's button would do:
 	// the public method of that name on the newest live game script, given the named object (or its component) if it takes one
-	// (or, for a method that takes an enum, as a developer tool's inspector button does, the value of that name).
+	// (or, for a method that takes an enum, as a developer tool's inspector button does, the value of that name; for one that
+	// takes an int, as the pitcher's stick hands its direction, that number).
 	static void TapName(string name, string objName)
 	{
 		GameObject obj = objName == null ? null : Live(objName);
@@ -112,9 +113,10 @@ public static class Touches
 		foreach (MonoBehaviour mb in Object.FindObjectsOfType(typeof(MonoBehaviour)).Reverse())
 		{
 			MethodInfo m = mb.GetType().Assembly == typeof(Object).Assembly ? null : mb.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public)
-				.FirstOrDefault(x => x.Name == name && x.GetParameters().Length == 1 && x.GetParameters()[0].ParameterType.IsEnum && Enum.IsDefined(x.GetParameters()[0].ParameterType, value));
+				.FirstOrDefault(x => x.Name == name && x.GetParameters().Length == 1 && (x.GetParameters()[0].ParameterType.IsEnum ? Enum.IsDefined(x.GetParameters()[0].ParameterType, value) : x.GetParameters()[0].ParameterType == typeof(int) && int.TryParse(value, out _)));
 			if (m == null) continue;
-			m.Invoke(mb, new[] { Enum.Parse(m.GetParameters()[0].ParameterType, value) });
+			Type t = m.GetParameters()[0].ParameterType;
+			m.Invoke(mb, new[] { t.IsEnum ? Enum.Parse(t, value) : int.Parse(value) });
 			return true;
 		}
 		return false;
