@@ -84,7 +84,8 @@ namespace UnityEngine
 		// Each inspector-wired field (public or [SerializeField], of a Component or GameObject type) left null gets a blank placeholder named after the field; arrays stay as they are.
 		// An inspector array of objects that the script leaves null or empty gets BlankArrayLength blank entries, and a null entry a blank one,
 		// named after the field and numbered from 1 (StarCharge_Button1.., as the game's own names of such entries go); an array the
-		// game's code indexes with a higher constant, or with an enum argument, gets entries up to it.
+		// game's code indexes with a higher constant, or with an enum argument, gets entries up to it; one the code walks with a loop
+		// variable it hands on as an enum gets one entry per value of that enum.
 		public const int BlankArrayLength = 15;	// the team's equipped batter slots, the longest list a screen fills from the team
 		public static void FillInspectorFields(MonoBehaviour mb) { s_hosting++; try { Fill(mb, new List<MonoBehaviour>()); } finally { s_hosting--; } }
 		static void Fill(MonoBehaviour mb, List<MonoBehaviour> chain)
@@ -96,7 +97,8 @@ namespace UnityEngine
 				if (f.FieldType.IsArray && Blankable(f.FieldType.GetElementType()))
 				{
 					var a = f.GetValue(mb) as Array;
-					if (a == null || a.Length == 0) a = Array.CreateInstance(f.FieldType.GetElementType(), Math.Max(BlankArrayLength, CodeIndexes(f)));
+					int reach = CodeIndexes(f, out int perValue);
+					if (a == null || a.Length == 0) a = Array.CreateInstance(f.FieldType.GetElementType(), Math.Max(perValue > 0 ? perValue : BlankArrayLength, reach));
 					for (int i = 0; i < a.Length; i++)
 						if (!Object.Alive(a.GetValue(i) as Object)) a.SetValue(Blank(mb, f.Name + (i + 1), f.FieldType.GetElementType(), chain, true), i);
 					f.SetValue(mb, a);

@@ -87,6 +87,21 @@ namespace UnityEngine
 			return c;
 		}
 
+		// The game's own methods and constructors (of the given types, else all) with their IL: the engine reads the code to tell
+		// the names and scripts it makes from scene content.
+		static Assembly GameAssembly => AppDomain.CurrentDomain.GetAssemblies().FirstOrDefault(a => a.GetName().Name == "Assembly-CSharp");
+		static IEnumerable<(MethodBase m, byte[] il)> GameIL(IEnumerable<Type> types = null)
+		{
+			const BindingFlags all = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+			foreach (var t in types ?? GameAssembly?.GetTypes() ?? new Type[0])
+				foreach (var m in t.GetMethods(all).Cast<MethodBase>().Concat(t.GetConstructors(all)))
+				{
+					byte[] il;
+					try { il = m.GetMethodBody()?.GetILAsByteArray(); } catch (Exception) { il = null; }
+					if (il != null) yield return (m, il);
+				}
+		}
+
 		// A script the game's code adds itself (AddComponent<T>, as the match adds its tutorial manager): made at run time, never
 		// inspector content, so a field of its type is left as the code leaves it.
 		static HashSet<Type> s_codeAdds;
@@ -95,55 +110,72 @@ namespace UnityEngine
 			if (s_codeAdds == null)
 			{
 				s_codeAdds = new HashSet<Type>();
-				var asm = AppDomain.CurrentDomain.GetAssemblies().FirstOrDefault(a => a.GetName().Name == "Assembly-CSharp");
-				foreach (var ty in asm?.GetTypes() ?? new Type[0])
-					foreach (var m in ty.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				var asm = GameAssembly;
+				foreach (var (m, il) in GameIL())
+				{
+					for (int i = 0; i + 5 <= il.Length; i++)
 					{
-						byte[] il;
-						try { il = m.GetMethodBody()?.GetILAsByteArray(); } catch (Exception) { il = null; }
-						for (int i = 0; il != null && i + 5 <= il.Length; i++)
-						{
-							if (il[i] != 0x28 && il[i] != 0x6F || il[i + 4] != 0x2B) continue;
-							MethodBase callee;
-							try { callee = m.Module.ResolveMethod(BitConverter.ToInt32(il, i + 1)); } catch (Exception) { continue; }
-							if (callee is MethodInfo mi && mi.Name == "AddComponent" && mi.IsGenericMethod && mi.GetGenericArguments()[0].Assembly == asm) s_codeAdds.Add(mi.GetGenericArguments()[0]);
-						}
+						if (il[i] != 0x28 && il[i] != 0x6F || il[i + 4] != 0x2B) continue;
+						MethodBase callee;
+						try { callee = m.Module.ResolveMethod(BitConverter.ToInt32(il, i + 1)); } catch (Exception) { continue; }
+						if (callee is MethodInfo mi && mi.Name == "AddComponent" && mi.IsGenericMethod && mi.GetGenericArguments()[0].Assembly == asm) s_codeAdds.Add(mi.GetGenericArguments()[0]);
 					}
+				}
 			}
 			return s_codeAdds.Contains(t);
 		}
 
 		// How many entries the game's code reaches in an array field by a constant index, or by a method's enum argument (every
 		// value of that enum): the highest such index plus one.
-		static Dictionary<FieldInfo, int> s_constIndex;
-		internal static int CodeIndexes(FieldInfo f)
+		// An array the code walks with a loop variable that it also hands on as an enum (a runner role) holds one entry per value of
+		// that enum: its blank gets that many.
+		static Dictionary<FieldInfo, int> s_constIndex, s_enumCount;
+		internal static int CodeIndexes(FieldInfo f, out int enumCount)
 		{
 			if (s_constIndex == null)
 			{
 				s_constIndex = new Dictionary<FieldInfo, int>();
-				var asm = AppDomain.CurrentDomain.GetAssemblies().FirstOrDefault(a => a.GetName().Name == "Assembly-CSharp");
-				foreach (var ty in asm?.GetTypes() ?? new Type[0])
-					foreach (var m in ty.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				s_enumCount = new Dictionary<FieldInfo, int>();
+				foreach (var (m, il) in GameIL())
+				{
+					var indexed = new Dictionary<int, List<FieldInfo>>();	// local -> array fields it indexes
+					var handed = new Dictionary<int, int>();	// local -> count of the enum it is handed on as
+					for (int i = 0; i + 6 <= il.Length; i++)
 					{
-						byte[] il;
-						try { il = m.GetMethodBody()?.GetILAsByteArray(); } catch (Exception) { il = null; }
-						for (int i = 0; il != null && i + 7 <= il.Length; i++)
+						int loc = il[i] >= 0x06 && il[i] <= 0x09 ? il[i] - 0x06 : il[i] == 0x11 ? il[i + 1] : -1, at = il[i] == 0x11 ? i + 2 : i + 1;
+						if (loc < 0 || at + 5 > il.Length) continue;
+						if ((il[at] == 0x9A || il[at] == 0x8F || il[at] == 0xA3) && i >= 5 && il[i - 5] == 0x7B)
+							try { var g = m.Module.ResolveField(BitConverter.ToInt32(il, i - 4)); if (g != null) { if (!indexed.ContainsKey(loc)) indexed[loc] = new List<FieldInfo>(); indexed[loc].Add(g); } } catch (Exception) { }
+						if (il[at] == 0x28 || il[at] == 0x6F)
 						{
-							if (il[i] != 0x7B) continue;
-							int j = i + 5, n;
-							int arg = il[j] >= 0x02 && il[j] <= 0x05 ? il[j] - 0x02 : il[j] == 0x0E ? il[j + 1] : -1, p = m.IsStatic ? arg : arg - 1;
-							Type at = p >= 0 && p < m.GetParameters().Length ? m.GetParameters()[p].ParameterType : null;
-							if (il[j] >= 0x16 && il[j] <= 0x1E) { n = il[j] - 0x16; j += 1; }
-							else if (il[j] == 0x1F) { n = (sbyte)il[j + 1]; j += 2; }
-							else if (at != null && at.IsEnum && Enum.GetValues(at).Length > 0 && Convert.ToInt64(Enum.GetValues(at).Cast<object>().Max()) < 64) { n = (int)Convert.ToInt64(Enum.GetValues(at).Cast<object>().Max()); j += il[j] == 0x0E ? 2 : 1; }
-							else continue;
-							if (j >= il.Length || (il[j] != 0x9A && il[j] != 0x8F && il[j] != 0xA3)) continue;
-							FieldInfo g;
-							try { g = m.Module.ResolveField(BitConverter.ToInt32(il, i + 1)); } catch (Exception) { continue; }
-							if (g != null && g.FieldType.IsArray) s_constIndex[g] = Math.Max(n + 1, s_constIndex.TryGetValue(g, out int k) ? k : 0);
+							MethodBase callee;
+							try { callee = m.Module.ResolveMethod(BitConverter.ToInt32(il, at + 1)); } catch (Exception) { continue; }
+							var ps = callee?.GetParameters();
+							if (ps != null && ps.Length == 1 && ps[0].ParameterType.IsEnum && Convert.ToInt64(Enum.GetValues(ps[0].ParameterType).Cast<object>().Max()) is long max && max > 0 && max < 64)
+								handed[loc] = (int)max;
 						}
 					}
+					foreach (var kv in indexed)
+						if (handed.TryGetValue(kv.Key, out int n))
+							foreach (var g in kv.Value) s_enumCount[g] = n;
+					for (int i = 0; i + 7 <= il.Length; i++)
+					{
+						if (il[i] != 0x7B) continue;
+						int j = i + 5, n;
+						int arg = il[j] >= 0x02 && il[j] <= 0x05 ? il[j] - 0x02 : il[j] == 0x0E ? il[j + 1] : -1, p = m.IsStatic ? arg : arg - 1;
+						Type at = p >= 0 && p < m.GetParameters().Length ? m.GetParameters()[p].ParameterType : null;
+						if (il[j] >= 0x16 && il[j] <= 0x1E) { n = il[j] - 0x16; j += 1; }
+						else if (il[j] == 0x1F) { n = (sbyte)il[j + 1]; j += 2; }
+						else if (at != null && at.IsEnum && Enum.GetValues(at).Length > 0 && Convert.ToInt64(Enum.GetValues(at).Cast<object>().Max()) < 64) { n = (int)Convert.ToInt64(Enum.GetValues(at).Cast<object>().Max()); j += il[j] == 0x0E ? 2 : 1; }
+						else continue;
+						if (j >= il.Length || (il[j] != 0x9A && il[j] != 0x8F && il[j] != 0xA3)) continue;
+						FieldInfo g;
+						try { g = m.Module.ResolveField(BitConverter.ToInt32(il, i + 1)); } catch (Exception) { continue; }
+						if (g != null && g.FieldType.IsArray) s_constIndex[g] = Math.Max(n + 1, s_constIndex.TryGetValue(g, out int k) ? k : 0);
+					}
+				}
 			}
+			enumCount = s_enumCount.TryGetValue(f, out int e) ? e : 0;
 			return s_constIndex.TryGetValue(f, out int c) ? c : 0;
 		}
 
@@ -154,12 +186,10 @@ namespace UnityEngine
 		internal static bool CodeMakesLazily(FieldInfo f)
 		{
 			if (s_lazy.TryGetValue(f, out bool lazy)) return lazy;
-			foreach (var m in f.DeclaringType.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+			foreach (var (m, il) in GameIL(new[] { f.DeclaringType }))
 			{
-				byte[] il;
-				try { il = m.GetMethodBody()?.GetILAsByteArray(); } catch (Exception) { il = null; }
 				bool tested = false, stored = false;
-				for (int i = 0; il != null && i + 5 <= il.Length; i++)
+				for (int i = 0; i + 5 <= il.Length; i++)
 				{
 					if (il[i] != 0x7B && il[i] != 0x7D) continue;
 					FieldInfo g;
@@ -196,39 +226,34 @@ namespace UnityEngine
 		static List<string> ScanBoneNames()
 		{
 			var names = new HashSet<string>();
-			var asm = AppDomain.CurrentDomain.GetAssemblies().FirstOrDefault(a => a.GetName().Name == "Assembly-CSharp");
-			if (asm == null) return new List<string>();
-			foreach (var t in asm.GetTypes())
-				foreach (var m in t.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+			var asm = GameAssembly;
+			foreach (var (m, il) in GameIL())
+			{
+				for (int i = 0; i + 5 <= il.Length; i++)
 				{
-					byte[] il;
-					try { il = m.GetMethodBody()?.GetILAsByteArray(); } catch (Exception) { il = null; }
-					if (il == null) continue;
-					for (int i = 0; i + 5 <= il.Length; i++)
+					if (il[i] != 0x28 && il[i] != 0x6F) continue;
+					MethodBase callee;
+					try { callee = m.Module.ResolveMethod(BitConverter.ToInt32(il, i + 1)); } catch (Exception) { continue; }
+					if (callee?.Name != "FindBiped") continue;
+					for (int j = Math.Max(0, i - 12); j < i; j++)
 					{
-						if (il[i] != 0x28 && il[i] != 0x6F) continue;
-						MethodBase callee;
-						try { callee = m.Module.ResolveMethod(BitConverter.ToInt32(il, i + 1)); } catch (Exception) { continue; }
-						if (callee?.Name != "FindBiped") continue;
-						for (int j = Math.Max(0, i - 12); j < i; j++)
+						if (il[j] == 0x72 && il[j + 4] == 0x70)
+							try { names.Add(m.Module.ResolveString(BitConverter.ToInt32(il, j + 1))); } catch (Exception) { }
+						else if (il[j] == 0x28)
 						{
-							if (il[j] == 0x72 && il[j + 4] == 0x70)
-								try { names.Add(m.Module.ResolveString(BitConverter.ToInt32(il, j + 1))); } catch (Exception) { }
-							else if (il[j] == 0x28)
+							MethodBase g;
+							try { g = m.Module.ResolveMethod(BitConverter.ToInt32(il, j + 1)); } catch (Exception) { continue; }
+							if (g is MethodInfo mi && mi.ReturnType == typeof(string) && mi.DeclaringType?.Assembly == asm)
 							{
-								MethodBase g;
-								try { g = m.Module.ResolveMethod(BitConverter.ToInt32(il, j + 1)); } catch (Exception) { continue; }
-								if (g is MethodInfo mi && mi.ReturnType == typeof(string) && mi.DeclaringType?.Assembly == asm)
-								{
-									byte[] gil = mi.GetMethodBody()?.GetILAsByteArray();
-									for (int k = 0; gil != null && k + 5 <= gil.Length; k++)
-										if (gil[k] == 0x72 && gil[k + 4] == 0x70)
-											try { names.Add(mi.Module.ResolveString(BitConverter.ToInt32(gil, k + 1))); } catch (Exception) { }
-								}
+								byte[] gil = mi.GetMethodBody()?.GetILAsByteArray();
+								for (int k = 0; gil != null && k + 5 <= gil.Length; k++)
+									if (gil[k] == 0x72 && gil[k + 4] == 0x70)
+										try { names.Add(mi.Module.ResolveString(BitConverter.ToInt32(gil, k + 1))); } catch (Exception) { }
 							}
 						}
 					}
 				}
+			}
 			return names.ToList();
 		}
 
@@ -237,36 +262,29 @@ namespace UnityEngine
 		{
 			s_codeNames = new List<string>();
 			s_codePrefixes = new List<string>();
-			var asm = AppDomain.CurrentDomain.GetAssemblies().FirstOrDefault(a => a.GetName().Name == "Assembly-CSharp");
-			if (asm == null) return;
 			var names = new HashSet<string>();
-			foreach (var t in asm.GetTypes())
-				foreach (var m in t.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly).Cast<MethodBase>()
-					.Concat(t.GetConstructors(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)))
+			foreach (var (m, il) in GameIL())
+			{
+				for (int i = 0; i + 5 <= il.Length; i++)
 				{
-					byte[] il;
-					try { il = m.GetMethodBody()?.GetILAsByteArray(); } catch (Exception) { il = null; }
-					if (il == null) continue;
-					for (int i = 0; i + 5 <= il.Length; i++)
+					if (il[i] != 0x72 || il[i + 4] != 0x70) continue;
+					string s;
+					try { s = m.Module.ResolveString(BitConverter.ToInt32(il, i + 1)); } catch (Exception) { continue; }
+					for (int j = i + 5; j + 5 <= il.Length && j < i + 5 + 40; j++)
 					{
-						if (il[i] != 0x72 || il[i + 4] != 0x70) continue;
-						string s;
-						try { s = m.Module.ResolveString(BitConverter.ToInt32(il, i + 1)); } catch (Exception) { continue; }
-						for (int j = i + 5; j + 5 <= il.Length && j < i + 5 + 40; j++)
+						if (il[j] != 0x28 && il[j] != 0x6F && il[j] != 0x73) continue;
+						MethodBase callee;
+						try { callee = m.Module.ResolveMethod(BitConverter.ToInt32(il, j + 1)); } catch (Exception) { continue; }
+						if (callee == null) continue;
+						if (callee.Name == "set_name" || (callee.IsConstructor && callee.DeclaringType == typeof(GameObject) && callee.GetParameters().Length > 0))
 						{
-							if (il[j] != 0x28 && il[j] != 0x6F && il[j] != 0x73) continue;
-							MethodBase callee;
-							try { callee = m.Module.ResolveMethod(BitConverter.ToInt32(il, j + 1)); } catch (Exception) { continue; }
-							if (callee == null) continue;
-							if (callee.Name == "set_name" || (callee.IsConstructor && callee.DeclaringType == typeof(GameObject) && callee.GetParameters().Length > 0))
-							{
-								names.Add(s);
-								break;
-							}
-							if (callee.Name != "Format" && callee.Name != "Concat" && callee.Name != "ToString") break;
+							names.Add(s);
+							break;
 						}
+						if (callee.Name != "Format" && callee.Name != "Concat" && callee.Name != "ToString") break;
 					}
 				}
+			}
 			foreach (var s in names)
 			{
 				int k = s.IndexOf('{');
