@@ -146,12 +146,13 @@ public static class Player
 		EngineHost.SceneRoot = root;
 		string[] scripts;
 		// A name that is no scene but a src script class (a developer tool): a test scene with that script at its root.
-		// A tool works on a started game: the tables the logo scene loads on the way in are loaded first.
+		// A tool works on a started game: the tables the logo scene loads on the way in are loaded first, and the level manager registered.
 		if (!Scenes.TryGetValue(name, out scripts) && typeof(MonoBehaviour).IsAssignableFrom(typeof(s_BootStrap).Assembly.GetType(name)))
 		{
 			scripts = new[] { name };
 			s_LevelManager lm = GameObject.Find("LevelManager").GetComponent<s_LevelManager>();
 			if (lm.m_FormationDataManager == null) lm.LoadData();
+			GlobalData.SetLevelManager(lm);
 		}
 		else if (scripts == null) Console.WriteLine("[Player] no script in src for scene " + name);
 		List<Component> added = new List<Component>();
