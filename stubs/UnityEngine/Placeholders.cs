@@ -3,7 +3,7 @@
 //   The code makes a name when it creates, instantiates, renames or destroys an object by it in this run, or when its own IL hands a literal (or a format's
 //   fixed start) to GameObject's constructor or to .name; "(Clone)" names are always the code's.
 // - A blank object answers Transform.Find of a child it lacks with blank children, and GetComponent of a component it lacks by adding a blank one
-//   (a src script so added gets its inspector fields filled, then wakes as on a prefab);
+//   (a src script so added gets its inspector fields filled, then wakes as on a prefab; none where an object above holds one of its type);
 //   a scene's root script or a boot prefab's is never added so.
 using System;
 using System.Collections.Generic;
@@ -69,10 +69,20 @@ namespace UnityEngine
 			return t;
 		}
 
+		// A blank under an object that holds a game script of this type (a filled field's object) doesn't get one: a prefab
+		// doesn't hold itself in its parts (a walk over a model's children asking each for the script ends).
+		static bool HeldAbove(GameObject go, Type type)
+		{
+			for (var t = go.m_transform.m_parent; t != null; t = t.m_parent)
+				if (t.m_go.FindComponent(type) != null) return true;
+			return false;
+		}
+
 		// GetComponent's answer on a blank object: a blank component of that type.
 		internal static Component AddBlank(GameObject go, Type type)
 		{
 			if (type.IsAbstract || type.IsInterface || type == typeof(Component) || type == typeof(Behaviour) || type == typeof(MonoBehaviour) || IsSceneScript(type)) return null;
+			if (type.Assembly != typeof(EngineHost).Assembly && HeldAbove(go, type)) return null;
 			var c = (Component)Activator.CreateInstance(type, true);
 			c.m_go = go;
 			go.m_comps.Add(c);
