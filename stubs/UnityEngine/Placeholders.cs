@@ -112,6 +112,14 @@ namespace UnityEngine
 				}
 		}
 
+		// What a metadata token at il[at] names, in the module of the method it stands in (null where those bytes name no such thing).
+		static MethodBase MethodAt(MethodBase m, byte[] il, int at) { try { return m.Module.ResolveMethod(BitConverter.ToInt32(il, at)); } catch (Exception) { return null; } }
+		static FieldInfo FieldAt(MethodBase m, byte[] il, int at) { try { return m.Module.ResolveField(BitConverter.ToInt32(il, at)); } catch (Exception) { return null; } }
+		static string StringAt(MethodBase m, byte[] il, int at) { try { return m.Module.ResolveString(BitConverter.ToInt32(il, at)); } catch (Exception) { return null; } }
+
+		// The highest value of an enum (its count where a MAX or TOTAL member ends it), or -1 for one with no members.
+		static long EnumMax(Type t) => Enum.GetValues(t).Length == 0 ? -1 : Convert.ToInt64(Enum.GetValues(t).Cast<object>().Max());
+
 		// A script the game's code adds itself (AddComponent<T>, as the match adds its tutorial manager): made at run time, never
 		// inspector content, so a field of its type is left as the code leaves it.
 		static HashSet<Type> s_codeAdds;
@@ -126,9 +134,7 @@ namespace UnityEngine
 					for (int i = 0; i + 5 <= il.Length; i++)
 					{
 						if (il[i] != 0x28 && il[i] != 0x6F || il[i + 4] != 0x2B) continue;
-						MethodBase callee;
-						try { callee = m.Module.ResolveMethod(BitConverter.ToInt32(il, i + 1)); } catch (Exception) { continue; }
-						if (callee is MethodInfo mi && mi.Name == "AddComponent" && mi.IsGenericMethod && mi.GetGenericArguments()[0].Assembly == asm) s_codeAdds.Add(mi.GetGenericArguments()[0]);
+						if (MethodAt(m, il, i + 1) is MethodInfo mi && mi.Name == "AddComponent" && mi.IsGenericMethod && mi.GetGenericArguments()[0].Assembly == asm) s_codeAdds.Add(mi.GetGenericArguments()[0]);
 					}
 				}
 			}
@@ -154,34 +160,34 @@ namespace UnityEngine
 					{
 						int loc = il[i] >= 0x06 && il[i] <= 0x09 ? il[i] - 0x06 : il[i] == 0x11 ? il[i + 1] : -1, at = il[i] == 0x11 ? i + 2 : i + 1;
 						if (loc < 0 || at + 5 > il.Length) continue;
-						if ((il[at] == 0x9A || il[at] == 0x8F || il[at] == 0xA3) && i >= 5 && il[i - 5] == 0x7B)
-							try { var g = m.Module.ResolveField(BitConverter.ToInt32(il, i - 4)); if (g != null) { if (!indexed.ContainsKey(loc)) indexed[loc] = new List<FieldInfo>(); indexed[loc].Add(g); } } catch (Exception) { }
+						if ((il[at] == 0x9A || il[at] == 0x8F || il[at] == 0xA3) && i >= 5 && il[i - 5] == 0x7B && FieldAt(m, il, i - 4) is FieldInfo g)
+						{
+							if (!indexed.ContainsKey(loc)) indexed[loc] = new List<FieldInfo>();
+							indexed[loc].Add(g);
+						}
 						if (il[at] == 0x28 || il[at] == 0x6F)
 						{
-							MethodBase callee;
-							try { callee = m.Module.ResolveMethod(BitConverter.ToInt32(il, at + 1)); } catch (Exception) { continue; }
-							var ps = callee?.GetParameters();
-							if (ps != null && ps.Length == 1 && ps[0].ParameterType.IsEnum && Convert.ToInt64(Enum.GetValues(ps[0].ParameterType).Cast<object>().Max()) is long max && max > 0 && max < 64)
+							var ps = MethodAt(m, il, at + 1)?.GetParameters();
+							if (ps != null && ps.Length == 1 && ps[0].ParameterType.IsEnum && EnumMax(ps[0].ParameterType) is long max && max > 0 && max < 64)
 								handed[loc] = (int)max;
 						}
 					}
 					foreach (var kv in indexed)
 						if (handed.TryGetValue(kv.Key, out int n))
 							foreach (var g in kv.Value) s_enumCount[g] = n;
+					var args = m.GetParameters();
 					for (int i = 0; i + 7 <= il.Length; i++)
 					{
 						if (il[i] != 0x7B) continue;
 						int j = i + 5, n;
 						int arg = il[j] >= 0x02 && il[j] <= 0x05 ? il[j] - 0x02 : il[j] == 0x0E ? il[j + 1] : -1, p = m.IsStatic ? arg : arg - 1;
-						Type at = p >= 0 && p < m.GetParameters().Length ? m.GetParameters()[p].ParameterType : null;
+						Type at = p >= 0 && p < args.Length ? args[p].ParameterType : null;
 						if (il[j] >= 0x16 && il[j] <= 0x1E) { n = il[j] - 0x16; j += 1; }
 						else if (il[j] == 0x1F) { n = (sbyte)il[j + 1]; j += 2; }
-						else if (at != null && at.IsEnum && Enum.GetValues(at).Length > 0 && Convert.ToInt64(Enum.GetValues(at).Cast<object>().Max()) < 64) { n = (int)Convert.ToInt64(Enum.GetValues(at).Cast<object>().Max()); j += il[j] == 0x0E ? 2 : 1; }
+						else if (at != null && at.IsEnum && EnumMax(at) is long max && max >= 0 && max < 64) { n = (int)max; j += il[j] == 0x0E ? 2 : 1; }
 						else continue;
 						if (j >= il.Length || (il[j] != 0x9A && il[j] != 0x8F && il[j] != 0xA3)) continue;
-						FieldInfo g;
-						try { g = m.Module.ResolveField(BitConverter.ToInt32(il, i + 1)); } catch (Exception) { continue; }
-						if (g != null && g.FieldType.IsArray) s_constIndex[g] = Math.Max(n + 1, s_constIndex.TryGetValue(g, out int k) ? k : 0);
+						if (FieldAt(m, il, i + 1) is FieldInfo g && g.FieldType.IsArray) s_constIndex[g] = Math.Max(n + 1, s_constIndex.TryGetValue(g, out int k) ? k : 0);
 					}
 				}
 			}
@@ -201,18 +207,14 @@ namespace UnityEngine
 				bool tested = false, stored = false;
 				for (int i = 0; i + 5 <= il.Length; i++)
 				{
-					if (il[i] != 0x7B && il[i] != 0x7D) continue;
-					FieldInfo g;
-					try { g = m.Module.ResolveField(BitConverter.ToInt32(il, i + 1)); } catch (Exception) { continue; }
-					if (g != f) continue;
+					if (il[i] != 0x7B && il[i] != 0x7D || FieldAt(m, il, i + 1) != f) continue;
 					if (il[i] == 0x7D) { stored = true; continue; }
 					for (int j = i + 5; j < il.Length && j < i + 12; j++)
 					{
 						if (il[j] == 0x2C || il[j] == 0x2D || il[j] == 0x39 || il[j] == 0x3A) { tested = true; break; }
 						if (il[j] == 0x28 && j + 5 <= il.Length)
 						{
-							MethodBase c;
-							try { c = m.Module.ResolveMethod(BitConverter.ToInt32(il, j + 1)); } catch (Exception) { break; }
+							var c = MethodAt(m, il, j + 1);
 							tested |= c != null && (c.Name == "op_Equality" || c.Name == "op_Inequality" || c.Name == "op_Implicit");
 							break;
 						}
@@ -241,25 +243,15 @@ namespace UnityEngine
 			{
 				for (int i = 0; i + 5 <= il.Length; i++)
 				{
-					if (il[i] != 0x28 && il[i] != 0x6F) continue;
-					MethodBase callee;
-					try { callee = m.Module.ResolveMethod(BitConverter.ToInt32(il, i + 1)); } catch (Exception) { continue; }
-					if (callee?.Name != "FindBiped") continue;
+					if (il[i] != 0x28 && il[i] != 0x6F || MethodAt(m, il, i + 1)?.Name != "FindBiped") continue;
 					for (int j = Math.Max(0, i - 12); j < i; j++)
 					{
-						if (il[j] == 0x72 && il[j + 4] == 0x70)
-							try { names.Add(m.Module.ResolveString(BitConverter.ToInt32(il, j + 1))); } catch (Exception) { }
-						else if (il[j] == 0x28)
+						if (il[j] == 0x72 && il[j + 4] == 0x70 && StringAt(m, il, j + 1) is string s) names.Add(s);
+						else if (il[j] == 0x28 && MethodAt(m, il, j + 1) is MethodInfo mi && mi.ReturnType == typeof(string) && mi.DeclaringType?.Assembly == asm)
 						{
-							MethodBase g;
-							try { g = m.Module.ResolveMethod(BitConverter.ToInt32(il, j + 1)); } catch (Exception) { continue; }
-							if (g is MethodInfo mi && mi.ReturnType == typeof(string) && mi.DeclaringType?.Assembly == asm)
-							{
-								byte[] gil = mi.GetMethodBody()?.GetILAsByteArray();
-								for (int k = 0; gil != null && k + 5 <= gil.Length; k++)
-									if (gil[k] == 0x72 && gil[k + 4] == 0x70)
-										try { names.Add(mi.Module.ResolveString(BitConverter.ToInt32(gil, k + 1))); } catch (Exception) { }
-							}
+							byte[] gil = mi.GetMethodBody()?.GetILAsByteArray();
+							for (int k = 0; gil != null && k + 5 <= gil.Length; k++)
+								if (gil[k] == 0x72 && gil[k + 4] == 0x70 && StringAt(mi, gil, k + 1) is string gs) names.Add(gs);
 						}
 					}
 				}
@@ -277,14 +269,11 @@ namespace UnityEngine
 			{
 				for (int i = 0; i + 5 <= il.Length; i++)
 				{
-					if (il[i] != 0x72 || il[i + 4] != 0x70) continue;
-					string s;
-					try { s = m.Module.ResolveString(BitConverter.ToInt32(il, i + 1)); } catch (Exception) { continue; }
+					if (il[i] != 0x72 || il[i + 4] != 0x70 || !(StringAt(m, il, i + 1) is string s)) continue;
 					for (int j = i + 5; j + 5 <= il.Length && j < i + 5 + 40; j++)
 					{
 						if (il[j] != 0x28 && il[j] != 0x6F && il[j] != 0x73) continue;
-						MethodBase callee;
-						try { callee = m.Module.ResolveMethod(BitConverter.ToInt32(il, j + 1)); } catch (Exception) { continue; }
+						var callee = MethodAt(m, il, j + 1);
 						if (callee == null) continue;
 						if (callee.Name == "set_name" || (callee.IsConstructor && callee.DeclaringType == typeof(GameObject) && callee.GetParameters().Length > 0))
 						{
