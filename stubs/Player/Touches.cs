@@ -2,6 +2,7 @@
 // a line (README lists them); the frame loop carries out one before each frame, as a finger on the phone would.
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
@@ -90,10 +91,8 @@ public static class Touches
 		if (go != null && EngineHost.IsBlank(go) && go.transform.parent != null && go.transform.parent.gameObject.GetComponents<UICenterOnChild>().Length > 0 && go.GetComponents<UICenterOnClick>().Length == 0)
 			go.AddComponent<UICenterOnClick>();
 		if (go != null) { UICamera.Click(go); return; }
-		// The tapped object's own scripts first (the item the user touched), then the newest live script.
-		foreach (MonoBehaviour mb in Object.FindObjectsOfType(typeof(MonoBehaviour)).Reverse().OrderBy(x => obj != null && ((MonoBehaviour)x).gameObject == obj ? 0 : 1))
+		foreach (MonoBehaviour mb in GameScripts(obj))
 		{
-			if (mb.GetType().Assembly == typeof(Object).Assembly) continue;
 			MethodInfo m = mb.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public)
 				.Where(x => x.Name == name && (x.GetParameters().Length == 0 || (x.GetParameters().Length == 1 && Takes(x.GetParameters()[0].ParameterType))))
 				.OrderBy(x => x.GetParameters().Length == (obj == null ? 0 : 1) ? 0 : 1).FirstOrDefault();
@@ -109,11 +108,15 @@ public static class Touches
 	// A button's handler takes the tapped object, or its widget (a UIToggle, ...).
 	static bool Takes(Type t) => t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t);
 
+	// The live game scripts a tap can reach: the tapped object's own first (the item the user touched), then the newest.
+	static IEnumerable<MonoBehaviour> GameScripts(GameObject tapped) => Object.FindObjectsOfType(typeof(MonoBehaviour)).Cast<MonoBehaviour>().Reverse()
+		.Where(mb => mb.GetType().Assembly != typeof(Object).Assembly).OrderBy(mb => tapped != null && mb.gameObject == tapped ? 0 : 1);
+
 	static bool TapEnum(string name, string value)
 	{
-		foreach (MonoBehaviour mb in Object.FindObjectsOfType(typeof(MonoBehaviour)).Reverse())
+		foreach (MonoBehaviour mb in GameScripts(null))
 		{
-			MethodInfo m = mb.GetType().Assembly == typeof(Object).Assembly ? null : mb.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public)
+			MethodInfo m = mb.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public)
 				.FirstOrDefault(x => x.Name == name && x.GetParameters().Length == 1 && (x.GetParameters()[0].ParameterType.IsEnum ? Enum.IsDefined(x.GetParameters()[0].ParameterType, value) : x.GetParameters()[0].ParameterType == typeof(int) && int.TryParse(value, out _)));
 			if (m == null) continue;
 			Type t = m.GetParameters()[0].ParameterType;
