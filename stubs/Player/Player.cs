@@ -91,7 +91,6 @@ public static class Player
 		foreach (string name in Scenes.Keys) EngineHost.HostName(name);
 		foreach (string name in RootNames.Values) EngineHost.HostName(name);
 		foreach (string[] scripts in Scenes.Values) EngineHost.SceneScripts.UnionWith(scripts);
-		EngineHost.SceneScripts.UnionWith(new[] { "s_BootStrap", "s_LevelManager", "s_NetManager", "AssetPatchDownloader", "PlayerCacheManager" });
 		// The game server stand-in runs in-process on 127.0.0.1; the game's main-server setting points at it.
 		GameServer.Stop();
 		GameNetworkManager.s_nMainServerPort = GameServer.Start(0);
@@ -120,19 +119,27 @@ public static class Player
 		return go;
 	}
 
+	// s_BootStrap's prefab fields: field, the object's name, its script.
+	static readonly string[][] BootPrefabs =
+	{
+		new[] { "prefabLM", "LevelManager", "s_LevelManager" },
+		new[] { "prefabNetWork", "NetManager", "s_NetManager" },
+		new[] { "prefabPatchManager", "PatchManager", "AssetPatchDownloader" },
+		new[] { "prefabPlayerCacheManager", "PlayerCacheManager", "PlayerCacheManager" },
+	};
+
 	static void BuildBootScene(string firstScene)
 	{
+		// The boot's scripts, like a scene's, are never another object's content.
+		EngineHost.SceneScripts.Add("s_BootStrap");
+		foreach (string[] p in BootPrefabs) EngineHost.SceneScripts.Add(p[2]);
 		GameObject boot = EngineHost.HostObject("BootStrap", null, false);
 		boot.SetActive(false);
 		Component bs = boot.AddComponent("s_BootStrap");
-		Type t = bs.GetType();
-		t.GetField("prefabLM").SetValue(bs, Prefab("LevelManager", "s_LevelManager"));
-		t.GetField("prefabNetWork").SetValue(bs, Prefab("NetManager", "s_NetManager"));
-		t.GetField("prefabPatchManager").SetValue(bs, Prefab("PatchManager", "AssetPatchDownloader"));
-		t.GetField("prefabPlayerCacheManager").SetValue(bs, Prefab("PlayerCacheManager", "PlayerCacheManager"));
+		foreach (string[] p in BootPrefabs) bs.GetType().GetField(p[0]).SetValue(bs, Prefab(p[1], p[2]));
 		boot.SetActive(true);
-		foreach (string name in new[] { "LevelManager", "NetManager", "PatchManager", "PlayerCacheManager" })
-			Console.WriteLine("[Player] boot made " + name + ": " + (GameObject.Find(name) != null));
+		foreach (string[] p in BootPrefabs)
+			Console.WriteLine("[Player] boot made " + p[1] + ": " + (GameObject.Find(p[1]) != null));
 		LoadScene(firstScene);
 	}
 
