@@ -235,7 +235,7 @@ public static partial class GameServer
 	{
 		int keyBatter = r.ReadInt32(), keyPitcher = r.ReadInt32();
 		s_Cards.Clear(); s_Slots.Clear();
-		string[] t = Array.Find(File.ReadAllLines(TblPath("BTeamTBL")), l => l.Split(',').Length > 2 && l.Split(',')[2] == (s_Team + 1).ToString())?.Split(',');
+		string[] t = TblRow("BTeamTBL", s_Team + 1);
 		for (int i = 0; t != null && i < 26; i++)
 		{
 			int col = i < 9 ? 13 + 2 * i : i < 14 ? 31 + 2 * (i - 9) : 27 + i;	// starters (card, position), pitchers (card, position), subs
