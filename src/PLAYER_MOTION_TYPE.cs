@@ -301,8 +301,8 @@ public enum PLAYER_MOTION_TYPE
 	ePMT_J_STRIKE_OUT = 342,
 	ePMT_J_WAIT = 343,
 	ePMT_MAX = 349,
-	ePMT_B_RP_SINGLEHIT = 350,
-	ePMT_B_RP_SINGLEHIT2 = 351,
+	ePMT_B_RP_SINGLEHIT = 12,	// the hit block's free slots (the hit form table fills 0 to 33)
+	ePMT_B_RP_SINGLEHIT2 = 18,
 	ePMT_P_WAIT = 193,	// the pitcher block's two free slots (the pitch form table fills 172 to 200)
 	ePMT_P_WAIT_RES = 194,
 	ePMT_P_TIRED_1 = 354,
