@@ -1,6 +1,11 @@
 // Stand-in for the Unity engine (legacy UnityEngine.Animation, AnimationState, AnimationClip, Animator).
 // No pose is computed; clip playback time is real, worked out from Time.time when asked, so isPlaying ends when a clip runs out.
 // Clips are art: a blank object's Animation (a blank model's) answers a clip name it lacks with a blank clip of BlankClipLength seconds, so a motion plays and ends.
+// The scripts time motions only by asking isPlaying once a frame (MotionEvent reports a motion when it sees it end) and read no clip events,
+// speed or hit frame; a swing's contact is judged when the swing motion ends, and a missed swing's follow-through is a second motion that
+// ends the pitch's turn. So a blank clip lasts BlankClipLength = 0.3 s: shorter than the quickest pitch's flight (18.44 m at 150 km/h,
+// 0.44 s), so a swing started while the ball flies can end while it is there, and more than half of it, so a miss's follow-through
+// outlasts the pitch as a drawn one does; it spans several frames, so a script looking once a frame sees it play and end.
 using System.Collections;
 using System.Collections.Generic;
 
@@ -65,7 +70,7 @@ namespace UnityEngine
 			set { m_Wrap = value; foreach (var s in m_States) s.wrapMode = value; }
 		}
 
-		public static float BlankClipLength = 1f;
+		public static float BlankClipLength = 0.3f;
 		public AnimationState this[string name]
 		{
 			get

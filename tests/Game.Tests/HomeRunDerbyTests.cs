@@ -11,8 +11,9 @@ public class HomeRunDerbyTests
 {
 	const BindingFlags F = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
 
-	// A swung-at pitch, or one taken in the zone, is a strike that costs a chance; with none left the
-	// game end is answered and the result window shows.
+	// With the batting UI's auto contact on, a swing pressed while the pitch flies meets the ball (a hit
+	// ball is made: a foul, a hit or a home run); a strike or a ball that isn't a home run costs a chance,
+	// and with none left the game end is answered and the result window shows.
 	[Fact]
 	public void TheDerbyPlaysItsChancesToTheResult()
 	{
@@ -39,16 +40,19 @@ public class HomeRunDerbyTests
 			Host.Pump(() => (hl = EngineHost.SceneRoot.GetComponent<HLSceneManager>()) != null && hl.m_SceneState != null);
 			hl.m_SceneUI.SelectBatterUI.OnClickSelectOK();
 			GameObject stick = ((UISprite)typeof(HDLSceneRoleUIBase).GetField("m_RightStick", F).GetValue(hl.m_SceneUI.BatterUI)).gameObject;
+			bool met = false;
 			for (int i = 0; i < 6000 && !hl.m_SceneUI.ResultUI.gameObject.activeSelf; i++)
 			{
+				if (i % 10 == 0 && !hl.m_SceneUI.BatterUI.GetPlayAutoContactButton()) UICamera.Click(hl.m_SceneUI.BatterUI.goAutoContact);
 				if (i % 10 == 0) UICamera.Click(stick);
 				EngineHost.Frame();
+				met |= GlobalData.GetSMHitBall() != null;
 				Thread.Sleep(1);
 			}
+			Assert.True(hl.m_SceneUI.BatterUI.GetPlayAutoContactButton());
+			Assert.True(met);
 			Assert.True(hl.m_SceneUI.ResultUI.gameObject.activeSelf);
-			int[] n = new[] { "m_nThorwCount", "m_nChanceCount", "m_nHomerunCount" }.Select(f => (int)typeof(HLSceneManager).GetField(f, F).GetValue(hl)).ToArray();
-			Assert.True(n[0] >= 5);	// a pitch taken outside the zone sends nothing and keeps the chance
-			Assert.Equal(new[] { 0, 0 }, n.Skip(1));
+			Assert.Equal(0, (int)typeof(HLSceneManager).GetField("m_nChanceCount", F).GetValue(hl));
 		}
 		finally { Host.End(); }
 	}
