@@ -59,8 +59,10 @@ namespace UnityEngine
 				lock (s_posted) { if (s_posted.Count == 0) break; a = s_posted.Dequeue(); }
 				try { a(); } catch (Exception e) { Debug.LogException(e); }
 			}
-			var list = s_behaviours.ToArray();
-			foreach (var mb in list) if (Runs(mb) && !mb.m_started) { mb.m_started = true; Call(mb, "Start"); }
+			// A script added by another's Start is started in the same pass and updated this frame, as Unity's startup calls do.
+			MonoBehaviour[] list;
+			do { list = s_behaviours.ToArray(); foreach (var mb in list) if (Runs(mb) && !mb.m_started) { mb.m_started = true; Call(mb, "Start"); } }
+			while (s_behaviours.Count != list.Length);
 			foreach (var mb in list) if (Runs(mb) && mb.m_started) Call(mb, "FixedUpdate");
 			foreach (var mb in list) if (Runs(mb) && mb.m_started) Call(mb, "Update");
 			foreach (var mb in list) if (Runs(mb) && mb.m_started) Call(mb, "LateUpdate");
