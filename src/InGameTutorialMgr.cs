@@ -102,7 +102,7 @@ public class InGameTutorialMgr : MonoBehaviour
                     // 유저 투구시에만 초기화
                     if(true == m_bStepCheck)
                     {
-                        if((int)PITCHER_SCENESTATE.ePS_HIT == m_Mgr.m_HDLHitScene.m_SceneState.GetSceneState())
+                        if((int)PITCHER_SCENESTATE.ePS_THROW == m_Mgr.m_HDLHitScene.m_SceneState.GetSceneState())
                         {
                             float fStrikZoneMinPer	= GlobalData.GetLevelManager().m_GameConfig.GetData(GAME_CONFIG.eGC_SZONE_START_PERONE);
                             float fStrikZoneMaxPer	= GlobalData.GetLevelManager().m_GameConfig.GetData(GAME_CONFIG.eGC_SZONE_END_PERONE);
@@ -258,7 +258,7 @@ public class InGameTutorialMgr : MonoBehaviour
             case E_TUTORIAL_INGAME_STEP.eTIS_HIT_AUTO_CONTACT_HIT:
             {
                 // 자동 콘텍이 켜진후 던짐의 상태 일때
-                if(((int)PITCHER_SCENESTATE.ePS_HIT == m_Mgr.m_HDLHitScene.m_SceneState.GetSceneState()) && true == m_bStepCheck && null != GlobalData.GetPitcherThrowBall())
+                if(((int)PITCHER_SCENESTATE.ePS_THROW == m_Mgr.m_HDLHitScene.m_SceneState.GetSceneState()) && true == m_bStepCheck && null != GlobalData.GetPitcherThrowBall())
                 {
                     float fStrikZoneMinPer	= GlobalData.GetLevelManager().m_GameConfig.GetData(GAME_CONFIG.eGC_SZONE_START_PERONE);
                     float fStrikZoneMaxPer	= GlobalData.GetLevelManager().m_GameConfig.GetData(GAME_CONFIG.eGC_SZONE_END_PERONE);
