@@ -32,7 +32,7 @@ public class Host : INetwork
 		GlobalData.m_PlayData = new GamePlayData();
 		GlobalData.SetGameManager(null);
 		GlobalData.g_PreLoading = GlobalData.m_bTutorialProcess = GlobalData.m_bTutorialCheckLock = false;
-		GameUI.s_IsActive_CommonPopup = false;
+		GameUI.s_IsActive_CommonPopup = GameUI.s_IsActive_MissionWeeklyPopup = false;
 		UnityEngine.Random.seed = 1;
 		HiveModuleDelegate.isLoginComplete = false;
 	}

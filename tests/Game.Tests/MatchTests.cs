@@ -13,14 +13,12 @@ public class MatchTests
 	const BindingFlags F = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
 	static readonly int[] Field = { 0, 1, 2, 3, 4, 5, 6, 7, 9 };	// catcher .. right field, DH
 
-	// A booted game with my team (a full equipped roster, as the login sends it), a season started,
-	// and today's match loading with the play type given.
-	internal static s_LevelManager SeasonMatchDay(eGAME_PLAY_TYPE playType)
+	// A booted game linked to the server stand-in through h, with my team (a full equipped roster, as the login sends it).
+	internal static s_LevelManager MyTeam(Host h)
 	{
 		s_LevelManager lm = Host.Boot("match-test");
 		Host.Net.SetDataManager(lm);
 		lm.SetNetManager(Host.Net);
-		Host h = new Host { m_OnMessage = t => lm.m_LeagueNetworkManager.onNetworkEventHandler(t) };
 		h.Connect();
 		lm.m_MyItemManager.Initialize();
 		lm.m_GameDataStorage.InitializeUserDB(16);
@@ -33,6 +31,15 @@ public class MatchTests
 			m.CreateCard(0, i + 1, i < 9 ? 100101 + i : subs[i - 9], (byte)i, (byte)(i < 9 ? Field[i] : 103), 2, 0, 0, 0f, 100, 0, 1, new int[11]);
 		for (int i = 0; i < 11; i++)
 			m.CreateCard(1, 21 + i, i < 5 ? 100110 + i : relief[i - 5], (byte)i, (byte)(i < 5 ? 1 : 104), 2, 0, 0, 0f, 100, 0, 1, new int[11]);
+		return lm;
+	}
+
+	// My team, a season started, and today's match loading with the play type given.
+	internal static s_LevelManager SeasonMatchDay(eGAME_PLAY_TYPE playType)
+	{
+		Host h = new Host();
+		s_LevelManager lm = MyTeam(h);
+		h.m_OnMessage = t => lm.m_LeagueNetworkManager.onNetworkEventHandler(t);
 		lm.m_LeagueNetworkManager.Initialize();
 		h.Answered(PROTOCAL_TYPE.A_LEAGUE_START_SEASON, () => lm.m_LeagueNetworkManager.InfoManager._REQ_LEAGUE_START_SEASON(1, LEAGUE_TYPE.eLT_FULL_TIME));
 		// LeaguePlaySetting.GameStartButtonClick, then LeagueTodayMatchScene's answer to the start request

@@ -36,6 +36,44 @@ public class TutorialTests
 		finally { Host.End(); }
 	}
 
+	// The main menu's tutorial popup starts the match (DPractiveMatchTest.StartGame(false)). The manager
+	// HDLSceneManager.Start adds has its step panels before the first Update's pitcher admission; at the
+	// steal-base state the start notice shows, a touch after 3 s moves to the manual contact step, and the
+	// AI's pitch stops in the contact window (the step waits for the pitch's flight, ePS_THROW).
+	[Fact]
+	public void TheTutorialMatchStopsAPitchInTheContactWindow()
+	{
+		s_LevelManager lm = MatchTests.MyTeam(new Host());
+		try
+		{
+			DPractiveMatchTest match = new GameObject("PracticeMatch").AddComponent<DPractiveMatchTest>();
+			match.SetTutorialData();
+			match.StartGame(false);
+			HDLSceneManager m = null;
+			bool At(E_TUTORIAL_INGAME_STEP s, int p) => (m = GlobalData.GetGameManager() as HDLSceneManager) != null && m.m_TutorialInGame != null
+				&& m.m_TutorialInGame.state == s && m.m_HDLHitScene.m_SceneState.GetSceneState() == p;
+			Host.Pump(() => At(E_TUTORIAL_INGAME_STEP.eTIS_GAME_START, HDLS_STATUS.eHDLS_STEAL));
+			Assert.True(m.m_TutorialInGame.m_SceneUI.goStepUI[14].activeSelf);
+			Assert.Equal(1, lm.m_GameDataStorage.m_PersonalInfo.m_TutorialStatus);
+			for (int i = 0; i < 90; i++) EngineHost.Frame();	// 3 s at the match's time scale
+			for (int i = 0; i < 2; i++) { if (i == 0) Input.Tap(); Input.BeginFrame(); EngineHost.Frame(); }
+			Assert.Equal(E_TUTORIAL_INGAME_STEP.eTIS_HIT_MANUAL_CONTACT_POS, m.m_TutorialInGame.state);
+			GameObject stick = ((UISprite)typeof(HDLSceneRoleUIBase).GetField("m_RightStick", BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(m.m_SceneUI.BatterUI)).gameObject;
+			// At 30 frames a second a pitch's step (~1.8 m) can pass over the 1.3 m window: that pitch is
+			// counted and the next one is thrown.
+			for (int i = 0; i < 3000 && !m.m_bTutorialPause; i++)
+			{
+				if (i % 30 == 0 && m.m_HDLHitScene.m_SceneState.GetSceneState() == HDLS_STATUS.eHDLS_STEAL) UICamera.Click(stick);
+				EngineHost.Frame();
+			}
+			Assert.True(m.m_bTutorialPause);
+			Assert.Equal(0f, Time.timeScale);
+			Assert.Equal(HDLS_STATUS.eHDLS_SWING_READY, m.m_HDLHitScene.m_SceneState.GetSceneState());
+			Assert.True(m.m_TutorialInGame.m_SceneUI.goStepUI[0].activeSelf);
+		}
+		finally { Host.End(); }
+	}
+
 	// The title screen shows the version and marks preloading done; a tap opens team creation while
 	// the player has no team, else the main menu. Label_VersionName is scene content Start finds by
 	// name; the stand-in's Input has no taps, so the tap's handler is sent as Update sends it.
