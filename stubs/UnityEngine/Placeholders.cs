@@ -144,7 +144,8 @@ namespace UnityEngine
 		// How many entries the game's code reaches in an array field by a constant index, or by a method's enum argument (every
 		// value of that enum): the highest such index plus one.
 		// An array the code walks with a loop variable that it also hands on as an enum (a runner role) holds one entry per value of
-		// that enum: its blank gets that many.
+		// that enum: its blank gets that many; one the code walks to its Length with a loop variable that also indexes an array the
+		// method makes of a fixed length (a window's six result labels beside its six counts) holds that many.
 		static Dictionary<FieldInfo, int> s_constIndex, s_enumCount;
 		internal static int CodeIndexes(FieldInfo f, out int enumCount)
 		{
@@ -156,10 +157,21 @@ namespace UnityEngine
 				{
 					var indexed = new Dictionary<int, List<FieldInfo>>();	// local -> array fields it indexes
 					var handed = new Dictionary<int, int>();	// local -> count of the enum it is handed on as
+					var made = new Dictionary<int, int>();	// local -> length of the array the method makes in it (ldc.i4 n; newarr; stloc)
+					var bounds = new Dictionary<int, List<FieldInfo>>();	// local -> array fields whose Length it is tested against
 					for (int i = 0; i + 6 <= il.Length; i++)
 					{
+						int len = il[i] >= 0x16 && il[i] <= 0x1E ? il[i] - 0x16 : il[i] == 0x1F ? il[i + 1] : -1, nw = il[i] == 0x1F ? i + 2 : i + 1;
+						if (len > 0 && nw + 6 <= il.Length && il[nw] == 0x8D && (il[nw + 5] >= 0x0A && il[nw + 5] <= 0x0D || il[nw + 5] == 0x13)) made[il[nw + 5] == 0x13 ? il[nw + 6] : il[nw + 5] - 0x0A] = len;
 						int loc = il[i] >= 0x06 && il[i] <= 0x09 ? il[i] - 0x06 : il[i] == 0x11 ? il[i + 1] : -1, at = il[i] == 0x11 ? i + 2 : i + 1;
 						if (loc < 0 || at + 5 > il.Length) continue;
+						if (at + 7 <= il.Length && il[at] == 0x02 && il[at + 1] == 0x7B && il[at + 6] == 0x8E && FieldAt(m, il, at + 2) is FieldInfo b)
+						{
+							if (!bounds.ContainsKey(loc)) bounds[loc] = new List<FieldInfo>();
+							bounds[loc].Add(b);
+						}
+						int arr = i >= 2 && il[i - 2] == 0x11 ? il[i - 1] : i >= 1 && il[i - 1] >= 0x06 && il[i - 1] <= 0x09 ? il[i - 1] - 0x06 : -1;
+						if ((il[at] >= 0x8F && il[at] <= 0x9A || il[at] == 0xA3) && arr >= 0 && made.TryGetValue(arr, out int size)) handed[loc] = size;
 						if ((il[at] == 0x9A || il[at] == 0x8F || il[at] == 0xA3) && i >= 5 && il[i - 5] == 0x7B && FieldAt(m, il, i - 4) is FieldInfo g)
 						{
 							if (!indexed.ContainsKey(loc)) indexed[loc] = new List<FieldInfo>();
@@ -172,7 +184,7 @@ namespace UnityEngine
 								handed[loc] = (int)max;
 						}
 					}
-					foreach (var kv in indexed)
+					foreach (var kv in indexed.Concat(bounds))
 						if (handed.TryGetValue(kv.Key, out int n))
 							foreach (var g in kv.Value) s_enumCount[g] = n;
 					var args = m.GetParameters();
