@@ -1592,7 +1592,7 @@ public class HDLSceneState : SceneState2
 
         m_SceneManager.m_HDLSceneManager.m_SceneUI.ShowEnterThrowEnd(isHit);
 
-        // The default hold before ePS_BALL_DEAD is 2 s. Only the strikeout case raises it.
+        // The default hold before ePS_CALC_PITCHING is 2 s. Only the strikeout case raises it.
         m_fCheckTime        = 2.0f;
         m_bStealState       = m_SceneManager.m_HDLSceneManager.IsStealThrowState(isHit);
 
@@ -1757,7 +1757,7 @@ public class HDLSceneState : SceneState2
             {
                 m_StateTimer.Active = false;
 
-                SetSceneState( (int)PITCHER_SCENESTATE.ePS_BALL_DEAD );
+                SetSceneState( (int)PITCHER_SCENESTATE.ePS_CALC_PITCHING );
             }
         }
     }
