@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine (legacy UnityEngine.Animation, AnimationState, AnimationClip, Animator).
 // No pose is computed; clip playback time is real, worked out from Time.time when asked, so isPlaying ends when a clip runs out.
-// Clips are art: a blank object's Animation (a blank model's) answers a clip name it lacks with a blank clip of BlankClipLength seconds, so a motion plays and ends.
+// Clips are art: a blank object's Animation (a blank model's) answers a clip name it lacks with a blank clip of BlankClipLength seconds, so a motion plays and ends;
+// 2.5 s outlasts the match's 2 s hold after a pitch (HDLSceneState's ThrowEnd), as the walk motion it awaits in the next state does.
 using System.Collections;
 using System.Collections.Generic;
 
@@ -65,7 +66,7 @@ namespace UnityEngine
 			set { m_Wrap = value; foreach (var s in m_States) s.wrapMode = value; }
 		}
 
-		public static float BlankClipLength = 1f;
+		public static float BlankClipLength = 2.5f;
 		public AnimationState this[string name]
 		{
 			get
