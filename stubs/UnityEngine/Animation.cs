@@ -2,10 +2,9 @@
 // No pose is computed; clip playback time is real, worked out from Time.time when asked, so isPlaying ends when a clip runs out.
 // Clips are art: a blank object's Animation (a blank model's) answers a clip name it lacks with a blank clip of BlankClipLength seconds, so a motion plays and ends.
 // The scripts time motions only by asking isPlaying once a frame (MotionEvent reports a motion when it sees it end) and read no clip events,
-// speed or hit frame; a swing's contact is judged when the swing motion ends, and a missed swing's follow-through is a second motion that
-// ends the pitch's turn. So a blank clip lasts BlankClipLength = 0.3 s: shorter than the quickest pitch's flight (18.44 m at 150 km/h,
-// 0.44 s), so a swing started while the ball flies can end while it is there, and more than half of it, so a miss's follow-through
-// outlasts the pitch as a drawn one does; it spans several frames, so a script looking once a frame sees it play and end.
+// speed or hit frame, so one length serves every motion. 2.5 s outlasts the match's 2 s hold after a pitch (HDLSceneState's ThrowEnd), as the
+// walk motion it awaits in the next state does. A swing's contact is judged when the swing motion ends, so with it a swing ends after the
+// pitch has passed and never meets it; a length short enough to meet a pitch (under its 0.44 s flight) would end the walk inside the hold.
 using System.Collections;
 using System.Collections.Generic;
 
@@ -70,7 +69,7 @@ namespace UnityEngine
 			set { m_Wrap = value; foreach (var s in m_States) s.wrapMode = value; }
 		}
 
-		public static float BlankClipLength = 0.3f;
+		public static float BlankClipLength = 2.5f;
 		public AnimationState this[string name]
 		{
 			get
