@@ -80,4 +80,41 @@ public class MatchTests
 		}
 		finally { Host.End(); }
 	}
+	// Play type ATTACK: the user's at-bats are played in 3D, the AI's halves simulated. The user never
+	// swings, so each at-bat ends in a strikeout, a walk or a hit batter: every change of batter within
+	// the half adds one to its outs, runners and runs (an unhit third strike counts its out in
+	// ePS_CALC_PITCHING; it used to go to the hit ball's ePS_BALL_DEAD, which brought the next batter
+	// after every unhit pitch with nothing counted).
+	[Fact]
+	public void EachAtBatOfTheUsersHalfEndsWithItsOutOrRunner()
+	{
+		SeasonMatchDay(eGAME_PLAY_TYPE.eGPT_ATTACK);
+		try
+		{
+			HDLSceneManager m = null;
+			AIPlayer hitter = null;
+			int changes = 0, count = -1;
+			for (int i = 0; i < 20000 && changes < 3; i++)
+			{
+				EngineHost.Frame();
+				if (m == null) { m = EngineHost.SceneRoot.GetComponent<HDLSceneManager>(); continue; }
+				if (m.m_PlayType != PLAY_SCENE_TYPE.ePST_BATTER || m.m_HDLHitScene.m_SceneState == null) { hitter = null; continue; }	// the AI's half
+				AISimulationManager sim = GlobalData.m_PlayData.AIsimulator;
+				AIPlayerManager ai = m.GetAIPlayerManager();
+				int now = sim.m_OutCount + ai.GetBaseRunnerCount() + sim.m_Team[(int)sim.m_InningType].m_Score;
+				int st = m.m_HDLHitScene.m_SceneState.GetSceneState();
+				if (hitter == null && st == HDLS_STATUS.eHDLS_STEAL) { hitter = ai.GetHitter(); count = now; }	// a batter at the plate
+				else if (hitter != null && ai.GetHitter() != hitter && ai.GetHitter() != null)
+				{
+					if (sim.m_OutCount < 3) { Assert.Equal(count + 1, now); changes++; }
+					hitter = null;
+				}
+				if (i % 10 == 0 && (st == HDLS_STATUS.eHDLS_STEAL || st == HDLS_STATUS.eHDLS_WAIT_PITCHPREDICTION || st == HDLS_STATUS.eHDLS_CALCPITCH))
+					UICamera.Click(((UISprite)typeof(HDLSceneRoleUIBase).GetField("m_RightStick", F).GetValue(m.m_SceneUI.BatterUI)).gameObject);	// the stick's release: the AI's next pitch
+			}
+			Assert.Equal(3, changes);
+		}
+		finally { Host.End(); }
+	}
 }
+
