@@ -38,16 +38,35 @@ public static partial class GameServer
 		}
 		case PROTOCAL_TYPE.R_TEAMCARD_EQUIPUPDATE:	// from (type, UID, card ID), to (same), card type, slot index; .2.cs:12
 		{
+			// The inventory card takes the lineup card's slot at the position sent; the lineup card goes to the inventory.
 			byte[] a = Echo(r, 18);
-			Send(w, PROTOCAL_TYPE.A_TEAMCARD_EQUIPUPDATE, a, a[9], r.ReadByte(), (byte)0);
+			byte slot = r.ReadByte();
+			s_Slots.Remove(System.BitConverter.ToInt32(a, 10));
+			s_Slots[System.BitConverter.ToInt32(a, 1)] = new byte[] { a[9], slot, r.ReadByte() };
+			Send(w, PROTOCAL_TYPE.A_TEAMCARD_EQUIPUPDATE, a, a[9], slot, (byte)0);
 			return true;
 		}
 		case PROTOCAL_TYPE.R_TEAMCARD_UPDATE_SLOTINDEX:	// type, 2 x (UID, card ID, order, position); .2.cs:175
-			Send(w, PROTOCAL_TYPE.A_TEAMCARD_UPDATE_SLOTINDEX, Echo(r, 21), (byte)0);
+		{
+			// Each card takes the slot (batting order - 1) and position sent.
+			byte[] a = Echo(r, 21);
+			for (int i = 1; i < 21; i += 10) s_Slots[System.BitConverter.ToInt32(a, i)] = new byte[] { a[0], a[i + 8], a[i + 9] };
+			Send(w, PROTOCAL_TYPE.A_TEAMCARD_UPDATE_SLOTINDEX, a, (byte)0);
 			return true;
+		}
 		case PROTOCAL_TYPE.R_TEAMCARD_UPDATE_POSITION:	// type, 2 x (UID, card ID, position); .2.cs:269
-			Send(w, PROTOCAL_TYPE.A_TEAMCARD_UPDATE_POSITION, Echo(r, 19), (byte)0);
+		{
+			// Each lineup card (a UID of 0 is none) takes the position sent, in its own slot. Positions go between the nine
+			// starters' slots only: a bench slot's position for a starter, or the reverse, is refused (3, the handler's popup).
+			byte[] a = Echo(r, 19);
+			bool ok = true;
+			for (int i = 1; i < 19; i += 9)
+				if (s_Slots.TryGetValue(System.BitConverter.ToInt32(a, i), out byte[] e) && (e[1] < 9) != (a[i + 8] < (int)BPLAYER_DEF_POSITION.COUNT)) ok = false;
+			for (int i = 1; ok && i < 19; i += 9)
+				if (s_Slots.TryGetValue(System.BitConverter.ToInt32(a, i), out byte[] e)) e[2] = a[i + 8];
+			Send(w, PROTOCAL_TYPE.A_TEAMCARD_UPDATE_POSITION, a, (byte)(ok ? 0 : 3));
 			return true;
+		}
 		case PROTOCAL_TYPE.R_TEAMCARD_OPTIMIZER:	// the team's cards take the lineup: (UID, equip type, slot, position); .2.cs:327
 		{
 			// A batter goes to the slot of his main position (the client numbers a new team's empty

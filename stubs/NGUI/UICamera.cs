@@ -1,4 +1,4 @@
-// Stands in for the NGUI UI kit (customised 3.x): UICamera, which sends UI events (OnPress, OnClick, OnDrag...) to the objects touched. The touched object is named by the caller (the Player's typed `tap NAME`).
+// Stands in for the NGUI UI kit (customised 3.x): UICamera, which sends UI events (OnPress, OnClick, OnDrag...) to the objects touched. The touched object is named by the caller (the Player's typed `tap NAME`, `drag`).
 using System.Reflection;
 using UnityEngine;
 
@@ -33,15 +33,28 @@ public class UICamera : MonoBehaviour
 		Notify(go, "OnClick", null);
 	}
 
-	// A drag of go by delta, released over surface.
-	public static void Drag(GameObject go, Vector2 delta, GameObject surface)
+	// A finger's drag, frame by frame, as the camera sends it: pressed on go; moved by delta (in pixels) with the object
+	// under the finger (the drag starts on the first move); released over the object last under it.
+	static bool s_dragging;
+	public static void Press(GameObject go)
 	{
 		hoveredObject = pressedObject = go;
+		s_dragging = false;
 		Notify(go, "OnPress", true);
-		Notify(go, "OnDragStart", null);
-		Notify(go, "OnDrag", delta);
-		hoveredObject = surface;
-		Notify(go, "OnDragEnd", null);
+	}
+
+	public static void Move(Vector2 delta, GameObject over)
+	{
+		if (!s_dragging) { s_dragging = true; Notify(pressedObject, "OnDragStart", null); }
+		hoveredObject = over;
+		Notify(pressedObject, "OnDrag", delta);
+	}
+
+	public static void Release()
+	{
+		GameObject go = pressedObject;
+		if (s_dragging) Notify(go, "OnDragEnd", null);
+		s_dragging = false;
 		pressedObject = null;
 		Notify(go, "OnPress", false);
 	}

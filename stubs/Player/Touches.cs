@@ -13,6 +13,7 @@ public static class Touches
 {
 	static readonly ConcurrentQueue<string> s_lines = new ConcurrentQueue<string>();
 	static int s_hold;
+	static IEnumerator<bool> s_drag;	// a drag under way: one step a frame
 
 	// EngineHost.Run's loop, with the typed command and Input.BeginFrame before each frame.
 	public static int Run(int maxFrames)
@@ -36,6 +37,7 @@ public static class Touches
 
 	static void Step()
 	{
+		if (s_drag != null) { if (s_drag.MoveNext()) return; s_drag = null; }
 		if (s_hold > 0) { s_hold--; return; }
 		string line;
 		do { if (!s_lines.TryDequeue(out line)) return; } while (line.Trim().Length == 0);
@@ -53,6 +55,7 @@ public static class Touches
 		int frames;
 		if (w[0] == "tap" && w.Length == 1) { Input.Tap(); s_hold = 1; }
 		else if (w[0] == "tap" && w.Length <= 3) TapName(w[1], w.Length == 3 ? w[2] : null);
+		else if (w[0] == "drag" && w.Length == 3) Drag(w[1], w[2]);
 		else if (w[0] == "type" && w.Length >= 3) TypeText(w[1], line.Substring(line.IndexOf(w[1], 4) + w[1].Length).Trim());
 		else if (w[0] == "back" && w.Length == 1) { Input.PressKey(KeyCode.Escape); s_hold = 1; }
 		else if (w[0] == "key" && w.Length == 2 && !char.IsDigit(w[1][0]) && Enum.TryParse(w[1], out key) && Enum.IsDefined(typeof(KeyCode), key)) { Input.PressKey(key); s_hold = 1; }
@@ -124,6 +127,51 @@ public static class Touches
 			return true;
 		}
 		return false;
+	}
+
+	// A finger pressed on FROM (a live object, or the screen point x,y), moved over four frames and lifted over TO, as NGUI's
+	// camera and Input see it: the pressed object gets the press, the drag's start, each move's delta and, with the object under
+	// the finger (TO, else none) as the drop surface, the drag's end and the release; touch 0 and the mouse follow the finger.
+	// An item dragged onto the object TO meets it there (a trigger contact) until it is let go.
+	static void Drag(string from, string to)
+	{
+		GameObject a, b;
+		Vector2 p0, p1;
+		if (!Point(from, out a, out p0) || !Point(to, out b, out p1)) return;
+		s_drag = DragSteps(a, p0, b, p1);
+		s_drag.MoveNext();
+	}
+
+	static IEnumerator<bool> DragSteps(GameObject a, Vector2 p0, GameObject b, Vector2 p1)
+	{
+		Input.Finger(p0, true);
+		if (a != null) UICamera.Press(a);
+		yield return true;
+		for (int i = 1; i <= 4; i++)
+		{
+			Input.Finger(p0 + (p1 - p0) * (i / 4f), true);
+			if (a != null) UICamera.Move((p1 - p0) * 0.25f, i == 4 ? b : null);
+			if (a != null && b != null && i == 4) Physics.Contact(a, b, true);
+			yield return true;
+		}
+		Input.Finger(p1, false);
+		if (a != null) UICamera.Release();
+		if (a != null && b != null && a.activeInHierarchy && b.activeInHierarchy) Physics.Contact(a, b, false);
+		yield return true;
+	}
+
+	// A screen point "x,y", or a live object and where the UI camera shows it (the screen's centre where it can't tell).
+	static bool Point(string name, out GameObject go, out Vector2 p)
+	{
+		string[] xy = name.Split(',');
+		go = null;
+		if (xy.Length == 2 && float.TryParse(xy[0], out float x) && float.TryParse(xy[1], out float y)) { p = new Vector2(x, y); return true; }
+		go = Live(name);
+		Camera cam = go != null && UICamera.current != null ? UICamera.current.GetComponent<Camera>() : null;
+		Vector3 s = cam != null ? cam.WorldToScreenPoint(go.transform.position) : new Vector3(float.NaN, 0f, 0f);
+		p = float.IsFinite(s.x) && float.IsFinite(s.y) ? new Vector2(s.x, s.y) : new Vector2(Screen.width / 2f, Screen.height / 2f);
+		if (go == null) Console.WriteLine("[Player] no live object " + name);
+		return go != null;
 	}
 
 	// Sets the text of the object's UIInput (its onChange runs), then submits it to the object's OnSubmit receivers.

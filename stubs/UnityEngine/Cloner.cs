@@ -23,7 +23,7 @@ namespace UnityEngine
 			go.m_transform.position = pos ?? srcGo.m_transform.position;
 			go.m_transform.rotation = rot ?? srcGo.m_transform.rotation;
 			go.name = srcGo.name + "(Clone)";
-			if (go.m_placeholder) go.m_activeSelf = true;	// a blank object stands for a prefab, whose copies come out active
+			if (go.m_placeholder) { go.m_activeSelf = true; go.m_from = srcGo.m_transform.m_parent; }	// a blank object stands for a prefab, whose copies come out active
 			if (go.activeInHierarchy) EngineHost.ActivationChanged(go, true);
 			return map[original];
 		}

@@ -1,4 +1,5 @@
-// Stand-in for the Unity engine (UnityEngine.Collider kinds, Physics): shape settings only; there is no physics world.
+// Stand-in for the Unity engine (UnityEngine.Collider kinds, Physics): shape settings only; there is no physics world. A trigger
+// contact is made by the host where one object is moved over another (a dragged UI item, Contact).
 namespace UnityEngine
 {
 	public class Collider : Component
@@ -26,6 +27,25 @@ namespace UnityEngine
 		{
 			hitInfo = new RaycastHit();
 			return false;
+		}
+
+		// ---- host API (not Unity's), used by stubs/Player: a trigger contact between the colliders of two objects begins or ends
+		// (an item dragged over another and back); each object's scripts get OnTriggerEnter or OnTriggerExit with the other's
+		// collider, disabled ones too, as Unity sends them. An object without a collider makes no contact.
+		public static void Contact(GameObject a, GameObject b, bool begins)
+		{
+			Collider ca = a.GetComponent<Collider>(), cb = b.GetComponent<Collider>();
+			if (ca == null || cb == null) return;
+			Trigger(a, cb, begins);
+			Trigger(b, ca, begins);
+		}
+
+		static void Trigger(GameObject go, Collider other, bool begins)
+		{
+			string name = begins ? "OnTriggerEnter" : "OnTriggerExit";
+			if (go.activeInHierarchy)
+				foreach (Component c in go.m_comps.ToArray())
+					if (c is MonoBehaviour mb && !mb.m_destroyed) EngineHost.Call(mb, name, other);
 		}
 	}
 }

@@ -107,8 +107,18 @@ namespace UnityEngine
 					f.SetValue(mb, a);
 				}
 				else if (Blankable(f.FieldType) && !Object.Alive(f.GetValue(mb) as Object) && !(typeof(MonoBehaviour).IsAssignableFrom(f.FieldType) && CodeMakesLazily(f))) f.SetValue(mb, Blank(mb, f.Name, f.FieldType, chain, false));
+				else if (f.FieldType == typeof(MonoBehaviour) && !Object.Alive(f.GetValue(mb) as Object)) f.SetValue(mb, ScriptAbove(mb.m_go));
 			}
 			chain.Remove(mb);
+		}
+		// A field of any script (a list item's manager) points at the nearest game script above the object, as the scene wires it
+		// (above a blank copy's original for a copy not yet placed: the template of a list's items sits under its screen).
+		static MonoBehaviour ScriptAbove(GameObject go)
+		{
+			for (var t = go.m_transform.m_parent ?? go.m_from; t != null; t = t.m_parent ?? t.m_go.m_from)
+				foreach (var c in t.m_go.m_comps)
+					if (c is MonoBehaviour s && !s.m_destroyed && s.GetType().Assembly != typeof(EngineHost).Assembly) return s;
+			return null;
 		}
 		static bool Blankable(Type ft) => ft == typeof(GameObject) || (typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract && ft != typeof(Component) && ft != typeof(Behaviour) && ft != typeof(MonoBehaviour));
 		// A single GameObject starts hidden (a popup or panel the script shows); an array's entries are shown (slots, tabs, cards).

@@ -11,7 +11,9 @@ namespace UnityEngine
 		internal Transform m_transform;
 		internal bool m_activeSelf = true, m_asset, m_keep, m_placeholder;	// m_placeholder: a blank object standing for scene or prefab content (Placeholders.cs)
 		public int layer { get; set; }
-		public string tag { get; set; } = "Untagged";
+		string m_tag;
+		public string tag { get => m_tag ?? (m_placeholder ? EngineHost.BlankTag : "Untagged"); set => m_tag = value; }	// a blank's: Placeholders.cs
+		internal Transform m_from;	// a blank copy's original's parent: where the prefab it stands for sits (Placeholders.cs)
 
 		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)

@@ -5,6 +5,8 @@
 // - A blank object answers Transform.Find of a child it lacks with blank children, and GetComponent of a component it lacks by adding a blank one
 //   (a src script so added gets its inspector fields filled, then wakes as on a prefab; none where an object above holds one of its type);
 //   a scene's root script or a boot prefab's is never added so.
+// - A blank object carries the one tag the game's code tests objects for (a scene tags what the code's tests look for: the
+//   drag-and-drop items and slots UIDragDropInvenList's trigger test meets), "Untagged" where the code tests none or several.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -269,6 +271,24 @@ namespace UnityEngine
 				}
 			}
 			return names.ToList();
+		}
+
+		// The tag the game's own IL compares an object's tag with: a literal right after get_tag and before a string equality, or
+		// right before CompareTag; the one such tag, else "Untagged".
+		static string s_blankTag;
+		internal static string BlankTag => s_blankTag ?? (s_blankTag = ScanTag());
+		static string ScanTag()
+		{
+			var tags = new HashSet<string>();
+			foreach (var (m, il) in GameIL())
+				for (int i = 5; i + 10 <= il.Length; i++)
+				{
+					if (il[i] != 0x72 || il[i + 4] != 0x70 || !(StringAt(m, il, i + 1) is string s)) continue;
+					string before = il[i - 5] == 0x6F || il[i - 5] == 0x28 ? MethodAt(m, il, i - 4)?.Name : null;
+					string after = il[i + 5] == 0x6F || il[i + 5] == 0x28 ? MethodAt(m, il, i + 6)?.Name : null;
+					if (after == "CompareTag" || before == "get_tag" && (after == "op_Equality" || after == "Equals")) tags.Add(s);
+				}
+			return tags.Count == 1 ? tags.First() : "Untagged";
 		}
 
 		// The names the game's own IL gives objects: a string literal loaded shortly before a call to GameObject(string) or to a set_name.

@@ -193,4 +193,35 @@ public class TeamTests
 		}
 		Assert.Equal(sum / 27f, rate.m_Batting, 3);
 	}
+
+	// Job 22: on the lineup screen of a new team, the first bench batter dragged onto the designated
+	// hitter's slot: R_TEAMCARD_UPDATE_SLOTINDEX reaches the server stand-in, which keeps him in slot 8
+	// at the DH's position, and the answer puts him there in the client's lineup.
+	[Fact]
+	public void BenchBatterDraggedOntoTheDHSlotTakesItOnTheServerAndInTheLineup()
+	{
+		s_LevelManager lm = Host.Boot("lineup-test");
+		try
+		{
+			Host.Net.SetDataManager(lm);
+			GlobalData.g_PreLoading = true;
+			new Host().Connect();
+			AccountTests.CreateTeam(lm, KBO_TEAM.eKT_KIA);
+			Host.Pump(() => GameObject.Find("TeamCreateScene") == null);
+			MyTeamPlayerCardManager m = lm.m_MyTeamPlayerCardManager;
+			PlayerCard bench = m.GetPlayerCard(PLAYERCARD_SLOT_TYPE.ePCT_EQUIP_BATTER, 9);
+			Player.LoadScene("TeamManagementScene");
+			EngineHost.Frame();
+			GameObject from = GameObject.Find("LineupBatterDisplaySub1/PlayerPos_Grid/LineupPlayerDragItem");
+			GameObject to = GameObject.Find("LineupBatterDisplay9/PlayerPos_Grid/LineupPlayerDragItem");
+			UICamera.Press(from);
+			UICamera.Move(new Vector2(0f, 200f), to);
+			UICamera.Release();
+			Host.Pump(() => m.GetPlayerCard(PLAYERCARD_SLOT_TYPE.ePCT_EQUIP_BATTER, 8) == bench);
+			Assert.Equal((int)BPLAYER_DEF_POSITION.eBPDP_DH, bench.GetDefensePosition());
+			var slots = (System.Collections.Generic.Dictionary<int, byte[]>)typeof(GameServer).GetField("s_Slots", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null);
+			Assert.Equal(new byte[] { 0, 8, (byte)BPLAYER_DEF_POSITION.eBPDP_DH }, slots[(int)bench.GetUniqueID()]);
+		}
+		finally { Host.End(); }
+	}
 }
