@@ -1,4 +1,5 @@
-// Part of the game server stand-in: the answers for team cards, items on cards, mail and missions.
+// Part of the game server stand-in: the answers for team cards, items on cards, mail and emblem missions (daily and
+// weekly missions, and the mails kept: GameServer.Missions.cs).
 // Card types go on the wire 0-based (slot type - 1). Most answers echo the request's fields, then
 // the result. The stand-in knows no card tables: a mix gives the first material's card again, an
 // upgrade succeeds and keeps the card, training adds no exp, costs are not charged.
@@ -8,7 +9,7 @@ public static partial class GameServer
 {
 	static readonly Dictionary<int, byte> s_ExtraEnchant = new Dictionary<int, byte>();	// card UID -> extra enchants
 	static readonly Dictionary<int, int> s_Emblems = new Dictionary<int, int>();	// emblem mission ID -> count reported
-	static bool s_bMail = true;	// the welcome mail is kept
+	static bool s_bMail = true;	// the welcome mail (UID 1, 1000 gold: BItemTBL item 1) is kept
 
 	static byte[] Echo(PacketReader r, int n)
 	{
@@ -103,30 +104,31 @@ public static partial class GameServer
 			s_Team = 0; s_Cards.Clear(); s_Slots.Clear(); s_ExtraEnchant.Clear();
 			Send(w, PROTOCAL_TYPE.A_TEAM_DELETE, (byte)0);
 			return true;
-		// One welcome mail (UID 1, 1000 gold: BItemTBL item 1) until taken or deleted; MailboxSceneManager.cs:2378
-		case PROTOCAL_TYPE.R_MAIL_LIST:	// page, total, the page's mails
-			if (s_bMail) Send(w, PROTOCAL_TYPE.A_MAIL_LIST, r.ReadByte(), 1, (byte)1, 1, (byte)E_MAIL_TYPE.eMT_REG_REWARD, "", 1, 1000, (ushort)168);
-			else Send(w, PROTOCAL_TYPE.A_MAIL_LIST, r.ReadByte(), 0, (byte)0);
+		// The mailbox (Mails(): the welcome mail, then the reward mails); MailboxSceneManager.cs:2378
+		case PROTOCAL_TYPE.R_MAIL_LIST:	// page, total, the mails
+		{
+			List<object> f = new List<object> { r.ReadByte(), Mails().Count, (byte)Mails().Count };
+			foreach (int[] m in Mails()) f.AddRange(new object[] { m[0], (byte)m[1], "", m[2], m[3], (ushort)168 });
+			Send(w, PROTOCAL_TYPE.A_MAIL_LIST, f.ToArray());
 			return true;
-		case PROTOCAL_TYPE.R_MAIL_RECV:	// gold, cash, mails gone, then no items, cards, skills or pieces; none left: E_MAIL_NOITEM; :2436
-			if (!s_bMail) Send(w, PROTOCAL_TYPE.A_MAIL_RECV, (byte)MAIL_ERRORTYPE.E_MAIL_NOITEM);
-			else { s_Gold += 1000; Send(w, PROTOCAL_TYPE.A_MAIL_RECV, (byte)0, 1000, 0, (byte)1, 1, (byte)0, (byte)0, (byte)0, (byte)0, 0); }
-			s_bMail = false;
+		}
+		case PROTOCAL_TYPE.R_MAIL_RECV:	// the mails taken: gold, cash, mails gone, then no items, cards, skills or pieces; none left: E_MAIL_NOITEM; :2436
+		{
+			List<object> gone = TakeMails(r, true, out int gold, out int cash);
+			if (gone.Count == 0) { Send(w, PROTOCAL_TYPE.A_MAIL_RECV, (byte)MAIL_ERRORTYPE.E_MAIL_NOITEM); return true; }
+			s_Gold += gold; s_Cash += cash;
+			gone.InsertRange(0, new object[] { (byte)0, gold, cash, (byte)gone.Count });
+			gone.AddRange(new object[] { (byte)0, (byte)0, (byte)0, (byte)0, 0 });
+			Send(w, PROTOCAL_TYPE.A_MAIL_RECV, gone.ToArray());
 			return true;
+		}
 		case PROTOCAL_TYPE.R_MAIL_DELETE:	// ok, mails gone; :2742
-			if (s_bMail) Send(w, PROTOCAL_TYPE.A_MAIL_DELETE, (byte)0, (byte)1, 1);
-			else Send(w, PROTOCAL_TYPE.A_MAIL_DELETE, (byte)0, (byte)0);
-			s_bMail = false;
+		{
+			List<object> gone = TakeMails(r, false, out _, out _);
+			gone.InsertRange(0, new object[] { (byte)0, (byte)gone.Count });
+			Send(w, PROTOCAL_TYPE.A_MAIL_DELETE, gone.ToArray());
 			return true;
-		case PROTOCAL_TYPE.R_MISSION_DAILY:	// ok, no missions; MissionSuccessManager.cs:579, :618
-			Send(w, PROTOCAL_TYPE.A_MISSION_DAILY, (byte)0, (byte)0);
-			return true;
-		case PROTOCAL_TYPE.R_MISSION_WEEKLY:
-			Send(w, PROTOCAL_TYPE.A_MISSION_WEEKLY, (byte)0, (byte)0);
-			return true;
-		case PROTOCAL_TYPE.R_MISSION_SUCCESS_DAILY:	// ok, not complete, mission, slot, count; MissionSuccessManager.cs:527
-			Send(w, PROTOCAL_TYPE.A_MISSION_SUCCESS_DAILY, (byte)0, (byte)0, Echo(r, 6));
-			return true;
+		}
 		case PROTOCAL_TYPE.R_MISSION_SUCCESS:	// the count is kept; no emblem level reached; MissionSuccessManager.cs:434
 		{
 			int id = r.ReadInt32();

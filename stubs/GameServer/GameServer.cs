@@ -57,6 +57,7 @@ public static partial class GameServer
 			s_Mileage = s_InvenUID = 0; s_Inven.Clear(); s_Equip.Clear(); s_ExtraEnchant.Clear(); s_Emblems.Clear(); s_bMail = true;
 			s_Season = s_LeagueType = s_Round = s_RewardDue = s_GameMonth = s_Month = 0; s_Stage = (byte)E_LEAGUE_STATUS.eLS_LEAGUE_END; s_Interventions = 0;
 			ResetModes();
+			ResetMissions();
 		}
 	}
 
@@ -125,8 +126,8 @@ public static partial class GameServer
 	static void Answer(PROTOCAL_TYPE type, int length, PacketReader r, PacketWriter w, int port)
 	{
 		byte result = 0;
-		// The answers of each part of the game: GameServer.Shop.cs, .Cards.cs, .League.cs, .Modes.cs.
-		if (AnswerShop(type, r, w) || AnswerCards(type, r, w) || AnswerLeague(type, r, w) || AnswerModes(type, r, w))
+		// The answers of each part of the game: GameServer.Shop.cs, .Cards.cs, .League.cs, .Modes.cs, .Missions.cs.
+		if (AnswerShop(type, r, w) || AnswerCards(type, r, w) || AnswerLeague(type, r, w) || AnswerModes(type, r, w) || AnswerMissions(type, r, w))
 			return;
 		switch (type)
 		{

@@ -40,15 +40,18 @@ public class ProgressTests
 	{
 		try
 		{
-			foreach (byte done in new byte[] { 0, 1 })
+			foreach (byte done in new byte[] { 0, 3 })
 			{
 				MisssionManager mm = Boot(true).m_MissionManager;
-				mm.SetDailyMission(0, 1, new byte[] { done, 0, 0, 0, 0 });	// login: mission 1 wants one single
-				Assert.Equal(done == 1, mm.GetDailyMission(0).m_bDailyComplete);
-				mm.UpdateMissionEnvironment(PLAYERCARD_RECORD.HIT1, 1);	// a single in the match
-				mm._REQ_MISSION_DAILY();	// its answer comes after the reports'
+				mm._REQ_MISSION_DAILY();	// the day's missions handed
 				Host.Pump(() => mm.DailyPopup);
-				Assert.Equal(1u, mm.GetMissionEnvironmentValue(E_MISSION_NEW_CONDITION_TYPE.eMCT_GET_B_HIT1));
+				mm.ClearDailyMissionType(2);
+				mm.SetDailyMission(0, 2, new byte[] { done, 0, 0, 0, 0 });	// login: mission 2 wants three singles
+				Assert.Equal(done == 3, mm.GetDailyMission(0).m_bDailyComplete);
+				mm.UpdateMissionEnvironment(PLAYERCARD_RECORD.HIT1, 1);	// a single in the match
+				mm._REQ_MISSION_WEEKLY();	// its answer comes after the reports'
+				Host.Pump(() => mm.WeeklyPopup);
+				Assert.Equal(done == 3 ? 3u : 1u, mm.GetMissionEnvironmentValue(E_MISSION_NEW_CONDITION_TYPE.eMCT_GET_B_HIT1));
 			}
 		}
 		finally { Host.End(); }
