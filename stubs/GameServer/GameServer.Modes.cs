@@ -20,6 +20,7 @@ public static partial class GameServer
 	static byte s_PromoSlot;
 	static PROTOCAL_TYPE s_Prev;
 	static int s_BattleWin, s_BattleLose, s_BattleDraw, s_BattlePoint;
+	static byte s_TeamRate;	// the team's rate (its players' average), as the client notifies it (N_TEAMINFO_RATING)
 	static readonly SortedDictionary<int, SortedDictionary<int, int>> s_Challenge = new SortedDictionary<int, SortedDictionary<int, int>>();	// level -> stage -> stars
 	static int s_ChLevel, s_ChStage;
 	static int s_HrChance, s_HrCombo, s_HrMaxCombo, s_HrScore, s_HrHomeruns, s_HrBest, s_HrBestCombo, s_HrBatter;
@@ -27,7 +28,7 @@ public static partial class GameServer
 	static void ResetModes()
 	{
 		s_Promo.Clear(); s_PromoOpen.Clear(); s_PromoOpen.Add(1); s_PromoOpen.Add(4); s_PromoSlot = 0; s_Prev = 0;
-		s_BattleWin = s_BattleLose = s_BattleDraw = s_BattlePoint = 0; s_Challenge.Clear(); s_HrBest = s_HrBestCombo = s_HrBatter = 0;
+		s_BattleWin = s_BattleLose = s_BattleDraw = s_BattlePoint = s_TeamRate = 0; s_Challenge.Clear(); s_HrBest = s_HrBestCombo = s_HrBatter = 0;
 	}
 
 	static bool AnswerModes(PROTOCAL_TYPE type, PacketReader r, PacketWriter w)
@@ -197,8 +198,15 @@ public static partial class GameServer
 		case PROTOCAL_TYPE.R_BATTLE_PLAYINFO:	// BattleModeMainSceneManager.ANS_BATTLE_PLAYINFO (:753)
 			Send(w, PROTOCAL_TYPE.A_BATTLE_PLAYINFO, (ushort)1, (byte)1, (ushort)s_BattleWin, (ushort)s_BattleLose, (ushort)s_BattleDraw, (ushort)0, s_BattlePoint, (ushort)1);
 			return true;
-		case PROTOCAL_TYPE.R_BATTLE_RANKINGLIST:	// BattleModeMainSceneManager.ANS_BATTLE_RANKINGLIST (:857): no other players
-			Send(w, PROTOCAL_TYPE.A_BATTLE_RANKINGLIST, (byte)0);
+		case PROTOCAL_TYPE.N_TEAMINFO_RATING:	// MainMenuScene (:667): rate grade, rate
+			r.ReadByte();
+			s_TeamRate = (byte)r.ReadInt16();
+			return true;
+		case PROTOCAL_TYPE.R_BATTLE_RANKINGLIST:
+			// BattleModeMainSceneManager.ANS_BATTLE_RANKINGLIST (:857): the page's rows of the accounts by points, ten a page; the
+			// stand-in holds one, the user's once made: team rate, club, grade, rank, points, name
+			if (r.ReadUInt16() == 1 && s_bAccount) Send(w, PROTOCAL_TYPE.A_BATTLE_RANKINGLIST, (byte)1, s_TeamRate, s_Team, (byte)1, 1, s_BattlePoint, s_TeamName);
+			else Send(w, PROTOCAL_TYPE.A_BATTLE_RANKINGLIST, (byte)0);
 			return true;
 		case PROTOCAL_TYPE.R_BATTLE_START:	// BattleModeMainSceneManager.ANS_BATTLE_START (:917): a hidden team from BTeamTBL as opponent, the next club (row = club + 1)
 			Send(w, PROTOCAL_TYPE.A_BATTLE_START, (byte)0, "", (byte)0, (byte)0, 0, (s_Team + 1) % 10 + 1, (byte)1);
@@ -256,9 +264,15 @@ public static partial class GameServer
 		case PROTOCAL_TYPE.R_HOMERUN_INFO:
 			Send(w, PROTOCAL_TYPE.A_HOMERUN_INFO, (ushort)0, s_HrBest, s_HrBestCombo, 1, s_HrBatter);
 			return true;
-		case PROTOCAL_TYPE.R_HOMERUN_RANKING:	// HitModeMainScene.ANS_HITMODE_RANK (:94): page, my rank, batter, name, score, no others
-			Send(w, PROTOCAL_TYPE.A_HOMERUN_RANKING, r.ReadUInt16(), 1, s_HrBatter, s_TeamName, s_HrBest, (byte)0);
+		case PROTOCAL_TYPE.R_HOMERUN_RANKING:
+		{
+			// HitModeMainScene.ANS_HITMODE_RANK (:94): page, my rank, batter, name, best score, then the page's rows of the
+			// accounts by best score, ten a page; the stand-in holds one, the user's once made: rank, batter, name, score
+			ushort page = r.ReadUInt16();
+			if (page == 1 && s_bAccount) Send(w, PROTOCAL_TYPE.A_HOMERUN_RANKING, page, 1, s_HrBatter, s_TeamName, s_HrBest, (byte)1, 1, s_HrBatter, s_TeamName, s_HrBest);
+			else Send(w, PROTOCAL_TYPE.A_HOMERUN_RANKING, page, 1, s_HrBatter, s_TeamName, s_HrBest, (byte)0);
 			return true;
+		}
 		case PROTOCAL_TYPE.R_HOMERUN_GAME_START:	// HLSceneManager.ANS_HITMODE_START (:1582): result, 4 seats; 5 chances (HLSceneUI sends it with no body)
 			s_HrChance = 5; s_HrCombo = s_HrMaxCombo = s_HrScore = s_HrHomeruns = 0;
 			Send(w, PROTOCAL_TYPE.A_HOMERUN_GAME_START, (byte)0, 0, 0, 0, 0);

@@ -133,7 +133,6 @@ public static partial class GameServer
 		{
 		case PROTOCAL_TYPE.HEART_BEAT:	// nothing answers a heartbeat or a notice
 		case PROTOCAL_TYPE.N_GAME_SCENE:
-		case PROTOCAL_TYPE.N_TEAMINFO_RATING:
 		case PROTOCAL_TYPE.N_TEAMDECK_UPDATE:
 		case PROTOCAL_TYPE.N_DIRECT_PURCHASE_HIDE:
 		case PROTOCAL_TYPE.N_LEAGUE_END_GAME:
