@@ -4,7 +4,8 @@ using UnityEngine;
 using Xunit;
 
 // Issue 24's missions through the game's mission manager and the game server stand-in: the day's missions handed from
-// the tables, a daily mission's progress reported and answered, and its reward mailed once, on completion only.
+// the tables, a daily mission's progress reported and answered, and its reward mailed once, on completion only; and the
+// daily gift popup in each month.
 public class MissionTests
 {
 	[Fact]
@@ -39,6 +40,26 @@ public class MissionTests
 			mb.Button_ReceiveMail_5();
 			Host.Pump(() => mails.Count == 0);
 			Assert.Equal(gold + 1300, p.m_nPoint);
+		}
+		finally { Host.End(); }
+	}
+
+	// The popup as the main menu opens it with the login's month and day: each month has its gifts, day 7 a star package.
+	[Fact]
+	public void DailyGiftPopupOpensInEveryMonth()
+	{
+		Host.Boot("gift-test");
+		try
+		{
+			new GameObject("UI Root");
+			for (byte month = 1; month <= 12; month++)
+			{
+				GameObject popup = Utility.OpenDailyCheckPopup(month, 7);
+				EngineHost.Frame();
+				Assert.True(popup != null);	// a month the table lacks deletes it
+				Assert.Equal("Star +5", popup.transform.FindChild("ItemPopup_Name").GetComponent<UILabel>().text);
+				Object.Destroy(popup);
+			}
 		}
 		finally { Host.End(); }
 	}
