@@ -85,7 +85,7 @@ namespace UnityEngine
 
 		// Each inspector-wired field (public or [SerializeField], of a Component or GameObject type) left null gets a blank placeholder named after the field; arrays stay as they are.
 		// An inspector array of objects that the script leaves null or empty gets BlankArrayLength blank entries, and a null entry a blank one,
-		// named after the field and numbered from 1 (StarCharge_Button1.., as the game's own names of such entries go); an array the
+		// named after the field and numbered from 1 (EntryName: StarCharge_Button1.., a toggle's Advice_Button_1..); an array the
 		// game's code indexes with a higher constant, or with an enum argument, gets entries up to it; one the code walks with a loop
 		// variable it hands on as an enum gets one entry per value of that enum, and one it walks to its Length with a loop variable that
 		// also indexes an array the code makes of a fixed length gets that length.
@@ -103,7 +103,7 @@ namespace UnityEngine
 					int reach = CodeIndexes(f, out int perValue);
 					if (a == null || a.Length == 0) a = Array.CreateInstance(f.FieldType.GetElementType(), Math.Max(perValue > 0 ? perValue : BlankArrayLength, reach));
 					for (int i = 0; i < a.Length; i++)
-						if (!Object.Alive(a.GetValue(i) as Object)) a.SetValue(Blank(mb, f.Name + (i + 1), f.FieldType.GetElementType(), chain, true), i);
+						if (!Object.Alive(a.GetValue(i) as Object)) a.SetValue(Blank(mb, EntryName(f, i + 1), f.FieldType.GetElementType(), chain, true), i);
 					f.SetValue(mb, a);
 				}
 				else if (Blankable(f.FieldType) && !Object.Alive(f.GetValue(mb) as Object) && !(typeof(MonoBehaviour).IsAssignableFrom(f.FieldType) && CodeMakesLazily(f))) f.SetValue(mb, Blank(mb, f.Name, f.FieldType, chain, false));

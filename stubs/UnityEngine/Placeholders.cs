@@ -78,6 +78,11 @@ namespace UnityEngine
 			return false;
 		}
 
+		// The name of an inspector array's blank entry n (from 1): the field's name and the number (StarCharge_Button1: the
+		// charge popups read the digit at a fixed place of the button's name); a toggle's after a '_' (Advice_Button_2), as the
+		// game reads a toggle's number after the last '_' of its name (AdviceUI, HLDSceneFormation).
+		internal static string EntryName(FieldInfo f, int n) => f.Name + (f.FieldType.GetElementType() == typeof(UIToggle) ? "_" : "") + n;
+
 		// GetComponent's answer on a blank object: a blank component of that type.
 		internal static Component AddBlank(GameObject go, Type type)
 		{
