@@ -126,14 +126,14 @@ namespace UnityEngine
 			{
 				var go = new GameObject(name) { m_placeholder = true };
 				if (name.IndexOf("pref", StringComparison.OrdinalIgnoreCase) >= 0) MakeAsset(go);
-				else { go.m_activeSelf = entry; go.m_transform.SetParent(mb.transform, false); }
+				else { go.m_activeSelf = entry; go.m_transform.SetParent(BlankParent(mb, name, entry), false); }
 				return go;
 			}
 			var up = typeof(MonoBehaviour).IsAssignableFrom(ft) ? chain.Select(c => c.m_go.FindComponent(ft)).FirstOrDefault(c => c != null) ?? (Object.Alive(SceneRoot) ? SceneRoot.FindComponent(ft) : null) : null;
 			if (up != null) return up;
 			var g = new GameObject(name) { m_placeholder = true };
 			g.m_activeSelf = false;
-			g.m_transform.SetParent(mb.transform, false);
+			g.m_transform.SetParent(BlankParent(mb, name, entry), false);
 			var comp = g.AddComponent(ft);
 			if (comp is MonoBehaviour m && Scripted(m.GetType()) && chain.Count < 4) Fill(m, chain);
 			g.SetActive(true);

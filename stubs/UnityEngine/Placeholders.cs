@@ -5,6 +5,7 @@
 // - A blank object answers Transform.Find of a child it lacks with blank children, and GetComponent of a component it lacks by adding a blank one
 //   (a src script so added gets its inspector fields filled, then wakes as on a prefab; none where an object above holds one of its type);
 //   a scene's root script or a boot prefab's is never added so.
+// - A blank inspector array entry sits under a blank row of its own (named after it, "...Row") under its script's object, as a list's entry sits in a prefab.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -68,6 +69,11 @@ namespace UnityEngine
 				t = t.m_children.FirstOrDefault(c => c.m_go.name == parts[i]) ?? HostObject(parts[i], t).m_transform;
 			return t;
 		}
+
+		// Where a blank inspector field's object sits: a single field's under its script's object; an array's entry under a blank row
+		// of its own, as a list's entry sits in its row in a prefab (a script that hides a row through its entry's parent hides that
+		// row, not itself and its other rows).
+		internal static Transform BlankParent(MonoBehaviour mb, string name, bool entry) => entry ? HostObject(name + "Row", mb.transform).m_transform : mb.transform;
 
 		// A blank under an object that holds a game script of this type (a filled field's object) doesn't get one: a prefab
 		// doesn't hold itself in its parts (a walk over a model's children asking each for the script ends).
