@@ -53,6 +53,7 @@ public static class Touches
 		int frames;
 		if (w[0] == "tap" && w.Length == 1) { Input.Tap(); s_hold = 1; }
 		else if (w[0] == "tap" && w.Length <= 3) TapName(w[1], w.Length == 3 ? w[2] : null);
+		else if (w[0] == "tap") { if (!TapEnum(w[1], w.Skip(2).ToArray())) Console.WriteLine("[Player] no live script method " + w[1] + " taking " + string.Join(" ", w.Skip(2))); }
 		else if (w[0] == "type" && w.Length >= 3) TypeText(w[1], line.Substring(line.IndexOf(w[1], 4) + w[1].Length).Trim());
 		else if (w[0] == "back" && w.Length == 1) { Input.PressKey(KeyCode.Escape); s_hold = 1; }
 		else if (w[0] == "key" && w.Length == 2 && !char.IsDigit(w[1][0]) && Enum.TryParse(w[1], out key) && Enum.IsDefined(typeof(KeyCode), key)) { Input.PressKey(key); s_hold = 1; }
@@ -112,19 +113,22 @@ public static class Touches
 	static IEnumerable<MonoBehaviour> GameScripts(GameObject tapped) => Object.FindObjectsOfType(typeof(MonoBehaviour)).Cast<MonoBehaviour>().Reverse()
 		.Where(mb => mb.GetType().Assembly != typeof(Object).Assembly).OrderBy(mb => tapped != null && mb.gameObject == tapped ? 0 : 1);
 
-	static bool TapEnum(string name, string value)
+	// The public method of that name on the newest live game script that takes these values, one a parameter, as an inspector
+	// button hands its parameters: an enum value by name, an int as a number.
+	static bool TapEnum(string name, params string[] values)
 	{
 		foreach (MonoBehaviour mb in GameScripts(null))
 		{
 			MethodInfo m = mb.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public)
-				.FirstOrDefault(x => x.Name == name && x.GetParameters().Length == 1 && (x.GetParameters()[0].ParameterType.IsEnum ? Enum.IsDefined(x.GetParameters()[0].ParameterType, value) : x.GetParameters()[0].ParameterType == typeof(int) && int.TryParse(value, out _)));
+				.FirstOrDefault(x => x.Name == name && x.GetParameters().Length == values.Length && x.GetParameters().Select((p, i) => Value(p.ParameterType, values[i])).All(v => v != null));
 			if (m == null) continue;
-			Type t = m.GetParameters()[0].ParameterType;
-			m.Invoke(mb, new[] { t.IsEnum ? Enum.Parse(t, value) : int.Parse(value) });
+			m.Invoke(mb, m.GetParameters().Select((p, i) => Value(p.ParameterType, values[i])).ToArray());
 			return true;
 		}
 		return false;
 	}
+
+	static object Value(Type t, string v) => t.IsEnum ? (Enum.IsDefined(t, v) ? Enum.Parse(t, v) : null) : t == typeof(int) && int.TryParse(v, out int n) ? n : null;
 
 	// Sets the text of the object's UIInput (its onChange runs), then submits it to the object's OnSubmit receivers.
 	static void TypeText(string name, string text)
