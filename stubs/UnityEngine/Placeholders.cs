@@ -214,12 +214,23 @@ namespace UnityEngine
 		}
 
 		// A script field the class's own code makes when it finds it null (a null test of the field, and a store to it, in one method),
-		// or that a property setter of the class stores: the code's, never inspector content, so it is left null as the code expects
-		// (the match's text broadcast, made on demand; the batting UI's stick, handed in by the scene UI).
+		// or that a property setter of the class stores, or that the class tests for null and another class's code stores (its owner
+		// handing itself in; a scene's root script is pointed at as the scene wires it): the code's, never inspector content, so it is
+		// left null as the code expects (the match's text broadcast, made on demand; the batting UI's stick, handed in by the scene UI;
+		// a skill item's tab, handed in by the tab).
 		static readonly Dictionary<FieldInfo, bool> s_lazy = new Dictionary<FieldInfo, bool>();
+		static HashSet<FieldInfo> s_storedOutside;
 		internal static bool CodeMakesLazily(FieldInfo f)
 		{
 			if (s_lazy.TryGetValue(f, out bool lazy)) return lazy;
+			if (s_storedOutside == null)
+			{
+				s_storedOutside = new HashSet<FieldInfo>();
+				foreach (var (m, il) in GameIL())
+					for (int i = 0; i + 5 <= il.Length; i++)
+						if (il[i] == 0x7D && FieldAt(m, il, i + 1) is FieldInfo g && g.DeclaringType != m.DeclaringType) s_storedOutside.Add(g);
+			}
+			bool testedInClass = false;
 			foreach (var (m, il) in GameIL(new[] { f.DeclaringType }))
 			{
 				bool tested = false, stored = false;
@@ -239,8 +250,9 @@ namespace UnityEngine
 					}
 				}
 				if (tested && stored || stored && m.IsSpecialName && m.Name.StartsWith("set_")) return s_lazy[f] = true;
+				testedInClass |= tested;
 			}
-			return s_lazy[f] = false;
+			return s_lazy[f] = testedInClass && s_storedOutside.Contains(f) && !IsSceneScript(f.FieldType);
 		}
 
 		// A blank model's skeleton: when its bone index (a script with FindBiped(string)) is asked for, the model gets a plain
