@@ -18,6 +18,9 @@ public class TeamManagementMixTab : MonoBehaviour
 	List<PLAYERCARD_SLOT_TYPE>	m_SendCardType = new List<PLAYERCARD_SLOT_TYPE>();
 	bool						m_bMixProcessing = false;
 
+	[SerializeField]
+	GameObject					PlayerCard_Front_New;
+
 	public void InitializeMixTab(TeamManagementSceneManager manager, s_LevelManager levelManager, s_NetManager netManager)
 	{
 		m_Manager		= manager;
@@ -25,6 +28,7 @@ public class TeamManagementMixTab : MonoBehaviour
 		NETMANAGER		= netManager;
 		m_SelectSlot.Clear();
 		m_bMixProcessing = false;
+		PlayerCard_Front_New.SetActive(false);
 	}
 
 	/// <summary>
@@ -89,7 +93,7 @@ public class TeamManagementMixTab : MonoBehaviour
 	}
 
 	// recv : return code; on 0 the gold left, then the new card's type (0-based), UID, card id
-	// and position. The materials sent are removed.
+	// and position. The materials sent are removed and the new card is shown.
 	public void ANS_TEAMCARD_MIX()
 	{
 		GameUI.ActiveLoadingUI(false, "");
@@ -117,10 +121,12 @@ public class TeamManagementMixTab : MonoBehaviour
 		BPlayerCard cardData = null;
 		BPlayerCardTBL cardTBL = (BPlayerCardTBL)LEVEL_MANAGER.m_TBLManager.GetTable(TBL_NAME.eTN_PLAYERCARD_TBL);
 		uint uiPlayerUID = cardTBL.FindFromTBL((uint)nPlayerCardUID, out cardData) ? cardData.m_PlayerUID : 0;
-		LEVEL_MANAGER.m_MyTeamPlayerCardManager.CreateCard(btType, nNewCardUID, nPlayerCardUID, 0, btPosition, 0, 0, 0, 0.0f, 100,
+		PlayerCard newCard = LEVEL_MANAGER.m_MyTeamPlayerCardManager.CreateCard(btType, nNewCardUID, nPlayerCardUID, 0, btPosition, 0, 0, 0, 0.0f, 100,
 			uiPlayerUID, LEVEL_MANAGER.m_GameDataStorage.m_PersonalInfo.m_teamUID, new int[(int)PLAYERCARD_ADD_STAT.MAX]);
 
 		m_SelectSlot.Clear();
+		PlayerCard_Front_New.SetActive(true);
+		PlayerCardDisplay2015.DisplayPlayerCard_Large(PlayerCard_Front_New, newCard, -1, -1);
 		GlobalData.GetCommonSoundManager().PlaySound(E_COMMON_SOUND.eCS_CARD_MIX_RANDOM);
 		GlobalUIManager.Instance.RefreshPointAndCash();
 	}

@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 
 public static partial class GameServer
 {
@@ -27,6 +28,22 @@ public static partial class GameServer
 				}
 				Send(w, PROTOCAL_TYPE.A_SHOP_BUY, (byte)0, s_Gold, s_Cash, s_Mileage);
 				int item = TblCol(p, 25), count = TblCol(p, 6 + 2 * idx);
+				string[] it = TblRow("BItemTBL", item);
+				if (TblCol(it, 5) == (int)ItemInfo.E_EFFECT_CATEGORY.E_PLAYER_CARDKIND_RANDOMBOX)	// a card pack: its cards into the inventory, :464
+				{
+					List<object> f = new List<object> { (byte)0 };
+					foreach (int u in PackCards(TblCol(it, 6), count)) f.AddRange(NewCardFields(u));
+					f[0] = (byte)((f.Count - 1) / 7);
+					Send(w, PROTOCAL_TYPE.E_SHOP_BUY_CARD, f.ToArray());
+					return true;
+				}
+				if (TblCol(it, 5) == (int)ItemInfo.E_EFFECT_CATEGORY.E_SKILL)	// a skill, the one the item's effect value names, count times, :660
+				{
+					s_Skills.TryGetValue(TblCol(it, 6), out int had);
+					s_Skills[TblCol(it, 6)] = had + count;
+					Send(w, PROTOCAL_TYPE.E_SHOP_BUY_SKILL, (byte)1, TblCol(it, 6), count);
+					return true;
+				}
 				bool stacked = TblCol(TblRow("BItemTBL", item), 13) == 1;	// else the count is days of use
 				s_Inven[++s_InvenUID] = item;
 				Send(w, PROTOCAL_TYPE.E_SHOP_BUY_ITEM, (byte)0, (byte)1, s_InvenUID, item,
@@ -138,6 +155,27 @@ public static partial class GameServer
 		default:
 			return false;
 		}
+	}
+
+	// A card pack's cards by its BRulePlayerKindGetTBL row: its pitcher share of the count (the rest batters; a share of a card by
+	// chance), each of a kind drawn by the row's kind odds (index i: kind i + 1) and drawn from the card table. The new UIDs.
+	static List<int> PackCards(int rule, int count)
+	{
+		string[] r = TblRow("BRulePlayerKindGetTBL", rule);
+		List<int> uids = new List<int>();
+		if (r == null) return uids;
+		float bat = float.Parse(r[7], System.Globalization.CultureInfo.InvariantCulture), pit = float.Parse(r[9], System.Globalization.CultureInfo.InvariantCulture);
+		int pitchers = (int)Math.Floor(count * pit / (bat + pit) + s_Rand.NextDouble());
+		float[] odds = r.Skip(11).Take(9).Select(v => float.Parse(v, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+		for (int i = 0; i < count; i++)
+		{
+			double roll = s_Rand.NextDouble() * odds.Sum();
+			int kind = 0;
+			while (kind < odds.Length - 1 && (roll -= odds[kind]) >= 0) kind++;
+			int card = DrawCard(kind + 1, i < pitchers);
+			if (card != 0) uids.Add(GiveCard(card));
+		}
+		return uids;
 	}
 
 	// Takes a price in the shop's buy method (1 gold, 2 cash, 3 mileage) if the account has it.

@@ -7,6 +7,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
@@ -54,7 +55,7 @@ public static partial class GameServer
 			foreach (TcpClient c in s_Clients) c.Close();
 			s_Clients.Clear();
 			s_bAccount = false; s_Team = 0; s_TeamName = ""; s_Gold = 10000; s_Cash = 100; s_Tutorial = 0; s_Cards.Clear(); s_Slots.Clear(); s_KeyUIDs = new[] { 1, 2 };
-			s_Mileage = s_InvenUID = 0; s_Inven.Clear(); s_Equip.Clear(); s_ExtraEnchant.Clear(); s_Emblems.Clear(); s_bMail = true;
+			s_Mileage = s_InvenUID = 0; s_Inven.Clear(); s_Equip.Clear(); s_ExtraEnchant.Clear(); s_Emblems.Clear(); s_bMail = true; ResetCards();
 			s_Season = s_LeagueType = s_Round = s_RewardDue = s_GameMonth = s_Month = 0; s_Stage = (byte)E_LEAGUE_STATUS.eLS_LEAGUE_END; s_Interventions = 0;
 			ResetModes();
 		}
@@ -252,15 +253,26 @@ public static partial class GameServer
 		s_KeyUIDs = new[] { s_Cards.IndexOf(keyBatter) + 1, s_Cards.IndexOf(keyPitcher) + 1 };
 	}
 
-	// Cards, then no skills, items or missions.
+	// Cards (a released or used-up one is gone), the skills in their slots, then no items or missions.
 	static void PlayInfo(PacketWriter w)
 	{
-		List<object> f = new List<object> { (byte)s_Cards.Count };
+		List<object> f = new List<object> { (byte)s_Cards.Count(c => c != 0) }, skills = new List<object>();
 		for (int i = 0; i < s_Cards.Count; i++)	// equipped batter 0 or pitcher 1, slot, position; else inventory batter 2 or pitcher 3 (wire slot types)
-			f.AddRange(s_Slots.TryGetValue(i + 1, out byte[] e)
-				? new object[] { e[0], i + 1, s_Cards[i], e[1], e[2], (byte)2, (byte)0, (byte)1, (byte)0, 0f, (byte)100, (byte)0, (byte)0 }
-				: new object[] { (byte)(TblCol(TblRow("BPlayerTBL", TblRow("BPlayerCardTBL", s_Cards[i])?[3]), 5) >= 100 ? 3 : 2), i + 1, s_Cards[i], (byte)1, (byte)1, (byte)0, (byte)0, (byte)1, (byte)0, 0f, (byte)1, (byte)0, (byte)0 });
-		f.AddRange(new object[] { (ushort)0, (byte)0, (byte)0, (byte)0 });
+		{
+			if (s_Cards[i] == 0) continue;
+			byte[] e = EnchantOf(i + 1), st = StatsOf(i + 1);
+			int[] k = SkillsOf(i + 1);
+			s_Exp.TryGetValue(i + 1, out float exp);
+			f.AddRange(s_Slots.TryGetValue(i + 1, out byte[] q)
+				? new object[] { q[0], i + 1, s_Cards[i], q[1], q[2], (byte)2, e[1], e[0], (byte)0, exp, (byte)100, (byte)k.Length }
+				: new object[] { (byte)(IsPitcherCard(s_Cards[i]) ? 3 : 2), i + 1, s_Cards[i], (byte)1, (byte)1, (byte)0, e[1], e[0], (byte)0, exp, (byte)1, (byte)k.Length });
+			f.Add((byte)st.Count(v => v != 0));	// stat points: (stat, points) pairs
+			for (int j = 0; j < st.Length; j++) if (st[j] != 0) { f.Add((byte)j); f.Add(st[j]); }
+			for (int j = 0; j < k.Length; j++) if (k[j] != 0) skills.AddRange(new object[] { i + 1, (byte)(j + 1), k[j] });
+		}
+		f.Add((ushort)(skills.Count / 3));
+		f.AddRange(skills);
+		f.AddRange(new object[] { (byte)0, (byte)0, (byte)0 });
 		Send(w, PROTOCAL_TYPE.N_GAME_PLAYINFO, f.ToArray());
 	}
 }

@@ -10,7 +10,7 @@ public class AccountTests
 	static void Set(object o, string field, object v) { o.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(o, v); }
 
 	// The scene as the game loads it; the picks its team list and slots would make are set as the UI sets them.
-	static BTeam CreateTeam(s_LevelManager lm, KBO_TEAM team)
+	internal static BTeam CreateTeam(s_LevelManager lm, KBO_TEAM team)
 	{
 		lm.PushScene(GameScene.TeamCreateScene);	// as PressKeyScene, or the option screen's team reset, does
 		Host.Pump(() => GameObject.Find("TeamCreateScene") != null);

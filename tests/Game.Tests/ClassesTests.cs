@@ -82,6 +82,7 @@ public class ClassesTests
 		s_NetManager net = Host.Net;
 		net.Write.SetNetworkManager(new GameNetworkManager(c));
 		TeamManagementMixTab tab = new GameObject("Mix").AddComponent<TeamManagementMixTab>();
+		EngineHost.FillInspectorFields(tab);
 		tab.InitializeMixTab(null, lm, net);
 		Assert.False(tab.Button_SelectMaterial(PLAYERCARD_SLOT_TYPE.ePCT_EQUIP_BATTER, 0));
 		Assert.False(tab.Button_SelectMaterial(PLAYERCARD_SLOT_TYPE.ePCT_INVEN_BATTER, 4));	// empty slot

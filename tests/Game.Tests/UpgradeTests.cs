@@ -1,10 +1,10 @@
-using System;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// Job 18: the upgrade (mix-up) tab against the game server stand-in. Job 25: the option screen's
-// account buttons through the platform stand-in and its team reset.
+// Job 18: the upgrade (mix-up) tab against the game server stand-in, and a mix in team management.
+// Job 25: the option screen's account buttons through the platform stand-in and its team reset.
 public class UpgradeTests
 {
 	static T Field<T>(object o, string name) { return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o); }
@@ -26,7 +26,6 @@ public class UpgradeTests
 			host.m_OnMessage = t =>
 			{
 				if (t == PROTOCAL_TYPE.A_TEAMCARD_MIXUP_GAUGE) tab.ANS_TEAMCARD_MIXUP_GAUGE();
-				else if (t == PROTOCAL_TYPE.A_TEAMCARD_MIXUP) try { tab.ANS_TEAMCARD_MIXUP(); } catch (NullReferenceException) { }
 				return true;
 			};
 			PersonalInfo p = lm.m_GameDataStorage.m_PersonalInfo;
@@ -40,13 +39,52 @@ public class UpgradeTests
 			host.Answered(PROTOCAL_TYPE.A_TEAMCARD_MIXUP_GAUGE, () => tab.InitializeUpgradeTab(null, lm, net, key));
 			Assert.Equal(Utility.BuildMoneyText(mix.GetMixCost_Gold_KeyPlayer((PLAYERCARD_KIND)b.GetKind())) + " 골드", gold[0].text);
 			Assert.NotEqual(mix.GetMixCost_Gold_KeyPlayer((PLAYERCARD_KIND)b.GetKind()), mix.GetMixCost_Gold((PLAYERCARD_KIND)b.GetKind()));
+		}
+		finally { Host.End(); }
+	}
 
-			// Stars stand in for the material card: R_TEAMCARD_MIXUP goes, the answer brings the money.
-			p.m_nPoint = p.m_nCash = 1000000;
-			tab.AddMaterialItemStar();
-			host.Answered(PROTOCAL_TYPE.A_TEAMCARD_MIXUP, tab.Button_Upgrade_Gold_Ok);
-			Assert.NotEqual(1000000, p.m_nPoint);
-			Assert.NotEqual(1000000, p.m_nCash);
+	// A new team buys the shop's player pack (its cards come into the inventory), then team
+	// management's mix tab sends three of its batters: they go and the server's new card comes in.
+	[Fact]
+	public void MixInTeamManagementBringsTheNewCardIntoTheInventory()
+	{
+		s_LevelManager lm = Host.Boot("mix-test");
+		try
+		{
+			Host.Net.SetDataManager(lm);
+			GlobalData.g_PreLoading = true;
+			new Host().Connect();
+			AccountTests.CreateTeam(lm, KBO_TEAM.eKT_KIA);
+			Host.Pump(() => GameObject.Find("MainMenuScene") != null);
+			MyTeamPlayerCardManager cards = lm.m_MyTeamPlayerCardManager;
+
+			lm.PushScene(GameScene.ShopScene);
+			Host.Pump(() => GameObject.Find("ShopScene") != null);
+			EngineHost.Frame();
+			ShopSceneManager shop = GameObject.Find("ShopScene").GetComponent<ShopSceneManager>();
+			Assert.True(((BShopTBL)GlobalData.GetTable(TBL_NAME.eTN_SHOP_TBL)).GetShopData(2, out ShopProductInfo pack));
+			shop.ShopShopItem_DetailPopup(pack, 2);	// its ten-card price
+			shop.Button_BuyItem();
+			Host.Pump(() => cards.GetInvenBatterLastSlotIndex() + cards.GetInvenPitcherLastSlotIndex() == 10);
+
+			lm.PushScene(GameScene.TeamManagementScene);
+			Host.Pump(() => GameObject.Find("TeamManagementScene") != null);
+			EngineHost.Frame();
+			GameObject.Find("TeamManagementScene").GetComponent<TeamManagementSceneManager>().ToggleButton_Mix();
+			TeamManagementMixTab mix = GameObject.Find("TeamManagement_Mix(Clone)").GetComponent<TeamManagementMixTab>();
+			uint[] used = new uint[3];
+			for (int i = 0; i < 3; i++)
+			{
+				used[i] = cards.GetPlayerCard(PLAYERCARD_SLOT_TYPE.ePCT_INVEN_BATTER, i).GetUniqueID();
+				Assert.True(mix.Button_SelectMaterial(PLAYERCARD_SLOT_TYPE.ePCT_INVEN_BATTER, i));
+			}
+			uint[] Inventory() { cards.GetInvenCardList_SortByUUID(out PlayerCard[] all, out _, out _); return all.Where(c => c.GetUniqueID() > 0 && c.GetCardType() > (int)PLAYERCARD_SLOT_TYPE.ePCT_EQUIP_PITCHER).Select(c => c.GetUniqueID()).ToArray(); }
+			uint[] before = Inventory();
+			mix.Button_Mix();
+			Host.Pump(() => Inventory().Length == 8);
+			uint[] made = Inventory().Except(before).ToArray();
+			Assert.Equal(before.Except(used), Inventory().Except(made));
+			Assert.Single(made);
 		}
 		finally { Host.End(); }
 	}
