@@ -7,6 +7,7 @@
 //   a scene's root script or a boot prefab's is never added so.
 // - A blank object carries the one tag the game's code tests objects for (a scene tags what the code's tests look for: the
 //   drag-and-drop items and slots UIDragDropInvenList's trigger test meets), "Untagged" where the code tests none or several.
+// - A blank inspector array entry sits under a blank row of its own (named after it, "...Row") under its script's object, as a list's entry sits in a prefab.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -70,6 +71,11 @@ namespace UnityEngine
 				t = t.m_children.FirstOrDefault(c => c.m_go.name == parts[i]) ?? HostObject(parts[i], t).m_transform;
 			return t;
 		}
+
+		// Where a blank inspector field's object sits: a single field's under its script's object; an array's entry under a blank row
+		// of its own, as a list's entry sits in its row in a prefab (a script that hides a row through its entry's parent hides that
+		// row, not itself and its other rows).
+		internal static Transform BlankParent(MonoBehaviour mb, string name, bool entry) => entry ? HostObject(name + "Row", mb.transform).m_transform : mb.transform;
 
 		// A blank under an object that holds a game script of this type (a filled field's object) doesn't get one: a prefab
 		// doesn't hold itself in its parts (a walk over a model's children asking each for the script ends).
@@ -215,12 +221,23 @@ namespace UnityEngine
 		}
 
 		// A script field the class's own code makes when it finds it null (a null test of the field, and a store to it, in one method),
-		// or that a property setter of the class stores: the code's, never inspector content, so it is left null as the code expects
-		// (the match's text broadcast, made on demand; the batting UI's stick, handed in by the scene UI).
+		// or that a property setter of the class stores, or that the class tests for null and another class's code stores (its owner
+		// handing itself in; a scene's root script is pointed at as the scene wires it): the code's, never inspector content, so it is
+		// left null as the code expects (the match's text broadcast, made on demand; the batting UI's stick, handed in by the scene UI;
+		// a skill item's tab, handed in by the tab).
 		static readonly Dictionary<FieldInfo, bool> s_lazy = new Dictionary<FieldInfo, bool>();
+		static HashSet<FieldInfo> s_storedOutside;
 		internal static bool CodeMakesLazily(FieldInfo f)
 		{
 			if (s_lazy.TryGetValue(f, out bool lazy)) return lazy;
+			if (s_storedOutside == null)
+			{
+				s_storedOutside = new HashSet<FieldInfo>();
+				foreach (var (m, il) in GameIL())
+					for (int i = 0; i + 5 <= il.Length; i++)
+						if (il[i] == 0x7D && FieldAt(m, il, i + 1) is FieldInfo g && g.DeclaringType != m.DeclaringType) s_storedOutside.Add(g);
+			}
+			bool testedInClass = false;
 			foreach (var (m, il) in GameIL(new[] { f.DeclaringType }))
 			{
 				bool tested = false, stored = false;
@@ -240,8 +257,9 @@ namespace UnityEngine
 					}
 				}
 				if (tested && stored || stored && m.IsSpecialName && m.Name.StartsWith("set_")) return s_lazy[f] = true;
+				testedInClass |= tested;
 			}
-			return s_lazy[f] = false;
+			return s_lazy[f] = testedInClass && s_storedOutside.Contains(f) && !IsSceneScript(f.FieldType);
 		}
 
 		// A blank model's skeleton: when its bone index (a script with FindBiped(string)) is asked for, the model gets a plain
