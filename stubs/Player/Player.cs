@@ -67,6 +67,8 @@ public static class Player
 			if (args[i] == "--frames") frames = int.Parse(args[++i]);
 			else if (args[i] == "--scene") scene = args[++i];
 			else if (args[i] == "--device") device = true;
+			// a blank animation clip's length in seconds for this run (Animation.BlankClipLength)
+			else if (args[i] == "--clip") Animation.BlankClipLength = float.Parse(args[++i], System.Globalization.CultureInfo.InvariantCulture);
 		}
 		EngineHost.RealTime = true;	// frames keep to wall-clock time, so network waits behave as on a device
 		// Each run is a new install, as the server stand-in starts with no account: a data folder of its own, empty, gone at the end.

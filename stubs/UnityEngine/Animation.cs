@@ -5,6 +5,7 @@
 // speed or hit frame, so one length serves every motion. 2.5 s outlasts the match's 2 s hold after a pitch (HDLSceneState's ThrowEnd), as the
 // walk motion it awaits in the next state does. A swing's contact is judged when the swing motion ends, so with it a swing ends after the
 // pitch has passed and never meets it; a length short enough to meet a pitch (under its 0.44 s flight) would end the walk inside the hold.
+// So the length is a Player option for the run (--clip SECONDS): 2.5 s by default, 0.3 s for the home-run derby, which has no such hold.
 using System.Collections;
 using System.Collections.Generic;
 
