@@ -11,11 +11,15 @@ public class HomeRunDerbyTests
 {
 	const BindingFlags F = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
 
-	// A swung-at pitch, or one taken in the zone, is a strike that costs a chance; with none left the
-	// game end is answered and the result window shows.
+	// With blank clips as short as README's derby command makes them (--clip 0.3), a swing pressed while
+	// the pitch flies ends while the ball is at the plate and, with auto contact on, meets it: a hit ball
+	// is made, a fair one's distance is kept (the longest, as the result shows it), each hit, foul or
+	// strike costs a chance, and with none left the game end is answered and the result window shows.
 	[Fact]
-	public void TheDerbyPlaysItsChancesToTheResult()
+	public void ASwingInFlightMeetsTheBallAndTheDerbyScoresIt()
 	{
+		float clip = Animation.BlankClipLength;
+		Animation.BlankClipLength = 0.3f;
 		s_LevelManager lm = Host.Boot("derby-test");
 		try
 		{
@@ -39,17 +43,21 @@ public class HomeRunDerbyTests
 			Host.Pump(() => (hl = EngineHost.SceneRoot.GetComponent<HLSceneManager>()) != null && hl.m_SceneState != null);
 			hl.m_SceneUI.SelectBatterUI.OnClickSelectOK();
 			GameObject stick = ((UISprite)typeof(HDLSceneRoleUIBase).GetField("m_RightStick", F).GetValue(hl.m_SceneUI.BatterUI)).gameObject;
+			bool met = false;
 			for (int i = 0; i < 6000 && !hl.m_SceneUI.ResultUI.gameObject.activeSelf; i++)
 			{
-				if (i % 10 == 0) UICamera.Click(stick);
+				if (i == 100) UICamera.Click(hl.m_SceneUI.BatterUI.goAutoContact);
+				if (i > 100 && i % 10 == 0) UICamera.Click(stick);	// a release throws, a press 10 frames on swings
 				EngineHost.Frame();
+				met |= GlobalData.GetSMHitBall() != null;
 				Thread.Sleep(1);
 			}
+			Assert.True(met);
 			Assert.True(hl.m_SceneUI.ResultUI.gameObject.activeSelf);
-			int[] n = new[] { "m_nThorwCount", "m_nChanceCount", "m_nHomerunCount" }.Select(f => (int)typeof(HLSceneManager).GetField(f, F).GetValue(hl)).ToArray();
-			Assert.True(n[0] >= 5);	// a pitch taken outside the zone sends nothing and keeps the chance
-			Assert.Equal(new[] { 0, 0 }, n.Skip(1));
+			int[] n = new[] { "m_nChanceCount", "m_nDistance" }.Select(f => (int)typeof(HLSceneManager).GetField(f, F).GetValue(hl)).ToArray();
+			Assert.Equal(0, n[0]);
+			Assert.True(n[1] > 0);
 		}
-		finally { Host.End(); }
+		finally { Host.End(); Animation.BlankClipLength = clip; }
 	}
 }
