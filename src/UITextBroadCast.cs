@@ -355,11 +355,11 @@ public class UITextBroadCast : MonoBehaviour
             if (this.m_Time > this.m_Interval)
             {
                 // A scoring chance first checks the push setting. When the setting is on, the
-                // popup opens and the tick returns early. When it is off, control hands directly
-                // to TBCToPlay.
+                // popup opens and the tick returns early. When it is off, and always in Challenge
+                // mode, which has no chance popup, control hands directly to TBCToPlay.
                 if (this.m_SimulationManager.IsScoringPosition() && !this.m_ChancePlayInterventionCancel)
                 {
-                    if (GlobalData.GetLevelManager().m_GameDataStorage.save_Config.m_ChancePlayPush == 1)
+                    if (GlobalData.GetLevelManager().m_GameDataStorage.save_Config.m_ChancePlayPush == 1 && GlobalData.m_PlayData.mode != E_GAME_MODE.Challenge)
                     {
                         this.m_ChancePlayAlarmPopupTimer.Active = true;
                         // The timer is reset to 0 each time the popup opens, so every alert gets a
