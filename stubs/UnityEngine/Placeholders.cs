@@ -142,7 +142,8 @@ namespace UnityEngine
 		}
 
 		// How many entries the game's code reaches in an array field by a constant index, or by a method's enum argument (every
-		// value of that enum): the highest such index plus one.
+		// value of that enum), or by a constant index into a method's array parameter that the field is handed to (the match result's
+		// inning labels, up to [15]): the highest such index plus one.
 		// An array the code walks with a loop variable that it also hands on as an enum (a runner role) holds one entry per value of
 		// that enum: its blank gets that many; one the code walks to its Length with a loop variable that also indexes an array the
 		// method makes of a fixed length (a window's six result labels beside its six counts) holds that many.
@@ -153,6 +154,7 @@ namespace UnityEngine
 			{
 				s_constIndex = new Dictionary<FieldInfo, int>();
 				s_enumCount = new Dictionary<FieldInfo, int>();
+				var paramReach = ParamIndexes();
 				foreach (var (m, il) in GameIL())
 				{
 					var indexed = new Dictionary<int, List<FieldInfo>>();	// local -> array fields it indexes
@@ -201,10 +203,44 @@ namespace UnityEngine
 						if (j >= il.Length || (il[j] != 0x9A && il[j] != 0x8F && il[j] != 0xA3)) continue;
 						if (FieldAt(m, il, i + 1) is FieldInfo g && g.FieldType.IsArray) s_constIndex[g] = Math.Max(n + 1, s_constIndex.TryGetValue(g, out int k) ? k : 0);
 					}
+					// a field loaded and, after only plain loads (constants, locals, arguments), handed to a method as an argument it indexes
+					for (int i = 0; i + 5 <= il.Length; i++)
+					{
+						if (il[i] != 0x7B || !(FieldAt(m, il, i + 1) is FieldInfo g) || !g.FieldType.IsArray) continue;
+						int j = i + 5, after = 0;
+						for (; j < il.Length; after++)
+						{
+							if (il[j] >= 0x02 && il[j] <= 0x09 || il[j] >= 0x14 && il[j] <= 0x1E) j += 1;
+							else if (il[j] == 0x0E || il[j] == 0x11 || il[j] == 0x1F) j += 2;
+							else break;
+						}
+						if (j + 5 > il.Length || il[j] != 0x28 && il[j] != 0x6F || !(MethodAt(m, il, j + 1) is MethodBase callee)) continue;
+						if (paramReach.TryGetValue((callee, callee.GetParameters().Length - 1 - after), out int r)) s_constIndex[g] = Math.Max(r, s_constIndex.TryGetValue(g, out int k) ? k : 0);
+					}
 				}
 			}
 			enumCount = s_enumCount.TryGetValue(f, out int e) ? e : 0;
 			return s_constIndex.TryGetValue(f, out int c) ? c : 0;
+		}
+
+		// A method's array parameter that it indexes by a constant: the highest such index plus one.
+		static Dictionary<(MethodBase, int), int> ParamIndexes()
+		{
+			var reach = new Dictionary<(MethodBase, int), int>();
+			foreach (var (m, il) in GameIL())
+			{
+				var ps = m.GetParameters();
+				for (int i = 0; i + 3 <= il.Length; i++)
+				{
+					int arg = il[i] >= 0x02 && il[i] <= 0x05 ? il[i] - 0x02 : il[i] == 0x0E ? il[i + 1] : -1, p = m.IsStatic ? arg : arg - 1, j = il[i] == 0x0E ? i + 2 : i + 1, n;
+					if (p < 0 || p >= ps.Length || !ps[p].ParameterType.IsArray || j + 2 > il.Length) continue;
+					if (il[j] >= 0x16 && il[j] <= 0x1E) { n = il[j] - 0x16; j += 1; }
+					else if (il[j] == 0x1F) { n = (sbyte)il[j + 1]; j += 2; }
+					else continue;
+					if (j < il.Length && (il[j] == 0x9A || il[j] == 0x8F || il[j] == 0xA3)) reach[(m, p)] = Math.Max(n + 1, reach.TryGetValue((m, p), out int k) ? k : 0);
+				}
+			}
+			return reach;
 		}
 
 		// A script field the class's own code makes when it finds it null (a null test of the field, and a store to it, in one method),
