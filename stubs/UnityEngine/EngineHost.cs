@@ -86,9 +86,9 @@ namespace UnityEngine
 		// Each inspector-wired field (public or [SerializeField], of a Component or GameObject type) left null gets a blank placeholder named after the field; arrays stay as they are.
 		// An inspector array of objects that the script leaves null or empty gets BlankArrayLength blank entries, and a null entry a blank one,
 		// named after the field and numbered from 1 (StarCharge_Button1.., as the game's own names of such entries go); an array the
-		// game's code indexes with a higher constant, or with an enum argument, gets entries up to it; one the code walks with a loop
-		// variable it hands on as an enum gets one entry per value of that enum, and one it walks to its Length with a loop variable that
-		// also indexes an array the code makes of a fixed length gets that length.
+		// game's code indexes with a higher constant (also in a method it hands the array to), or with an enum argument, gets entries
+		// up to it; one the code walks with a loop variable it hands on as an enum gets one entry per value of that enum, and one it
+		// walks to its Length with a loop variable that also indexes an array the code makes of a fixed length gets that length.
 		public const int BlankArrayLength = 15;	// the team's equipped batter slots, the longest list a screen fills from the team
 		public static void FillInspectorFields(MonoBehaviour mb) { s_hosting++; try { Fill(mb, new List<MonoBehaviour>()); } finally { s_hosting--; } }
 		static void Fill(MonoBehaviour mb, List<MonoBehaviour> chain)
