@@ -53,11 +53,8 @@ public static partial class GameServer
 	static int DrawCard(int kind, bool pitcher)
 	{
 		List<int> pool = new List<int>();
-		foreach (string line in System.IO.File.ReadLines(TblPath("BPlayerCardTBL")))
-		{
-			string[] c = line.Split(',');
+		foreach (string[] c in TblRows("BPlayerCardTBL"))
 			if (c.Length > 3 && TblCol(c, 1) == kind && IsPitcherCard(TblCol(c, 0)) == pitcher) pool.Add(TblCol(c, 0));
-		}
 		return pool.Count == 0 ? 0 : pool[s_Rand.Next(pool.Count)];
 	}
 
@@ -185,11 +182,8 @@ public static partial class GameServer
 			// The player's card of the next kind, for a material card of the same kind (-1: stars stand in for it).
 			string[] next = null;
 			string player = TblRow("BPlayerCardTBL", card)?[3];
-			foreach (string line in System.IO.File.ReadLines(TblPath("BPlayerCardTBL")))
-			{
-				string[] c = line.Split(',');
+			foreach (string[] c in TblRows("BPlayerCardTBL"))
 				if (c.Length > 3 && c[3] == player && TblCol(c, 1) == kind + 1) next = c;
-			}
 			string[] price = TblRow("BRuleMixUp", kind - 1);	// BRuleMixUpTBL: REGULAR in the first row
 			int gold = star ? 0 : TblCol(price, IsKey(uid) ? 5 : 3), cash = (star ? TblCol(price, IsKey(uid) ? 6 : 4) : 0) + (mat == -1 ? TblCol(price, 7) : 0);
 			byte result = card == 0 || card != BitConverter.ToInt32(a, 5) || EnchantOf(uid)[0] < KindMax(card, "LEVEL") || next == null ? (byte)5
@@ -270,8 +264,9 @@ public static partial class GameServer
 		// The mailbox (Mails(): the welcome mail, then the reward mails); MailboxSceneManager.cs:2378
 		case PROTOCAL_TYPE.R_MAIL_LIST:	// page, total, the mails
 		{
-			List<object> f = new List<object> { r.ReadByte(), Mails().Count, (byte)Mails().Count };
-			foreach (int[] m in Mails()) f.AddRange(new object[] { m[0], (byte)m[1], "", m[2], m[3], (ushort)168 });
+			List<int[]> mails = Mails();
+			List<object> f = new List<object> { r.ReadByte(), mails.Count, (byte)mails.Count };
+			foreach (int[] m in mails) f.AddRange(new object[] { m[0], (byte)m[1], "", m[2], m[3], (ushort)168 });
 			Send(w, PROTOCAL_TYPE.A_MAIL_LIST, f.ToArray());
 			return true;
 		}

@@ -4,7 +4,6 @@
 // condition reaches the row's value the mission is complete, and each reward of the row (item, count) goes to the
 // mailbox as a mail of its kind, once. A mail's gold (BItemTBL item 1) or stars (item 2) are paid when it is taken.
 using System.Collections.Generic;
-using System.IO;
 
 public static partial class GameServer
 {
@@ -60,9 +59,8 @@ public static partial class GameServer
 	static object[] HandMissions(E_MISSION_TYPE t)
 	{
 		List<object> f = new List<object> { (byte)0, (byte)0 };
-		foreach (string line in File.ReadLines(TblPath("BDailyMissionTBL")))
+		foreach (string[] row in TblRows("BDailyMissionTBL"))
 		{
-			string[] row = line.Split(',');
 			if (TblCol(row, 2) != (int)t || f.Count == 5) continue;
 			uint uid = uint.Parse(row[0]);
 			if (!s_DayMissions.ContainsKey(uid)) s_DayMissions[uid] = new int[5];

@@ -44,7 +44,7 @@ public static partial class GameServer
 					Send(w, PROTOCAL_TYPE.E_SHOP_BUY_SKILL, (byte)1, TblCol(it, 6), count);
 					return true;
 				}
-				bool stacked = TblCol(TblRow("BItemTBL", item), 13) == 1;	// else the count is days of use
+				bool stacked = TblCol(it, 13) == 1;	// else the count is days of use
 				s_Inven[++s_InvenUID] = item;
 				Send(w, PROTOCAL_TYPE.E_SHOP_BUY_ITEM, (byte)0, (byte)1, s_InvenUID, item,
 					stacked || count == 0 ? 0.0 : DateTime.Now.AddDays(count).ToOADate(), (ushort)(stacked ? Math.Max(1, count) : 1));
@@ -104,8 +104,8 @@ public static partial class GameServer
 					for (int i = 0; i < n; i++)
 					{
 						string[] card = cards[s_Rand.Next(cards.Length)].Split(',');
-						s_Cards.Add(TblCol(card, 0));	// inventory batter 2 or pitcher 3 (wire slot types), condition normal, full stamina
-						f.AddRange(new object[] { (byte)(TblCol(TblRow("BPlayerTBL", card[3]), 5) >= 100 ? 3 : 2), s_Cards.Count, TblCol(card, 0), (byte)2, (byte)TblCol(card, 5), 0f, (byte)0 });
+						int uid = GiveCard(TblCol(card, 0));	// inventory batter 2 or pitcher 3 (wire slot types), condition normal, full stamina
+						f.AddRange(new object[] { (byte)(IsPitcherCard(TblCol(card, 0)) ? 3 : 2), uid, TblCol(card, 0), (byte)2, (byte)TblCol(card, 5), 0f, (byte)0 });
 					}
 					Send(w, PROTOCAL_TYPE.A_RANDOMBOX_CARD_NEW, f.ToArray());
 					break;

@@ -215,15 +215,19 @@ public static partial class GameServer
 	// The shipped tables (Resources/TBL), read as the client reads them: prices, items and cards.
 	static string TblPath(string name) { return Path.Combine(UnityEngine.EngineHost.ResourcesRoot, "TBL", name + ".txt"); }
 
-	// The row of a shipped table whose first column is uid (null: the first row), or null.
-	static string[] TblRow(string table, object uid)
+	// The rows of a shipped table, each split into its columns (none where the table is missing).
+	static IEnumerable<string[]> TblRows(string table)
 	{
 		if (File.Exists(TblPath(table)))
 			foreach (string line in File.ReadLines(TblPath(table)))
-			{
-				string[] t = line.Split(',');
-				if (uid == null || t[0] == uid.ToString()) return t;
-			}
+				yield return line.Split(',');
+	}
+
+	// The row of a shipped table whose first column is uid (null: the first row), or null.
+	static string[] TblRow(string table, object uid)
+	{
+		foreach (string[] t in TblRows(table))
+			if (uid == null || t[0] == uid.ToString()) return t;
 		return null;
 	}
 
