@@ -206,15 +206,12 @@ namespace UnityEngine
 					for (int i = 0; i + 7 <= il.Length; i++)
 					{
 						if (il[i] != 0x7B) continue;
-						int j = i + 5, n;
+						int j = i + 5;
 						int arg = il[j] >= 0x02 && il[j] <= 0x05 ? il[j] - 0x02 : il[j] == 0x0E ? il[j + 1] : -1, p = m.IsStatic ? arg : arg - 1;
 						Type at = p >= 0 && p < args.Length ? args[p].ParameterType : null;
-						if (il[j] >= 0x16 && il[j] <= 0x1E) { n = il[j] - 0x16; j += 1; }
-						else if (il[j] == 0x1F) { n = (sbyte)il[j + 1]; j += 2; }
-						else if (at != null && at.IsEnum && EnumMax(at) is long max && max >= 0 && max < 64) { n = (int)max; j += il[j] == 0x0E ? 2 : 1; }
-						else continue;
-						if (j >= il.Length || (il[j] != 0x9A && il[j] != 0x8F && il[j] != 0xA3)) continue;
-						if (FieldAt(m, il, i + 1) is FieldInfo g && g.FieldType.IsArray) s_constIndex[g] = Math.Max(n + 1, s_constIndex.TryGetValue(g, out int k) ? k : 0);
+						int? n = ConstElementIndex(il, j);
+						if (n == null && at != null && at.IsEnum && EnumMax(at) is long max && max >= 0 && max < 64 && IsElementLoad(il, j + (il[j] == 0x0E ? 2 : 1))) n = (int)max;
+						if (n != null && FieldAt(m, il, i + 1) is FieldInfo g && g.FieldType.IsArray) Raise(s_constIndex, g, n.Value + 1);
 					}
 					// a field loaded and, after only plain loads (constants, locals, arguments), handed to a method as an argument it indexes
 					for (int i = 0; i + 5 <= il.Length; i++)
@@ -228,7 +225,7 @@ namespace UnityEngine
 							else break;
 						}
 						if (j + 5 > il.Length || il[j] != 0x28 && il[j] != 0x6F || !(MethodAt(m, il, j + 1) is MethodBase callee)) continue;
-						if (paramReach.TryGetValue((callee, callee.GetParameters().Length - 1 - after), out int r)) s_constIndex[g] = Math.Max(r, s_constIndex.TryGetValue(g, out int k) ? k : 0);
+						if (paramReach.TryGetValue((callee, callee.GetParameters().Length - 1 - after), out int r)) Raise(s_constIndex, g, r);
 					}
 				}
 			}
@@ -245,16 +242,28 @@ namespace UnityEngine
 				var ps = m.GetParameters();
 				for (int i = 0; i + 3 <= il.Length; i++)
 				{
-					int arg = il[i] >= 0x02 && il[i] <= 0x05 ? il[i] - 0x02 : il[i] == 0x0E ? il[i + 1] : -1, p = m.IsStatic ? arg : arg - 1, j = il[i] == 0x0E ? i + 2 : i + 1, n;
+					int arg = il[i] >= 0x02 && il[i] <= 0x05 ? il[i] - 0x02 : il[i] == 0x0E ? il[i + 1] : -1, p = m.IsStatic ? arg : arg - 1, j = il[i] == 0x0E ? i + 2 : i + 1;
 					if (p < 0 || p >= ps.Length || !ps[p].ParameterType.IsArray || j + 2 > il.Length) continue;
-					if (il[j] >= 0x16 && il[j] <= 0x1E) { n = il[j] - 0x16; j += 1; }
-					else if (il[j] == 0x1F) { n = (sbyte)il[j + 1]; j += 2; }
-					else continue;
-					if (j < il.Length && (il[j] == 0x9A || il[j] == 0x8F || il[j] == 0xA3)) reach[(m, p)] = Math.Max(n + 1, reach.TryGetValue((m, p), out int k) ? k : 0);
+					if (ConstElementIndex(il, j) is int n) Raise(reach, (m, p), n + 1);
 				}
 			}
 			return reach;
 		}
+
+		// An element load by a constant index at il[j] (ldc.i4.0..8 or ldc.i4.s, then ldelem.ref, ldelema or ldelem): the index.
+		static int? ConstElementIndex(byte[] il, int j)
+		{
+			int n;
+			if (j < il.Length && il[j] >= 0x16 && il[j] <= 0x1E) { n = il[j] - 0x16; j += 1; }
+			else if (j + 1 < il.Length && il[j] == 0x1F) { n = (sbyte)il[j + 1]; j += 2; }
+			else return null;
+			return IsElementLoad(il, j) ? n : null;
+		}
+
+		static bool IsElementLoad(byte[] il, int j) => j < il.Length && (il[j] == 0x9A || il[j] == 0x8F || il[j] == 0xA3);
+
+		// A reach kept at its highest.
+		static void Raise<TKey>(Dictionary<TKey, int> reach, TKey key, int n) => reach[key] = Math.Max(n, reach.TryGetValue(key, out int k) ? k : 0);
 
 		// A script field the class's own code makes when it finds it null (a null test of the field, and a store to it, in one method),
 		// or that a property setter of the class stores, or that the class tests for null and another class's code stores (its owner
