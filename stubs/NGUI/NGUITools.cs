@@ -3,15 +3,16 @@ using UnityEngine;
 
 public static class NGUITools
 {
-	// The component on t or its nearest parent that has one.
+	// The component on t or its nearest parent that has one. A blank object on the way answers only when none above holds one, and
+	// then only for t itself, as asking t for its own component would (a blank item of a list finds the list's own script).
 	public static T FindInParents<T>(Transform t) where T : Component
 	{
-		for (; t != null; t = t.parent)
+		for (Transform p = t; p != null; p = p.parent)
 		{
-			T c = t.GetComponent<T>();
+			T c = (T)p.gameObject.FindComponent(typeof(T));
 			if (c != null) return c;
 		}
-		return null;
+		return t != null ? t.GetComponent<T>() : null;
 	}
 
 	// Moves a scrolled panel's content by rel while its clip region stays put on screen.

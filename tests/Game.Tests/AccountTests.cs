@@ -9,8 +9,9 @@ public class AccountTests
 {
 	static void Set(object o, string field, object v) { o.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(o, v); }
 
-	// The scene as the game loads it; the picks its team list and slots would make are set as the UI sets them.
-	internal static BTeam CreateTeam(s_LevelManager lm, KBO_TEAM team)
+	// The scene as the game loads it; the picks its team list and slots would make are set as the UI sets them, or, with
+	// tap, the club is the team list's element tapped as the Player's `tap N` taps it, after the list's first centring.
+	internal static BTeam CreateTeam(s_LevelManager lm, KBO_TEAM team, bool tap = false)
 	{
 		lm.PushScene(GameScene.TeamCreateScene);	// as PressKeyScene, or the option screen's team reset, does
 		Host.Pump(() => GameObject.Find("TeamCreateScene") != null);
@@ -18,7 +19,13 @@ public class AccountTests
 		TeamCreateSceneManager tc = GameObject.Find("TeamCreateScene").GetComponent<TeamCreateSceneManager>();
 		BTeam row;
 		Assert.True(((BTeamTBL)GlobalData.GetTable(TBL_NAME.eTN_TEAM_TBL)).FindFromTBL(Utility.GetTeamUID(TEAM_GROUP.eTG_PLAYER_BASE, team), out row));
-		Set(tc, "m_SelectedTeam", team);
+		FieldInfo selected = typeof(TeamCreateSceneManager).GetField("m_SelectedTeam", BindingFlags.Instance | BindingFlags.NonPublic);
+		if (!tap) selected.SetValue(tc, team);
+		else
+		{
+			Host.Pump(() => (KBO_TEAM)selected.GetValue(tc) == KBO_TEAM.eKT_LG);	// the element nearest the middle
+			typeof(Touches).GetMethod("TapName", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { ((int)team).ToString(), null });
+		}
 		Set(tc, "m_uiKeyPlayerUID_Batter", row.m_StartingBatterLineUp[0]);
 		Set(tc, "m_uiKeyPlayerUID_Pitcher", row.m_StartingPitcher[0]);
 		Set(tc, "m_szTeamName", "Gulls");
@@ -55,6 +62,24 @@ public class AccountTests
 			Assert.NotNull(cards.GetPlayerCardtoCardID(second.m_StartingBatterLineUp[0]));
 			Assert.NotNull(cards.GetPlayerCardtoCardID(second.m_StartingPitcher[0]));
 			Assert.Null(cards.GetPlayerCardtoCardID(first.m_StartingBatterLineUp[0]));
+		}
+		finally { Host.End(); }
+	}
+
+	// A club's element tapped in the team list is the club created: the account's team (the server's answer) and its roster.
+	[Fact]
+	public void TheClubTappedInTheTeamListIsTheNewTeam()
+	{
+		s_LevelManager lm = Host.Boot("club-test");
+		try
+		{
+			Host.Net.SetDataManager(lm);
+			GlobalData.g_PreLoading = true;
+			new Host().Connect();
+			BTeam row = CreateTeam(lm, KBO_TEAM.eKT_HANWHA, true);
+			Host.Pump(() => GameObject.Find("TeamCreateScene") == null);
+			Assert.Equal(Utility.GetTeamUID(TEAM_GROUP.eTG_PLAYER_BASE, KBO_TEAM.eKT_HANWHA), lm.m_GameDataStorage.m_PersonalInfo.m_teamUID);
+			Assert.NotNull(lm.m_MyTeamPlayerCardManager.GetPlayerCardtoCardID(row.m_StartingBatterLineUp[1]));	// not a key player
 		}
 		finally { Host.End(); }
 	}
