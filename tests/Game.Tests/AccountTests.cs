@@ -45,12 +45,14 @@ public class AccountTests
 			PersonalInfo p = lm.m_GameDataStorage.m_PersonalInfo;
 			MyTeamPlayerCardManager cards = lm.m_MyTeamPlayerCardManager;
 
-			// No account yet: R_GAMEACCOUNT_CREATE, answered by A_GAMEACCOUNT_CREATE and N_GAME_PLAYINFO.
-			BTeam first = CreateTeam(lm, KBO_TEAM.eKT_KIA);
+			// No account yet: R_GAMEACCOUNT_CREATE, answered by A_GAMEACCOUNT_CREATE and N_GAME_PLAYINFO. The club is
+			// KIA's element tapped in the team list, not LG's, which the list centres first: the server's team and roster.
+			BTeam first = CreateTeam(lm, KBO_TEAM.eKT_KIA, true);
 			Host.Pump(() => GameObject.Find("TeamCreateScene") == null);	// N_GAME_PLAYINFO's end: on to the main menu
 			Assert.Equal(1, p.m_nGameIndex);
 			Assert.Equal("Gulls", p.m_teamName);
 			Assert.Equal(Utility.GetTeamUID(TEAM_GROUP.eTG_PLAYER_BASE, KBO_TEAM.eKT_KIA), p.m_teamUID);
+			Assert.NotNull(cards.GetPlayerCardtoCardID(first.m_StartingBatterLineUp[1]));	// not a key player
 			Assert.NotNull(cards.GetPlayerCardtoCardID(first.m_StartingBatterLineUp[0]));
 			Assert.NotNull(cards.GetPlayerCardtoCardID(first.m_StartingPitcher[0]));
 
@@ -62,24 +64,6 @@ public class AccountTests
 			Assert.NotNull(cards.GetPlayerCardtoCardID(second.m_StartingBatterLineUp[0]));
 			Assert.NotNull(cards.GetPlayerCardtoCardID(second.m_StartingPitcher[0]));
 			Assert.Null(cards.GetPlayerCardtoCardID(first.m_StartingBatterLineUp[0]));
-		}
-		finally { Host.End(); }
-	}
-
-	// A club's element tapped in the team list is the club created: the account's team (the server's answer) and its roster.
-	[Fact]
-	public void TheClubTappedInTheTeamListIsTheNewTeam()
-	{
-		s_LevelManager lm = Host.Boot("club-test");
-		try
-		{
-			Host.Net.SetDataManager(lm);
-			GlobalData.g_PreLoading = true;
-			new Host().Connect();
-			BTeam row = CreateTeam(lm, KBO_TEAM.eKT_HANWHA, true);
-			Host.Pump(() => GameObject.Find("TeamCreateScene") == null);
-			Assert.Equal(Utility.GetTeamUID(TEAM_GROUP.eTG_PLAYER_BASE, KBO_TEAM.eKT_HANWHA), lm.m_GameDataStorage.m_PersonalInfo.m_teamUID);
-			Assert.NotNull(lm.m_MyTeamPlayerCardManager.GetPlayerCardtoCardID(row.m_StartingBatterLineUp[1]));	// not a key player
 		}
 		finally { Host.End(); }
 	}

@@ -43,6 +43,7 @@ public class Host : INetwork
 		Reset();
 		Player.Start(Path.Combine(Path.GetTempPath(), dir), false, scene);
 		EngineHost.Run(3);
+		UnityEngine.Random.seed = 1;	// s_LevelManager.Awake seeds it from the clock
 		s_LevelManager lm = GameObject.Find("LevelManager").GetComponent<s_LevelManager>();
 		Assert.True(lm.LoadData());
 		GlobalData.SetLevelManager(lm);
