@@ -3,7 +3,7 @@ using UnityEngine;
 
 public static class NGUITools
 {
-	// The component on t or its nearest parent that has one. A blank object on the way answers only when none above holds one, and
+	// The component on t or its nearest parent that has one. A blank answers only when no object in the chain holds one, and
 	// then only for t itself, as asking t for its own component would (a blank item of a list finds the list's own script).
 	public static T FindInParents<T>(Transform t) where T : Component
 	{
