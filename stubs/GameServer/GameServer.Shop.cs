@@ -9,6 +9,7 @@ public static partial class GameServer
 {
 	static int s_Mileage, s_InvenUID;
 	static readonly Dictionary<int, int> s_Inven = new Dictionary<int, int>();	// inventory UID -> item ID, of items bought here
+	static readonly Dictionary<int, int> s_InvenCount = new Dictionary<int, int>();	// inventory UID -> how many are held
 	static readonly Dictionary<int, int> s_Equip = new Dictionary<int, int>();	// equip slot -> inventory UID
 	static readonly Random s_Rand = new Random();
 
@@ -45,9 +46,9 @@ public static partial class GameServer
 					return true;
 				}
 				bool stacked = TblCol(it, 13) == 1;	// else the count is days of use
-				s_Inven[++s_InvenUID] = item;
-				Send(w, PROTOCAL_TYPE.E_SHOP_BUY_ITEM, (byte)0, (byte)1, s_InvenUID, item,
-					stacked || count == 0 ? 0.0 : DateTime.Now.AddDays(count).ToOADate(), (ushort)(stacked ? Math.Max(1, count) : 1));
+				int n = stacked ? Math.Max(1, count) : 1, inven = GiveItem(item, n, out bool onto);
+				if (onto) Send(w, PROTOCAL_TYPE.E_SHOP_BUY_ITEM, (byte)1, inven, (ushort)n, (byte)0);	// onto the entry held
+				else Send(w, PROTOCAL_TYPE.E_SHOP_BUY_ITEM, (byte)0, (byte)1, inven, item, stacked || count == 0 ? 0.0 : DateTime.Now.AddDays(count).ToOADate(), (ushort)n);
 				return true;
 			}
 		case PROTOCAL_TYPE.R_LIMITED_SHOP:	// ShopSceneManager.cs:1038: no limited products, no prices
@@ -148,7 +149,7 @@ public static partial class GameServer
 			{
 				byte cat = r.ReadByte();
 				int inven = r.ReadInt32();
-				s_Inven.Remove(inven);
+				s_Inven.Remove(inven); s_InvenCount.Remove(inven);
 				Send(w, PROTOCAL_TYPE.A_TEAMITEM_DELETE, cat, inven, (byte)0);
 				return true;
 			}
@@ -185,6 +186,26 @@ public static partial class GameServer
 		else if (method == 2 && s_Cash >= price) s_Cash -= price;
 		else if (method == 3 && s_Mileage >= price) s_Mileage -= price;
 		else return false;
+		return true;
+	}
+
+	// Puts n of an item into the inventory: a stacked item (BItemTBL's stack column) onto the entry of it held (onto), else a new entry. Its inventory UID.
+	static int GiveItem(int item, int n, out bool onto)
+	{
+		int inven = TblCol(TblRow("BItemTBL", item), 13) == 1 ? s_Inven.FirstOrDefault(e => e.Value == item).Key : 0;
+		onto = inven != 0;
+		if (!onto) s_Inven[inven = ++s_InvenUID] = item;
+		s_InvenCount.TryGetValue(inven, out int had);
+		s_InvenCount[inven] = had + n;
+		return inven;
+	}
+
+	// Takes n of an inventory entry (the entry goes with the last); false where fewer are held.
+	static bool TakeItem(int inven, int n)
+	{
+		if (!s_InvenCount.TryGetValue(inven, out int had) || had < n) return false;
+		if (had > n) s_InvenCount[inven] = had - n;
+		else { s_Inven.Remove(inven); s_InvenCount.Remove(inven); }
 		return true;
 	}
 

@@ -55,7 +55,7 @@ public static partial class GameServer
 			foreach (TcpClient c in s_Clients) c.Close();
 			s_Clients.Clear();
 			s_bAccount = false; s_Team = 0; s_TeamName = ""; s_Gold = 10000; s_Cash = 100; s_Tutorial = 0; s_Cards.Clear(); s_Slots.Clear(); s_KeyUIDs = new[] { 1, 2 };
-			s_Mileage = s_InvenUID = 0; s_Inven.Clear(); s_Equip.Clear(); s_ExtraEnchant.Clear(); s_Emblems.Clear(); s_bMail = true; ResetCards();
+			s_Mileage = s_InvenUID = 0; s_Inven.Clear(); s_InvenCount.Clear(); s_Equip.Clear(); s_ExtraEnchant.Clear(); s_Emblems.Clear(); s_bMail = true; ResetCards();
 			s_Season = s_LeagueType = s_Round = s_RewardDue = s_GameMonth = s_Month = 0; s_Stage = (byte)E_LEAGUE_STATUS.eLS_LEAGUE_END; s_Interventions = 0;
 			ResetModes();
 			ResetMissions();
@@ -151,9 +151,11 @@ public static partial class GameServer
 		case PROTOCAL_TYPE.N_POPUP_SHOP:
 		case PROTOCAL_TYPE.N_CPI_REWARD:
 			return;
-		case PROTOCAL_TYPE.N_BATTLE_TICKET_REFILL:	// BattleModeMainSceneManager.EVENT_BATTLE_TICKET_REFILL (:708): a new entry of one ticket (BItemTBL 11)
-			s_Inven[++s_InvenUID] = 11;
-			Send(w, PROTOCAL_TYPE.E_BATTLE_TICKET_REFILL, (byte)0, 0, (byte)1, 11, s_InvenUID, (byte)1);
+		case PROTOCAL_TYPE.N_BATTLE_TICKET_REFILL:	// BattleModeMainSceneManager.EVENT_BATTLE_TICKET_REFILL (:708): one ticket (BItemTBL 11), a new entry (1) or onto the one held
+			{
+				int inven = GiveItem(11, 1, out bool onto);
+				Send(w, PROTOCAL_TYPE.E_BATTLE_TICKET_REFILL, (byte)0, 0, (byte)(onto ? 0 : 1), 11, inven, (byte)1);
+			}
 			return;
 		case PROTOCAL_TYPE.R_USER_CONNECT:	// on to the game server: this one
 			Send(w, PROTOCAL_TYPE.A_USER_CONNECT, (byte)0, BitConverter.ToUInt32(IPAddress.Loopback.GetAddressBytes(), 0), (ushort)port, (ushort)1);

@@ -66,16 +66,24 @@ public static class Touches
 	}
 
 	// The live active object of that name or path "a/b" (GameObject.Find over live objects, without placeholders; a path under a blank object gives its blank child).
+	// NAME#n is the n-th (from 1) of the live objects of that name or path in the order their list shows them: top to bottom, then left
+	// to right, by where they stand; those at one place in the order they were made.
 	static GameObject Live(string name)
 	{
+		int hash = name.LastIndexOf('#'), nth = 0;
+		if (hash > 0 && int.TryParse(name.Substring(hash + 1), out nth) && nth > 0) name = name.Substring(0, hash);
+		else nth = 0;
 		string[] parts = name.Trim('/').Split('/');
+		List<Transform> found = new List<Transform>();
 		foreach (Transform t in Object.FindObjectsOfType(typeof(Transform)))
 		{
 			Transform p = t;
 			int i = parts.Length - 1;
 			for (; i >= 0 && p != null && p.name == parts[i]; i--) p = p.parent;
-			if (i < 0) return t.gameObject;
+			if (i < 0) found.Add(t);
 		}
+		if (nth == 0 && found.Count > 0) return found[0].gameObject;
+		if (nth > 0) return found.OrderByDescending(t => Mathf.Round(t.position.y * 1000f)).ThenBy(t => Mathf.Round(t.position.x * 1000f)).ElementAtOrDefault(nth - 1)?.gameObject;
 		// A path under a live blank object: what the blank stands for holds that child (a blank one, as Transform.Find answers).
 		GameObject blank = parts.Length > 1 ? Live(parts[0]) : null;
 		return blank != null && EngineHost.IsBlank(blank) ? blank.transform.Find(string.Join("/", parts.Skip(1))).gameObject : null;
