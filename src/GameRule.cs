@@ -2676,8 +2676,8 @@ public class GameRule {
 
 				if(itemInfo.ItemCategory == ItemInfo.E_ITEM_CATEGORY.E_UNIFORM && itemInfo.EffectCategory == ItemInfo.E_EFFECT_CATEGORY.E_UNIFORM) {
 					if(false == bHome) {
-						// ItemEquipSlot is one above the TEAM_TYPE value it is equipped for.
-						if((inven.ItemEquipSlot - 1) == (int)TEAM_TYPE.eTT_VISITOR) {
+						// ItemEquipSlot is the ITEM_SLOT_TYPE it is equipped in (the mailbox's side: HOME 1, AWAY 2).
+						if(inven.ItemEquipSlot == (int)ITEM_SLOT_TYPE.AWAY) {
 							// A uniform item has three stat slots. The first one matching the
 							// category wins.
 							for(int i=0; i<3; i++) {
@@ -2688,7 +2688,7 @@ public class GameRule {
 						}
 					}
 					else {
-						if((inven.ItemEquipSlot - 1) == (int)TEAM_TYPE.eTT_HOME) {
+						if(inven.ItemEquipSlot == (int)ITEM_SLOT_TYPE.HOME) {
 							for(int i=0; i<3; i++) {
 								if(itemInfo.arrStat[i].StatCategory == statCategory) {
 									return (uint)itemInfo.arrStat[i].StatValue;
@@ -2758,12 +2758,12 @@ public class GameRule {
 			// uniform.
 			if(itemInfo.ItemCategory == ItemInfo.E_ITEM_CATEGORY.E_UNIFORM && itemInfo.EffectCategory == ItemInfo.E_EFFECT_CATEGORY.E_UNIFORM) {
 				if(false == bHome) {
-					if((inven.ItemEquipSlot - 1) == (int)TEAM_TYPE.eTT_VISITOR) {
+					if(inven.ItemEquipSlot == (int)ITEM_SLOT_TYPE.AWAY) {
 						return itemInfo.EffectValue;
 					}
 				}
 				else {
-					if((inven.ItemEquipSlot - 1) == (int)TEAM_TYPE.eTT_HOME) {
+					if(inven.ItemEquipSlot == (int)ITEM_SLOT_TYPE.HOME) {
 						return itemInfo.EffectValue;
 					}
 				}

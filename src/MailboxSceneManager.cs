@@ -1889,14 +1889,13 @@ public class MailboxSceneManager : MonoBehaviourExtend, INetwork
 
             if (itemInfo.ItemCategory == ItemInfo.E_ITEM_CATEGORY.E_UNIFORM && itemInfo.EffectCategory == ItemInfo.E_EFFECT_CATEGORY.E_UNIFORM)
             {
-                // Stored equip slots are one higher than ITEM_SLOT_TYPE, so a stored slot of HOME
-                // + 1 is the home uniform.
-                if (invenData.ItemEquipSlot - 1 == (int)ITEM_SLOT_TYPE.AWAY)
+                // The stored equip slot is the ITEM_SLOT_TYPE the uniform was put on in (HOME 1, AWAY 2).
+                if (invenData.ItemEquipSlot == (int)ITEM_SLOT_TYPE.AWAY)
                 {
                     m_Uniform_ItemInfo_Away = itemInfo;
                     m_Uniform_InvenData_Away = invenData;
                 }
-                else if (invenData.ItemEquipSlot - 1 == (int)ITEM_SLOT_TYPE.HOME)
+                else if (invenData.ItemEquipSlot == (int)ITEM_SLOT_TYPE.HOME)
                 {
                     m_Uniform_ItemInfo_Home = itemInfo;
                     m_Uniform_InvenData_Home = invenData;
