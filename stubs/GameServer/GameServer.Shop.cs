@@ -139,10 +139,12 @@ public static partial class GameServer
 				byte cat = r.ReadByte();
 				int inven = r.ReadInt32();
 				byte on = r.ReadByte(), slot = r.ReadByte();
-				int off = 0;
-				if (on == 1 && s_Equip.TryGetValue(slot, out off) && off == inven) off = 0;
-				if (on == 1) s_Equip[slot] = inven; else s_Equip.Remove(slot);
-				Send(w, PROTOCAL_TYPE.A_TEAMITEM_EQUIP, cat, inven, on, slot, (byte)0, off);
+				s_Equip.TryGetValue(slot, out int worn);
+				// One item a slot: an item held and worn nowhere goes on, and the one worn there comes off; only the one worn there is released.
+				bool ok = on == 1 ? InvenItem(inven) != null && !s_Equip.ContainsValue(inven) : inven != 0 && worn == inven;
+				if (ok && on == 1) s_Equip[slot] = inven;
+				else if (ok) s_Equip.Remove(slot);
+				Send(w, PROTOCAL_TYPE.A_TEAMITEM_EQUIP, cat, inven, on, slot, (byte)(ok ? 0 : 1), ok && on == 1 ? worn : 0);
 				return true;
 			}
 		case PROTOCAL_TYPE.R_TEAMITEM_DELETE:	// MailboxSceneManager.cs:3154: category, inventory, result
