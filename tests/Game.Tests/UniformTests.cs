@@ -1,0 +1,108 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+// Issue 33's uniforms through the game's scene managers and the game server stand-in: bought on the shop's
+// uniform page, put on, switched and released in the mailbox's uniform tab (R_TEAMITEM_EQUIP), and what is
+// worn is what the tab shows when it is reopened and what the match dresses the team in (GameRule.GetUniformID).
+public class UniformTests
+{
+	static T Get<T>(object o, string f) { return (T)o.GetType().GetField(f, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o); }
+
+	// A new LG team at the main menu, which buys the uniform page's products of the indices given.
+	static void Run(Action<s_LevelManager, BTeam> test, params int[] buy)
+	{
+		s_LevelManager lm = Host.Boot("uniform-test");
+		try
+		{
+			Host.Net.SetDataManager(lm);
+			GlobalData.g_PreLoading = true;
+			new Host().Connect();
+			BTeam team = AccountTests.CreateTeam(lm, KBO_TEAM.eKT_LG);
+			Host.Pump(() => GameObject.Find("MainMenuScene") != null);
+			ShopSceneManager shop = Open<ShopSceneManager>(lm, GameScene.ShopScene);
+			Get<UIToggle[]>(shop, "UI_BottomToggle")[(int)SHOP_CATEGORY.eSC_UNIFORM].value = true;	// the page's bottom toggle, tapped
+			shop.Button_Toggle_Uniform();
+			List<ShopProductInfo> page = null;
+			Host.Pump(() => (page = Get<List<ShopProductInfo>>(shop, "m_shopList"))?.Count == 2);
+			List<InvenData> held = lm.m_MyItemManager.GetList(E_ITEM.E_INVEN_ITEM);
+			foreach (int i in buy)
+			{
+				int n = held.Count;
+				shop.ShopShopItem_DetailPopup(page[i], 0);
+				shop.Button_BuyItem();
+				Host.Pump(() => held.Count > n);
+			}
+			test(lm, team);
+		}
+		finally { Host.End(); }
+	}
+
+	static T Open<T>(s_LevelManager lm, GameScene scene) where T : MonoBehaviour
+	{
+		lm.PushScene(scene);
+		Host.Pump(() => GameObject.Find(scene.ToString()) != null);
+		EngineHost.Frame();
+		return GameObject.Find(scene.ToString()).GetComponent<T>();
+	}
+
+	// The mailbox opened from the main menu, on its uniform tab.
+	static MailboxSceneManager UniformTab(s_LevelManager lm)
+	{
+		Open<MainMenuScene>(lm, GameScene.MainMenuScene);
+		MailboxSceneManager mb = Open<MailboxSceneManager>(lm, GameScene.MailBoxScene);
+		mb.ToggleButton_Uniform();
+		return mb;
+	}
+
+	// The tab's n-th element tapped (its toggle on) and Use; the inventory entry, once the answer has put it on.
+	static InvenData PutOn(s_LevelManager lm, MailboxSceneManager mb, int n)
+	{
+		GameObject e = Get<List<GameObject>>(mb, "m_Inven_Element_List")[n];
+		e.transform.FindChild("Inven_Element_BG").GetComponent<UIToggle>().value = true;
+		mb.Button_ClickInvenList(e.GetComponent<InvenElement>());
+		mb.Button_UseItem();
+		InvenData item = e.GetComponent<InvenElement>().m_Item;
+		Host.Pump(() => lm.m_MyItemManager.FindEquip(item.ItemUniqueID, out _));
+		return item;
+	}
+
+	[Fact]
+	public void UniformsBoughtArePutOnSwitchedReleasedAndKeptWhenTheTabReopens()
+	{
+		Run((lm, team) =>
+		{
+			MailboxSceneManager mb = UniformTab(lm);
+			PutOn(lm, mb, 0);	// the home uniform (BItemTBL 10, uniform 101), on the home side the tab opens on
+			mb.Button_ChangeUniformTeam();
+			InvenData away = PutOn(lm, mb, 1);	// the away uniform (uniform 201)
+			Assert.Equal(101u, GameRule.GetUniformID(true));
+			Assert.Equal(201u, GameRule.GetUniformID(false));
+			mb.Button_ReleaseUniform();	// the away side's, on screen
+			Host.Pump(() => !lm.m_MyItemManager.FindEquip(away.ItemUniqueID, out _));
+
+			mb = UniformTab(lm);
+			Assert.Equal(10u, Get<ItemInfo>(mb, "m_Uniform_ItemInfo_Home").UID);
+			Assert.Null(Get<ItemInfo>(mb, "m_Uniform_ItemInfo_Away"));
+			Assert.Equal(101u, GameRule.GetUniformID(true));
+			Assert.Equal(team.m_AwayUniform, GameRule.GetUniformID(false));
+		}, 0, 1);
+	}
+
+	// A slot holds one uniform: a second put on there takes the first off, which the answer names.
+	[Fact]
+	public void ASecondUniformOnASlotTakesTheFirstOff()
+	{
+		Run((lm, team) =>
+		{
+			MailboxSceneManager mb = UniformTab(lm);
+			InvenData first = PutOn(lm, mb, 0);
+			InvenData second = PutOn(lm, mb, 1);
+			Assert.False(first.bEquip);
+			Assert.Equal((byte)ITEM_SLOT_TYPE.HOME, second.ItemEquipSlot);
+			Assert.Single(lm.m_MyItemManager.GetList(E_ITEM.E_EQUIP_ITEM));
+		}, 0, 0);
+	}
+}
