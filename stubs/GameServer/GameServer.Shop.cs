@@ -2,7 +2,6 @@
 // Prices, item kinds and cards come from the shipped tables (Resources/TBL), as the client reads them.
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 
 public static partial class GameServer
@@ -91,34 +90,9 @@ public static partial class GameServer
 			r.ReadByte();
 			Send(w, PROTOCAL_TYPE.A_DIRECT_PURCHASE_LIST, (byte)0, (byte)DateTime.Now.Month, r.ReadByte(), (byte)0);
 			return true;
-		case PROTOCAL_TYPE.R_RANDOMBOX_OPEN_NEW:	// MailboxSceneManager.cs: by the box's effect
-			{
-				byte cat = r.ReadByte();
-				int inven = r.ReadInt32();
-				byte n = r.ReadByte();
-				string[] it = InvenItem(inven);
-				switch (TblCol(it, 5))
-				{
-				case 6: case 20:	// card boxes, :3007 A_RANDOMBOX_CARD_NEW: a card from the table per box
-					List<object> f = new List<object> { (byte)0, cat, inven, n, n };
-					string[] cards = Array.FindAll(File.ReadAllLines(TblPath("BPlayerCardTBL")), l => l.Length > 0);
-					for (int i = 0; i < n; i++)
-					{
-						string[] card = cards[s_Rand.Next(cards.Length)].Split(',');
-						int uid = GiveCard(TblCol(card, 0));	// inventory batter 2 or pitcher 3 (wire slot types), condition normal, full stamina
-						f.AddRange(new object[] { (byte)(IsPitcherCard(TblCol(card, 0)) ? 3 : 2), uid, TblCol(card, 0), (byte)2, (byte)TblCol(card, 5), 0f, (byte)0 });
-					}
-					Send(w, PROTOCAL_TYPE.A_RANDOMBOX_CARD_NEW, f.ToArray());
-					break;
-				case 36:	// skill packs, :2905 E_RANDOMBOX_SKILL: no skills
-					Send(w, PROTOCAL_TYPE.E_RANDOMBOX_SKILL, (byte)0, cat, inven, n, (byte)0);
-					break;
-				default:	// item boxes, :2775 A_RANDOMBOX_ITEM: no gold, cash or items; an unknown box fails
-					Send(w, PROTOCAL_TYPE.A_RANDOMBOX_ITEM, cat, inven, (byte)(it == null ? 1 : 0), 0, 0, (byte)0);
-					break;
-				}
-				return true;
-			}
+		case PROTOCAL_TYPE.R_RANDOMBOX_OPEN_NEW:	// MailboxSceneManager.cs:2322: category, inventory, how many; by the box's effect (GameServer.Boxes.cs)
+			OpenBoxes(w, r.ReadByte(), r.ReadInt32(), r.ReadByte());
+			return true;
 		case PROTOCAL_TYPE.R_TEAMITEM_USEITEM:	// ShopSceneManager.cs:628, MailboxSceneManager.cs:3108: inventory, result, effect, value
 			{
 				int inven = r.ReadInt32();
