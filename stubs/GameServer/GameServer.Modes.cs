@@ -1,6 +1,6 @@
 // Part of the game server stand-in: the answers for career (promotion), battle, challenge and home-run modes.
 // It keeps the promotion characters the client created (by slot, with their season progress), the
-// battle record, the challenge stars by level and stage, and the running home-run game.
+// battle record and when its next free ticket is due, the challenge stars by level and stage, and the running home-run game.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -20,6 +20,7 @@ public static partial class GameServer
 	static byte s_PromoSlot;
 	static PROTOCAL_TYPE s_Prev;
 	static int s_BattleWin, s_BattleLose, s_BattleDraw, s_BattlePoint;
+	static System.DateTime s_TicketRefill;	// when the next free battle ticket is due
 	static byte s_TeamRate;	// the team's rate (its players' average), as the client notifies it (N_TEAMINFO_RATING)
 	static readonly SortedDictionary<int, SortedDictionary<int, int>> s_Challenge = new SortedDictionary<int, SortedDictionary<int, int>>();	// level -> stage -> stars
 	static int s_ChLevel, s_ChStage;
@@ -28,7 +29,7 @@ public static partial class GameServer
 	static void ResetModes()
 	{
 		s_Promo.Clear(); s_PromoOpen.Clear(); s_PromoOpen.Add(1); s_PromoOpen.Add(4); s_PromoSlot = 0; s_Prev = 0;
-		s_BattleWin = s_BattleLose = s_BattleDraw = s_BattlePoint = s_TeamRate = 0; s_Challenge.Clear(); s_HrBest = s_HrBestCombo = s_HrBatter = 0;
+		s_BattleWin = s_BattleLose = s_BattleDraw = s_BattlePoint = s_TeamRate = 0; s_TicketRefill = System.DateTime.MinValue; s_Challenge.Clear(); s_HrBest = s_HrBestCombo = s_HrBatter = 0;
 	}
 
 	static bool AnswerModes(PROTOCAL_TYPE type, PacketReader r, PacketWriter w)
@@ -209,8 +210,14 @@ public static partial class GameServer
 			else Send(w, PROTOCAL_TYPE.A_BATTLE_RANKINGLIST, (byte)0);
 			return true;
 		case PROTOCAL_TYPE.R_BATTLE_START:	// BattleModeMainSceneManager.ANS_BATTLE_START (:917): a hidden team from BTeamTBL as opponent, the next club (row = club + 1)
-			Send(w, PROTOCAL_TYPE.A_BATTLE_START, (byte)0, "", (byte)0, (byte)0, 0, (s_Team + 1) % 10 + 1, (byte)1);
+		{
+			int ticket = r.ReadInt32();	// the inventory UID of a battle ticket held: one is taken, else result 1 (no ticket, 220862)
+			if (TblCol(InvenItem(ticket), 5) != (int)ItemInfo.E_EFFECT_CATEGORY.E_BATTLE_TICKET || !TakeItem(ticket, 1))
+				Send(w, PROTOCAL_TYPE.A_BATTLE_START, (byte)1);
+			else
+				Send(w, PROTOCAL_TYPE.A_BATTLE_START, (byte)0, "", (byte)0, (byte)0, 0, (s_Team + 1) % 10 + 1, (byte)1);
 			return true;
+		}
 		case PROTOCAL_TYPE.R_BATTLE_ENTER_GAME:	// HDLSceneManager.5.cs:1017: result, gold, next entry cost
 			Send(w, PROTOCAL_TYPE.A_BATTLE_ENTER_GAME, (byte)0, s_Gold, 0);
 			return true;

@@ -151,10 +151,17 @@ public static partial class GameServer
 		case PROTOCAL_TYPE.N_POPUP_SHOP:
 		case PROTOCAL_TYPE.N_CPI_REWARD:
 			return;
-		case PROTOCAL_TYPE.N_BATTLE_TICKET_REFILL:	// BattleModeMainSceneManager.EVENT_BATTLE_TICKET_REFILL (:708): one ticket (BItemTBL 11), a new entry (1) or onto the one held
+		case PROTOCAL_TYPE.N_BATTLE_TICKET_REFILL:
+			// BattleModeMainSceneManager.EVENT_BATTLE_TICKET_REFILL (:708): result, seconds to the next refill, a new entry (1) or
+			// onto the one held, item, inventory UID, count added. The free ticket (BItemTBL 11) comes once a day; before the
+			// next day's, result 1 and none added (the lobby counts the tickets held).
+			if (DateTime.Now < s_TicketRefill)
+				Send(w, PROTOCAL_TYPE.E_BATTLE_TICKET_REFILL, (byte)1, (int)(s_TicketRefill - DateTime.Now).TotalSeconds, (byte)0, 0, 0, (byte)0);
+			else
 			{
+				s_TicketRefill = DateTime.Today.AddDays(1);
 				int inven = GiveItem(11, 1, out bool onto);
-				Send(w, PROTOCAL_TYPE.E_BATTLE_TICKET_REFILL, (byte)0, 0, (byte)(onto ? 0 : 1), 11, inven, (byte)1);
+				Send(w, PROTOCAL_TYPE.E_BATTLE_TICKET_REFILL, (byte)0, (int)(s_TicketRefill - DateTime.Now).TotalSeconds, (byte)(onto ? 0 : 1), 11, inven, (byte)1);
 			}
 			return;
 		case PROTOCAL_TYPE.R_USER_CONNECT:	// on to the game server: this one
