@@ -25,6 +25,7 @@ public static partial class GameServer
 	static byte s_Team;				// KBO_TEAM, 0 = no team yet
 	static string s_TeamName = "";
 	static int s_Gold = 10000, s_Cash = 100, s_Tutorial;
+	static byte s_PitcherInven = 30, s_BatterInven = 30;	// the card inventory's slots, raised by an inventory extension
 	static readonly List<int> s_Cards = new List<int>();	// card IDs given, unique ID = index + 1
 	static readonly Dictionary<int, byte[]> s_Slots = new Dictionary<int, byte[]>();	// unique ID -> equip type, slot, position of the lineup's cards
 	static int[] s_KeyUIDs = { 1, 2 };	// the key batter's and pitcher's unique IDs
@@ -54,7 +55,7 @@ public static partial class GameServer
 		{
 			foreach (TcpClient c in s_Clients) c.Close();
 			s_Clients.Clear();
-			s_bAccount = false; s_Team = 0; s_TeamName = ""; s_Gold = 10000; s_Cash = 100; s_Tutorial = 0; s_Cards.Clear(); s_Slots.Clear(); s_KeyUIDs = new[] { 1, 2 };
+			s_bAccount = false; s_Team = 0; s_TeamName = ""; s_Gold = 10000; s_Cash = 100; s_Tutorial = 0; s_PitcherInven = s_BatterInven = 30; s_Cards.Clear(); s_Slots.Clear(); s_KeyUIDs = new[] { 1, 2 };
 			s_Mileage = s_InvenUID = 0; s_Inven.Clear(); s_InvenCount.Clear(); s_Equip.Clear(); s_ExtraEnchant.Clear(); s_Emblems.Clear(); s_bMail = true; ResetCards();
 			s_Season = s_LeagueType = s_Round = s_RewardDue = s_GameMonth = s_Month = 0; s_Stage = (byte)E_LEAGUE_STATUS.eLS_LEAGUE_END; s_Interventions = 0;
 			ResetModes();
@@ -173,7 +174,7 @@ public static partial class GameServer
 		case PROTOCAL_TYPE.R_GAMEACCOUNT_LOGIN:
 			if (!s_bAccount) Send(w, PROTOCAL_TYPE.A_GAMEACCOUNT_LOGIN, (byte)2);
 			else Send(w, PROTOCAL_TYPE.A_GAMEACCOUNT_LOGIN, (byte)(s_Team == 0 ? 1 : 0), 1, s_Gold, s_Cash, 0, (ushort)(s_bMail ? 1 : 0),
-				(byte)30, (byte)30, (byte)30, (byte)30, (byte)30, s_TeamName, (byte)DateTime.Now.Month, (byte)1, (byte)0, DateTime.Now.ToOADate(), 0, (byte)s_Tutorial);
+				s_PitcherInven, s_BatterInven, (byte)30, (byte)30, (byte)30, s_TeamName, (byte)DateTime.Now.Month, (byte)1, (byte)0, DateTime.Now.ToOADate(), 0, (byte)s_Tutorial);
 			return;
 		case PROTOCAL_TYPE.R_GAMEACCOUNT_CREATE:
 			r.ReadInt32();
@@ -183,7 +184,7 @@ public static partial class GameServer
 			s_TeamName = r.ReadString();
 			s_bAccount = true;
 			GiveKeyPlayers(r);
-			Send(w, PROTOCAL_TYPE.A_GAMEACCOUNT_CREATE, (byte)0, 1, s_Team, s_TeamName, s_Gold, s_Cash, (byte)30, (byte)30, (byte)30, (byte)30, (byte)30,
+			Send(w, PROTOCAL_TYPE.A_GAMEACCOUNT_CREATE, (byte)0, 1, s_Team, s_TeamName, s_Gold, s_Cash, s_PitcherInven, s_BatterInven, (byte)30, (byte)30, (byte)30,
 				(byte)DateTime.Now.Month, DateTime.Now.ToOADate(), s_KeyUIDs[0], s_KeyUIDs[1]);
 			PlayInfo(w);
 			return;
