@@ -121,9 +121,18 @@ public static partial class GameServer
 			}
 		case PROTOCAL_TYPE.R_TEAMITEM_USEITEM:	// ShopSceneManager.cs:628, MailboxSceneManager.cs:3108: inventory, result, effect, value
 			{
+				// An inventory extension held: one is taken and the account's batter or pitcher slots rise by its effect value, up to
+				// BGameCommonTBL's maximum (the size of the client's inventory); else result 1.
 				int inven = r.ReadInt32();
 				string[] it = InvenItem(inven);
-				Send(w, PROTOCAL_TYPE.A_TEAMITEM_USEITEM, inven, (byte)(it == null ? 1 : 0), (byte)TblCol(it, 5), (byte)TblCol(it, 6));
+				bool batter = TblCol(it, 5) == (int)ItemInfo.E_EFFECT_CATEGORY.E_BATTER_INVEN_EXTEND;
+				int slots = (batter ? s_BatterInven : s_PitcherInven) + TblCol(it, 6);
+				bool ok = (batter || TblCol(it, 5) == (int)ItemInfo.E_EFFECT_CATEGORY.E_PITCHAR_INVEN_EXTEND)
+					&& slots <= TblCol(TblRow("BGameCommonTBL", null), (int)(batter ? GAMECOMMON_DATA.eGCOM_TEAMMANAGE_INVENTORY_HITTER_MAX : GAMECOMMON_DATA.eGCOM_TEAMMANAGE_INVENTORY_PITCHER_MAX))
+					&& TakeItem(inven, 1);
+				if (ok && batter) s_BatterInven = (byte)slots;
+				else if (ok) s_PitcherInven = (byte)slots;
+				Send(w, PROTOCAL_TYPE.A_TEAMITEM_USEITEM, inven, (byte)(ok ? 0 : 1), (byte)TblCol(it, 5), (byte)TblCol(it, 6));
 				return true;
 			}
 		case PROTOCAL_TYPE.R_TEAMITEM_USECARD:	// TeamManagementSceneManager.2.cs:604, LeaguePlaySetting.cs:344

@@ -8,6 +8,7 @@ public class ShopItemTests
 {
 	const BindingFlags F = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
 	static T Get<T>(object o, string f) => (T)o.GetType().GetField(f, F).GetValue(o);
+	static void Tap(string name) => typeof(Touches).GetMethod("TapName", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { name, null });
 
 	static T Scene<T>(string name) where T : Component
 	{
@@ -24,6 +25,16 @@ public class ShopItemTests
 		new Host().Connect();
 		AccountTests.CreateTeam(lm, KBO_TEAM.eKT_KIA);
 		Host.Pump(() => GameObject.Find("MainMenuScene") != null);
+	}
+
+	// A new account's shop.
+	static ShopSceneManager Shop(s_LevelManager lm)
+	{
+		Account(lm);
+		lm.PushScene(GameScene.ShopScene);
+		Host.Pump(() => GameObject.Find("ShopScene") != null);
+		EngineHost.Frame();
+		return GameObject.Find("ShopScene").GetComponent<ShopSceneManager>();
 	}
 
 	// The day's free ticket goes on a battle; the lobby then counts none and refuses the start, the charge button opens
@@ -76,6 +87,58 @@ public class ShopItemTests
 			lobby.Button_GameStart();
 			Host.Pump(() => !Get<bool>(lobby, "m_bGameStart"));
 			Assert.True(GameUI.s_IsActive_CommonPopup);
+		}
+		finally { Host.End(); }
+	}
+
+	// A batter slot bought on the item page is used at the shop's prompt (its OK, then the use popup's OK): the account's
+	// batter slots rise by its effect value and the shop's inventory label shows the new limit.
+	[Fact]
+	public void InventoryExtensionUsedAtTheShopsPromptRaisesTheLimit()
+	{
+		s_LevelManager lm = Host.Boot("items-extend-test");
+		try
+		{
+			ShopSceneManager shop = Shop(lm);
+			Assert.True(((BShopTBL)GlobalData.GetTable(TBL_NAME.eTN_SHOP_TBL)).GetShopData(3300010, out ShopProductInfo slot));
+			shop.ShopShopItem_DetailPopup(slot, 0);
+			shop.Button_BuyItem();
+			Host.Pump(() => lm.m_MyItemManager.GetItemCount(43000010) == 1);
+			Tap("btnCommonOK");
+			Tap("CommonOKCancel(Clone)/Pop_UP/btnCommonOK");
+			Host.Pump(() => lm.m_MyItemManager.GetItemCount(43000010) == 0);
+			Assert.Equal(35, lm.m_GameDataStorage.m_PersonalInfo.m_btBatterInvenCount);
+			Assert.Equal(30, lm.m_GameDataStorage.m_PersonalInfo.m_btPitcherInvenCount);
+			Assert.EndsWith("(0/30) Text 220786 (0/35)", Get<UILabel>(shop, "UIShop_InvenLabel").text);
+		}
+		finally { Host.End(); }
+	}
+
+	// The account's slots rise only up to BGameCommonTBL's maximum (the size of the client's inventory): past it the
+	// server refuses the use, and the item and the limit stay.
+	[Fact]
+	public void InventoryExtensionPastTheTablesMaximumIsRefused()
+	{
+		s_LevelManager lm = Host.Boot("items-extendmax-test");
+		try
+		{
+			ShopSceneManager shop = Shop(lm);
+			Assert.True(((BShopTBL)GlobalData.GetTable(TBL_NAME.eTN_SHOP_TBL)).GetShopData(3300011, out ShopProductInfo slot));
+			shop.ShopShopItem_DetailPopup(slot, 1);
+			shop.Button_BuyItem();
+			Host.Pump(() => lm.m_MyItemManager.GetItemCount(43000011) == 5);
+			int max = (int)((BGameCommonTBL)GlobalData.GetTable(TBL_NAME.eTN_GAME_COMMON_TBL)).GetGameCommonData(GAMECOMMON_DATA.eGCOM_TEAMMANAGE_INVENTORY_PITCHER_MAX);
+			Host host = new Host();
+			Host.Net.SetInterface(host);
+			host.m_OnMessage = t => { if (t == PROTOCAL_TYPE.A_TEAMITEM_USEITEM) shop.OnReceiveServerMessage(t); return true; };
+			for (int left = 4; lm.m_GameDataStorage.m_PersonalInfo.m_btPitcherInvenCount < max; left--)
+			{
+				host.Answered(PROTOCAL_TYPE.A_TEAMITEM_USEITEM, () => shop.GetType().GetMethod("UsePitcherInvenExtend", F).Invoke(shop, null));
+				Assert.Equal(left, lm.m_MyItemManager.GetItemCount(43000011));
+			}
+			host.Answered(PROTOCAL_TYPE.A_TEAMITEM_USEITEM, () => shop.GetType().GetMethod("UsePitcherInvenExtend", F).Invoke(shop, null));
+			Assert.Equal(max, lm.m_GameDataStorage.m_PersonalInfo.m_btPitcherInvenCount);
+			Assert.Equal(5 - (max - 30) / 5, lm.m_MyItemManager.GetItemCount(43000011));
 		}
 		finally { Host.End(); }
 	}
