@@ -1,0 +1,145 @@
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+// Items the game sends the user to buy and use (issue 32), through the scene managers, the Player's taps and the
+// game server stand-in.
+public class ShopItemTests
+{
+	const BindingFlags F = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
+	static T Get<T>(object o, string f) => (T)o.GetType().GetField(f, F).GetValue(o);
+	static void Tap(string name) => typeof(Touches).GetMethod("TapName", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { name, null });
+
+	static T Scene<T>(string name) where T : Component
+	{
+		Player.LoadScene(name);
+		EngineHost.Frame();	// Start
+		return EngineHost.SceneRoot.GetComponent<T>();
+	}
+
+	// A new account at the main menu.
+	static void Account(s_LevelManager lm)
+	{
+		Host.Net.SetDataManager(lm);
+		GlobalData.g_PreLoading = true;
+		new Host().Connect();
+		AccountTests.CreateTeam(lm, KBO_TEAM.eKT_KIA);
+		Host.Pump(() => GameObject.Find("MainMenuScene") != null);
+	}
+
+	// A new account's shop.
+	static ShopSceneManager Shop(s_LevelManager lm)
+	{
+		Account(lm);
+		lm.PushScene(GameScene.ShopScene);
+		Host.Pump(() => GameObject.Find("ShopScene") != null);
+		EngineHost.Frame();
+		return GameObject.Find("ShopScene").GetComponent<ShopSceneManager>();
+	}
+
+	// The day's free ticket goes on a battle; the lobby then counts none and refuses the start, the charge button opens
+	// the shop at product 3300005's detail popup, and the tickets bought there are counted and taken by the next start.
+	[Fact]
+	public void BattleTicketBoughtWithNoneLeftIsTakenByTheNextBattle()
+	{
+		s_LevelManager lm = Host.Boot("items-battle-test");
+		try
+		{
+			Account(lm);
+			BattleModeMainSceneManager lobby = Scene<BattleModeMainSceneManager>("BattleModeMainScene");
+			Host.Pump(() => Get<UILabel>(lobby, "MyTeamInfo_Ticket").text == "1");
+			lobby.Button_GameStart();
+			Host.Pump(() => lm.m_MyItemManager.GetItemCount(11) == 0);
+
+			lobby = Scene<BattleModeMainSceneManager>("BattleModeMainScene");
+			Host.Pump(() => Get<UILabel>(lobby, "MyTeamInfo_Ticket").text == "0");	// no second free ticket today
+			lobby.Button_GameStart();
+			Assert.False(Get<bool>(lobby, "m_bGameStart"));	// refused (220862), nothing sent
+			lobby.Button_TicketCharge();
+			Host.Pump(() => GameObject.Find("ShopScene") != null && Get<ShopProductInfo>(GameObject.Find("ShopScene").GetComponent<ShopSceneManager>(), "m_SelectProduct")?.UID == 3300005);
+			GameObject.Find("ShopScene").GetComponent<ShopSceneManager>().Button_BuyItem();	// the popup's gold price: five
+			Host.Pump(() => lm.m_MyItemManager.GetItemCount(11) == 5);
+
+			lobby = Scene<BattleModeMainSceneManager>("BattleModeMainScene");
+			Host.Pump(() => Get<UILabel>(lobby, "MyTeamInfo_Ticket").text == "5");
+			lobby.Button_GameStart();
+			Host.Pump(() => lm.m_MyItemManager.GetItemCount(11) == 4);	// A_BATTLE_START's ok
+		}
+		finally { Host.End(); }
+	}
+
+	// A start whose ticket the account no longer holds (the client's count gone stale) is refused by the server: the
+	// lobby shows 220862 and its start button works again.
+	[Fact]
+	public void BattleStartWithATicketNotHeldIsRefused()
+	{
+		s_LevelManager lm = Host.Boot("items-noticket-test");
+		try
+		{
+			Account(lm);
+			BattleModeMainSceneManager lobby = Scene<BattleModeMainSceneManager>("BattleModeMainScene");
+			Host.Pump(() => Get<UILabel>(lobby, "MyTeamInfo_Ticket").text == "1");
+			lobby.Button_GameStart();
+			Host.Pump(() => lm.m_MyItemManager.GetItemCount(11) == 0);
+			lobby.GetType().GetField("m_bGameStart", F).SetValue(lobby, false);
+			lobby.GetType().GetField("m_nItemCount", F).SetValue(lobby, 1);	// the spent ticket still counted
+			GameUI.s_IsActive_CommonPopup = false;
+			lobby.Button_GameStart();
+			Host.Pump(() => !Get<bool>(lobby, "m_bGameStart"));
+			Assert.True(GameUI.s_IsActive_CommonPopup);
+		}
+		finally { Host.End(); }
+	}
+
+	// A batter slot bought on the item page is used at the shop's prompt (its OK, then the use popup's OK): the account's
+	// batter slots rise by its effect value and the shop's inventory label shows the new limit.
+	[Fact]
+	public void InventoryExtensionUsedAtTheShopsPromptRaisesTheLimit()
+	{
+		s_LevelManager lm = Host.Boot("items-extend-test");
+		try
+		{
+			ShopSceneManager shop = Shop(lm);
+			Assert.True(((BShopTBL)GlobalData.GetTable(TBL_NAME.eTN_SHOP_TBL)).GetShopData(3300010, out ShopProductInfo slot));
+			shop.ShopShopItem_DetailPopup(slot, 0);
+			shop.Button_BuyItem();
+			Host.Pump(() => lm.m_MyItemManager.GetItemCount(43000010) == 1);
+			Tap("btnCommonOK");
+			Tap("CommonOKCancel(Clone)/Pop_UP/btnCommonOK");
+			Host.Pump(() => lm.m_MyItemManager.GetItemCount(43000010) == 0);
+			Assert.Equal(35, lm.m_GameDataStorage.m_PersonalInfo.m_btBatterInvenCount);
+			Assert.Equal(30, lm.m_GameDataStorage.m_PersonalInfo.m_btPitcherInvenCount);
+			Assert.EndsWith("(0/30) Text 220786 (0/35)", Get<UILabel>(shop, "UIShop_InvenLabel").text);
+		}
+		finally { Host.End(); }
+	}
+
+	// The account's slots rise only up to BGameCommonTBL's maximum (the size of the client's inventory): past it the
+	// server refuses the use, and the item and the limit stay.
+	[Fact]
+	public void InventoryExtensionPastTheTablesMaximumIsRefused()
+	{
+		s_LevelManager lm = Host.Boot("items-extendmax-test");
+		try
+		{
+			ShopSceneManager shop = Shop(lm);
+			Assert.True(((BShopTBL)GlobalData.GetTable(TBL_NAME.eTN_SHOP_TBL)).GetShopData(3300011, out ShopProductInfo slot));
+			shop.ShopShopItem_DetailPopup(slot, 1);
+			shop.Button_BuyItem();
+			Host.Pump(() => lm.m_MyItemManager.GetItemCount(43000011) == 5);
+			int max = (int)((BGameCommonTBL)GlobalData.GetTable(TBL_NAME.eTN_GAME_COMMON_TBL)).GetGameCommonData(GAMECOMMON_DATA.eGCOM_TEAMMANAGE_INVENTORY_PITCHER_MAX);
+			Host host = new Host();
+			Host.Net.SetInterface(host);
+			host.m_OnMessage = t => { if (t == PROTOCAL_TYPE.A_TEAMITEM_USEITEM) shop.OnReceiveServerMessage(t); return true; };
+			for (int left = 4; lm.m_GameDataStorage.m_PersonalInfo.m_btPitcherInvenCount < max; left--)
+			{
+				host.Answered(PROTOCAL_TYPE.A_TEAMITEM_USEITEM, () => shop.GetType().GetMethod("UsePitcherInvenExtend", F).Invoke(shop, null));
+				Assert.Equal(left, lm.m_MyItemManager.GetItemCount(43000011));
+			}
+			host.Answered(PROTOCAL_TYPE.A_TEAMITEM_USEITEM, () => shop.GetType().GetMethod("UsePitcherInvenExtend", F).Invoke(shop, null));
+			Assert.Equal(max, lm.m_GameDataStorage.m_PersonalInfo.m_btPitcherInvenCount);
+			Assert.Equal(5 - (max - 30) / 5, lm.m_MyItemManager.GetItemCount(43000011));
+		}
+		finally { Host.End(); }
+	}
+}
