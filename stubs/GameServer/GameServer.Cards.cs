@@ -261,7 +261,7 @@ public static partial class GameServer
 			s_Team = 0; s_Cards.Clear(); s_Slots.Clear(); s_ExtraEnchant.Clear(); ResetCards();
 			Send(w, PROTOCAL_TYPE.A_TEAM_DELETE, (byte)0);
 			return true;
-		// The mailbox (Mails(): the welcome mail, then the reward mails); MailboxSceneManager.cs:2378
+		// The mailbox (Mails(): the welcome mail, then the reward and roulette mails); MailboxSceneManager.cs:2378
 		case PROTOCAL_TYPE.R_MAIL_LIST:	// page, total, the mails
 		{
 			List<int[]> mails = Mails();
@@ -270,21 +270,45 @@ public static partial class GameServer
 			Send(w, PROTOCAL_TYPE.A_MAIL_LIST, f.ToArray());
 			return true;
 		}
-		case PROTOCAL_TYPE.R_MAIL_RECV:	// the mails taken: gold, cash, mails gone, then no items, cards, skills or pieces; none left: E_MAIL_NOITEM; :2436
+		case PROTOCAL_TYPE.R_MAIL_RECV:	// the mails taken: gold, cash, mails gone, new entries, stacks raised, cards, no skills or pieces; none left: E_MAIL_NOITEM; :2436
 		{
-			List<object> gone = TakeMails(r, true, out int gold, out int cash);
+			// Each mail pays its item by BItemTBL's category: gold, stars, a card (the count is its card ID), else into the inventory.
+			List<int[]> gone = TakeMails(r, true);
 			if (gone.Count == 0) { Send(w, PROTOCAL_TYPE.A_MAIL_RECV, (byte)MAIL_ERRORTYPE.E_MAIL_NOITEM); return true; }
+			int gold = 0, cash = 0;
+			List<object> uids = new List<object>(), news = new List<object>(), stacks = new List<object>(), cards = new List<object>();
+			foreach (int[] m in gone)
+			{
+				uids.Add(m[0]);
+				switch ((ItemInfo.E_ITEM_CATEGORY)TblCol(TblRow("BItemTBL", m[2]), 2))
+				{
+				case ItemInfo.E_ITEM_CATEGORY.E_POINT: gold += m[3]; break;
+				case ItemInfo.E_ITEM_CATEGORY.E_CASH: cash += m[3]; break;
+				case ItemInfo.E_ITEM_CATEGORY.E_PLAYERCARD:	// type, UID, card ID, condition normal, full stamina, skill slots
+					int uid = GiveCard(m[3]);
+					cards.AddRange(new object[] { (byte)(IsPitcherCard(m[3]) ? 3 : 2), uid, m[3], (byte)2, (byte)100, (byte)SkillsOf(uid).Length });
+					break;
+				default:	// entry, item, count, new (1) or onto the entry held
+					int inven = GiveItem(m[2], m[3], out bool onto);
+					(onto ? stacks : news).AddRange(new object[] { inven, m[2], m[3], (byte)(onto ? 0 : 1) });
+					break;
+				}
+			}
 			s_Gold += gold; s_Cash += cash;
-			gone.InsertRange(0, new object[] { (byte)0, gold, cash, (byte)gone.Count });
-			gone.AddRange(new object[] { (byte)0, (byte)0, (byte)0, (byte)0, 0 });
-			Send(w, PROTOCAL_TYPE.A_MAIL_RECV, gone.ToArray());
+			List<object> f = new List<object> { (byte)0, gold, cash, (byte)uids.Count };
+			f.AddRange(uids);
+			f.Add((byte)(news.Count / 4)); f.AddRange(news);
+			f.Add((byte)(stacks.Count / 4)); f.AddRange(stacks);
+			f.Add((byte)(cards.Count / 6)); f.AddRange(cards);
+			f.AddRange(new object[] { (byte)0, 0 });
+			Send(w, PROTOCAL_TYPE.A_MAIL_RECV, f.ToArray());
 			return true;
 		}
 		case PROTOCAL_TYPE.R_MAIL_DELETE:	// ok, mails gone; :2742
 		{
-			List<object> gone = TakeMails(r, false, out _, out _);
-			gone.InsertRange(0, new object[] { (byte)0, (byte)gone.Count });
-			Send(w, PROTOCAL_TYPE.A_MAIL_DELETE, gone.ToArray());
+			List<object> f = TakeMails(r, false).Select(m => (object)m[0]).ToList();
+			f.InsertRange(0, new object[] { (byte)0, (byte)f.Count });
+			Send(w, PROTOCAL_TYPE.A_MAIL_DELETE, f.ToArray());
 			return true;
 		}
 		case PROTOCAL_TYPE.R_MISSION_SUCCESS:	// the count is kept; no emblem level reached; MissionSuccessManager.cs:434

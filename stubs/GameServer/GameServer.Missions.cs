@@ -2,7 +2,7 @@
 // The account is handed the day's and the week's missions from BDailyMissionTBL: the first three rows of type 2
 // (daily) and of type 3 (weekly). It counts what the game reports of each condition of a mission held; once every
 // condition reaches the row's value the mission is complete, and each reward of the row (item, count) goes to the
-// mailbox as a mail of its kind, once. A mail's gold (BItemTBL item 1) or stars (item 2) are paid when it is taken.
+// mailbox as a mail of its kind, once. A mail pays its item when it is taken (GameServer.Cards.cs).
 using System.Collections.Generic;
 
 public static partial class GameServer
@@ -79,11 +79,10 @@ public static partial class GameServer
 		return m;
 	}
 
-	// The mails a take (UID, type, item, count each) or a delete (UID, item, count each) names go; their UIDs, and what the taken ones pay.
-	static List<object> TakeMails(PacketReader r, bool take, out int gold, out int cash)
+	// The mails a take (UID, type, item, count each) or a delete (UID, item, count each) names go: the mails kept that it names.
+	static List<int[]> TakeMails(PacketReader r, bool take)
 	{
-		List<object> gone = new List<object>();
-		gold = cash = 0;
+		List<int[]> gone = new List<int[]>();
 		for (int i = r.ReadByte(); i > 0; i--)
 		{
 			int uid = r.ReadInt32();
@@ -91,11 +90,9 @@ public static partial class GameServer
 			r.ReadInt32(); r.ReadInt32();
 			int[] m = Mails().Find(x => x[0] == uid);
 			if (m == null) continue;
-			if (take && m[2] == 1) gold += m[3];
-			if (take && m[2] == 2) cash += m[3];
 			if (uid == 1) s_bMail = false;
 			s_RewardMails.Remove(m);
-			gone.Add(uid);
+			gone.Add(m);
 		}
 		return gone;
 	}

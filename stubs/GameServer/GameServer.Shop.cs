@@ -57,12 +57,22 @@ public static partial class GameServer
 		case PROTOCAL_TYPE.R_LIMITED_SHOP_BUY:	// ShopSceneManager.cs:808: none listed, so nothing left
 			Send(w, PROTOCAL_TYPE.A_LIMITED_SHOP_BUY, (byte)0, r.ReadInt32(), s_Gold, s_Cash, s_Mileage, 0);
 			return true;
-		case PROTOCAL_TYPE.R_ROULETTE_INFO:	// ShopSceneManager.cs:929: expiry, no prizes
-			Send(w, PROTOCAL_TYPE.A_ROULETTE_INFO, DateTime.Now.AddDays(1).ToOADate(), (byte)0);
-			return true;
-		case PROTOCAL_TYPE.R_ROULETTE_PURCHASE:	// ShopSceneManager.cs:980: an error, as a spin needs 15 prizes listed (:2155)
-			Send(w, PROTOCAL_TYPE.A_ROULETTE_PURCHASE, (byte)2, r.ReadInt32(), (byte)0, 0, 0, 0);
-			return true;
+		case PROTOCAL_TYPE.R_ROULETTE_INFO:	// ShopSceneManager.cs:929: expiry, the prizes (slot, type, item or card, count); GameServer.Roulette.cs
+			{
+				List<int[]> prizes = Roulette();
+				List<object> f = new List<object> { s_RouletteEnd, (byte)prizes.Count };
+				foreach (int[] p in prizes) f.AddRange(new object[] { p[0], (byte)p[1], p[2], p[3] });
+				Send(w, PROTOCAL_TYPE.A_ROULETTE_INFO, f.ToArray());
+				return true;
+			}
+		case PROTOCAL_TYPE.R_ROULETTE_PURCHASE:	// ShopSceneManager.cs:980: result (1: no ticket), the ticket's entry, the prize drawn (type, item or card, count, slot)
+			{
+				int inven = r.ReadInt32();
+				int[] p = Spin(inven);
+				if (p == null) Send(w, PROTOCAL_TYPE.A_ROULETTE_PURCHASE, (byte)1, inven, (byte)0, 0, 0, 0);
+				else Send(w, PROTOCAL_TYPE.A_ROULETTE_PURCHASE, (byte)0, inven, (byte)p[1], p[2], p[3], p[0]);
+				return true;
+			}
 		case PROTOCAL_TYPE.R_CHARGE_GOLD:	// s_NetManager.cs:429: gold added, then cash into m_nCash and gold into m_nPoint
 			{
 				string[] c = TblRow("BCommonChargeTBL", r.ReadUInt32());
