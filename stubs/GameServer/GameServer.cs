@@ -233,7 +233,7 @@ public static partial class GameServer
 		return null;
 	}
 
-	static int TblCol(string[] row, int i) { return row == null ? 0 : (int)float.Parse(row[i], System.Globalization.CultureInfo.InvariantCulture); }
+	static int TblCol(string[] row, int i) { return row == null ? 0 : (int)double.Parse(row[i], System.Globalization.CultureInfo.InvariantCulture); }
 
 	// A new team is the club's roster as team creation shows it (the BTeamTBL row of its team, KBO_TEAM + 1: nine starters by position, catcher 0 .. right
 	// field 7 and the designated hitter 8, six sub batters, five starting and six relief pitchers), equipped in those
