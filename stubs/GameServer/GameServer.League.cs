@@ -26,6 +26,7 @@ public static partial class GameServer
 			s_Season = r.ReadByte(); s_LeagueType = r.ReadByte();
 			s_Round = s_Stage = s_RewardDue = s_Month = 0;
 			s_Missions[0] = s_Missions[1] = s_Missions[2] = 0;
+			FillLineupStamina();
 			Send(w, PROTOCAL_TYPE.A_LEAGUE_START_SEASON, s_Season, s_LeagueType, res);
 			break;
 		case PROTOCAL_TYPE.R_LEAGUE_CANCEL:	// LeagueNetworkInfo._ANS_LEAGUE_CANCEL :502, OptionSceneManager.cs:443
@@ -61,12 +62,15 @@ public static partial class GameServer
 			break;
 		case PROTOCAL_TYPE.R_LEAGUE_START_GAME:	// LeagueNetworkHDL.onNetworkEventHandler :43 (LeagueTodayMatchScene.cs:111)
 			s_GameMonth = r.ReadByte(); s_Interventions = 0;
+			StartMound(r);
 			Send(w, PROTOCAL_TYPE.A_LEAGUE_START_GAME, res);
 			break;
-		case PROTOCAL_TYPE.R_LEAGUE_END_GAME:	// LeagueMatchResult._A_LEAGUE_END_GAME :680: stage, rank, next round, postseason, reward, bonus, sweep, no cards
+		case PROTOCAL_TYPE.R_LEAGUE_END_GAME:	// LeagueMatchResult._A_LEAGUE_END_GAME :680: stage, rank, next round, postseason, reward, bonus, sweep, the lineup's cards
 			s_Round = (byte)(r.ReadByte() + 1);
 			if (s_Round >= (s_LeagueType == 2 ? 72 : s_LeagueType == 3 ? 36 : 144)) { s_Stage = (byte)E_LEAGUE_STATUS.eLS_LEAGUE_RESULT; s_RewardDue = 1; }
-			Send(w, PROTOCAL_TYPE.A_LEAGUE_END_GAME, res, s_Stage, (byte)0, s_Round, (byte)0, 0, 0, (byte)0, (byte)0);
+			List<object> end = new List<object> { res, s_Stage, (byte)0, s_Round, (byte)0, 0, 0, (byte)0 };
+			end.AddRange(EndGameCards());
+			Send(w, PROTOCAL_TYPE.A_LEAGUE_END_GAME, end.ToArray());
 			break;
 		case PROTOCAL_TYPE.R_POSTSEASON_END_GAME:	// LeagueMatchResult._A_POSTSEASON_END_GAME :603: stage, rank, next round, reward, no cards, no items used
 			s_Round = (byte)(r.ReadByte() + 1);
@@ -90,7 +94,11 @@ public static partial class GameServer
 			Send(w, PROTOCAL_TYPE.A_LEAGUE_ONGAME_INNING, res);
 			break;
 		case PROTOCAL_TYPE.R_LEAGUE_ONGAME_CHANGE_PLAYER:
+			ChangeMound(r);
 			Send(w, PROTOCAL_TYPE.A_LEAGUE_ONGAME_CHANGE_PLAYER, res);
+			break;
+		case PROTOCAL_TYPE.N_LEAGUE_ONGAME_BALLCOUNT:	// the pitching side's pitcher's stamina; no answer
+			MoundStamina(r);
 			break;
 		case PROTOCAL_TYPE.R_LEAGUE_ONGAME_PLAYTYPE_CHANGE:
 			Send(w, PROTOCAL_TYPE.A_LEAGUE_ONGAME_PLAYTYPE_CHANGE, res);

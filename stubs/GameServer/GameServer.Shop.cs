@@ -126,12 +126,14 @@ public static partial class GameServer
 				Send(w, PROTOCAL_TYPE.A_TEAMITEM_USEITEM, inven, (byte)(it == null ? 1 : 0), (byte)TblCol(it, 5), (byte)TblCol(it, 6));
 				return true;
 			}
-		case PROTOCAL_TYPE.R_TEAMITEM_USECARD:	// TeamManagementSceneManager.2.cs:604, LeaguePlaySetting.cs:344
+		case PROTOCAL_TYPE.R_TEAMITEM_USECARD:	// TeamManagementSceneManager.2.cs:604, LeaguePlaySetting.cs:344: the card's new condition or stamina (GameServer.Condition.cs); the item is used up
 			{
 				byte slot = r.ReadByte();
 				int card = r.ReadInt32(), inven = r.ReadInt32();
 				string[] it = InvenItem(inven);
-				Send(w, PROTOCAL_TYPE.A_TEAMITEM_USECARD, slot, card, inven, (byte)(it == null ? 1 : 0), (byte)TblCol(it, 5), (byte)TblCol(it, 6), (float)TblCol(it, 6));
+				byte result = UseOnCard(card, it, out int value);
+				if (result == 0) TakeItem(inven, 1);
+				Send(w, PROTOCAL_TYPE.A_TEAMITEM_USECARD, slot, card, inven, result, (byte)TblCol(it, 5), (byte)value, (float)TblCol(it, 6));
 				return true;
 			}
 		case PROTOCAL_TYPE.R_TEAMITEM_EQUIP:	// MailboxSceneManager.cs:3181: the request, result, the item taken off that slot

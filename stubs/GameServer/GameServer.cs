@@ -59,6 +59,7 @@ public static partial class GameServer
 			s_Season = s_LeagueType = s_Round = s_RewardDue = s_GameMonth = s_Month = 0; s_Stage = (byte)E_LEAGUE_STATUS.eLS_LEAGUE_END; s_Interventions = 0;
 			ResetModes();
 			ResetMissions();
+			ResetCondition();
 		}
 	}
 
@@ -137,7 +138,6 @@ public static partial class GameServer
 		case PROTOCAL_TYPE.N_TEAMDECK_UPDATE:
 		case PROTOCAL_TYPE.N_DIRECT_PURCHASE_HIDE:
 		case PROTOCAL_TYPE.N_LEAGUE_END_GAME:
-		case PROTOCAL_TYPE.N_LEAGUE_ONGAME_BALLCOUNT:
 		case PROTOCAL_TYPE.N_LEAGUE_ONGAME_HOLD_PITCHER:
 		case PROTOCAL_TYPE.N_LEAGUE_ONGAME_NEXT_BATTER:
 		case PROTOCAL_TYPE.N_LEAGUE_ONGAME_PLAYER_RECORD:
@@ -259,7 +259,7 @@ public static partial class GameServer
 		s_KeyUIDs = new[] { s_Cards.IndexOf(keyBatter) + 1, s_Cards.IndexOf(keyPitcher) + 1 };
 	}
 
-	// Cards (a released or used-up one is gone), the skills in their slots, then no items or missions.
+	// Cards (a released or used-up one is gone) with their condition and stamina, the skills in their slots, then no items or missions.
 	static void PlayInfo(PacketWriter w)
 	{
 		List<object> f = new List<object> { (byte)s_Cards.Count(c => c != 0) }, skills = new List<object>();
@@ -270,8 +270,8 @@ public static partial class GameServer
 			int[] k = SkillsOf(i + 1);
 			s_Exp.TryGetValue(i + 1, out float exp);
 			f.AddRange(s_Slots.TryGetValue(i + 1, out byte[] q)
-				? new object[] { q[0], i + 1, s_Cards[i], q[1], q[2], (byte)2, e[1], e[0], (byte)0, exp, (byte)100, (byte)k.Length }
-				: new object[] { (byte)(IsPitcherCard(s_Cards[i]) ? 3 : 2), i + 1, s_Cards[i], (byte)1, (byte)1, (byte)0, e[1], e[0], (byte)0, exp, (byte)1, (byte)k.Length });
+				? new object[] { q[0], i + 1, s_Cards[i], q[1], q[2], (byte)ConditionOf(i + 1), e[1], e[0], (byte)0, exp, (byte)StaminaOf(i + 1), (byte)k.Length }
+				: new object[] { (byte)(IsPitcherCard(s_Cards[i]) ? 3 : 2), i + 1, s_Cards[i], (byte)1, (byte)1, (byte)ConditionOf(i + 1), e[1], e[0], (byte)0, exp, (byte)StaminaOf(i + 1), (byte)k.Length });
 			f.Add((byte)st.Count(v => v != 0));	// stat points: (stat, points) pairs
 			for (int j = 0; j < st.Length; j++) if (st[j] != 0) { f.Add((byte)j); f.Add(st[j]); }
 			for (int j = 0; j < k.Length; j++) if (k[j] != 0) skills.AddRange(new object[] { i + 1, (byte)(j + 1), k[j] });
