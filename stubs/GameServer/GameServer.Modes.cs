@@ -12,6 +12,9 @@ public static partial class GameServer
 		public byte Pos, Hand, Back, Shirt, Pants, Race, Season = 1, Level, Round;
 		public int Body, Motion, Ex;
 		public bool Fixed;
+		public byte Condition = (byte)BPLAYER_CONDITION.eBPC_NORMAL;
+		public int Balls = BallsFull;	// GameServer.Promotion.cs
+		public System.DateTime BallTime;
 		public List<object> Parts = new List<object>();	// count, then (index, UID) pairs
 	}
 
@@ -86,9 +89,9 @@ public static partial class GameServer
 			List<object> f = new List<object> { b, (byte)(c.Fixed ? 1 : 0), 90000000 + b, c.Name, c.Pos, c.Hand, c.Back, c.Body, c.Shirt, c.Pants, c.Race, c.Motion, c.Ex, 0, (byte)0, (byte)0, 0 };
 			f.AddRange(c.Parts.Count > 0 ? c.Parts : new List<object> { (byte)0 });
 			if (fromMenu)	// no growth stats, 5 position and 3 pitch bytes, no records, season as ints, slot 1
-				f.AddRange(new object[] { new byte[10], (int)c.Season, (int)c.Level, (int)c.Round, 0, 0, (byte)1, (byte)0, (byte)0 });
-			else	// no add stats, season as bytes, slot 1, no records
-				f.AddRange(new object[] { (byte)0, c.Season, c.Level, c.Round, (byte)0, (byte)0, (byte)1, (byte)0, (byte)0, (byte)0 });
+				f.AddRange(new object[] { new byte[10], (int)c.Season, (int)c.Level, (int)c.Round, 0, 0, (byte)1, (byte)0, c.Condition });
+			else	// no add stats, season as bytes, slot 1, the condition, no records
+				f.AddRange(new object[] { (byte)0, c.Season, c.Level, c.Round, (byte)0, (byte)0, (byte)1, (byte)0, c.Condition, (byte)0 });
 			f.Add(new byte[4]);	// no team ranking, position values, pitch values or items
 			Send(w, PROTOCAL_TYPE.A_PROMOTION_SELECT, f.ToArray());
 			return true;
@@ -118,21 +121,40 @@ public static partial class GameServer
 		case PROTOCAL_TYPE.R_PROMOTION_DETAIL_INFO:	// PromotionDetailRecord._ANS_PROMOTION_DETAIL_INFO: result, no records
 			Send(w, PROTOCAL_TYPE.A_PROMOTION_DETAIL_INFO, (byte)0, (byte)0);
 			return true;
-		case PROTOCAL_TYPE.R_PROMOTION_BALL_STATUS:	// PromotionMainSceneManager (:3487), PromotionMatchInfoScene (:297): balls full
-			Send(w, PROTOCAL_TYPE.A_PROMOTION_BALL_STATUS, (short)5, 0);
+		case PROTOCAL_TYPE.R_PROMOTION_BALL_STATUS:	// PromotionMainSceneManager (:3490), PromotionMatchInfoScene (:297): balls, refill seconds run
+		{
+			short balls = Balls(c, out int elapsed);
+			Send(w, PROTOCAL_TYPE.A_PROMOTION_BALL_STATUS, balls, elapsed);
 			return true;
-		case PROTOCAL_TYPE.R_PROMOTION_BALL_PURCHASE:	// PromotionMainSceneManager (:4698), PromotionMatchInfoScene (:329): result, cash, balls
-			Send(w, PROTOCAL_TYPE.A_PROMOTION_BALL_PURCHASE, (byte)0, s_Cash, (short)5);
+		}
+		case PROTOCAL_TYPE.R_PROMOTION_BALL_PURCHASE:	// PromotionMainSceneManager (:4697), PromotionMatchInfoScene (:323): result, stars, balls
+			b = BuyBalls(c, r.ReadInt32());
+			Send(w, PROTOCAL_TYPE.A_PROMOTION_BALL_PURCHASE, b, s_Cash, Balls(c, out _));
 			return true;
-		case PROTOCAL_TYPE.R_PROMOTION_CONDITION_UPDATE:	// PromotionMatchInfoScene.ANS_PROMOTION_CONDITION_UPDATE (:358): result, item, condition
-			Send(w, PROTOCAL_TYPE.A_PROMOTION_CONDITION_UPDATE, (byte)0, r.ReadInt32(), (byte)0);
+		case PROTOCAL_TYPE.R_PROMOTION_CONDITION_UPDATE:
+		{
+			// PromotionMatchInfoScene.ANS_PROMOTION_CONDITION_UPDATE (:358): result, item, condition. A condition item
+			// (E_CONDITION_UP) raises it by its effect value up to the best, and one is taken.
+			int inven = r.ReadInt32();
+			string[] it = InvenItem(inven);
+			bool ok = TblCol(it, 5) == (int)ItemInfo.E_EFFECT_CATEGORY.E_CONDITION_UP && c.Condition < (byte)BPLAYER_CONDITION.eBPC_BEST && TakeItem(inven, 1);
+			if (ok) c.Condition = (byte)System.Math.Min((int)BPLAYER_CONDITION.eBPC_BEST, c.Condition + TblCol(it, 6));
+			Send(w, PROTOCAL_TYPE.A_PROMOTION_CONDITION_UPDATE, (byte)(ok ? 0 : 1), inven, c.Condition);
 			return true;
+		}
 		case PROTOCAL_TYPE.R_PROMOTION_START_GAME:
+		{
 			// PromotionMainSceneManager (:3581), PromotionMatchInfoScene (:200): result, season, level, round, series,
-			// coach and fan buff, then the ticket (echoed, the client spends it) and 0
-			r.ReadInt32();
-			Send(w, PROTOCAL_TYPE.A_PROMOTION_START_GAME, (byte)0, c.Season, c.Level, c.Round, (byte)0, (byte)1, 1f, r.ReadInt32(), 0);
+			// coach and fan buff, then the point boost item taken (the client spends it) and its percent. The match
+			// takes a ball (none left: refused) and the boost chosen (a point boost item held, or none).
+			r.ReadInt32();	// the teams and game numbers
+			int inven = r.ReadInt32();
+			string[] it = InvenItem(inven);
+			bool ok = (inven == 0 || TblCol(it, 5) == (int)ItemInfo.E_EFFECT_CATEGORY.E_PROMOTION_POINTBOOSTE) && TakeBall(c);
+			if (ok && inven != 0) TakeItem(inven, 1);
+			Send(w, PROTOCAL_TYPE.A_PROMOTION_START_GAME, (byte)(ok ? 0 : 1), c.Season, c.Level, c.Round, (byte)0, (byte)1, 1f, inven, TblCol(it, 6));
 			return true;
+		}
 		case PROTOCAL_TYPE.R_PROMOTION_PLAY_END:	// HDLSceneManager.ANS_PROMOTION_PLAY_END (.6.cs:716): fan buff back to 1
 			Send(w, PROTOCAL_TYPE.A_PROMOTION_PLAY_END, 1f);
 			return true;
@@ -143,7 +165,7 @@ public static partial class GameServer
 			byte check = 0, series = 0;
 			if (++c.Round >= 36 && c.Level == 0) { c.Round = 0; check = 1; }
 			else if (c.Round >= 144) { c.Round = 143; series = 5; }
-			Send(w, PROTOCAL_TYPE.A_PROMOTION_END_GAME, (byte)0, (byte)0, series, (byte)0, c.Round, check, (short)0, (byte)1, (byte)0, 0, 0);
+			Send(w, PROTOCAL_TYPE.A_PROMOTION_END_GAME, (byte)0, (byte)0, series, (byte)0, c.Round, check, (short)0, (byte)1, c.Condition, 0, 0);
 			return true;
 		}
 		case PROTOCAL_TYPE.R_PROMOTION_CHECK_POINT:
