@@ -327,7 +327,7 @@ public class PromotionMatchInfoScene : MonoBehaviourExtend, INetwork
 		
 		byte btReturn = NETMANAGER.Read.ReadByte();
 		int nBallItemUID = NETMANAGER.Read.ReadInt32();	
-		// Field order must match the server reply: result byte, ball item UID, then charge count.
+		// Field order must match the server reply: result byte, the stars left, then charge count.
 		short nResetCharge = NETMANAGER.Read.ReadInt16();
 		
 		m_SceneUI.ANS_PROMOTION_BALL_PURCHASE( btReturn, nBallItemUID, nResetCharge );

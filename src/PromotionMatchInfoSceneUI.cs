@@ -768,12 +768,14 @@ public class PromotionMatchInfoSceneUI : MonoBehaviour {
 
 	public void ANS_PROMOTION_BALL_PURCHASE(byte btReturn, int nRemainStar,short sRemainBallCount)
 	{
-		// The charge popup closes whatever the result. Only result 0 updates the count. Results 1
+		// The charge popup closes whatever the result. Only result 0 updates the count and the stars. Results 1
 		// and 2 show their own messages, and other values show nothing.
 		PromotionGroup_BallChargePopup.SetActive(false);
 		if(btReturn == 0)
 		{
 			GameUI.ActiveOKPopup(true, BCommonStringTBL.GetStringG(230308), null, string.Empty, 40, string.Empty);
+			GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalInfo.m_nCash = nRemainStar;
+			GlobalUIManager.Instance.RefreshPointAndCash();
 			m_wBallCount = sRemainBallCount;
 			// Reaching the cap stops the countdown. Below the cap the timer state is left as it
 			// was.
