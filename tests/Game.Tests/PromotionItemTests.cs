@@ -1,0 +1,193 @@
+using System;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+// Issue 32, career mode's items through its own scenes and the game server stand-in: the condition item
+// used on the character, a point boost bought through the match info's jump and chosen for the match, the
+// ball a match takes and the stars a ball costs; and the refusals they rest on (no ball, stars short).
+public class PromotionItemTests
+{
+	// A step that loads a scene; its script, once its Start has run.
+	static T Go<T>(Action a, string name) where T : Component
+	{
+		a();
+		Host.Pump(() => GameObject.Find(name) != null);
+		EngineHost.Frame();
+		return GameObject.Find(name).GetComponent<T>();
+	}
+
+	static object Field(object o, string name) { return o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o); }
+
+	// A new account's batter made in slot 1 of the create scene and selected: the career's main scene, its balls asked.
+	static PromotionMainSceneManager Career(s_LevelManager lm)
+	{
+		GlobalData.g_PreLoading = true;
+		Host.Scene(lm);
+		AccountTests.CreateTeam(lm, KBO_TEAM.eKT_LG);
+		Host.Pump(() => GameObject.Find("MainMenuScene") != null);
+		Go<PromotionSelectCharacterScene>(() => lm.PushScene(GameScene.PromotionSelectCharacter), "PromotionSelectSlotScene");
+		PromotionSlotItem item = new GameObject("slot").AddComponent<PromotionSlotItem>();
+		item.m_nSlotIndex = 1;
+		PromotionCreateScene create = Go<PromotionCreateScene>(item.OnClickCreateCharacter, "PromotionCreateScene");
+		create.m_SceneUI.goConfirmPopup.OnClickConfirm();
+		Host.Pump(() => GameUI.s_IsActive_CommonPopup);
+		PromotionSelectCharacterScene select = Go<PromotionSelectCharacterScene>(create.OnCreateComplete, "PromotionSelectSlotScene");
+		Host.Pump(() => lm.m_GameDataStorage.m_PromotionInfo.GetSlotInfo(1) != null);
+		PromotionMainSceneManager main = Go<PromotionMainSceneManager>(() => select.REQ_PROMOTION_SELECT(1), "PromotionMainScene");
+		Host.Pump(() => Balls() != "");
+		return main;
+	}
+
+	static string Balls() { return GameObject.Find("PGPlayer_Label_BallCount").GetComponent<UILabel>().text; }
+
+	static PromotionMatchInfoScene MatchInfo(s_LevelManager lm)
+	{
+		return Go<PromotionMatchInfoScene>(() => lm.PushScene(GameScene.PromotionMatchInfoScene, false), "PromotionMatchInfo");
+	}
+
+	// A jump into the shop, its product's popup open at its second price (five), bought: the items counted in the inventory.
+	static void Buy(s_LevelManager lm, Action jump, uint item)
+	{
+		ShopSceneManager shop = Go<ShopSceneManager>(jump, "ShopScene");
+		Host.Pump(() => Field(shop, "m_SelectProduct") != null);
+		int had = lm.m_MyItemManager.GetItemCount(item);
+		shop.Button_BuyItem();
+		Host.Pump(() => lm.m_MyItemManager.GetItemCount(item) > had);
+	}
+
+	// With none held, the use's prompt jumps to product 3300001; one of the items bought raises the
+	// character's condition by its effect value (normal to good) and is gone.
+	[Fact]
+	public void ConditionItemBoughtThroughItsJumpRaisesTheCharactersCondition()
+	{
+		s_LevelManager lm = Host.Boot("promotion-condition-test");
+		try
+		{
+			Career(lm);
+			PromotionInfo info = lm.m_GameDataStorage.m_PromotionInfo;
+			Assert.Equal((byte)BPLAYER_CONDITION.eBPC_NORMAL, info.btMyCondition);
+			PromotionMatchInfoScene match = MatchInfo(lm);
+			match.m_SceneUI.UseConditionItemOK();	// none held: the prompt to buy, whose OK jumps
+			Assert.Equal(Utility.GetLinePeedText(string.Format(BCommonStringTBL.GetStringG(230171), BCommonStringTBL.GetStringG(220225))), GameObject.Find("txt_CommonOk").GetComponent<UILabel>().text);
+			Buy(lm, match.m_SceneUI.OnItemBuyButton, 43000001);
+			Assert.Equal(5, lm.m_MyItemManager.GetItemCount(43000001));
+			match = MatchInfo(lm);
+			match.m_SceneUI.UseConditionItemOK();
+			Host.Pump(() => info.btMyCondition == (byte)BPLAYER_CONDITION.eBPC_GOOD);
+			Assert.Equal(4, lm.m_MyItemManager.GetItemCount(43000001));
+		}
+		finally { Host.End(); }
+	}
+
+	// The second boost bought through its jump and chosen (its toggle, the popup's OK): the match start
+	// takes it and plays with its 200 percent.
+	[Fact]
+	public void ChosenPointBoostIsTakenByTheMatch()
+	{
+		s_LevelManager lm = Host.Boot("promotion-boost-test");
+		try
+		{
+			Career(lm);
+			PromotionMatchInfoScene match = MatchInfo(lm);
+			Buy(lm, match.m_SceneUI.Button_Charge_PointBoost2, 43000058);
+			match = MatchInfo(lm);
+			match.m_SceneUI.Button_OnPointItemGroup();
+			GameObject.Find("PointBoostItem3/BG").GetComponent<UIToggle>().value = true;
+			match.m_SceneUI.Button_PointBoostItem_OK();
+			Go<Component>(match.m_SceneUI.OnClickStart, "LoadingScene");
+			Assert.Equal(200, lm.m_GameDataStorage.m_PromotionInfo.m_nPointBoostValue);
+			Assert.Equal(4, lm.m_MyItemManager.GetItemCount(43000058));
+		}
+		finally { Host.End(); }
+	}
+
+	// A match started takes a ball (the main scene then shows 4 of 5); one bought in the match info
+	// costs the stars its popup shows (BGameCommonTBL's price), which the top bar then shows.
+	[Fact]
+	public void MatchTakesABallAndABallBoughtCostsTheStarsShown()
+	{
+		s_LevelManager lm = Host.Boot("promotion-ball-test");
+		try
+		{
+			Career(lm);
+			Assert.Equal("5/5", Balls());
+			Go<Component>(MatchInfo(lm).m_SceneUI.OnClickStart, "LoadingScene");
+			Go<PromotionMainSceneManager>(() => lm.PushScene(GameScene.PromotionMainScene, true), "PromotionMainScene");	// the match left
+			Host.Pump(() => Balls() == "4/5");
+			PromotionMatchInfoSceneUI ui = MatchInfo(lm).m_SceneUI;
+			ui.Button_BallCharge_Open();
+			((UIToggle[])Field(ui, "BallCharge_Toggle"))[0].value = true;
+			ui.Button_BallCharge_Ok();
+			int price = ((int[])Field(ui, "m_nBallChargeCost"))[0];
+			Assert.Contains(price + " 스타를", ((UILabel[])Field(ui, "BallCharge_Toggle_Label"))[0].text);
+			GameUI.s_IsActive_CommonPopup = false;
+			typeof(PromotionMatchInfoSceneUI).GetMethod("BallCharge_Ok", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(ui, null);	// the confirm popup's OK
+			Host.Pump(() => GameUI.s_IsActive_CommonPopup);
+			Assert.Equal(100 - price, lm.m_GameDataStorage.m_PersonalInfo.m_nCash);
+			Assert.Equal(Utility.BuildMoneyText(100 - price), GameObject.Find("UITop_StarValue").GetComponent<UILabel>().text);
+			Go<PromotionMainSceneManager>(() => lm.PushScene(GameScene.PromotionMainScene, false), "PromotionMainScene");
+			Host.Pump(() => Balls() == "5/5");
+		}
+		finally { Host.End(); }
+	}
+
+	// Five matches take the five balls: the server refuses a sixth start, and the main scene's next match
+	// refuses with its no-ball text (230254) and stays.
+	[Fact]
+	public void NoBallLeftRefusesTheMatch()
+	{
+		s_LevelManager lm = Host.Boot("promotion-noball-test");
+		try
+		{
+			Career(lm);
+			Host host = new Host();
+			Host.Net.SetInterface(host);
+			byte result = 255;
+			host.m_OnMessage = t => { if (t == PROTOCAL_TYPE.A_PROMOTION_START_GAME) result = Host.Net.Read.ReadByte(); return true; };
+			for (int i = 0; i <= 5; i++)
+				host.Answered(PROTOCAL_TYPE.A_PROMOTION_START_GAME, () => { Host.Net.Write.SerializeStart(PROTOCAL_TYPE.R_PROMOTION_START_GAME); Host.Net.Write.Serialize(0); Host.Net.Write.Serialize(0); Host.Net.Write.SerializeEnd(); });
+			Assert.Equal(1, result);
+			MatchInfo(lm);
+			PromotionMainSceneManager main = Go<PromotionMainSceneManager>(() => lm.PushScene(GameScene.PromotionMainScene, false), "PromotionMainScene");
+			Host.Pump(() => Balls() == "0/5");
+			GameUI.s_IsActive_CommonPopup = false;
+			main.Button_NextMatch();
+			Assert.True(GameUI.s_IsActive_CommonPopup);
+			Assert.Equal(BCommonStringTBL.GetStringG(230254), GameObject.Find("txt_CommonOk").GetComponent<UILabel>().text);
+			for (int i = 0; i < 30; i++) EngineHost.Frame();
+			Assert.Null(GameObject.Find("PromotionMatchInfo"));
+		}
+		finally { Host.End(); }
+	}
+
+	// Stars spent on gold until fewer are left than a ball costs: the server refuses the purchase (its
+	// result 1, the match info's 230309), takes nothing and adds no ball.
+	[Fact]
+	public void BallPurchaseIsRefusedWhenStarsAreShort()
+	{
+		s_LevelManager lm = Host.Boot("promotion-stars-test");
+		try
+		{
+			Career(lm);
+			PersonalInfo p = lm.m_GameDataStorage.m_PersonalInfo;
+			while (p.m_nCash > 0)
+			{
+				int stars = p.m_nCash;
+				Host.Net.Write.SerializeStart(PROTOCAL_TYPE.R_CHARGE_GOLD);	// GlobalGoldChargePopup's send: BCommonChargeTBL row 2, 10 of the 100 stars for gold
+				Host.Net.Write.Serialize(2u);
+				Host.Net.Write.SerializeEnd();
+				Host.Pump(() => p.m_nCash < stars);
+			}
+			PromotionMatchInfoScene match = MatchInfo(lm);
+			GameUI.s_IsActive_CommonPopup = false;
+			match.REQ_PROMOTION_BALL_PURCHASE(1);	// as BallCharge_Ok sends it, past its own check of the stars held
+			Host.Pump(() => GameUI.s_IsActive_CommonPopup);
+			Assert.Equal(BCommonStringTBL.GetStringG(230309), GameObject.Find("txt_CommonOk").GetComponent<UILabel>().text);
+			Assert.Equal(0, p.m_nCash);
+			Go<PromotionMainSceneManager>(() => lm.PushScene(GameScene.PromotionMainScene, false), "PromotionMainScene");
+			Host.Pump(() => Balls() == "5/5");
+		}
+		finally { Host.End(); }
+	}
+}
