@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -10,28 +9,16 @@ using Xunit;
 // lowers the stamina of the user's pitchers who pitched.
 public class ConditionItemTests
 {
-	const BindingFlags F = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
-
 	// A new team (KIA) at the main menu.
 	static s_LevelManager NewTeam(string dir)
 	{
 		s_LevelManager lm = Host.Boot(dir);
-		Host.Net.SetDataManager(lm);
-		GlobalData.g_PreLoading = true;
-		new Host().Connect();
-		AccountTests.CreateTeam(lm, KBO_TEAM.eKT_KIA);
-		Host.Pump(() => GameObject.Find("MainMenuScene") != null);
+		Host.NewTeam(lm, KBO_TEAM.eKT_KIA);
 		EngineHost.Frame();	// its Start
 		return lm;
 	}
 
-	static TeamManagementSceneManager TeamManagement(s_LevelManager lm)
-	{
-		lm.PushScene(GameScene.TeamManagementScene);
-		Host.Pump(() => GameObject.Find("TeamManagementScene") != null);
-		EngineHost.Frame();
-		return GameObject.Find("TeamManagementScene").GetComponent<TeamManagementSceneManager>();
-	}
+	static TeamManagementSceneManager TeamManagement(s_LevelManager lm) { return Host.Push<TeamManagementSceneManager>(lm, GameScene.TeamManagementScene); }
 
 	static int Owned(s_LevelManager lm, ItemInfo.E_EFFECT_CATEGORY effect)
 	{
@@ -47,7 +34,7 @@ public class ConditionItemTests
 		tm.OnItemBuyOkBtn();
 		Host.Pump(() => GameObject.Find("ShopScene") != null);
 		ShopSceneManager shop = GameObject.Find("ShopScene").GetComponent<ShopSceneManager>();
-		Host.Pump(() => typeof(ShopSceneManager).GetField("m_SelectProduct", F).GetValue(shop) != null);
+		Host.Pump(() => Host.Get<ShopProductInfo>(shop, "m_SelectProduct") != null);
 		shop.Button_BuyItem();
 		Host.Pump(() => Owned(lm, effect) > 0);
 	}
@@ -142,15 +129,10 @@ public class ConditionItemTests
 		s_LevelManager lm = NewTeam("condition-rules-test");
 		try
 		{
-			lm.PushScene(GameScene.ShopScene);
-			Host.Pump(() => GameObject.Find("ShopScene") != null);
-			EngineHost.Frame();
-			ShopSceneManager shop = GameObject.Find("ShopScene").GetComponent<ShopSceneManager>();
+			ShopSceneManager shop = Host.Push<ShopSceneManager>(lm, GameScene.ShopScene);
 			foreach (ItemInfo.E_EFFECT_CATEGORY e in new[] { ItemInfo.E_EFFECT_CATEGORY.E_CONDITION_UP, ItemInfo.E_EFFECT_CATEGORY.E_FILL_HEALTH })
 			{
-				Assert.True(((BShopTBL)GlobalData.GetTable(TBL_NAME.eTN_SHOP_TBL)).GetShopData(e == ItemInfo.E_EFFECT_CATEGORY.E_CONDITION_UP ? 3300001u : 3300002u, out ShopProductInfo info));
-				shop.ShopShopItem_DetailPopup(info, 1);	// five
-				shop.Button_BuyItem();
+				Host.Buy(shop, e == ItemInfo.E_EFFECT_CATEGORY.E_CONDITION_UP ? 3300001u : 3300002u, 1);	// five
 				Host.Pump(() => Owned(lm, e) == 5);
 			}
 			BItemTBL items = (BItemTBL)GlobalData.GetTable(TBL_NAME.eTN_ITEM_TBL);

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using System.Threading;
 using UnityEngine;
 using Xunit;
@@ -79,6 +80,41 @@ public class Host : INetwork
 		lm.SetNetManager(Net);
 		new Host().Connect();
 	}
+
+	// A new account's team made in the create scene after the preload, pumped until done (by default: at the main menu).
+	public static BTeam NewTeam(s_LevelManager lm, KBO_TEAM team, Func<bool> done = null)
+	{
+		Net.SetDataManager(lm);
+		GlobalData.g_PreLoading = true;
+		new Host().Connect();
+		BTeam t = AccountTests.CreateTeam(lm, team);
+		Pump(done ?? (() => GameObject.Find("MainMenuScene") != null));
+		return t;
+	}
+
+	// A step that loads a scene; its script, once its Start has run.
+	public static T Go<T>(Action step, string name) where T : Component
+	{
+		step();
+		Pump(() => GameObject.Find(name) != null);
+		EngineHost.Frame();
+		return GameObject.Find(name).GetComponent<T>();
+	}
+
+	// A scene pushed; its script, once its Start has run.
+	public static T Push<T>(s_LevelManager lm, GameScene scene) where T : Component { return Go<T>(() => lm.PushScene(scene), scene.ToString()); }
+
+	// A shop product (BShopTBL) bought at one of its prices through its detail popup.
+	public static ShopProductInfo Buy(ShopSceneManager shop, uint product, byte price)
+	{
+		Assert.True(((BShopTBL)GlobalData.GetTable(TBL_NAME.eTN_SHOP_TBL)).GetShopData(product, out ShopProductInfo p));
+		shop.ShopShopItem_DetailPopup(p, price);
+		shop.Button_BuyItem();
+		return p;
+	}
+
+	// An object's field, private or public, by name.
+	public static T Get<T>(object o, string name) { return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o); }
 
 	public static void End()
 	{

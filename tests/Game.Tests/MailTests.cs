@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -8,9 +7,6 @@ using Xunit;
 // an emblem equipped from the emblem tab, and the main menu's entry and mode routing.
 public class MailTests
 {
-	static FieldInfo F(Type t, string f) { return t.GetField(f, BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public); }
-	static T Get<T>(object o, string f) { return (T)F(o.GetType(), f).GetValue(o); }
-
 	// The boot and table load, connected to the game server stand-in.
 	void Run(Action<s_LevelManager, PersonalInfo> test)
 	{
@@ -39,13 +35,13 @@ public class MailTests
 			p.m_usMailCount = 1;
 			MailboxSceneManager mb = Scene<MailboxSceneManager>("MailBoxScene");
 			List<MailDesc> mails = null;
-			Host.Pump(() => (mails = Get<List<MailDesc>>(mb, "m_MailList"))?.Count == 1);	// the welcome mail
+			Host.Pump(() => (mails = Host.Get<List<MailDesc>>(mb, "m_MailList"))?.Count == 1);	// the welcome mail
 			Assert.Equal(0, p.m_usMailCount);
 			int gold = p.m_nPoint;
 			mb.Button_ReceiveMail_5();
 			Host.Pump(() => mails.Count == 0);
 			Assert.Equal(gold + 1000, p.m_nPoint);
-			Assert.True(Get<GameObject>(mb, "Mail_EmptyGroup").activeSelf);
+			Assert.True(Host.Get<GameObject>(mb, "Mail_EmptyGroup").activeSelf);
 		});
 	}
 
@@ -58,7 +54,7 @@ public class MailTests
 			lm.m_MissionManager._REQ_MISSION_SUCCESS_SINGLE(E_MISSION_NEW_CONDITION_TYPE.eMCT_GET_B_HIT1, 1);
 			MissionSceneManager ms = Scene<MissionSceneManager>("MissionScene");
 			ms.Button_Toggle_Emblem();
-			Host.Pump(() => Get<MissionSceneEmblemData>(ms, "m_SelectEmblemData") != null);
+			Host.Pump(() => Host.Get<MissionSceneEmblemData>(ms, "m_SelectEmblemData") != null);
 			ms.Button_ActiveEmblem();
 			Host.Pump(() => p.m_nEmblemUID == 1);
 			Assert.Equal(1, p.m_btEmblemLevel);
@@ -78,7 +74,7 @@ public class MailTests
 			menu.OnModeClicked(E_GAME_MODE.Battle, true);	// entering dropped the old info: the tap only asks
 			Host.Pump(() => lm.m_GameDataStorage.m_BattleModeInfo.m_BattleModeReceived);
 			Assert.Equal(GameScene.MainMenuScene, lm.m_GameSceneManager.CurrentScene);
-			Assert.EndsWith("Rookie", Get<MainMenuMode[]>(menu, "goMode")[1].uiLabelInfoTitle.text);	// the tile shows the grade answered
+			Assert.EndsWith("Rookie", Host.Get<MainMenuMode[]>(menu, "goMode")[1].uiLabelInfoTitle.text);	// the tile shows the grade answered
 			menu.OnModeClicked(E_GAME_MODE.Battle, true);
 			Assert.Equal(GameScene.BattleMode_MainScene, lm.m_GameSceneManager.CurrentScene);
 		});

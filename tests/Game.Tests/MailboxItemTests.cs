@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -9,34 +8,19 @@ using Xunit;
 // skill packs they give by their own rows, and each open takes the boxes it opened.
 public class MailboxItemTests
 {
-	static T Get<T>(object o, string f) { return (T)o.GetType().GetField(f, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o); }
-
 	// A new team, Item Boxes bought in the shop (BShopTBL 3300020 at that price), and the mailbox's item tab open.
 	static MailboxSceneManager ItemTab(s_LevelManager lm, byte price)
 	{
-		Host.Net.SetDataManager(lm);
-		GlobalData.g_PreLoading = true;
-		new Host().Connect();
-		AccountTests.CreateTeam(lm, KBO_TEAM.eKT_KIA);
-		Host.Pump(() => GameObject.Find("MainMenuScene") != null);
-		lm.PushScene(GameScene.ShopScene);
-		Host.Pump(() => GameObject.Find("ShopScene") != null);
-		EngineHost.Frame();
-		ShopSceneManager shop = GameObject.Find("ShopScene").GetComponent<ShopSceneManager>();
-		Assert.True(((BShopTBL)GlobalData.GetTable(TBL_NAME.eTN_SHOP_TBL)).GetShopData(3300020, out ShopProductInfo box));
-		shop.ShopShopItem_DetailPopup(box, price);
-		shop.Button_BuyItem();
+		Host.NewTeam(lm, KBO_TEAM.eKT_KIA);
+		ShopProductInfo box = Host.Buy(Host.Push<ShopSceneManager>(lm, GameScene.ShopScene), 3300020, price);
 		Host.Pump(() => lm.m_MyItemManager.GetItemCount(5) == box.arrPriceProperty[price].ProductCount);
-		lm.PushScene(GameScene.MailBoxScene);
-		Host.Pump(() => GameObject.Find("MailBoxScene") != null);
-		EngineHost.Frame();
-		MailboxSceneManager mb = GameObject.Find("MailBoxScene").GetComponent<MailboxSceneManager>();
+		MailboxSceneManager mb = Host.Push<MailboxSceneManager>(lm, GameScene.MailBoxScene);
 		mb.ToggleButton_Inven();
 		return mb;
 	}
 
 	// The tab's entries, in the list's order.
-	static List<InvenElement> Entries(MailboxSceneManager mb) { return Get<List<GameObject>>(mb, "m_Inven_Element_List").Select(e => e.GetComponent<InvenElement>()).ToList(); }
+	static List<InvenElement> Entries(MailboxSceneManager mb) { return Host.Get<List<GameObject>>(mb, "m_Inven_Element_List").Select(e => e.GetComponent<InvenElement>()).ToList(); }
 
 	// The first entry of that item tapped (its toggle on, then the list's click), and its use.
 	static void Use(MailboxSceneManager mb, uint item)
@@ -119,7 +103,7 @@ public class MailboxItemTests
 				Use(mb, id);
 				if (n > 1) mb.Button_OpenItembutton1();
 				Host.Pump(() => lm.m_MyItemManager.GetItemCount(id) == 0);
-				PlayerCard[] got = Get<PlayerCard[]>(mb, "m_strResultCard");
+				PlayerCard[] got = Host.Get<PlayerCard[]>(mb, "m_strResultCard");
 				Assert.Equal(n, got.Length);
 				foreach (PlayerCard c in got)
 				{

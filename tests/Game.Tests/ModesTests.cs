@@ -9,7 +9,6 @@ using Xunit;
 public class ModesTests
 {
 	const BindingFlags F = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
-	static T Get<T>(object o, string f) => (T)o.GetType().GetField(f, F).GetValue(o);
 	static void Set(object o, string f, object v) => o.GetType().GetField(f, F).SetValue(o, v);
 	static void Call(object o, string m) => o.GetType().GetMethod(m, F).Invoke(o, null);
 
@@ -40,8 +39,8 @@ public class ModesTests
 	{
 		BattleModeMainSceneManager main = Scene<BattleModeMainSceneManager>("BattleModeMainScene");
 		Call(main, "NOTIFY_BATTLE_TICKET_REFILL");	// sent after the play info's answer
-		Host.Pump(() => Get<int>(main, "m_nItemCount") == 1);
-		uint ticket = Get<uint>(main, "m_BattleTicket");
+		Host.Pump(() => Host.Get<int>(main, "m_nItemCount") == 1);
+		uint ticket = Host.Get<uint>(main, "m_BattleTicket");
 		main.Button_GameStart();
 		InvenData item;
 		Host.Pump(() => !lm.m_MyItemManager.FindInven(ticket, out item));
@@ -50,8 +49,8 @@ public class ModesTests
 		GlobalData.m_PlayData.AIsimulator.m_Team[1].m_Score = 5;	// the result scene's home
 		GlobalData.m_PlayData.AIsimulator.m_Team[0].m_Score = 3;
 		BattleModeResultScene result = Scene<BattleModeResultScene>("BattleModeResultScene");
-		Host.Pump(() => Get<UISprite>(result, "Sprite_Result").spriteName == "TXT_WIN");
-		Assert.Equal("1", Get<UILabel>(result, "Label_BattleValue_1").text);
+		Host.Pump(() => Host.Get<UISprite>(result, "Sprite_Result").spriteName == "TXT_WIN");
+		Assert.Equal("1", Host.Get<UILabel>(result, "Label_BattleValue_1").text);
 
 		BattleModeMyInfo info = new BattleModeMyInfo();
 		Set(main, "m_battleModeMyInfo", info);
@@ -77,16 +76,16 @@ public class ModesTests
 		Action<E_HOMERUN_HIT_RESULT, byte> swing = (hit, distance) =>
 		{
 			hl.REQ_HITMODE_SCORE((byte)hit, distance, 0);
-			Host.Pump(() => !Get<CustomTimer>(hl, "m_TimerReqWait").Active);
+			Host.Pump(() => !Host.Get<CustomTimer>(hl, "m_TimerReqWait").Active);
 		};
 		swing(E_HOMERUN_HIT_RESULT.eHHR_HOMERUN, 120);
 		swing(E_HOMERUN_HIT_RESULT.eHHR_HOMERUN, 130);
-		Assert.Equal(new[] { 5, 250, 2 }, new[] { Get<int>(hl, "m_nChanceCount"), Get<int>(hl, "m_nTotalScore"), Get<int>(hl, "m_nComboCount") });
+		Assert.Equal(new[] { 5, 250, 2 }, new[] { Host.Get<int>(hl, "m_nChanceCount"), Host.Get<int>(hl, "m_nTotalScore"), Host.Get<int>(hl, "m_nComboCount") });
 		for (int i = 4; i >= 0; i--)
 		{
 			Assert.False(hl.m_bPause);
 			swing(E_HOMERUN_HIT_RESULT.eHHR_FOUL, 0);
-			Assert.Equal(new[] { i, 250, 0 }, new[] { Get<int>(hl, "m_nChanceCount"), Get<int>(hl, "m_nTotalScore"), Get<int>(hl, "m_nComboCount") });
+			Assert.Equal(new[] { i, 250, 0 }, new[] { Host.Get<int>(hl, "m_nChanceCount"), Host.Get<int>(hl, "m_nTotalScore"), Host.Get<int>(hl, "m_nComboCount") });
 		}
 		Assert.True(hl.m_bPause);	// and the end goes out 1.5 s later
 		HitModeInfo best = lm.m_GameDataStorage.m_HitModeInfo;

@@ -8,33 +8,20 @@ using Xunit;
 // ball a match takes and the stars a ball costs; and the refusals they rest on (no ball, stars short).
 public class PromotionItemTests
 {
-	// A step that loads a scene; its script, once its Start has run.
-	static T Go<T>(Action a, string name) where T : Component
-	{
-		a();
-		Host.Pump(() => GameObject.Find(name) != null);
-		EngineHost.Frame();
-		return GameObject.Find(name).GetComponent<T>();
-	}
-
-	static object Field(object o, string name) { return o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o); }
-
 	// A new account's batter made in slot 1 of the create scene and selected: the career's main scene, its balls asked.
 	static PromotionMainSceneManager Career(s_LevelManager lm)
 	{
-		GlobalData.g_PreLoading = true;
-		Host.Scene(lm);
-		AccountTests.CreateTeam(lm, KBO_TEAM.eKT_LG);
-		Host.Pump(() => GameObject.Find("MainMenuScene") != null);
-		Go<PromotionSelectCharacterScene>(() => lm.PushScene(GameScene.PromotionSelectCharacter), "PromotionSelectSlotScene");
+		lm.SetNetManager(Host.Net);	// joined as Host.Scene joins it
+		Host.NewTeam(lm, KBO_TEAM.eKT_LG);
+		Host.Go<PromotionSelectCharacterScene>(() => lm.PushScene(GameScene.PromotionSelectCharacter), "PromotionSelectSlotScene");
 		PromotionSlotItem item = new GameObject("slot").AddComponent<PromotionSlotItem>();
 		item.m_nSlotIndex = 1;
-		PromotionCreateScene create = Go<PromotionCreateScene>(item.OnClickCreateCharacter, "PromotionCreateScene");
+		PromotionCreateScene create = Host.Go<PromotionCreateScene>(item.OnClickCreateCharacter, "PromotionCreateScene");
 		create.m_SceneUI.goConfirmPopup.OnClickConfirm();
 		Host.Pump(() => GameUI.s_IsActive_CommonPopup);
-		PromotionSelectCharacterScene select = Go<PromotionSelectCharacterScene>(create.OnCreateComplete, "PromotionSelectSlotScene");
+		PromotionSelectCharacterScene select = Host.Go<PromotionSelectCharacterScene>(create.OnCreateComplete, "PromotionSelectSlotScene");
 		Host.Pump(() => lm.m_GameDataStorage.m_PromotionInfo.GetSlotInfo(1) != null);
-		PromotionMainSceneManager main = Go<PromotionMainSceneManager>(() => select.REQ_PROMOTION_SELECT(1), "PromotionMainScene");
+		PromotionMainSceneManager main = Host.Go<PromotionMainSceneManager>(() => select.REQ_PROMOTION_SELECT(1), "PromotionMainScene");
 		Host.Pump(() => Balls() != "");
 		return main;
 	}
@@ -43,14 +30,14 @@ public class PromotionItemTests
 
 	static PromotionMatchInfoScene MatchInfo(s_LevelManager lm)
 	{
-		return Go<PromotionMatchInfoScene>(() => lm.PushScene(GameScene.PromotionMatchInfoScene, false), "PromotionMatchInfo");
+		return Host.Go<PromotionMatchInfoScene>(() => lm.PushScene(GameScene.PromotionMatchInfoScene, false), "PromotionMatchInfo");
 	}
 
 	// A jump into the shop, its product's popup open at its second price (five), bought: the items counted in the inventory.
 	static void Buy(s_LevelManager lm, Action jump, uint item)
 	{
-		ShopSceneManager shop = Go<ShopSceneManager>(jump, "ShopScene");
-		Host.Pump(() => Field(shop, "m_SelectProduct") != null);
+		ShopSceneManager shop = Host.Go<ShopSceneManager>(jump, "ShopScene");
+		Host.Pump(() => Host.Get<ShopProductInfo>(shop, "m_SelectProduct") != null);
 		int had = lm.m_MyItemManager.GetItemCount(item);
 		shop.Button_BuyItem();
 		Host.Pump(() => lm.m_MyItemManager.GetItemCount(item) > had);
@@ -95,7 +82,7 @@ public class PromotionItemTests
 			match.m_SceneUI.Button_OnPointItemGroup();
 			GameObject.Find("PointBoostItem3/BG").GetComponent<UIToggle>().value = true;
 			match.m_SceneUI.Button_PointBoostItem_OK();
-			Go<Component>(match.m_SceneUI.OnClickStart, "LoadingScene");
+			Host.Go<Component>(match.m_SceneUI.OnClickStart, "LoadingScene");
 			Assert.Equal(200, lm.m_GameDataStorage.m_PromotionInfo.m_nPointBoostValue);
 			Assert.Equal(4, lm.m_MyItemManager.GetItemCount(43000058));
 		}
@@ -112,21 +99,21 @@ public class PromotionItemTests
 		{
 			Career(lm);
 			Assert.Equal("5/5", Balls());
-			Go<Component>(MatchInfo(lm).m_SceneUI.OnClickStart, "LoadingScene");
-			Go<PromotionMainSceneManager>(() => lm.PushScene(GameScene.PromotionMainScene, true), "PromotionMainScene");	// the match left
+			Host.Go<Component>(MatchInfo(lm).m_SceneUI.OnClickStart, "LoadingScene");
+			Host.Go<PromotionMainSceneManager>(() => lm.PushScene(GameScene.PromotionMainScene, true), "PromotionMainScene");	// the match left
 			Host.Pump(() => Balls() == "4/5");
 			PromotionMatchInfoSceneUI ui = MatchInfo(lm).m_SceneUI;
 			ui.Button_BallCharge_Open();
-			((UIToggle[])Field(ui, "BallCharge_Toggle"))[0].value = true;
+			Host.Get<UIToggle[]>(ui, "BallCharge_Toggle")[0].value = true;
 			ui.Button_BallCharge_Ok();
-			int price = ((int[])Field(ui, "m_nBallChargeCost"))[0];
-			Assert.Contains(price + " 스타를", ((UILabel[])Field(ui, "BallCharge_Toggle_Label"))[0].text);
+			int price = Host.Get<int[]>(ui, "m_nBallChargeCost")[0];
+			Assert.Contains(price + " 스타를", Host.Get<UILabel[]>(ui, "BallCharge_Toggle_Label")[0].text);
 			GameUI.s_IsActive_CommonPopup = false;
 			typeof(PromotionMatchInfoSceneUI).GetMethod("BallCharge_Ok", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(ui, null);	// the confirm popup's OK
 			Host.Pump(() => GameUI.s_IsActive_CommonPopup);
 			Assert.Equal(100 - price, lm.m_GameDataStorage.m_PersonalInfo.m_nCash);
 			Assert.Equal(Utility.BuildMoneyText(100 - price), GameObject.Find("UITop_StarValue").GetComponent<UILabel>().text);
-			Go<PromotionMainSceneManager>(() => lm.PushScene(GameScene.PromotionMainScene, false), "PromotionMainScene");
+			Host.Go<PromotionMainSceneManager>(() => lm.PushScene(GameScene.PromotionMainScene, false), "PromotionMainScene");
 			Host.Pump(() => Balls() == "5/5");
 		}
 		finally { Host.End(); }
@@ -149,7 +136,7 @@ public class PromotionItemTests
 				host.Answered(PROTOCAL_TYPE.A_PROMOTION_START_GAME, () => { Host.Net.Write.SerializeStart(PROTOCAL_TYPE.R_PROMOTION_START_GAME); Host.Net.Write.Serialize(0); Host.Net.Write.Serialize(0); Host.Net.Write.SerializeEnd(); });
 			Assert.Equal(1, result);
 			MatchInfo(lm);
-			PromotionMainSceneManager main = Go<PromotionMainSceneManager>(() => lm.PushScene(GameScene.PromotionMainScene, false), "PromotionMainScene");
+			PromotionMainSceneManager main = Host.Go<PromotionMainSceneManager>(() => lm.PushScene(GameScene.PromotionMainScene, false), "PromotionMainScene");
 			Host.Pump(() => Balls() == "0/5");
 			GameUI.s_IsActive_CommonPopup = false;
 			main.Button_NextMatch();
@@ -185,7 +172,7 @@ public class PromotionItemTests
 			Host.Pump(() => GameUI.s_IsActive_CommonPopup);
 			Assert.Equal(BCommonStringTBL.GetStringG(230309), GameObject.Find("txt_CommonOk").GetComponent<UILabel>().text);
 			Assert.Equal(0, p.m_nCash);
-			Go<PromotionMainSceneManager>(() => lm.PushScene(GameScene.PromotionMainScene, false), "PromotionMainScene");
+			Host.Go<PromotionMainSceneManager>(() => lm.PushScene(GameScene.PromotionMainScene, false), "PromotionMainScene");
 			Host.Pump(() => Balls() == "5/5");
 		}
 		finally { Host.End(); }

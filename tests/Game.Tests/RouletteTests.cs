@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -10,31 +9,12 @@ using Xunit;
 // the mail pays its prize once.
 public class RouletteTests
 {
-	static T Get<T>(object o, string f) { return (T)o.GetType().GetField(f, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o); }
 	static void Ok() { UICamera.Click(GameObject.Find("CommonOKCancel(Clone)/Pop_UP/btnCommonOK")); }	// the confirm popup's OK
-
-	// A new account's team (its gold, its inventory) at the main menu, as the mix test makes it.
-	static void Team(s_LevelManager lm)
-	{
-		Host.Net.SetDataManager(lm);
-		GlobalData.g_PreLoading = true;
-		new Host().Connect();
-		AccountTests.CreateTeam(lm, KBO_TEAM.eKT_KIA);
-		Host.Pump(() => GameObject.Find("MainMenuScene") != null);
-	}
-
-	static T Scene<T>(s_LevelManager lm, GameScene scene) where T : MonoBehaviour
-	{
-		lm.PushScene(scene);
-		Host.Pump(() => GameObject.Find(scene.ToString()) != null);
-		EngineHost.Frame();
-		return GameObject.Find(scene.ToString()).GetComponent<T>();
-	}
 
 	// The shop's roulette opened (its prizes listed); the gold tickets held.
 	static IDictionary OpenRoulette(ShopSceneManager shop)
 	{
-		IDictionary listed = Get<IDictionary>(shop, "m_RouletteItemList");
+		IDictionary listed = Host.Get<IDictionary>(shop, "m_RouletteItemList");
 		listed.Clear();
 		shop.Button_Roulette();
 		Host.Pump(() => listed.Count > 0);
@@ -52,7 +32,7 @@ public class RouletteTests
 	static void Spin(s_LevelManager lm, ShopSceneManager shop, bool star = false)
 	{
 		int had = Tickets(lm, star);
-		shop.Button_SelectRoulette(Get<UIButton[]>(shop, "Roulette_Button")[star ? 1 : 0]);
+		shop.Button_SelectRoulette(Host.Get<UIButton[]>(shop, "Roulette_Button")[star ? 1 : 0]);
 		Ok();
 		Host.Pump(() => Tickets(lm, star) == had - 1);
 	}
@@ -60,9 +40,7 @@ public class RouletteTests
 	// Ten tickets of a product bought (its third price).
 	static void Buy(s_LevelManager lm, ShopSceneManager shop, uint product, bool star)
 	{
-		Assert.True(((BShopTBL)GlobalData.GetTable(TBL_NAME.eTN_SHOP_TBL)).GetShopData(product, out ShopProductInfo ticket));
-		shop.ShopShopItem_DetailPopup(ticket, 2);
-		shop.Button_BuyItem();
+		Host.Buy(shop, product, 2);
 		Host.Pump(() => Tickets(lm, star) == 10);
 	}
 
@@ -71,8 +49,8 @@ public class RouletteTests
 	{
 		foreach (object p in listed.Values)
 		{
-			int code = Get<int>(p, "nItemCode");
-			if (Get<byte>(p, "btItemType") == 0 ? code == m.ItemCode && Get<int>(p, "nItemCount") == m.nItemCount : code == m.nItemCount) return true;
+			int code = Host.Get<int>(p, "nItemCode");
+			if (Host.Get<byte>(p, "btItemType") == 0 ? code == m.ItemCode && Host.Get<int>(p, "nItemCount") == m.nItemCount : code == m.nItemCount) return true;
 		}
 		return false;
 	}
@@ -80,9 +58,9 @@ public class RouletteTests
 	// The mailbox with that many mails listed.
 	static List<MailDesc> OpenMailbox(s_LevelManager lm, int count, out MailboxSceneManager mb)
 	{
-		MailboxSceneManager box = mb = Scene<MailboxSceneManager>(lm, GameScene.MailBoxScene);
+		MailboxSceneManager box = mb = Host.Push<MailboxSceneManager>(lm, GameScene.MailBoxScene);
 		List<MailDesc> mails = null;
-		Host.Pump(() => (mails = Get<List<MailDesc>>(box, "m_MailList"))?.Count == count);
+		Host.Pump(() => (mails = Host.Get<List<MailDesc>>(box, "m_MailList"))?.Count == count);
 		return mails;
 	}
 
@@ -92,13 +70,13 @@ public class RouletteTests
 		s_LevelManager lm = Host.Boot("roulette-test");
 		try
 		{
-			Team(lm);
-			ShopSceneManager shop = Scene<ShopSceneManager>(lm, GameScene.ShopScene);
+			Host.NewTeam(lm, KBO_TEAM.eKT_KIA);
+			ShopSceneManager shop = Host.Push<ShopSceneManager>(lm, GameScene.ShopScene);
 			IDictionary listed = OpenRoulette(shop);
 			Assert.Equal(15, listed.Count);	// as many as the spin's effect lays out
-			shop.Button_SelectRoulette(Get<UIButton[]>(shop, "Roulette_Button")[0]);	// no ticket: the jump is offered
+			shop.Button_SelectRoulette(Host.Get<UIButton[]>(shop, "Roulette_Button")[0]);	// no ticket: the jump is offered
 			Ok();
-			Host.Pump(() => Get<ShopProductInfo>(shop, "m_SelectProduct")?.UID == 3300006);	// its detail popup, five for 4,500 gold
+			Host.Pump(() => Host.Get<ShopProductInfo>(shop, "m_SelectProduct")?.UID == 3300006);	// its detail popup, five for 4,500 gold
 			shop.Button_BuyItem();
 			Host.Pump(() => Tickets(lm) == 5);
 			Assert.Equal(5500, lm.m_GameDataStorage.m_PersonalInfo.m_nPoint);
@@ -120,11 +98,9 @@ public class RouletteTests
 		s_LevelManager lm = Host.Boot("roulette-none-test");
 		try
 		{
-			Team(lm);
-			ShopSceneManager shop = Scene<ShopSceneManager>(lm, GameScene.ShopScene);
-			Assert.True(((BShopTBL)GlobalData.GetTable(TBL_NAME.eTN_SHOP_TBL)).GetShopData(3300006, out ShopProductInfo ticket));
-			shop.ShopShopItem_DetailPopup(ticket, 0);	// one ticket
-			shop.Button_BuyItem();
+			Host.NewTeam(lm, KBO_TEAM.eKT_KIA);
+			ShopSceneManager shop = Host.Push<ShopSceneManager>(lm, GameScene.ShopScene);
+			Host.Buy(shop, 3300006, 0);	// one ticket
 			Host.Pump(() => Tickets(lm) == 1);
 			OpenRoulette(shop);
 			Spin(lm, shop);
@@ -144,9 +120,9 @@ public class RouletteTests
 		s_LevelManager lm = Host.Boot("roulette-mail-test");
 		try
 		{
-			Team(lm);
+			Host.NewTeam(lm, KBO_TEAM.eKT_KIA);
 			PersonalInfo p = lm.m_GameDataStorage.m_PersonalInfo;
-			ShopSceneManager shop = Scene<ShopSceneManager>(lm, GameScene.ShopScene);
+			ShopSceneManager shop = Host.Push<ShopSceneManager>(lm, GameScene.ShopScene);
 			Buy(lm, shop, 3300006, false);
 			Buy(lm, shop, 3300007, true);
 			IDictionary listed = OpenRoulette(shop);
@@ -175,7 +151,7 @@ public class RouletteTests
 			lm.m_MyTeamPlayerCardManager.GetInvenCardList_SortByUUID(out PlayerCard[] own, out _, out _);
 			Assert.Equal(cards.OrderBy(c => c), own.Where(c => c.GetUniqueID() > 0 && c.GetCardType() > (int)PLAYERCARD_SLOT_TYPE.ePCT_EQUIP_PITCHER).Select(c => c.GetCardID()).OrderBy(c => c));
 
-			Get<List<MailDesc>>(mb, "m_MailList").Add(all[1]);	// a mail already taken, claimed again
+			Host.Get<List<MailDesc>>(mb, "m_MailList").Add(all[1]);	// a mail already taken, claimed again
 			mb.Button_ReceiveMail_5();
 			Host.Pump(() => GameObject.Find("txt_CommonOk")?.GetComponent<UILabel>().text == BCommonStringTBL.GetStringG(220532));
 			Assert.Equal(gold, p.m_nPoint);

@@ -7,7 +7,6 @@ using Xunit;
 public class ShopItemTests
 {
 	const BindingFlags F = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
-	static T Get<T>(object o, string f) => (T)o.GetType().GetField(f, F).GetValue(o);
 	static void Tap(string name) => typeof(Touches).GetMethod("TapName", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { name, null });
 
 	static T Scene<T>(string name) where T : Component
@@ -17,24 +16,11 @@ public class ShopItemTests
 		return EngineHost.SceneRoot.GetComponent<T>();
 	}
 
-	// A new account at the main menu.
-	static void Account(s_LevelManager lm)
-	{
-		Host.Net.SetDataManager(lm);
-		GlobalData.g_PreLoading = true;
-		new Host().Connect();
-		AccountTests.CreateTeam(lm, KBO_TEAM.eKT_KIA);
-		Host.Pump(() => GameObject.Find("MainMenuScene") != null);
-	}
-
 	// A new account's shop.
 	static ShopSceneManager Shop(s_LevelManager lm)
 	{
-		Account(lm);
-		lm.PushScene(GameScene.ShopScene);
-		Host.Pump(() => GameObject.Find("ShopScene") != null);
-		EngineHost.Frame();
-		return GameObject.Find("ShopScene").GetComponent<ShopSceneManager>();
+		Host.NewTeam(lm, KBO_TEAM.eKT_KIA);
+		return Host.Push<ShopSceneManager>(lm, GameScene.ShopScene);
 	}
 
 	// The day's free ticket goes on a battle; the lobby then counts none and refuses the start, the charge button opens
@@ -45,23 +31,23 @@ public class ShopItemTests
 		s_LevelManager lm = Host.Boot("items-battle-test");
 		try
 		{
-			Account(lm);
+			Host.NewTeam(lm, KBO_TEAM.eKT_KIA);
 			BattleModeMainSceneManager lobby = Scene<BattleModeMainSceneManager>("BattleModeMainScene");
-			Host.Pump(() => Get<UILabel>(lobby, "MyTeamInfo_Ticket").text == "1");
+			Host.Pump(() => Host.Get<UILabel>(lobby, "MyTeamInfo_Ticket").text == "1");
 			lobby.Button_GameStart();
 			Host.Pump(() => lm.m_MyItemManager.GetItemCount(11) == 0);
 
 			lobby = Scene<BattleModeMainSceneManager>("BattleModeMainScene");
-			Host.Pump(() => Get<UILabel>(lobby, "MyTeamInfo_Ticket").text == "0");	// no second free ticket today
+			Host.Pump(() => Host.Get<UILabel>(lobby, "MyTeamInfo_Ticket").text == "0");	// no second free ticket today
 			lobby.Button_GameStart();
-			Assert.False(Get<bool>(lobby, "m_bGameStart"));	// refused (220862), nothing sent
+			Assert.False(Host.Get<bool>(lobby, "m_bGameStart"));	// refused (220862), nothing sent
 			lobby.Button_TicketCharge();
-			Host.Pump(() => GameObject.Find("ShopScene") != null && Get<ShopProductInfo>(GameObject.Find("ShopScene").GetComponent<ShopSceneManager>(), "m_SelectProduct")?.UID == 3300005);
+			Host.Pump(() => GameObject.Find("ShopScene") != null && Host.Get<ShopProductInfo>(GameObject.Find("ShopScene").GetComponent<ShopSceneManager>(), "m_SelectProduct")?.UID == 3300005);
 			GameObject.Find("ShopScene").GetComponent<ShopSceneManager>().Button_BuyItem();	// the popup's gold price: five
 			Host.Pump(() => lm.m_MyItemManager.GetItemCount(11) == 5);
 
 			lobby = Scene<BattleModeMainSceneManager>("BattleModeMainScene");
-			Host.Pump(() => Get<UILabel>(lobby, "MyTeamInfo_Ticket").text == "5");
+			Host.Pump(() => Host.Get<UILabel>(lobby, "MyTeamInfo_Ticket").text == "5");
 			lobby.Button_GameStart();
 			Host.Pump(() => lm.m_MyItemManager.GetItemCount(11) == 4);	// A_BATTLE_START's ok
 		}
@@ -76,16 +62,16 @@ public class ShopItemTests
 		s_LevelManager lm = Host.Boot("items-noticket-test");
 		try
 		{
-			Account(lm);
+			Host.NewTeam(lm, KBO_TEAM.eKT_KIA);
 			BattleModeMainSceneManager lobby = Scene<BattleModeMainSceneManager>("BattleModeMainScene");
-			Host.Pump(() => Get<UILabel>(lobby, "MyTeamInfo_Ticket").text == "1");
+			Host.Pump(() => Host.Get<UILabel>(lobby, "MyTeamInfo_Ticket").text == "1");
 			lobby.Button_GameStart();
 			Host.Pump(() => lm.m_MyItemManager.GetItemCount(11) == 0);
 			lobby.GetType().GetField("m_bGameStart", F).SetValue(lobby, false);
 			lobby.GetType().GetField("m_nItemCount", F).SetValue(lobby, 1);	// the spent ticket still counted
 			GameUI.s_IsActive_CommonPopup = false;
 			lobby.Button_GameStart();
-			Host.Pump(() => !Get<bool>(lobby, "m_bGameStart"));
+			Host.Pump(() => !Host.Get<bool>(lobby, "m_bGameStart"));
 			Assert.True(GameUI.s_IsActive_CommonPopup);
 		}
 		finally { Host.End(); }
@@ -100,16 +86,14 @@ public class ShopItemTests
 		try
 		{
 			ShopSceneManager shop = Shop(lm);
-			Assert.True(((BShopTBL)GlobalData.GetTable(TBL_NAME.eTN_SHOP_TBL)).GetShopData(3300010, out ShopProductInfo slot));
-			shop.ShopShopItem_DetailPopup(slot, 0);
-			shop.Button_BuyItem();
+			Host.Buy(shop, 3300010, 0);
 			Host.Pump(() => lm.m_MyItemManager.GetItemCount(43000010) == 1);
 			Tap("btnCommonOK");
 			Tap("CommonOKCancel(Clone)/Pop_UP/btnCommonOK");
 			Host.Pump(() => lm.m_MyItemManager.GetItemCount(43000010) == 0);
 			Assert.Equal(35, lm.m_GameDataStorage.m_PersonalInfo.m_btBatterInvenCount);
 			Assert.Equal(30, lm.m_GameDataStorage.m_PersonalInfo.m_btPitcherInvenCount);
-			Assert.EndsWith("(0/30) Text 220786 (0/35)", Get<UILabel>(shop, "UIShop_InvenLabel").text);
+			Assert.EndsWith("(0/30) Text 220786 (0/35)", Host.Get<UILabel>(shop, "UIShop_InvenLabel").text);
 		}
 		finally { Host.End(); }
 	}
@@ -123,9 +107,7 @@ public class ShopItemTests
 		try
 		{
 			ShopSceneManager shop = Shop(lm);
-			Assert.True(((BShopTBL)GlobalData.GetTable(TBL_NAME.eTN_SHOP_TBL)).GetShopData(3300011, out ShopProductInfo slot));
-			shop.ShopShopItem_DetailPopup(slot, 1);
-			shop.Button_BuyItem();
+			Host.Buy(shop, 3300011, 1);
 			Host.Pump(() => lm.m_MyItemManager.GetItemCount(43000011) == 5);
 			int max = (int)((BGameCommonTBL)GlobalData.GetTable(TBL_NAME.eTN_GAME_COMMON_TBL)).GetGameCommonData(GAMECOMMON_DATA.eGCOM_TEAMMANAGE_INVENTORY_PITCHER_MAX);
 			Host host = new Host();

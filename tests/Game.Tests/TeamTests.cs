@@ -203,11 +203,7 @@ public class TeamTests
 		s_LevelManager lm = Host.Boot("lineup-test");
 		try
 		{
-			Host.Net.SetDataManager(lm);
-			GlobalData.g_PreLoading = true;
-			new Host().Connect();
-			AccountTests.CreateTeam(lm, KBO_TEAM.eKT_KIA);
-			Host.Pump(() => GameObject.Find("TeamCreateScene") == null);
+			Host.NewTeam(lm, KBO_TEAM.eKT_KIA, () => GameObject.Find("TeamCreateScene") == null);
 			MyTeamPlayerCardManager m = lm.m_MyTeamPlayerCardManager;
 			PlayerCard bench = m.GetPlayerCard(PLAYERCARD_SLOT_TYPE.ePCT_EQUIP_BATTER, 9);
 			Player.LoadScene("TeamManagementScene");

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -9,24 +8,18 @@ using Xunit;
 // worn is what the tab shows when it is reopened and what the match dresses the team in (GameRule.GetUniformID).
 public class UniformTests
 {
-	static T Get<T>(object o, string f) { return (T)o.GetType().GetField(f, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o); }
-
 	// A new LG team at the main menu, which buys the uniform page's products of the indices given.
 	static void Run(Action<s_LevelManager, BTeam> test, params int[] buy)
 	{
 		s_LevelManager lm = Host.Boot("uniform-test");
 		try
 		{
-			Host.Net.SetDataManager(lm);
-			GlobalData.g_PreLoading = true;
-			new Host().Connect();
-			BTeam team = AccountTests.CreateTeam(lm, KBO_TEAM.eKT_LG);
-			Host.Pump(() => GameObject.Find("MainMenuScene") != null);
-			ShopSceneManager shop = Open<ShopSceneManager>(lm, GameScene.ShopScene);
-			Get<UIToggle[]>(shop, "UI_BottomToggle")[(int)SHOP_CATEGORY.eSC_UNIFORM].value = true;	// the page's bottom toggle, tapped
+			BTeam team = Host.NewTeam(lm, KBO_TEAM.eKT_LG);
+			ShopSceneManager shop = Host.Push<ShopSceneManager>(lm, GameScene.ShopScene);
+			Host.Get<UIToggle[]>(shop, "UI_BottomToggle")[(int)SHOP_CATEGORY.eSC_UNIFORM].value = true;	// the page's bottom toggle, tapped
 			shop.Button_Toggle_Uniform();
 			List<ShopProductInfo> page = null;
-			Host.Pump(() => (page = Get<List<ShopProductInfo>>(shop, "m_shopList"))?.Count == 2);
+			Host.Pump(() => (page = Host.Get<List<ShopProductInfo>>(shop, "m_shopList"))?.Count == 2);
 			List<InvenData> held = lm.m_MyItemManager.GetList(E_ITEM.E_INVEN_ITEM);
 			foreach (int i in buy)
 			{
@@ -40,19 +33,11 @@ public class UniformTests
 		finally { Host.End(); }
 	}
 
-	static T Open<T>(s_LevelManager lm, GameScene scene) where T : MonoBehaviour
-	{
-		lm.PushScene(scene);
-		Host.Pump(() => GameObject.Find(scene.ToString()) != null);
-		EngineHost.Frame();
-		return GameObject.Find(scene.ToString()).GetComponent<T>();
-	}
-
 	// The mailbox opened from the main menu, on its uniform tab.
 	static MailboxSceneManager UniformTab(s_LevelManager lm)
 	{
-		Open<MainMenuScene>(lm, GameScene.MainMenuScene);
-		MailboxSceneManager mb = Open<MailboxSceneManager>(lm, GameScene.MailBoxScene);
+		Host.Push<MainMenuScene>(lm, GameScene.MainMenuScene);
+		MailboxSceneManager mb = Host.Push<MailboxSceneManager>(lm, GameScene.MailBoxScene);
 		mb.ToggleButton_Uniform();
 		return mb;
 	}
@@ -60,7 +45,7 @@ public class UniformTests
 	// The tab's n-th element tapped (its toggle on) and Use; the inventory entry, once the answer has put it on.
 	static InvenData PutOn(s_LevelManager lm, MailboxSceneManager mb, int n)
 	{
-		GameObject e = Get<List<GameObject>>(mb, "m_Inven_Element_List")[n];
+		GameObject e = Host.Get<List<GameObject>>(mb, "m_Inven_Element_List")[n];
 		e.transform.FindChild("Inven_Element_BG").GetComponent<UIToggle>().value = true;
 		mb.Button_ClickInvenList(e.GetComponent<InvenElement>());
 		mb.Button_UseItem();
@@ -84,8 +69,8 @@ public class UniformTests
 			Host.Pump(() => !lm.m_MyItemManager.FindEquip(away.ItemUniqueID, out _));
 
 			mb = UniformTab(lm);
-			Assert.Equal(10u, Get<ItemInfo>(mb, "m_Uniform_ItemInfo_Home").UID);
-			Assert.Null(Get<ItemInfo>(mb, "m_Uniform_ItemInfo_Away"));
+			Assert.Equal(10u, Host.Get<ItemInfo>(mb, "m_Uniform_ItemInfo_Home").UID);
+			Assert.Null(Host.Get<ItemInfo>(mb, "m_Uniform_ItemInfo_Away"));
 			Assert.Equal(101u, GameRule.GetUniformID(true));
 			Assert.Equal(team.m_AwayUniform, GameRule.GetUniformID(false));
 		}, 0, 1);

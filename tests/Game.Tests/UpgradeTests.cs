@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -7,8 +6,6 @@ using Xunit;
 // Job 25: the option screen's account buttons through the platform stand-in and its team reset.
 public class UpgradeTests
 {
-	static T Field<T>(object o, string name) { return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o); }
-
 	// The result effect (named children) and the scene's lineup redraw after the answer are scene
 	// content: the handler stops there.
 	[Fact]
@@ -22,7 +19,7 @@ public class UpgradeTests
 			s_NetManager net = host.Connect();
 			TeamManagementUpgradeTab tab = new GameObject("Upgrade").AddComponent<TeamManagementUpgradeTab>();
 			EngineHost.FillInspectorFields(tab);
-			UILabel[] gold = Field<UILabel[]>(tab, "Upgrade_Button_Upgrade_Gold_Label");
+			UILabel[] gold = Host.Get<UILabel[]>(tab, "Upgrade_Button_Upgrade_Gold_Label");
 			host.m_OnMessage = t =>
 			{
 				if (t == PROTOCAL_TYPE.A_TEAMCARD_MIXUP_GAUGE) tab.ANS_TEAMCARD_MIXUP_GAUGE();
@@ -51,26 +48,13 @@ public class UpgradeTests
 		s_LevelManager lm = Host.Boot("mix-test");
 		try
 		{
-			Host.Net.SetDataManager(lm);
-			GlobalData.g_PreLoading = true;
-			new Host().Connect();
-			AccountTests.CreateTeam(lm, KBO_TEAM.eKT_KIA);
-			Host.Pump(() => GameObject.Find("MainMenuScene") != null);
+			Host.NewTeam(lm, KBO_TEAM.eKT_KIA);
 			MyTeamPlayerCardManager cards = lm.m_MyTeamPlayerCardManager;
 
-			lm.PushScene(GameScene.ShopScene);
-			Host.Pump(() => GameObject.Find("ShopScene") != null);
-			EngineHost.Frame();
-			ShopSceneManager shop = GameObject.Find("ShopScene").GetComponent<ShopSceneManager>();
-			Assert.True(((BShopTBL)GlobalData.GetTable(TBL_NAME.eTN_SHOP_TBL)).GetShopData(2, out ShopProductInfo pack));
-			shop.ShopShopItem_DetailPopup(pack, 2);	// its ten-card price
-			shop.Button_BuyItem();
+			Host.Buy(Host.Push<ShopSceneManager>(lm, GameScene.ShopScene), 2, 2);	// its ten-card price
 			Host.Pump(() => cards.GetInvenBatterLastSlotIndex() + cards.GetInvenPitcherLastSlotIndex() == 10);
 
-			lm.PushScene(GameScene.TeamManagementScene);
-			Host.Pump(() => GameObject.Find("TeamManagementScene") != null);
-			EngineHost.Frame();
-			GameObject.Find("TeamManagementScene").GetComponent<TeamManagementSceneManager>().ToggleButton_Mix();
+			Host.Push<TeamManagementSceneManager>(lm, GameScene.TeamManagementScene).ToggleButton_Mix();
 			TeamManagementMixTab mix = GameObject.Find("TeamManagement_Mix(Clone)").GetComponent<TeamManagementMixTab>();
 			uint[] used = new uint[3];
 			for (int i = 0; i < 3; i++)
@@ -102,7 +86,7 @@ public class UpgradeTests
 			Player.LoadScene("OptionScene");
 			EngineHost.Frame();	// Start: the platform's and the server's listener
 			OptionSceneManager o = EngineHost.SceneRoot.GetComponent<OptionSceneManager>();
-			UISprite bg = Field<GameObject>(o, "Info_Button_Login").transform.FindChild("Background").GetComponent<UISprite>();
+			UISprite bg = Host.Get<GameObject>(o, "Info_Button_Login").transform.FindChild("Background").GetComponent<UISprite>();
 			Assert.Equal("HIVE_logout", bg.spriteName);
 			o.OnLoginExec();	// log out; the platform's Login answer turns the button to log in
 			Assert.False(HiveModuleDelegate.isLoginComplete);
