@@ -101,6 +101,14 @@ public class Host : INetwork
 		return GameObject.Find(name).GetComponent<T>();
 	}
 
+	// A scene as the Player loads it; its script, once its Start has run.
+	public static T Load<T>(string name) where T : Component
+	{
+		Player.LoadScene(name);
+		EngineHost.Frame();
+		return EngineHost.SceneRoot.GetComponent<T>();
+	}
+
 	// A scene pushed; its script, once its Start has run.
 	public static T Push<T>(s_LevelManager lm, GameScene scene) where T : Component { return Go<T>(() => lm.PushScene(scene), scene.ToString()); }
 

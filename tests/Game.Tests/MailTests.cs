@@ -19,21 +19,13 @@ public class MailTests
 		finally { Host.End(); }
 	}
 
-	// The scene as the Player loads it, its Start run.
-	static T Scene<T>(string name) where T : MonoBehaviour
-	{
-		Player.LoadScene(name);
-		EngineHost.Frame();
-		return EngineHost.SceneRoot.GetComponent<T>();
-	}
-
 	[Fact]
 	public void MailboxClaimAddsTheGoldAndEmptiesTheBox()
 	{
 		Run((lm, p) =>
 		{
 			p.m_usMailCount = 1;
-			MailboxSceneManager mb = Scene<MailboxSceneManager>("MailBoxScene");
+			MailboxSceneManager mb = Host.Load<MailboxSceneManager>("MailBoxScene");
 			List<MailDesc> mails = null;
 			Host.Pump(() => (mails = Host.Get<List<MailDesc>>(mb, "m_MailList"))?.Count == 1);	// the welcome mail
 			Assert.Equal(0, p.m_usMailCount);
@@ -52,7 +44,7 @@ public class MailTests
 		{
 			// One success of emblem mission 1's kind: BEmblemMissionTBL's first level needs 1, the second 2.
 			lm.m_MissionManager._REQ_MISSION_SUCCESS_SINGLE(E_MISSION_NEW_CONDITION_TYPE.eMCT_GET_B_HIT1, 1);
-			MissionSceneManager ms = Scene<MissionSceneManager>("MissionScene");
+			MissionSceneManager ms = Host.Load<MissionSceneManager>("MissionScene");
 			ms.Button_Toggle_Emblem();
 			Host.Pump(() => Host.Get<MissionSceneEmblemData>(ms, "m_SelectEmblemData") != null);
 			ms.Button_ActiveEmblem();
@@ -70,7 +62,7 @@ public class MailTests
 			p.m_TutorialStatus = 100;	// as are the tutorial's steps
 			lm.m_GameDataStorage.m_BattleModeInfo.m_BattleModeReceived = true;	// from an earlier visit
 			lm.SetCurrentScene(GameScene.MainMenuScene);
-			MainMenuScene menu = Scene<MainMenuScene>("MainMenuScene");
+			MainMenuScene menu = Host.Load<MainMenuScene>("MainMenuScene");
 			menu.OnModeClicked(E_GAME_MODE.Battle, true);	// entering dropped the old info: the tap only asks
 			Host.Pump(() => lm.m_GameDataStorage.m_BattleModeInfo.m_BattleModeReceived);
 			Assert.Equal(GameScene.MainMenuScene, lm.m_GameSceneManager.CurrentScene);

@@ -12,13 +12,6 @@ public class ModesTests
 	static void Set(object o, string f, object v) => o.GetType().GetField(f, F).SetValue(o, v);
 	static void Call(object o, string m) => o.GetType().GetMethod(m, F).Invoke(o, null);
 
-	static T Scene<T>(string name) where T : Component
-	{
-		Player.LoadScene(name);
-		EngineHost.Frame();	// Start
-		return EngineHost.SceneRoot.GetComponent<T>();
-	}
-
 	void Run(Action<s_LevelManager> test)
 	{
 		s_LevelManager lm = Host.Boot("modes-test");
@@ -37,7 +30,7 @@ public class ModesTests
 	[Fact]
 	public void BattleSpendsATicketAndAWinGoesIntoTheRecord() => Run(lm =>
 	{
-		BattleModeMainSceneManager main = Scene<BattleModeMainSceneManager>("BattleModeMainScene");
+		BattleModeMainSceneManager main = Host.Load<BattleModeMainSceneManager>("BattleModeMainScene");
 		Call(main, "NOTIFY_BATTLE_TICKET_REFILL");	// sent after the play info's answer
 		Host.Pump(() => Host.Get<int>(main, "m_nItemCount") == 1);
 		uint ticket = Host.Get<uint>(main, "m_BattleTicket");
@@ -48,7 +41,7 @@ public class ModesTests
 
 		GlobalData.m_PlayData.AIsimulator.m_Team[1].m_Score = 5;	// the result scene's home
 		GlobalData.m_PlayData.AIsimulator.m_Team[0].m_Score = 3;
-		BattleModeResultScene result = Scene<BattleModeResultScene>("BattleModeResultScene");
+		BattleModeResultScene result = Host.Load<BattleModeResultScene>("BattleModeResultScene");
 		Host.Pump(() => Host.Get<UISprite>(result, "Sprite_Result").spriteName == "TXT_WIN");
 		Assert.Equal("1", Host.Get<UILabel>(result, "Label_BattleValue_1").text);
 
@@ -65,7 +58,7 @@ public class ModesTests
 	[Fact]
 	public void HomeRunKeepsTheChanceAndTheGameEndsWithNoneLeft() => Run(lm =>
 	{
-		HLSceneManager hl = Scene<HLSceneManager>("HitLocalScene");
+		HLSceneManager hl = Host.Load<HLSceneManager>("HitLocalScene");
 		// Start stops at the ball prefabs (asset bundle content) before it makes the answer timer
 		// and joins the managers; that is done here as Start and Initialize do it.
 		Set(hl, "m_TimerReqWait", new CustomTimer());

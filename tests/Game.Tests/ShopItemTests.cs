@@ -9,13 +9,6 @@ public class ShopItemTests
 	const BindingFlags F = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
 	static void Tap(string name) => typeof(Touches).GetMethod("TapName", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { name, null });
 
-	static T Scene<T>(string name) where T : Component
-	{
-		Player.LoadScene(name);
-		EngineHost.Frame();	// Start
-		return EngineHost.SceneRoot.GetComponent<T>();
-	}
-
 	// A new account's shop.
 	static ShopSceneManager Shop(s_LevelManager lm)
 	{
@@ -32,12 +25,12 @@ public class ShopItemTests
 		try
 		{
 			Host.NewTeam(lm, KBO_TEAM.eKT_KIA);
-			BattleModeMainSceneManager lobby = Scene<BattleModeMainSceneManager>("BattleModeMainScene");
+			BattleModeMainSceneManager lobby = Host.Load<BattleModeMainSceneManager>("BattleModeMainScene");
 			Host.Pump(() => Host.Get<UILabel>(lobby, "MyTeamInfo_Ticket").text == "1");
 			lobby.Button_GameStart();
 			Host.Pump(() => lm.m_MyItemManager.GetItemCount(11) == 0);
 
-			lobby = Scene<BattleModeMainSceneManager>("BattleModeMainScene");
+			lobby = Host.Load<BattleModeMainSceneManager>("BattleModeMainScene");
 			Host.Pump(() => Host.Get<UILabel>(lobby, "MyTeamInfo_Ticket").text == "0");	// no second free ticket today
 			lobby.Button_GameStart();
 			Assert.False(Host.Get<bool>(lobby, "m_bGameStart"));	// refused (220862), nothing sent
@@ -46,7 +39,7 @@ public class ShopItemTests
 			GameObject.Find("ShopScene").GetComponent<ShopSceneManager>().Button_BuyItem();	// the popup's gold price: five
 			Host.Pump(() => lm.m_MyItemManager.GetItemCount(11) == 5);
 
-			lobby = Scene<BattleModeMainSceneManager>("BattleModeMainScene");
+			lobby = Host.Load<BattleModeMainSceneManager>("BattleModeMainScene");
 			Host.Pump(() => Host.Get<UILabel>(lobby, "MyTeamInfo_Ticket").text == "5");
 			lobby.Button_GameStart();
 			Host.Pump(() => lm.m_MyItemManager.GetItemCount(11) == 4);	// A_BATTLE_START's ok
@@ -63,7 +56,7 @@ public class ShopItemTests
 		try
 		{
 			Host.NewTeam(lm, KBO_TEAM.eKT_KIA);
-			BattleModeMainSceneManager lobby = Scene<BattleModeMainSceneManager>("BattleModeMainScene");
+			BattleModeMainSceneManager lobby = Host.Load<BattleModeMainSceneManager>("BattleModeMainScene");
 			Host.Pump(() => Host.Get<UILabel>(lobby, "MyTeamInfo_Ticket").text == "1");
 			lobby.Button_GameStart();
 			Host.Pump(() => lm.m_MyItemManager.GetItemCount(11) == 0);
