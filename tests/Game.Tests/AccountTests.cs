@@ -7,8 +7,6 @@ using Xunit;
 // patch flow of AssetPatchDownloader against its patch host.
 public class AccountTests
 {
-	static void Set(object o, string field, object v) { o.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(o, v); }
-
 	// The scene as the game loads it; the picks its team list and slots would make are set as the UI sets them, or, with
 	// tap, the club is the team list's element tapped as the Player's `tap N` taps it, after the list's first centring.
 	internal static BTeam CreateTeam(s_LevelManager lm, KBO_TEAM team, bool tap = false)
@@ -24,11 +22,11 @@ public class AccountTests
 		else
 		{
 			Host.Pump(() => (KBO_TEAM)selected.GetValue(tc) == KBO_TEAM.eKT_LG);	// the element nearest the middle
-			typeof(Touches).GetMethod("TapName", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { ((int)team).ToString(), null });
+			Host.Tap(((int)team).ToString());
 		}
-		Set(tc, "m_uiKeyPlayerUID_Batter", row.m_StartingBatterLineUp[0]);
-		Set(tc, "m_uiKeyPlayerUID_Pitcher", row.m_StartingPitcher[0]);
-		Set(tc, "m_szTeamName", "Gulls");
+		Host.Set(tc, "m_uiKeyPlayerUID_Batter", row.m_StartingBatterLineUp[0]);
+		Host.Set(tc, "m_uiKeyPlayerUID_Pitcher", row.m_StartingPitcher[0]);
+		Host.Set(tc, "m_szTeamName", "Gulls");
 		tc.Button_CreateTeamConfirm();
 		return row;
 	}

@@ -121,8 +121,14 @@ public class Host : INetwork
 		return p;
 	}
 
-	// An object's field, private or public, by name.
-	public static T Get<T>(object o, string name) { return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o); }
+	// An object's field or method, private or public, by name: read, set, called.
+	const BindingFlags Member = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+	public static T Get<T>(object o, string name) { return (T)o.GetType().GetField(name, Member).GetValue(o); }
+	public static void Set(object o, string name, object v) { o.GetType().GetField(name, Member).SetValue(o, v); }
+	public static void Call(object o, string name) { o.GetType().GetMethod(name, Member).Invoke(o, null); }
+
+	// The Player's `tap NAME`.
+	public static void Tap(string name) { typeof(Touches).GetMethod("TapName", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { name, null }); }
 
 	public static void End()
 	{

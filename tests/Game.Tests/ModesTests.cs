@@ -1,5 +1,4 @@
 using System;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -8,10 +7,6 @@ using Xunit;
 // (the ball prefabs), the requests those Starts and their UI would send are called on the managers directly.
 public class ModesTests
 {
-	const BindingFlags F = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
-	static void Set(object o, string f, object v) => o.GetType().GetField(f, F).SetValue(o, v);
-	static void Call(object o, string m) => o.GetType().GetMethod(m, F).Invoke(o, null);
-
 	void Run(Action<s_LevelManager> test)
 	{
 		s_LevelManager lm = Host.Boot("modes-test");
@@ -31,7 +26,7 @@ public class ModesTests
 	public void BattleSpendsATicketAndAWinGoesIntoTheRecord() => Run(lm =>
 	{
 		BattleModeMainSceneManager main = Host.Load<BattleModeMainSceneManager>("BattleModeMainScene");
-		Call(main, "NOTIFY_BATTLE_TICKET_REFILL");	// sent after the play info's answer
+		Host.Call(main, "NOTIFY_BATTLE_TICKET_REFILL");	// sent after the play info's answer
 		Host.Pump(() => Host.Get<int>(main, "m_nItemCount") == 1);
 		uint ticket = Host.Get<uint>(main, "m_BattleTicket");
 		main.Button_GameStart();
@@ -46,9 +41,9 @@ public class ModesTests
 		Assert.Equal("1", Host.Get<UILabel>(result, "Label_BattleValue_1").text);
 
 		BattleModeMyInfo info = new BattleModeMyInfo();
-		Set(main, "m_battleModeMyInfo", info);
+		Host.Set(main, "m_battleModeMyInfo", info);
 		Host.Net.SetInterface(main);
-		Call(main, "REQ_BATTLE_PLAYINFO");
+		Host.Call(main, "REQ_BATTLE_PLAYINFO");
 		Host.Pump(() => info.btBattleGrade == 1);
 		Assert.Equal(new[] { 1, 0, 0, 1 }, new[] { info.nWinCount, info.nLoseCount, info.nDrawCount, info.nTotalPoint });
 	});
@@ -61,7 +56,7 @@ public class ModesTests
 		HLSceneManager hl = Host.Load<HLSceneManager>("HitLocalScene");
 		// Start stops at the ball prefabs (asset bundle content) before it makes the answer timer
 		// and joins the managers; that is done here as Start and Initialize do it.
-		Set(hl, "m_TimerReqWait", new CustomTimer());
+		Host.Set(hl, "m_TimerReqWait", new CustomTimer());
 		hl.LEVEL_MANAGER = lm;
 		(hl.NETMANAGER = Host.Net).SetInterface(hl);
 		(hl.m_SceneState = new HLState()).Initialize(hl);
@@ -88,8 +83,8 @@ public class ModesTests
 		GameObject menuScene = new GameObject("MainMenuScene");
 		menuScene.SetActive(false);	// its Start is not run: only its info request and answer
 		MainMenuScene menu = menuScene.AddComponent<MainMenuScene>();
-		Set(menu, "LEVEL_MANAGER", lm);
-		Set(menu, "NETMANAGER", hl.NETMANAGER);
+		Host.Set(menu, "LEVEL_MANAGER", lm);
+		Host.Set(menu, "NETMANAGER", hl.NETMANAGER);
 		hl.NETMANAGER.SetInterface(menu);
 		menu.REQ_HITMODE_INFO();
 		Host.Pump(() => best.nMaxScore == 250);

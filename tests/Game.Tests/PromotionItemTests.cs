@@ -1,5 +1,4 @@
 using System;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -109,7 +108,7 @@ public class PromotionItemTests
 			int price = Host.Get<int[]>(ui, "m_nBallChargeCost")[0];
 			Assert.Contains(price + " 스타를", Host.Get<UILabel[]>(ui, "BallCharge_Toggle_Label")[0].text);
 			GameUI.s_IsActive_CommonPopup = false;
-			typeof(PromotionMatchInfoSceneUI).GetMethod("BallCharge_Ok", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(ui, null);	// the confirm popup's OK
+			Host.Call(ui, "BallCharge_Ok");	// the confirm popup's OK
 			Host.Pump(() => GameUI.s_IsActive_CommonPopup);
 			Assert.Equal(100 - price, lm.m_GameDataStorage.m_PersonalInfo.m_nCash);
 			Assert.Equal(Utility.BuildMoneyText(100 - price), GameObject.Find("UITop_StarValue").GetComponent<UILabel>().text);

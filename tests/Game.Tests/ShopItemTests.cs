@@ -1,4 +1,3 @@
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -6,9 +5,6 @@ using Xunit;
 // game server stand-in.
 public class ShopItemTests
 {
-	const BindingFlags F = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
-	static void Tap(string name) => typeof(Touches).GetMethod("TapName", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { name, null });
-
 	// A new account's shop.
 	static ShopSceneManager Shop(s_LevelManager lm)
 	{
@@ -60,8 +56,8 @@ public class ShopItemTests
 			Host.Pump(() => Host.Get<UILabel>(lobby, "MyTeamInfo_Ticket").text == "1");
 			lobby.Button_GameStart();
 			Host.Pump(() => lm.m_MyItemManager.GetItemCount(11) == 0);
-			lobby.GetType().GetField("m_bGameStart", F).SetValue(lobby, false);
-			lobby.GetType().GetField("m_nItemCount", F).SetValue(lobby, 1);	// the spent ticket still counted
+			Host.Set(lobby, "m_bGameStart", false);
+			Host.Set(lobby, "m_nItemCount", 1);	// the spent ticket still counted
 			GameUI.s_IsActive_CommonPopup = false;
 			lobby.Button_GameStart();
 			Host.Pump(() => !Host.Get<bool>(lobby, "m_bGameStart"));
@@ -81,8 +77,8 @@ public class ShopItemTests
 			ShopSceneManager shop = Shop(lm);
 			Host.Buy(shop, 3300010, 0);
 			Host.Pump(() => lm.m_MyItemManager.GetItemCount(43000010) == 1);
-			Tap("btnCommonOK");
-			Tap("CommonOKCancel(Clone)/Pop_UP/btnCommonOK");
+			Host.Tap("btnCommonOK");
+			Host.Tap("CommonOKCancel(Clone)/Pop_UP/btnCommonOK");
 			Host.Pump(() => lm.m_MyItemManager.GetItemCount(43000010) == 0);
 			Assert.Equal(35, lm.m_GameDataStorage.m_PersonalInfo.m_btBatterInvenCount);
 			Assert.Equal(30, lm.m_GameDataStorage.m_PersonalInfo.m_btPitcherInvenCount);
@@ -108,10 +104,10 @@ public class ShopItemTests
 			host.m_OnMessage = t => { if (t == PROTOCAL_TYPE.A_TEAMITEM_USEITEM) shop.OnReceiveServerMessage(t); return true; };
 			for (int left = 4; lm.m_GameDataStorage.m_PersonalInfo.m_btPitcherInvenCount < max; left--)
 			{
-				host.Answered(PROTOCAL_TYPE.A_TEAMITEM_USEITEM, () => shop.GetType().GetMethod("UsePitcherInvenExtend", F).Invoke(shop, null));
+				host.Answered(PROTOCAL_TYPE.A_TEAMITEM_USEITEM, () => Host.Call(shop, "UsePitcherInvenExtend"));
 				Assert.Equal(left, lm.m_MyItemManager.GetItemCount(43000011));
 			}
-			host.Answered(PROTOCAL_TYPE.A_TEAMITEM_USEITEM, () => shop.GetType().GetMethod("UsePitcherInvenExtend", F).Invoke(shop, null));
+			host.Answered(PROTOCAL_TYPE.A_TEAMITEM_USEITEM, () => Host.Call(shop, "UsePitcherInvenExtend"));
 			Assert.Equal(max, lm.m_GameDataStorage.m_PersonalInfo.m_btPitcherInvenCount);
 			Assert.Equal(5 - (max - 30) / 5, lm.m_MyItemManager.GetItemCount(43000011));
 		}
