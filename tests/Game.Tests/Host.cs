@@ -92,6 +92,13 @@ public class Host : INetwork
 		return t;
 	}
 
+	// A new account's team (KIA) at the main menu, and its shop.
+	public static ShopSceneManager NewShop(s_LevelManager lm)
+	{
+		NewTeam(lm, KBO_TEAM.eKT_KIA);
+		return Push<ShopSceneManager>(lm, GameScene.ShopScene);
+	}
+
 	// A step that loads a scene; its script, once its Start has run.
 	public static T Go<T>(Action step, string name) where T : Component
 	{

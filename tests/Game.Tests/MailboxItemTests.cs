@@ -11,8 +11,7 @@ public class MailboxItemTests
 	// A new team, Item Boxes bought in the shop (BShopTBL 3300020 at that price), and the mailbox's item tab open.
 	static MailboxSceneManager ItemTab(s_LevelManager lm, byte price)
 	{
-		Host.NewTeam(lm, KBO_TEAM.eKT_KIA);
-		ShopProductInfo box = Host.Buy(Host.Push<ShopSceneManager>(lm, GameScene.ShopScene), 3300020, price);
+		ShopProductInfo box = Host.Buy(Host.NewShop(lm), 3300020, price);
 		Host.Pump(() => lm.m_MyItemManager.GetItemCount(5) == box.arrPriceProperty[price].ProductCount);
 		MailboxSceneManager mb = Host.Push<MailboxSceneManager>(lm, GameScene.MailBoxScene);
 		mb.ToggleButton_Inven();

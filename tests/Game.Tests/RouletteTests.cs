@@ -37,11 +37,11 @@ public class RouletteTests
 		Host.Pump(() => Tickets(lm, star) == had - 1);
 	}
 
-	// Ten tickets of a product bought (its third price).
-	static void Buy(s_LevelManager lm, ShopSceneManager shop, uint product, bool star)
+	// A ticket product bought at one of its prices: that many tickets held.
+	static void Buy(s_LevelManager lm, ShopSceneManager shop, uint product, byte price, int tickets, bool star = false)
 	{
-		Host.Buy(shop, product, 2);
-		Host.Pump(() => Tickets(lm, star) == 10);
+		Host.Buy(shop, product, price);
+		Host.Pump(() => Tickets(lm, star) == tickets);
 	}
 
 	// A mail is a listed prize: an item's mail is its item and count, a card's names the card (its count).
@@ -70,8 +70,7 @@ public class RouletteTests
 		s_LevelManager lm = Host.Boot("roulette-test");
 		try
 		{
-			Host.NewTeam(lm, KBO_TEAM.eKT_KIA);
-			ShopSceneManager shop = Host.Push<ShopSceneManager>(lm, GameScene.ShopScene);
+			ShopSceneManager shop = Host.NewShop(lm);
 			IDictionary listed = OpenRoulette(shop);
 			Assert.Equal(15, listed.Count);	// as many as the spin's effect lays out
 			shop.Button_SelectRoulette(Host.Get<UIButton[]>(shop, "Roulette_Button")[0]);	// no ticket: the jump is offered
@@ -98,10 +97,8 @@ public class RouletteTests
 		s_LevelManager lm = Host.Boot("roulette-none-test");
 		try
 		{
-			Host.NewTeam(lm, KBO_TEAM.eKT_KIA);
-			ShopSceneManager shop = Host.Push<ShopSceneManager>(lm, GameScene.ShopScene);
-			Host.Buy(shop, 3300006, 0);	// one ticket
-			Host.Pump(() => Tickets(lm) == 1);
+			ShopSceneManager shop = Host.NewShop(lm);
+			Buy(lm, shop, 3300006, 0, 1);	// one ticket
 			OpenRoulette(shop);
 			Spin(lm, shop);
 			new EventDelegate(shop, "GachaOkButton").Execute();	// the confirm's OK again, on the entry now gone
@@ -120,11 +117,10 @@ public class RouletteTests
 		s_LevelManager lm = Host.Boot("roulette-mail-test");
 		try
 		{
-			Host.NewTeam(lm, KBO_TEAM.eKT_KIA);
+			ShopSceneManager shop = Host.NewShop(lm);
 			PersonalInfo p = lm.m_GameDataStorage.m_PersonalInfo;
-			ShopSceneManager shop = Host.Push<ShopSceneManager>(lm, GameScene.ShopScene);
-			Buy(lm, shop, 3300006, false);
-			Buy(lm, shop, 3300007, true);
+			Buy(lm, shop, 3300006, 2, 10);	// ten tickets each
+			Buy(lm, shop, 3300007, 2, 10, true);
 			IDictionary listed = OpenRoulette(shop);
 			for (int i = 0; i < 20; i++) Spin(lm, shop, i % 2 == 1);
 

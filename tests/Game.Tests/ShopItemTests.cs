@@ -5,11 +5,21 @@ using Xunit;
 // game server stand-in.
 public class ShopItemTests
 {
-	// A new account's shop.
-	static ShopSceneManager Shop(s_LevelManager lm)
+	// A new account's shop, where a product is bought at one of its prices: the count of the item it gives held.
+	static ShopSceneManager Shop(s_LevelManager lm, uint product, byte price, uint item, int count)
 	{
-		Host.NewTeam(lm, KBO_TEAM.eKT_KIA);
-		return Host.Push<ShopSceneManager>(lm, GameScene.ShopScene);
+		ShopSceneManager shop = Host.NewShop(lm);
+		Host.Buy(shop, product, price);
+		Host.Pump(() => lm.m_MyItemManager.GetItemCount(item) == count);
+		return shop;
+	}
+
+	// The battle lobby loaded, once it shows the tickets held.
+	static BattleModeMainSceneManager Lobby(string tickets)
+	{
+		BattleModeMainSceneManager lobby = Host.Load<BattleModeMainSceneManager>("BattleModeMainScene");
+		Host.Pump(() => Host.Get<UILabel>(lobby, "MyTeamInfo_Ticket").text == tickets);
+		return lobby;
 	}
 
 	// The day's free ticket goes on a battle; the lobby then counts none and refuses the start, the charge button opens
@@ -21,13 +31,10 @@ public class ShopItemTests
 		try
 		{
 			Host.NewTeam(lm, KBO_TEAM.eKT_KIA);
-			BattleModeMainSceneManager lobby = Host.Load<BattleModeMainSceneManager>("BattleModeMainScene");
-			Host.Pump(() => Host.Get<UILabel>(lobby, "MyTeamInfo_Ticket").text == "1");
-			lobby.Button_GameStart();
+			Lobby("1").Button_GameStart();
 			Host.Pump(() => lm.m_MyItemManager.GetItemCount(11) == 0);
 
-			lobby = Host.Load<BattleModeMainSceneManager>("BattleModeMainScene");
-			Host.Pump(() => Host.Get<UILabel>(lobby, "MyTeamInfo_Ticket").text == "0");	// no second free ticket today
+			BattleModeMainSceneManager lobby = Lobby("0");	// no second free ticket today
 			lobby.Button_GameStart();
 			Assert.False(Host.Get<bool>(lobby, "m_bGameStart"));	// refused (220862), nothing sent
 			lobby.Button_TicketCharge();
@@ -35,9 +42,7 @@ public class ShopItemTests
 			GameObject.Find("ShopScene").GetComponent<ShopSceneManager>().Button_BuyItem();	// the popup's gold price: five
 			Host.Pump(() => lm.m_MyItemManager.GetItemCount(11) == 5);
 
-			lobby = Host.Load<BattleModeMainSceneManager>("BattleModeMainScene");
-			Host.Pump(() => Host.Get<UILabel>(lobby, "MyTeamInfo_Ticket").text == "5");
-			lobby.Button_GameStart();
+			Lobby("5").Button_GameStart();
 			Host.Pump(() => lm.m_MyItemManager.GetItemCount(11) == 4);	// A_BATTLE_START's ok
 		}
 		finally { Host.End(); }
@@ -52,8 +57,7 @@ public class ShopItemTests
 		try
 		{
 			Host.NewTeam(lm, KBO_TEAM.eKT_KIA);
-			BattleModeMainSceneManager lobby = Host.Load<BattleModeMainSceneManager>("BattleModeMainScene");
-			Host.Pump(() => Host.Get<UILabel>(lobby, "MyTeamInfo_Ticket").text == "1");
+			BattleModeMainSceneManager lobby = Lobby("1");
 			lobby.Button_GameStart();
 			Host.Pump(() => lm.m_MyItemManager.GetItemCount(11) == 0);
 			Host.Set(lobby, "m_bGameStart", false);
@@ -74,9 +78,7 @@ public class ShopItemTests
 		s_LevelManager lm = Host.Boot("items-extend-test");
 		try
 		{
-			ShopSceneManager shop = Shop(lm);
-			Host.Buy(shop, 3300010, 0);
-			Host.Pump(() => lm.m_MyItemManager.GetItemCount(43000010) == 1);
+			ShopSceneManager shop = Shop(lm, 3300010, 0, 43000010, 1);
 			Host.Tap("btnCommonOK");
 			Host.Tap("CommonOKCancel(Clone)/Pop_UP/btnCommonOK");
 			Host.Pump(() => lm.m_MyItemManager.GetItemCount(43000010) == 0);
@@ -95,9 +97,7 @@ public class ShopItemTests
 		s_LevelManager lm = Host.Boot("items-extendmax-test");
 		try
 		{
-			ShopSceneManager shop = Shop(lm);
-			Host.Buy(shop, 3300011, 1);
-			Host.Pump(() => lm.m_MyItemManager.GetItemCount(43000011) == 5);
+			ShopSceneManager shop = Shop(lm, 3300011, 1, 43000011, 5);
 			int max = (int)((BGameCommonTBL)GlobalData.GetTable(TBL_NAME.eTN_GAME_COMMON_TBL)).GetGameCommonData(GAMECOMMON_DATA.eGCOM_TEAMMANAGE_INVENTORY_PITCHER_MAX);
 			Host host = new Host();
 			Host.Net.SetInterface(host);

@@ -48,10 +48,9 @@ public class UpgradeTests
 		s_LevelManager lm = Host.Boot("mix-test");
 		try
 		{
-			Host.NewTeam(lm, KBO_TEAM.eKT_KIA);
+			ShopSceneManager shop = Host.NewShop(lm);
 			MyTeamPlayerCardManager cards = lm.m_MyTeamPlayerCardManager;
-
-			Host.Buy(Host.Push<ShopSceneManager>(lm, GameScene.ShopScene), 2, 2);	// its ten-card price
+			Host.Buy(shop, 2, 2);	// its ten-card price
 			Host.Pump(() => cards.GetInvenBatterLastSlotIndex() + cards.GetInvenPitcherLastSlotIndex() == 10);
 
 			Host.Push<TeamManagementSceneManager>(lm, GameScene.TeamManagementScene).ToggleButton_Mix();
