@@ -5,7 +5,6 @@
 // (a coupon of E_ROULETTE_TICKET_GOLD, _STAR or _MILEAGE) and draws one listed prize, which goes to the mailbox.
 using System;
 using System.Collections.Generic;
-using System.Linq;
 
 public static partial class GameServer
 {
@@ -34,16 +33,12 @@ public static partial class GameServer
 		return s_Roulette;
 	}
 
-	// A card that a card-kind box's BRulePlayerKindGetTBL row deals (as PackCards: a pitcher by the row's share, the kind by its odds).
+	// A card that a card-kind box's BRulePlayerKindGetTBL row deals (as PackCards: the kind the row draws, a pitcher by its share).
 	static int RuleCard(int rule)
 	{
 		string[] r = TblRow("BRulePlayerKindGetTBL", rule);
-		float[] v = r.Skip(7).Select(x => float.Parse(x, System.Globalization.CultureInfo.InvariantCulture)).ToArray();	// batters' share, -, pitchers' share, -, the kinds' odds
-		float[] odds = v.Skip(4).Take(9).ToArray();
-		double roll = s_Rand.NextDouble() * odds.Sum();
-		int kind = 0;
-		while (kind < odds.Length - 1 && (roll -= odds[kind]) >= 0) kind++;
-		return DrawCard(kind + 1, s_Rand.NextDouble() * (v[0] + v[2]) < v[2]);
+		float bat = float.Parse(r[7], System.Globalization.CultureInfo.InvariantCulture), pit = float.Parse(r[9], System.Globalization.CultureInfo.InvariantCulture);
+		return DrawCard(DrawKind(r), s_Rand.NextDouble() * (bat + pit) < pit);
 	}
 
 	// A spin with the ticket of that inventory entry: the prize drawn (null: no roulette ticket held there), mailed.

@@ -156,7 +156,7 @@ public static partial class GameServer
 	}
 
 	// A card pack's cards by its BRulePlayerKindGetTBL row: its pitcher share of the count (the rest batters; a share of a card by
-	// chance), each of a kind drawn by the row's kind odds (index i: kind i + 1) and drawn from the card table. The new UIDs.
+	// chance), each of a kind the row draws (DrawKind) and drawn from the card table. The new UIDs.
 	static List<int> PackCards(int rule, int count)
 	{
 		string[] r = TblRow("BRulePlayerKindGetTBL", rule);
@@ -164,16 +164,22 @@ public static partial class GameServer
 		if (r == null) return uids;
 		float bat = float.Parse(r[7], System.Globalization.CultureInfo.InvariantCulture), pit = float.Parse(r[9], System.Globalization.CultureInfo.InvariantCulture);
 		int pitchers = (int)Math.Floor(count * pit / (bat + pit) + s_Rand.NextDouble());
-		float[] odds = r.Skip(11).Take(9).Select(v => float.Parse(v, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
 		for (int i = 0; i < count; i++)
 		{
-			double roll = s_Rand.NextDouble() * odds.Sum();
-			int kind = 0;
-			while (kind < odds.Length - 1 && (roll -= odds[kind]) >= 0) kind++;
-			int card = DrawCard(kind + 1, i < pitchers);
+			int card = DrawCard(DrawKind(r), i < pitchers);
 			if (card != 0) uids.Add(GiveCard(card));
 		}
 		return uids;
+	}
+
+	// A card kind drawn by a BRulePlayerKindGetTBL row's kind odds (columns 11 to 19: kind 1 to 9).
+	static int DrawKind(string[] r)
+	{
+		float[] odds = r.Skip(11).Take(9).Select(v => float.Parse(v, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+		double roll = s_Rand.NextDouble() * odds.Sum();
+		int kind = 0;
+		while (kind < odds.Length - 1 && (roll -= odds[kind]) >= 0) kind++;
+		return kind + 1;
 	}
 
 	// Takes a price in the shop's buy method (1 gold, 2 cash, 3 mileage) if the account has it.
