@@ -128,6 +128,13 @@ public class Host : INetwork
 		return p;
 	}
 
+	// An entry of the mailbox's item or uniform tab tapped: its toggle on, then the list's click.
+	public static void Pick(MailboxSceneManager mb, InvenElement e)
+	{
+		e.transform.Find("Inven_Element_BG").GetComponent<UIToggle>().value = true;
+		mb.Button_ClickInvenList(e);
+	}
+
 	// An object's field or method, private or public, by name: read, set, called.
 	const BindingFlags Member = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
 	public static T Get<T>(object o, string name) { return (T)o.GetType().GetField(name, Member).GetValue(o); }

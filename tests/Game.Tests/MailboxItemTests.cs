@@ -24,9 +24,7 @@ public class MailboxItemTests
 	// The first entry of that item tapped (its toggle on, then the list's click), and its use.
 	static void Use(MailboxSceneManager mb, uint item)
 	{
-		InvenElement e = Entries(mb).First(x => x.m_Item.ItemUID == item);
-		e.transform.Find("Inven_Element_BG").GetComponent<UIToggle>().value = true;
-		mb.Button_ClickInvenList(e);
+		Host.Pick(mb, Entries(mb).First(x => x.m_Item.ItemUID == item));
 		mb.Button_UseItem();
 	}
 
@@ -48,8 +46,7 @@ public class MailboxItemTests
 			Assert.Equal(new[] { 4, 1, 1 }, Entries(mb).Select(e => e.m_Item.StackCount));
 			Assert.Equal(43000022u, Entries(mb)[2].m_Item.ItemUID);
 			Assert.Equal(new[] { gold + 500, stars + 5 }, new[] { p.m_nPoint, p.m_nCash });
-			Entries(mb)[0].transform.Find("Inven_Element_BG").GetComponent<UIToggle>().value = true;
-			mb.Button_ClickInvenList(Entries(mb)[0]);
+			Host.Pick(mb, Entries(mb)[0]);
 			mb.Button_DeleteItem();
 			mb.DeleteItemOk();
 			Host.Pump(() => Entries(mb).Count == 2);

@@ -46,8 +46,7 @@ public class UniformTests
 	static InvenData PutOn(s_LevelManager lm, MailboxSceneManager mb, int n)
 	{
 		GameObject e = Host.Get<List<GameObject>>(mb, "m_Inven_Element_List")[n];
-		e.transform.FindChild("Inven_Element_BG").GetComponent<UIToggle>().value = true;
-		mb.Button_ClickInvenList(e.GetComponent<InvenElement>());
+		Host.Pick(mb, e.GetComponent<InvenElement>());
 		mb.Button_UseItem();
 		InvenData item = e.GetComponent<InvenElement>().m_Item;
 		Host.Pump(() => lm.m_MyItemManager.FindEquip(item.ItemUniqueID, out _));
