@@ -22,6 +22,16 @@ public class ShopItemTests
 		return lobby;
 	}
 
+	// A new account's battle lobby, where the day's free ticket goes on a battle.
+	static BattleModeMainSceneManager FreeTicketSpent(s_LevelManager lm)
+	{
+		Host.NewTeam(lm, KBO_TEAM.eKT_KIA);
+		BattleModeMainSceneManager lobby = Lobby("1");
+		lobby.Button_GameStart();
+		Host.Pump(() => lm.m_MyItemManager.GetItemCount(11) == 0);
+		return lobby;
+	}
+
 	// The day's free ticket goes on a battle; the lobby then counts none and refuses the start, the charge button opens
 	// the shop at product 3300005's detail popup, and the tickets bought there are counted and taken by the next start.
 	[Fact]
@@ -30,10 +40,7 @@ public class ShopItemTests
 		s_LevelManager lm = Host.Boot("items-battle-test");
 		try
 		{
-			Host.NewTeam(lm, KBO_TEAM.eKT_KIA);
-			Lobby("1").Button_GameStart();
-			Host.Pump(() => lm.m_MyItemManager.GetItemCount(11) == 0);
-
+			FreeTicketSpent(lm);
 			BattleModeMainSceneManager lobby = Lobby("0");	// no second free ticket today
 			lobby.Button_GameStart();
 			Assert.False(Host.Get<bool>(lobby, "m_bGameStart"));	// refused (220862), nothing sent
@@ -56,10 +63,7 @@ public class ShopItemTests
 		s_LevelManager lm = Host.Boot("items-noticket-test");
 		try
 		{
-			Host.NewTeam(lm, KBO_TEAM.eKT_KIA);
-			BattleModeMainSceneManager lobby = Lobby("1");
-			lobby.Button_GameStart();
-			Host.Pump(() => lm.m_MyItemManager.GetItemCount(11) == 0);
+			BattleModeMainSceneManager lobby = FreeTicketSpent(lm);
 			Host.Set(lobby, "m_bGameStart", false);
 			Host.Set(lobby, "m_nItemCount", 1);	// the spent ticket still counted
 			GameUI.s_IsActive_CommonPopup = false;
