@@ -81,7 +81,7 @@ public class Host : INetwork
 		new Host().Connect();
 	}
 
-	// A new account's team made in the create scene after the preload, pumped until done (by default: at the main menu).
+	// A new account's team made in the create scene after PressKeyScene's preload, pumped until done (by default: at the main menu).
 	public static BTeam NewTeam(s_LevelManager lm, KBO_TEAM team, Func<bool> done = null)
 	{
 		Net.SetDataManager(lm);
