@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using System.Threading;
 using UnityEngine;
 using Xunit;
@@ -79,6 +80,69 @@ public class Host : INetwork
 		lm.SetNetManager(Net);
 		new Host().Connect();
 	}
+
+	// A new account's team made in the create scene after PressKeyScene's preload, pumped until done (by default: at the main menu).
+	public static BTeam NewTeam(s_LevelManager lm, KBO_TEAM team, Func<bool> done = null)
+	{
+		Net.SetDataManager(lm);
+		GlobalData.g_PreLoading = true;
+		new Host().Connect();
+		BTeam t = AccountTests.CreateTeam(lm, team);
+		Pump(done ?? (() => GameObject.Find("MainMenuScene") != null));
+		return t;
+	}
+
+	// A new account's team (KIA) at the main menu, and its shop.
+	public static ShopSceneManager NewShop(s_LevelManager lm)
+	{
+		NewTeam(lm, KBO_TEAM.eKT_KIA);
+		return Push<ShopSceneManager>(lm, GameScene.ShopScene);
+	}
+
+	// A step that loads a scene; its script, once its Start has run.
+	public static T Go<T>(Action step, string name) where T : Component
+	{
+		step();
+		Pump(() => GameObject.Find(name) != null);
+		EngineHost.Frame();
+		return GameObject.Find(name).GetComponent<T>();
+	}
+
+	// A scene as the Player loads it; its script, once its Start has run.
+	public static T Load<T>(string name) where T : Component
+	{
+		Player.LoadScene(name);
+		EngineHost.Frame();
+		return EngineHost.SceneRoot.GetComponent<T>();
+	}
+
+	// A scene pushed; its script, once its Start has run.
+	public static T Push<T>(s_LevelManager lm, GameScene scene) where T : Component { return Go<T>(() => lm.PushScene(scene), scene.ToString()); }
+
+	// A shop product (BShopTBL) bought at one of its prices through its detail popup.
+	public static ShopProductInfo Buy(ShopSceneManager shop, uint product, byte price)
+	{
+		Assert.True(((BShopTBL)GlobalData.GetTable(TBL_NAME.eTN_SHOP_TBL)).GetShopData(product, out ShopProductInfo p));
+		shop.ShopShopItem_DetailPopup(p, price);
+		shop.Button_BuyItem();
+		return p;
+	}
+
+	// An entry of the mailbox's item or uniform tab tapped: its toggle on, then the list's click.
+	public static void Pick(MailboxSceneManager mb, InvenElement e)
+	{
+		e.transform.Find("Inven_Element_BG").GetComponent<UIToggle>().value = true;
+		mb.Button_ClickInvenList(e);
+	}
+
+	// An object's field or method, private or public, by name: read, set, called.
+	const BindingFlags Member = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+	public static T Get<T>(object o, string name) { return (T)o.GetType().GetField(name, Member).GetValue(o); }
+	public static void Set(object o, string name, object v) { o.GetType().GetField(name, Member).SetValue(o, v); }
+	public static void Call(object o, string name) { o.GetType().GetMethod(name, Member).Invoke(o, null); }
+
+	// The Player's `tap NAME`.
+	public static void Tap(string name) { typeof(Touches).GetMethod("TapName", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { name, null }); }
 
 	public static void End()
 	{

@@ -1,5 +1,4 @@
 using System;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -8,18 +7,6 @@ using Xunit;
 // (the ball prefabs), the requests those Starts and their UI would send are called on the managers directly.
 public class ModesTests
 {
-	const BindingFlags F = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
-	static T Get<T>(object o, string f) => (T)o.GetType().GetField(f, F).GetValue(o);
-	static void Set(object o, string f, object v) => o.GetType().GetField(f, F).SetValue(o, v);
-	static void Call(object o, string m) => o.GetType().GetMethod(m, F).Invoke(o, null);
-
-	static T Scene<T>(string name) where T : Component
-	{
-		Player.LoadScene(name);
-		EngineHost.Frame();	// Start
-		return EngineHost.SceneRoot.GetComponent<T>();
-	}
-
 	void Run(Action<s_LevelManager> test)
 	{
 		s_LevelManager lm = Host.Boot("modes-test");
@@ -38,10 +25,10 @@ public class ModesTests
 	[Fact]
 	public void BattleSpendsATicketAndAWinGoesIntoTheRecord() => Run(lm =>
 	{
-		BattleModeMainSceneManager main = Scene<BattleModeMainSceneManager>("BattleModeMainScene");
-		Call(main, "NOTIFY_BATTLE_TICKET_REFILL");	// sent after the play info's answer
-		Host.Pump(() => Get<int>(main, "m_nItemCount") == 1);
-		uint ticket = Get<uint>(main, "m_BattleTicket");
+		BattleModeMainSceneManager main = Host.Load<BattleModeMainSceneManager>("BattleModeMainScene");
+		Host.Call(main, "NOTIFY_BATTLE_TICKET_REFILL");	// sent after the play info's answer
+		Host.Pump(() => Host.Get<int>(main, "m_nItemCount") == 1);
+		uint ticket = Host.Get<uint>(main, "m_BattleTicket");
 		main.Button_GameStart();
 		InvenData item;
 		Host.Pump(() => !lm.m_MyItemManager.FindInven(ticket, out item));
@@ -49,14 +36,14 @@ public class ModesTests
 
 		GlobalData.m_PlayData.AIsimulator.m_Team[1].m_Score = 5;	// the result scene's home
 		GlobalData.m_PlayData.AIsimulator.m_Team[0].m_Score = 3;
-		BattleModeResultScene result = Scene<BattleModeResultScene>("BattleModeResultScene");
-		Host.Pump(() => Get<UISprite>(result, "Sprite_Result").spriteName == "TXT_WIN");
-		Assert.Equal("1", Get<UILabel>(result, "Label_BattleValue_1").text);
+		BattleModeResultScene result = Host.Load<BattleModeResultScene>("BattleModeResultScene");
+		Host.Pump(() => Host.Get<UISprite>(result, "Sprite_Result").spriteName == "TXT_WIN");
+		Assert.Equal("1", Host.Get<UILabel>(result, "Label_BattleValue_1").text);
 
 		BattleModeMyInfo info = new BattleModeMyInfo();
-		Set(main, "m_battleModeMyInfo", info);
+		Host.Set(main, "m_battleModeMyInfo", info);
 		Host.Net.SetInterface(main);
-		Call(main, "REQ_BATTLE_PLAYINFO");
+		Host.Call(main, "REQ_BATTLE_PLAYINFO");
 		Host.Pump(() => info.btBattleGrade == 1);
 		Assert.Equal(new[] { 1, 0, 0, 1 }, new[] { info.nWinCount, info.nLoseCount, info.nDrawCount, info.nTotalPoint });
 	});
@@ -66,10 +53,10 @@ public class ModesTests
 	[Fact]
 	public void HomeRunKeepsTheChanceAndTheGameEndsWithNoneLeft() => Run(lm =>
 	{
-		HLSceneManager hl = Scene<HLSceneManager>("HitLocalScene");
+		HLSceneManager hl = Host.Load<HLSceneManager>("HitLocalScene");
 		// Start stops at the ball prefabs (asset bundle content) before it makes the answer timer
 		// and joins the managers; that is done here as Start and Initialize do it.
-		Set(hl, "m_TimerReqWait", new CustomTimer());
+		Host.Set(hl, "m_TimerReqWait", new CustomTimer());
 		hl.LEVEL_MANAGER = lm;
 		(hl.NETMANAGER = Host.Net).SetInterface(hl);
 		(hl.m_SceneState = new HLState()).Initialize(hl);
@@ -77,16 +64,16 @@ public class ModesTests
 		Action<E_HOMERUN_HIT_RESULT, byte> swing = (hit, distance) =>
 		{
 			hl.REQ_HITMODE_SCORE((byte)hit, distance, 0);
-			Host.Pump(() => !Get<CustomTimer>(hl, "m_TimerReqWait").Active);
+			Host.Pump(() => !Host.Get<CustomTimer>(hl, "m_TimerReqWait").Active);
 		};
 		swing(E_HOMERUN_HIT_RESULT.eHHR_HOMERUN, 120);
 		swing(E_HOMERUN_HIT_RESULT.eHHR_HOMERUN, 130);
-		Assert.Equal(new[] { 5, 250, 2 }, new[] { Get<int>(hl, "m_nChanceCount"), Get<int>(hl, "m_nTotalScore"), Get<int>(hl, "m_nComboCount") });
+		Assert.Equal(new[] { 5, 250, 2 }, new[] { Host.Get<int>(hl, "m_nChanceCount"), Host.Get<int>(hl, "m_nTotalScore"), Host.Get<int>(hl, "m_nComboCount") });
 		for (int i = 4; i >= 0; i--)
 		{
 			Assert.False(hl.m_bPause);
 			swing(E_HOMERUN_HIT_RESULT.eHHR_FOUL, 0);
-			Assert.Equal(new[] { i, 250, 0 }, new[] { Get<int>(hl, "m_nChanceCount"), Get<int>(hl, "m_nTotalScore"), Get<int>(hl, "m_nComboCount") });
+			Assert.Equal(new[] { i, 250, 0 }, new[] { Host.Get<int>(hl, "m_nChanceCount"), Host.Get<int>(hl, "m_nTotalScore"), Host.Get<int>(hl, "m_nComboCount") });
 		}
 		Assert.True(hl.m_bPause);	// and the end goes out 1.5 s later
 		HitModeInfo best = lm.m_GameDataStorage.m_HitModeInfo;
@@ -96,8 +83,8 @@ public class ModesTests
 		GameObject menuScene = new GameObject("MainMenuScene");
 		menuScene.SetActive(false);	// its Start is not run: only its info request and answer
 		MainMenuScene menu = menuScene.AddComponent<MainMenuScene>();
-		Set(menu, "LEVEL_MANAGER", lm);
-		Set(menu, "NETMANAGER", hl.NETMANAGER);
+		Host.Set(menu, "LEVEL_MANAGER", lm);
+		Host.Set(menu, "NETMANAGER", hl.NETMANAGER);
 		hl.NETMANAGER.SetInterface(menu);
 		menu.REQ_HITMODE_INFO();
 		Host.Pump(() => best.nMaxScore == 250);
