@@ -82,10 +82,10 @@ public class ShopItemTests
 		s_LevelManager lm = Host.Boot("items-extend-test");
 		try
 		{
-			ShopSceneManager shop = Shop(lm, 3300010, 0, 43000010, 1);
+			ShopSceneManager shop = Shop(lm, 3300010, 0, 8, 1);
 			Host.Tap("btnCommonOK");
 			Host.Tap("CommonOKCancel(Clone)/Pop_UP/btnCommonOK");
-			Host.Pump(() => lm.m_MyItemManager.GetItemCount(43000010) == 0);
+			Host.Pump(() => lm.m_MyItemManager.GetItemCount(8) == 0);
 			Assert.Equal(35, lm.m_GameDataStorage.m_PersonalInfo.m_btBatterInvenCount);
 			Assert.Equal(30, lm.m_GameDataStorage.m_PersonalInfo.m_btPitcherInvenCount);
 			Assert.EndsWith("(0/30) Text 220786 (0/35)", Host.Get<UILabel>(shop, "UIShop_InvenLabel").text);
@@ -101,7 +101,7 @@ public class ShopItemTests
 		s_LevelManager lm = Host.Boot("items-extendmax-test");
 		try
 		{
-			ShopSceneManager shop = Shop(lm, 3300011, 1, 43000011, 5);
+			ShopSceneManager shop = Shop(lm, 3300011, 1, 9, 5);
 			int max = (int)((BGameCommonTBL)GlobalData.GetTable(TBL_NAME.eTN_GAME_COMMON_TBL)).GetGameCommonData(GAMECOMMON_DATA.eGCOM_TEAMMANAGE_INVENTORY_PITCHER_MAX);
 			Host host = new Host();
 			Host.Net.SetInterface(host);
@@ -109,11 +109,11 @@ public class ShopItemTests
 			for (int left = 4; lm.m_GameDataStorage.m_PersonalInfo.m_btPitcherInvenCount < max; left--)
 			{
 				host.Answered(PROTOCAL_TYPE.A_TEAMITEM_USEITEM, () => Host.Call(shop, "UsePitcherInvenExtend"));
-				Assert.Equal(left, lm.m_MyItemManager.GetItemCount(43000011));
+				Assert.Equal(left, lm.m_MyItemManager.GetItemCount(9));
 			}
 			host.Answered(PROTOCAL_TYPE.A_TEAMITEM_USEITEM, () => Host.Call(shop, "UsePitcherInvenExtend"));
 			Assert.Equal(max, lm.m_GameDataStorage.m_PersonalInfo.m_btPitcherInvenCount);
-			Assert.Equal(5 - (max - 30) / 5, lm.m_MyItemManager.GetItemCount(43000011));
+			Assert.Equal(5 - (max - 30) / 5, lm.m_MyItemManager.GetItemCount(9));
 		}
 		finally { Host.End(); }
 	}
