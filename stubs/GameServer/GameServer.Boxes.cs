@@ -31,8 +31,7 @@ public static partial class GameServer
 			{
 				if (!ok) { Send(w, PROTOCAL_TYPE.E_RANDOMBOX_SKILL, (byte)1); return; }
 				int skill = TblCol(it, 6);
-				s_Skills.TryGetValue(skill, out int had);
-				s_Skills[skill] = had + n;
+				GiveSkill(skill, n);
 				TakeItem(inven, n);
 				Send(w, PROTOCAL_TYPE.E_RANDOMBOX_SKILL, (byte)0, cat, inven, n, (byte)1, skill, (int)n);
 				return;

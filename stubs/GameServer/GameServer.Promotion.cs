@@ -32,7 +32,7 @@ public static partial class GameServer
 	// A purchase (1: one ball, -1: refilled to full) for the table's stars: 0 bought, 1 stars short, 2 already full.
 	static byte BuyBalls(PromoChar c, int what)
 	{
-		int price = TblCol(TblRow("BGameCommonTBL", null), (int)(what == 1 ? GAMECOMMON_DATA.eGCOM_PROMOTION_BALL_CHARGE_ONE_STAR : GAMECOMMON_DATA.eGCOM_PROMOTION_BALL_CHARGE_FULL_STAR));
+		int price = (int)Common(what == 1 ? GAMECOMMON_DATA.eGCOM_PROMOTION_BALL_CHARGE_ONE_STAR : GAMECOMMON_DATA.eGCOM_PROMOTION_BALL_CHARGE_FULL_STAR);
 		if (what != 1 && Balls(c, out _) >= BallsFull) return 2;
 		if (s_Cash < price) return 1;
 		s_Cash -= price;

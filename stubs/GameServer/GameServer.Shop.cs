@@ -39,8 +39,7 @@ public static partial class GameServer
 				}
 				if (TblCol(it, 5) == (int)ItemInfo.E_EFFECT_CATEGORY.E_SKILL)	// a skill, the one the item's effect value names, count times, :660
 				{
-					s_Skills.TryGetValue(TblCol(it, 6), out int had);
-					s_Skills[TblCol(it, 6)] = had + count;
+					GiveSkill(TblCol(it, 6), count);
 					Send(w, PROTOCAL_TYPE.E_SHOP_BUY_SKILL, (byte)1, TblCol(it, 6), count);
 					return true;
 				}
@@ -112,7 +111,7 @@ public static partial class GameServer
 				bool batter = TblCol(it, 5) == (int)ItemInfo.E_EFFECT_CATEGORY.E_BATTER_INVEN_EXTEND;
 				int slots = (batter ? s_BatterInven : s_PitcherInven) + TblCol(it, 6);
 				bool ok = (batter || TblCol(it, 5) == (int)ItemInfo.E_EFFECT_CATEGORY.E_PITCHAR_INVEN_EXTEND)
-					&& slots <= TblCol(TblRow("BGameCommonTBL", null), (int)(batter ? GAMECOMMON_DATA.eGCOM_TEAMMANAGE_INVENTORY_HITTER_MAX : GAMECOMMON_DATA.eGCOM_TEAMMANAGE_INVENTORY_PITCHER_MAX))
+					&& slots <= (int)Common(batter ? GAMECOMMON_DATA.eGCOM_TEAMMANAGE_INVENTORY_HITTER_MAX : GAMECOMMON_DATA.eGCOM_TEAMMANAGE_INVENTORY_PITCHER_MAX)
 					&& TakeItem(inven, 1);
 				if (ok && batter) s_BatterInven = (byte)slots;
 				else if (ok) s_PitcherInven = (byte)slots;
@@ -201,6 +200,13 @@ public static partial class GameServer
 		s_InvenCount.TryGetValue(inven, out int had);
 		s_InvenCount[inven] = had + n;
 		return inven;
+	}
+
+	// Gives the account n of a skill.
+	static void GiveSkill(int skill, int n)
+	{
+		s_Skills.TryGetValue(skill, out int had);
+		s_Skills[skill] = had + n;
 	}
 
 	// Takes n of an inventory entry (the entry goes with the last); false where fewer are held.
