@@ -16,6 +16,10 @@ public static partial class GameServer
 		public int Balls = BallsFull;	// GameServer.Promotion.cs
 		public System.DateTime BallTime;
 		public List<object> Parts = new List<object>();	// count, then (index, UID) pairs
+		public byte[] PosInfo = new byte[5], Pitch = new byte[3];	// the defence leanings and the pitch kinds MainMenuScene reads
+		public SortedDictionary<byte, byte> AddStat = new SortedDictionary<byte, byte>(), PosValue = new SortedDictionary<byte, byte>(), PitchValue = new SortedDictionary<byte, byte>();	// index -> value
+		public SortedDictionary<(byte, byte), int> Records = new SortedDictionary<(byte, byte), int>();	// (record mode, record index) -> value
+		public List<int> Items = new List<int>();	// the items worn
 	}
 
 	static readonly SortedDictionary<byte, PromoChar> s_Promo = new SortedDictionary<byte, PromoChar>();
@@ -88,11 +92,20 @@ public static partial class GameServer
 			s_PromoSlot = b;
 			List<object> f = new List<object> { b, (byte)(c.Fixed ? 1 : 0), 90000000 + b, c.Name, c.Pos, c.Hand, c.Back, c.Body, c.Shirt, c.Pants, c.Race, c.Motion, c.Ex, 0, (byte)0, (byte)0, 0 };
 			f.AddRange(c.Parts.Count > 0 ? c.Parts : new List<object> { (byte)0 });
-			if (fromMenu)	// no growth stats, 5 position and 3 pitch bytes, no records, season as ints, slot 1
-				f.AddRange(new object[] { new byte[10], (int)c.Season, (int)c.Level, (int)c.Round, 0, 0, (byte)1, (byte)0, c.Condition });
-			else	// no add stats, season as bytes, slot 1, the condition, no records
-				f.AddRange(new object[] { (byte)0, c.Season, c.Level, c.Round, (byte)0, (byte)0, (byte)1, (byte)0, c.Condition, (byte)0 });
-			f.Add(new byte[4]);	// no team ranking, position values, pitch values or items
+			f.AddRange(Pairs(c.AddStat));
+			if (fromMenu)	// 5 position and 3 pitch bytes, records, season as ints, slot 1
+			{
+				f.AddRange(new object[] { c.PosInfo, c.Pitch });
+				f.AddRange(PromoRecords(c));
+				f.AddRange(new object[] { (int)c.Season, (int)c.Level, (int)c.Round, 0, 0, (byte)1, (byte)0, c.Condition });
+			}
+			else	// season as bytes, slot 1, the condition, records
+			{
+				f.AddRange(new object[] { c.Season, c.Level, c.Round, (byte)0, (byte)0, (byte)1, (byte)0, c.Condition });
+				f.AddRange(PromoRecords(c));
+			}
+			f.Add((byte)0);	// no team ranking
+			f.AddRange(PromoValues(c));
 			Send(w, PROTOCAL_TYPE.A_PROMOTION_SELECT, f.ToArray());
 			return true;
 		}
@@ -114,7 +127,8 @@ public static partial class GameServer
 			Send(w, PROTOCAL_TYPE.A_PROMOTION_BUILD_CARD, (byte)0, b, (byte)(b <= 3 ? 2 : 3), 90000000 + b, 90000000 + b, (byte)0, (byte)0, (byte)0);
 			List<object> f = new List<object> { b, c.Name, c.Pos, c.Hand, c.Back, c.Body, c.Shirt, c.Pants, c.Race, c.Motion, c.Ex };
 			f.AddRange(c.Parts);
-			f.Add(new byte[4]);	// no add stats, position values, pitch values or items
+			f.AddRange(Pairs(c.AddStat));
+			f.AddRange(PromoValues(c));
 			Send(w, PROTOCAL_TYPE.E_PROMOTION_BUILD_CARDINFO, f.ToArray());
 			return true;
 		}
@@ -324,6 +338,32 @@ public static partial class GameServer
 			return true;
 		}
 		return false;
+	}
+
+	// A count, then (index, value) pairs.
+	static List<object> Pairs(SortedDictionary<byte, byte> d)
+	{
+		List<object> f = new List<object> { (byte)d.Count };
+		foreach (KeyValuePair<byte, byte> p in d) f.AddRange(new object[] { p.Key, p.Value });
+		return f;
+	}
+
+	// The character's season records: a count, then (mode, index, value).
+	static List<object> PromoRecords(PromoChar c)
+	{
+		List<object> f = new List<object> { (byte)c.Records.Count };
+		foreach (KeyValuePair<(byte, byte), int> p in c.Records) f.AddRange(new object[] { p.Key.Item1, p.Key.Item2, p.Value });
+		return f;
+	}
+
+	// The position values, the pitch values and the items worn, as the select and build answers end.
+	static List<object> PromoValues(PromoChar c)
+	{
+		List<object> f = Pairs(c.PosValue);
+		f.AddRange(Pairs(c.PitchValue));
+		f.Add((byte)c.Items.Count);
+		f.AddRange(c.Items.Select(i => (object)i));
+		return f;
 	}
 
 	// The stages played in a challenge level; asking for a level opens it.
