@@ -106,7 +106,7 @@ namespace UnityEngine
 						if (!Object.Alive(a.GetValue(i) as Object)) a.SetValue(Blank(mb, EntryName(f, i + 1), f.FieldType.GetElementType(), chain, true), i);
 					f.SetValue(mb, a);
 				}
-				else if (Blankable(f.FieldType) && !Object.Alive(f.GetValue(mb) as Object) && !(typeof(MonoBehaviour).IsAssignableFrom(f.FieldType) && CodeMakesLazily(f))) f.SetValue(mb, Blank(mb, f.Name, f.FieldType, chain, false));
+				else if (Blankable(f.FieldType) && !Object.Alive(f.GetValue(mb) as Object) && !((typeof(MonoBehaviour).IsAssignableFrom(f.FieldType) || f.FieldType == typeof(GameObject)) && CodeMakesLazily(f))) f.SetValue(mb, Blank(mb, f.Name, f.FieldType, chain, false));
 				else if (f.FieldType == typeof(MonoBehaviour) && !Object.Alive(f.GetValue(mb) as Object)) f.SetValue(mb, ScriptAbove(mb.m_go));
 			}
 			chain.Remove(mb);

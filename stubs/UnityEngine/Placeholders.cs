@@ -269,7 +269,8 @@ namespace UnityEngine
 		// or that a property setter of the class stores, or that the class tests for null and another class's code stores (its owner
 		// handing itself in; a scene's root script is pointed at as the scene wires it): the code's, never inspector content, so it is
 		// left null as the code expects (the match's text broadcast, made on demand; the batting UI's stick, handed in by the scene UI;
-		// a skill item's tab, handed in by the tab).
+		// a skill item's tab, handed in by the tab). A single GameObject field is the code's only where a method tests it for null
+		// before it stores it (a popup built on demand: team management's tutorial prompt, its detail popup).
 		static readonly Dictionary<FieldInfo, bool> s_lazy = new Dictionary<FieldInfo, bool>();
 		static HashSet<FieldInfo> s_storedOutside;
 		internal static bool CodeMakesLazily(FieldInfo f)
@@ -282,10 +283,10 @@ namespace UnityEngine
 					for (int i = 0; i + 5 <= il.Length; i++)
 						if (il[i] == 0x7D && FieldAt(m, il, i + 1) is FieldInfo g && g.DeclaringType != m.DeclaringType) s_storedOutside.Add(g);
 			}
-			bool testedInClass = false;
+			bool testedInClass = false, go = f.FieldType == typeof(GameObject);
 			foreach (var (m, il) in GameIL(new[] { f.DeclaringType }))
 			{
-				bool tested = false, stored = false;
+				bool tested = false, stored = false, testedFirst = false;
 				for (int i = 0; i + 5 <= il.Length; i++)
 				{
 					if (il[i] != 0x7B && il[i] != 0x7D || FieldAt(m, il, i + 1) != f) continue;
@@ -300,11 +301,13 @@ namespace UnityEngine
 							break;
 						}
 					}
+					testedFirst |= tested && !stored;
 				}
+				if (go) { if (testedFirst && stored) return s_lazy[f] = true; continue; }
 				if (tested && stored || stored && m.IsSpecialName && m.Name.StartsWith("set_")) return s_lazy[f] = true;
 				testedInClass |= tested;
 			}
-			return s_lazy[f] = testedInClass && s_storedOutside.Contains(f) && !IsSceneScript(f.FieldType);
+			return s_lazy[f] = !go && testedInClass && s_storedOutside.Contains(f) && !IsSceneScript(f.FieldType);
 		}
 
 		// A blank model's skeleton: when its bone index (a script with FindBiped(string)) is asked for, the model gets a plain
