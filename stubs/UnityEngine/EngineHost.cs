@@ -106,7 +106,7 @@ namespace UnityEngine
 						if (!Object.Alive(a.GetValue(i) as Object)) a.SetValue(Blank(mb, EntryName(f, i + 1), f.FieldType.GetElementType(), chain, true), i);
 					f.SetValue(mb, a);
 				}
-				else if (Blankable(f.FieldType) && !Object.Alive(f.GetValue(mb) as Object) && !((typeof(MonoBehaviour).IsAssignableFrom(f.FieldType) || f.FieldType == typeof(GameObject)) && CodeMakesLazily(f))) f.SetValue(mb, Blank(mb, f.Name, f.FieldType, chain, false));
+				else if (Blankable(f.FieldType) && !Object.Alive(f.GetValue(mb) as Object) && !((typeof(MonoBehaviour).IsAssignableFrom(f.FieldType) || f.FieldType == typeof(GameObject)) && CodeMakesLazily(f))) f.SetValue(mb, Blank(mb, f.Name, f.FieldType, chain, false, f.FieldType == typeof(GameObject) && !CodeShowsOrHides(f)));
 				else if (f.FieldType == typeof(MonoBehaviour) && !Object.Alive(f.GetValue(mb) as Object)) f.SetValue(mb, ScriptAbove(mb.m_go));
 			}
 			chain.Remove(mb);
@@ -121,14 +121,15 @@ namespace UnityEngine
 			return null;
 		}
 		static bool Blankable(Type ft) => ft == typeof(GameObject) || (typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract && ft != typeof(Component) && ft != typeof(Behaviour) && ft != typeof(MonoBehaviour));
-		// A single GameObject starts hidden (a popup or panel the script shows); an array's entries are shown (slots, tabs, cards).
+		// A single GameObject that the code shows or hides starts hidden (a popup or panel the script shows), one it never shows or hides
+		// stands shown (a card the user drags, a row the code copies); an array's entries are shown (slots, tabs, cards).
 		// A script field of a type that the scene's root or the chain of scripts above holds points at that script, as the scene wires it.
 		internal static bool Scripted(Type t) => typeof(MonoBehaviour).IsAssignableFrom(t) && t.Namespace != "UnityEngine";
 		// The scripts at a scene's root or on the boot's prefabs (the Player names them): never scene content of another
 		// object. A field of such a type is the loaded scene's own one, else stays null, as in Unity across scenes.
 		public static readonly HashSet<string> SceneScripts = new HashSet<string>();
 		internal static bool IsSceneScript(Type t) => SceneScripts.Contains(t.Name);
-		static Object Blank(MonoBehaviour mb, string name, Type ft, List<MonoBehaviour> chain, bool entry)
+		static Object Blank(MonoBehaviour mb, string name, Type ft, List<MonoBehaviour> chain, bool entry, bool shown = false)
 		{
 			if (IsSceneScript(ft)) return Object.Alive(SceneRoot) ? SceneRoot.FindComponent(ft) : null;
 			if (CodeAdds(ft)) return null;
@@ -136,7 +137,7 @@ namespace UnityEngine
 			{
 				var go = new GameObject(name) { m_placeholder = true };
 				if (name.IndexOf("pref", StringComparison.OrdinalIgnoreCase) >= 0) MakeAsset(go);
-				else { go.m_activeSelf = entry; go.m_transform.SetParent(BlankParent(mb, name, entry), false); }
+				else { go.m_activeSelf = entry || shown; go.m_transform.SetParent(BlankParent(mb, name, entry), false); }
 				return go;
 			}
 			var up = typeof(MonoBehaviour).IsAssignableFrom(ft) ? chain.Select(c => c.m_go.FindComponent(ft)).FirstOrDefault(c => c != null) ?? (Object.Alive(SceneRoot) ? SceneRoot.FindComponent(ft) : null) : null;

@@ -310,6 +310,22 @@ namespace UnityEngine
 			return s_lazy[f] = !go && testedInClass && s_storedOutside.Contains(f) && !IsSceneScript(f.FieldType);
 		}
 
+		// The GameObject fields the game's code shows or hides (a SetActive on the field's object): their blanks start hidden (EngineHost.Blank).
+		static HashSet<FieldInfo> s_shown;
+		internal static bool CodeShowsOrHides(FieldInfo f)
+		{
+			if (s_shown == null)
+			{
+				s_shown = new HashSet<FieldInfo>();
+				foreach (var (m, il) in GameIL())
+					for (int i = 0; i + 5 <= il.Length; i++)
+						if (il[i] == 0x7B && FieldAt(m, il, i + 1) is FieldInfo g && g.FieldType == typeof(GameObject))
+							for (int j = i + 5; j + 5 <= il.Length && j < i + 14; j++)
+								if (il[j] == 0x28 || il[j] == 0x6F) { if (MethodAt(m, il, j + 1)?.Name.StartsWith("SetActive") == true) s_shown.Add(g); break; }
+			}
+			return s_shown.Contains(f);
+		}
+
 		// A blank model's skeleton: when its bone index (a script with FindBiped(string)) is asked for, the model gets a plain
 		// child (a bone or part: a skinned mesh with a blank material, and no blank components) for each bone name the game's code looks up, a literal handed to FindBiped or the literal a string getter returns right before it.
 		static List<string> s_boneNames;
