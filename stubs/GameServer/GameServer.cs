@@ -3,7 +3,7 @@
 // and answers each request with the answer code its handler waits for, result 0 (ok). Answers
 // whose fields it knows carry them; every other answer is a zeroed body, read as result ok, zero
 // numbers, zero counts and empty strings. It keeps one account: the team, cards and currency the
-// client made or was given. Store purchases answer unpaid.
+// client made or was given (or its setting GAMESERVER_ACCOUNT made). Store purchases answer unpaid.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -45,7 +45,27 @@ public static partial class GameServer
 		s_Listener.Start();
 		TcpListener listener = s_Listener;
 		new Thread(() => Accept(listener)) { IsBackground = true }.Start();
+		MakeAccount(Environment.GetEnvironmentVariable("GAMESERVER_ACCOUNT"));
 		return ((IPEndPoint)s_Listener.LocalEndpoint).Port;
+	}
+
+	// A setting for a typed session that needs an account at a point play doesn't reach here (README: the team-management
+	// tutorial comes at tutorial status 4, after the tutorial match's end): GAMESERVER_ACCOUNT=<club>,<team name>,<tutorial status>, the
+	// club as team creation sends it (KBO_TEAM), starts the stand-in with that account and its team as team creation makes
+	// it, the club's first starter and first starting pitcher its key players; the logo scene's login logs it in.
+	static void MakeAccount(string setting)
+	{
+		if (string.IsNullOrEmpty(setting)) return;
+		string[] a = setting.Split(',');
+		lock (s_Lock)
+		{
+			s_bAccount = true;
+			s_Team = byte.Parse(a[0]);
+			s_TeamName = a[1];
+			s_Tutorial = int.Parse(a[2]);
+			string[] t = TblRow("BTeamTBL", s_Team + 1);
+			GiveKeyPlayers(TblCol(t, 13), TblCol(t, 31));
+		}
 	}
 
 	public static void Stop()
@@ -183,7 +203,7 @@ public static partial class GameServer
 			s_Team = r.ReadByte();
 			s_TeamName = r.ReadString();
 			s_bAccount = true;
-			GiveKeyPlayers(r);
+			GiveKeyPlayers(r.ReadInt32(), r.ReadInt32());
 			Send(w, PROTOCAL_TYPE.A_GAMEACCOUNT_CREATE, (byte)0, 1, s_Team, s_TeamName, s_Gold, s_Cash, s_PitcherInven, s_BatterInven, (byte)30, (byte)30, (byte)30,
 				(byte)DateTime.Now.Month, DateTime.Now.ToOADate(), s_KeyUIDs[0], s_KeyUIDs[1]);
 			PlayInfo(w);
@@ -193,7 +213,7 @@ public static partial class GameServer
 			return;
 		case PROTOCAL_TYPE.R_TEAM_CREATE:
 			s_Team = r.ReadByte();
-			GiveKeyPlayers(r);
+			GiveKeyPlayers(r.ReadInt32(), r.ReadInt32());
 			Send(w, PROTOCAL_TYPE.A_TEAM_CREATE, (byte)0, s_TeamName, s_Team, s_KeyUIDs[0], s_KeyUIDs[1]);
 			return;
 		case PROTOCAL_TYPE.R_GAME_BASEINFO:
@@ -246,9 +266,8 @@ public static partial class GameServer
 	// A new team is the club's roster as team creation shows it (the BTeamTBL row of its team, KBO_TEAM + 1: nine starters by position, catcher 0 .. right
 	// field 7 and the designated hitter 8, six sub batters, five starting and six relief pitchers), equipped in those
 	// slots, in normal condition with full stamina; the two key players picked at creation are among them.
-	static void GiveKeyPlayers(PacketReader r)
+	static void GiveKeyPlayers(int keyBatter, int keyPitcher)
 	{
-		int keyBatter = r.ReadInt32(), keyPitcher = r.ReadInt32();
 		s_Cards.Clear(); s_Slots.Clear();
 		string[] t = TblRow("BTeamTBL", s_Team + 1);
 		for (int i = 0; t != null && i < 26; i++)

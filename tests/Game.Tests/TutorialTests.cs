@@ -7,7 +7,7 @@ using Xunit;
 public class TutorialTests
 {
 	static FieldInfo F(System.Type t, string f) { return t.GetField(f, BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public); }
-	static int Stored => (int)F(typeof(GameServer), "s_Tutorial").GetValue(null);	// what N_TUTORIAL_UPDATE left on the server
+	internal static int Stored => (int)F(typeof(GameServer), "s_Tutorial").GetValue(null);	// what N_TUTORIAL_UPDATE left on the server
 
 	// Back from the tutorial match (status 2) the menu's Start moves to the reward step 3; its first
 	// Update after the login's check lock moves 3 to the team-management step 4; each on the server too.
