@@ -6,7 +6,7 @@ using System.Linq;
 
 public static partial class GameServer
 {
-	class PromoChar
+	partial class PromoChar	// its growth and league: GameServer.Growth.cs
 	{
 		public string Name;
 		public byte Pos, Hand, Back, Shirt, Pants, Race, Season = 1, Level, Round;
@@ -79,6 +79,7 @@ public static partial class GameServer
 			n.Parts.Add(count);
 			for (int i = 0; i < count; i++) { n.Parts.Add(r.ReadByte()); n.Parts.Add(r.ReadInt32()); }
 			n.Race = r.ReadByte(); n.Motion = r.ReadInt32(); n.Ex = r.ReadInt32();
+			OpenMainPosition(n, b);
 			s_Promo[b] = n;
 			s_PromoOpen.Add(s_PromoSlot = b);
 			Send(w, PROTOCAL_TYPE.A_PROMOTION_NEW_CHARACTER, (byte)0, b);
@@ -90,21 +91,21 @@ public static partial class GameServer
 			// and PromotionSelectCharacterScene.ANS_PROMOTION_SELECT (:112); after that each reads its own layout.
 			c = s_Promo.TryGetValue(b = r.ReadByte(), out c) ? c : new PromoChar { Name = "" };
 			s_PromoSlot = b;
-			List<object> f = new List<object> { b, (byte)(c.Fixed ? 1 : 0), 90000000 + b, c.Name, c.Pos, c.Hand, c.Back, c.Body, c.Shirt, c.Pants, c.Race, c.Motion, c.Ex, 0, (byte)0, (byte)0, 0 };
+			List<object> f = new List<object> { b, (byte)(c.Fixed ? 1 : 0), 90000000 + b, c.Name, c.Pos, c.Hand, c.Back, c.Body, c.Shirt, c.Pants, c.Race, c.Motion, c.Ex, c.Points, c.Train, c.TrainLevel, TrainingLeft(c) };
 			f.AddRange(c.Parts.Count > 0 ? c.Parts : new List<object> { (byte)0 });
 			f.AddRange(Pairs(c.AddStat));
 			if (fromMenu)	// 5 position and 3 pitch bytes, records, season as ints, slot 1
 			{
 				f.AddRange(new object[] { c.PosInfo, c.Pitch });
 				f.AddRange(PromoRecords(c));
-				f.AddRange(new object[] { (int)c.Season, (int)c.Level, (int)c.Round, 0, 0, (byte)1, (byte)0, c.Condition });
+				f.AddRange(new object[] { (int)c.Season, (int)c.Level, (int)c.Round, (int)c.Series, (int)c.Rank, c.Slot, c.Check, c.Condition });
 			}
 			else	// season as bytes, slot 1, the condition, records
 			{
-				f.AddRange(new object[] { c.Season, c.Level, c.Round, (byte)0, (byte)0, (byte)1, (byte)0, c.Condition });
+				f.AddRange(new object[] { c.Season, c.Level, c.Round, c.Series, c.Rank, c.Slot, c.Check, c.Condition });
 				f.AddRange(PromoRecords(c));
 			}
-			f.Add((byte)0);	// no team ranking
+			f.AddRange(PromoRanking(c, fromMenu));
 			f.AddRange(PromoValues(c));
 			Send(w, PROTOCAL_TYPE.A_PROMOTION_SELECT, f.ToArray());
 			return true;
@@ -132,9 +133,13 @@ public static partial class GameServer
 			Send(w, PROTOCAL_TYPE.E_PROMOTION_BUILD_CARDINFO, f.ToArray());
 			return true;
 		}
-		case PROTOCAL_TYPE.R_PROMOTION_DETAIL_INFO:	// PromotionDetailRecord._ANS_PROMOTION_DETAIL_INFO: result, no records
-			Send(w, PROTOCAL_TYPE.A_PROMOTION_DETAIL_INFO, (byte)0, (byte)0);
+		case PROTOCAL_TYPE.R_PROMOTION_DETAIL_INFO:	// PromotionDetailRecord._ANS_PROMOTION_DETAIL_INFO: result, the slot's season records
+		{
+			List<object> f = new List<object> { (byte)0 };
+			f.AddRange(PromoRecords(s_Promo.TryGetValue(r.ReadByte(), out c) ? c : new PromoChar()));
+			Send(w, PROTOCAL_TYPE.A_PROMOTION_DETAIL_INFO, f.ToArray());
 			return true;
+		}
 		case PROTOCAL_TYPE.R_PROMOTION_BALL_STATUS:	// PromotionMainSceneManager (:3490), PromotionMatchInfoScene (:297): balls, refill seconds run
 		{
 			short balls = Balls(c, out int elapsed);
@@ -166,58 +171,48 @@ public static partial class GameServer
 			string[] it = InvenItem(inven);
 			bool ok = (inven == 0 || TblCol(it, 5) == (int)ItemInfo.E_EFFECT_CATEGORY.E_PROMOTION_POINTBOOSTE) && TakeBall(c);
 			if (ok && inven != 0) TakeItem(inven, 1);
+			c.Boost = ok ? TblCol(it, 6) : 0;
 			Send(w, PROTOCAL_TYPE.A_PROMOTION_START_GAME, (byte)(ok ? 0 : 1), c.Season, c.Level, c.Round, (byte)0, (byte)1, 1f, inven, TblCol(it, 6));
 			return true;
 		}
 		case PROTOCAL_TYPE.R_PROMOTION_PLAY_END:	// HDLSceneManager.ANS_PROMOTION_PLAY_END (.6.cs:716): fan buff back to 1
 			Send(w, PROTOCAL_TYPE.A_PROMOTION_PLAY_END, 1f);
 			return true;
-		case PROTOCAL_TYPE.R_PROMOTION_END_GAME:
-		{
-			// PromotionResultSceneManager.ANS_PROMOTION_END_GAME (:1188): the next round; after the 36 spring camp
-			// rounds a check point (which raises the level), after the 144 league rounds the season's end (series 5)
-			byte check = 0, series = 0;
-			if (++c.Round >= 36 && c.Level == 0) { c.Round = 0; check = 1; }
-			else if (c.Round >= 144) { c.Round = 143; series = 5; }
-			Send(w, PROTOCAL_TYPE.A_PROMOTION_END_GAME, (byte)0, (byte)0, series, (byte)0, c.Round, check, (short)0, (byte)1, c.Condition, 0, 0);
+		case PROTOCAL_TYPE.R_PROMOTION_END_GAME:	// PromotionResultSceneManager.ANS_PROMOTION_END_GAME (:1188): the pay and the next round
+			Send(w, PROTOCAL_TYPE.A_PROMOTION_END_GAME, EndGame(c, s_PromoSlot, r));
 			return true;
-		}
 		case PROTOCAL_TYPE.R_PROMOTION_CHECK_POINT:
-			// PromotionResultSceneManager (:1463): result, check point, level, slot, coach bonus byte and int;
+			// PromotionResultSceneManager (:1463): result, check point, level, slot, decision (coach byte), coach bonus;
 			// PromotionMainSceneManager (:3431) reads the same bytes as result, play, level, turn, slot
-			c.Level = 1;
-			Send(w, PROTOCAL_TYPE.A_PROMOTION_CHECK_POINT, (byte)0, (byte)0, c.Level, (byte)1, (byte)0, 0);
+			Send(w, PROTOCAL_TYPE.A_PROMOTION_CHECK_POINT, CheckPoint(c));
 			return true;
 		case PROTOCAL_TYPE.R_PROMOTION_END_SEASON:	// PromotionResultSceneManager (:1514), PromotionMainSceneManager (:4435): result, season
-			c.Season++; c.Level = 0; c.Round = 0;
-			Send(w, PROTOCAL_TYPE.A_PROMOTION_END_SEASON, (byte)0, c.Season);
+			Send(w, PROTOCAL_TYPE.A_PROMOTION_END_SEASON, EndSeason(c));
 			return true;
-		case PROTOCAL_TYPE.R_PROMOTION_ADD_STAT:
-		{
-			// PromotionMainSceneManager.ANS_PROMOTION_ADD_STAT (:3946): result, training points, the stats given
-			b = r.ReadByte();
-			List<object> f = new List<object> { (byte)0, 0, b };
-			for (int i = 0; i < b * 2; i++) f.Add(r.ReadByte());
-			Send(w, PROTOCAL_TYPE.A_PROMOTION_ADD_STAT, f.ToArray());
+		case PROTOCAL_TYPE.R_PROMOTION_ADD_STAT:	// PromotionMainSceneManager.ANS_PROMOTION_ADD_STAT (:3946): result, training points, the stats given
+			Send(w, PROTOCAL_TYPE.A_PROMOTION_ADD_STAT, AddStats(c, r));
 			return true;
-		}
 		case PROTOCAL_TYPE.R_PROMOTION_UPDATE_POSITION_STAT:	// PromotionMainSceneManager (:4481): result, position, level, points
-			Send(w, PROTOCAL_TYPE.A_PROMOTION_UPDATE_POSITION_STAT, (byte)0, r.ReadByte(), (byte)0, 0);
+			Send(w, PROTOCAL_TYPE.A_PROMOTION_UPDATE_POSITION_STAT, RaiseGrade(c, c.PosValue, r.ReadByte(), 1));
 			return true;
 		case PROTOCAL_TYPE.R_PROMOTION_UPDATE_PITCH_STAT:	// PromotionMainSceneManager (:4572): result, pitch, level, points
-			Send(w, PROTOCAL_TYPE.A_PROMOTION_UPDATE_PITCH_STAT, (byte)0, r.ReadByte(), (byte)0, 0);
+			Send(w, PROTOCAL_TYPE.A_PROMOTION_UPDATE_PITCH_STAT, RaiseGrade(c, c.PitchValue, r.ReadByte(), 2));
 			return true;
-		case PROTOCAL_TYPE.R_PROMOTION_TRAININGLIST:	// PromotionMainSceneManager (:3655): no training done yet
-			Send(w, PROTOCAL_TYPE.A_PROMOTION_TRAININGLIST, (byte)0);
+		case PROTOCAL_TYPE.R_PROMOTION_TRAININGLIST:	// PromotionMainSceneManager (:3655): the levels trained
+			Send(w, PROTOCAL_TYPE.A_PROMOTION_TRAININGLIST, TrainingList(c).ToArray());
 			return true;
-		case PROTOCAL_TYPE.R_PROMOTION_TRAINING_UPDATE:	// PromotionMainSceneManager (:3743): result, type, level, time left (done at once), gold
-			Send(w, PROTOCAL_TYPE.A_PROMOTION_TRAINING_UPDATE, (byte)0, r.ReadByte(), (byte)r.ReadInt32(), 0, s_Gold);
+		case PROTOCAL_TYPE.R_PROMOTION_TRAINING_UPDATE:	// PromotionMainSceneManager (:3743): result, type, level, seconds, gold
+			Send(w, PROTOCAL_TYPE.A_PROMOTION_TRAINING_UPDATE, StartTraining(c, s_PromoSlot, r));
 			return true;
 		case PROTOCAL_TYPE.R_PROMOTION_TRAINING_COMPLETE:	// PromotionMainSceneManager (:3806): result, stat raised (the type), cash, no motion
-			Send(w, PROTOCAL_TYPE.A_PROMOTION_TRAINING_COMPLETE, (byte)0, r.ReadByte(), s_Cash, 0);
+			b = CompleteTraining(c, s_PromoSlot, r, out byte stat);
+			Send(w, PROTOCAL_TYPE.A_PROMOTION_TRAINING_COMPLETE, b, stat, s_Cash, 0);
 			return true;
 		case PROTOCAL_TYPE.R_PROMOTION_TRAINING_DECREASE:	// PromotionMainSceneManager (:4759): result, the item used, time left
-			Send(w, PROTOCAL_TYPE.A_PROMOTION_TRAINING_DECREASE, (byte)0, r.ReadInt32(), 0);
+			Send(w, PROTOCAL_TYPE.A_PROMOTION_TRAINING_DECREASE, CutTraining(c, r));
+			return true;
+		case PROTOCAL_TYPE.R_PROMOTION_TRAINING_CANCEL:	// PromotionMainSceneManager (:4659): result
+			Send(w, PROTOCAL_TYPE.A_PROMOTION_TRAINING_CANCEL, CancelTraining(c));
 			return true;
 		case PROTOCAL_TYPE.R_PROMOTION_ITEM_LIST:	// PromotionInventoryScene.ANS_PROMOTION_ITEM_LIST (:154): no items
 			Send(w, PROTOCAL_TYPE.A_PROMOTION_ITEM_LIST, (byte)0);
@@ -225,8 +220,8 @@ public static partial class GameServer
 		case PROTOCAL_TYPE.R_PROMOTION_ITEM_EQUIP:	// PromotionInventoryScene.ANS_PROMOTION_ITEM_EQUIP (:101): the item sent goes on, nothing comes off
 			Send(w, PROTOCAL_TYPE.A_PROMOTION_ITEM_EQUIP, (byte)0, r.ReadInt32(), r.ReadInt32(), 0, 0);
 			return true;
-		// R_PROMOTION_TRAINING_CANCEL, _POSTSEASON_* keep the zeroed answer: result 0 and (postseason, never
-		// reached here since the series stays 0) no teams or series.
+		// R_PROMOTION_POSTSEASON_* keep the zeroed answer: result 0 and (postseason, never reached here since a
+		// season's end is series 5) no teams or series.
 
 		// Battle. MainMenuScene.ANS_BATTLE_INFO (:1461): rank, points, grade (1: the scene opens only from grade 1)
 		case PROTOCAL_TYPE.R_BATTLE_INFO:

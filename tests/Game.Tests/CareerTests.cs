@@ -6,7 +6,7 @@ using Xunit;
 // Job 35, career mode, against the game server stand-in through the scenes' own handlers: a character
 // made in the create scene comes back in the slot list; selecting it (from the slot list, and from the
 // main menu, whose answer layout differs) loads its season; a game's end advances the round, and the
-// end of the 36 spring camp rounds asks for the check point, which raises the league level. Where a
+// end of the 36 spring camp rounds asks for the check point, which moves the character into a league. Where a
 // scene's Start stops short of its next step, that step is taken here.
 public class CareerTests
 {
@@ -72,7 +72,7 @@ public class CareerTests
 			for (int round = 2; round < 36; round++)
 				Ask(() => end.Invoke(result, null), () => info.nRoundNumber == round);
 			Assert.Equal((0, 0), (info.nSeasonLevel, (int)info.btCheckPoint));
-			Ask(() => end.Invoke(result, null), () => info.nSeasonLevel == 1);
+			Ask(() => end.Invoke(result, null), () => info.nSeasonLevel == 2);	// a camp without points: BPromotionDecisionTBL's second team
 			Assert.Equal((0, 0), (info.nRoundNumber, (int)info.btCheckPoint));
 		}
 		finally { Host.End(); }
