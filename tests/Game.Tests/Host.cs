@@ -99,6 +99,25 @@ public class Host : INetwork
 		return Push<ShopSceneManager>(lm, GameScene.ShopScene);
 	}
 
+	// A new account's character made in a slot of the create scene (1-3 batters, 4-6 pitchers) and selected: the
+	// career's main scene, its balls asked.
+	public static PromotionMainSceneManager Career(s_LevelManager lm, int slot = 1)
+	{
+		lm.SetNetManager(Net);	// joined as Scene joins it
+		NewTeam(lm, KBO_TEAM.eKT_LG);
+		Go<PromotionSelectCharacterScene>(() => lm.PushScene(GameScene.PromotionSelectCharacter), "PromotionSelectSlotScene");
+		PromotionSlotItem item = new GameObject("slot").AddComponent<PromotionSlotItem>();
+		item.m_nSlotIndex = slot;
+		PromotionCreateScene create = Go<PromotionCreateScene>(item.OnClickCreateCharacter, "PromotionCreateScene");
+		create.m_SceneUI.goConfirmPopup.OnClickConfirm();
+		Pump(() => GameUI.s_IsActive_CommonPopup);
+		PromotionSelectCharacterScene select = Go<PromotionSelectCharacterScene>(create.OnCreateComplete, "PromotionSelectSlotScene");
+		Pump(() => lm.m_GameDataStorage.m_PromotionInfo.GetSlotInfo(slot) != null);
+		PromotionMainSceneManager main = Go<PromotionMainSceneManager>(() => select.REQ_PROMOTION_SELECT(slot), "PromotionMainScene");
+		Pump(() => GameObject.Find("PGPlayer_Label_BallCount").GetComponent<UILabel>().text != "");
+		return main;
+	}
+
 	// A step that loads a scene; its script, once its Start has run.
 	public static T Go<T>(Action step, string name) where T : Component
 	{

@@ -7,24 +7,6 @@ using Xunit;
 // ball a match takes and the stars a ball costs; and the refusals they rest on (no ball, stars short).
 public class PromotionItemTests
 {
-	// A new account's batter made in slot 1 of the create scene and selected: the career's main scene, its balls asked.
-	static PromotionMainSceneManager Career(s_LevelManager lm)
-	{
-		lm.SetNetManager(Host.Net);	// joined as Host.Scene joins it
-		Host.NewTeam(lm, KBO_TEAM.eKT_LG);
-		Host.Go<PromotionSelectCharacterScene>(() => lm.PushScene(GameScene.PromotionSelectCharacter), "PromotionSelectSlotScene");
-		PromotionSlotItem item = new GameObject("slot").AddComponent<PromotionSlotItem>();
-		item.m_nSlotIndex = 1;
-		PromotionCreateScene create = Host.Go<PromotionCreateScene>(item.OnClickCreateCharacter, "PromotionCreateScene");
-		create.m_SceneUI.goConfirmPopup.OnClickConfirm();
-		Host.Pump(() => GameUI.s_IsActive_CommonPopup);
-		PromotionSelectCharacterScene select = Host.Go<PromotionSelectCharacterScene>(create.OnCreateComplete, "PromotionSelectSlotScene");
-		Host.Pump(() => lm.m_GameDataStorage.m_PromotionInfo.GetSlotInfo(1) != null);
-		PromotionMainSceneManager main = Host.Go<PromotionMainSceneManager>(() => select.REQ_PROMOTION_SELECT(1), "PromotionMainScene");
-		Host.Pump(() => Balls() != "");
-		return main;
-	}
-
 	static string Balls() { return GameObject.Find("PGPlayer_Label_BallCount").GetComponent<UILabel>().text; }
 
 	static PromotionMatchInfoScene MatchInfo(s_LevelManager lm)
@@ -50,7 +32,7 @@ public class PromotionItemTests
 		s_LevelManager lm = Host.Boot("promotion-condition-test");
 		try
 		{
-			Career(lm);
+			Host.Career(lm);
 			PromotionInfo info = lm.m_GameDataStorage.m_PromotionInfo;
 			Assert.Equal((byte)BPLAYER_CONDITION.eBPC_NORMAL, info.btMyCondition);
 			PromotionMatchInfoScene match = MatchInfo(lm);
@@ -74,7 +56,7 @@ public class PromotionItemTests
 		s_LevelManager lm = Host.Boot("promotion-boost-test");
 		try
 		{
-			Career(lm);
+			Host.Career(lm);
 			PromotionMatchInfoScene match = MatchInfo(lm);
 			Buy(lm, match.m_SceneUI.Button_Charge_PointBoost2, 43000058);
 			match = MatchInfo(lm);
@@ -96,7 +78,7 @@ public class PromotionItemTests
 		s_LevelManager lm = Host.Boot("promotion-ball-test");
 		try
 		{
-			Career(lm);
+			Host.Career(lm);
 			Assert.Equal("5/5", Balls());
 			Host.Go<Component>(MatchInfo(lm).m_SceneUI.OnClickStart, "LoadingScene");
 			Host.Go<PromotionMainSceneManager>(() => lm.PushScene(GameScene.PromotionMainScene, true), "PromotionMainScene");	// the match left
@@ -126,7 +108,7 @@ public class PromotionItemTests
 		s_LevelManager lm = Host.Boot("promotion-noball-test");
 		try
 		{
-			Career(lm);
+			Host.Career(lm);
 			Host host = new Host();
 			Host.Net.SetInterface(host);
 			byte result = 255;
@@ -155,7 +137,7 @@ public class PromotionItemTests
 		s_LevelManager lm = Host.Boot("promotion-stars-test");
 		try
 		{
-			Career(lm);
+			Host.Career(lm);
 			PersonalInfo p = lm.m_GameDataStorage.m_PersonalInfo;
 			while (p.m_nCash > 0)
 			{
