@@ -125,15 +125,16 @@ public static class Touches
 		.Where(mb => mb.GetType().Assembly != typeof(Object).Assembly).OrderBy(mb => tapped != null && mb.gameObject == tapped ? 0 : 1);
 
 	// The public method of that name on the newest live game script that takes these values, one a parameter, as an inspector
-	// button hands its parameters: an enum value by name, an int as a number.
+	// button hands its parameters: an enum value by name, an int as a number; the optional parameters after them take their defaults.
 	static bool TapEnum(string name, params string[] values)
 	{
 		foreach (MonoBehaviour mb in GameScripts(null))
 		{
 			MethodInfo m = mb.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public)
-				.FirstOrDefault(x => x.Name == name && x.GetParameters().Length == values.Length && x.GetParameters().Select((p, i) => Value(p.ParameterType, values[i])).All(v => v != null));
+				.FirstOrDefault(x => x.Name == name && x.GetParameters().Length >= values.Length && x.GetParameters().Skip(values.Length).All(p => p.IsOptional)
+					&& x.GetParameters().Take(values.Length).Select((p, i) => Value(p.ParameterType, values[i])).All(v => v != null));
 			if (m == null) continue;
-			m.Invoke(mb, m.GetParameters().Select((p, i) => Value(p.ParameterType, values[i])).ToArray());
+			m.Invoke(mb, m.GetParameters().Select((p, i) => i < values.Length ? Value(p.ParameterType, values[i]) : p.DefaultValue).ToArray());
 			return true;
 		}
 		return false;
