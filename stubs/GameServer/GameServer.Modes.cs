@@ -20,6 +20,7 @@ public static partial class GameServer
 		public SortedDictionary<byte, byte> AddStat = new SortedDictionary<byte, byte>(), PosValue = new SortedDictionary<byte, byte>(), PitchValue = new SortedDictionary<byte, byte>();	// index -> value
 		public SortedDictionary<(byte, byte), int> Records = new SortedDictionary<(byte, byte), int>();	// (record mode, record index) -> value
 		public List<int> Items = new List<int>();	// the items worn
+		public List<int> Owned = new List<int>();	// the parts held, inventory UID = index + 1 (GameServer.Parts.cs)
 	}
 
 	static readonly SortedDictionary<byte, PromoChar> s_Promo = new SortedDictionary<byte, PromoChar>();
@@ -79,6 +80,7 @@ public static partial class GameServer
 			n.Parts.Add(count);
 			for (int i = 0; i < count; i++) { n.Parts.Add(r.ReadByte()); n.Parts.Add(r.ReadInt32()); }
 			n.Race = r.ReadByte(); n.Motion = r.ReadInt32(); n.Ex = r.ReadInt32();
+			CreateParts(n, b);
 			s_Promo[b] = n;
 			s_PromoOpen.Add(s_PromoSlot = b);
 			Send(w, PROTOCAL_TYPE.A_PROMOTION_NEW_CHARACTER, (byte)0, b);
@@ -213,17 +215,17 @@ public static partial class GameServer
 		case PROTOCAL_TYPE.R_PROMOTION_TRAINING_UPDATE:	// PromotionMainSceneManager (:3743): result, type, level, time left (done at once), gold
 			Send(w, PROTOCAL_TYPE.A_PROMOTION_TRAINING_UPDATE, (byte)0, r.ReadByte(), (byte)r.ReadInt32(), 0, s_Gold);
 			return true;
-		case PROTOCAL_TYPE.R_PROMOTION_TRAINING_COMPLETE:	// PromotionMainSceneManager (:3806): result, stat raised (the type), cash, no motion
-			Send(w, PROTOCAL_TYPE.A_PROMOTION_TRAINING_COMPLETE, (byte)0, r.ReadByte(), s_Cash, 0);
+		case PROTOCAL_TYPE.R_PROMOTION_TRAINING_COMPLETE:	// PromotionMainSceneManager (:3806): result, stat raised (the type), cash, the motion handed (GameServer.Parts.cs)
+			Send(w, PROTOCAL_TYPE.A_PROMOTION_TRAINING_COMPLETE, (byte)0, b = r.ReadByte(), s_Cash, TrainingMotion(c, b));
 			return true;
 		case PROTOCAL_TYPE.R_PROMOTION_TRAINING_DECREASE:	// PromotionMainSceneManager (:4759): result, the item used, time left
 			Send(w, PROTOCAL_TYPE.A_PROMOTION_TRAINING_DECREASE, (byte)0, r.ReadInt32(), 0);
 			return true;
-		case PROTOCAL_TYPE.R_PROMOTION_ITEM_LIST:	// PromotionInventoryScene.ANS_PROMOTION_ITEM_LIST (:154): no items
-			Send(w, PROTOCAL_TYPE.A_PROMOTION_ITEM_LIST, (byte)0);
+		case PROTOCAL_TYPE.R_PROMOTION_ITEM_LIST:	// PromotionInventoryScene.ANS_PROMOTION_ITEM_LIST (:154): the character's parts (GameServer.Parts.cs)
+			Send(w, PROTOCAL_TYPE.A_PROMOTION_ITEM_LIST, PartsList(c));
 			return true;
-		case PROTOCAL_TYPE.R_PROMOTION_ITEM_EQUIP:	// PromotionInventoryScene.ANS_PROMOTION_ITEM_EQUIP (:101): the item sent goes on, nothing comes off
-			Send(w, PROTOCAL_TYPE.A_PROMOTION_ITEM_EQUIP, (byte)0, r.ReadInt32(), r.ReadInt32(), 0, 0);
+		case PROTOCAL_TYPE.R_PROMOTION_ITEM_EQUIP:	// PromotionInventoryScene.ANS_PROMOTION_ITEM_EQUIP (:101): the part sent goes on, the one of its category comes off
+			Send(w, PROTOCAL_TYPE.A_PROMOTION_ITEM_EQUIP, Equip(c, r.ReadInt32(), r.ReadInt32()));
 			return true;
 		// R_PROMOTION_TRAINING_CANCEL, _POSTSEASON_* keep the zeroed answer: result 0 and (postseason, never
 		// reached here since the series stays 0) no teams or series.

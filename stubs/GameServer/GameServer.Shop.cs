@@ -21,7 +21,7 @@ public static partial class GameServer
 				uint uid = r.ReadUInt32();
 				int idx = r.ReadByte();
 				string[] p = TblRow("BShopTBL", uid);
-				if (p == null || !Pay(TblCol(p, 5), TblCol(p, TblCol(p, 27) > 0 ? 28 + idx : 7 + 2 * idx)))
+				if (p == null || !PartForSale(TblCol(p, 25)) || !Pay(TblCol(p, 5), TblCol(p, TblCol(p, 27) > 0 ? 28 + idx : 7 + 2 * idx)))
 				{
 					Send(w, PROTOCAL_TYPE.A_SHOP_BUY, (byte)4);	// the handler's error branch
 					return true;
@@ -29,6 +29,11 @@ public static partial class GameServer
 				Send(w, PROTOCAL_TYPE.A_SHOP_BUY, (byte)0, s_Gold, s_Cash, s_Mileage);
 				int item = TblCol(p, 25), count = TblCol(p, 6 + 2 * idx);
 				string[] it = TblRow("BItemTBL", item);
+				if (GivePart(item))	// a part, to the current career character (GameServer.Parts.cs), :734
+				{
+					Send(w, PROTOCAL_TYPE.E_SHOP_BUY_PROMOTION, item);
+					return true;
+				}
 				if (TblCol(it, 5) == (int)ItemInfo.E_EFFECT_CATEGORY.E_PLAYER_CARDKIND_RANDOMBOX)	// a card pack: its cards into the inventory, :464
 				{
 					List<object> f = new List<object> { (byte)0 };
