@@ -1,0 +1,159 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+// Issue 36, the career character's own parts and pitches through its scenes and the game server stand-in:
+// a pitcher's match throws the pitches of the delivery its creation chose; the creation's choices are what
+// it wears; a part bought in the shop goes on in the inventory in place of the one of its category, and
+// stays on; a training hands the special motion its table names, once.
+public class PartsTests
+{
+	// A new account's character made in the create scene of a slot (1-3 batter, 4-6 pitcher) with the choices
+	// made there, and selected: the career's main scene.
+	static PromotionMainSceneManager Made(s_LevelManager lm, int slot, Action<PromotionCreateSceneUI> choose = null)
+	{
+		lm.SetNetManager(Host.Net);	// joined as Host.Scene joins it
+		Host.NewTeam(lm, KBO_TEAM.eKT_LG);
+		Host.Go<PromotionSelectCharacterScene>(() => lm.PushScene(GameScene.PromotionSelectCharacter), "PromotionSelectSlotScene");
+		PromotionSlotItem item = new GameObject("slot").AddComponent<PromotionSlotItem>();
+		item.m_nSlotIndex = slot;
+		PromotionCreateScene create = Host.Go<PromotionCreateScene>(item.OnClickCreateCharacter, "PromotionCreateScene");
+		choose?.Invoke(create.m_SceneUI);
+		Character(lm).m_CreateCharacter.SetName("Yoon");
+		create.m_SceneUI.goConfirmPopup.OnClickConfirm();
+		Host.Pump(() => GameUI.s_IsActive_CommonPopup);
+		PromotionSelectCharacterScene select = Host.Go<PromotionSelectCharacterScene>(create.OnCreateComplete, "PromotionSelectSlotScene");
+		Host.Pump(() => lm.m_GameDataStorage.m_PromotionInfo.GetSlotInfo(slot) != null);
+		return Host.Go<PromotionMainSceneManager>(() => select.REQ_PROMOTION_SELECT(slot), "PromotionMainScene");
+	}
+
+	static PromotionCharacterData Character(s_LevelManager lm) { return lm.m_GameDataStorage.m_PromotionMgr.FindCardCharacter(true, 0, true); }
+
+	// The n-th item the creation's list of that kind offers.
+	static int Offered(PromotionCreateSceneUI ui, E_PROMOTION_SET_LIST list, int n) { return (int)ui.GetItemList2Type(list)[n]; }
+
+	// The motion list's second right-hand delivery (sidearm, hand 1): in the match the character's card throws the
+	// pitches its record holds, BPlayerStatePitcherPitchTBL's rows of pitching type hand + 1 by pitch index, each with
+	// its ball data and at the stat minimum, from that delivery.
+	[Fact]
+	public void PitcherMadeWithASidearmMotionThrowsItsDeliverysPitches()
+	{
+		s_LevelManager lm = Host.Boot("parts-pitcher-test");
+		try
+		{
+			Made(lm, 4, ui => ui.SetChangeValue(E_PROMOTION_SET_LIST.ePSL_MOTION, Offered(ui, E_PROMOTION_SET_LIST.ePSL_MOTION, 1)));
+			PromotionMatchInfoScene match = Host.Go<PromotionMatchInfoScene>(() => lm.PushScene(GameScene.PromotionMatchInfoScene, false), "PromotionMatchInfo");
+			Host.Go<Component>(match.REQ_PROMOTION_START_GAME, "LoadingScene");
+			BPlayerCardBaseInfo pitcher = new BPlayerCardBaseInfo();
+			Assert.True(pitcher.initialize(Character(lm).GetPlayerCard().GetCardID()));
+			Assert.Equal(BPLAYER_PITCHER_HAND.eBPPH_RP_SIDE, pitcher.GetPitcherHand());
+			int[] pitches = Enumerable.Range(0, (int)BPLAYER_PITCH.eBP_PITCH_MAX).Select(i => pitcher.GetPitcherPitchType((BPLAYER_PITCH)i)).ToArray();
+			Assert.Equal(new[] { 1000200, -1, 1000202, 1000203, -1, -1, -1, -1 }, pitches);
+			Assert.All(pitches.Where(p => p > 0), p => Assert.NotNull(lm.m_BallDataManager.GetBallData(p)));
+			Assert.Equal((int)GameRule.g_fMinStatPoint, pitcher.GetPitcherPitchValue(BPLAYER_PITCH.eBP_PITCH1));
+			Assert.Equal(1000200, GameRule.GetDefaultPicherPitchPos(pitcher));
+		}
+		finally { Host.End(); }
+	}
+
+	// A batter made with the second face, the glasses and the second bat its lists offer wears them when selected,
+	// in the slots the creation built (the uniform's and the race's parts stay where they were).
+	[Fact]
+	public void CreationsChoicesAreWornInTheirSlots()
+	{
+		s_LevelManager lm = Host.Boot("parts-create-test");
+		try
+		{
+			uint[] built = null;
+			Made(lm, 1, ui =>
+			{
+				foreach (E_PROMOTION_SET_LIST list in new[] { E_PROMOTION_SET_LIST.ePSL_FACE, E_PROMOTION_SET_LIST.ePSL_GLASS, E_PROMOTION_SET_LIST.ePSL_BAT })
+					ui.SetChangeValue(list, Offered(ui, list, 1));
+				built = (uint[])Character(lm).m_CreateCharacter.GetData().nPartsUID.Clone();
+			});
+			S_PROMOTION_CHARACTER worn = Character(lm).GetCurrentCharacterData();
+			Assert.Equal((202u, 211u, 272u), (worn.nPartsUID[(int)E_PROMOTION_PARTS.ePP_FACE], worn.nPartsUID[(int)E_PROMOTION_PARTS.ePP_GLASS], worn.nPartsUID[(int)E_PROMOTION_PARTS.ePP_R_BAT]));
+			Assert.Equal(built, worn.nPartsUID);
+			Assert.Equal(1, Character(lm).GetTotalAddStat(PLAYERCARD_ADD_STAT.B_RCONTACT));	// Bat R2's stat
+		}
+		finally { Host.End(); }
+	}
+
+	// Spikes bought on the shop's promotion page are listed in the inventory's shoe category; picked, they show their
+	// stat against the pair worn (speed 2 against 1), and put on they replace it, which goes back to the list: the
+	// character's slot and stats follow, and after leaving the inventory and coming back they are still worn.
+	[Fact]
+	public void PartBoughtGoesOnInPlaceOfTheOneWornAndStaysOn()
+	{
+		s_LevelManager lm = Host.Boot("parts-inventory-test");
+		try
+		{
+			Made(lm, 1, ui => ui.SetChangeValue(E_PROMOTION_SET_LIST.ePSL_SHOES, Offered(ui, E_PROMOTION_SET_LIST.ePSL_SHOES, 1)));
+			ShopSceneManager shop = Host.Push<ShopSceneManager>(lm, GameScene.ShopScene);
+			GameUI.s_IsActive_CommonPopup = false;
+			Host.Buy(shop, 3300061, 0);
+			Host.Pump(() => GameUI.s_IsActive_CommonPopup);
+			Assert.Equal("Pro Spikes 을 구매 하였습니다.", GameObject.Find("txt_CommonOk").GetComponent<UILabel>().text);
+			PromotionItem parts = lm.m_MyItemManager.m_PromotionItem;
+			PromotionInventoryScene inven = Host.Push<PromotionInventoryScene>(lm, GameScene.PromotionInventoryScene);
+			Host.Pump(() => parts.GetEquipItemUIDList().Length > 0);
+			inven.m_SceneUI.SelectItem(E_PROMOTION_SET_LIST.ePSL_SHOES);
+			PromotionInventoryItemSlot slot = inven.m_SceneUI.goItemListPopup.FindItemSlot(0);
+			UIToggle toggle = slot.GetComponent<UIToggle>();
+			toggle.value = true;
+			slot.OnChangeValue(toggle);
+			Transform speed = Host.Get<GameObject[]>(inven.m_SceneUI, "goStatItem")[3].transform;
+			Assert.Equal("42", speed.Find("Label_Stat").GetComponent<UILabel>().text);	// base 40 and Pro Spikes' 2
+			inven.m_SceneUI.OnClickEquip();
+			Host.Pump(() => parts.GetEquipItemUIDList().Contains(243));
+			Assert.True(parts.GetItemList(ItemInfo.E_EFFECT_CATEGORY.E_PARTS_SHOES, out var listed));
+			Assert.Equal(new[] { 242 }, listed.Select(p => p.nY));
+			Assert.DoesNotContain(242, parts.GetEquipItemUIDList());
+			void Worn()
+			{
+				Assert.Equal(243u, Character(lm).GetCurrentCharacterData().nPartsUID[(int)E_PROMOTION_PARTS.ePP_SHOES]);
+				Assert.Equal(2, Character(lm).GetTotalAddStat(PLAYERCARD_ADD_STAT.C_SPEED));
+			}
+			Worn();
+			Host.Go<PromotionMainSceneManager>(inven.m_SceneUI.OnClickExitInventory, "PromotionMainScene");
+			parts.Clear();
+			Host.Push<PromotionInventoryScene>(lm, GameScene.PromotionInventoryScene);
+			Host.Pump(() => parts.GetEquipItemUIDList().Contains(243));
+			Worn();
+		}
+		finally { Host.End(); }
+	}
+
+	// A pitcher's training whose table row names a special motion hands it on completion (the main scene's gain popup
+	// shows it) into the parts the inventory lists; done again, it hands none.
+	[Fact]
+	public void TrainingHandsItsSpecialMotionOnce()
+	{
+		s_LevelManager lm = Host.Boot("parts-training-test");
+		try
+		{
+			PromotionMainSceneManager main = Made(lm, 4);
+			Host host = new Host();
+			Host.Net.SetInterface(host);
+			int motion = -1;
+			host.m_OnMessage = t => { if (t == PROTOCAL_TYPE.A_PROMOTION_TRAINING_COMPLETE) { Host.Net.Read.ReadByte(); Host.Net.Read.ReadByte(); Host.Net.Read.ReadInt32(); motion = Host.Net.Read.ReadInt32(); } return true; };
+			MethodInfo complete = typeof(PromotionMainSceneManager).GetMethod("REQ_PROMOTION_TRAINING_COMPLETE", BindingFlags.Instance | BindingFlags.NonPublic);
+			lm.m_GameDataStorage.m_PromotionInfo.btTraningType = 1;	// as the training's start answer leaves it
+			Host.Net.SetInterface(main);
+			complete.Invoke(main, new object[] { (byte)0 });
+			Host.Pump(() => Host.Get<UILabel>(main, "MotionGainPopup_Name").text == "Special Pitcher Motion");
+			Host.Net.SetInterface(host);
+			lm.m_GameDataStorage.m_PromotionInfo.btTraningType = 1;
+			host.Answered(PROTOCAL_TYPE.A_PROMOTION_TRAINING_COMPLETE, () => complete.Invoke(main, new object[] { (byte)0 }));
+			Assert.Equal(0, motion);
+			PromotionItem parts = lm.m_MyItemManager.m_PromotionItem;
+			Host.Push<PromotionInventoryScene>(lm, GameScene.PromotionInventoryScene);
+			Host.Pump(() => parts.GetItemList(ItemInfo.E_EFFECT_CATEGORY.E_PARTS_PTICHER_MOTION, out _));
+			Assert.True(parts.GetItemList(ItemInfo.E_EFFECT_CATEGORY.E_PARTS_PTICHER_MOTION, out var motions));
+			Assert.Equal(new[] { 1011 }, motions.Select(p => p.nY));
+		}
+		finally { Host.End(); }
+	}
+}
