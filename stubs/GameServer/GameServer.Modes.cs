@@ -20,6 +20,7 @@ public static partial class GameServer
 		public SortedDictionary<byte, byte> AddStat = new SortedDictionary<byte, byte>(), PosValue = new SortedDictionary<byte, byte>(), PitchValue = new SortedDictionary<byte, byte>();	// index -> value
 		public SortedDictionary<(byte, byte), int> Records = new SortedDictionary<(byte, byte), int>();	// (record mode, record index) -> value
 		public List<int> Items = new List<int>();	// the items worn
+		public List<int> Owned = new List<int>();	// the parts held, inventory UID = index + 1 (GameServer.Parts.cs)
 	}
 
 	static readonly SortedDictionary<byte, PromoChar> s_Promo = new SortedDictionary<byte, PromoChar>();
@@ -80,6 +81,7 @@ public static partial class GameServer
 			for (int i = 0; i < count; i++) { n.Parts.Add(r.ReadByte()); n.Parts.Add(r.ReadInt32()); }
 			n.Race = r.ReadByte(); n.Motion = r.ReadInt32(); n.Ex = r.ReadInt32();
 			OpenMainPosition(n, b);
+			CreateParts(n, b);
 			s_Promo[b] = n;
 			s_PromoOpen.Add(s_PromoSlot = b);
 			Send(w, PROTOCAL_TYPE.A_PROMOTION_NEW_CHARACTER, (byte)0, b);
@@ -204,9 +206,9 @@ public static partial class GameServer
 		case PROTOCAL_TYPE.R_PROMOTION_TRAINING_UPDATE:	// PromotionMainSceneManager (:3743): result, type, level, seconds, gold
 			Send(w, PROTOCAL_TYPE.A_PROMOTION_TRAINING_UPDATE, StartTraining(c, s_PromoSlot, r));
 			return true;
-		case PROTOCAL_TYPE.R_PROMOTION_TRAINING_COMPLETE:	// PromotionMainSceneManager (:3806): result, stat raised (the type), cash, no motion
+		case PROTOCAL_TYPE.R_PROMOTION_TRAINING_COMPLETE:	// PromotionMainSceneManager (:3806): result, stat raised (the type), cash, the motion handed (GameServer.Parts.cs)
 			b = CompleteTraining(c, s_PromoSlot, r, out byte stat);
-			Send(w, PROTOCAL_TYPE.A_PROMOTION_TRAINING_COMPLETE, b, stat, s_Cash, 0);
+			Send(w, PROTOCAL_TYPE.A_PROMOTION_TRAINING_COMPLETE, b, stat, s_Cash, b == 0 ? TrainingMotion(c, stat) : 0);
 			return true;
 		case PROTOCAL_TYPE.R_PROMOTION_TRAINING_DECREASE:	// PromotionMainSceneManager (:4759): result, the item used, time left
 			Send(w, PROTOCAL_TYPE.A_PROMOTION_TRAINING_DECREASE, CutTraining(c, r));
@@ -214,11 +216,11 @@ public static partial class GameServer
 		case PROTOCAL_TYPE.R_PROMOTION_TRAINING_CANCEL:	// PromotionMainSceneManager (:4659): result
 			Send(w, PROTOCAL_TYPE.A_PROMOTION_TRAINING_CANCEL, CancelTraining(c));
 			return true;
-		case PROTOCAL_TYPE.R_PROMOTION_ITEM_LIST:	// PromotionInventoryScene.ANS_PROMOTION_ITEM_LIST (:154): no items
-			Send(w, PROTOCAL_TYPE.A_PROMOTION_ITEM_LIST, (byte)0);
+		case PROTOCAL_TYPE.R_PROMOTION_ITEM_LIST:	// PromotionInventoryScene.ANS_PROMOTION_ITEM_LIST (:154): the character's parts (GameServer.Parts.cs)
+			Send(w, PROTOCAL_TYPE.A_PROMOTION_ITEM_LIST, PartsList(c));
 			return true;
-		case PROTOCAL_TYPE.R_PROMOTION_ITEM_EQUIP:	// PromotionInventoryScene.ANS_PROMOTION_ITEM_EQUIP (:101): the item sent goes on, nothing comes off
-			Send(w, PROTOCAL_TYPE.A_PROMOTION_ITEM_EQUIP, (byte)0, r.ReadInt32(), r.ReadInt32(), 0, 0);
+		case PROTOCAL_TYPE.R_PROMOTION_ITEM_EQUIP:	// PromotionInventoryScene.ANS_PROMOTION_ITEM_EQUIP (:101): the part sent goes on, the one of its category comes off
+			Send(w, PROTOCAL_TYPE.A_PROMOTION_ITEM_EQUIP, Equip(c, r.ReadInt32(), r.ReadInt32()));
 			return true;
 		// R_PROMOTION_POSTSEASON_* keep the zeroed answer: result 0 and (postseason, never reached here since a
 		// season's end is series 5) no teams or series.

@@ -161,10 +161,9 @@ public class GrowthTests
 		finally { Host.End(); }
 	}
 
-	// A pitcher in his rotation turn earns the base 10 points; the pitch stat button learns the first pitch (the "0"
-	// row, 5 points: grade F, 50) and raises it (5: E, 60), kept in the pitch values the select answer gives and the
-	// match reads; its next grade (10) is refused. BPlayerStatePitcherPitchTBL lists a hand's pitches by their pitching type, which its rows get with the
-	// character's pitch kinds (issue 36); where the scene lists none, the pitch's element is made as the scene makes it.
+	// A pitcher in his rotation turn earns the base 10 points; the pitch stat button raises the first pitch its creation
+	// gave it (grade F) for the "F" row's 5 points (E, 60), kept in the pitch values the select answer gives and the
+	// match reads; its next grade (10) is refused.
 	[Fact]
 	public void PointsBuyAPitchesGrade()
 	{
@@ -176,31 +175,16 @@ public class GrowthTests
 			main = Back(lm);
 			Assert.Equal(10, Info.nTraningPoint);
 			main.Button_OpenStatPopup();
-			GameObject Pitch()	// the first pitch's element, as the popup lists it
-			{
-				Dictionary<int, GameObject> pitches = Host.Get<Dictionary<int, GameObject>>(main, "m_PGStat_Element_Pitching");
-				if (!pitches.ContainsKey(1))
-				{
-					pitches[1] = new GameObject("PGStat_Element_Pitching");
-					new GameObject("PGStat_Element_Label_Name").AddComponent<UILabel>().transform.parent = pitches[1].transform;
-					new GameObject("PGStat_Element_Label_Value").AddComponent<UILabel>().transform.parent = pitches[1].transform;
-				}
-				return pitches[1];
-			}
-			GameObject pitch = Pitch();
-			main.Button_PGStat_Stat_Pitching(pitch);
-			Confirm(main.Button_AddGrade_Pitch_Ok);
-			Assert.Equal((50, 5), (Character.btPitchValue[0], Info.nTraningPoint));
-			Assert.Equal("F", pitch.transform.Find("PGStat_Element_Label_Value").GetComponent<UILabel>().text);
+			GameObject Pitch() { return Host.Get<Dictionary<int, GameObject>>(main, "m_PGStat_Element_Pitching")[1]; }	// the first pitch's element, as the popup lists it
 			main.Button_PGStat_Stat_Pitching(Pitch());
 			Confirm(main.Button_AddGrade_Pitch_Ok);
-			Assert.Equal((60, 0), (Character.btPitchValue[0], Info.nTraningPoint));
+			Assert.Equal((60, 5), (Character.btPitchValue[0], Info.nTraningPoint));
 			main.Button_PGStat_Stat_Pitching(Pitch());
 			Confirm(main.Button_AddGrade_Pitch_Ok);
 			Assert.Equal(BCommonStringTBL.GetStringG(230245), Popup);
 
 			Back(lm);
-			Assert.Equal((60, 0), (Character.btPitchValue[0], Info.nTraningPoint));
+			Assert.Equal((60, 5), (Character.btPitchValue[0], Info.nTraningPoint));
 		}
 		finally { Host.End(); }
 	}
