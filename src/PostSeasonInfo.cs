@@ -131,7 +131,7 @@ public class PostSeasonInfo
 
 				int nHomeScore, nAwayScore;
 				sim.Init();
-				sim.Simulation( E_GAME_MODE.Season, game.m_homeTeam, game.m_awayTeam, false, false, game.m_homeTeamPitcherRot, game.m_awayTeamPitcherRot, out nHomeScore, out nAwayScore );
+				sim.Simulation( E_GAME_MODE.Season, game.m_homeTeam, game.m_awayTeam, false, false, game.m_homeTeamPitcherRot - 1, game.m_awayTeamPitcherRot - 1, out nHomeScore, out nAwayScore );
 				game.m_homeTeamScore	= (byte)nHomeScore;
 				game.m_awayTeamScore	= (byte)nAwayScore;
 				game.m_winPitcher		= sim.GetWinPitcher();
