@@ -594,10 +594,9 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
 		_NOTIFY_LEAGUE_ONGAME_PLAYER_RECORD_TEAM( TEAM_TYPE.eTT_VISITOR );
 		_NOTIFY_LEAGUE_ONGAME_BALLCOUNT();
 		if( nScore != 0 ) m_LevelManager.m_LeagueNetworkManager.NotifyManager._NOTIFY_LEAGUE_ONGAME_SCORE_2( (byte)GlobalData.m_PlayData.AIsimulator.m_Inning, (byte)GlobalData.m_PlayData.AIsimulator.m_InningType, nScore );
-		// Away score comes first, then home, each sent as ushort.
 		m_LevelManager.m_LeagueNetworkManager.NotifyManager._NOTIFY_LEAGUE_END_GAME(
-		                                                                            (ushort)GlobalData.m_PlayData.AIsimulator.m_Team[(int)TEAM_TYPE.eTT_VISITOR].m_Score,
 		                                                                            (ushort)GlobalData.m_PlayData.AIsimulator.m_Team[(int)TEAM_TYPE.eTT_HOME].m_Score,
+		                                                                            (ushort)GlobalData.m_PlayData.AIsimulator.m_Team[(int)TEAM_TYPE.eTT_VISITOR].m_Score,
 		                                                                            GlobalData.m_PlayData.AIsimulator.m_winPitcher.m_PlayerUID,
 		                                                                            GlobalData.m_PlayData.AIsimulator.m_losePitcher.m_PlayerUID );
 	}
