@@ -276,6 +276,9 @@ public class SceneManager
             case GameScene.PostSeasonMain:
                 Application.LoadLevel("PostSeasonMatchInfoScene");
                 break;
+            case GameScene.PostseasonMainScene:
+                Application.LoadLevel("PostseasonMainScene");
+                break;
             case GameScene.LeagueMatchResultScene:
                 Application.LoadLevel("LeagueMatchResultScene");
                 break;
