@@ -52,11 +52,11 @@ public static partial class GameServer
 		return 0;
 	}
 
-	// R_LEAGUE_START_GAME after its month: the home and away clubs and their rotations. The user's pitcher is his lineup's starter
+	// R_LEAGUE_START_GAME after its month and its home and away clubs: their rotations. The user's pitcher is his lineup's starter
 	// in his club's rotation (GamePlayData.BuildTeam: rotation n is pitcher slot n - 1).
-	static void StartMound(PacketReader r)
+	static void StartMound(byte home, PacketReader r)
 	{
-		byte home = r.ReadByte(), away = r.ReadByte(), homeRot = r.ReadByte(), awayRot = r.ReadByte();
+		byte homeRot = r.ReadByte(), awayRot = r.ReadByte();
 		int rot = home == s_Team ? homeRot : awayRot;
 		s_MySide = home == s_Team ? 1 : 0;
 		s_Mound = s_Slots.FirstOrDefault(e => e.Value[0] == 1 && e.Value[1] == rot - 1).Key;

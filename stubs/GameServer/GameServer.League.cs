@@ -1,14 +1,78 @@
-// Part of the game server stand-in: the answers for league and postseason. It keeps the one season
-// (level, length, round, stage, missions) that A_LEAGUE_INFO reports again. It plays and ranks
-// nothing itself: the client sends no other game's result, so standings are zero, the pennant rank
-// is 0, no game resumes mid-way (on-game status 0) and the pennant race ends without a postseason.
+// Part of the game server stand-in: the answers for the league. It keeps the one season (level, length, round, stage,
+// missions) that A_LEAGUE_INFO reports again, and its standings: each club's wins, losses and draws and the user's club's
+// record against each, from the games the client sends (the clubs R_LEAGUE_START_GAME names, the score N_LEAGUE_END_GAME
+// sends; the client plays the other clubs' games of a match day itself and sends none of them). The clubs rank as the client
+// ranks them (GameRankData.TeamRankSort). After the last match day the first five go to the postseason
+// (GameServer.Postseason.cs), the user's club, if among them, at the series its place enters; a club outside them has the
+// season's result, which the pennant race's reward ends. The ranks of the seasons ended come back in the season record. No
+// game resumes mid-way (on-game status 0). The setting GAMESERVER_LEAGUE_END (LeagueEnd: the ten clubs' wins in KBO_TEAM
+// order) puts the next season started at its end with those records, the rest of each club's games lost: a season can't be
+// played through here (after its first month LeagueMatchResult goes to LeagueMonthResult, a scene src lacks).
+using System;
 using System.Collections.Generic;
+using System.Linq;
 
 public static partial class GameServer
 {
 	static byte s_Season, s_LeagueType, s_Round, s_Stage = (byte)E_LEAGUE_STATUS.eLS_LEAGUE_END, s_RewardDue, s_GameMonth, s_Month;
 	static int s_Interventions;	// in the game being played
 	static readonly int[] s_Missions = new int[3];
+	static readonly int[,] s_Record = new int[10, 3], s_Versus = new int[10, 3];	// club -> wins, losses, draws; the user's club's against each
+	static readonly byte[] s_GameClubs = new byte[2];	// the home and away clubs of the game being played
+	static object[] s_GameScore;	// its home and away score and its winning and losing pitchers, once N_LEAGUE_END_GAME sends them
+	static readonly SortedDictionary<byte, byte[]> s_SeasonRecord = new SortedDictionary<byte, byte[]>();	// season -> best rank, titles
+	public static string LeagueEnd = Environment.GetEnvironmentVariable("GAMESERVER_LEAGUE_END");
+
+	static void ResetLeague()
+	{
+		s_Season = s_LeagueType = s_Round = s_RewardDue = s_GameMonth = s_Month = 0; s_Stage = (byte)E_LEAGUE_STATUS.eLS_LEAGUE_END; s_Interventions = 0;
+		Array.Clear(s_Record); Array.Clear(s_Versus); s_GameScore = null; s_SeasonRecord.Clear(); ResetPostseason();
+		LeagueEnd = Environment.GetEnvironmentVariable("GAMESERVER_LEAGUE_END");
+	}
+
+	static int SeasonGames() { return s_LeagueType == 2 ? 72 : s_LeagueType == 3 ? 36 : 144; }
+
+	// The clubs in rank order, as GameRankData.TeamRankSort sorts them: wins / (wins + losses + 1), then the user's club, more
+	// wins, fewer losses; clubs tied in all of these by club order.
+	static List<int> Standings()
+	{
+		return Enumerable.Range(0, 10).OrderByDescending(t => (float)s_Record[t, 0] / (s_Record[t, 0] + s_Record[t, 1] + 1))
+			.ThenBy(t => t == s_Team ? 0 : 1).ThenByDescending(t => s_Record[t, 0]).ThenBy(t => s_Record[t, 1]).ToList();
+	}
+
+	static byte PennantRank() { return (byte)(Standings().IndexOf(s_Team) + 1); }
+
+	// A game of the user's club: a win, loss or draw (0, 1, 2) for each club, and the user's club's against the other.
+	static void CountGame(int home, int away, int homeScore, int awayScore)
+	{
+		int h = homeScore > awayScore ? 0 : homeScore < awayScore ? 1 : 2, a = h == 2 ? 2 : 1 - h;
+		s_Record[home, h]++;
+		s_Record[away, a]++;
+		if (home == s_Team) s_Versus[away, h]++;
+		else if (away == s_Team) s_Versus[home, a]++;
+	}
+
+	// After the last match day: the first five clubs go to the postseason, the user's club, if among them, at its first game of
+	// the series its place enters (first: the Korean series, second: the playoff, third: the semi-playoff, fourth and fifth:
+	// the wild card, as PostSeasonMain._REQ_POSTSEASON_MAKE_DATA pairs them); a club outside them has the season's result.
+	// Its reward is due.
+	static void EndPennantRace()
+	{
+		List<int> order = Standings();
+		int rank = order.IndexOf(s_Team) + 1;
+		StartPostseason(order.Take(5), rank <= 5);
+		s_Stage = (byte)(rank > 5 ? E_LEAGUE_STATUS.eLS_LEAGUE_RESULT : rank >= 4 ? E_LEAGUE_STATUS.eLS_WILD_CARD : (E_LEAGUE_STATUS)(5 - rank));
+		s_Round = 0;
+		s_RewardDue = 1;
+	}
+
+	// The season over, with this rank of the user's club: the season's record keeps its best rank, and one title more for a first place.
+	static void KeepSeasonRecord(byte rank)
+	{
+		byte[] kept = s_SeasonRecord.TryGetValue(s_Season, out kept) ? kept : new byte[] { rank, 0 };
+		s_SeasonRecord[s_Season] = new[] { Math.Min(kept[0], rank), (byte)(kept[1] + (rank == 1 ? 1 : 0)) };
+		s_Stage = (byte)E_LEAGUE_STATUS.eLS_LEAGUE_END;
+	}
 
 	static bool AnswerLeague(PROTOCAL_TYPE type, PacketReader r, PacketWriter w)
 	{
@@ -17,28 +81,39 @@ public static partial class GameServer
 		{
 		case PROTOCAL_TYPE.R_LEAGUE_INFO:	// LeagueNetworkInfo._ANS_LEAGUEINFO :414; progress 0: no season
 			if (s_Season == 0) { Send(w, PROTOCAL_TYPE.A_LEAGUE_INFO, (byte)0); break; }
-			List<object> f = new List<object> { (byte)1, s_Season, s_LeagueType, s_Round, (byte)0, s_Stage, (byte)0, (byte)0,
-				(byte)(s_RewardDue ^ 1), (byte)0, s_Month, s_Missions[0], s_Missions[1], s_Missions[2], (byte)10 };
-			for (int i = 0; i < 10; i++) f.AddRange(new object[] { (byte)i, new byte[8] });	// each team: no record yet
+			List<object> f = new List<object> { (byte)1, s_Season, s_LeagueType, s_Round, (byte)0, s_Stage, s_PostRank, PennantRank(),
+				(byte)(s_RewardDue ^ 1), s_PostSeason, s_Month, s_Missions[0], s_Missions[1], s_Missions[2], (byte)10 };
+			for (int i = 0; i < 10; i++)	// each club: its record, no streak, the user's club's record against it
+				f.AddRange(new object[] { (byte)i, (byte)s_Record[i, 0], (byte)s_Record[i, 1], (byte)s_Record[i, 2], (short)0, (byte)s_Versus[i, 0], (byte)s_Versus[i, 1], (byte)s_Versus[i, 2] });
 			Send(w, PROTOCAL_TYPE.A_LEAGUE_INFO, f.ToArray());
 			break;
 		case PROTOCAL_TYPE.R_LEAGUE_START_SEASON:	// LeagueNetworkInfo._ANS_LEAGUE_START_SEASON :688
 			s_Season = r.ReadByte(); s_LeagueType = r.ReadByte();
 			s_Round = s_Stage = s_RewardDue = s_Month = 0;
 			s_Missions[0] = s_Missions[1] = s_Missions[2] = 0;
+			Array.Clear(s_Record); Array.Clear(s_Versus); ResetPostseason();
 			FillLineupStamina();
+			if (LeagueEnd != null)	// the setting: this season at its end, once
+			{
+				string[] wins = LeagueEnd.Split(',');
+				for (int i = 0; i < 10; i++) { s_Record[i, 0] = int.Parse(wins[i]); s_Record[i, 1] = SeasonGames() - s_Record[i, 0]; }
+				EndPennantRace();
+				LeagueEnd = null;
+			}
 			Send(w, PROTOCAL_TYPE.A_LEAGUE_START_SEASON, s_Season, s_LeagueType, res);
 			break;
 		case PROTOCAL_TYPE.R_LEAGUE_CANCEL:	// LeagueNetworkInfo._ANS_LEAGUE_CANCEL :502, OptionSceneManager.cs:443
 			s_Season = 0;
 			Send(w, PROTOCAL_TYPE.A_LEAGUE_CANCEL, res);
 			break;
-		case PROTOCAL_TYPE.R_LEAGUE_END_SEASON:	// LeagueNetworkInfo._ANS_LEAGUE_END_SEASON, PostSeasonResult.cs:284
-			s_Stage = (byte)E_LEAGUE_STATUS.eLS_LEAGUE_END;
+		case PROTOCAL_TYPE.R_LEAGUE_END_SEASON:	// LeagueNetworkInfo._ANS_LEAGUE_END_SEASON, PostSeasonResult.cs:284: the postseason over
+			if (s_Stage != (byte)E_LEAGUE_STATUS.eLS_LEAGUE_END) KeepSeasonRecord(s_PostSeason == 1 ? s_PostRank : PennantRank());
 			Send(w, PROTOCAL_TYPE.A_LEAGUE_END_SEASON, res);
 			break;
-		case PROTOCAL_TYPE.R_LEAGUE_SEASON_RECORD:	// LeagueNetworkInfo._ANS_LEAGUE_SEASON_RECORD :515: no seasons ranked
-			Send(w, PROTOCAL_TYPE.A_LEAGUE_SEASON_RECORD, (byte)0);
+		case PROTOCAL_TYPE.R_LEAGUE_SEASON_RECORD:	// LeagueNetworkInfo._ANS_LEAGUE_SEASON_RECORD :515: the seasons ended, each with its rank and titles
+			List<object> seasons = new List<object> { (byte)s_SeasonRecord.Count };
+			foreach (KeyValuePair<byte, byte[]> e in s_SeasonRecord) seasons.AddRange(new object[] { e.Key, e.Value[0], e.Value[1] });
+			Send(w, PROTOCAL_TYPE.A_LEAGUE_SEASON_RECORD, seasons.ToArray());
 			break;
 		case PROTOCAL_TYPE.R_LEAGUE_ROUND:	// LeagueNetworkInfo._ANS_LEAGUE_ROUND: the month, no games, no month player
 			Send(w, PROTOCAL_TYPE.A_LEAGUE_ROUND, r.ReadByte(), (byte)0, 0, 0, (byte)0);
@@ -62,30 +137,26 @@ public static partial class GameServer
 			break;
 		case PROTOCAL_TYPE.R_LEAGUE_START_GAME:	// LeagueNetworkHDL.onNetworkEventHandler :43 (LeagueTodayMatchScene.cs:111)
 			s_GameMonth = r.ReadByte(); s_Interventions = 0;
-			StartMound(r);
+			s_GameClubs[0] = r.ReadByte(); s_GameClubs[1] = r.ReadByte(); s_GameScore = null;
+			StartMound(s_GameClubs[0], r);
 			Send(w, PROTOCAL_TYPE.A_LEAGUE_START_GAME, res);
+			break;
+		case PROTOCAL_TYPE.N_LEAGUE_END_GAME:	// LeagueNetworkNotify._NOTIFY_LEAGUE_END_GAME: the score, home first, and the pitchers; no answer
+			s_GameScore = new object[] { r.ReadUInt16(), r.ReadUInt16(), r.ReadUInt32(), r.ReadUInt32() };
 			break;
 		case PROTOCAL_TYPE.R_LEAGUE_END_GAME:	// LeagueMatchResult._A_LEAGUE_END_GAME :680: stage, rank, next round, postseason, reward, bonus, sweep, the lineup's cards
 			s_Round = (byte)(r.ReadByte() + 1);
-			if (s_Round >= (s_LeagueType == 2 ? 72 : s_LeagueType == 3 ? 36 : 144)) { s_Stage = (byte)E_LEAGUE_STATUS.eLS_LEAGUE_RESULT; s_RewardDue = 1; }
-			List<object> end = new List<object> { res, s_Stage, (byte)0, s_Round, (byte)0, 0, 0, (byte)0 };
+			if (s_GameScore != null) CountGame(s_GameClubs[0], s_GameClubs[1], (ushort)s_GameScore[0], (ushort)s_GameScore[1]);
+			s_GameScore = null;
+			if (s_Round >= SeasonGames()) EndPennantRace();
+			List<object> end = new List<object> { res, s_Stage, PennantRank(), s_Round, s_PostSeason, 0, 0, (byte)0 };
 			end.AddRange(EndGameCards());
 			Send(w, PROTOCAL_TYPE.A_LEAGUE_END_GAME, end.ToArray());
 			break;
-		case PROTOCAL_TYPE.R_POSTSEASON_END_GAME:	// LeagueMatchResult._A_POSTSEASON_END_GAME :603: stage, rank, next round, reward, no cards, no items used
-			s_Round = (byte)(r.ReadByte() + 1);
-			Send(w, PROTOCAL_TYPE.A_POSTSEASON_END_GAME, res, s_Stage, (byte)0, s_Round, 0, (byte)0, new byte[16]);
-			break;
-		case PROTOCAL_TYPE.R_LEAGUE_REWARD:	// LeaguePennantRaceResult.OnLeagueReward :749: no postseason, the season is over
-			if (s_Stage == (byte)E_LEAGUE_STATUS.eLS_LEAGUE_RESULT) s_Stage = (byte)E_LEAGUE_STATUS.eLS_LEAGUE_END;
+		case PROTOCAL_TYPE.R_LEAGUE_REWARD:	// LeaguePennantRaceResult.OnLeagueReward :749: the postseason's stage, or the season's end for a club outside it
+			if (s_Stage == (byte)E_LEAGUE_STATUS.eLS_LEAGUE_RESULT && s_PostSeason == 0) KeepSeasonRecord(PennantRank());
 			s_RewardDue = 0;
 			Send(w, PROTOCAL_TYPE.A_LEAGUE_REWARD, res, s_Stage);
-			break;
-		case PROTOCAL_TYPE.R_POSTSEASON_INFO:	// PostSeasonMain._ANS_POSTSEASON_INFO :1186: no ranks, no games
-			Send(w, PROTOCAL_TYPE.A_POSTSEASON_INFO, res, (byte)0, (byte)0);
-			break;
-		case PROTOCAL_TYPE.R_POSTSEASON_MAKE_DATA:	// LeagueNetworkInfo._ANS_POSTSEASON_MAKE_DATA
-			Send(w, PROTOCAL_TYPE.A_POSTSEASON_MAKE_DATA, res);
 			break;
 		case PROTOCAL_TYPE.R_LEAGUE_ONGAME_DATA:	// LeagueMain.OnContinueLeagueGame :2141, PostSeasonMain.cs:678: a game at its start, all zero
 			Send(w, PROTOCAL_TYPE.A_LEAGUE_ONGAME_DATA, res, new byte[ZeroBody]);
@@ -116,7 +187,7 @@ public static partial class GameServer
 			Send(w, PROTOCAL_TYPE.A_LEAGUE_ONGAME_BUFF, res, (byte)buff, s_Cash, s_Gold);
 			break;
 		default:
-			return false;
+			return AnswerPostseason(type, r, w);
 		}
 		return true;
 	}

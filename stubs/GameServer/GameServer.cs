@@ -57,7 +57,7 @@ public static partial class GameServer
 			s_Clients.Clear();
 			s_bAccount = false; s_Team = 0; s_TeamName = ""; s_Gold = 10000; s_Cash = 100; s_Tutorial = 0; s_PitcherInven = s_BatterInven = 30; s_Cards.Clear(); s_Slots.Clear(); s_KeyUIDs = new[] { 1, 2 };
 			s_Mileage = s_InvenUID = 0; s_Inven.Clear(); s_InvenCount.Clear(); s_Equip.Clear(); s_ExtraEnchant.Clear(); s_Emblems.Clear(); s_bMail = true; ResetCards();
-			s_Season = s_LeagueType = s_Round = s_RewardDue = s_GameMonth = s_Month = 0; s_Stage = (byte)E_LEAGUE_STATUS.eLS_LEAGUE_END; s_Interventions = 0;
+			ResetLeague();
 			ResetModes();
 			ResetMissions();
 			ResetCondition();
@@ -138,7 +138,6 @@ public static partial class GameServer
 		case PROTOCAL_TYPE.N_GAME_SCENE:
 		case PROTOCAL_TYPE.N_TEAMDECK_UPDATE:
 		case PROTOCAL_TYPE.N_DIRECT_PURCHASE_HIDE:
-		case PROTOCAL_TYPE.N_LEAGUE_END_GAME:
 		case PROTOCAL_TYPE.N_LEAGUE_ONGAME_HOLD_PITCHER:
 		case PROTOCAL_TYPE.N_LEAGUE_ONGAME_NEXT_BATTER:
 		case PROTOCAL_TYPE.N_LEAGUE_ONGAME_PLAYER_RECORD:
