@@ -59,7 +59,8 @@ public class PartsTests
 	}
 
 	// A batter made with the second face, the glasses and the second bat its lists offer wears them when selected,
-	// in the slots the creation built (the uniform's and the race's parts stay where they were).
+	// in the slots the creation built (the uniform's and the race's parts stay where they were); its motion's hand
+	// code (1, the confirm popup's 우투 좌타) is the hand it plays with.
 	[Fact]
 	public void CreationsChoicesAreWornInTheirSlots()
 	{
@@ -77,6 +78,7 @@ public class PartsTests
 			Assert.Equal((202u, 211u, 272u), (worn.nPartsUID[(int)E_PROMOTION_PARTS.ePP_FACE], worn.nPartsUID[(int)E_PROMOTION_PARTS.ePP_GLASS], worn.nPartsUID[(int)E_PROMOTION_PARTS.ePP_R_BAT]));
 			Assert.Equal(built, worn.nPartsUID);
 			Assert.Equal(1, Character(lm).GetTotalAddStat(PLAYERCARD_ADD_STAT.B_RCONTACT));	// Bat R2's stat
+			Assert.Equal((1, BPLAYER_HAND.eBPH_RTLH), (worn.nHand, Character(lm).GetPlayerTBLFromCharacterData().m_Hand));
 		}
 		finally { Host.End(); }
 	}
