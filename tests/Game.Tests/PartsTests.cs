@@ -53,6 +53,7 @@ public class PartsTests
 			Assert.Equal(new[] { 1000200, -1, 1000202, 1000203, -1, -1, -1, -1 }, pitches);
 			Assert.All(pitches.Where(p => p > 0), p => Assert.NotNull(lm.m_BallDataManager.GetBallData(p)));
 			Assert.Equal((int)GameRule.g_fMinStatPoint, pitcher.GetPitcherPitchValue(BPLAYER_PITCH.eBP_PITCH1));
+			Assert.Equal((40u, 40u), (pitcher.GetPitcherControl(), pitcher.GetPitcherSpeed()));	// the pitcher slot's base card, as its other stats
 			Assert.Equal(1000200, GameRule.GetDefaultPicherPitchPos(pitcher));
 		}
 		finally { Host.End(); }
