@@ -7,6 +7,8 @@
 //   a scene's root script or a boot prefab's is never added so.
 // - A blank object carries the one tag the game's code tests objects for (a scene tags what the code's tests look for: the
 //   drag-and-drop items and slots UIDragDropInvenList's trigger test meets), "Untagged" where the code tests none or several.
+// - A blank model gets the bones its scripts look up (FindBiped), plain children that add no blank components, each holding a
+//   plain one of each component the code asks of that bone (the name card's BillBoard).
 // - A blank inspector array entry sits under a blank row of its own (named after it, "...Row") under its script's object, as a list's entry sits in a prefab.
 using System;
 using System.Collections.Generic;
@@ -327,37 +329,61 @@ namespace UnityEngine
 		}
 
 		// A blank model's skeleton: when its bone index (a script with FindBiped(string)) is asked for, the model gets a plain
-		// child (a bone or part: a skinned mesh with a blank material, and no blank components) for each bone name the game's code looks up, a literal handed to FindBiped or the literal a string getter returns right before it.
-		static List<string> s_boneNames;
+		// child (a bone or part: a skinned mesh with a blank material, and no blank components: a walk over the model's children
+		// asking each for a script, BipedLinker's LevelOfDetail and MeshCollider, finds none) for each bone name the game's code looks up, a literal handed to FindBiped or the literal a string getter returns right before it.
+		// A bone holds a plain one (no blank fields: no blank children under it) of each component the code asks of that bone's
+		// lookup (GetComponent on the local FindBiped's answer is stored in, a type the code doesn't add there itself): the NameCard bone's BillBoard.
+		static Dictionary<string, HashSet<Type>> s_boneNames;
 		static void BlankBones(GameObject go)
 		{
 			if (s_boneNames == null) s_boneNames = ScanBoneNames();
 			foreach (var n in s_boneNames)
-				if (!go.m_transform.m_children.Any(c => c.m_go.name == n))
-					HostObject(n, go.m_transform, false).AddComponent<SkinnedMeshRenderer>().sharedMaterials = new[] { new Material(Shader.Find("Diffuse")) };
+				if (!go.m_transform.m_children.Any(c => c.m_go.name == n.Key))
+				{
+					var bone = HostObject(n.Key, go.m_transform, false);
+					bone.AddComponent<SkinnedMeshRenderer>().sharedMaterials = new[] { new Material(Shader.Find("Diffuse")) };
+					foreach (var t in n.Value) if (bone.FindComponent(t) == null) bone.AddComponent(t);
+				}
 		}
-		static List<string> ScanBoneNames()
+		static Dictionary<string, HashSet<Type>> ScanBoneNames()
 		{
-			var names = new HashSet<string>();
+			var names = new Dictionary<string, HashSet<Type>>();
 			var asm = GameAssembly;
 			foreach (var (m, il) in GameIL())
 			{
 				for (int i = 0; i + 5 <= il.Length; i++)
 				{
 					if (il[i] != 0x28 && il[i] != 0x6F || MethodAt(m, il, i + 1)?.Name != "FindBiped") continue;
+					var site = new List<string>();
 					for (int j = Math.Max(0, i - 12); j < i; j++)
 					{
-						if (il[j] == 0x72 && il[j + 4] == 0x70 && StringAt(m, il, j + 1) is string s) names.Add(s);
+						if (il[j] == 0x72 && il[j + 4] == 0x70 && StringAt(m, il, j + 1) is string s) site.Add(s);
 						else if (il[j] == 0x28 && MethodAt(m, il, j + 1) is MethodInfo mi && mi.ReturnType == typeof(string) && mi.DeclaringType?.Assembly == asm)
 						{
 							byte[] gil = mi.GetMethodBody()?.GetILAsByteArray();
 							for (int k = 0; gil != null && k + 5 <= gil.Length; k++)
-								if (gil[k] == 0x72 && gil[k + 4] == 0x70 && StringAt(mi, gil, k + 1) is string gs) names.Add(gs);
+								if (gil[k] == 0x72 && gil[k + 4] == 0x70 && StringAt(mi, gil, k + 1) is string gs) site.Add(gs);
 						}
+					}
+					// the local the answer is stored in (stloc.0..3, stloc.s), and the components asked of it (ldloc; GetComponent<T>), less those added to it
+					int loc = i + 6 > il.Length ? -1 : il[i + 5] >= 0x0A && il[i + 5] <= 0x0D ? il[i + 5] - 0x0A : il[i + 5] == 0x13 && i + 6 < il.Length ? il[i + 6] : -1;
+					var asked = new HashSet<Type>();
+					var added = new HashSet<Type>();
+					for (int k = 0; loc >= 0 && k + 6 <= il.Length; k++)
+					{
+						int at = il[k] == 0x06 + loc && loc < 4 ? k + 1 : il[k] == 0x11 && il[k + 1] == loc ? k + 2 : -1;
+						if (at < 0 || at + 5 > il.Length || il[at] != 0x28 && il[at] != 0x6F || !(MethodAt(m, il, at + 1) is MethodInfo c) || !c.IsGenericMethod) continue;
+						if (c.Name == "GetComponent") asked.Add(c.GetGenericArguments()[0]);
+						if (c.Name == "AddComponent") added.Add(c.GetGenericArguments()[0]);
+					}
+					foreach (var n in site)
+					{
+						if (!names.ContainsKey(n)) names[n] = new HashSet<Type>();
+						names[n].UnionWith(asked.Except(added));
 					}
 				}
 			}
-			return names.ToList();
+			return names;
 		}
 
 		// The tag the game's own IL compares an object's tag with: a literal right after get_tag and before a string equality, or
