@@ -36,6 +36,7 @@ public class Host : INetwork
 		GameUI.s_IsActive_CommonPopup = GameUI.s_IsActive_MissionWeeklyPopup = false;
 		UnityEngine.Random.seed = 1;
 		HiveModuleDelegate.isLoginComplete = false;
+		Input.BeginFrame();	// a touch's up that a test's last frame left (TutorialTests' tap) gone, as the Player's next frame has it
 	}
 
 	// The Player's start and the logo scene's table load.
