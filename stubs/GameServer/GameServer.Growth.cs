@@ -199,10 +199,13 @@ public static partial class GameServer
 		return new object[] { (byte)0, c.Season };
 	}
 
-	// The band of BPromotionTrainingTBL's row (role, stat) that holds the level: minutes, gold, stars; null for none.
+	// BPromotionTrainingTBL's row of a role and stat.
+	static string[] TrainingRow(int role, int stat) { return TblRows("BPromotionTrainingTBL").FirstOrDefault(t => TblCol(t, 0) == role && TblCol(t, 1) == stat); }
+
+	// The band of the training row (role, stat) that holds the level: minutes, gold, stars; null for none.
 	static int[] TrainingBand(int role, int stat, int level)
 	{
-		string[] row = TblRows("BPromotionTrainingTBL").FirstOrDefault(t => TblCol(t, 0) == role && TblCol(t, 1) == stat);
+		string[] row = TrainingRow(role, stat);
 		for (int i = 3; row != null && i + 4 < row.Length; i += 5)
 			if (level >= TblCol(row, i) && level <= TblCol(row, i + 1)) return new[] { TblCol(row, i + 2), TblCol(row, i + 3), TblCol(row, i + 4) };
 		return null;

@@ -10,8 +10,6 @@ using System.Linq;
 
 public static partial class GameServer
 {
-	static bool PitcherSlot(byte slot) { return slot >= 4; }	// batter slots 1-3, pitcher slots 4-6
-
 	static int ItemCategory(int item) { return TblCol(TblRow("BItemTBL", item), 5); }
 
 	static bool IsPart(int item) { return ItemCategory(item) >= (int)ItemInfo.E_EFFECT_CATEGORY.E_PARTS_PTICHER_MOTION; }
@@ -28,7 +26,7 @@ public static partial class GameServer
 	{
 		HashSet<int> chosen = new HashSet<int> { c.Ex };
 		for (int i = 2; i < c.Parts.Count; i += 2) chosen.Add((int)c.Parts[i]);
-		int role = (int)(PitcherSlot(slot) ? ItemInfo.E_EFFECT_CATEGORY.E_PARTS_PTICHER_MOTION : ItemInfo.E_EFFECT_CATEGORY.E_PARTS_BATTER_MOTION);
+		int role = (int)(Role(slot) == 2 ? ItemInfo.E_EFFECT_CATEGORY.E_PARTS_PTICHER_MOTION : ItemInfo.E_EFFECT_CATEGORY.E_PARTS_BATTER_MOTION);
 		foreach (string[] offer in TblRows("BPromotionCreateTBL"))
 		{
 			string[] it = TblRow("BItemTBL", offer[0]);
@@ -39,7 +37,7 @@ public static partial class GameServer
 				c.Items.Add(TblCol(it, 0));
 			}
 		}
-		if (!PitcherSlot(slot)) return;
+		if (Role(slot) == 1) return;
 		int kinds = 0;
 		foreach (string[] pitch in TblRows("BPlayerStatePitcherPitchTBL"))
 		{
@@ -96,9 +94,8 @@ public static partial class GameServer
 	// once; 0 where the row names none or the character holds it.
 	static int TrainingMotion(PromoChar c, byte type)
 	{
-		int position = PitcherSlot(s_PromoSlot) ? 2 : 1, motion = 0;
-		foreach (string[] t in TblRows("BPromotionTrainingTBL"))
-			if (t.Length > 28 && TblCol(t, 0) == position && TblCol(t, 1) == type) motion = TblCol(t, 28);
+		string[] t = TrainingRow(Role(s_PromoSlot), type);
+		int motion = t != null && t.Length > 28 ? TblCol(t, 28) : 0;
 		if (motion == 0 || c.Owned.Contains(motion)) return 0;
 		c.Owned.Add(motion);
 		return motion;
