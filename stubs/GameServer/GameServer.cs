@@ -166,8 +166,19 @@ public static partial class GameServer
 		case PROTOCAL_TYPE.N_LEAGUE_ONGAME_SCORE_2:
 			return;
 		case PROTOCAL_TYPE.N_TUTORIAL_UPDATE:
+		{
+			int was = s_Tutorial;
 			s_Tutorial = r.ReadByte();
+			// The team-management tutorial's end (7) mails its batter's and pitcher's reward (BGameCommonTBL's items, as its
+			// popups name them), once: only when the status moves to 7.
+			if (s_Tutorial == 7 && was != 7)
+			{
+				foreach (GAMECOMMON_DATA d in new[] { GAMECOMMON_DATA.eGCOM_TEAMMANAGEMENT_TUTORIAL_REWARD_BATTER_UID, GAMECOMMON_DATA.eGCOM_TEAMMANAGEMENT_TUTORIAL_REWARD_PITCHER_UID })
+					s_RewardMails.Add(new[] { ++s_MailUID, (int)E_MAIL_TYPE.eMT_TUTORIAL_REWARD, TblCol(TblRow("BGameCommonTBL", null), (int)d), 1 });
+				Send(w, PROTOCAL_TYPE.E_NEW_MAIL, (byte)2);
+			}
 			return;
+		}
 		case PROTOCAL_TYPE.N_POPUP_SHOP:
 		case PROTOCAL_TYPE.N_CPI_REWARD:
 			return;

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -23,15 +24,19 @@ public class TeamTutorialTests
 		return GameObject.Find("MainMenuScene").GetComponent<MainMenuScene>();
 	}
 
-	// OK opens the tutorial: each page's text in turn, each waiting for its step (the text pages for a touch on the text,
-	// the others for the button, the card's drag onto the lineup card and its drop there); after the mix the reward
-	// popup and N_TUTORIAL_UPDATE 7, its OK the main menu, whose team management then opens its own scene.
+	// The start popup names the two rewards; OK opens the tutorial: each page's text in turn, each waiting for its step
+	// (the text pages for a touch on the text, the others for the button, the card's drag onto the lineup card and its drop
+	// there); after the mix the reward popup names the rewards and N_TUTORIAL_UPDATE 7 mails them, once; its OK the main
+	// menu, whose team management then opens its own scene; the mails' claim puts both packs in the item tab's inventory.
 	[Fact]
-	public void AtStatusFourTeamManagementRunsTheTutorialsPagesThenOpensItsScene()
+	public void AtStatusFourTeamManagementRunsTheTutorialsPagesMailsItsRewardsOnceThenOpensItsScene()
 	{
 		try
 		{
 			Login(out s_LevelManager lm).OnClickTeamManagement();
+			string[] rewards = { "Batter Pack", "Pitcher Pack" };
+			for (int i = 0; i < 2; i++)
+				Assert.Equal(rewards[i], GameObject.Find("TutorialTeammanagementStartPopup(Clone)/TutorialTeammanagement_ItemName" + (i + 1))?.GetComponent<UILabel>().text);
 			Host.Tap("Btn_OK");
 			Host.Pump(() => GameObject.Find("TeamManagementTutorialScene") != null);
 			EngineHost.Frame();
@@ -55,10 +60,23 @@ public class TeamTutorialTests
 				else Host.Tap(steps[id - 1]);
 			}
 			Assert.True(Host.Get<GameObject>(tm, "UITutorial_RewardPopup").activeSelf);
+			UILabel[] names = Host.Get<UILabel[]>(tm, "UITutorial_RewardName");
+			Assert.Equal(rewards, new[] { names[0].text, names[1].text });
 			Host.Pump(() => TutorialTests.Stored == 7);
 			Assert.Equal(7, lm.m_GameDataStorage.m_PersonalInfo.m_TutorialStatus);
+			Host.Pump(() => lm.m_GameDataStorage.m_PersonalInfo.m_usMailCount == 3);	// the welcome mail and the two rewards
+			Host.Call(tm, "REQ_TUTORIAL_COMPLETE");	// a second 7 mails nothing
 			Host.Go<MainMenuScene>(tm.Button_RewardOk, "MainMenuScene").OnClickTeamManagement();
 			Host.Pump(() => GameObject.Find("TeamManagementScene") != null);
+
+			MailboxSceneManager mb = Host.Push<MailboxSceneManager>(lm, GameScene.MailBoxScene);
+			List<MailDesc> mails = null;
+			Host.Pump(() => (mails = Host.Get<List<MailDesc>>(mb, "m_MailList"))?.Count > 0);
+			BItemTBL items = (BItemTBL)GlobalData.GetTable(TBL_NAME.eTN_ITEM_TBL);
+			Assert.Equal(rewards, mails.FindAll(m => m.MailType == (byte)E_MAIL_TYPE.eMT_TUTORIAL_REWARD).ConvertAll(m => items.FindFromTBL(m.ItemCode, out ItemInfo it) ? it.ItemName : ""));
+			mb.Button_ReceiveMail_5();
+			Host.Pump(() => mails.Count == 0);
+			Assert.Equal(rewards, lm.m_MyItemManager.GetList(E_ITEM.E_INVEN_ITEM).ConvertAll(i => items.FindFromTBL(i.ItemUID, out ItemInfo it) ? it.ItemName : ""));
 		}
 		finally { Host.End(); }
 	}
