@@ -32,12 +32,13 @@ public static partial class GameServer
 
 	static int SeasonGames() { return s_LeagueType == 2 ? 72 : s_LeagueType == 3 ? 36 : 144; }
 
-	// The clubs in rank order, as GameRankData.TeamRankSort sorts them: wins / (wins + losses + 1), then the user's club, more
-	// wins, fewer losses; clubs tied in all of these by club order.
-	static List<int> Standings()
+	// The clubs in rank order, as GameRankData.TeamRankSort sorts them (TeamRankComparer, the career's league's too): wins / (wins
+	// + losses + 1), then the user's club, more wins, fewer losses; clubs tied in all of these by club order.
+	static List<int> Standings() { return Standings(t => s_Record[t, 0], t => s_Record[t, 1]); }
+	static List<int> Standings(Func<int, int> wins, Func<int, int> losses)
 	{
-		return Enumerable.Range(0, 10).OrderByDescending(t => (float)s_Record[t, 0] / (s_Record[t, 0] + s_Record[t, 1] + 1))
-			.ThenBy(t => t == s_Team ? 0 : 1).ThenByDescending(t => s_Record[t, 0]).ThenBy(t => s_Record[t, 1]).ToList();
+		return Enumerable.Range(0, 10).OrderByDescending(t => (float)wins(t) / (wins(t) + losses(t) + 1))
+			.ThenBy(t => t == s_Team ? 0 : 1).ThenByDescending(wins).ThenBy(losses).ToList();
 	}
 
 	static byte PennantRank() { return (byte)(Standings().IndexOf(s_Team) + 1); }
@@ -61,7 +62,7 @@ public static partial class GameServer
 		List<int> order = Standings();
 		int rank = order.IndexOf(s_Team) + 1;
 		StartPostseason(order.Take(5), rank <= 5);
-		s_Stage = (byte)(rank > 5 ? E_LEAGUE_STATUS.eLS_LEAGUE_RESULT : rank >= 4 ? E_LEAGUE_STATUS.eLS_WILD_CARD : (E_LEAGUE_STATUS)(5 - rank));
+		s_Stage = PostStage(rank);
 		s_Round = 0;
 		s_RewardDue = 1;
 	}

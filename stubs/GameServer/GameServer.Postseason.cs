@@ -3,7 +3,9 @@
 // (R_POSTSEASON_MAKE_DATA) and the user's club's own, whose score N_LEAGUE_END_GAME sends. Each game of the user's club moves
 // its series on: to its next game, or at the series' end to the next series (its winner meets the club ranked above), or, for
 // the champion or a club knocked out, to the season's result with the club's postseason rank (1 to 5). The client plays the
-// rest of the postseason itself (PostSeasonInfo.CalcPostseasonSimulation) and sends none of it.
+// rest of the postseason itself (PostSeasonInfo.CalcPostseasonSimulation) and sends none of it. The rules (the stage a rank
+// enters, a series' winner, the club's step after its game) take the clubs and games, and serve the career's postseason too
+// (GameServer.Growth.cs).
 using System.Collections.Generic;
 using System.Linq;
 
@@ -26,19 +28,45 @@ public static partial class GameServer
 		s_PostSeason = (byte)(mine ? 1 : 0);
 	}
 
+	// The stage a pennant race rank enters: the first waits in the Korean series, the second in the playoff, the third in the
+	// semi-playoff, the fourth and fifth play the wild card (as the clients' make-data requests pair them); a club outside them
+	// has the season's result (5, the career's season over too).
+	static byte PostStage(int rank) { return (byte)(rank > 5 ? E_LEAGUE_STATUS.eLS_LEAGUE_RESULT : rank >= 4 ? E_LEAGUE_STATUS.eLS_WILD_CARD : (E_LEAGUE_STATUS)(5 - rank)); }
+
+	// The round the user's club's series goes on at once its make-data is kept: the wild card after the head start the client
+	// gives its first game.
+	static byte FirstRound(byte stage) { return (byte)(stage == (byte)E_LEAGUE_STATUS.eLS_WILD_CARD ? 1 : 0); }
+
 	// A postseason game kept, in place of one kept before for its series and round.
-	static void KeepPostGame(object[] g)
+	static void KeepPostGame(List<object[]> games, object[] g)
 	{
-		s_PostGames.RemoveAll(k => (byte)k[0] == (byte)g[0] && (byte)k[1] == (byte)g[1]);
-		s_PostGames.Add(g);
+		games.RemoveAll(k => (byte)k[0] == (byte)g[0] && (byte)k[1] == (byte)g[1]);
+		games.Add(g);
+	}
+
+	// The games a make-data request sends (a count, then series, round, home, away, scores, pitchers), kept.
+	static void KeepPostGames(List<object[]> games, PacketReader r)
+	{
+		for (int n = r.ReadByte(), i = 0; i < n; i++)
+			KeepPostGame(games, new object[] { r.ReadByte(), r.ReadByte(), r.ReadByte(), r.ReadByte(), r.ReadUInt16(), r.ReadUInt16(), r.ReadUInt32(), r.ReadUInt32() });
+	}
+
+	// The info answers' result, the clubs by rank, the games kept.
+	static List<object> PostInfo(List<byte> clubs, List<object[]> games)
+	{
+		List<object> f = new List<object> { (byte)0, (byte)clubs.Count };
+		for (int i = 0; i < clubs.Count; i++) f.AddRange(new object[] { (byte)(i + 1), clubs[i] });
+		f.Add((byte)games.Count);
+		foreach (object[] g in games) f.AddRange(g);
+		return f;
 	}
 
 	// The winner of series s as the client decides it (PostSeasonInfo.CalcSeriesAdvance): the first club to win half the series'
 	// games rounded up or, once all are played, the one with more wins, the higher ranked on a tie; -1 while it goes on.
-	static int SeriesWinner(byte s)
+	static int SeriesWinner(List<byte> clubs, List<object[]> games, byte s)
 	{
-		int high = s_PostClubs[4 - s], low = -1, highWins = 0, lowWins = 0, played = 0;
-		foreach (object[] g in s_PostGames.Where(k => (byte)k[0] == s))
+		int high = clubs[4 - s], low = -1, highWins = 0, lowWins = 0, played = 0;
+		foreach (object[] g in games.Where(k => (byte)k[0] == s))
 		{
 			played++;
 			low = (byte)g[2] == high ? (byte)g[3] : (byte)g[2];
@@ -49,33 +77,36 @@ public static partial class GameServer
 		return lowWins >= need || played == SeriesGames[s] ? low : -1;
 	}
 
+	// The user's club after its game of series s: -1 while the series goes on; 0 on to the next series, where the winner meets
+	// the club ranked above; else the postseason over for it, with its rank (1 the champion, 2 to 5 knocked out).
+	static int SeriesEnd(List<byte> clubs, List<object[]> games, byte s)
+	{
+		int winner = SeriesWinner(clubs, games, s);
+		return winner < 0 ? -1 : winner != s_Team ? 6 - s : s < (byte)E_LEAGUE_STATUS.eLS_KOREAN_SERIES ? 0 : 1;
+	}
+
 	static bool AnswerPostseason(PROTOCAL_TYPE type, PacketReader r, PacketWriter w)
 	{
 		byte res = 0;
 		switch (type)
 		{
 		case PROTOCAL_TYPE.R_POSTSEASON_INFO:	// PostSeasonMain._ANS_POSTSEASON_INFO :1186: the clubs by rank, the games played
-			List<object> f = new List<object> { res, (byte)s_PostClubs.Count };
-			for (int i = 0; i < s_PostClubs.Count; i++) f.AddRange(new object[] { (byte)(i + 1), s_PostClubs[i] });
-			f.Add((byte)s_PostGames.Count);
-			foreach (object[] g in s_PostGames) f.AddRange(g);
-			Send(w, PROTOCAL_TYPE.A_POSTSEASON_INFO, f.ToArray());
+			Send(w, PROTOCAL_TYPE.A_POSTSEASON_INFO, PostInfo(s_PostClubs, s_PostGames).ToArray());
 			break;
 		case PROTOCAL_TYPE.R_POSTSEASON_MAKE_DATA:	// PostSeasonMain._REQ_POSTSEASON_MAKE_DATA :1076: the series before the user's club's, as the client played them
-			for (int n = r.ReadByte(), i = 0; i < n; i++)
-				KeepPostGame(new object[] { r.ReadByte(), r.ReadByte(), r.ReadByte(), r.ReadByte(), r.ReadUInt16(), r.ReadUInt16(), r.ReadUInt32(), r.ReadUInt32() });
-			s_Round = (byte)(s_Stage == (byte)E_LEAGUE_STATUS.eLS_WILD_CARD ? 1 : 0);	// the wild card goes on after the head start it gave its first game
+			KeepPostGames(s_PostGames, r);
+			s_Round = FirstRound(s_Stage);
 			Send(w, PROTOCAL_TYPE.A_POSTSEASON_MAKE_DATA, res);
 			break;
 		case PROTOCAL_TYPE.R_POSTSEASON_END_GAME:	// LeagueMatchResult._A_POSTSEASON_END_GAME :603: stage, postseason rank, next round, reward, the lineup's cards, no items used
 			byte round = r.ReadByte(), s = s_Stage;
 			if (s_GameScore != null)
-				KeepPostGame(new object[] { s, (byte)(round + 1), s_GameClubs[0], s_GameClubs[1], s_GameScore[0], s_GameScore[1], s_GameScore[2], s_GameScore[3] });
+				KeepPostGame(s_PostGames, new object[] { s, (byte)(round + 1), s_GameClubs[0], s_GameClubs[1], s_GameScore[0], s_GameScore[1], s_GameScore[2], s_GameScore[3] });
 			s_GameScore = null;
-			int winner = SeriesWinner(s);
-			if (winner < 0) s_Round = (byte)(round + 1);
-			else if (winner == s_Team && s < (byte)E_LEAGUE_STATUS.eLS_KOREAN_SERIES) { s_Stage++; s_Round = 0; }
-			else { s_Stage = (byte)E_LEAGUE_STATUS.eLS_LEAGUE_RESULT; s_PostRank = (byte)(winner == s_Team ? 1 : 6 - s); }
+			int next = SeriesEnd(s_PostClubs, s_PostGames, s);
+			if (next < 0) s_Round = (byte)(round + 1);
+			else if (next == 0) { s_Stage++; s_Round = 0; }
+			else { s_Stage = (byte)E_LEAGUE_STATUS.eLS_LEAGUE_RESULT; s_PostRank = (byte)next; }
 			List<object> end = new List<object> { res, s_Stage, s_PostRank, s_Round, 0 };
 			end.AddRange(EndGameCards());
 			end.Add(new byte[16]);
