@@ -14,8 +14,12 @@
 //   training item (E_PROMOTION_TRAINING) cuts the time left by its effect value in minutes and is taken.
 // - The check point: after the rounds a BPromotionDecisionTBL row names (level, match count, role), the first of those
 //   rows whose least points a match the character's records at that level reach decides the level he goes to, and its
-//   comment is the manager's (the row's UID). After the league's 144 rounds the season is over (series 5); the next
-//   season starts at spring camp where BPromotionMatchresultTBL has it, else the career is over (series 100).
+//   comment is the manager's (the row's UID). After the league's 144 rounds the level's standings rank the clubs as the
+//   season mode's do: a club in the first five enters the postseason at its place's series, by the season mode's rules
+//   (GameServer.Postseason.cs), with the five clubs and the games the client sends kept; each of its postseason matches
+//   is paid as a league match and moves its series on until it is knocked out or champion. Then, as for a club outside
+//   the five, the season is over (series 5; the postseason rank for the final popup); the next season starts at spring
+//   camp where BPromotionMatchresultTBL has it, else the career is over (series 100).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -30,6 +34,8 @@ public static partial class GameServer
 		public DateTime TrainEnd;
 		public SortedDictionary<byte, byte> Trained = new SortedDictionary<byte, byte>();	// stat -> the level trained to
 		public int[,,] Standing = new int[3, 10, 4];	// league level, club -> wins, draws, losses, streak
+		public List<byte> PostClubs = new List<byte>();	// the postseason's clubs by pennant race rank
+		public List<object[]> PostGames = new List<object[]>();	// its games kept, as GameServer.Postseason.cs keeps the league's
 	}
 
 	static int Role(byte slot) { return slot <= 3 ? 1 : 2; }	// the client's rule: slots 1-3 batters (1), 4-6 pitchers (2)
@@ -97,15 +103,9 @@ public static partial class GameServer
 		return TblCol(row, 3);
 	}
 
-	// A match's end: the league results, the records, the pay and the next round, as A_PROMOTION_END_GAME carries them:
-	// result, unused, series, pennant rank, round, check point, points earned, slot, condition, coach bonus, gold earned.
-	static object[] EndGame(PromoChar c, byte slot, PacketReader r)
+	// A match's records kept and its pay: the points earned and the gold.
+	static int Pay(PromoChar c, byte slot, PacketReader r, out int gold)
 	{
-		for (int level = 1; level <= 2; level++)
-		{
-			byte n = r.ReadByte();
-			for (int i = 0; i < n; i++) Standing(c, level, r.ReadByte(), r.ReadByte(), r.ReadInt16(), r.ReadInt16());
-		}
 		int role = Role(slot), earned = 0, bonus = 0;
 		byte records = r.ReadByte();
 		for (int i = 0; i < records; i++)
@@ -117,7 +117,7 @@ public static partial class GameServer
 			if (point > 0) bonus += point;
 		}
 		string[] pay = TblRow("BPromotionMatchresultTBL", (int)c.Season);
-		int gold = 0;
+		gold = 0;
 		if (Plays(c, slot))
 		{
 			earned += TblCol(pay, 2) + bonus * c.Boost / 100;
@@ -127,17 +127,49 @@ public static partial class GameServer
 		c.Points = Math.Max(0, c.Points + earned);
 		s_Gold += gold;
 		c.Boost = 0;
-		int played = ++c.Round;
+		return earned;
+	}
+
+	// A match's end: the league results, the records, the pay and the next round, as A_PROMOTION_END_GAME carries them:
+	// result, unused, series, pennant rank, round, check point, points earned, slot, condition, coach bonus, gold earned.
+	static object[] EndGame(PromoChar c, byte slot, PacketReader r)
+	{
+		for (int level = 1; level <= 2; level++)
+		{
+			byte n = r.ReadByte();
+			for (int i = 0; i < n; i++) Standing(c, level, r.ReadByte(), r.ReadByte(), r.ReadInt16(), r.ReadInt16());
+		}
+		int role = Role(slot), earned = Pay(c, slot, r, out int gold), played = ++c.Round;
 		string[] decision = TblRows("BPromotionDecisionTBL").Where(t => TblCol(t, 1) == c.Level && TblCol(t, 2) == played && TblCol(t, 3) == role)
 			.FirstOrDefault(t => float.Parse(t[5], System.Globalization.CultureInfo.InvariantCulture) * Math.Max(1, LevelRecord(c, c.Level, (int)PLAYERCARD_RECORD.GAMES)) <= LevelPoints(c, role, c.Level));
 		if (decision != null) { c.Check = 1; c.Decision = TblCol(decision, 0); }
 		if (c.Level == 0 && c.Round >= 36) c.Round = 0;	// the camp's last round: the league starts at its first
-		else if (c.Level > 0 && c.Round >= 144)
+		else if (c.Level > 0 && c.Round >= 144)	// the league's end: the postseason's stage, or the season over (5)
 		{
-			c.Round = 143; c.Series = 5;
-			c.Rank = (byte)(1 + Enumerable.Range(0, 10).Count(t => RankAvg(c, c.Level, t) > RankAvg(c, c.Level, s_Team)));
+			List<int> order = Standings(t => c.Standing[c.Level, t, 0], t => c.Standing[c.Level, t, 2]);
+			c.Rank = (byte)(order.IndexOf(s_Team) + 1);
+			c.Series = PostStage(c.Rank);
+			c.Round = c.Series == 5 ? (byte)143 : FirstRound(c.Series);
+			c.PostClubs = order.Take(5).Select(t => (byte)t).ToList();
+			c.PostGames = new List<object[]>();
 		}
 		return new object[] { (byte)0, (byte)0, c.Series, c.Rank, c.Round, c.Check, (short)earned, c.Slot, c.Condition, 0, gold };
+	}
+
+	// A postseason match's end: the clubs, the score and the rotations, then the records as a league match's. The game is kept
+	// and moves the series on (GameServer.Postseason.cs), paid as a league match; A_PROMOTION_POSTSEASON_END_GAME: result, series
+	// (5 once the postseason is over for the club), its postseason rank then, round, condition, gold earned, points earned.
+	static object[] PostEndGame(PromoChar c, byte slot, PacketReader r)
+	{
+		byte home = r.ReadByte(), away = r.ReadByte();
+		ushort homeScore = r.ReadUInt16(), awayScore = r.ReadUInt16();
+		r.ReadInt32(); r.ReadInt32();
+		int earned = Pay(c, slot, r, out int gold), next;
+		KeepPostGame(c.PostGames, new object[] { c.Series, (byte)(c.Round + 1), home, away, homeScore, awayScore, 0u, 0u });
+		if ((next = SeriesEnd(c.PostClubs, c.PostGames, c.Series)) < 0) c.Round++;
+		else if (next == 0) { c.Series++; c.Round = 0; }
+		else c.Series = (byte)E_LEAGUE_STATUS.eLS_LEAGUE_RESULT;
+		return new object[] { (byte)0, c.Series, (byte)Math.Max(next, 0), c.Round, c.Condition, gold, (short)earned };
 	}
 
 	static int LevelRecord(PromoChar c, int level, int type) { return c.Records.TryGetValue(((byte)level, (byte)type), out int v) ? v : 0; }
@@ -155,9 +187,6 @@ public static partial class GameServer
 			if (sign != 0) c.Standing[level, team, 3] = sign > 0 ? Math.Max(streak, 0) + 1 : Math.Min(streak, 0) - 1;
 		}
 	}
-
-	// The client's ranking rate: wins over wins, losses and one.
-	static float RankAvg(PromoChar c, int level, int team) { return (float)c.Standing[level, team, 0] / (c.Standing[level, team, 0] + c.Standing[level, team, 2] + 1); }
 
 	// The standings of both league levels as A_PROMOTION_SELECT ends them: a count, then level, club, wins, draws and losses
 	// (wins, losses and draws for the slot list's answer), streak.

@@ -174,7 +174,7 @@ public static partial class GameServer
 			bool ok = (inven == 0 || TblCol(it, 5) == (int)ItemInfo.E_EFFECT_CATEGORY.E_PROMOTION_POINTBOOSTE) && TakeBall(c);
 			if (ok && inven != 0) TakeItem(inven, 1);
 			c.Boost = ok ? TblCol(it, 6) : 0;
-			Send(w, PROTOCAL_TYPE.A_PROMOTION_START_GAME, (byte)(ok ? 0 : 1), c.Season, c.Level, c.Round, (byte)0, (byte)1, 1f, inven, TblCol(it, 6));
+			Send(w, PROTOCAL_TYPE.A_PROMOTION_START_GAME, (byte)(ok ? 0 : 1), c.Season, c.Level, c.Round, c.Series, (byte)1, 1f, inven, TblCol(it, 6));
 			return true;
 		}
 		case PROTOCAL_TYPE.R_PROMOTION_PLAY_END:	// HDLSceneManager.ANS_PROMOTION_PLAY_END (.6.cs:716): fan buff back to 1
@@ -222,8 +222,16 @@ public static partial class GameServer
 		case PROTOCAL_TYPE.R_PROMOTION_ITEM_EQUIP:	// PromotionInventoryScene.ANS_PROMOTION_ITEM_EQUIP (:101): the part sent goes on, the one of its category comes off
 			Send(w, PROTOCAL_TYPE.A_PROMOTION_ITEM_EQUIP, Equip(c, r.ReadInt32(), r.ReadInt32()));
 			return true;
-		// R_PROMOTION_POSTSEASON_* keep the zeroed answer: result 0 and (postseason, never reached here since a
-		// season's end is series 5) no teams or series.
+		case PROTOCAL_TYPE.R_PROMOTION_POSTSEASON_INFO:	// PromotionMainSceneManager.ANS_PROMOTION_POSTSEASON_INFO (:4017): the clubs by rank (the standings' clubs, the season's team group IDs), the games kept
+			Send(w, PROTOCAL_TYPE.A_PROMOTION_POSTSEASON_INFO, PostInfo(c.PostClubs, c.PostGames).ToArray());
+			return true;
+		case PROTOCAL_TYPE.R_PROMOTION_POSTSEASON_MAKE_DATA:	// PromotionMainSceneManager.REQ_POSTSEASON_MAKE_DATA (:4165): the series before the club's, as the client played them
+			KeepPostGames(c.PostGames, r);
+			Send(w, PROTOCAL_TYPE.A_PROMOTION_POSTSEASON_MAKE_DATA);
+			return true;
+		case PROTOCAL_TYPE.R_PROMOTION_POSTSEASON_END_GAME:	// PromotionResultSceneManager.ANS_PROMOTION_POSTSEASON_END_GAME (:1403): the series moved on, the pay
+			Send(w, PROTOCAL_TYPE.A_PROMOTION_POSTSEASON_END_GAME, PostEndGame(c, s_PromoSlot, r));
+			return true;
 
 		// Battle. MainMenuScene.ANS_BATTLE_INFO (:1461): rank, points, grade (1: the scene opens only from grade 1)
 		case PROTOCAL_TYPE.R_BATTLE_INFO:

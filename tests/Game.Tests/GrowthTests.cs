@@ -8,7 +8,8 @@ using Xunit;
 // and gold (BPromotionMatchresultTBL, BPromotionReceivePointTBL, the boost chosen), points spent on stats, positions
 // and pitches (BPromotionAddStatsTBL, BPromotionAddGradeTBL) and the refusal when they are short, trainings
 // (BPromotionTrainingTBL) and the training item, the detail record, the check point at the spring camp's end
-// (BPromotionDecisionTBL) into the league (BPromotionScheduleTBL), and the next season after the league's last round.
+// (BPromotionDecisionTBL) into the league (BPromotionScheduleTBL), the next season after the league's last round, and
+// issue 45, the career's postseason after it.
 // Each raise is checked after leaving the career mode and coming back, as the server's select answer gives it.
 public class GrowthTests
 {
@@ -350,6 +351,112 @@ public class GrowthTests
 			PromotionMatchInfoScene match = Host.Go<PromotionMatchInfoScene>(main.Button_NextMatch, "PromotionMatchInfo");
 			Host.Go<Component>(match.m_SceneUI.OnClickStart, "LoadingScene");
 			Assert.Equal((2, 0), (Info.nSeasonNumber, Info.nRoundNumber));
+		}
+		finally { Host.End(); }
+	}
+
+	// The league played to its last round as NextSeasonStartsAfterTheLastRound plays it, the user's club (LG) winning each of its
+	// fixtures (the result scene's score, home first, set as the schedule has LG), and the last round's result scene: LG first,
+	// so its postseason is the Korean series, where it waits.
+	static PromotionResultSceneManager LeagueWon(s_LevelManager lm)
+	{
+		PromotionResultSceneManager result = Played(lm, Host.Career(lm));
+		Rounds(result, 35);
+		Host.Pump(() => Info.nSeasonLevel != 0);
+		BPromotionScheduleTBL schedule = (BPromotionScheduleTBL)GlobalData.GetTable(TBL_NAME.eTN_PROMOTION_SCHEDULE_TBL);
+		while (Info.nRoundNumber < 143)
+		{
+			schedule.FindFromTBL(1, Info.nRoundNumber + 1, out List<BPromotionScheduleData> round);
+			int home = round.Exists(f => f.m_btTeam_Home == (int)KBO_TEAM.eKT_LG + 1) ? 1 : 0;
+			Host.Set(result, "m_nHomeTeamScore", home);
+			Host.Set(result, "m_nAwayTeamScore", 1 - home);
+			Rounds(result, 1);
+		}
+		result = Host.Go<PromotionResultSceneManager>(() => lm.PushScene(GameScene.PromotionResultScene, true), "PromotionResultScene");
+		Host.Pump(() => Info.nSeriesType != 0);
+		return result;
+	}
+
+	// A postseason match from the main scene's next match, LG's side scoring `mine` and the other `theirs`: its result scene.
+	static PromotionResultSceneManager PostGame(s_LevelManager lm, PromotionMainSceneManager main, int mine, int theirs)
+	{
+		return Played(lm, main, card =>
+		{
+			AISimulationTeam[] teams = GlobalData.m_PlayData.AIsimulator.m_Team;
+			bool home = GlobalData.m_PlayData.IsMyHome;
+			teams[home ? 1 : 0].m_Score = mine;
+			teams[home ? 0 : 1].m_Score = theirs;
+		});
+	}
+
+	// The main scene after a result scene's last step, once the postseason's next match is set (the title names it).
+	static PromotionMainSceneManager Bracket(Action step, string title)
+	{
+		PromotionMainSceneManager main = Main(step);
+		Host.Pump(() => Text("TopBar_TitleText") == "육성모드 - 1시즌 " + title);
+		return main;
+	}
+
+	// LG first after the league: the result scene's pennant race popup (1위), then the main scene's postseason, the series
+	// before LG's played out by the client, LG at home in the Korean series' first game. A game won pays as a league match
+	// (10 points, 100 gold), and the next main scene's bracket has it and the series kept; three more won end the postseason
+	// with LG the champion: the final popup shows the postseason rank (1위), and the next season starts at its spring camp.
+	[Fact]
+	public void CareerPostseasonIsPlayedThroughItsSeries()
+	{
+		s_LevelManager lm = Host.Boot("growth-postseason-test");
+		try
+		{
+			PromotionResultSceneManager result = LeagueWon(lm);
+			Assert.Equal((4, 0, 1), (Info.nSeriesType, Info.nRoundNumber, Info.nPennantRaceRank));
+			Assert.Equal("1위", Host.Get<UILabel>(result, "TrophyGroup_Label_Rank").text);
+			result.Button_Next();
+			result.Button_CloseResultPopup();
+			PromotionMainSceneManager main = Bracket(result.Button_CloseResultPopup, "한국시리즈 1차전");
+			Assert.Equal((uint)KBO_TEAM.eKT_LG + 1, GlobalData.m_PlayData.m_PromotionRecordMgr.m_nHomeTeamUID);
+
+			int gold = lm.m_GameDataStorage.m_PersonalInfo.m_nPoint, points = Info.nTraningPoint;
+			result = PostGame(lm, main, 1, 0);
+			Assert.Equal(("10", gold + 100, points + 10), (Host.Get<UILabel>(result, "Record_Group_Label_Point").text, lm.m_GameDataStorage.m_PersonalInfo.m_nPoint, Info.nTraningPoint));
+			main = Bracket(result.Button_Next, "한국시리즈 2차전");
+			Assert.Equal("1승 0패", Text("PGPlayer_NextMatch_Label_HomeScore"));
+			Assert.True(Info.m_PostSeasonInfo.CalcSeriesAdvance(SERIES_TYPE.eST_PLAYOFF).m_bSeriesEnd);	// the series kept before LG's
+			main = Bracket(PostGame(lm, main, 1, 0).Button_Next, "한국시리즈 3차전");
+			main = Bracket(PostGame(lm, main, 1, 0).Button_Next, "한국시리즈 4차전");
+			result = PostGame(lm, main, 1, 0);
+			Host.Pump(() => Info.nSeasonNumber == 2);
+			Assert.Equal((0, 1), (Info.nSeriesType, Info.nSeriesRank));
+			Assert.Equal("1위", Host.Get<UILabel>(result, "TrophyGroup_Label_Rank").text);
+
+			result.Button_Next();
+			Main(result.Button_CloseResultPopup);
+			Assert.Equal("1/36", Text("PGPlayer_NextMatch_Label_Count"));
+		}
+		finally { Host.End(); }
+	}
+
+	// LG first after the league loses its Korean series' first game, and after leaving the career mode and coming back its
+	// series goes on (the select answer's series and round, the games kept: 0승 1패); three more lost knock it out: the final
+	// popup shows its postseason rank (2위) and the next season starts.
+	[Fact]
+	public void CareerPostseasonEndsForAClubKnockedOut()
+	{
+		s_LevelManager lm = Host.Boot("growth-knockout-test");
+		try
+		{
+			PromotionResultSceneManager result = LeagueWon(lm);
+			result.Button_Next();
+			result.Button_CloseResultPopup();
+			PromotionMainSceneManager main = Bracket(result.Button_CloseResultPopup, "한국시리즈 1차전");
+			PostGame(lm, main, 0, 1);
+			main = Bracket(() => Back(lm), "한국시리즈 2차전");
+			Assert.Equal("0승 1패", Text("PGPlayer_NextMatch_Label_HomeScore"));
+			main = Bracket(PostGame(lm, main, 0, 1).Button_Next, "한국시리즈 3차전");
+			main = Bracket(PostGame(lm, main, 0, 1).Button_Next, "한국시리즈 4차전");
+			result = PostGame(lm, main, 0, 1);
+			Host.Pump(() => Info.nSeasonNumber == 2);
+			Assert.Equal((0, 2), (Info.nSeriesType, Info.nSeriesRank));
+			Assert.Equal("2위", Host.Get<UILabel>(result, "TrophyGroup_Label_Rank").text);
 		}
 		finally { Host.End(); }
 	}
