@@ -2661,7 +2661,10 @@ public class HDLHitScene : ClassObject
 				}
 			}
 			
-			PlayHitterMotion(PLAYER_MOTION_TYPE.ePMT_B_WAIT, false);
+			if (m_PlayerBatter.GetGameObject() == go)
+			{
+				PlayHitterMotion(PLAYER_MOTION_TYPE.ePMT_B_WAIT, false);
+			}
 		}
 		else if (motion == PLAYER_MOTION_TYPE.ePMT_P_THROW_1 || motion == PLAYER_MOTION_TYPE.ePMT_P_THROW_2)
 		{

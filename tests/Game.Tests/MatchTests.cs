@@ -116,5 +116,54 @@ public class MatchTests
 		}
 		finally { Host.End(); }
 	}
+
+	// At the end of a frame's scripts, before its destroys: in the frame a new hitter comes up for his entrance
+	// (the replaced one's object goes at the frame's end), the replaced hitter's idle motion ends, as his
+	// MotionEvent reports it to the game manager.
+	class IdleEndsAtNewHitter : MonoBehaviour
+	{
+		public HDLSceneManager m_Mgr;
+		public bool m_bEnded;
+		GameObject m_Hitter;
+
+		void OnGUI()
+		{
+			HDLHitScene hit = m_Mgr.m_HDLHitScene;
+			GameObject now = hit.m_PlayerBatter.GetGameObject();
+			if (!m_bEnded && m_Hitter != null && now != m_Hitter && MotionUtil.GetLastMotionType(now).ToString().StartsWith("ePMT_B_STRETCH")
+				&& hit.m_SceneState.GetSceneState() != HDLS_STATUS.eHDLS_PITCHER_ADMISSION)	// a half's first hitter's entrance comes after the pitcher's
+			{
+				m_Mgr.OnMotionComplete(m_Hitter, PLAYER_MOTION_TYPE.ePMT_B_WAIT);
+				m_bEnded = true;
+			}
+			m_Hitter = now;
+		}
+	}
+
+	// The replaced hitter's idle replay goes to him only: the new hitter's entrance still ends and his at-bat
+	// starts (it used to replay on the new hitter in place of his stretch, and the entrance waited for a touch).
+	[Fact]
+	public void ReplacedHittersIdleEndingLeavesTheNewHittersEntrance()
+	{
+		SeasonMatchDay(eGAME_PLAY_TYPE.eGPT_ATTACK);
+		try
+		{
+			HDLSceneManager m = null;
+			IdleEndsAtNewHitter e = null;
+			for (int i = 0; i < 20000 && (e == null || !e.m_bEnded); i++)
+			{
+				EngineHost.Frame();
+				if (m == null) { m = EngineHost.SceneRoot.GetComponent<HDLSceneManager>(); continue; }
+				if (m.m_HDLHitScene.m_SceneState == null || m.m_HDLHitScene.m_PlayerBatter == null) continue;
+				if (e == null) { e = new GameObject("IdleEnd").AddComponent<IdleEndsAtNewHitter>(); e.m_Mgr = m; }
+				int st = m.m_HDLHitScene.m_SceneState.GetSceneState();
+				if (i % 10 == 0 && (st == HDLS_STATUS.eHDLS_STEAL || st == HDLS_STATUS.eHDLS_WAIT_PITCHPREDICTION || st == HDLS_STATUS.eHDLS_CALCPITCH))
+					UICamera.Click(((UISprite)typeof(HDLSceneRoleUIBase).GetField("m_RightStick", F).GetValue(m.m_SceneUI.BatterUI)).gameObject);	// the stick's release: the AI's next pitch
+			}
+			Assert.True(e.m_bEnded);
+			Host.Pump(() => m.m_HDLHitScene.m_SceneState.GetSceneState() == HDLS_STATUS.eHDLS_STEAL);	// the at-bat's first step
+		}
+		finally { Host.End(); }
+	}
 }
 
