@@ -4,10 +4,12 @@
 // sends; the client plays the other clubs' games of a match day itself and sends none of them). The clubs rank as the client
 // ranks them (GameRankData.TeamRankSort). After the last match day the first five go to the postseason
 // (GameServer.Postseason.cs), the user's club, if among them, at the series its place enters; a club outside them has the
-// season's result, which the pennant race's reward ends. The ranks of the seasons ended come back in the season record. No
-// game resumes mid-way (on-game status 0). The setting GAMESERVER_LEAGUE_END (LeagueEnd: the ten clubs' wins in KBO_TEAM
-// order) puts the next season started at its end with those records, the rest of each club's games lost: a season can't be
-// played through here (after its first month LeagueMatchResult goes to LeagueMonthResult, a scene src lacks).
+// season's result, which the pennant race's reward ends. That reward (once) mails the season's rank's reward
+// (BLeagueSeasonResultTBL) and those of the titles and golden gloves the user's club holds (BLeagueRewardTBL); the season's end
+// after a postseason mails the postseason rank's (BLeaguePostSeasonResultTBL). The ranks of the seasons ended come back in the
+// season record. No game resumes mid-way (on-game status 0). The setting GAMESERVER_LEAGUE_END (LeagueEnd: the ten clubs' wins
+// in KBO_TEAM order) puts the next season started at its end with those records, the rest of each club's games lost: a season
+// can't be played through here (after its first month LeagueMatchResult goes to LeagueMonthResult, a scene src lacks).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -106,9 +108,15 @@ public static partial class GameServer
 			s_Season = 0;
 			Send(w, PROTOCAL_TYPE.A_LEAGUE_CANCEL, res);
 			break;
-		case PROTOCAL_TYPE.R_LEAGUE_END_SEASON:	// LeagueNetworkInfo._ANS_LEAGUE_END_SEASON, PostSeasonResult.cs:284: the postseason over
-			if (s_Stage != (byte)E_LEAGUE_STATUS.eLS_LEAGUE_END) KeepSeasonRecord(s_PostSeason == 1 ? s_PostRank : PennantRank());
+		case PROTOCAL_TYPE.R_LEAGUE_END_SEASON:	// LeagueNetworkInfo._ANS_LEAGUE_END_SEASON, PostSeasonResult.cs:284: the postseason over, its rank's reward mailed
+			int mailed = s_RewardMails.Count;
+			if (s_Stage != (byte)E_LEAGUE_STATUS.eLS_LEAGUE_END)
+			{
+				if (s_PostSeason == 1) LeagueMail(E_MAIL_TYPE.eMT_LEAGUE_POSTSEASON_RESULT, "BLeaguePostSeasonResultTBL", s_Season, s_LeagueType, s_PostRank);
+				KeepSeasonRecord(s_PostSeason == 1 ? s_PostRank : PennantRank());
+			}
 			Send(w, PROTOCAL_TYPE.A_LEAGUE_END_SEASON, res);
+			Send(w, PROTOCAL_TYPE.E_NEW_MAIL, (byte)(s_RewardMails.Count - mailed));
 			break;
 		case PROTOCAL_TYPE.R_LEAGUE_SEASON_RECORD:	// LeagueNetworkInfo._ANS_LEAGUE_SEASON_RECORD :515: the seasons ended, each with its rank and titles
 			List<object> seasons = new List<object> { (byte)s_SeasonRecord.Count };
@@ -153,10 +161,13 @@ public static partial class GameServer
 			end.AddRange(EndGameCards());
 			Send(w, PROTOCAL_TYPE.A_LEAGUE_END_GAME, end.ToArray());
 			break;
-		case PROTOCAL_TYPE.R_LEAGUE_REWARD:	// LeaguePennantRaceResult.OnLeagueReward :749: the postseason's stage, or the season's end for a club outside it
+		case PROTOCAL_TYPE.R_LEAGUE_REWARD:	// LeaguePennantRaceResult.OnLeagueReward :749: the postseason's stage, or the season's end for a club outside it; the rewards mailed
+			int rewards = s_RewardMails.Count;
+			if (s_RewardDue == 1) PennantRaceMails(r);
 			if (s_Stage == (byte)E_LEAGUE_STATUS.eLS_LEAGUE_RESULT && s_PostSeason == 0) KeepSeasonRecord(PennantRank());
 			s_RewardDue = 0;
 			Send(w, PROTOCAL_TYPE.A_LEAGUE_REWARD, res, s_Stage);
+			Send(w, PROTOCAL_TYPE.E_NEW_MAIL, (byte)(s_RewardMails.Count - rewards));
 			break;
 		case PROTOCAL_TYPE.R_LEAGUE_ONGAME_DATA:	// LeagueMain.OnContinueLeagueGame :2141, PostSeasonMain.cs:678: a game at its start, all zero
 			Send(w, PROTOCAL_TYPE.A_LEAGUE_ONGAME_DATA, res, new byte[ZeroBody]);
@@ -190,6 +201,36 @@ public static partial class GameServer
 			return AnswerPostseason(type, r, w);
 		}
 		return true;
+	}
+
+	// The pennant race's rewards to the mailbox, as LeaguePennantRaceResult shows them: its rank's, and of the titles and golden
+	// gloves the request names (_REQ_LEAGUE_REWARD :123: each title's category code, club, card and six records; each golden
+	// glove's club, position and card) those of the user's club.
+	static void PennantRaceMails(PacketReader r)
+	{
+		LeagueMail(E_MAIL_TYPE.eMT_LEAGUE_PENNENTRACE_RESULT, "BLeagueSeasonResultTBL", s_Season, s_LeagueType, PennantRank());
+		for (int i = r.ReadByte(); i > 0; i--)
+		{
+			byte code = r.ReadByte(), club = r.ReadByte();
+			r.ReadUInt32();
+			for (int k = 0; k < 6; k++) r.ReadUInt16();
+			if (club == s_Team) LeagueMail(E_MAIL_TYPE.eMT_LEAGUE_TITLE_HOLDER, "BLeagueRewardTBL", s_Season, code);
+		}
+		for (int i = r.ReadByte(); i > 0; i--)
+		{
+			byte club = r.ReadByte();
+			r.ReadByte(); r.ReadUInt32();
+			if (club == s_Team) LeagueMail(E_MAIL_TYPE.eMT_LEAGUE_BEST_POSITION, "BLeagueRewardTBL", s_Season, (int)eLEAGUE_REWARD_TYPE.eLET_BEST_POSITION);
+		}
+	}
+
+	// A league reward to the mailbox: the item and count of the first row of a reward table (BLeagueSeasonResultTBL,
+	// BLeaguePostSeasonResultTBL, BLeagueRewardTBL: each keeps them in columns 4 and 5) whose columns from 1 on are the key
+	// (season, then match count type and rank, or reward type); none for no row.
+	static void LeagueMail(E_MAIL_TYPE type, string table, params int[] key)
+	{
+		string[] row = TblRows(table).FirstOrDefault(t => key.Select((k, i) => TblCol(t, i + 1) == k).All(b => b));
+		if (row != null) s_RewardMails.Add(new[] { ++s_MailUID, (int)type, TblCol(row, 4), TblCol(row, 5) });
 	}
 
 	// Gold for an intervention after n others in the game, as GamePlayData.BuildGame counts it.
