@@ -7,13 +7,15 @@ using Xunit;
 // the game's scenes and the game server stand-in. A season can't be played through here (after its
 // first month the result goes to LeagueMonthResult, a scene src lacks), so the stand-in's setting puts
 // the season started at its end with the clubs' wins given; the main menu's season mode reads it.
+// Issue 44: the rewards the two results show, which the stand-in mails.
 public class PostseasonTests
 {
-	const string Fourth = "25,21,20,17,18,16,19,15,15,14", Seventh = "25,21,20,19,18,17,16,15,15,14", First = "21,18,20,14,19,16,25,17,14,16";	// LG (6) 4th, 7th, 1st
+	const string Fourth = "25,21,20,17,18,16,19,15,15,14", Seventh = "25,21,20,19,18,17,16,15,15,14", First = "21,18,20,14,19,16,25,17,14,16", Second = "25,18,20,17,19,16,21,15,15,14";	// LG (6) 4th, 7th, 1st, 2nd
 
-	// A new account's LG at the main menu, a quarter season started at its end with these wins, and the
-	// main menu's season mode: the pennant race result, once its reward has been answered.
-	static LeaguePennantRaceResult SeasonEnd(s_LevelManager lm, string wins)
+	// A new account's LG at the main menu, a quarter season started at its end with these wins (and the
+	// records its cards have played, if given), and the main menu's season mode: the pennant race result,
+	// once its reward has been answered.
+	static LeaguePennantRaceResult SeasonEnd(s_LevelManager lm, string wins, Action played = null)
 	{
 		Host.NewTeam(lm, KBO_TEAM.eKT_LG);
 		EngineHost.Frame();	// its Start
@@ -23,6 +25,7 @@ public class PostseasonTests
 		Host.Net.SetInterface(h);
 		h.Answered(PROTOCAL_TYPE.A_LEAGUE_START_SEASON, () => lm.m_LeagueNetworkManager.InfoManager._REQ_LEAGUE_START_SEASON(1, LEAGUE_TYPE.eLT_QUARTER));
 		Host.Net.SetInterface(menu);
+		played?.Invoke();
 		LeaguePennantRaceResult result = Host.Go<LeaguePennantRaceResult>(menu.OnClickSeasonMode, "LeaguePennantRaceResult");
 		Host.Pump(() => Host.Get<bool>(result, "bRecvPacket"));
 		return result;
@@ -39,6 +42,15 @@ public class PostseasonTests
 			for (int f = 0; f < 3; f++) EngineHost.Frame();
 		}
 		return Host.Go<T>(() => { }, name);
+	}
+
+	// The mailbox's mails (each its kind, item and count), once that many are listed.
+	static List<string> Mails(s_LevelManager lm, int count)
+	{
+		MailboxSceneManager box = Host.Push<MailboxSceneManager>(lm, GameScene.MailBoxScene);
+		List<MailDesc> mails = null;
+		Host.Pump(() => (mails = Host.Get<List<MailDesc>>(box, "m_MailList"))?.Count == count);
+		return mails.ConvertAll(m => (E_MAIL_TYPE)m.MailType + " " + m.ItemCode + " " + m.nItemCount);
 	}
 
 	// The postseason's main scene, its bracket built from the stand-in's answer.
@@ -79,6 +91,39 @@ public class PostseasonTests
 			Next<LeagueSetting>(result, "UpdateNextStep", "LeagueSettingScene");
 			Host.Pump(() => lm.m_GameDataStorage.m_LeagueData.m_btClearSeasonCount == 1);
 			Assert.Equal(7, lm.m_GameDataStorage.m_LeagueData.GetSeasonRank(1));
+		}
+		finally { Host.End(); }
+	}
+
+	// The season's rewards: the result's reward panel shows the rank's for the season's match count (a quarter
+	// season's seventh place: 1,000 gold), the title holders' and golden gloves' panels those the club's players
+	// hold (LG's first baseman with the most home runs: the home run title, 5,000, and first base's golden
+	// glove, 3,000); the stand-in mails each, after the welcome mail, and none of another club's holders (KIA's
+	// steals leader).
+	[Fact]
+	public void PennantRaceRewardsShownComeAsMails()
+	{
+		s_LevelManager lm = Host.Boot("pennant-reward-test");
+		try
+		{
+			LeaguePennantRaceResult result = SeasonEnd(lm, Seventh, () =>
+			{
+				PlayerCard slugger = lm.m_MyTeamPlayerCardManager.GetPlayerCard(PLAYERCARD_SLOT_TYPE.ePCT_EQUIP_BATTER, 1);	// the first baseman
+				slugger.SetTotalRecordValue(PLAYERCARD_RECORD.GAMES, 36);
+				slugger.SetTotalRecordValue(PLAYERCARD_RECORD.HOMERUN, 10);
+				LeagueData d = lm.m_GameDataStorage.m_LeagueData;	// and KIA's second baseman with the most steals
+				((BTeamTBL)GlobalData.GetTable(TBL_NAME.eTN_TEAM_TBL)).FindFromTBL(d.m_TeamRate[(int)KBO_TEAM.eKT_KIA].m_teamUID, out BTeam kia);
+				d.FindPlayerData((int)kia.m_StartingBatterLineUp[2], out LeaguePlayerData runner);
+				runner.m_TotalRecord[(int)PLAYERCARD_RECORD.GAMES] = 36;
+				runner.m_TotalRecord[(int)PLAYERCARD_RECORD.STEAL_SUCCESS] = 20;
+				lm.m_GameDataStorage.UpdateLeaguePlayerData(runner.nPlayerCardUID);	// kept, as a game's end keeps it
+			});
+			UILabel item = Host.Get<GameObject>(result, "Label_ItemName").GetComponent<UILabel>(), count = Host.Get<GameObject>(result, "Label_ItemCount").GetComponent<UILabel>();
+			string[] shown = new string[3];
+			Host.Call(result, "UpdateNextStep");	// the rank again
+			for (int i = 0; i < 3; i++) { Host.Call(result, "UpdateNextStep"); shown[i] = item.text + " " + count.text; }	// the rank's, the titles' and the golden gloves' rewards
+			Assert.Equal(new[] { "Gold +1000", "Gold +5,000", "Gold +3,000" }, shown);
+			Assert.Equal(new[] { "eMT_LEAGUE_PENNENTRACE_RESULT 1 1000", "eMT_LEAGUE_TITLE_HOLDER 1 5000", "eMT_LEAGUE_BEST_POSITION 1 3000" }, Mails(lm, 4).GetRange(1, 3));
 		}
 		finally { Host.End(); }
 	}
@@ -140,6 +185,33 @@ public class PostseasonTests
 			Next<LeagueSetting>(end, "UpdateNextSequence", "LeagueSettingScene");
 			Host.Pump(() => d.m_btClearSeasonCount == 1);
 			Assert.Equal(new[] { 1, 1 }, new[] { (int)d.GetSeasonRank(1), d.GetVictoryCount(1) });
+		}
+		finally { Host.End(); }
+	}
+
+	// The postseason's reward: second place knocked out by three playoff losses shows its postseason rank's
+	// reward on the result (rank 3: 20 stars), and the season's end mails it after the pennant race's.
+	[Fact]
+	public void PostseasonRankRewardShownComesAsAMail()
+	{
+		s_LevelManager lm = Host.Boot("postseason-reward-test");
+		try
+		{
+			LeaguePennantRaceResult pennant = SeasonEnd(lm, Second);
+			LeagueData d = lm.m_GameDataStorage.m_LeagueData;
+			Bracket(() => Next<PostSeasonMain>(pennant, "UpdateNextStep", "PostseasonMainScene"));
+			LeagueMatchResult result = null;
+			for (int i = 0; i < 3; i++)
+			{
+				if (i > 0) Bracket(() => Host.Go<PostSeasonMain>(result.OnNextButtonClicked, "PostseasonMainScene"));
+				result = Game(lm, 1, 4);
+			}
+			Assert.Equal(3, d.m_btLeagueSeriesRank);
+			PostSeasonResult end = Host.Go<PostSeasonResult>(result.OnNextButtonClicked, "PostSeasonResultScene");
+			Host.Call(end, "UpdateNextSequence");	// the rank
+			Host.Call(end, "UpdateNextSequence");	// its reward
+			Assert.Equal("Star x20", Label("Label_ItemName") + " " + Label("Label_ItemCount"));
+			Assert.Equal("eMT_LEAGUE_POSTSEASON_RESULT 2 20", Mails(lm, 3)[2]);
 		}
 		finally { Host.End(); }
 	}
