@@ -16,6 +16,10 @@ public class PostSeasonInfo
 	public List<TeamRoundInfo>		m_PlayOffInfo		= new List<TeamRoundInfo>();
 	public List<TeamRoundInfo>		m_KoreanSeriesInfo	= new List<TeamRoundInfo>();
 
+	// The games GameDataStorage schedules for each series: wild card 4, semi-playoff and playoff 5,
+	// Korean series 7. The info answers may grow a list past them.
+	static readonly int[]			s_SeriesGames		= { 0, 4, 5, 5, 7 };
+
 	public List<TeamRoundInfo> GetPostseasonSeries()
 	{
 		return GetPostseasonSeries( m_seriesType );
@@ -70,8 +74,9 @@ public class PostSeasonInfo
 				nLowWin++;
 		}
 
-		int nWinTarget = ( games.Count + 1 ) / 2;
-		info.m_bSeriesEnd = nHighWin >= nWinTarget || nLowWin >= nWinTarget || nPlayed == games.Count;
+		int nGames = s_SeriesGames[(int)eSeries];
+		int nWinTarget = ( nGames + 1 ) / 2;
+		info.m_bSeriesEnd = nHighWin >= nWinTarget || nLowWin >= nWinTarget || nPlayed == nGames;
 		info.m_bHighRankTeamAdvance = ( info.m_bSeriesEnd == false ) || nHighWin >= nLowWin;
 		info.m_nAdvanceTeamWin	= info.m_bHighRankTeamAdvance ? nHighWin : nLowWin;
 		info.m_nAdvanceTeamLose	= info.m_bHighRankTeamAdvance ? nLowWin : nHighWin;

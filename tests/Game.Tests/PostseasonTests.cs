@@ -216,6 +216,36 @@ public class PostseasonTests
 		finally { Host.End(); }
 	}
 
+	// Issue 48: second place's playoff goes the distance with a draw and the wins tied (lost, drawn, won, lost,
+	// won); the info answer adds an unplayed sixth entry, yet the series is over: the higher ranked club goes
+	// on, and the Korean series' first game seats the first club at home and LG away, in the bracket and the
+	// play setting.
+	[Fact]
+	public void PlayoffDrawnToTheEndTiedOnWinsSendsTheHigherRankedClubOn()
+	{
+		s_LevelManager lm = Host.Boot("postseason-draw-test");
+		try
+		{
+			LeaguePennantRaceResult pennant = SeasonEnd(lm, Second);
+			LeagueData d = lm.m_GameDataStorage.m_LeagueData;
+			PostSeasonMain main = Bracket(() => Next<PostSeasonMain>(pennant, "UpdateNextStep", "PostseasonMainScene"));
+			int[][] scores = { new[] { 3, 4 }, new[] { 1, 1 }, new[] { 3, 2 }, new[] { 0, 2 }, new[] { 1, 0 } };
+			for (int i = 0; i < scores.Length; i++)
+			{
+				LeagueMatchResult result = Game(lm, scores[i][0], scores[i][1]);
+				main = Bracket(() => Host.Go<PostSeasonMain>(result.OnNextButtonClicked, "PostseasonMainScene"));
+			}
+			Assert.Equal(6, d.m_PostSeasonInfo.m_PlayOffInfo.Count);
+			Assert.Equal(E_LEAGUE_STATUS.eLS_KOREAN_SERIES, d.m_eLeagueStatus);
+			PostseasonAdvanceInfo korean = d.m_PostSeasonInfo.CalcSeriesAdvance(SERIES_TYPE.eST_KOREAN_SERIES);
+			uint lg = lm.m_GameDataStorage.m_PersonalInfo.m_teamUID;
+			Assert.Equal(new[] { d.m_PostSeasonInfo.m_PostSeasonRankTeam[0], lg }, new[] { korean.m_uiHighRankTeamUID, korean.m_uiLowRankTeamUID });
+			LeaguePlaySetting setting = Host.Go<LeaguePlaySetting>(main.OnGameStart, "LeaguePlaySettingScene");
+			Assert.Equal(new[] { (int)d.m_PostSeasonInfo.m_PostSeasonRankTeam[0], (int)lg }, Host.Get<int[]>(setting, "nNextMatchTeamUID"));
+		}
+		finally { Host.End(); }
+	}
+
 	// A postseason game's end as the match leaves it (the score notified, home first), and the result
 	// scene's request and its reading of the answer.
 	static LeagueMatchResult Game(s_LevelManager lm, int mine, int theirs)
