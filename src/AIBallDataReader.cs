@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 
@@ -110,9 +111,8 @@ public class AIBallDataReader
 
 		string textData		= null;
 		textData			= reader.ReadLine();
-		// Zone width is parsed as an int, so a saved fractional value such as "1.5" fails to
-		// parse.
-		ZoneWidth			= int.Parse ( textData );
+		// Zone width is parsed as a float with the invariant culture.
+		ZoneWidth			= float.Parse ( textData, CultureInfo.InvariantCulture );
 		textData			= reader.ReadLine();
 		int listCount		= int.Parse ( textData  );
 
@@ -142,11 +142,11 @@ public class AIBallDataReader
 			for ( int j = 0 ; j < pNewBall.count ; j ++ )
 			{
 				textData	= reader.ReadLine();
-				tempVec.x	= float.Parse ( textData );
+				tempVec.x	= float.Parse ( textData, CultureInfo.InvariantCulture );
 				textData	= reader.ReadLine();
-				tempVec.y	= float.Parse ( textData ) ;
+				tempVec.y	= float.Parse ( textData, CultureInfo.InvariantCulture ) ;
 				textData	= reader.ReadLine();
-				tempVec.z	= float.Parse ( textData ) ;
+				tempVec.z	= float.Parse ( textData, CultureInfo.InvariantCulture ) ;
 				pNewBall.SPMax[j]	= tempVec;
 			}
 			// read SPMin
@@ -154,37 +154,37 @@ public class AIBallDataReader
 			for ( int j = 0 ; j < pNewBall.count ; j ++ )
 			{
 				textData	= reader.ReadLine();
-				tempVec.x	= float.Parse ( textData );
+				tempVec.x	= float.Parse ( textData, CultureInfo.InvariantCulture );
 				textData	= reader.ReadLine();
-				tempVec.y	= float.Parse ( textData ) ;
+				tempVec.y	= float.Parse ( textData, CultureInfo.InvariantCulture ) ;
 				textData	= reader.ReadLine();
-				tempVec.z	= float.Parse ( textData ) ;
+				tempVec.z	= float.Parse ( textData, CultureInfo.InvariantCulture ) ;
 				pNewBall.SPMin[j]	= tempVec;
 			}
              
 			//	read InTime
 			textData			= reader.ReadLine();
-			pNewBall.fInTime	= float.Parse ( textData );
+			pNewBall.fInTime	= float.Parse ( textData, CultureInfo.InvariantCulture );
             
 			//	read OutTime
 			textData			= reader.ReadLine();
-			pNewBall.fOutTime	= float.Parse ( textData );
+			pNewBall.fOutTime	= float.Parse ( textData, CultureInfo.InvariantCulture );
             
 			//	read MinSpeed
 			textData			= reader.ReadLine();
-			pNewBall.fMinSpeed	= float.Parse ( textData );
+			pNewBall.fMinSpeed	= float.Parse ( textData, CultureInfo.InvariantCulture );
             
 			//	read MaxSpeed
 			textData			= reader.ReadLine();
-			pNewBall.fMaxSpeed	= float.Parse ( textData );
+			pNewBall.fMaxSpeed	= float.Parse ( textData, CultureInfo.InvariantCulture );
 
 			// read Throw View ThrowRatio
 			textData			= reader.ReadLine();
-			pNewBall.fThrowViewThrowRatio = float.Parse ( textData );
+			pNewBall.fThrowViewThrowRatio = float.Parse ( textData, CultureInfo.InvariantCulture );
 
 			// read Hit View ThrowRatio
 			textData			= reader.ReadLine();
-			pNewBall.fHitViewThrowRatio = float.Parse ( textData );
+			pNewBall.fHitViewThrowRatio = float.Parse ( textData, CultureInfo.InvariantCulture );
             
 			//	insert
 			m_BallList.Add( pNewBall );
@@ -213,9 +213,9 @@ public class AIBallDataReader
 
 		StreamWriter fWriter= fl.CreateText();
 
-		// Float ToString uses the current culture, so a comma decimal locale writes values that
-		// float.Parse may read back differently.
-		fWriter.WriteLine ( ZoneWidth.ToString() );
+		// Floats are written with the invariant culture so that they read back the same under
+		// any locale.
+		fWriter.WriteLine ( ZoneWidth.ToString( CultureInfo.InvariantCulture ) );
 		fWriter.WriteLine ( m_BallList.Count.ToString () );
 		foreach ( BALLDATA it in m_BallList )
 		{
@@ -225,24 +225,24 @@ public class AIBallDataReader
 			
 			for ( int i = 0 ; i < it.count ; i ++ )
 			{
-        		fWriter.WriteLine ( it.SPMax[i].x.ToString () );
-        		fWriter.WriteLine ( it.SPMax[i].y.ToString () );
-        		fWriter.WriteLine ( it.SPMax[i].z.ToString () );
+        		fWriter.WriteLine ( it.SPMax[i].x.ToString ( CultureInfo.InvariantCulture ) );
+        		fWriter.WriteLine ( it.SPMax[i].y.ToString ( CultureInfo.InvariantCulture ) );
+        		fWriter.WriteLine ( it.SPMax[i].z.ToString ( CultureInfo.InvariantCulture ) );
 			}
 			for ( int i = 0 ; i < it.count ; i ++ )
 			{
-        		fWriter.WriteLine ( it.SPMin[i].x.ToString () );
-        		fWriter.WriteLine ( it.SPMin[i].y.ToString () );
-        		fWriter.WriteLine ( it.SPMin[i].z.ToString () );
+        		fWriter.WriteLine ( it.SPMin[i].x.ToString ( CultureInfo.InvariantCulture ) );
+        		fWriter.WriteLine ( it.SPMin[i].y.ToString ( CultureInfo.InvariantCulture ) );
+        		fWriter.WriteLine ( it.SPMin[i].z.ToString ( CultureInfo.InvariantCulture ) );
 			}
 
-    		fWriter.WriteLine ( it.fInTime.ToString () );
-    		fWriter.WriteLine ( it.fOutTime.ToString () );
-    		fWriter.WriteLine ( it.fMinSpeed.ToString () );
-    		fWriter.WriteLine ( it.fMaxSpeed.ToString () );
+    		fWriter.WriteLine ( it.fInTime.ToString ( CultureInfo.InvariantCulture ) );
+    		fWriter.WriteLine ( it.fOutTime.ToString ( CultureInfo.InvariantCulture ) );
+    		fWriter.WriteLine ( it.fMinSpeed.ToString ( CultureInfo.InvariantCulture ) );
+    		fWriter.WriteLine ( it.fMaxSpeed.ToString ( CultureInfo.InvariantCulture ) );
 
-			fWriter.WriteLine ( it.fThrowViewThrowRatio. ToString () );
-			fWriter.WriteLine ( it.fHitViewThrowRatio. ToString () );
+			fWriter.WriteLine ( it.fThrowViewThrowRatio. ToString ( CultureInfo.InvariantCulture ) );
+			fWriter.WriteLine ( it.fHitViewThrowRatio. ToString ( CultureInfo.InvariantCulture ) );
 		}		
 		fWriter.Close();
 	}
@@ -267,9 +267,9 @@ public class AIBallDataReader
 	}
 	public BALLDATA		GetRandomBallData()
 	{
-		// The int Range excludes its upper bound, so the last entry is never chosen; an empty or
-		// one-item list always yields index 0.
-		int index = UnityEngine.Random.Range( 0 , m_BallList.Count- 1  );		
+		// The int Range excludes its upper bound, so Count is passed to let every entry be chosen;
+		// an empty or one-item list always yields index 0.
+		int index = UnityEngine.Random.Range( 0 , m_BallList.Count );		
 		return m_BallList[index];
 	} 
 	
