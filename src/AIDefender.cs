@@ -1516,11 +1516,11 @@ public class AIDefender : GameAI
                 {
                     SetEnumParameter(0);
                 }
-                else if (fAngle >= 150f)
+                else if (fAngle > 0f)
                 {
                     SetEnumParameter(1);
                 }
-                else if (fAngle <= -150f)
+                else
                 {
                     SetEnumParameter(2);
                 }                
@@ -4223,7 +4223,7 @@ public class AIDefender : GameAI
 
     public PLAYER_MOTION_TYPE GetDir2ReadyMotion(Vector3 vSrcPos, Vector3 vDstPos)
     {
-        if (Mathf.Abs(vSrcPos.x - vDstPos.x) > Mathf.Abs(vSrcPos.y - vDstPos.y))
+        if (Mathf.Abs(vSrcPos.x - vDstPos.x) > Mathf.Abs(vSrcPos.z - vDstPos.z))
         {
             if (vSrcPos.x < vDstPos.x)
             {
