@@ -89,7 +89,7 @@ public class AIErrorDataReader
 		m_Data	= new float[ arr.Length ];
 		for ( int i = 0 ; i < arr.Length ; i ++ )
 		{
-			m_Data[i] = float.Parse ( arr[i] );
+			m_Data[i] = float.Parse ( arr[i] , System.Globalization.CultureInfo.InvariantCulture );
 		}
 		return true;
 	}
