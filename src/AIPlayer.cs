@@ -2269,7 +2269,6 @@ public bool CheckGroundCatchPossible2(out Vector3 Pos, out float fPlayerReachTim
 				GetAIManager().AddError();
 				
 				PlayAnimation( PLAYER_MOTION_TYPE.ePMT_D_CATCH_JUMP_FAIL );
-				GetAIManager().AddError();
 			}
 		}
 		else if ( motion == PLAYER_MOTION_TYPE.ePMT_D_CATCH_SLIDING1_AC ||
@@ -2910,7 +2909,7 @@ public bool CheckGroundCatchPossible2(out Vector3 Pos, out float fPlayerReachTim
 		}
 		
 
-		if ( !ApplyStrokeBackNo( backNameTexture, SFirstFileName, SSecondFileName, sFirstFileName, sSecondFileName, colorNumber, colorName, colorStroke) ) {
+		if ( !ApplyStrokeBackNo( backNameTexture, SFirstFileName, SSecondFileName, sFirstFileName, sSecondFileName, colorName, colorStroke, colorNumber) ) {
 			Debug.LogError("AIPlayer ApplyStrokeBackNo not Find Object in Biped! : " + m_pCardBaseInfo.GetName());
 		}
 	}
@@ -3031,7 +3030,7 @@ public bool CheckGroundCatchPossible2(out Vector3 Pos, out float fPlayerReachTim
 					uint width = bParts.m_BodyType % 10;
 					if ( bParts.m_bPantsStyle == 0 ) {
 						if ( width == 3 ) {
-							if ( teamUniform.m_Mesh[8] == 0) {
+							if ( teamUniform.m_Mesh[10] == 0) {
 								AttachItem2TeamParts( i, (uint)cTeamUniform.m_Mesh[10]);
 							}
 							else {
@@ -3049,7 +3048,7 @@ public bool CheckGroundCatchPossible2(out Vector3 Pos, out float fPlayerReachTim
 					}
 					else { 
 						if ( width == 3 ) {
-							if ( teamUniform.m_Mesh[9] == 0) {
+							if ( teamUniform.m_Mesh[11] == 0) {
 								AttachItem2TeamParts( i, (uint)cTeamUniform.m_Mesh[11]);
 							}
 							else {
