@@ -4,11 +4,11 @@ public partial class AIPlayerManager
 {
 	public void TBMANReturn()
 	{
-		AIPlayer aiTBMan = m_DefenseTeam.GetDefensePlayer(AIDEF_PLAYER_ROLE2.eADPR_SBMAN);
+		AIPlayer aiTBMan = m_DefenseTeam.GetDefensePlayer(AIDEF_PLAYER_ROLE2.eADPR_SSMAN);
 
 		if (aiTBMan.GetBaseRole() == AIBASE_PLAYER_ROLE.eABPR_3STBASE)
 		{
-			// The player is stopped only while he holds the third base role.
+			// The shortstop (TBMANFormation's cover at third) is stopped only while he holds that role.
 			aiTBMan.InitStopAI();
 		}
 	}
