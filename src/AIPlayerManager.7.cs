@@ -36,9 +36,9 @@ public partial class AIPlayerManager
 			{
 				aiPlayer.ApplyPJShadow();
 			}
+			// aiPlayer is initialized only when the role lookup above found it.
+			aiPlayer.Initialize(this);
 		}
-		// aiPlayer is dereferenced here even when the role lookup above returned null.
-		aiPlayer.Initialize(this);
 		AdjustRunnerPos(false);
 	}
 	
@@ -143,6 +143,7 @@ public partial class AIPlayerManager
 		m_BattingInfo.m_Hitter.m_AIPlayerData.AddBatterBat();
 		m_BattingInfo.m_Hitter.m_AIPlayerData.AddBatterSFly();
 		
+		GetPitcher().m_AIPlayerData.AddPitcherOut();
 		BatterLog();
 	}
 
@@ -154,6 +155,7 @@ public partial class AIPlayerManager
 		m_BattingInfo.m_Hitter.m_AIPlayerData.AddBatterBat();
 		m_BattingInfo.m_Hitter.m_AIPlayerData.AddBatterSBunt();
 		
+		GetPitcher().m_AIPlayerData.AddPitcherOut();
 		BatterLog();
 	}
 	
