@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 
 //=================================================================================
 public class AISimulationDataReader
@@ -42,7 +43,7 @@ public class AISimulationDataReader
 		m_Data	= new float[arr.Length];
 		for ( int i = 0 ; i < arr.Length ; i ++ )
 		{
-			m_Data[i] = float.Parse ( arr[i] );
+			m_Data[i] = float.Parse ( arr[i], CultureInfo.InvariantCulture );
 		}
 		return true;
 	}
