@@ -2220,9 +2220,9 @@ public class AISimulationManager
 
 		if ( null != m_BaseRunner[0].m_Runner )
 		{
-			// A runner on first may go to third only when second has just been cleared. Otherwise
+			// A runner on first may go to third only when third is empty. Otherwise
 			// he stops at second, so runners never share a base.
-			if ( y > m_aiSimulData.GetData( AI_SIMULATION_DATA.eASD_S_HIT_ADD_ADVANCE_Y ) && null == m_BaseRunner[1].m_Runner &&
+			if ( y > m_aiSimulData.GetData( AI_SIMULATION_DATA.eASD_S_HIT_ADD_ADVANCE_Y ) && null == m_BaseRunner[2].m_Runner &&
 				m_BaseRunner[0].m_Runner.CommonSpeed( AIPLAYER_ROLE. eAPR_1ST_RUNNER) >= m_aiSimulData.GetData( AI_SIMULATION_DATA.eASD_S_HIT_ADD_ADVANCE_SPEED ) )
 			{
 				fastAdvance = true;
@@ -2337,8 +2337,8 @@ public class AISimulationManager
 			// The fielder nearest the landing point is used for the throw check.
 			AISimulationPlayer defensePlayer = GetDefenseTeam().PositionNearPlayer( pos );
 
-			if ( (defensePlayer.CommonThrow() <= m_aiSimulData.GetData( AI_SIMULATION_DATA.eASD_D_HIT_ADD_ADVANCE_SPEED ) && 
-				m_BaseRunner[0].m_Runner.CommonSpeed( AIPLAYER_ROLE.eAPR_1ST_RUNNER ) >= m_aiSimulData.GetData( AI_SIMULATION_DATA.eASD_D_HIT_ADD_ADVANCE_THROW ) ) )
+			if ( (defensePlayer.CommonThrow() <= m_aiSimulData.GetData( AI_SIMULATION_DATA.eASD_D_HIT_ADD_ADVANCE_THROW ) && 
+				m_BaseRunner[0].m_Runner.CommonSpeed( AIPLAYER_ROLE.eAPR_1ST_RUNNER ) >= m_aiSimulData.GetData( AI_SIMULATION_DATA.eASD_D_HIT_ADD_ADVANCE_SPEED ) ) )
 			{
 				batter.AddBatterRBI();
 
