@@ -679,7 +679,7 @@ public class AISimulationPlayer
 		SetChallengeCheck( E_CHALLENGE_TYPE.eCT_LimitHomeRun, 1, true );
 		_CheckLimitBaseRunner( true );
 
-		GlobalData.m_PlayData.m_PromotionRecordMgr.SetSwingHR( true, true );
+		GlobalData.m_PlayData.m_PromotionRecordMgr.SetSwingHR( true, false );
 		if ( GlobalData.m_PlayData.m_PromotionRecordMgr.IsEnableSituationRecord() )
 		{
 			GlobalData.m_PlayData.m_PromotionRecordMgr.SetSituationPitcherResult( true );
