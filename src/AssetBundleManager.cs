@@ -141,8 +141,12 @@ public static class AssetBundleManager
         if (!dictAssetBundle.TryGetValue(Path.GetFileName(key), out bundle))
         {
             bundle = AssetBundle.CreateFromFile(key.Replace("file:///", string.Empty));
-            // CreateFromFile returns null when the file is missing, and this line then throws
-            // before anything is cached.
+            // CreateFromFile returns null when the file is missing, and then nothing is cached.
+            if (null == bundle)
+            {
+                Debug.LogError("Data miss : " + key);
+                return;
+            }
             bundle.LoadAll();
             dictAssetBundle.Add(Path.GetFileName(key), bundle);
         }
