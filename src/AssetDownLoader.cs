@@ -16,10 +16,18 @@ public class AssetDownLoader : MonoBehaviour {
 		m_WWW = WWW.LoadFromCacheOrDownload(URL, version);
 		yield return m_WWW;
 		
-		// The WWW error is not checked, so a failed download still ends as complete with a
-		// possibly null bundle.
-		m_AssetBundle = m_WWW.assetBundle;
-		m_Status = ASSET_DOWN_STATUS.eADS_COMPLETE;
+		// A failed download logs the error and resets the status to eADS_NONE so it can be
+		// started again.
+		if(!string.IsNullOrEmpty(m_WWW.error))
+		{
+			Debug.LogError(" AssetDownLoader Failed!! URL :" + URL + ", Version :" + version + ", Error :" + m_WWW.error);
+			m_Status = ASSET_DOWN_STATUS.eADS_NONE;
+		}
+		else
+		{
+			m_AssetBundle = m_WWW.assetBundle;
+			m_Status = ASSET_DOWN_STATUS.eADS_COMPLETE;
+		}
 
         m_WWW.Dispose();
         m_WWW = null;
