@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Text;
 using UnityEngine;
@@ -63,11 +64,11 @@ public class BChallengeGameSettingTBL : ClassObject
             _data.nAILineupUID = uint.Parse(_sLine[_cnt++]);
             _data.nMyLineupUID = uint.Parse(_sLine[_cnt++]);
             _data.eAIPitcher = (E_PITCHER_TYPE)(int.Parse(_sLine[_cnt++]));
-            // float.Parse uses the current culture, so a decimal comma locale changes how the
-            // stamina values are read.
-            _data.fAIStamina = float.Parse(_sLine[_cnt++]);
+            // Stamina values are read with the invariant culture, so the device locale does not
+            // change how they are read.
+            _data.fAIStamina = float.Parse(_sLine[_cnt++], CultureInfo.InvariantCulture);
             _data.eMyPitcher = (E_PITCHER_TYPE)(int.Parse(_sLine[_cnt++]));
-            _data.fMyStamina = float.Parse(_sLine[_cnt++]);
+            _data.fMyStamina = float.Parse(_sLine[_cnt++], CultureInfo.InvariantCulture);
             _data.bEnableChange = int.Parse(_sLine[_cnt++]) == 1 ? true : false;
 
             hash.Add(_data.nUID, _data);
