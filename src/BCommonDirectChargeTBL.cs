@@ -84,7 +84,7 @@ public class BCommonDirectChargeTBL : ClassObject
             info.m_btType = byte.Parse(strList[i++]);
             info.m_btDefine = byte.Parse(strList[i++]);
             info.m_szName = strList[i++];
-            info.m_fUseMoney = float.Parse(strList[i++]);
+            info.m_fUseMoney = float.Parse(strList[i++], System.Globalization.CultureInfo.InvariantCulture);
             info.m_btMarket = byte.Parse(strList[i++]);
             info.m_szPurchaseCode = strList[i++];
             info.m_btMaxBuyCount = byte.Parse(strList[i++]);
