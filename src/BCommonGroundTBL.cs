@@ -63,9 +63,9 @@ public class BCommonGroundTBL : ClassObject
             info.m_String5 = int.Parse(strTokens[iToken++]);
             info.m_HomeTeam1 = strTokens[iToken++];
             info.m_HomeTeam2 = strTokens[iToken++];
-            // float.Parse uses the current culture, so the decimal separator must match the device
-            // locale.
-            info.m_Length = float.Parse(strTokens[iToken++]);
+            // float.Parse uses the invariant culture, so the decimal separator is a period regardless
+            // of the device locale.
+            info.m_Length = float.Parse(strTokens[iToken++], System.Globalization.CultureInfo.InvariantCulture);
             info.m_AIStatiumImg = strTokens[iToken++];
 
             // Add throws if a stadium UID repeats.
