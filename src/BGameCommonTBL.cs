@@ -47,7 +47,7 @@ public class BGameCommonTBL : ClassObject
                 }
                 else
                 {
-                    m_GameCommonDataList[i] = float.Parse(line[i]);
+                    m_GameCommonDataList[i] = float.Parse(line[i], System.Globalization.CultureInfo.InvariantCulture);
                 }
             }
 		}
