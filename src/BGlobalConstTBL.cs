@@ -46,9 +46,9 @@ public class BGlobalConstTBL : ClassObject
 			string[] line = lineText.Split(new char[] { ',' }); 
 
             int columnCount = 0;
-			m_GlobalConstDataNormalList[i] = float.Parse(line[columnCount++]);
-            m_GlobalConstDataHardList[i] = float.Parse(line[columnCount++]);
-            m_GlobalConstDataVeryHardList[i] = float.Parse(line[columnCount++]);
+			m_GlobalConstDataNormalList[i] = float.Parse(line[columnCount++], System.Globalization.CultureInfo.InvariantCulture);
+            m_GlobalConstDataHardList[i] = float.Parse(line[columnCount++], System.Globalization.CultureInfo.InvariantCulture);
+            m_GlobalConstDataVeryHardList[i] = float.Parse(line[columnCount++], System.Globalization.CultureInfo.InvariantCulture);
             i++;
         }
 
