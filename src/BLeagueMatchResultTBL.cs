@@ -103,10 +103,10 @@ public class BLeagueMatchResultTBL : ClassObject
 			
 			data.m_EventType = int.Parse(values[index++]);
 
-			data.m_fExpGamePlay_Pa = float.Parse(values[index++]);			
-			data.m_fExpGamePlay_Inning = float.Parse(values[index++]);
-			data.m_fExpGamePlay_WinBonus = float.Parse(values[index++]);
-			data.m_fExpMainPlayerBonus = float.Parse(values[index++]);
+			data.m_fExpGamePlay_Pa = float.Parse(values[index++], System.Globalization.CultureInfo.InvariantCulture);			
+			data.m_fExpGamePlay_Inning = float.Parse(values[index++], System.Globalization.CultureInfo.InvariantCulture);
+			data.m_fExpGamePlay_WinBonus = float.Parse(values[index++], System.Globalization.CultureInfo.InvariantCulture);
+			data.m_fExpMainPlayerBonus = float.Parse(values[index++], System.Globalization.CultureInfo.InvariantCulture);
 
 			// The difficulty column is cast straight to the enum; values outside 0..2 are kept as
 			// undefined enum values.
