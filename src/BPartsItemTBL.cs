@@ -77,7 +77,7 @@ public class BPartsItemTBL : ClassObject
     }
 
     /// <summary>
-    /// Returns true whether or not the id was found; callers must check pData for null instead.
+    /// Returns true if the id was found; otherwise returns false and pData is null.
     /// </summary>
     public bool FindFromTBL(uint playerID, out BPartsItem pData)
     {
@@ -85,7 +85,7 @@ public class BPartsItemTBL : ClassObject
         {
             return true;
         }
-        return true;
+        return false;
     }
 
 }
