@@ -555,6 +555,10 @@ public class BPlayerCardBaseInfo
 				num++;
 			}
 		}
+		if (num == 0)
+		{
+			return 0;
+		}
 		num2 /= num;
 		return num2;
 	}
