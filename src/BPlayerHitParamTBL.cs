@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Text;
 using UnityEngine;
@@ -71,11 +72,11 @@ public class BPlayerHitParamTBL : ClassObject
             playerHitData.m_UID = uint.Parse(words[wordCnt++]);
 
             // Reads one float per HIT_PARAM from eHP_START to eHP_MAX. If eHP_START is above 0,
-            // the lower slots stay 0. float.Parse uses the current culture, so decimal separators
-            // depend on the device locale.
+            // the lower slots stay 0. float.Parse uses the invariant culture, so decimal separators
+            // do not depend on the device locale.
             for (HIT_PARAM i = HIT_PARAM.eHP_START; i < HIT_PARAM.eHP_MAX; i++)
             {
-                playerHitData.m_afParam[(int)i] = float.Parse(words[wordCnt++]);
+                playerHitData.m_afParam[(int)i] = float.Parse(words[wordCnt++], CultureInfo.InvariantCulture);
             }
 
             m_PlayerHitParamTBL.Add(playerHitData.m_UID, playerHitData);
@@ -98,7 +99,7 @@ public class BPlayerHitParamTBL : ClassObject
     }
 
     /// <summary>
-    /// Returns true even on a miss, with pData null; check pData.
+    /// Returns true if the id was found; otherwise returns false and pData is null.
     /// </summary>
     public bool FindFromTBL(uint paramID, out BPlayerHitParam pData)
     {
@@ -106,7 +107,7 @@ public class BPlayerHitParamTBL : ClassObject
         {
             return true;
         }
-        return true;
+        return false;
 
     }
 
