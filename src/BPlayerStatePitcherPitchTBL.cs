@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Globalization;
 
 /// <summary>
 /// Pitch type definition with names, icons, per-range turn counts and start positions.
@@ -80,12 +81,12 @@ public class BPlayerStatePitcherPitchTBL : ClassObject
 			pData.m_PitchTurnCount7180 = byte.Parse(vals[offset++]);
 			pData.m_PitchTurnCount8190 = byte.Parse(vals[offset++]);
 			pData.m_PitchTurnCount91100 = byte.Parse(vals[offset++]);
-			// float.Parse uses the current culture, so a decimal-comma locale parses these
-			// differently.
-			pData.m_PitchStartX100 = float.Parse(vals[offset++]);
-			pData.m_PitchStartX40 = float.Parse(vals[offset++]);
-			pData.m_PitchStartY100 = float.Parse(vals[offset++]);
-			pData.m_PitchStartY40 = float.Parse(vals[offset++]);
+			// float.Parse uses the invariant culture, so the decimal point is read the same
+			// in every locale.
+			pData.m_PitchStartX100 = float.Parse(vals[offset++], CultureInfo.InvariantCulture);
+			pData.m_PitchStartX40 = float.Parse(vals[offset++], CultureInfo.InvariantCulture);
+			pData.m_PitchStartY100 = float.Parse(vals[offset++], CultureInfo.InvariantCulture);
+			pData.m_PitchStartY40 = float.Parse(vals[offset++], CultureInfo.InvariantCulture);
 			pData.m_btPitchingType = byte.Parse(vals[offset++]);
 			m_PlayerStatePitcherPitchTBL.Add(pData.m_UID, pData);
 		}
