@@ -118,9 +118,9 @@ public class BPromotionProgressTBL : ClassObject
         // nPoint For 돌며, 범위 찾기
         list.Sort(ComparePoint);
         int nPrev = 0;
-        // The loop stops before the last row, so its band is never tested; a point at or above the
-        // next-to-last threshold returns -1, and a single matching row always gives -1.
-        for (int i = 0; i < list.Count - 1; ++i)
+        // Each row's band runs from the previous threshold up to, but not including, its own point;
+        // a point at or above the highest threshold returns -1.
+        for (int i = 0; i < list.Count; ++i)
         {
             if (nPrev <= nPoint && nPoint < list[i].nPoint)
             {
