@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Text;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 public class BRuleFantasy
@@ -62,14 +63,14 @@ public class BRuleFantasyMixUpTBL : ClassObject
 			//mix data.
 			data.m_nStar					= int.Parse(sValues[offset++]);
 			
-			// float.Parse uses the current culture, so the decimal separator in the file must
-			// match it.
-			data.m_fGoldMixChance			= float.Parse(sValues[offset++]);
-			data.m_fStarMixChance			= float.Parse(sValues[offset++]);
+			// float.Parse uses the invariant culture, so the file's decimal separator is
+			// read the same on every device.
+			data.m_fGoldMixChance			= float.Parse(sValues[offset++], CultureInfo.InvariantCulture);
+			data.m_fStarMixChance			= float.Parse(sValues[offset++], CultureInfo.InvariantCulture);
 			
-			data.m_fCostGold				= float.Parse(sValues[offset++]);
-			data.m_fCostStar				= float.Parse(sValues[offset++]);
-			data.m_fMaterialCostStar		= float.Parse(sValues[offset++]);
+			data.m_fCostGold				= float.Parse(sValues[offset++], CultureInfo.InvariantCulture);
+			data.m_fCostStar				= float.Parse(sValues[offset++], CultureInfo.InvariantCulture);
+			data.m_fMaterialCostStar		= float.Parse(sValues[offset++], CultureInfo.InvariantCulture);
 			
 			m_RuleFantasyData.Add( data.m_nStar, data );
         }
