@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Globalization;
 using System.Text;
 using System.Collections.Generic;
 using UnityEngine;
@@ -69,15 +70,15 @@ public class BRulePlayerKindGetTBL : ClassObject
 			Data.m_nFilter_Position			= int.Parse( columns[offset++] );
 			Data.m_nFilter_PlayerGroup		= int.Parse( columns[offset++] );
 			Data.m_nFilter_Check				= int.Parse( columns[offset++] );
-			// float.Parse follows the current culture, so the file's decimal separator must match
-			// it.
-			Data.m_fBatter					= float.Parse( columns[offset++] );
-			Data.m_fBatter_Value				= float.Parse( columns[offset++] );
-			Data.m_fPitcher					= float.Parse( columns[offset++] );
-			Data.m_fPitcher_Value			= float.Parse( columns[offset++] );
+			// float.Parse uses the invariant culture, so the file's decimal separator is a dot
+			// on every device.
+			Data.m_fBatter					= float.Parse( columns[offset++], CultureInfo.InvariantCulture );
+			Data.m_fBatter_Value				= float.Parse( columns[offset++], CultureInfo.InvariantCulture );
+			Data.m_fPitcher					= float.Parse( columns[offset++], CultureInfo.InvariantCulture );
+			Data.m_fPitcher_Value			= float.Parse( columns[offset++], CultureInfo.InvariantCulture );
             for( int i = 0; i < Data.m_nProbability.Length; i++ )
             {
-                Data.m_nProbability[i]		= float.Parse( columns[offset++] );
+                Data.m_nProbability[i]		= float.Parse( columns[offset++], CultureInfo.InvariantCulture );
             }
 
 			// A repeated UID makes Add throw and aborts the load.
