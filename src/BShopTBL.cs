@@ -70,7 +70,7 @@ public class ShopProductInfo
 
     /// <summary>
     /// Copies field by field with fresh PriceProperty objects, so the copy's tiers stay independent
-    /// of src. nPrimeCost and the limited-sale fields are not copied.
+    /// of src. The limited-sale fields are not copied.
     /// </summary>
     public void Copy(ShopProductInfo src)
     {
@@ -104,6 +104,7 @@ public class ShopProductInfo
         for (int h = 0; h < 3; ++h)
         {
             nBonusMileage[h] = src.nBonusMileage[h];
+            nPrimeCost[h] = src.nPrimeCost[h];
         }
         for (int j = 0; j < 3; ++j)
         {
