@@ -714,6 +714,8 @@ public class BattleModeMainSceneManager : MonoBehaviourExtend, INetwork
 		int nInvenItemUID = NETMANAGER.Read.ReadInt32();
 		byte btItemCount_Add = NETMANAGER.Read.ReadByte();
 
+		GameUI.ActiveLoadingUI(false);
+
 		BItemTBL itemTBL = GlobalData.GetTable(TBL_NAME.eTN_ITEM_TBL) as BItemTBL;
 
 		if( btReturn == 0 )
@@ -1395,12 +1397,16 @@ public class BattleModeMainSceneManager : MonoBehaviourExtend, INetwork
 
         // ADD STAT
         PlayerCard playerCard = LEVEL_MANAGER.m_NetworkOtherTeamPlayerCardManager.GetPlayerCardtoCardID((uint)nCardID);
-        // The early return skips the decrement below, so the match never auto-starts if a card is
-        // missing.
+        // A missing card is still counted down, so the match starts once every card's info has come.
         if (playerCard == null)
         {
             GameUI.ActiveLoadingUI(false);
             Debug.LogError(string.Format("Not Found PlayerCard ({0})", nCardID));
+            m_FixedCardCount--;
+            if (m_FixedCardCount == 0)
+            {
+                Invoke("StartGame", 2.5f);
+            }
             return;
         }
 
