@@ -308,7 +308,10 @@ public class BipedLinker : MonoBehaviour
 			{
 				m_NSShadow.SetActive( false );
 			}
-			m_SHProjector.SetActive( false );
+			if( m_SHProjector != null )
+			{
+				m_SHProjector.SetActive( false );
+			}
 			break;
 			
 		case SHADOW_OPTION.eSHO_NORMAL:
@@ -435,8 +438,11 @@ public class BipedLinker : MonoBehaviour
 				Debug.LogError( " Texture Not Exist!! : " + tData.m_TextureName[ (int)t_mesh ]);
 			}
 			
-			// Unlike the shader loops, this does not skip null mesh slots.
-			m_SkinMeshList[ (int)t_mesh ].GetComponent<SkinnedMeshRenderer>().material.SetTexture( "_MainTex", l_Ret);
+			// Like the shader loops, this skips null mesh slots.
+			if( m_SkinMeshList[ (int)t_mesh ] != null )
+			{
+				m_SkinMeshList[ (int)t_mesh ].GetComponent<SkinnedMeshRenderer>().material.SetTexture( "_MainTex", l_Ret);
+			}
 		}
 	}
 	
@@ -450,7 +456,7 @@ public class BipedLinker : MonoBehaviour
 				Material l_TempMat =m_SkinMeshList[ (int)t_mesh ].GetComponent<SkinnedMeshRenderer>().material;
 				Shader l_shader = l_TempMat.shader;
 				
-				l_shader.name = ShaderName;
+				l_shader = Shader.Find( ShaderName );
 				m_SkinMeshList[ (int)t_mesh ].GetComponent<SkinnedMeshRenderer>().material.shader = l_shader;
 			}
 		}
