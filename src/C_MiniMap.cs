@@ -218,6 +218,10 @@ public class Minimap : MonoBehaviour
 
                 int con = (int)item.m_AIPlayer.m_AIPlayerData.CommonSpeed( item.m_AIPlayer.GetAIRole(), true);
                 string text = string.Format("{0}\n\r{1}", item.m_AIPlayer.GetCardBaseInfo().GetName(), con);
+                GameObject temp = item.m_MM_BaseGroup.transform.FindChild( "MML_BaseName" ).gameObject;
+                temp.GetComponent<UILabel>().text = item.m_AIPlayer.GetCardBaseInfo().GetName();
+                temp = item.m_MM_BaseGroup.transform.FindChild( "MML_BaseValue" ).gameObject;
+                temp.GetComponent<UILabel>().text = con.ToString();
                 return;
             }
         }
@@ -252,13 +256,11 @@ public class Minimap : MonoBehaviour
 
     public void ClearAllPlayer()
     {
-        // Markers are destroyed rather than returned to the pool, so after this the pool holds
-        // only what remained in it.
+        // Markers are returned to the pool so they can be reused by AddPlayer.
         foreach (var item in m_PlayerList)
 		{
             item.m_AIPlayer = null;
-			// 게임 오브젝트 제거하기
-			Destroy( item.m_MM_BaseGroup );
+			PushMinimapItem2Cache( item );
 		}
         m_PlayerList.Clear();
     }
