@@ -252,6 +252,7 @@ public class ChallengeModeResultScene : MonoBehaviourExtend, INetwork
 		if( btReturn != 0 )
 		{
 			Debug.LogError("ANS_CHALLENGE_GAME_END -btReturn- False!");
+			LEVEL_MANAGER.PushScene(GameScene.ChallengeMainScene, true);
 			return;
 		}
 
