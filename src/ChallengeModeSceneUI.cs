@@ -427,12 +427,13 @@ public class ChallengeModeSceneUI : MonoBehaviour {
 			GlobalData.GetLevelManager().m_GameDataStorage.m_ChallengeModeInfo.stLevelData[nLevel-1].nLevelStarCount += nIncStar;
 		}
 		else {
-			GlobalData.GetLevelManager().m_GameDataStorage.m_ChallengeModeInfo.nTotalCount += nIncStar - GlobalData.GetLevelManager().m_GameDataStorage.m_ChallengeModeInfo.stLevelData[nLevel-1].nStageStarCount[nStage-1];
-			GlobalData.GetLevelManager().m_GameDataStorage.m_ChallengeModeInfo.stLevelData[nLevel-1].nLevelStarCount += nIncStar - GlobalData.GetLevelManager().m_GameDataStorage.m_ChallengeModeInfo.stLevelData[nLevel-1].nStageStarCount[nStage-1];
+			int nGain = Mathf.Max(0, nIncStar - GlobalData.GetLevelManager().m_GameDataStorage.m_ChallengeModeInfo.stLevelData[nLevel-1].nStageStarCount[nStage-1]);
+			GlobalData.GetLevelManager().m_GameDataStorage.m_ChallengeModeInfo.nTotalCount += nGain;
+			GlobalData.GetLevelManager().m_GameDataStorage.m_ChallengeModeInfo.stLevelData[nLevel-1].nLevelStarCount += nGain;
 		}
 
-		// nClearStage is set to the stage just played even when it is lower than the current
-		// value.
+		// nStage is the level's clear stage as ChallengeModeScene passes it (one up after a new
+		// clear), never lower than the stored one.
 		GlobalData.GetLevelManager().m_GameDataStorage.m_ChallengeModeInfo.stLevelData[nLevel-1].nClearStage = nStage;
 
 		GlobalData.GetLevelManager().m_GameDataStorage.m_ChallengeModeInfo.UpdateStaticStarLocal();
