@@ -183,7 +183,7 @@ public partial class CommentaryManager : MonoBehaviour
 						else if( CommentatorListGroup[ i ].Param == 1 )// 팀끼리의 상성 비교
 						{
 							KBO_TEAM MyTeam = Utility.GetTeamUID( GlobalData.m_PlayData.lineupUID[ 1 ] );
-							KBO_TEAM OpponentTeam = Utility.GetTeamUID( GlobalData.m_PlayData.lineupUID[ 1 ] );
+							KBO_TEAM OpponentTeam = Utility.GetTeamUID( GlobalData.m_PlayData.lineupUID[ 0 ] );
 							
 							switch( MyTeam )
 							{
