@@ -46,10 +46,10 @@ public class CommonSoundManager : MonoBehaviour
 			hashSound.Add( E_COMMON_SOUND.eCS_CARD_ROULETTE_LUCKY,		_LoadAudio( "Sound/CommonSound/eff_common_roulette_lucky" ) );
 			hashSound.Add( E_COMMON_SOUND.eCS_CARD_MIX_RANDOM,			_LoadAudio( "Sound/CommonSound/eff_common_mixrandom" ) );
 
-			// The MIX_SUCCESS key loads the "mixup_fail" clip and MIX_FAILED loads
-			// "mixup_success".
-			hashSound.Add( E_COMMON_SOUND.eCS_CARD_MIX_SUCCESS,			_LoadAudio( "Sound/CommonSound/eff_common_mixup_fail" ) );
-			hashSound.Add( E_COMMON_SOUND.eCS_CARD_MIX_FAILED,			_LoadAudio( "Sound/CommonSound/eff_common_mixup_success" ) );
+			// The MIX_SUCCESS key loads the "mixup_success" clip and MIX_FAILED loads
+			// "mixup_fail".
+			hashSound.Add( E_COMMON_SOUND.eCS_CARD_MIX_SUCCESS,			_LoadAudio( "Sound/CommonSound/eff_common_mixup_success" ) );
+			hashSound.Add( E_COMMON_SOUND.eCS_CARD_MIX_FAILED,			_LoadAudio( "Sound/CommonSound/eff_common_mixup_fail" ) );
 			hashSound.Add( E_COMMON_SOUND.eCS_ITEM_RANDOMBOX,			_LoadAudio( "Sound/CommonSound/eff_common_randombox" ) );
 			hashSound.Add( E_COMMON_SOUND.eCS_ITEM_RANDOMBOX_OK,		null );
 			hashSound.Add( E_COMMON_SOUND.eCS_ITEM_LUCKYBOX,			null );
