@@ -257,6 +257,7 @@ public class EncryptSteam : MonoBehaviour
 		catch(System.Exception e)
 		{
 			GlobalData.GetLevelManager().LogFile(e.ToString());
+			return null;
 		}
 		RijndaelManaged RMCrypto = new RijndaelManaged();
 		CryptoStream cs = new CryptoStream(fsCrypt, RMCrypto.CreateDecryptor(key, key), CryptoStreamMode.Read);
@@ -278,6 +279,7 @@ public class EncryptSteam : MonoBehaviour
 
 			cs.Close();
 			fsCrypt.Close();
+			return null;
 		}
 
 		cs.Flush();
