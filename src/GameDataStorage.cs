@@ -900,8 +900,7 @@ public class PromotionInfo
     }
 
     /// <summary>
-    /// Finds an entry by its nSlot value, not by its position, so it still works after DeleteSlot
-    /// has shifted the entries.
+    /// Finds an entry by its nSlot value, not by its position, and skips entries that are null.
     /// </summary>
     public PromotionSlotInfo GetSlotInfo(int nSlotIndex)
     {
@@ -939,8 +938,8 @@ public class PromotionInfo
 	}
 	
     /// <summary>
-    /// Removes the entry with that slot number, which moves every later entry down one place. After
-    /// this, writing by position in AddSlotInfo no longer matches the slot number.
+    /// Clears the entry with that slot number to null, so every other entry keeps its position and
+    /// AddSlotInfo can still write by slot number.
     /// </summary>
     public void DeleteSlot(int nSlotIndex)
     {
@@ -961,7 +960,7 @@ public class PromotionInfo
         {
             return;
         }
-        listSlotInfo.RemoveAt(nIndex);
+        listSlotInfo[nIndex] = null;
     }
 
     // 스프링 캠프 이기는 팀이 새로운 선수 스카우트시 우승,준우승 팀 구분하기 위해서
@@ -1191,8 +1190,8 @@ public class FriendlyData
             }
 
             // Each group lists 10 teams, but FriendlyLevelTeamInfo keeps only 9 (indices 0..8), so
-            // team index 9 writes past the end of that array.
-            for( int j = 0; j < 10; ++j )
+            // only the first 9 are read.
+            for( int j = 0; j < 9; ++j )
             {
                 if( teamTBL.FindFromTBL(TeamGroup.m_TeamUID[j], out Team) == false )
                 {
