@@ -1065,11 +1065,10 @@ public class GamePlayData {
 		}
 
 		bool bTeamBuff = false;
-		// The second call overwrites bTeamBuff, so only the control buff's result decides the
-		// branch below. A power buff applied here still leaves bTeamBuff false when the control
-		// bit is clear.
+		// Either the power or the control buff being applied sets bTeamBuff for the branch
+		// below.
 		bTeamBuff = _SetTeamBuff( nBuffValue[(int)BUFF_TYPE.eBUFF_TYPE_POWER] , (int)BUFF_TYPE.eBUFF_TYPE_POWER , (int)BUFF_TYPE.eBUFF_TYPE_HITINCIDENTRATIO_INCIDENT_LHIT , (int)BUFF_TYPE.eBUFF_TYPE_POWER , true );
-		bTeamBuff = _SetTeamBuff( nBuffValue[(int)BUFF_TYPE.eBUFF_TYPE_CONTROL] , (int)BUFF_TYPE.eBUFF_TYPE_CONTROL , (int)BUFF_TYPE.eBUFF_TYPE_PITCHCONTROL_SPEED_CHANGEUP_SPLITTER , (int)BUFF_TYPE.eBUFF_TYPE_CONTROL , true );
+		bTeamBuff |= _SetTeamBuff( nBuffValue[(int)BUFF_TYPE.eBUFF_TYPE_CONTROL] , (int)BUFF_TYPE.eBUFF_TYPE_CONTROL , (int)BUFF_TYPE.eBUFF_TYPE_PITCHCONTROL_SPEED_CHANGEUP_SPLITTER , (int)BUFF_TYPE.eBUFF_TYPE_CONTROL , true );
 		if( bTeamBuff == true )
 		{
 			m_AISimulator.m_bTeamBuff = true;
