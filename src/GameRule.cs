@@ -1414,14 +1414,14 @@ public class GameRule {
 			aiPlayer.SetPlayerHitMotionTypeList(formHit.HitmotionList);
 		}
 
-		// Form 0 is the stock right-handed batter and form 1 the stock left-handed one. Any other
+		// Forms 0 and 1 are the stock batters and use the prefab for the resolved batting side. Any other
 		// form loads its own motion file on the prefab for the resolved batting side. Every batter
 		// also gets the runner clips.
 		switch(nFormHit) {
 		case 0:
 		case 1:
 		{
-			string batterPrefab = (nFormHit == 0) ? g_PRBatter_RHand : g_PRBatter_LHand;
+			string batterPrefab = bLeftHit ? g_PRBatter_LHand : g_PRBatter_RHand;
 			playerObj = AssetBundleManager.LoadAssetBundleDataNew("AssetBundle_Player_" + Path.GetFileName(batterPrefab), batterPrefab, false, true);
 
 			GameObject runnerObj = null;
