@@ -4,6 +4,7 @@
 //
 //=====================================================================
 
+using System.Globalization;
 using UnityEngine;
 
 
@@ -61,7 +62,7 @@ public class GameRuleReader
 		m_RuleData = new float[ruleArray.Length];
         
         for (int i=0;i<ruleArray.Length;i++)
-       		m_RuleData[i]	= float.Parse( ruleArray[i] );
+       		m_RuleData[i]	= float.Parse( ruleArray[i], CultureInfo.InvariantCulture );
         
         return true;
     }
