@@ -218,8 +218,8 @@ public class GameUI{
 	}
 	
 	/// <summary>
-	/// Closes only the first active common popup found, checked in this order: OK, large OK/Cancel,
-	/// then OK/Cancel.
+	/// Closes only the first active common popup found, checked in this order: OK, large OK,
+	/// large OK/Cancel, then OK/Cancel.
 	/// </summary>
 	public static void DeactiveCommonPopup(){
 		s_IsActive_CommonPopup = false;
@@ -237,6 +237,12 @@ public class GameUI{
 				}
 			}
 			
+			GameObject.Destroy(obj);
+			return;
+		}
+		
+		obj = GameObject.Find("CommonOK_Large(Clone)");
+		if(obj != null && obj.activeSelf){
 			GameObject.Destroy(obj);
 			return;
 		}
@@ -594,9 +600,8 @@ public class GameUI{
 
 	public static void CloseMissionNoticeDailyMissionPopup()
 	{
-		// Looks up a name other than the prefab opened by the daily open method, so this close
-		// acts only on an object with that exact name.
-		GameObject obj = GameObject.Find("mission_notice_dialog(Clone)");
+		// Looks up the clone name of the prefab opened by the daily open method.
+		GameObject obj = GameObject.Find("MissionGetPopup(Clone)");
 		if(obj != null){
 			GameObject.Destroy(obj);
 		}
@@ -606,7 +611,7 @@ public class GameUI{
 	
 	public static void CloseMissionNoticeWeeklyMissionPopup()
 	{
-		GameObject obj = GameObject.Find("mission_notice_dialog_weekly");
+		GameObject obj = GameObject.Find("MissionGetPopup(Clone)");
 		if(obj != null){
 			GameObject.Destroy(obj);
 		}
