@@ -335,7 +335,7 @@ public class HDLHitScene : ClassObject
 		}
 		
 		// Random.Range with int arguments excludes its upper bound.
-		int index						= Random.Range(0, m_HOGPositiveListPlayer.Count - 1);
+		int index						= Random.Range(0, m_HOGPositiveListPlayer.Count);
 		PositiveData					= m_HOGPositiveListPlayer[index];
 		m_HOGPositiveListPlayer.RemoveAt(index);
 		return true;
@@ -349,7 +349,7 @@ public class HDLHitScene : ClassObject
 			return false;
 		}
 		
-		int index						= Random.Range(0, m_HOGPositiveListAI.Count - 1);
+		int index						= Random.Range(0, m_HOGPositiveListAI.Count);
 		PositiveData					= m_HOGPositiveListAI[index];
 		m_HOGPositiveListAI.RemoveAt(index);
 		return true;
@@ -1325,8 +1325,8 @@ public class HDLHitScene : ClassObject
 
 	public bool CheckBaseOnBalls()
 	{
-		// Tests for two balls together with a pitch inside the zone.
-		bool isBaseOnBalls = m_HDLSceneManager.GetBallCount() == 2 && GameRule.CheckStrikeZone(LEVEL_MANAGER.m_GameConfig, m_PitchFinalPos);
+		// Tests for three balls together with a pitch outside the zone.
+		bool isBaseOnBalls = m_HDLSceneManager.GetBallCount() == 3 && !GameRule.CheckStrikeZone(LEVEL_MANAGER.m_GameConfig, m_PitchFinalPos);
 		if (isBaseOnBalls == true)
 			return true;
 		return false;
