@@ -20,7 +20,7 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
         }
 
         // The pitcher's situation result is written only while situation recording is enabled.
-        // False marks the situation as failed for the pitcher.
+        // False means no hit: an out is a success for the pitcher.
         if(GlobalData.m_PlayData.m_PromotionRecordMgr.IsEnableSituationRecord() == true)
         {
             GlobalData.m_PlayData.m_PromotionRecordMgr.SetSituationPitcherResult(false);            
