@@ -352,9 +352,14 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
 		BPLAYER_RP_SLOT slot = BPLAYER_RP_SLOT.eBRPS_CHASE;
 		int scoreDiff = simulator.CompareScore();
 
+		if( simulator.m_InningType != INNING_TYPE.eIT_TOP )
+		{
+			scoreDiff *= -1;
+		}
+
 		// Mirrors the slot order in PitcherChange, but each later match overwrites the earlier
 		// one, so the last rule that applies decides the slot. When nothing applies, CHASE is
-		// used. Unlike PitcherChange, scoreDiff is not flipped for the inning half here.
+		// used. As in PitcherChange, scoreDiff is flipped in the bottom half.
 		if( simulator.m_Inning <= 5 && scoreDiff > 0 )
 			slot = BPLAYER_RP_SLOT.eBRPS_WIN;
 		if( simulator.m_Inning == 10 && scoreDiff == 0 )
