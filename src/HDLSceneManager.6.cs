@@ -106,7 +106,7 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
 	{
 		BStadiumAdTBL stadiumAdTbl = m_LevelManager.m_TBLManager.GetTable(TBL_NAME.eTN_STADIUM_AD_TBL) as BStadiumAdTBL;
 		BStadiumAd stadiumAd;
-		stadiumAdTbl.FindFromTBL("stadium"+GlobalData.g_groundFileName, out stadiumAd);
+		if( !stadiumAdTbl.FindFromTBL("stadium"+GlobalData.g_groundFileName, out stadiumAd) ) return;
 
 		// A stadium has seven ad slots. The name "0" marks an unused slot, and slots whose object
 		// is not found in the scene are skipped.
@@ -209,7 +209,7 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
 		if( GlobalData.m_PlayData.mode != E_GAME_MODE.Season ) return;
 		NETMANAGER.Write.SerializeStart(PROTOCAL_TYPE.R_LEAGUE_ONGAME_ENTER);
 		NETMANAGER.Write.SerializeEnd();
-        // The loading UI stays up until _ANS_LEAGUE_ONGAME_ENTER hides it on success.
+        // The loading UI stays up until _ANS_LEAGUE_ONGAME_ENTER hides it.
         GameUI.ActiveLoadingUI(true, string.Empty);
 	}
 	
@@ -429,13 +429,14 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
                 GlobalData.m_PlayData.inventionGold = nInventionGold;
                 GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalInfo.m_nPoint = nPoint;
 				if( m_UITextBroadCast != null ) m_UITextBroadCast.UpdateNextEnterPoint();
-				m_UITextBroadCast.m_SimulationManager.m_ChancePlayCancel = true;
+				if( m_UITextBroadCast != null ) m_UITextBroadCast.m_SimulationManager.m_ChancePlayCancel = true;
 				// The simulation resumes first, then the server is told the play type is all/play.
 				TBCToPlay(); // 시뮬레이션 진행
 				_REQ_LEAGUE_ONGAME_PLAYTYPE_CHANGE( eGAME_PLAY_TYPE.eGPT_ALL, eGAME_VIEW_TYPE.eGVT_PLAY );
 			}
 			break;
 			default:
+				GameUI.ActiveLoadingUI(false, string.Empty);
 				Debug.LogError( "ERROR : _ANS_LEAGUE_ONGAME_ENTER() error code" + byErrorCode );
 			break;
 		}
