@@ -252,8 +252,8 @@ public class HDLScenePitcherUI : HDLSceneRoleUIBase
     // 예전에 선택된 것이 있으면 취소시킨다
     if (m_PredictSelectNo >= 0)
     {
-      goControlObject[m_PredictSelectNo].GetComponent<UIToggle>().value = true;
-      goStickControlObject[m_PredictSelectNo].GetComponent<UIToggle>().value = true;
+      goControlObject[m_PredictSelectNo].GetComponent<UIToggle>().value = false;
+      goStickControlObject[m_PredictSelectNo].GetComponent<UIToggle>().value = false;
     }
 
     m_PrecdictNo = nDefaultID;
