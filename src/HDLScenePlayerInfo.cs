@@ -95,9 +95,9 @@ public class HDLScenePlayerInfo : MonoBehaviour
 
             if (bBatter)
             {
-                // kPlayer is dereferenced here and at the skill manager below even though the
-                // block above tolerates it being null.
-                uiLabelPosition.text = kPlayer.GetBattingOrder().ToString();
+                // Without card info the label keeps whatever text it had before.
+                if (kPlayer != null)
+                    uiLabelPosition.text = kPlayer.GetBattingOrder().ToString();
             }
             else
             {
@@ -112,7 +112,7 @@ public class HDLScenePlayerInfo : MonoBehaviour
                 }
             }
 
-            PlayerCardSkillManager kSkill = kPlayer.GetSkillManager();
+            PlayerCardSkillManager kSkill = kPlayer != null ? kPlayer.GetSkillManager() : null;
             if (kSkill != null)
             {
                 for (int i = 0; i < uiToggleSkill.Length; i++)
@@ -145,8 +145,9 @@ public class HDLScenePlayerInfo : MonoBehaviour
             }
 
             // Iterates over the stat-name labels, so uiLabelStatValue and uiSprStatCondition need
-            // at least as many entries.
-            for (int i = 0; i < uiLabelStatName.Length; i++)
+            // at least as many entries. The stats are worked out from the card info, so without it
+            // they keep their previous text.
+            for (int i = 0; kPlayer != null && i < uiLabelStatName.Length; i++)
             {
                 int nDefaultValue = 0;
                 bool bUpdownExcept = _GetStatus2Type(i, bBatter, out nDefaultValue);
@@ -188,6 +189,7 @@ public class HDLScenePlayerInfo : MonoBehaviour
 
         if (bShow)
         {
+            m_bAlphaTween = false;
             TweenPosition kTween;
             kTween = this.GetComponent<TweenPosition>();
 
