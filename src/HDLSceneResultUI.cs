@@ -78,8 +78,8 @@ public class HDLSceneResultUI : MonoBehaviour {
 		uint lose_pitcher_uid = sim.GetLosePitcher();
 		uint save_pitcher_uid = sim.GetSavePitcher();
 
-		// away_key and home_key swap lineups depending on who leads; only away_key is used below,
-		// for all three pitchers.
+		// away_key and home_key swap lineups depending on who leads; away_key is used below for the
+		// win and save pitchers, home_key for the lose pitcher.
 		uint away_key = 0 < GlobalData.m_PlayData.AIsimulator.CompareScore() ? GlobalData.m_PlayData.lineupUID[1] : GlobalData.m_PlayData.lineupUID[0];
 		uint home_key = 0 < GlobalData.m_PlayData.AIsimulator.CompareScore() ? GlobalData.m_PlayData.lineupUID[0] : GlobalData.m_PlayData.lineupUID[1];
 
@@ -96,7 +96,7 @@ public class HDLSceneResultUI : MonoBehaviour {
 
 		if ( tblPlayerCard.FindFromTBL( lose_pitcher_uid, out pitcherL ) ) {
 			BPlayerCardBaseInfo bs = new BPlayerCardBaseInfo();
-			bs.initialize(pitcherL.m_UID, Utility.CheckBattleModeMyTeam(away_key));
+			bs.initialize(pitcherL.m_UID, Utility.CheckBattleModeMyTeam(home_key));
 			uiLabelPitcherL.text = bs.GetName();
 		}
 		else {
