@@ -76,6 +76,7 @@ public class HDLSceneSettingUI : MonoBehaviour
         // show the defaults.
         GlobalData.GetLevelManager().m_GameDataStorage.save_Config.ResetDate();
         GlobalData.GetLevelManager().m_GameDataStorage.UpdateConfig();
+        BGMManager.Instance.SetVolume(GlobalData.GetLevelManager().m_GameDataStorage.save_Config.m_bgmVolume * GlobalDefine.SOUND_LIMIT_VALUE);
         this.InitOption();
 	}
 
