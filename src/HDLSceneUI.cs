@@ -911,7 +911,7 @@ public class HDLSceneUI : MonoBehaviour
         }
         else if (rate >= 0.0f && rate <= 0.25f)
         {
-            BatterUI.ShowBatterSwingState(true, "TXT_Swing_Speed_Slow_2");
+            BatterUI.ShowBatterSwingState(true, "TXT_Swing_Speed_Fast_2");
         }
         // This receives the clamped rate, not the raw argument.
         GlobalData.m_PlayData.m_PromotionRecordMgr.SetPatternSwingTiming(rate);
