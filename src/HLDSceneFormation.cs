@@ -18,6 +18,7 @@ public class HLDSceneFormation : MonoBehaviour
 	{
 		if (bShow)
 		{
+			nFormationUID = m_Mgr.m_AIPlayerManager.m_DefenseTeam.GetDefenseShiftID();
 			uiLabelCurrFormation.text = _GetFormationName( m_Mgr.m_AIPlayerManager.m_DefenseTeam.GetDefenseShiftID() );
 			for (int i = 0; i < uiLabelFormation.Length; i++)
 			{
@@ -38,7 +39,7 @@ public class HLDSceneFormation : MonoBehaviour
 	{
 		GlobalData.GetCommonSoundManager().PlaySound(E_COMMON_SOUND.eCS_COMMON_OK);
 		// Applies the id from the last toggle change. If no toggle was changed since the window
-		// opened, the field keeps its earlier value, which starts at 0.
+		// opened, the field holds the shift that was current when it opened.
 		m_Mgr.m_AIPlayerManager.m_DefenseTeam.ChangeDefenseShift (nFormationUID);
 		m_Mgr.m_SceneUI.PitcherUI.uiLabelFormation.text = _GetFormationName (m_Mgr.m_AIPlayerManager.m_DefenseTeam.GetDefenseShiftID ());
 		ShowWindow (false);
