@@ -96,6 +96,7 @@ public class HLMissionManager{
 		}
 
 		m_bEnableMission = false;
+		m_bProcessMission = true;
 		
 		//미션 문자열을 설정해줌!
 		m_Mgr.m_SceneUI.SetMissionState( E_HL_MISSION_STATE.E_HLMS_Process, szMission , string.Empty );
