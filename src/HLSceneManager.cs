@@ -359,7 +359,7 @@ public float	HitPos_POS = 350f;
 	{
 		BStadiumAdTBL tbl = GlobalData.GetTable( TBL_NAME.eTN_STADIUM_AD_TBL ) as BStadiumAdTBL;
 		BStadiumAd info;
-		tbl.FindFromTBL( "stadium" + GlobalData.g_groundFileName, out info );
+		if( !tbl.FindFromTBL( "stadium" + GlobalData.g_groundFileName, out info ) ) return;
 
 		// Seven ad slots are checked. An entry of "0", a missing object or a missing texture skips
 		// that slot.
@@ -1793,6 +1793,10 @@ private void ANS_HITMODE_GAME_END()
 			
 			GameUI.ActiveLoadingUI(false, string.Empty);
 		}
+		break;
+	default:
+		GameUI.ActiveLoadingUI(false, string.Empty);
+		GameUI.ActiveOKPopup(true, BCommonStringTBL.GetStringG(230086u), this, "OnClickMenuOK", 40, string.Empty, false);
 		break;
 	}
 }
