@@ -49,11 +49,12 @@ public class HallOfFamePitcherRecord : PlayerBaseInfo
 	public int m_so;
 
 	/// <summary>
-	/// Leaves m_out untouched, so a reused record keeps its previous out count after Init.
+	/// Clears m_out as well, so a reused record starts with no outs after Init.
 	/// </summary>
 	public override void Init()
 	{
 		base.Init();
+		this.m_out = 0;
 		this.m_win = 0;
 		this.m_lose = 0;
 		this.m_era = 0.0f;
