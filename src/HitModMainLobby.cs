@@ -77,9 +77,9 @@ public class HitModMainLobby : MonoBehaviour {
             uiLabelYear.gameObject.SetActive(true);
             uiSprGrade.spriteName = "L_Grade" + playerCard.m_Grade.ToString();
             uiSprKind.color = Utility.GetPlayerCardKindColor((int)playerCard.m_Kind);
-            // Keeps the year from its third character on, e.g. 2015 becomes "15". This reads
-            // player even if its own lookup failed.
-            uiLabelYear.text = player.m_Year.ToString().Substring(2);
+            // Keeps the year from its third character on, e.g. 2015 becomes "15". The year stays
+            // empty when the player lookup failed.
+            uiLabelYear.text = player != null ? player.m_Year.ToString().Substring(2) : string.Empty;
         }
         else
         {
