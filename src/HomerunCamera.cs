@@ -95,6 +95,12 @@ public class HomerunCamera : MonoBehaviour
             {
                 m_nCurrHRCamera++;
             }
+
+            if (m_nCurrHRCamera >= camHomerun.Length)
+            {
+                HideHomerunCamera();
+                return;
+            }
             // The ball is destroyed and rebuilt from the stored hit data, so each cut replays the
             // flight from the hit point.
             GlobalData.DestroyHitBall();
