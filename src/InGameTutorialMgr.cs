@@ -696,9 +696,9 @@ public class InGameTutorialMgr : MonoBehaviour
     /// </summary>
     public void SetState(E_TUTORIAL_INGAME_STEP eStep)
     {
-        // The only case where the previous step is not saved is when both the old and the current
+        // The only case where the previous step is not saved is when both the current and the new
         // step are the notify. Entering the notify therefore keeps the real return target.
-        if(E_TUTORIAL_INGAME_STEP.eTIS_GAME_NOTIFY != m_eStepOld || E_TUTORIAL_INGAME_STEP.eTIS_GAME_NOTIFY != m_eStep)
+        if(E_TUTORIAL_INGAME_STEP.eTIS_GAME_NOTIFY != eStep || E_TUTORIAL_INGAME_STEP.eTIS_GAME_NOTIFY != m_eStep)
         {
             m_eStepOld = m_eStep;
         }
