@@ -404,6 +404,10 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
       nSavePitcherUID = (int) GlobalData.m_PlayData.AIsimulator.GetSavePitcher();
       bool flag1 = (int) Utility.GetTeamUID(teamRoundInfo.m_homeTeam) == (int) teamUid;
       bool flag2 = (int) Utility.GetTeamUID(teamRoundInfo.m_awayTeam) == (int) teamUid;
+      this.m_HomeResult = playerList;
+      this.m_AwayResult = outResult1;
+      this.bMyHomeGround = flag1;
+      this.m_OtherTeamResult.AddRange(flag1 ? outResult1 : playerList);
       // The user's side is taken from the home flag alone, so a user team that is neither home nor
       // away counts as the away side.
       if (num1 > num2)
@@ -580,7 +584,11 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
         int nRewardPoint1 = 0;
         byte btRoundNumber1 = 0;
         if (!this._A_LEAGUE_END_GAME(out nRewardPoint1, out btRoundNumber1))
+        {
+          // An error answer leaves as Next does; the screen would show no way out.
+          this.OnNextButtonClicked();
           break;
+        }
         this.OnEndLeagueGame(nRewardPoint1, btRoundNumber1);
         break;
       case PROTOCAL_TYPE.A_POSTSEASON_END_GAME:
@@ -589,7 +597,11 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
         int nRewardPoint2 = 0;
         byte btRoundNumber2 = 0;
         if (!this._A_POSTSEASON_END_GAME(out nRewardPoint2, out btRoundNumber2))
+        {
+          // An error answer leaves as Next does; the screen would show no way out.
+          this.OnNextButtonClicked();
           break;
+        }
         this.OnEndLeagueGame(nRewardPoint2, btRoundNumber2);
         break;
     }
