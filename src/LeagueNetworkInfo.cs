@@ -687,14 +687,23 @@ public class LeagueNetworkInfo : LeagueNetwork
 
 	bool _ANS_LEAGUE_START_SEASON()
 	{
+		byte btSeason = m_NetManager.Read.ReadByte();
+		byte btLeagueType = m_NetManager.Read.ReadByte();
+		byte nErrorCode = m_NetManager.Read.ReadByte();
+
+		if(nErrorCode != 0)
+		{
+			Debug.LogError("ERROR : _ANS_LEAGUE_START_SEASON() error code : " + nErrorCode);
+			return false;
+		}
+
 		m_LevelManager.m_GameDataStorage.m_LeagueData.Init();
 
 		//GlobalData Init
 		m_LevelManager.m_GameDataStorage.m_LeagueData.m_bLeagueInfoRecv = true;
-		// Season fields are read and state is reset before the error byte is checked, so a failed
-		// start still leaves partly overwritten league data.
-		m_LevelManager.m_GameDataStorage.m_LeagueData.m_LeagueSeason = m_NetManager.Read.ReadByte();
-		m_LevelManager.m_GameDataStorage.m_LeagueData.m_LeagueType = (LEAGUE_TYPE)m_NetManager.Read.ReadByte();
+		// Season fields are read and the error byte is checked before any state is reset.
+		m_LevelManager.m_GameDataStorage.m_LeagueData.m_LeagueSeason = btSeason;
+		m_LevelManager.m_GameDataStorage.m_LeagueData.m_LeagueType = (LEAGUE_TYPE)btLeagueType;
 
 		Debug.Log(" ");
 		Debug.Log("-------------------     _ANS_LEAGUE_START_SEASON     ------------------------------------");
@@ -706,14 +715,6 @@ public class LeagueNetworkInfo : LeagueNetwork
 		m_LevelManager.m_GameDataStorage.m_LeagueData.m_btLeagueSeriesRank = 0;
 		m_LevelManager.m_GameDataStorage.m_LeagueData.m_btSendLeagueRewardInfo = 1;
 		m_LevelManager.m_GameDataStorage.m_LeagueData.m_btLeagueProgress = 1;
-
-		byte nErrorCode = m_NetManager.Read.ReadByte();
-
-		if(nErrorCode != 0)
-		{
-			Debug.LogError("ERROR : _ANS_LEAGUE_START_SEASON() error code : " + nErrorCode);
-			return false;
-		}
 
 		// Local league storage and all per-card season, month and day records are cleared only
 		// when the start succeeds.
