@@ -113,8 +113,7 @@ public class LeaguePennantRaceResult : MonoBehaviourExtend, INetwork
 			nGoldenGlovRewardItemCount	= rec.m_RewardItemCount;
 		}
 
-		// The loading UI stays up until the server answers with a zero result in OnLeagueReward;
-		// on any other result it is never hidden here.
+		// The loading UI stays up until the server answers in OnLeagueReward.
 		GameUI.ActiveLoadingUI( true, string.Empty );
 
 		RecordDataPlayer pData				= null;
@@ -751,8 +750,8 @@ public class LeaguePennantRaceResult : MonoBehaviourExtend, INetwork
 		byte btResult		= NETMANAGER.Read.ReadByte();
 		byte btStatus		= NETMANAGER.Read.ReadByte();
 
-		// Only a zero result marks the reward as sent and unlocks the step sequence; any other
-		// result leaves the screen waiting and the loading UI shown.
+		// Only a zero result marks the reward as sent and updates the league status; any other
+		// result only hides the loading UI and unlocks the step sequence.
 		if (btResult == 0)
 		{
 			GameUI.ActiveLoadingUI( false, string.Empty );
@@ -770,6 +769,12 @@ public class LeaguePennantRaceResult : MonoBehaviourExtend, INetwork
 			if(pData.m_btPennentRaceSeriesRank == 1){
 				GlobalData.GetLevelManager().m_MissionManager.MissionSuccess( E_MISSION_NEW_CONDITION_TYPE.eMCT_GET_B_SEASONV , 1 );
 			}
+		}
+		else
+		{
+			GameUI.ActiveLoadingUI( false, string.Empty );
+
+			bRecvPacket						= true;
 		}
 	}
 
