@@ -473,6 +473,8 @@ public class LeagueTodayMatchScene : MonoBehaviourExtend, INetwork
                 goTeamInfo[1].gameObject.SetActive(true);
                 break;
             case E_INTRO_MATCH.eIM_HOME:
+                m_bSkipTimer = false;
+                m_fSkipTick = 0f;
                 eIntroOrder = E_INTRO_MATCH.eIM_MATCH;
                 goTeamInfo[1].gameObject.SetActive(false);
                 StartGame();
