@@ -137,6 +137,7 @@ public class LoadSceneManager : MonoBehaviourExtend
 					if( false == l_PartsItemTBL.FindFromTBL( (uint)l_TeamUniform.m_Mesh[ i ], out l_PartsItem ) )
 					{
 						Debug.LogError(" BPlayerPartsItemTBL, NO UID : " + l_TeamUniform.m_Mesh[ i ] );
+						continue;
 					}
 					
 					// Every mesh uses the file name as its cache key, so the same mesh in the
@@ -159,6 +160,7 @@ public class LoadSceneManager : MonoBehaviourExtend
 					if( false == l_PartsItemTBL.FindFromTBL( (uint)l_TeamUniform.m_Mesh[ i ], out l_PartsItem ) )
 					{
 						Debug.LogError(" BPlayerPartsItemTBL, NO UID : " + l_TeamUniform.m_Mesh[ i ] );
+						continue;
 					}
 				
 					string l_BasicItemAssetKey = "AssetBundle_Item_" + Path.GetFileName( l_PartsItem.m_MeshName );
