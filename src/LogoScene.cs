@@ -983,6 +983,18 @@ public class LogoScene : MonoBehaviourExtend, INetwork {
 			{
 				GameUI.ActiveLoadingUI(false, string.Empty);
 				Debug.LogError(string.Format("Not Found PlayerCard ({0})", (90000000+slot)));
+				m_FixedCardCount--;
+				if(m_FixedCardCount == 0)
+				{
+					// 프로모션 선수 정보 팀에 적용
+					if(LEVEL_MANAGER.m_GameDataStorage.m_PersonalInfo.m_nTeamDeck > 0)
+					{
+						LEVEL_MANAGER.m_MyTeamPlayerCardManager.m_TeamDeckManager.ApplyTeamDeck(
+							LEVEL_MANAGER.m_MyTeamPlayerCardManager, LEVEL_MANAGER.m_GameDataStorage.m_PersonalInfo.m_nTeamDeck, false);
+					}
+
+					SetLoginSequence(E_LogoSequence.End);
+				}
 				return;
 			}
 			BPlayerCardBaseInfo pci = new BPlayerCardBaseInfo();
