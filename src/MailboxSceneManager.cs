@@ -2585,7 +2585,7 @@ public class MailboxSceneManager : MonoBehaviourExtend, INetwork
 
                             // A card of kind 5 counts toward the legend-pick mission. The count is
                             // reported once after the loop, not once per card.
-                            if(playerCardInfo.m_Kind == 5)
+                            if(playerCardInfo != null && playerCardInfo.m_Kind == 5)
                             {
                                 ++btLegendCount;
                             }
@@ -2629,7 +2629,7 @@ public class MailboxSceneManager : MonoBehaviourExtend, INetwork
                         // characters drops the slash and its trailing space, leaving one space
                         // before the closing string. For example, "1,000 P / " becomes "1,000 P "
                         // plus the suffix.
-                        GameUI.ActiveOKPopup(true, strReward.Substring(0, strReward.Length - 2) + BCommonStringTBL.GetStringG(220413), null, string.Empty, (int)E_COMMON_POPUP_IMG.ePOPUPIMG_1, string.Empty, false);
+                        GameUI.ActiveOKPopup(true, (strReward.Length >= 2 ? strReward.Substring(0, strReward.Length - 2) : strReward) + BCommonStringTBL.GetStringG(220413), null, string.Empty, (int)E_COMMON_POPUP_IMG.ePOPUPIMG_1, string.Empty, false);
 
                         // The compare uses the count from before this claim is subtracted. So a
                         // reload of the current page is requested whenever the earlier load had
@@ -2909,12 +2909,12 @@ public class MailboxSceneManager : MonoBehaviourExtend, INetwork
                     uint nInvenUID2 = (uint)NETMANAGER.Read.ReadInt32();
                     byte btUseCount = NETMANAGER.Read.ReadByte();
 
-                    // The buffers hold 10 entries. The loop below indexes them by the server's
-                    // skill count.
-                    int[] nSkillItemUID = new int[10];
-                    int[] nSkillItemCount = new int[10];
-
+                    // The buffers are sized by the server's skill count. The loop below indexes
+                    // them by that count.
                     byte btSkillCount = NETMANAGER.Read.ReadByte();
+                    int[] nSkillItemUID = new int[btSkillCount];
+                    int[] nSkillItemCount = new int[btSkillCount];
+
                     for (int i = 0; i < btSkillCount; ++i)
                     {
                         nSkillItemUID[i] = NETMANAGER.Read.ReadInt32();
@@ -3071,7 +3071,7 @@ public class MailboxSceneManager : MonoBehaviourExtend, INetwork
 
                             // A kind of 5 counts as a legend card for the mission reported after
                             // the loop.
-                            if (playerCardInfo.m_Kind == 5)
+                            if (playerCardInfo != null && playerCardInfo.m_Kind == 5)
                             {
                                 ++btLegendCount;
                             }
