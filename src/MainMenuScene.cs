@@ -620,7 +620,10 @@ public class MainMenuScene : MonoBehaviourExtend, INetwork
 		GlobalData.GetCommonSoundManager().PlaySound( E_COMMON_SOUND.eCS_COMMON_SELECT);
 		
 		m_bSubButtonClick[1] = true;
-		REQ_BATTLE_INFO();
+		if ( LEVEL_MANAGER.m_GameDataStorage.m_BattleModeInfo.m_BattleModeReceived == true )
+			LEVEL_MANAGER.PushScene( GameScene.BattleMode_MainScene, false );
+		else
+			REQ_BATTLE_INFO();
 	}
 	
 	public void OnClickPromotionMode()
@@ -701,21 +704,20 @@ public class MainMenuScene : MonoBehaviourExtend, INetwork
 				// the tile text.
 				if ( m_bSubButtonClick[0] )
 				{
-					// The checks are not exclusive, so more than one scene can be pushed for the
-					// same answer.
+					// Only the first matching check pushes a scene for the answer.
 					if ( LEVEL_MANAGER.m_GameDataStorage.m_LeagueData.m_btLeagueProgress == 0 )
 					{
 						LEVEL_MANAGER.PushScene( GameScene.LeagueSettingScene, false );
 					}
-					if ( LEVEL_MANAGER.m_GameDataStorage.m_LeagueData.m_eLeagueStatus == E_LEAGUE_STATUS.eLS_LEAGUE_END )
+					else if ( LEVEL_MANAGER.m_GameDataStorage.m_LeagueData.m_eLeagueStatus == E_LEAGUE_STATUS.eLS_LEAGUE_END )
 					{
 						LEVEL_MANAGER.PushScene( GameScene.LeagueSettingScene, false );
 					}
-					if ( LEVEL_MANAGER.m_GameDataStorage.m_LeagueData.m_eLeagueStatus == 0 )
+					else if ( LEVEL_MANAGER.m_GameDataStorage.m_LeagueData.m_eLeagueStatus == 0 )
 					{
 						LEVEL_MANAGER.PushScene( GameScene.LeagueMainScene, false );
 					}
-					if ( LEVEL_MANAGER.m_GameDataStorage.m_LeagueData.IsPostseason() )
+					else if ( LEVEL_MANAGER.m_GameDataStorage.m_LeagueData.IsPostseason() )
 					{
 						if ( LEVEL_MANAGER.m_GameDataStorage.m_LeagueData.m_btSendLeagueRewardInfo == 0 )
 						{
@@ -726,7 +728,7 @@ public class MainMenuScene : MonoBehaviourExtend, INetwork
 							LEVEL_MANAGER.PushScene( GameScene.PostseasonMainScene, false );
 						}
 					}
-					if ( LEVEL_MANAGER.m_GameDataStorage.m_LeagueData.m_eLeagueStatus == E_LEAGUE_STATUS.eLS_LEAGUE_RESULT ) // 실 결과가 나온상태 
+					else if ( LEVEL_MANAGER.m_GameDataStorage.m_LeagueData.m_eLeagueStatus == E_LEAGUE_STATUS.eLS_LEAGUE_RESULT ) // 실 결과가 나온상태 
 					{
 						if ( LEVEL_MANAGER.m_GameDataStorage.m_LeagueData.m_btPostSeason == 1 )
 						{
@@ -1478,6 +1480,10 @@ public class MainMenuScene : MonoBehaviourExtend, INetwork
 		// 아직 등급 정보가 서버로부터 넘어오지 않은 경우		
 		if(nNowGrade == 0)
 		{  
+			if( m_bSubButtonClick[1] )
+			{
+				LEVEL_MANAGER.PushScene( GameScene.BattleMode_MainScene, false );
+			}
 			return;
 		}
 		

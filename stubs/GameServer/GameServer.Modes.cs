@@ -233,7 +233,7 @@ public static partial class GameServer
 			Send(w, PROTOCAL_TYPE.A_PROMOTION_POSTSEASON_END_GAME, PostEndGame(c, s_PromoSlot, r));
 			return true;
 
-		// Battle. MainMenuScene.ANS_BATTLE_INFO (:1461): rank, points, grade (1: the scene opens only from grade 1)
+		// Battle. MainMenuScene.ANS_BATTLE_INFO (:1461): rank, points, grade (1; grade 0, not yet graded, opens the scene too)
 		case PROTOCAL_TYPE.R_BATTLE_INFO:
 			Send(w, PROTOCAL_TYPE.A_BATTLE_INFO, (short)1, s_BattlePoint, (byte)1);
 			return true;
