@@ -398,6 +398,7 @@ public class MyItemManager
             if (stackedItem.bEquip == true)
             {
                 stackedItem.bEquip = false;
+                m_EquipList.Remove(stackedItem);
             }
             return true;
         }
@@ -671,6 +672,7 @@ public class MyItemManager
             {
                 // Removing inside the foreach works only because the loop breaks right after.
                 m_MyItemList.Remove(s);
+                m_EquipList.Remove(s);
                 bRet = true;
                 break;
             }
@@ -753,13 +755,16 @@ public class MyItemManager
 
     public void ResetEquipData()
     {
-        // Every equipped row is unequipped and appended to m_MyItemList before the equip list is
-        // emptied.
+        // Every equipped row is unequipped and appended to m_MyItemList, if not already there,
+        // before the equip list is emptied.
         foreach (InvenData es in m_EquipList)
         {
             es.ItemEquipSlot = 0;
             es.bEquip = false;
-            this.m_MyItemList.Add(es);
+            if (!this.m_MyItemList.Contains(es))
+            {
+                this.m_MyItemList.Add(es);
+            }
         }
 
         m_EquipList.Clear();
