@@ -2256,7 +2256,7 @@ public class MyTeamPlayerCardManager
         {
             for (int i = 0; i < m_EquipBatterCardList.Length; i++)
             {
-                if (m_EquipBatterCardList[i] != null)
+                if (m_EquipBatterCardList[i] != null && m_EquipBatterCardList[i].GetCardID() > 0)
                 {
                     basecard.initialize(m_EquipBatterCardList[i].GetCardID(), true);
                     uiCardCountList[basecard.GetKind() - 1] = uiCardCountList[basecard.GetKind() - 1] + 1;
@@ -2268,7 +2268,7 @@ public class MyTeamPlayerCardManager
         {
             for (int i = 0; i < m_EquipPitcherCardList.Length; i++)
             {
-                if (m_EquipPitcherCardList[i] != null)
+                if (m_EquipPitcherCardList[i] != null && m_EquipPitcherCardList[i].GetCardID() > 0)
                 {
                     basecard.initialize(m_EquipPitcherCardList[i].GetCardID(), true);
                     uiCardCountList[basecard.GetKind() - 1] = uiCardCountList[basecard.GetKind() - 1] + 1;
