@@ -51,7 +51,7 @@ public class PartsObject
 
             for (int i = 0; i < m_Object.Length; i++)
             {
-                if (m_Object[i].name == name)
+                if (m_Object[i] != null && m_Object[i].name == name)
                 {
                     SkinnedMeshRenderer sRenderer = m_Object[i].GetComponent<SkinnedMeshRenderer>();
                      // The material index is the part's slot index, so each part's mesh needs at
