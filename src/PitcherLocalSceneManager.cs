@@ -743,7 +743,7 @@ public class PitcherLocalSceneManager : MonoBehaviourExtend {
 		case PLAYER_MOTION_TYPE.ePMT_B_HUTSWING_2:
 		case PLAYER_MOTION_TYPE.ePMT_B_HUTSWING_3:
 			m_SceneState.SetSceneState((int)STATE_PITCHLOCAL.ePITCHLOCAL_PREPARE);
-			m_PlayerBatter.PlayAnimation(PLAYER_MOTION_TYPE.ePMT_R_SLIDING_AC);
+			m_PlayerBatter.PlayAnimation(PLAYER_MOTION_TYPE.ePMT_B_WAIT);
 			break;
 		case PLAYER_MOTION_TYPE.ePMT_B_CANCEL_2:
 		case PLAYER_MOTION_TYPE.ePMT_B_CANCEL:
