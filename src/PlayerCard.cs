@@ -872,8 +872,8 @@ public class PlayerCard
 		}
 		
 		// Each bonus point adds 10 while the running value is under 75 and 5 from 75 upward.
-		// Example: base 70 with bonus 2 gives 70 -> 80 -> 85. The result can pass 150 even when
-		// the sum checked above did not, e.g. base 100 with bonus 10 gives 150.
+		// Example: base 70 with bonus 2 gives 70 -> 80 -> 85. The result is also held at 150 when
+		// the sum checked above did not pass it.
 		int UpValue = m_PositionStatAddValueTeamDeck;
 		int rValue = value;
 		
@@ -894,7 +894,7 @@ public class PlayerCard
 			UpValue--;
 		}
 		
-		return rValue;
+		return Math.Min(rValue, 150);
 	}
 
 	/// <summary>
@@ -943,7 +943,7 @@ public class PlayerCard
 			UpValue--;
 		}
 
-		return rValue;
+		return Math.Min(rValue, 150f);
 	}
 
 	//! 투수 구질의 투구 순서와 횟수를 반환한다.
@@ -1048,7 +1048,7 @@ public class PlayerCard
 			UpValue--;
 		}
 
-		return rValue;
+		return Math.Min(rValue, 150);
 	}
 
 	public void SetTeamDeckPositionStatAddValue(int value)
