@@ -92,6 +92,10 @@ public class PlayerCardDisplay
 				Object.Destroy(m_Enchant_Slot[j]);
 			}
 		}
+		if (m_RootName == string.Empty)
+		{
+			Object.Destroy(m_RootObj);
+		}
 	}
 
 	/// <summary>
