@@ -439,7 +439,7 @@ public class PromotionCharacterData
 						}
 
 						// 임시 코드 : 투, 타 장비 동시에 달고 있을 가능성을 고려한다.
-						if (itemInfo.EffectCategory == ItemInfo.E_EFFECT_CATEGORY.E_PARTS_PTICHER_MOTION)
+						if (playerData != null && itemInfo.EffectCategory == ItemInfo.E_EFFECT_CATEGORY.E_PARTS_PTICHER_MOTION)
 						{
 							// The pitcher hand is copied from the referenced player, so a pitching
 							// motion item also changes the character's hand.
@@ -509,8 +509,8 @@ public class PromotionCharacterData
 			partsData.m_FormHit				= refPartsData.m_FormHit;
 			partsData.m_FormHit2			= refPartsData.m_FormHit2;
 			partsData.m_FormThrow			= refPartsData.m_FormThrow;
-			// The defence form follows the throwing side, so the hand is checked as a pitcher.
-			partsData.m_FormDefence			= IsLeftHand(false, m_Character.nHand) == 2 ? (byte)GameRule.E_PLAY_CHAR_HD_ID.BTH_ID_FD_MOTION_LEFT : (byte)GameRule.E_PLAY_CHAR_HD_ID.BTH_ID_FD_MOTION_RIGHT;
+			// The defence form follows the throwing side, so the hand is checked with the character's own hand numbering.
+			partsData.m_FormDefence			= IsLeftHand(m_Character.bBatter, m_Character.nHand) == 2 ? (byte)GameRule.E_PLAY_CHAR_HD_ID.BTH_ID_FD_MOTION_LEFT : (byte)GameRule.E_PLAY_CHAR_HD_ID.BTH_ID_FD_MOTION_RIGHT;
 			partsData.m_PartsNameTexture	= "Btexture/NAM99999";
 			partsData.m_bShirtsStyle		= (byte)m_Character.nShirtStyle;
 			partsData.m_bPantsStyle			= (byte)m_Character.nPantsStyle;
