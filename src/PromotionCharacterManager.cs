@@ -44,6 +44,10 @@ public class PromotionCharacterManager
 	public	void	ResetOtherCharacterData()
 	{
 		listOtherCharacer.Clear();
+		for(int i = 0; i < 6; ++i)
+		{
+			listOtherCharacer.Add(new PromotionCharacterData());
+		}
 	}
 	
 	public void	AddOtherCharacterData(PromotionCharacterData stAddData)
