@@ -510,7 +510,7 @@ public class PromotionCreateSceneUI : MonoBehaviour
 		if (promotionCharacterData != null)
 		{
 			promotionCharacterData.m_CreateCharacter.SetScaleData(scaleData);
-			promotionCharacterData.m_CreateCharacter.BuildUniform(this.m_bBatter, this.IsCheckLeftType(false), this.m_bUniformHome, this.GetTypeIndex(E_PROMOTION_SET_LIST.ePSL_PANTS) != 1, this.GetTypeIndex(E_PROMOTION_SET_LIST.ePSL_SHIRTS) != 1, 0);
+			promotionCharacterData.m_CreateCharacter.BuildUniform(this.m_bBatter, this.IsCheckLeftType(false), this.m_bUniformHome, this.GetTypeIndex(E_PROMOTION_SET_LIST.ePSL_PANTS) == 1, this.GetTypeIndex(E_PROMOTION_SET_LIST.ePSL_SHIRTS) == 1, 0);
 			promotionCharacterData.m_CreateCharacter.ActiveScaleData(scaleData);
 			this.OnChangeBackNumber();
 		}
@@ -916,7 +916,7 @@ public class PromotionCreateSceneUI : MonoBehaviour
 		// the Reset defaults (height 2, body 1) it is 1200001.
 		uint scaleData = (uint)((this.GetTypeIndex(E_PROMOTION_SET_LIST.ePSL_HEIGHT) + 10) * 100000 + this.GetTypeIndex(E_PROMOTION_SET_LIST.ePSL_BODY));
 		promotionCharacterData.m_CreateCharacter.CreateBasicPlayer(this.m_bBatter, this.m_nHand, (E_BODY_TYPE)scaleData);
-		promotionCharacterData.m_CreateCharacter.BuildUniform(this.m_bBatter, this.IsCheckLeftType(false), this.m_bUniformHome, this.GetTypeIndex(E_PROMOTION_SET_LIST.ePSL_PANTS) != 1, this.GetTypeIndex(E_PROMOTION_SET_LIST.ePSL_SHIRTS) != 1, 0);
+		promotionCharacterData.m_CreateCharacter.BuildUniform(this.m_bBatter, this.IsCheckLeftType(false), this.m_bUniformHome, this.GetTypeIndex(E_PROMOTION_SET_LIST.ePSL_PANTS) == 1, this.GetTypeIndex(E_PROMOTION_SET_LIST.ePSL_SHIRTS) == 1, 0);
 		promotionCharacterData.m_CreateCharacter.InitializeType(this.m_bBatter, this.m_nHand);
 		this.ChangeRace(this.GetTypeIndex(E_PROMOTION_SET_LIST.ePSL_RACE), false);
 		// The rebuilt model is placed back at the origin before the camera view is reset.
@@ -942,7 +942,7 @@ public class PromotionCreateSceneUI : MonoBehaviour
 		uint nPartsUID;
 		if (this.m_bBatter && bBatterMotion)
 		{
-			nPartsUID = (uint)((!this.IsCheckLeftType(false)) ? baseTable.m_Mesh[4] : baseTable.m_Mesh[5]);
+			nPartsUID = (uint)((!this.IsCheckLeftType(true)) ? baseTable.m_Mesh[4] : baseTable.m_Mesh[5]);
 		}
 		else
 		{
@@ -1017,7 +1017,7 @@ public class PromotionCreateSceneUI : MonoBehaviour
 		// stay off in both roles.
 		promotionCharacterData.m_CreateCharacter.SetVisibleParts(18, false);
 		promotionCharacterData.m_CreateCharacter.SetVisibleParts(19, false);
-		this.ShowUI2Type(this.m_bBatter, this.IsCheckLeftType(false));
+		this.ShowUI2Type(this.m_bBatter, this.IsCheckLeftType(true));
 	}
 
 	private void _InitScroll(GameObject go)
