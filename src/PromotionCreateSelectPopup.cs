@@ -141,8 +141,7 @@ public class PromotionCreateSelectPopup : MonoBehaviour {
 					for(int i = 0; i < goItem.Count; i++)
 					{
 						// 스크롤 드래그 설정
-						if(12 > aryItem.Count)
-							goItem[i].uiDrag.enabled = false;
+						goItem[i].uiDrag.enabled = (12 <= aryItem.Count);
 
 						if(aryItem.Count > i)
 							goItem[i].Initialize(eType, i, aryItem[i]);
