@@ -83,6 +83,7 @@ public class PromotionInventoryItemSlot : MonoBehaviour {
 				m_bStrip				= true;
 
 			m_nPartsUID				= 0;
+			uiTexItem.mainTexture	= null;
 
 			m_Scene.m_SceneUI.ShowTooltip(0, false);
 		}
