@@ -112,6 +112,8 @@ public class PromotionInventoryListPopup : MonoBehaviour {
 				uint		nEquipUID	= GetEquipItemUID(eType);
 
 				List<POINT>	ListItem	= GetItemList2Type(eType);
+				if(ListItem == null)
+					ListItem	= new List<POINT>();
 
 				// Items before this index come from the matching list and are enabled; appended
 				// mirrored items are not.
