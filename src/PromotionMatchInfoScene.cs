@@ -272,9 +272,9 @@ public class PromotionMatchInfoScene : MonoBehaviourExtend, INetwork
 			}
 		}
 
-		// The loading overlay is switched on on every path, including a failed start, where
-		// nothing else follows.
-		GameUI.ActiveLoadingUI( true, string.Empty );
+		// The loading overlay stays on after a successful start and is switched off after a
+		// failed one, where nothing else follows.
+		GameUI.ActiveLoadingUI( btReturn == (byte)eRESULT.OK_00, string.Empty );
 	}
 
 	public void REQ_PROMOTION_BALL_STATUS()
