@@ -9,6 +9,9 @@ public class TeamRankComparer : IComparer< LeagueTeamRanking >
 		if( b.m_RankAvg.CompareTo(a.m_RankAvg) == 0)
 		{
 			// 자신의 팀이 항상 먼저출력되게
+			if(a.m_teamUID == b.m_teamUID)
+				return 0;
+			
 			if(b.m_teamUID == GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalInfo.m_teamUID)				// 상대방이 자신의 팀인 경우
 				return 1;
 			
@@ -37,7 +40,7 @@ public class TeamAVGRankComparer : IComparer< PlayerRecord >
 {
 	public	int Compare(PlayerRecord a, PlayerRecord b)
 	{
-		return a.GetAVG().CompareTo(b.GetAVG());
+		return b.GetAVG().CompareTo(a.GetAVG());
 	}
 }
 
