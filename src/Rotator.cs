@@ -115,8 +115,8 @@ public class Rotator : MonoBehaviour {
 
 
     /// <summary>
-    /// The timer drives every leg; the first leg ending resets nothing, so the second leg reads
-    /// whatever time is left over.
+    /// The timer drives every leg; the first leg ending re-arms it (setting Active resets the time),
+    /// so the second leg starts from zero.
     /// </summary>
     void Update()
     {
@@ -153,8 +153,8 @@ public class Rotator : MonoBehaviour {
             }
             else
             {
-                // Time is not reset here, so the end leg starts with the overshoot past m_fSpeed
-                // and finishes on its first frame.
+                // Setting Active resets the time, so the end leg runs its full m_fSpeed from the
+                // middle rotation.
                 transform.rotation = m_qMiddle ;
                 m_Timer.Active = true ;
                 m_RotSequance = ROT_SEQ.eRD_ENDMODE ;
