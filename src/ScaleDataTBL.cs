@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Globalization;
 using UnityEngine;
 						
 /// <summary>
@@ -74,15 +75,15 @@ public class ScaleDataTBL
 				splittedLine = line.Split(',');
 
 				bsTBLData.m_szBipedName[j] = splittedLine[0];
-				// float.Parse uses the current culture, so a comma-decimal locale would misread
-				// these columns.
-				bsTBLData.localPos[j].x = float.Parse(splittedLine[1]) ;
-				bsTBLData.localPos[j].y = float.Parse(splittedLine[2]) ;
-				bsTBLData.localPos[j].z = float.Parse(splittedLine[3]) ;
+				// float.Parse uses the invariant culture, so these columns read the same on every
+				// locale.
+				bsTBLData.localPos[j].x = float.Parse(splittedLine[1], CultureInfo.InvariantCulture) ;
+				bsTBLData.localPos[j].y = float.Parse(splittedLine[2], CultureInfo.InvariantCulture) ;
+				bsTBLData.localPos[j].z = float.Parse(splittedLine[3], CultureInfo.InvariantCulture) ;
 
-				bsTBLData.localScale[j].x = float.Parse(splittedLine[4]) ;
-				bsTBLData.localScale[j].y = float.Parse(splittedLine[5]) ;
-				bsTBLData.localScale[j].z = float.Parse(splittedLine[6]) ;
+				bsTBLData.localScale[j].x = float.Parse(splittedLine[4], CultureInfo.InvariantCulture) ;
+				bsTBLData.localScale[j].y = float.Parse(splittedLine[5], CultureInfo.InvariantCulture) ;
+				bsTBLData.localScale[j].z = float.Parse(splittedLine[6], CultureInfo.InvariantCulture) ;
 			}	
 		        
 			m_BoneScaleList.Add(TotalScaleDataTableList[i],bsTBLData);
