@@ -504,9 +504,9 @@ public class ShopSceneManager : MonoBehaviourExtend, INetwork
 					m_strResultCard[i] = LEVEL_MANAGER.m_MyTeamPlayerCardManager.CreateCard( slotType, cardID, baseID, (byte)0, (byte)0, posType, battingType, (byte)0, 0f, lvGrade, refPlayerUID, teamUID, param, (int)cardState, (byte)0 );
 					
 					// basePlayerCardData stays null when the base ID is not in the card table, and
-					// this line would then throw. A kind of 5 counts toward the legend-pick
+					// such a card is not counted. A kind of 5 counts toward the legend-pick
 					// mission.
-					if( basePlayerCardData.m_Kind == 5u )
+					if( basePlayerCardData != null && basePlayerCardData.m_Kind == 5u )
 						++bPickLegendCount;
 				}
 
@@ -655,14 +655,13 @@ public class ShopSceneManager : MonoBehaviourExtend, INetwork
 				}
 			}
 			break;
-		// The skill index and level arrays hold 10 entries, so a count above 10 from the server
-		// would go out of bounds.
+		// The skill index and level arrays are sized by the server's count.
 		case PROTOCAL_TYPE.E_SHOP_BUY_SKILL:
 			{
 				byte btCount = NETMANAGER.Read.ReadByte();
 
-				int [] nIndex = new int[10];
-				int[] nLevel = new int[10];
+				int [] nIndex = new int[btCount];
+				int[] nLevel = new int[btCount];
 
 				for( int i = 0; i < btCount; ++i )
 				{
@@ -1547,6 +1546,7 @@ public class ShopSceneManager : MonoBehaviourExtend, INetwork
 
 		m_btSelectPage = page;
 		Utility.ClearTableList( UIShop_Table );
+		m_LimitedShopList.Clear();
 		UIShop_ScrollView.StopScrolling();
 		UIShop_ScrollView.ResetScrollPosotion( 0.0f, 15.0f );
 		UIShop_ScrollView.ResetPosition();
@@ -2160,10 +2160,10 @@ public class ShopSceneManager : MonoBehaviourExtend, INetwork
 				continue;
 			}
 
-			// Range(int, int) excludes the upper bound, so keys run from 1 to Count-1. Filling the
-			// 13 slots needs at least 14 entries with unique keys in that range. With fewer, this
-			// loop never ends and the frame freezes.
-			int nRand = UnityEngine.Random.Range( 1, m_RouletteItemList.Count );
+			// Range(int, int) excludes the upper bound, so keys run from 1 to Count. Filling the
+			// 13 slots needs at least 13 entries besides the prize with unique keys in that range.
+			// With fewer, this loop never ends and the frame freezes.
+			int nRand = UnityEngine.Random.Range( 1, m_RouletteItemList.Count + 1 );
 
 			if ( tmpRouletteItemNumber.Contains( nRand ) == true )
 			{
