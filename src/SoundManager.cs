@@ -152,7 +152,7 @@ public class SoundManager : MonoBehaviour
 			}break;
 		}
 
-		m_SoundList[(int)gameSound].audio.volume = fVolume;
+		m_SoundList[(int)gameSound].audio.volume = m_SoundVolumeList[(int)gameSound] * fVolume;
 		m_SoundList[(int)gameSound].audio.Play();
 	}
 
@@ -203,7 +203,8 @@ public class SoundManager : MonoBehaviour
 		for(int i=0;i<(int)GAME_SOUND.eGS_MAX;++i)
 		{
 			// Scales from the saved base volume, so repeated calls do not build on each other.
-			m_SoundList[i].audio.volume = m_SoundVolumeList[i] * volume;
+			if(null != m_SoundList[i])
+				m_SoundList[i].audio.volume = m_SoundVolumeList[i] * volume;
 		}
 	}
 
@@ -213,7 +214,8 @@ public class SoundManager : MonoBehaviour
 			return;
 		for(int i=0;i<(int)GAME_BGM.eGB_MAX;++i)
 		{
-			m_BGMList[i].audio.volume = m_BGMVolumeList[i] * volume;
+			if(null != m_BGMList[i])
+				m_BGMList[i].audio.volume = m_BGMVolumeList[i] * volume;
 		}
 		m_fCurBGVolume = volume;
 
