@@ -37,6 +37,7 @@ public class StadiumBGManager : MonoBehaviour
 		if(!pTbl.FindFromTBL(uniformID, out uniformData))
 		{
 			Debug.LogError("BplayerTeamUniformTBL ID Find Error!!, ID : " + uniformID);
+			return;
 		}
 
 		//나의 팀 데이터
