@@ -204,11 +204,10 @@ public enum CLASS_OBJECT
 	eCO_PROMOTION_COACH_TBL,
 	eCO_PROMOTION_DESICION_TBL,
 	/// <summary>
-	/// Explicit 108 skips the values after the previous member; if members are added above, the
-	/// implicit values could collide with or pass 108, so keep the explicit numbers matching the
-	/// stored table ids.
+	/// Numbering continues from the previous member; if members are added above, the implicit
+	/// values shift, so keep the numbers matching the stored table ids.
 	/// </summary>
-	eCO_PROMOTION_TRAINING_TBL = 108,
+	eCO_PROMOTION_TRAINING_TBL,
 	eCO_PROMOTION_ADDSTAT_TBL,
 	eCO_PROMOTION_POINT_TBL,
 	eCO_PROMOTION_MATCHRESULT_TBL,
