@@ -18,6 +18,7 @@ public class TargetFPS : MonoBehaviour
 			m_MillisecondsToWait--;
  
 		// The sleep is kept between 0 and one full target frame, 33 ms at 30 FPS.
-		Thread.Sleep(Mathf.Clamp(m_MillisecondsToWait,0, (int)(1.0f / m_GoalFPS * 1000)));
+		m_MillisecondsToWait = Mathf.Clamp(m_MillisecondsToWait,0, (int)(1.0f / m_GoalFPS * 1000));
+		Thread.Sleep(m_MillisecondsToWait);
 	}
 }
