@@ -680,9 +680,11 @@ public class TeamCreateSceneManager : MonoBehaviourExtend, INetwork
                             GameUI.ActiveOKPopup(true, BCommonStringTBL.GetStringG(220362), null, string.Empty, 40);
                             break;
                         case 2:// Invalid gameName
+                            GameUI.ActiveLoadingUI(false, string.Empty);
                             Debug.LogError("Network: Invalid Parameter!!!");
                             break; 
                         default:
+                            GameUI.ActiveLoadingUI(false, string.Empty);
                             Debug.LogError("Network: Error Return Value !!" + RESULT);
                             break;
                     }
@@ -717,9 +719,11 @@ public class TeamCreateSceneManager : MonoBehaviourExtend, INetwork
                             Debug.LogError("Network: Already Exists TeamName !!");
                             break;
                         case 2:// Invalid Parameter
+                            GameUI.ActiveLoadingUI(false, string.Empty);
                             Debug.LogError("Network: Invalid Parameter!!!");
                             break;
                         default:
+                            GameUI.ActiveLoadingUI(false, string.Empty);
                             Debug.LogError("Network: Error Return Value !!" + RESULT);
                             break;
                     }
