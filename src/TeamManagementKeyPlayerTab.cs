@@ -643,12 +643,13 @@ public class TeamManagementKeyPlayerTab : MonoBehaviour
         }
         
         BPlayerCardBaseInfo baseInfo = new BPlayerCardBaseInfo();
-        baseInfo.initialize(m_PlayerCard_Select.GetCardID());
+        if (m_PlayerCard_Select != null)
+            baseInfo.initialize(m_PlayerCard_Select.GetCardID());
 
         BGameCommonTBL tbl = GlobalData.GetTable(TBL_NAME.eTN_GAME_COMMON_TBL) as BGameCommonTBL;
         // The current key player can only be replaced here once its kind has reached the table's
         // top kind; below that the popup points to the promotion trade instead.
-        if (baseInfo.GetKind() < (uint)(tbl.GetGameCommonData(GAMECOMMON_DATA.eGCOM_PLAYERKIND_MAXVALUE)))
+        if (m_PlayerCard_Select != null && baseInfo.GetKind() < (uint)(tbl.GetGameCommonData(GAMECOMMON_DATA.eGCOM_PLAYERKIND_MAXVALUE)))
         {
             GameUI.ActiveOKPopup(true, BCommonStringTBL.GetStringG(230165)); //*<현재 주력선수를 변경할 수 없습니다> 현재 주력 선수를 변경할 수 없습니다. 주력선수는 승급트레이드를 통하여 교체하세요
             return;
@@ -872,8 +873,7 @@ public class TeamManagementKeyPlayerTab : MonoBehaviour
     // 리스트 마스킹 및 소팅
     void SetInvenListMask(LIST_MASKING Mask, LIST_SORTING Sort = LIST_SORTING.eLS_STARTING, bool bInit = false)
     {
-        // nCount ends as the number of entries that passed the mask, which the starting sort uses
-        // as its range.
+        // nCount ends as the number of entries that passed the mask.
         int nCount = 0;
 
         m_CurListMask = Mask;
@@ -1739,9 +1739,8 @@ public class TeamManagementKeyPlayerTab : MonoBehaviour
 
                 int[] PositionList = new int[m_InvenAfterSortMaskIdx.Length];
 
-                // Only the first nCount entries are read and rewritten; entries beyond them keep
-                // their values.
-                for (int i = 0; i < nCount; i++)
+                // Every slot is scanned, so the unpacked eLM_NONE list is sorted as well.
+                for (int i = 0; i < m_InvenAfterSortMaskIdx.Length; i++)
                 {
                     int nCardIdx = GetInvenIdx(i);
                     PLAYERCARD_SLOT_TYPE cardType = GetInvenSlotType(i);
@@ -1760,7 +1759,7 @@ public class TeamManagementKeyPlayerTab : MonoBehaviour
                     }
                 }
 
-                for (int i = 0; i < nCount; i++)
+                for (int i = 0; i < m_InvenAfterSortMaskIdx.Length; i++)
                 {
                     int nCardIdx = GetInvenIdx(i);
                     PLAYERCARD_SLOT_TYPE cardType = GetInvenSlotType(i);
@@ -1780,11 +1779,11 @@ public class TeamManagementKeyPlayerTab : MonoBehaviour
                     }
                 }
 
-                for (int i = 0; i < nCount; i++)
+                for (int i = 0; i < m_InvenAfterSortMaskIdx.Length; i++)
                 {
                     // PositionList holds equipped entries first, then inventory entries, and is
-                    // copied back over the front of the masked array.
-                    m_InvenAfterSortMaskIdx[i] = PositionList[i];
+                    // copied back to the front of the masked array; every slot after it is -1.
+                    m_InvenAfterSortMaskIdx[i] = (i < StartingCount) ? PositionList[i] : -1;
                 }
                 break;
         }
