@@ -26,8 +26,7 @@ public partial class TeamManagementSceneManager : MonoBehaviourExtend, INetwork
     private void SetInvenListMask(LIST_MASKING Mask, LIST_SORTING Sort = LIST_SORTING.eLS_DEFAULT, bool bInit = false)
     {
 
-        // This counts the entries kept by the mask. The starting sort relies on this count to know
-        // how many leading slots are valid. Only the mask cases that compact entries to the front
+        // This counts the entries kept by the mask. Only the mask cases that compact entries to the front
         // keep it equal to the number of filled slots.
         int iMaskResultNum = 0;
         // The current mask and sort are stored before filtering. They therefore reflect this call
@@ -880,8 +879,8 @@ public partial class TeamManagementSceneManager : MonoBehaviourExtend, INetwork
                 }
                 break;
 
-            // The starting sort only reorders the first iMaskResultNum slots and leaves the rest
-            // as the mask left them. After a masking case, those slots already hold -1.
+            // The starting sort scans every slot, packs the kept entries to the front and sets
+            // the remaining slots to -1.
             case LIST_SORTING.eLS_STARTING:
                 // index2 is the next free slot in marker. It carries over from the lineup pass
                 // into the inventory pass, so inventory cards land after the lineup cards.
@@ -892,7 +891,7 @@ public partial class TeamManagementSceneManager : MonoBehaviourExtend, INetwork
                 // In the first pass, entries in equip slots, meaning the starting lineup, are
                 // copied in their current order. In the second pass, inventory entries are
                 // appended after them. A slot type outside these four is dropped by both passes.
-                for (int i = 0; i < iMaskResultNum; ++i)
+                for (int i = 0; i < m_InvenAfterSortMaskIdx.Length; ++i)
                 {
                     int index = GetInvenIdx(i);
                     PLAYERCARD_SLOT_TYPE type = GetInvenSlotType(i);
@@ -911,7 +910,7 @@ public partial class TeamManagementSceneManager : MonoBehaviourExtend, INetwork
                 }
                 // This is the inventory pass. It appends non-lineup cards after all lineup cards,
                 // keeping their relative order.
-                for (int i = 0; i < iMaskResultNum; ++i)
+                for (int i = 0; i < m_InvenAfterSortMaskIdx.Length; ++i)
                 {
                     int index = GetInvenIdx(i);
                     PLAYERCARD_SLOT_TYPE type = GetInvenSlotType(i);
@@ -928,11 +927,11 @@ public partial class TeamManagementSceneManager : MonoBehaviourExtend, INetwork
                         }
                     }
                 }
-                // Only the prefix is copied back. If a card in the prefix failed both passes, its
-                // marker slot stays 0 rather than -1.
-                for (int i = 0; i < iMaskResultNum; ++i)
+                // The collected entries are copied back to the front, and every slot past them
+                // is set to -1.
+                for (int i = 0; i < m_InvenAfterSortMaskIdx.Length; ++i)
                 {
-                    m_InvenAfterSortMaskIdx[i] = marker[i];
+                    m_InvenAfterSortMaskIdx[i] = (i < index2) ? marker[i] : -1;
                 }
                 break;
         }
