@@ -754,8 +754,8 @@ public partial class TeamManagementSceneManager : MonoBehaviourExtend, INetwork
 
     void _REQ_TEAMCARD_UPDATE_SLOTINDEX(PLAYERCARD_SLOT_TYPE UpdateCardType, PlayerCard UpdateSlot, PlayerCard UpdatedSlot, bool bPositionChange)
     {
-        // Both slots empty means there is nothing to move, so no packet is started.
-        if (UpdateSlot.GetUniqueID() <= 0 && UpdatedSlot.GetUniqueID() <= 0)
+        // Only a swap between two real cards is sent; if either slot is empty, no packet is started.
+        if (UpdateSlot.GetUniqueID() <= 0 || UpdatedSlot.GetUniqueID() <= 0)
             return;
 
 	    if(NETMANAGER.GetPacketLock() == true)
@@ -772,9 +772,7 @@ public partial class TeamManagementSceneManager : MonoBehaviourExtend, INetwork
         realSlotType -= 1;
         NETMANAGER.Write.Serialize(realSlotType);
 
-        // Only a swap between two real cards is sent. If exactly one side has a UID of zero,
-        // nothing is written past the slot type, no SerializeEnd runs and the packet lock is not
-        // set.
+        // Only a swap between two real cards is sent.
         if (UpdateSlot.GetUniqueID() > 0 && UpdatedSlot.GetUniqueID() > 0)
         {
             // ********* 타순이다!!!
@@ -787,9 +785,11 @@ public partial class TeamManagementSceneManager : MonoBehaviourExtend, INetwork
                 tempbat2 -= 1;
 
 
-            // A pure batting-order swap is one where neither card is DH, RP or SP. In that case
-            // each card keeps its own defense position. Otherwise the two cards trade positions.
-            bool isBattingChange = false;
+            // A pure batting-order swap is a batter swap with no position change requested, or one
+            // where neither card is DH, RP or SP; each card then keeps its own defense position.
+            // Otherwise the two cards trade positions, so a starting and a bench pitcher trade
+            // roles with their slots.
+            bool isBattingChange = !bPositionChange && UpdateCardType == PLAYERCARD_SLOT_TYPE.ePCT_EQUIP_BATTER;
             if (UpdatedSlot.GetDefensePosition() != (int)BPLAYER_DEF_POSITION.eDP_DH &&
                 UpdatedSlot.GetDefensePosition() != (int)BPLAYER_DEF_POSITION.eDP_RP &&
                 UpdatedSlot.GetDefensePosition() != (int)BPLAYER_DEF_POSITION.eDP_SP &&
