@@ -459,6 +459,8 @@ public class TeamManagementSkillTab : MonoBehaviour {
 
 		GlobalData.GetLevelManager().m_MyItemManager.UpdateSkillItem( nSkillUID, -1 );
 
+		m_nSelectSkillID = 0;
+
 		_SetSelectSkill(0, true);		
 		
 		UpdateEquipSkill();
