@@ -613,10 +613,10 @@ public class TeamManagementTeamDeckTab : MonoBehaviour
 
 					// Pages start at display index 1 and take 21 indices each (cur through cur +
 					// 20 inclusive), so the next page starts 21 further on: 1, 22, 43. It is
-					// clamped to the table count so the coroutine's loop bound stays in range.
+					// clamped to one past the table count, so a table already fully loaded adds nothing.
 					m_nCurTeamDeckPage += 21;
-					if (m_nCurTeamDeckPage > m_BTeamDeckTBL.GetTeamDeckDataTotalCount())
-						m_nCurTeamDeckPage = m_BTeamDeckTBL.GetTeamDeckDataTotalCount();
+					if (m_nCurTeamDeckPage > m_BTeamDeckTBL.GetTeamDeckDataTotalCount() + 1)
+						m_nCurTeamDeckPage = m_BTeamDeckTBL.GetTeamDeckDataTotalCount() + 1;
 
 					StartCoroutine(SetTeamDeckList_List());
 				}
