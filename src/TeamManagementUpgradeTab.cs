@@ -190,14 +190,17 @@ public class TeamManagementUpgradeTab : MonoBehaviour
         int nStarCost = 0;
         int nAddCoastCash = 0;
 
-        // When the material card is a promotion character, every price label reads 0 and the
-        // method returns without updating m_nGoldCost, m_nStarCost or m_nAddStarCost, so those
-        // keep their previous values.
+        // When the material card is a promotion character, every price label reads 0 and
+        // m_nGoldCost, m_nStarCost and m_nAddStarCost are set to 0 before the method
+        // returns.
         if( m_SelectedPlayerCard != null && LEVEL_MANAGER.m_GameDataStorage.m_PromotionMgr.IsPromotionCharacter(m_SelectedPlayerCard.GetCardID()) )
         {
             Upgrade_Button_Upgrade_Gold_Label[0].text = string.Format("0 {0}", "골드");
             Upgrade_Button_Upgrade_Star_Label[0].text = string.Format("0 {0}", "스타");
             Upgrade_Button_Add_Label[0].text = string.Format("0 {0}", "스타로");
+            m_nGoldCost = 0;
+            m_nStarCost = 0;
+            m_nAddStarCost = 0;
             return;
         }
 
@@ -1009,6 +1012,7 @@ public class TeamManagementUpgradeTab : MonoBehaviour
                 }
                 newCard = LEVEL_MANAGER.m_MyTeamPlayerCardManager.CreateCard(pType, nNewCardUID, pCard, battingOrder, battingPosition, enchant, btPosition, (byte)0, 0, Rank, confPlayerUID, teamUID, nSkillSlotItemID, skillCount, btExchangeType);
                 m_TeamDeckPopup_PlayerCard = newCard;
+                m_UpgradePlayerCard = newCard;
 
                 BPlayerCardBaseInfo baseInfo = new BPlayerCardBaseInfo();
                 baseInfo.initialize(newCard.GetCardID(), true);
