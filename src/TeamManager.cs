@@ -225,7 +225,7 @@ public class TeamManager {
             {
                 for (int j = 0; j < m_SubBatterList.Length; ++j)
                 {
-                    if (m_SubBatterList[j].GetCardID() == m_AITeam.m_BatterLineup[i].GetPlayerCardInfo().GetCardID())
+                    if (m_SubBatterList[j] != null && m_SubBatterList[j].GetCardID() == m_AITeam.m_BatterLineup[i].GetPlayerCardInfo().GetCardID())
                     {
                         AIPlayer swapeLineup = m_BatterLineUpList[i];
                         m_BatterLineUpList[i] = m_SubBatterList[j];
@@ -273,7 +273,7 @@ public class TeamManager {
 
     /// <summary>
     /// If the outgoing player is on the field, the new player takes their fielding role and
-    /// position. Otherwise only the batting slot is replaced. In both cases the old batting-order
+    /// position. Otherwise only the batting slot is replaced. In both cases the outgoing player's
     /// object is destroyed.
     /// </summary>
     public void ChangeDefencePlayer(AIPlayer aiPlayer, AIPlayer newPlayer)
@@ -299,8 +299,9 @@ public class TeamManager {
                 // order gives -1.
                 index = GetBatterCurrLineUP(aiPlayer);
 
-                GameObject.Destroy(m_BatterLineUpList[index].GetGameObject());
-                m_BatterLineUpList[index] = newPlayer;
+                GameObject.Destroy(m_DefenderLineUpList[i].GetGameObject());
+                if (index >= 0)
+                    m_BatterLineUpList[index] = newPlayer;
                 m_DefenderLineUpList[i] = null;
                 m_DefenderLineUpList[i] = newPlayer;
                 return;
