@@ -46,8 +46,8 @@ public class TileUVAnimator : MonoBehaviour
 		
 		if (index != m_LatsIndex)
 		{
-			// This divides by m_TileY, which assumes the strip is vertical.
-			float offsetY	= (float)index / m_TileY;
+			// This divides by m_TileY, which assumes the strip is vertical; frame 0 is the top row.
+			float offsetY	= (float)(index + 1) / m_TileY;
 			
 			Vector2 offset	= new Vector2(1, 1-offsetY);	//텍스쳐 이미지를 세로로 길이로  m_TileX * m_TileY을 만들어야 된다.
 			m_Renderer.material.SetTextureOffset("_MainTex", offset);
@@ -68,7 +68,7 @@ public class TileUVAnimator : MonoBehaviour
 			
 			// Build offset
 			// v coordinate is the bottom of the image in opengl so we need to invert.
-			Vector2 offset = new Vector2(uIndex * m_TextureScale.x, 1.0f - vIndex * m_TextureScale.y);
+			Vector2 offset = new Vector2(uIndex * m_TextureScale.x, 1.0f - m_TextureScale.y - vIndex * m_TextureScale.y);
 			
 			m_Renderer.material.SetTextureOffset("_MainTex", offset);
 
