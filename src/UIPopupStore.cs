@@ -96,11 +96,12 @@ public class UIPopupStore : MonoBehaviour
 								  )
 	{
 		ItemInfo itemInfo = null;
-		// If the item is unknown, no row is created. Every later row then sits one position
-		// earlier than the server expects.
+		// If the item is unknown, no row is shown. An empty entry keeps later rows at the
+		// position the server expects.
 		if (!m_ItemTBL.FindFromTBL((uint)nItemUID, out itemInfo))
 		{
 			Debug.LogError("Failed Find Item : " + nItemUID);
+			m_PopupStoreElement.Add(new PopupStoreElement());
 			return;
 		}
 
@@ -313,13 +314,16 @@ public class UIPopupStore : MonoBehaviour
 
 					// From here on, itemInfo refers to the bonus item. The second icon below
 					// therefore uses the bonus item's icon.
-					m_ItemTBL.FindFromTBL((uint)nAddItemUID, out itemInfo);
-					string szAddItem = string.Format("{0} x {1}", itemInfo.ItemName, nAddItemCount);
+					if (!m_ItemTBL.FindFromTBL((uint)nAddItemUID, out itemInfo))
+					{
+						Debug.LogError("Failed Find Item : " + nAddItemUID);
+					}
+					string szAddItem = string.Format("{0} x {1}", (null != itemInfo) ? itemInfo.ItemName : string.Empty, nAddItemCount);
 
 					childTrUIPSE.GetComponent<UILabel>().text = Utility.GetLinePeedText(szMainItem + szAddItem);
 				}
 				childTrUIPSE = trUIPSE.FindChild("UIPSEPlus_Icon2");
-				if (null != childTrUIPSE)
+				if (null != childTrUIPSE && null != itemInfo)
 				{
 					szPath		= "Texture/" + itemInfo.ItemIcon;
 					aniIcon=  AssetBundleManager.LoadAssetBundleDataNew2("AssetBundle_Texture_Icon_" + Path.GetFileName(szPath), szPath, true) as Texture2D;
@@ -395,6 +399,7 @@ public class UIPopupStore : MonoBehaviour
 		else if (2 == m_PopupStoreElement[m_selectItemIndex - 1].m_btBuyKind)
 		{
 			//마일리지로 구매
+			szMsg = string.Format("{0:n0} 마일리지를 소모하여 {1}을(를) 구매하시겠습니까?", m_PopupStoreElement[m_selectItemIndex - 1].m_nItemPrice, m_PopupStoreElement[m_selectItemIndex - 1].m_szItemName);
 			if (GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalInfo.m_nMileage < m_PopupStoreElement[m_selectItemIndex - 1].m_nItemPrice)
 			{
 				//마일리지가 부족하면 아래 메세지만 출력하고 끝
