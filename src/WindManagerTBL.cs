@@ -41,7 +41,7 @@ public class WindManagerTBL : ClassObject
         string[] values = objAsset.text.Split(","[0]);
         for ( int i = 0; i < values.Length; ++i)
         {
-            hash.Add((E_GAMECONFIG_WIND)i, float.Parse(values[i]));
+            hash.Add((E_GAMECONFIG_WIND)i, float.Parse(values[i], System.Globalization.CultureInfo.InvariantCulture));
         }
 
         return true;
@@ -78,12 +78,12 @@ public class WindManagerTBL : ClassObject
 			// The left range is checked first, so a value in both the left and right ranges counts
 			// as eWD_UL.
 			if ( fUL_Min <= fLR &&
-				fLR < fU_Max )
+				fLR < fU_Min )
 			{
 				eRet = E_WIND_DIR.eWD_UL;
 			}
-			else if ( fUR_Max < fLR &&
-				fLR <= fU_Min )
+			else if ( fU_Max < fLR &&
+				fLR <= fUR_Max )
 			{
 				eRet = E_WIND_DIR.eWD_UR;
 			}
