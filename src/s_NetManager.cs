@@ -328,6 +328,7 @@ public class s_NetManager : MonoBehaviour, INetworkExtend {
 					// 순서가 바뀌면 아이에러가 난다 -_-;;
 					// 넷코넥트컴플릿을 끝내 놔야 SEND 가 먹는다.
 					m_NetworkManager.SetConnectComplete( true );
+					m_bReConnect = false;
 				
 					if( null != m_Interface ) {
 					
