@@ -37,7 +37,7 @@ public class AIConstantsDataReader
 		m_ConfigData = new float[arr.Length];
 		for ( int i = 0 ; i < arr.Length ; i ++ )
 		{
-			m_ConfigData[i]	= float.Parse ( arr[i] );
+			m_ConfigData[i]	= float.Parse ( arr[i], System.Globalization.CultureInfo.InvariantCulture );
 		}
 		return true;
 	}
