@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.IO;
 using System.Text;
 using UnityEngine;
@@ -50,22 +51,22 @@ public class BBattingRuleTBL : ClassObject
 
             int i = 0;
             m_Data.nIndex = int.Parse(_sLine[i++]);
-            m_Data.fMissionRate = float.Parse(_sLine[i++]);
+            m_Data.fMissionRate = float.Parse(_sLine[i++], CultureInfo.InvariantCulture);
             m_Data.nInFieldDist = int.Parse(_sLine[i++]);
-            m_Data.fBadPitchRate = float.Parse(_sLine[i++]);
-            m_Data.fNormalPitchRate = float.Parse(_sLine[i++]);
-            m_Data.fGoodPitchRate = float.Parse(_sLine[i++]);
-            m_Data.fPerfectPitchRate = float.Parse(_sLine[i++]);
-            m_Data.fIncLongHitRate = float.Parse(_sLine[i++]);
-            m_Data.fDecLongHitRate1 = float.Parse(_sLine[i++]);
-            m_Data.fDecLongHitRate2 = float.Parse(_sLine[i++]);
-            m_Data.fIncSpeed1 = float.Parse(_sLine[i++]);
-            m_Data.fIncSpeed2 = float.Parse(_sLine[i++]);
+            m_Data.fBadPitchRate = float.Parse(_sLine[i++], CultureInfo.InvariantCulture);
+            m_Data.fNormalPitchRate = float.Parse(_sLine[i++], CultureInfo.InvariantCulture);
+            m_Data.fGoodPitchRate = float.Parse(_sLine[i++], CultureInfo.InvariantCulture);
+            m_Data.fPerfectPitchRate = float.Parse(_sLine[i++], CultureInfo.InvariantCulture);
+            m_Data.fIncLongHitRate = float.Parse(_sLine[i++], CultureInfo.InvariantCulture);
+            m_Data.fDecLongHitRate1 = float.Parse(_sLine[i++], CultureInfo.InvariantCulture);
+            m_Data.fDecLongHitRate2 = float.Parse(_sLine[i++], CultureInfo.InvariantCulture);
+            m_Data.fIncSpeed1 = float.Parse(_sLine[i++], CultureInfo.InvariantCulture);
+            m_Data.fIncSpeed2 = float.Parse(_sLine[i++], CultureInfo.InvariantCulture);
             // The column is parsed as an int and stored into a float field, so a decimal value
             // there throws.
             m_Data.nIncRateThorwCount = int.Parse(_sLine[i++]);
-            m_Data.fIncPerfectPitchRate = float.Parse(_sLine[i++]);
-            m_Data.fPerfectPitchRatMax = float.Parse(_sLine[i++]);
+            m_Data.fIncPerfectPitchRate = float.Parse(_sLine[i++], CultureInfo.InvariantCulture);
+            m_Data.fPerfectPitchRatMax = float.Parse(_sLine[i++], CultureInfo.InvariantCulture);
         }
         Debug.LogWarning("-BBattingRuleTBL Data Loaded!!");
         _srStreamReader.Close();
