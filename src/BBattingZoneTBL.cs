@@ -51,9 +51,9 @@ public class BBattingZoneTBL : ClassObject
             BBattingZone pData = new BBattingZone();
             pData.nIndex = System.Int32.Parse(szSplit[nLoop++]);
             pData.szName = szSplit[nLoop++];
-            pData.fMinAngle = System.Single.Parse(szSplit[nLoop++]);
-            pData.fMaxAngle = System.Single.Parse(szSplit[nLoop++]);
-            pData.fBonus = System.Single.Parse(szSplit[nLoop++]);
+            pData.fMinAngle = System.Single.Parse(szSplit[nLoop++], System.Globalization.CultureInfo.InvariantCulture);
+            pData.fMaxAngle = System.Single.Parse(szSplit[nLoop++], System.Globalization.CultureInfo.InvariantCulture);
+            pData.fBonus = System.Single.Parse(szSplit[nLoop++], System.Globalization.CultureInfo.InvariantCulture);
             pData.nHomerunBonus = System.Int32.Parse(szSplit[nLoop++]);
 
             // Add throws on a repeated index, so zone indices in the table must be unique.
