@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.IO;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class BCameraDataTBL : ClassObject
 {
@@ -53,20 +54,20 @@ public class BCameraDataTBL : ClassObject
             info.m_eCameraType      = (eCameraType)System.UInt32.Parse(strList[i++]); i++;
             // vec3 is a struct, so each assignment below copies it and reusing it across fields is
             // harmless.
-            vec3.x = float.Parse(strList[i++]); vec3.y = float.Parse(strList[i++]); vec3.z = float.Parse(strList[i++]);
+            vec3.x = float.Parse(strList[i++], CultureInfo.InvariantCulture); vec3.y = float.Parse(strList[i++], CultureInfo.InvariantCulture); vec3.z = float.Parse(strList[i++], CultureInfo.InvariantCulture);
             info.m_v3Position       = vec3;
-            vec3.x = float.Parse(strList[i++]); vec3.y = float.Parse(strList[i++]); vec3.z = float.Parse(strList[i++]);
+            vec3.x = float.Parse(strList[i++], CultureInfo.InvariantCulture); vec3.y = float.Parse(strList[i++], CultureInfo.InvariantCulture); vec3.z = float.Parse(strList[i++], CultureInfo.InvariantCulture);
             info.m_v3Rotation       = vec3;
-            info.m_fFOV             = float.Parse(strList[i++]);
-            info.m_fNear            = float.Parse(strList[i++]);
-            info.m_fFar             = float.Parse(strList[i++]);
+            info.m_fFOV             = float.Parse(strList[i++], CultureInfo.InvariantCulture);
+            info.m_fNear            = float.Parse(strList[i++], CultureInfo.InvariantCulture);
+            info.m_fFar             = float.Parse(strList[i++], CultureInfo.InvariantCulture);
 
             info.m_eUseType = (E_CAMERA_TWEEN_TYPE)(int.Parse(strList[i++]));
-            vec3.x = float.Parse(strList[i++]); vec3.y = float.Parse(strList[i++]); vec3.z = float.Parse(strList[i++]);
+            vec3.x = float.Parse(strList[i++], CultureInfo.InvariantCulture); vec3.y = float.Parse(strList[i++], CultureInfo.InvariantCulture); vec3.z = float.Parse(strList[i++], CultureInfo.InvariantCulture);
             info.m_vTWPos = vec3;
-            vec3.x = float.Parse(strList[i++]); vec3.y = float.Parse(strList[i++]); vec3.z = float.Parse(strList[i++]);
+            vec3.x = float.Parse(strList[i++], CultureInfo.InvariantCulture); vec3.y = float.Parse(strList[i++], CultureInfo.InvariantCulture); vec3.z = float.Parse(strList[i++], CultureInfo.InvariantCulture);
             info.m_vTWRot = vec3;
-            info.m_fTWFov = float.Parse(strList[i++]);
+            info.m_fTWFov = float.Parse(strList[i++], CultureInfo.InvariantCulture);
 
             // The loop count comes from eCameraTween.eCT_MAX, so adding a tween kind adds 13
             // expected columns per row.
@@ -76,19 +77,19 @@ public class BCameraDataTBL : ClassObject
                 Vector4 kfBase;
                 kfBase = new Vector4();
 
-                tWData.m_fTWDuration = float.Parse(strList[i++]);
-                tWData.m_fTWStartDelay = float.Parse(strList[i++]);
+                tWData.m_fTWDuration = float.Parse(strList[i++], CultureInfo.InvariantCulture);
+                tWData.m_fTWStartDelay = float.Parse(strList[i++], CultureInfo.InvariantCulture);
                 tWData.m_eAnimationCurveMethodType = (UITweener.Method)(int.Parse(strList[i++]));
 
-                kfBase.x = float.Parse(strList[i++]);
-                kfBase.y = float.Parse(strList[i++]);
-                kfBase.z = float.Parse(strList[i++]);
-                kfBase.w = float.Parse(strList[i++]);
+                kfBase.x = float.Parse(strList[i++], CultureInfo.InvariantCulture);
+                kfBase.y = float.Parse(strList[i++], CultureInfo.InvariantCulture);
+                kfBase.z = float.Parse(strList[i++], CultureInfo.InvariantCulture);
+                kfBase.w = float.Parse(strList[i++], CultureInfo.InvariantCulture);
                 tWData.m_kfStart = new Keyframe(kfBase.x, kfBase.y, kfBase.z, kfBase.w);
-                kfBase.x = float.Parse(strList[i++]);
-                kfBase.y = float.Parse(strList[i++]);
-                kfBase.z = float.Parse(strList[i++]);
-                kfBase.w = float.Parse(strList[i++]);
+                kfBase.x = float.Parse(strList[i++], CultureInfo.InvariantCulture);
+                kfBase.y = float.Parse(strList[i++], CultureInfo.InvariantCulture);
+                kfBase.z = float.Parse(strList[i++], CultureInfo.InvariantCulture);
+                kfBase.w = float.Parse(strList[i++], CultureInfo.InvariantCulture);
                 tWData.m_kfEnd = new Keyframe(kfBase.x, kfBase.y, kfBase.z, kfBase.w);
                 // Any non-zero value turns ping-pong limiting on.
                 tWData.m_bUseLimitPingPong = (int.Parse(strList[i++]) == 0 ? false : true);
