@@ -63,9 +63,8 @@ public class BCommonChargeTBL : ClassObject
             data.m_UID = UInt32.Parse(strList[i++]);
             i++;//ShopItem
             data.m_Type = byte.Parse(strList[i++]);
-            // float.Parse uses the current culture, so a comma-decimal locale would misread costs
-            // such as "1.99".
-            data.m_MoneyCost = float.Parse(strList[i++]);
+            // Read with the invariant culture, so costs such as "1.99" parse alike in every locale.
+            data.m_MoneyCost = float.Parse(strList[i++], System.Globalization.CultureInfo.InvariantCulture);
             data.m_Star = Int32.Parse(strList[i++]);
             data.m_StarBonus = Int32.Parse(strList[i++]);
             data.m_UseStar = Int32.Parse(strList[i++]);
