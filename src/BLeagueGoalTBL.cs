@@ -391,7 +391,7 @@ public class BLeagueGoalTBL : ClassObject
 			data.m_SubTitle = values[index++];
 			data.m_Type = byte.Parse(values[index++]);
 			data.m_GoalType = (E_LEAGUE_GOAL_CONDITION)byte.Parse(values[index++]);
-			data.m_GoalCondition = float.Parse(values[index++]);
+			data.m_GoalCondition = float.Parse(values[index++], System.Globalization.CultureInfo.InvariantCulture);
 			data.m_GoalValue = int.Parse(values[index++]);
 
 			data.m_nRewardUID [0] = int.Parse(values[index++]);
