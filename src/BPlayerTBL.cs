@@ -136,7 +136,7 @@ public class BPlayerTBL : ClassObject
 			// Exactly 12 base record columns follow the report UIDs.
 			for (int i = 0; i < 12; i++)
 			{
-				pData.m_baseRecord[i] = float.Parse(vals[offset++]);
+				pData.m_baseRecord[i] = float.Parse(vals[offset++], System.Globalization.CultureInfo.InvariantCulture);
 			}
 
 			pData.m_PlayerCheer = vals[offset++];
