@@ -57,9 +57,9 @@ public class BPlayerTeamColorTBL : ClassObject
 			int offset = 0;
 			pData.m_UID = uint.Parse(vals[offset++]);
 			pData.m_Name = vals[offset++];
-			pData.m_RValue = float.Parse(vals[offset++]);
-			pData.m_GValue = float.Parse(vals[offset++]);
-			pData.m_BValue = float.Parse(vals[offset++]);
+			pData.m_RValue = float.Parse(vals[offset++], System.Globalization.CultureInfo.InvariantCulture);
+			pData.m_GValue = float.Parse(vals[offset++], System.Globalization.CultureInfo.InvariantCulture);
+			pData.m_BValue = float.Parse(vals[offset++], System.Globalization.CultureInfo.InvariantCulture);
 			
 			m_PlayerTeamColorTBL.Add(pData.m_UID, pData);
 		}
