@@ -67,7 +67,7 @@ public class BPromotionDecisionTBL : ClassObject
 			pData.m_nMatch = int.Parse(vals[offset++]);
 			pData.m_nPosition = int.Parse(vals[offset++]);
 			pData.m_nType = int.Parse(vals[offset++]);
-			pData.m_fValue = float.Parse(vals[offset++]);
+			pData.m_fValue = float.Parse(vals[offset++], System.Globalization.CultureInfo.InvariantCulture);
 			pData.m_szComment = vals[offset++];
 			this.m_BPromotionDecisionList.Add(pData.m_nUID, pData);
 		}
