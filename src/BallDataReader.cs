@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 
@@ -29,12 +30,12 @@ public class BallDataReader
 			pNewBall.count		= int.Parse( reader.ReadLine() );
 			pNewBall.SPMax		= ReadPoints( reader, pNewBall.count );
 			pNewBall.SPMin		= ReadPoints( reader, pNewBall.count );
-			pNewBall.fInTime	= float.Parse( reader.ReadLine() );
-			pNewBall.fOutTime	= float.Parse( reader.ReadLine() );
-			pNewBall.fMinSpeed	= float.Parse( reader.ReadLine() );
-			pNewBall.fMaxSpeed	= float.Parse( reader.ReadLine() );
-			pNewBall.fThrowViewThrowRatio	= float.Parse( reader.ReadLine() );
-			pNewBall.fHitViewThrowRatio		= float.Parse( reader.ReadLine() );
+			pNewBall.fInTime	= float.Parse( reader.ReadLine(), CultureInfo.InvariantCulture );
+			pNewBall.fOutTime	= float.Parse( reader.ReadLine(), CultureInfo.InvariantCulture );
+			pNewBall.fMinSpeed	= float.Parse( reader.ReadLine(), CultureInfo.InvariantCulture );
+			pNewBall.fMaxSpeed	= float.Parse( reader.ReadLine(), CultureInfo.InvariantCulture );
+			pNewBall.fThrowViewThrowRatio	= float.Parse( reader.ReadLine(), CultureInfo.InvariantCulture );
+			pNewBall.fHitViewThrowRatio		= float.Parse( reader.ReadLine(), CultureInfo.InvariantCulture );
 			m_BallList.Add( pNewBall );
 		}
 		return m_BallList.Count > 0;
@@ -45,9 +46,9 @@ public class BallDataReader
 		Vector3[] points = new Vector3[count];
 		for ( int j = 0 ; j < count ; j ++ )
 		{
-			points[j].x	= float.Parse( reader.ReadLine() );
-			points[j].y	= float.Parse( reader.ReadLine() );
-			points[j].z	= float.Parse( reader.ReadLine() );
+			points[j].x	= float.Parse( reader.ReadLine(), CultureInfo.InvariantCulture );
+			points[j].y	= float.Parse( reader.ReadLine(), CultureInfo.InvariantCulture );
+			points[j].z	= float.Parse( reader.ReadLine(), CultureInfo.InvariantCulture );
 		}
 		return points;
 	}
