@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 //=================================================================================
@@ -28,7 +29,7 @@ public class FormationDataManager
 			pData.m_Name		= cols[1];
 			for ( int i = 0 ; i < pData.m_Position.Length ; ++i )
 			{
-				pData.m_Position[i] = new Vector3( float.Parse( cols[2 + i * 2] ), 0.0f, float.Parse( cols[3 + i * 2] ) );
+				pData.m_Position[i] = new Vector3( float.Parse( cols[2 + i * 2], CultureInfo.InvariantCulture ), 0.0f, float.Parse( cols[3 + i * 2], CultureInfo.InvariantCulture ) );
 			}
 			m_FormationList[uint.Parse( cols[0] )] = pData;
 		}
