@@ -33,7 +33,7 @@ public class GameConfigReader
         string[] configArray = configFile.text.Split(',');
         m_ConfigData = new float[configArray.Length];
         for (int i = 0; i < configArray.Length; i++)
-            m_ConfigData[i] = float.Parse(configArray[i]);
+            m_ConfigData[i] = float.Parse(configArray[i], System.Globalization.CultureInfo.InvariantCulture);
 
         return true;
     }
