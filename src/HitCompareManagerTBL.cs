@@ -42,9 +42,9 @@ public class HitCompareManagerTBL : ClassObject
         for (int i = 0; i < stxLine.Length; i++)
         {
             if ( i == 0 )
-                arr[ i ] = float.Parse( stxLine[ i ] );
+                arr[ i ] = float.Parse( stxLine[ i ], System.Globalization.CultureInfo.InvariantCulture );
             else
-                arr[i % 10] = float.Parse(stxLine[i]);
+                arr[i % 10] = float.Parse(stxLine[i], System.Globalization.CultureInfo.InvariantCulture);
 
             if (i > 0 && i % 10 == 9 )
             {
