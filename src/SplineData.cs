@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 //=================================================================================
@@ -24,7 +25,7 @@ public class SplineData
 			Vector3[] points = new Vector3[nCount];
 			for ( int i = 0 ; i < nCount ; ++i )
 			{
-				points[i] = new Vector3( float.Parse( cols[1 + i * 3] ), float.Parse( cols[2 + i * 3] ), float.Parse( cols[3 + i * 3] ) );
+				points[i] = new Vector3( float.Parse( cols[1 + i * 3], CultureInfo.InvariantCulture ), float.Parse( cols[2 + i * 3], CultureInfo.InvariantCulture ), float.Parse( cols[3 + i * 3], CultureInfo.InvariantCulture ) );
 			}
 			Spline spline = new Spline();
 			if ( spline.Initialize( nCount, points ) )
