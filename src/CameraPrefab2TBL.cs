@@ -111,7 +111,7 @@ public class CameraPrefab2TBL : MonoBehaviour {
 
             // Argument order is the column order of the table; adding or moving a value also means
             // changing the 58 in the format loop.
-            string szText = string.Format( szFormat,
+            string szText = string.Format( System.Globalization.CultureInfo.InvariantCulture, szFormat,
                 nNumber,
                 (null != listCam[i]) ? szName : "NONE",
                 vPos.x,
