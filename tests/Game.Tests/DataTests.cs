@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -47,6 +48,24 @@ public class DataTests
 				Assert.True(players.FindFromTBL(card.m_PlayerUID, out BPlayer player));
 				Assert.Equal(BPLAYER_SUB_POSITION.eBPP_SPITCHER, player.m_SubPosition);
 			}
+		}
+	}
+
+	[Fact]
+	public void TablesReadTheirDecimalPointsOnACommaDecimalDevice()
+	{
+		CultureInfo device = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+		try
+		{
+			var results = (BLeagueMatchResultTBL)Load().GetTable(TBL_NAME.eTN_LEAGUE_MATCH_RESULT_TBL);
+			Assert.True(results.FindFromTBL(1, out BLeagueMatchResult result));
+			// The key player's league experience bonus, "1.5" in the table.
+			Assert.Equal(1.5f, result.m_fExpMainPlayerBonus);
+		}
+		finally
+		{
+			CultureInfo.CurrentCulture = device;
 		}
 	}
 
