@@ -50,4 +50,34 @@ public class SimulationTests
 		}
 		finally { Host.End(); }
 	}
+
+	[Fact]
+	public void DeepSingleKeepsTheRunnerWhoStoppedAtThird()
+	{
+		s_LevelManager lm = Host.Boot("sim-single");
+		try
+		{
+			lm.m_LeagueNetworkManager.Initialize();
+			GlobalData.SetGameManager(new GameObject().AddComponent<LeagueMatchResult>());
+			Random.seed = 30;
+			var sim = new AISimulationManager();
+			sim.Init();
+			sim.Simulation(E_GAME_MODE.Season, Utility.GetTeamUID(TEAM_GROUP.eTG_LEAGUE_1_SEASON, (KBO_TEAM)0), Utility.GetTeamUID(TEAM_GROUP.eTG_LEAGUE_1_SEASON, (KBO_TEAM)5), false, false, 0, 4, out _, out _);
+			// Runners on first (fast) and second (slow), a deep single: the runner from second stops at third, the one from first can't join him.
+			AISimulationTeam home = sim.m_Team[(int)TEAM_TYPE.eTT_HOME], away = sim.m_Team[(int)TEAM_TYPE.eTT_VISITOR];
+			float limit = lm.m_AISimulationData.GetData(AI_SIMULATION_DATA.eASD_S_HIT_ADD_ADVANCE_SPEED);
+			AISimulationPlayer slow = home.m_BatterLineup.First(p => p.CommonSpeed(AIPLAYER_ROLE.eAPR_1ST_RUNNER) < limit);
+			AISimulationPlayer fast = home.m_BatterLineup.First(p => p.CommonSpeed(AIPLAYER_ROLE.eAPR_1ST_RUNNER) >= limit);
+			AISimulationPlayer batter = home.m_BatterLineup.First(p => p != slow && p != fast);
+			foreach (AISimulationRunner r in sim.m_BaseRunner) r.Init();
+			sim.m_BaseRunner[0].m_Runner = fast;
+			sim.m_BaseRunner[1].m_Runner = slow;
+			typeof(AISimulationManager).GetMethod("OnSingleHitRunnerAdvance", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+				.Invoke(sim, new object[] { batter, away.m_Pitcher, 0f, lm.m_AISimulationData.GetData(AI_SIMULATION_DATA.eASD_S_HIT_ADD_ADVANCE_Y) + 10f, Vector3.zero });
+			Assert.Same(slow, sim.m_BaseRunner[2].m_Runner);
+			Assert.Same(fast, sim.m_BaseRunner[1].m_Runner);
+			Assert.Same(batter, sim.m_BaseRunner[0].m_Runner);
+		}
+		finally { Host.End(); }
+	}
 }
