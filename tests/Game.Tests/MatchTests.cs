@@ -165,5 +165,27 @@ public class MatchTests
 		}
 		finally { Host.End(); }
 	}
-}
 
+	// A caught fly that brings a run in ends the at-bat as a sacrifice fly (AIPlayerManager.AddRuns): the batter is
+	// out, so the pitcher gets his out as for any other out (it went uncounted in his innings pitched).
+	[Fact]
+	public void SacrificeFlyCountsThePitchersOut()
+	{
+		SeasonMatchDay(eGAME_PLAY_TYPE.eGPT_ATTACK);
+		try
+		{
+			HDLSceneManager m = null;
+			Host.Pump(() => (m = EngineHost.SceneRoot.GetComponent<HDLSceneManager>()) != null && m.m_PlayType == PLAY_SCENE_TYPE.ePST_BATTER
+				&& m.m_HDLHitScene.m_SceneState != null && m.m_HDLHitScene.m_SceneState.GetSceneState() == HDLS_STATUS.eHDLS_STEAL);	// a batter at the plate
+			AIPlayerManager ai = m.GetAIPlayerManager();
+			PlayerCard pitcher = ai.GetPitcher().m_AIPlayerData.GetPlayerCardInfo(), hitter = ai.GetHitter().m_AIPlayerData.GetPlayerCardInfo();
+			int outs = pitcher.GetTodayRecordValue(PLAYERCARD_RECORD.OUTS), bats = hitter.GetTodayRecordValue(PLAYERCARD_RECORD.BATS);
+			ai.m_BattingInfo.m_Hitter.m_hitResult = AI_HIT_RESULT.eAHR_SACRIFICE_FLY;
+			ai.CalcHitterRecord();
+			Assert.Equal(bats + 1, hitter.GetTodayRecordValue(PLAYERCARD_RECORD.BATS));
+			Assert.Equal(1, hitter.GetTodayRecordValue(PLAYERCARD_RECORD.SACRIFICE_FLY));
+			Assert.Equal(outs + 1, pitcher.GetTodayRecordValue(PLAYERCARD_RECORD.OUTS));
+		}
+		finally { Host.End(); }
+	}
+}
