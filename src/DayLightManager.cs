@@ -206,10 +206,10 @@ public class DayLightManager : MonoBehaviour
 			{
 				BStadiumAdTBL table = GlobalData.GetTable(TBL_NAME.eTN_STADIUM_AD_TBL) as BStadiumAdTBL;
 				BStadiumAd info = null;
-				// The table key is "stadium" plus the ground name; a missed lookup leaves info
-				// null, which throws on the next line.
-				table.FindFromTBL("stadium" + GlobalData.g_groundFileName, out info);
-				if ( BuildWorldSkyBox( m_WorldSkyBox, info.m_StadiumSkyBox_Mat) == false )
+				// The table key is "stadium" plus the ground name; a missed lookup counts as a
+				// failed build.
+				if ( table.FindFromTBL("stadium" + GlobalData.g_groundFileName, out info) == false
+					|| BuildWorldSkyBox( m_WorldSkyBox, info.m_StadiumSkyBox_Mat) == false )
 				{
 					// Clearing the skybox makes the next state change retry the lookup and build.
 					m_WorldSkyBox = null;
