@@ -174,6 +174,7 @@ public partial class OptionSceneManager : MonoBehaviourExtend, INetwork
         // InitOption.
         LEVEL_MANAGER.m_GameDataStorage.save_Config.ResetDate();
         LEVEL_MANAGER.m_GameDataStorage.UpdateConfig();
+        BGMManager.Instance.SetVolume(GlobalData.GetLevelManager().m_GameDataStorage.save_Config.m_bgmVolume * GlobalDefine.SOUND_LIMIT_VALUE);
 
         InitOption();
     }
