@@ -117,6 +117,33 @@ public class MatchTests
 		finally { Host.End(); }
 	}
 
+	// The career match's pitcher change (HDLSceneState's tired pitcher) picks the reliever's slot by the score as the
+	// pitching side sees it: in the bottom half the visitors pitch, and their five-run lead in the first inning brings
+	// the winning side's reliever (it used to read the home side's five-run deficit and bring the losing side's).
+	[Fact]
+	public void PitcherChangeInTheBottomHalfReadsTheLeadOfThePitchingSide()
+	{
+		SeasonMatchDay(eGAME_PLAY_TYPE.eGPT_ATTACK);
+		try
+		{
+			HDLSceneManager m = null;
+			for (int i = 0; i < 20000; i++)
+			{
+				EngineHost.Frame();
+				if (m == null) { m = EngineHost.SceneRoot.GetComponent<HDLSceneManager>(); continue; }
+				if (m.m_PlayType == PLAY_SCENE_TYPE.ePST_BATTER && m.m_HDLHitScene.m_SceneState != null
+					&& m.m_HDLHitScene.m_SceneState.GetSceneState() == HDLS_STATUS.eHDLS_STEAL) break;	// the user's first at-bat
+			}
+			AISimulationManager sim = GlobalData.m_PlayData.AIsimulator;
+			Assert.Equal(INNING_TYPE.eIT_BOTTOM, sim.m_InningType);
+			sim.m_Team[(int)TEAM_TYPE.eTT_VISITOR].m_Score = 5;
+			sim.m_Team[(int)TEAM_TYPE.eTT_HOME].m_Score = 0;
+			Assert.True(m.PromotionChangePitcher());
+			Assert.Equal(BPLAYER_RP_SLOT.eBRPS_WIN, m.GetAIPlayerManager().GetPitcher().m_AIPlayerData.m_ReliefSlot);
+		}
+		finally { Host.End(); }
+	}
+
 	// At the end of a frame's scripts, before its destroys: in the frame a new hitter comes up for his entrance
 	// (the replaced one's object goes at the frame's end), the replaced hitter's idle motion ends, as his
 	// MotionEvent reports it to the game manager.
