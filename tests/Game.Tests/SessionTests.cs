@@ -48,6 +48,35 @@ public class SessionTests
 		}
 	}
 
+	// After a reconnect has restored the session, a later connection (the logo scene's, after a disconnect) is a fresh
+	// one: the game server's connect, not another reconnect request with the old connection index.
+	[Fact]
+	public void ConnectionAfterReconnectIsFresh()
+	{
+		TextWriter stdout = Console.Out;
+		StringWriter log = new StringWriter();
+		Console.SetOut(log);
+		try
+		{
+			s_NetManager net = Connect();
+			GameServer.Stop();	// the link drops
+			Host.Pump(() => m_Host.m_nDrops == 1);
+			GameServer.Start(GameNetworkManager.s_nMainServerPort);
+			Host.Pump(() => m_Host.m_nConnects == 2);	// R_GAMEACCOUNT_RECONNECT -> A_GAMEACCOUNT_RECONNECT
+
+			net.Disconnect();
+			m_Host.Connect();
+			Assert.True(net.IsConnectComplete());
+			string text = log.ToString();
+			Assert.Equal(text.IndexOf("<- R_GAMEACCOUNT_RECONNECT"), text.LastIndexOf("<- R_GAMEACCOUNT_RECONNECT"));
+		}
+		finally
+		{
+			Console.SetOut(stdout);
+			Host.End();
+		}
+	}
+
 	// DirectPurchaseManager's start and end requests, answered unpaid: the store is never charged
 	// and s_NetManager's A_DIRECT_PURCHASE_END handler shows the failure without granting anything.
 	[Fact]
