@@ -1275,6 +1275,9 @@ public class PromotionResultSceneManager : MonoBehaviourExtend , INetwork
 		else 
 		{
 			Debug.Log("Return is Error : " + btReturn);
+			// Everything stays hidden and back is off, so an error leaves for the main scene.
+			LEVEL_MANAGER.PopScene(true, false);
+			LEVEL_MANAGER.PushScene(GameScene.PromotionMainScene, false);
 		}
 	}
 	
@@ -1441,6 +1444,11 @@ public class PromotionResultSceneManager : MonoBehaviourExtend , INetwork
 			bDirection = true;
 			UI_Directed.SetActive(true);
 			UpdateDirected();
+		}
+		else
+		{
+			LEVEL_MANAGER.PopScene(true, false);
+			LEVEL_MANAGER.PushScene(GameScene.PromotionMainScene, false);
 		}
 	}
 	
