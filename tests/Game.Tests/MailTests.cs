@@ -71,4 +71,20 @@ public class MailTests
 			Assert.Equal(GameScene.BattleMode_MainScene, lm.m_GameSceneManager.CurrentScene);
 		});
 	}
+
+	[Fact]
+	public void MenuBattleButtonOpensTheModeWhoseInfoTheTileAlreadyHas()
+	{
+		Run((lm, p) =>
+		{
+			p.m_bLogined = true;
+			p.m_TutorialStatus = 100;
+			lm.SetCurrentScene(GameScene.MainMenuScene);
+			MainMenuScene menu = Host.Load<MainMenuScene>("MainMenuScene");
+			menu.OnModeClicked(E_GAME_MODE.Battle, false);	// the tile's first tap: its info asked and shown
+			Host.Pump(() => lm.m_GameDataStorage.m_BattleModeInfo.m_BattleModeReceived);
+			menu.OnClickBattleMode();	// no second request goes out for the info held
+			Assert.Equal(GameScene.BattleMode_MainScene, lm.m_GameSceneManager.CurrentScene);
+		});
+	}
 }
