@@ -220,4 +220,33 @@ public class TeamTests
 		}
 		finally { Host.End(); }
 	}
+
+	// Job 22: in the batting order view of a new team, the designated hitter (ninth) dragged onto the
+	// catcher (first): R_TEAMCARD_UPDATE_SLOTINDEX trades their batting orders only, so each keeps
+	// his position.
+	[Fact]
+	public void BattingOrderSwapOfTheDHAndTheCatcherKeepsTheirPositions()
+	{
+		s_LevelManager lm = Host.Boot("order-test");
+		try
+		{
+			Host.NewTeam(lm, KBO_TEAM.eKT_KIA, () => GameObject.Find("TeamCreateScene") == null);
+			MyTeamPlayerCardManager m = lm.m_MyTeamPlayerCardManager;
+			PlayerCard dh = m.GetPlayerCard(PLAYERCARD_SLOT_TYPE.ePCT_EQUIP_BATTER, 8);
+			PlayerCard catcher = m.GetPlayerCard(PLAYERCARD_SLOT_TYPE.ePCT_EQUIP_BATTER, 0);
+			Assert.Equal((int)BPLAYER_DEF_POSITION.eBPDP_DH, dh.GetDefensePosition());
+			Assert.Equal((int)BPLAYER_DEF_POSITION.eBPDP_CATCHER, catcher.GetDefensePosition());
+			Host.Push<TeamManagementSceneManager>(lm, GameScene.TeamManagementScene).OnBattingOrderChangeBtn();
+			GameObject from = GameObject.Find("BattingOrderElement9/PlayerPos_Grid/LineupPlayerDragItem");
+			GameObject to = GameObject.Find("BattingOrderElement1/PlayerPos_Grid/LineupPlayerDragItem");
+			UICamera.Press(from);
+			UICamera.Move(new Vector2(0f, 200f), to);
+			UICamera.Release();
+			Host.Pump(() => m.GetPlayerCard(PLAYERCARD_SLOT_TYPE.ePCT_EQUIP_BATTER, 0) == dh);
+			Assert.Same(catcher, m.GetPlayerCard(PLAYERCARD_SLOT_TYPE.ePCT_EQUIP_BATTER, 8));
+			Assert.Equal((int)BPLAYER_DEF_POSITION.eBPDP_DH, dh.GetDefensePosition());
+			Assert.Equal((int)BPLAYER_DEF_POSITION.eBPDP_CATCHER, catcher.GetDefensePosition());
+		}
+		finally { Host.End(); }
+	}
 }
