@@ -1155,7 +1155,7 @@ public class TeamManagementEnchantTab : MonoBehaviour {
     /// <summary>
     /// Filters the inventory into m_InvenAfterSortMaskIdx, then orders it. Every mask except
     /// eLM_NONE packs the matching indices to the front, puts -1 after them, and leaves k as the
-    /// number kept. eLM_STARTING sorting relies on that k.
+    /// number kept.
     /// </summary>
     void SetInvenListMask(LIST_MASKING Mask, LIST_SORTING Sort = 0, bool bInit = false)
     {
@@ -2006,15 +2006,13 @@ public class TeamManagementEnchantTab : MonoBehaviour {
 
                 break;
 
-            // Starting sort: equipped cards first, then inventory cards. Only the first k entries
-            // are rewritten, which needs the packed prefix that the masks produce.
+            // Starting sort: equipped cards first, then inventory cards. Every slot is scanned, so
+            // the unpacked eLM_NONE list is sorted as well; the slots after the sorted ones are -1.
             case LIST_SORTING.eLS_STARTING:
                 int nCount2 = 0;
                 int[] array1 = new int[m_InvenAfterSortMaskIdx.Length];
 
-                // k comes from the mask switch above. Under eLM_NONE it is a count rather than a
-                // packed length.
-                for (int i = 0; i < k; ++i)
+                for (int i = 0; i < m_InvenAfterSortMaskIdx.Length; ++i)
                 {
                     int idx = GetInvenIdx(i);
                     PLAYERCARD_SLOT_TYPE type = GetInvenSlotType(i);
@@ -2033,7 +2031,7 @@ public class TeamManagementEnchantTab : MonoBehaviour {
                         }
                     }
                 }
-                for (int i = 0; i < k; ++i)
+                for (int i = 0; i < m_InvenAfterSortMaskIdx.Length; ++i)
                 {
                     int idx = GetInvenIdx(i);
                     PLAYERCARD_SLOT_TYPE type = GetInvenSlotType(i);
@@ -2054,9 +2052,9 @@ public class TeamManagementEnchantTab : MonoBehaviour {
                     }
                 }
 
-                for (int i = 0; i < k; ++i)
+                for (int i = 0; i < m_InvenAfterSortMaskIdx.Length; ++i)
                 {
-                    m_InvenAfterSortMaskIdx[i] = array1[i];
+                    m_InvenAfterSortMaskIdx[i] = (i < nCount2) ? array1[i] : -1;
                 }
 
                 break;
