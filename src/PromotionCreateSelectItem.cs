@@ -72,9 +72,11 @@ public class PromotionCreateSelectItem : MonoBehaviour
 					
 					BItemTBL tbl = GlobalData.GetTable(TBL_NAME.eTN_ITEM_TBL) as BItemTBL;
 					ItemInfo info;
-					// If the lookup fails, the label keeps whatever text the row showed before.
+					// If the lookup fails, the label is cleared, not left with the row's old text.
 					if(null != tbl && tbl.FindFromTBL(nItemUID, out info))
 						uiLabelName.text = info.ItemName;
+					else
+						uiLabelName.text = string.Empty;
 					
 					uiSprDisable.enabled = !bEnable;
 				}
