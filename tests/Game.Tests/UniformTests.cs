@@ -75,6 +75,25 @@ public class UniformTests
 		}, 0, 1);
 	}
 
+	// A uniform worn and then deleted from the tab (Button_DeleteItem, OK: R_TEAMITEM_DELETE) is no longer worn: the match
+	// dresses the team in the club's own.
+	[Fact]
+	public void AWornUniformDeletedNoLongerDressesTheTeam()
+	{
+		Run((lm, team) =>
+		{
+			MailboxSceneManager mb = UniformTab(lm);
+			InvenData home = PutOn(lm, mb, 0);
+			Assert.Equal(101u, GameRule.GetUniformID(true));
+			Host.Pick(mb, Host.Get<List<GameObject>>(mb, "m_Inven_Element_List")[0].GetComponent<InvenElement>());
+			mb.Button_DeleteItem();
+			mb.DeleteItemOk();
+			Host.Pump(() => !lm.m_MyItemManager.FindInven(home.ItemUniqueID, out _));
+			Assert.False(lm.m_MyItemManager.FindEquip(home.ItemUniqueID, out _));
+			Assert.Equal(team.m_HomeUniform, GameRule.GetUniformID(true));
+		}, 0);
+	}
+
 	// A slot holds one uniform: a second put on there takes the first off, which the answer names.
 	[Fact]
 	public void ASecondUniformOnASlotTakesTheFirstOff()
