@@ -324,6 +324,28 @@ public class GrowthTests
 		finally { Host.End(); }
 	}
 
+	// The league's 72nd round (the second team's) with 100 home runs in the season, 500 points by BPromotionReceivePointTBL,
+	// past BPromotionProgressTBL's highest band (400): the main scene shows the grade forecast at that band's grade, 9.
+	[Fact]
+	public void GradeForecastShowsTheHighestBandsGrade()
+	{
+		s_LevelManager lm = Host.Boot("growth-forecast-test");
+		try
+		{
+			PromotionResultSceneManager result = Played(lm, Host.Career(lm));
+			Rounds(result, 35);
+			Host.Pump(() => Info.nSeasonLevel != 0);
+			Rounds(result, 72);
+			Assert.Equal((2, 72), (Info.nSeasonLevel, Info.nRoundNumber));
+			Info.SeasonRecord[Info.nSeasonLevel].m_Record[(int)PLAYERCARD_RECORD.HOMERUN] = 100;
+			PromotionMainSceneManager main = Main(() => lm.PushScene(GameScene.PromotionMainScene, false));
+			PromotionGradeProgressUI forecast = Host.Get<PromotionGradeProgressUI>(main, "goProgressUI");
+			Assert.True(forecast.gameObject.activeSelf);
+			Assert.Equal("L_Grade9", Host.Get<UISprite>(forecast, "uiSprGrade").spriteName);
+		}
+		finally { Host.End(); }
+	}
+
 	// The spring camp and the league's 144 rounds played to the last: the season is over (series 5), the result scene
 	// asks for its end and shows the final popup, the next season starts at its spring camp, and its first match
 	// (season 2's team groups) can be started.
