@@ -173,7 +173,7 @@ public static partial class GameServer
 		case PROTOCAL_TYPE.R_LEAGUE_ONGAME_DATA:	// LeagueMain.OnContinueLeagueGame :2141, PostSeasonMain.cs:678: a game at its start, all zero
 			Send(w, PROTOCAL_TYPE.A_LEAGUE_ONGAME_DATA, res, new byte[ZeroBody]);
 			break;
-		case PROTOCAL_TYPE.R_LEAGUE_ONGAME_INNING:	// HDLSceneManager.6.cs:377-414: result only
+		case PROTOCAL_TYPE.R_LEAGUE_ONGAME_INNING:	// HDLSceneManager.ModeMessages.cs:377-414: result only
 			Send(w, PROTOCAL_TYPE.A_LEAGUE_ONGAME_INNING, res);
 			break;
 		case PROTOCAL_TYPE.R_LEAGUE_ONGAME_CHANGE_PLAYER:
@@ -186,13 +186,13 @@ public static partial class GameServer
 		case PROTOCAL_TYPE.R_LEAGUE_ONGAME_PLAYTYPE_CHANGE:
 			Send(w, PROTOCAL_TYPE.A_LEAGUE_ONGAME_PLAYTYPE_CHANGE, res);
 			break;
-		case PROTOCAL_TYPE.R_LEAGUE_ONGAME_ENTER:	// HDLSceneManager.6.cs:416: gold left, the next intervention's cost
+		case PROTOCAL_TYPE.R_LEAGUE_ONGAME_ENTER:	// HDLSceneManager.ModeMessages.cs:416: gold left, the next intervention's cost
 			int cost = InterventionCost(s_Interventions);
 			if (s_Gold < cost) res = 1;
 			else { s_Gold -= cost; s_Interventions++; }
 			Send(w, PROTOCAL_TYPE.A_LEAGUE_ONGAME_ENTER, res, s_Gold, InterventionCost(s_Interventions));
 			break;
-		case PROTOCAL_TYPE.R_LEAGUE_ONGAME_BUFF:	// HDLSceneManager.6.cs:444: the buff, cash, gold; it costs its BGameBuff cost in cash
+		case PROTOCAL_TYPE.R_LEAGUE_ONGAME_BUFF:	// HDLSceneManager.ModeMessages.cs:444: the buff, cash, gold; it costs its BGameBuff cost in cash
 			int buff = r.ReadInt32(), price = TblCol(TblRow("BGameBuff", buff), 7);
 			if (s_Cash < price) res = 1;
 			else s_Cash -= price;

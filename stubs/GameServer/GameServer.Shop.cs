@@ -91,7 +91,7 @@ public static partial class GameServer
 		case PROTOCAL_TYPE.R_VIP_INFO:	// GlobalStarChargePopup.cs:407: points to lose, date
 			Send(w, PROTOCAL_TYPE.A_VIP_INFO, 0, DateTime.Now.AddMonths(1).ToOADate());
 			return true;
-		case PROTOCAL_TYPE.R_GAME_BUFF:	// HDLSceneManager.5.cs:1047: result, buff, cash, gold; the buff costs cash
+		case PROTOCAL_TYPE.R_GAME_BUFF:	// HDLSceneManager.ChangesBuffsAndMessages.cs:1047: result, buff, cash, gold; the buff costs cash
 			{
 				byte id = r.ReadByte();
 				string[] b = TblRow("BGameBuff", id);
