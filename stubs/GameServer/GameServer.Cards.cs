@@ -76,7 +76,7 @@ public static partial class GameServer
 	{
 		switch (type)
 		{
-		case PROTOCAL_TYPE.R_TEAMCARD_DELETE:	// type, UID, card ID, result: only a spare card goes; TeamManagementInventoryTab.cs:1066, .6.cs:96
+		case PROTOCAL_TYPE.R_TEAMCARD_DELETE:	// type, UID, card ID, result: only a spare card goes; TeamManagementInventoryTab.cs:1066, TeamManagementSceneManager.RequestsAndButtons.cs:96
 		{
 			byte[] a = Echo(r, 9);
 			int uid = BitConverter.ToInt32(a, 1);
@@ -100,7 +100,7 @@ public static partial class GameServer
 			Send(w, PROTOCAL_TYPE.A_TEAMCARD_ENCHANT, a, (byte)(ok ? 0 : 1), (byte)(ok ? 1 : 0), (byte)0, s_Gold);
 			return true;
 		}
-		case PROTOCAL_TYPE.R_ADD_ENCHANT:	// same fields, then the card's extra enchant count; .6.cs:184
+		case PROTOCAL_TYPE.R_ADD_ENCHANT:	// same fields, then the card's extra enchant count; TeamManagementSceneManager.RequestsAndButtons.cs:184
 		{
 			byte[] a = Echo(r, 10);
 			int uid = System.BitConverter.ToInt32(a, 1);
@@ -109,7 +109,7 @@ public static partial class GameServer
 			Send(w, PROTOCAL_TYPE.A_ADD_ENCHANT, a, (byte)0, n);
 			return true;
 		}
-		case PROTOCAL_TYPE.R_TEAMCARD_EQUIPUPDATE:	// from (type, UID, card ID), to (same), card type, slot index; .2.cs:12
+		case PROTOCAL_TYPE.R_TEAMCARD_EQUIPUPDATE:	// from (type, UID, card ID), to (same), card type, slot index; TeamManagementSceneManager.ServerMessages.cs:12
 		{
 			// The inventory card takes the lineup card's slot at the position sent; the lineup card goes to the inventory.
 			byte[] a = Echo(r, 18);
@@ -119,7 +119,7 @@ public static partial class GameServer
 			Send(w, PROTOCAL_TYPE.A_TEAMCARD_EQUIPUPDATE, a, a[9], slot, (byte)0);
 			return true;
 		}
-		case PROTOCAL_TYPE.R_TEAMCARD_UPDATE_SLOTINDEX:	// type, 2 x (UID, card ID, order, position); .2.cs:175
+		case PROTOCAL_TYPE.R_TEAMCARD_UPDATE_SLOTINDEX:	// type, 2 x (UID, card ID, order, position); TeamManagementSceneManager.ServerMessages.cs:175
 		{
 			// Each card takes the slot (batting order - 1) and position sent.
 			byte[] a = Echo(r, 21);
@@ -127,7 +127,7 @@ public static partial class GameServer
 			Send(w, PROTOCAL_TYPE.A_TEAMCARD_UPDATE_SLOTINDEX, a, (byte)0);
 			return true;
 		}
-		case PROTOCAL_TYPE.R_TEAMCARD_UPDATE_POSITION:	// type, 2 x (UID, card ID, position); .2.cs:269
+		case PROTOCAL_TYPE.R_TEAMCARD_UPDATE_POSITION:	// type, 2 x (UID, card ID, position); TeamManagementSceneManager.ServerMessages.cs:269
 		{
 			// Each lineup card (a UID of 0 is none) takes the position sent, in its own slot. Positions go between the nine
 			// starters' slots only: a bench slot's position for a starter, or the reverse, is refused (3, the handler's popup).
@@ -140,7 +140,7 @@ public static partial class GameServer
 			Send(w, PROTOCAL_TYPE.A_TEAMCARD_UPDATE_POSITION, a, (byte)(ok ? 0 : 3));
 			return true;
 		}
-		case PROTOCAL_TYPE.R_TEAMCARD_OPTIMIZER:	// the team's cards take the lineup: (UID, equip type, slot, position); .2.cs:327
+		case PROTOCAL_TYPE.R_TEAMCARD_OPTIMIZER:	// the team's cards take the lineup: (UID, equip type, slot, position); TeamManagementSceneManager.ServerMessages.cs:327
 		{
 			// A batter goes to the slot of his main position (the client numbers a new team's empty
 			// slots by position), one per position; pitchers start from slot 0 as starters (100).
@@ -214,7 +214,7 @@ public static partial class GameServer
 		case PROTOCAL_TYPE.R_TEAMCARD_MIXUP_GAUGE:	// fail count, gauge: the stand-in's upgrades don't fail; TeamManagementUpgradeTab.cs:1164
 			Send(w, PROTOCAL_TYPE.A_TEAMCARD_MIXUP_GAUGE, (byte)0, (byte)0);
 			return true;
-		case PROTOCAL_TYPE.R_TEAMCARD_SKILLLIST:	// the skills owned: count, (skill, count) each; .7.cs:162
+		case PROTOCAL_TYPE.R_TEAMCARD_SKILLLIST:	// the skills owned: count, (skill, count) each; TeamManagementSceneManager.TabsAndSortCompares.cs:162
 		{
 			List<object> f = new List<object> { (ushort)s_Skills.Count };
 			foreach (KeyValuePair<int, int> k in s_Skills) { f.Add(k.Key); f.Add(k.Value); }

@@ -33,7 +33,7 @@ public static partial class GameServer
 	}
 
 	// An item used on a card: result 0 and the card's new condition or stamina (other effects: the item's effect value), 1 no such
-	// item or card, 2 stamina already full, 3 condition already the best (TeamManagementSceneManager.2.cs:681).
+	// item or card, 2 stamina already full, 3 condition already the best (TeamManagementSceneManager.ServerMessages.cs:681).
 	static byte UseOnCard(int uid, string[] item, out int value)
 	{
 		value = TblCol(item, 6);

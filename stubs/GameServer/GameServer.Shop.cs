@@ -123,7 +123,7 @@ public static partial class GameServer
 				Send(w, PROTOCAL_TYPE.A_TEAMITEM_USEITEM, inven, (byte)(ok ? 0 : 1), (byte)TblCol(it, 5), (byte)TblCol(it, 6));
 				return true;
 			}
-		case PROTOCAL_TYPE.R_TEAMITEM_USECARD:	// TeamManagementSceneManager.2.cs:604, LeaguePlaySetting.cs:344: the card's new condition or stamina (GameServer.Condition.cs); the item is used up
+		case PROTOCAL_TYPE.R_TEAMITEM_USECARD:	// TeamManagementSceneManager.ServerMessages.cs:604, LeaguePlaySetting.cs:344: the card's new condition or stamina (GameServer.Condition.cs); the item is used up
 			{
 				byte slot = r.ReadByte();
 				int card = r.ReadInt32(), inven = r.ReadInt32();
