@@ -21,9 +21,9 @@ public partial class TeamManagementSceneManager : MonoBehaviourExtend, INetwork
 		NETMANAGER.Write.SerializeStart(PROTOCAL_TYPE.R_TEAMCARD_UPDATE_POSITION);
 		// The first byte is always 0 here (1 minus 1). The other requests send a card type lowered
 		// by one, so this matches the slot type the server expects after that shift.
-		byte b = 1;
-		b -= 1;
-		NETMANAGER.Write.Serialize(b);
+		byte realSlotType = (byte)PLAYERCARD_SLOT_TYPE.ePCT_EQUIP_BATTER;
+		realSlotType -= 1;
+		NETMANAGER.Write.Serialize(realSlotType);
 		// Both cards are real, so this is a swap. The first card takes UpdatePosition and the
 		// second takes the first card's current defensive position.
 		if (UpdateBatter.GetUniqueID() > 0u && UpdatedBatter.GetUniqueID() > 0u)
