@@ -98,31 +98,31 @@ public partial class TeamManagementSceneManager : MonoBehaviourExtend, INetwork
 		// The loading UI is hidden before the result is read, so it closes on failure as well as
 		// success.
 		GameUI.ActiveLoadingUI(false, string.Empty);
-		byte b = NETMANAGER.Read.ReadByte();
+		byte btCardType = NETMANAGER.Read.ReadByte();
 		// This undoes the minus one applied when the request was sent, giving back the client
 		// PLAYERCARD_SLOT_TYPE.
-		b += 1;
+		btCardType += 1;
 		// All fields are read before the result byte, in the order the server writes them, even
 		// when they go unused.
-		int num = NETMANAGER.Read.ReadInt32();
-		int num2 = NETMANAGER.Read.ReadInt32();
-		byte b2 = NETMANAGER.Read.ReadByte();
+		int nCardUID = NETMANAGER.Read.ReadInt32();
+		int nPlayerCardUID = NETMANAGER.Read.ReadInt32();
+		byte btResult = NETMANAGER.Read.ReadByte();
 		// Result 0 means success. Any other value leaves local data and UI untouched.
-		if (b2 == 0)
+		if (btResult == 0)
 		{
-			int num3 = -1;
+			int nSlotIndex = -1;
 			// This is called only to get the inventory index of the card. The returned card itself
 			// is not needed for removal.
-			LEVEL_MANAGER.m_MyTeamPlayerCardManager.GetPlayerCardtoUID((PLAYERCARD_SLOT_TYPE)b, (uint)num, out num3);
+			LEVEL_MANAGER.m_MyTeamPlayerCardManager.GetPlayerCardtoUID((PLAYERCARD_SLOT_TYPE)btCardType, (uint)nCardUID, out nSlotIndex);
 			// Only inventory slots are handled here. For any other slot type nothing is removed,
 			// but the popup and the refresh still run.
-			switch ((PLAYERCARD_SLOT_TYPE)b)
+			switch ((PLAYERCARD_SLOT_TYPE)btCardType)
 			{
 				case PLAYERCARD_SLOT_TYPE.ePCT_INVEN_BATTER:
-					LEVEL_MANAGER.m_MyTeamPlayerCardManager.RemoveInvenBatter(num3);
+					LEVEL_MANAGER.m_MyTeamPlayerCardManager.RemoveInvenBatter(nSlotIndex);
 					break;
 				case PLAYERCARD_SLOT_TYPE.ePCT_INVEN_PITCHER:
-					LEVEL_MANAGER.m_MyTeamPlayerCardManager.RemoveInvenPitcher(num3);
+					LEVEL_MANAGER.m_MyTeamPlayerCardManager.RemoveInvenPitcher(nSlotIndex);
 					break;
 			}
 			GameUI.ActiveOKPopup(true, 220331u, null, string.Empty, 40u);
@@ -184,46 +184,46 @@ public partial class TeamManagementSceneManager : MonoBehaviourExtend, INetwork
 	private void ANS_ADD_ENCHANT()
 	{
 		GameUI.ActiveLoadingUI(false, string.Empty);
-		byte b = NETMANAGER.Read.ReadByte();
+		byte btCardType = NETMANAGER.Read.ReadByte();
 		// This restores the client slot type from the wire value.
-		b += 1;
-		int num = NETMANAGER.Read.ReadInt32();
-		byte b2 = NETMANAGER.Read.ReadByte();
-		int num2 = NETMANAGER.Read.ReadInt32();
-		byte b3 = NETMANAGER.Read.ReadByte();
+		btCardType += 1;
+		int nCardUID = NETMANAGER.Read.ReadInt32();
+		byte btStatCategory = NETMANAGER.Read.ReadByte();
+		int nItemUID = NETMANAGER.Read.ReadInt32();
+		byte btResult = NETMANAGER.Read.ReadByte();
 		// The extra enchant value is read before the result check so the read position stays
 		// aligned. It is applied only on success.
 		byte currentExtraEnchant = NETMANAGER.Read.ReadByte();
-		if (b3 == 0)
+		if (btResult == 0)
 		{
 			GlobalData.GetCommonSoundManager().PlaySound(E_COMMON_SOUND.eCS_CARD_MIX_RANDOM);
-			bool flag = false;
+			bool bDelete = false;
 			// One unit of the item used is removed locally, keyed by the item UID the server
 			// echoed back.
-			LEVEL_MANAGER.m_MyItemManager.DecreaseItemData((uint)num2, 1, out flag);
-			int num3 = -1;
-			PlayerCard playerCardtoUID = LEVEL_MANAGER.m_MyTeamPlayerCardManager.GetPlayerCardtoUID((PLAYERCARD_SLOT_TYPE)b, (uint)num, out num3);
-			// The local card's enchant for stat category b2 is updated by one step. The final flag
-			// is passed as true.
-			LEVEL_MANAGER.m_MyTeamPlayerCardManager.SendPlayerCardEnchant((PLAYERCARD_SLOT_TYPE)b, num3, b2, 1, true);
+			LEVEL_MANAGER.m_MyItemManager.DecreaseItemData((uint)nItemUID, 1, out bDelete);
+			int nSlotIndex = -1;
+			PlayerCard playerCard = LEVEL_MANAGER.m_MyTeamPlayerCardManager.GetPlayerCardtoUID((PLAYERCARD_SLOT_TYPE)btCardType, (uint)nCardUID, out nSlotIndex);
+			// The local card's enchant for stat category btStatCategory is updated by one step. The
+			// final flag is passed as true.
+			LEVEL_MANAGER.m_MyTeamPlayerCardManager.SendPlayerCardEnchant((PLAYERCARD_SLOT_TYPE)btCardType, nSlotIndex, btStatCategory, 1, true);
 			// The server's extra enchant value replaces the local one, so the card shown below
 			// matches the server.
-			playerCardtoUID.SetCurrentExtraEnchant(currentExtraEnchant);
+			playerCard.SetCurrentExtraEnchant(currentExtraEnchant);
 			BPlayerCardBaseInfo bplayerCardBaseInfo = new BPlayerCardBaseInfo();
-			bplayerCardBaseInfo.initialize(playerCardtoUID.GetCardID(), true);
+			bplayerCardBaseInfo.initialize(playerCard.GetCardID(), true);
 			string stringEx = string.Format("{0} {1}", bplayerCardBaseInfo.GetName(), BCommonStringTBL.GetStringG(220324u));
 			// The effect object is created once and kept, and later calls only reactivate it. Its
 			// close button is wired at creation time, so it is never added twice.
 			if (null == this.m_Eff_B_Cardtraining_All)
 			{
-				GameObject gameObject = GameObject.Find("UI Root");
+				GameObject uiRoot = GameObject.Find("UI Root");
 				this.m_Eff_B_Cardtraining_All = UnityEngine.Object.Instantiate(this.Eff_B_Cardtraining_All) as GameObject;
-				Transform transform = this.m_Eff_B_Cardtraining_All.transform.FindChild("Eff_B_CloseButton");
+				Transform closeButton = this.m_Eff_B_Cardtraining_All.transform.FindChild("Eff_B_CloseButton");
 				EventDelegate eventDelegate = new EventDelegate(this, "Button_CloseEnchantEffect");
-				EventDelegate.Add(transform.GetComponent<UIButton>().onClick, eventDelegate);
+				EventDelegate.Add(closeButton.GetComponent<UIButton>().onClick, eventDelegate);
 				// It is parented under "UI Root" so NGUI renders it above the scene. The scale is
 				// reset because reparenting can change it.
-				this.m_Eff_B_Cardtraining_All.transform.parent = gameObject.transform;
+				this.m_Eff_B_Cardtraining_All.transform.parent = uiRoot.transform;
 				this.m_Eff_B_Cardtraining_All.transform.localPosition = new Vector3(0f, 36f, 0f);
 				this.m_Eff_B_Cardtraining_All.transform.localScale = Vector3.one;
 			}
@@ -241,7 +241,7 @@ public partial class TeamManagementSceneManager : MonoBehaviourExtend, INetwork
 			// have shown a different kind before.
 			this.m_Eff_B_CardTraining_BackGlow02.GetComponent<UISprite>().color = Utility.GetPlayerCardKindColor((int)bplayerCardBaseInfo.GetKind());
 			GameObject playerCardObj = this.m_Eff_B_Cardtraining_All.transform.FindChild("Eff_B_CardTraining_Eff/PlayerCard_Front").gameObject;
-			PlayerCardDisplay2015.DisplayPlayerCard_Large(playerCardObj, playerCardtoUID, -1, -1);
+			PlayerCardDisplay2015.DisplayPlayerCard_Large(playerCardObj, playerCard, -1, -1);
 			this.PlayMovieTexture();
 			LEVEL_MANAGER.m_MissionManager.MissionSuccess(E_MISSION_NEW_CONDITION_TYPE.eMCT_GET_B_PLAYERFULLENCHANT, 1);
 			// The detail popup is hidden while the effect plays. Button_CloseEnchantEffect
@@ -253,10 +253,10 @@ public partial class TeamManagementSceneManager : MonoBehaviourExtend, INetwork
 	public void Button_CloseEnchantEffect()
 	{
 		GlobalData.GetCommonSoundManager().PlaySound(E_COMMON_SOUND.eCS_COMMON_CANCEL);
-		UnityEngine.Animation component = this.m_Eff_B_Cardtraining_All.transform.FindChild("Eff_B_CardTraining_Eff").GetComponent<UnityEngine.Animation>();
+		UnityEngine.Animation effectAnimation = this.m_Eff_B_Cardtraining_All.transform.FindChild("Eff_B_CardTraining_Eff").GetComponent<UnityEngine.Animation>();
 		// Closing is ignored while the effect animation is still playing, so the popup cannot
 		// reopen mid-animation.
-		if (component.isPlaying)
+		if (effectAnimation.isPlaying)
 		{
 			return;
 		}
@@ -371,7 +371,7 @@ public partial class TeamManagementSceneManager : MonoBehaviourExtend, INetwork
 	{
 		Debug.Log("PlayerCard UID : " + playerCardObj.name);
 		PlayerCard playerCard = null;
-		GameObject gameObject = null;
+		GameObject coveredCard = null;
 		// Hover is tracked only while a card is being dragged.
 		if (!this.m_bDraggingCard)
 		{
@@ -388,7 +388,7 @@ public partial class TeamManagementSceneManager : MonoBehaviourExtend, INetwork
 					{
 						if (null != this.m_BattingOrderElement[i].m_ListGroup && this.m_BattingOrderElement[i].m_ListGroup == playerCardObj)
 						{
-							gameObject = playerCardObj;
+							coveredCard = playerCardObj;
 							playerCard = this.m_BattingOrderElement[i].m_pCard;
 							break;
 						}
@@ -396,24 +396,24 @@ public partial class TeamManagementSceneManager : MonoBehaviourExtend, INetwork
 				}
 				else
 				{
-					bool flag = false;
+					bool bFound = false;
 					for (int j = 1; j <= 9; j++)
 					{
 						if (this.m_LineupBatterDisplay[j - 1].m_ListGroup == playerCardObj)
 						{
-							gameObject = playerCardObj;
+							coveredCard = playerCardObj;
 							playerCard = this.m_LineupBatterDisplay[j - 1].m_pCard;
-							flag = true;
+							bFound = true;
 							break;
 						}
 					}
-					if (!flag)
+					if (!bFound)
 					{
 						for (int k = 1; k <= 6; k++)
 						{
 							if (this.m_LineupBatterDisplaySub[k - 1].m_ListGroup == playerCardObj)
 							{
-								gameObject = playerCardObj;
+								coveredCard = playerCardObj;
 								playerCard = this.m_LineupBatterDisplaySub[k - 1].m_pCard;
 								break;
 							}
@@ -423,26 +423,26 @@ public partial class TeamManagementSceneManager : MonoBehaviourExtend, INetwork
 				break;
 			case LINEUP_TAB.eLT_PITCHER_TAB:
 			{
-				bool flag2 = false;
+				bool bFound = false;
 				// This searches five starting pitchers, then six subs. j, l and similar counters
 				// are 1-based, so index with minus one.
 				for (int l = 1; l <= 5; l++)
 				{
 					if (this.m_LineupPitcherDisplay[l - 1].m_ListGroup == playerCardObj)
 					{
-						gameObject = playerCardObj;
+						coveredCard = playerCardObj;
 						playerCard = this.m_LineupPitcherDisplay[l - 1].m_pCard;
-						flag2 = true;
+						bFound = true;
 						break;
 					}
 				}
-				if (!flag2)
+				if (!bFound)
 				{
 					for (int m = 1; m <= 6; m++)
 					{
 						if (this.m_LineupPitcherDisplaySub[m - 1].m_ListGroup == playerCardObj)
 						{
-							gameObject = playerCardObj;
+							coveredCard = playerCardObj;
 							playerCard = this.m_LineupPitcherDisplaySub[m - 1].m_pCard;
 							break;
 						}
@@ -452,9 +452,9 @@ public partial class TeamManagementSceneManager : MonoBehaviourExtend, INetwork
 			}
 
 		}
-		if (gameObject != null)
+		if (coveredCard != null)
 		{
-			this.m_CoveringPlayerCard = gameObject;
+			this.m_CoveringPlayerCard = coveredCard;
 			// The object being hovered now can no longer count as the one just left.
 			if (this.m_CoveringPlayerCardEnd == this.m_CoveringPlayerCard)
 			{
@@ -552,12 +552,12 @@ public partial class TeamManagementSceneManager : MonoBehaviourExtend, INetwork
 
 	public void SetMyTeamInfo()
 	{
-		int num = (int)Utility.GetTeamUID(LEVEL_MANAGER.m_GameDataStorage.m_PersonalInfo.m_teamUID);
+		int nTeam = (int)Utility.GetTeamUID(LEVEL_MANAGER.m_GameDataStorage.m_PersonalInfo.m_teamUID);
 		if (null == this.m_MyTeamLogoTexture)
 		{
 			// The team UID is passed plus one as the logo ID. The texture is loaded only once and
 			// then cached.
-			this.m_MyTeamLogoTexture = Utility.GetTeamLogoTexture((uint)(num + 1), TEAM_LOGO_SIZE.eTLS_L);
+			this.m_MyTeamLogoTexture = Utility.GetTeamLogoTexture((uint)(nTeam + 1), TEAM_LOGO_SIZE.eTLS_L);
 		}
 		if (this.m_MyTeamLogoTexture != null)
 		{
@@ -566,20 +566,20 @@ public partial class TeamManagementSceneManager : MonoBehaviourExtend, INetwork
 		this.InfoTeam_TeamName.text = LEVEL_MANAGER.m_GameDataStorage.m_PersonalInfo.m_teamName;
 		TeamRate teamRate = new TeamRate();
 		Utility.CalcMyTeamRate(LEVEL_MANAGER.m_GameDataStorage.m_PersonalInfo.m_teamUID, teamRate);
-		int num2 = (int)teamRate.GetAvg();
-		this.InfoTeam_TeamRate.text = Utility.GetTeamRateText(num2);
-		this.InfoTeam_TeamRateValue.text = num2.ToString();
+		int nTeamRate = (int)teamRate.GetAvg();
+		this.InfoTeam_TeamRate.text = Utility.GetTeamRateText(nTeamRate);
+		this.InfoTeam_TeamRateValue.text = nTeamRate.ToString();
 		this.InfoTeam_TeamValue[0].text = ((int)teamRate.m_Batting).ToString();
 		this.InfoTeam_TeamValue[1].text = ((int)teamRate.m_Pitching).ToString();
 		this.InfoTeam_TeamValue[2].text = ((int)teamRate.m_Running).ToString();
 		this.InfoTeam_TeamValue[3].text = ((int)teamRate.m_Fielding).ToString();
 		// Each stat bar is scaled against 150, so a rating of 75 fills half a bar. Values above
 		// 150 give more than 1.
-		float num3 = 150f;
-		this.InfoTeam_Progress_N[0].value = teamRate.m_Batting / num3;
-		this.InfoTeam_Progress_N[1].value = teamRate.m_Pitching / num3;
-		this.InfoTeam_Progress_N[2].value = teamRate.m_Running / num3;
-		this.InfoTeam_Progress_N[3].value = teamRate.m_Fielding / num3;
+		float fStatBarMax = 150f;
+		this.InfoTeam_Progress_N[0].value = teamRate.m_Batting / fStatBarMax;
+		this.InfoTeam_Progress_N[1].value = teamRate.m_Pitching / fStatBarMax;
+		this.InfoTeam_Progress_N[2].value = teamRate.m_Running / fStatBarMax;
+		this.InfoTeam_Progress_N[3].value = teamRate.m_Fielding / fStatBarMax;
 	}
 
 	private void SetPitcherBatterCount()
@@ -809,17 +809,17 @@ public partial class TeamManagementSceneManager : MonoBehaviourExtend, INetwork
 			return;
 		}
 		PlayerCard playerCard = null;
-		bool flag = false;
+		bool bFound = false;
 		for (int i = 0; i < this.m_LineupBatterDisplay.Length; i++)
 		{
 			if (this.m_LineupBatterDisplay[i].m_ListGroup == buttonObject)
 			{
 				playerCard = this.m_LineupBatterDisplay[i].m_pCard;
-				flag = true;
+				bFound = true;
 				break;
 			}
 		}
-		if (!flag)
+		if (!bFound)
 		{
 			for (int j = 0; j < this.m_LineupBatterDisplaySub.Length; j++)
 			{
@@ -842,17 +842,17 @@ public partial class TeamManagementSceneManager : MonoBehaviourExtend, INetwork
 			return;
 		}
 		PlayerCard playerCard = null;
-		bool flag = false;
+		bool bFound = false;
 		for (int i = 0; i < this.m_LineupPitcherDisplay.Length; i++)
 		{
 			if (this.m_LineupPitcherDisplay[i].m_ListGroup == buttonObject)
 			{
 				playerCard = this.m_LineupPitcherDisplay[i].m_pCard;
-				flag = true;
+				bFound = true;
 				break;
 			}
 		}
-		if (!flag)
+		if (!bFound)
 		{
 			for (int j = 0; j < this.m_LineupPitcherDisplaySub.Length; j++)
 			{
