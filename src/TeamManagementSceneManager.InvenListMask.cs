@@ -882,11 +882,11 @@ public partial class TeamManagementSceneManager : MonoBehaviourExtend, INetwork
             // The starting sort scans every slot, packs the kept entries to the front and sets
             // the remaining slots to -1.
             case LIST_SORTING.eLS_STARTING:
-                // index2 is the next free slot in marker. It carries over from the lineup pass
+                // markerCount is the next free slot in marker. It carries over from the lineup pass
                 // into the inventory pass, so inventory cards land after the lineup cards.
-                int index2 = 0;
+                int markerCount = 0;
                 // The marker array is sized to the full mask length. Both passes together write at
-                // most iMaskResultNum entries, so index2 stays within bounds.
+                // most iMaskResultNum entries, so markerCount stays within bounds.
                 int[] marker = new int[m_InvenAfterSortMaskIdx.Length];
                 // In the first pass, entries in equip slots, meaning the starting lineup, are
                 // copied in their current order. In the second pass, inventory entries are
@@ -902,8 +902,8 @@ public partial class TeamManagementSceneManager : MonoBehaviourExtend, INetwork
                         {
                             if (type == PLAYERCARD_SLOT_TYPE.ePCT_EQUIP_BATTER || type == PLAYERCARD_SLOT_TYPE.ePCT_EQUIP_PITCHER)
                             {
-                                marker[index2] = m_InvenAfterSortMaskIdx[i];
-                                ++index2;
+                                marker[markerCount] = m_InvenAfterSortMaskIdx[i];
+                                ++markerCount;
                             }
                         }
                     }
@@ -921,8 +921,8 @@ public partial class TeamManagementSceneManager : MonoBehaviourExtend, INetwork
                         {
                             if (type == PLAYERCARD_SLOT_TYPE.ePCT_INVEN_BATTER || type == PLAYERCARD_SLOT_TYPE.ePCT_INVEN_PITCHER)
                             {
-                                marker[index2] = m_InvenAfterSortMaskIdx[i];
-                                ++index2;
+                                marker[markerCount] = m_InvenAfterSortMaskIdx[i];
+                                ++markerCount;
                             }
                         }
                     }
@@ -931,7 +931,7 @@ public partial class TeamManagementSceneManager : MonoBehaviourExtend, INetwork
                 // is set to -1.
                 for (int i = 0; i < m_InvenAfterSortMaskIdx.Length; ++i)
                 {
-                    m_InvenAfterSortMaskIdx[i] = (i < index2) ? marker[i] : -1;
+                    m_InvenAfterSortMaskIdx[i] = (i < markerCount) ? marker[i] : -1;
                 }
                 break;
         }
