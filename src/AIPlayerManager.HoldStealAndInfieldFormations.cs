@@ -219,10 +219,10 @@ public partial class AIPlayerManager : MonoBehaviour
             // The backup point sits 3 units past second base, on the far side from this player's
             // target. With second base at (0,0,30) and the target at (0,0,20), the backup stands
             // at (0,0,33).
-            Vector3 zero = this.m_Base2st.transform.position - targetPos;
-            Vector3 vector4 = this.m_Base2st.transform.position + (zero.normalized * 3f);
+            Vector3 backupDir = this.m_Base2st.transform.position - targetPos;
+            Vector3 backupPos = this.m_Base2st.transform.position + (backupDir.normalized * 3f);
             defensePlayer = this.m_DefenseTeam.GetDefensePlayer(AIDEF_PLAYER_ROLE2.eADPR_SBMAN);
-            defensePlayer.BuildInfieldAI(vector4, AI_STATUS2.eAS2_BACKUP_TRACE, -1f);
+            defensePlayer.BuildInfieldAI(backupPos, AI_STATUS2.eAS2_BACKUP_TRACE, -1f);
         }
         else
         {
@@ -230,10 +230,10 @@ public partial class AIPlayerManager : MonoBehaviour
             defensePlayer.BuildInfieldAI(this.m_Base2st.transform.position, AI_STATUS2.eAS2_POSITION_TRACE, -1f);
             this.m_BasePlayerList[1] = defensePlayer;
             this.m_BasePlayerList[1].SetBaseRole(AIBASE_PLAYER_ROLE.eABPR_2STBASE);
-            Vector3 vector5 = this.m_Base2st.transform.position - targetPos;
-            Vector3 vector6 = this.m_Base2st.transform.position + (vector5.normalized * 3f);
+            Vector3 backupDir = this.m_Base2st.transform.position - targetPos;
+            Vector3 backupPos = this.m_Base2st.transform.position + (backupDir.normalized * 3f);
             defensePlayer = this.m_DefenseTeam.GetDefensePlayer(AIDEF_PLAYER_ROLE2.eADPR_SSMAN);
-            defensePlayer.BuildInfieldAI(vector6, AI_STATUS2.eAS2_BACKUP_TRACE, -1f);
+            defensePlayer.BuildInfieldAI(backupPos, AI_STATUS2.eAS2_BACKUP_TRACE, -1f);
         }
     }
 
@@ -265,10 +265,10 @@ public partial class AIPlayerManager : MonoBehaviour
             defensePlayer.BuildInfieldAI(this.m_Base2st.transform.position, AI_STATUS2.eAS2_POSITION_TRACE, -1f);
             this.m_BasePlayerList[1] = defensePlayer;
             this.m_BasePlayerList[1].SetBaseRole(AIBASE_PLAYER_ROLE.eABPR_2STBASE);
-            Vector3 position1 = this.m_Base2st.transform.position - targetPos;
-            Vector3 position2 = this.m_Base2st.transform.position + (position1.normalized * 3);
+            Vector3 backupDir = this.m_Base2st.transform.position - targetPos;
+            Vector3 backupPos = this.m_Base2st.transform.position + (backupDir.normalized * 3);
             defensePlayer = this.m_DefenseTeam.GetDefensePlayer(AIDEF_PLAYER_ROLE2.eADPR_SBMAN);
-            defensePlayer.BuildInfieldAI(position2, AI_STATUS2.eAS2_BACKUP_TRACE, -1f);
+            defensePlayer.BuildInfieldAI(backupPos, AI_STATUS2.eAS2_BACKUP_TRACE, -1f);
         }
         else
         {
@@ -276,10 +276,10 @@ public partial class AIPlayerManager : MonoBehaviour
             defensePlayer.BuildInfieldAI(this.m_Base2st.transform.position, AI_STATUS2.eAS2_POSITION_TRACE, -1f);
             this.m_BasePlayerList[1] = defensePlayer;
             this.m_BasePlayerList[1].SetBaseRole(AIBASE_PLAYER_ROLE.eABPR_2STBASE);
-            Vector3 position1 = this.m_Base2st.transform.position - targetPos;
-            Vector3 position2 = this.m_Base2st.transform.position + (position1.normalized * 3);
+            Vector3 backupDir = this.m_Base2st.transform.position - targetPos;
+            Vector3 backupPos = this.m_Base2st.transform.position + (backupDir.normalized * 3);
             defensePlayer = this.m_DefenseTeam.GetDefensePlayer(AIDEF_PLAYER_ROLE2.eADPR_SSMAN);
-            defensePlayer.BuildInfieldAI(position2, AI_STATUS2.eAS2_BACKUP_TRACE, -1f);
+            defensePlayer.BuildInfieldAI(backupPos, AI_STATUS2.eAS2_BACKUP_TRACE, -1f);
         }
     }
 
@@ -387,9 +387,9 @@ public partial class AIPlayerManager : MonoBehaviour
     /// </summary>
     public void FBMANHitBallCatch(AIPlayer aiPlayer)
     {
-        Vector3 vector = aiPlayer.GetGameObject().transform.position;
+        Vector3 catchPos = aiPlayer.GetGameObject().transform.position;
         AIPlayer defensePlayer = null;
-        if (vector.z > this.m_Base1st.transform.position.z)
+        if (catchPos.z > this.m_Base1st.transform.position.z)
         {
         }
         else
@@ -426,9 +426,9 @@ public partial class AIPlayerManager : MonoBehaviour
         this.m_BasePlayerList[3].SetBaseRole(AIBASE_PLAYER_ROLE.eABPR_HOME);
         // The pitcher's backup spot is computed from the catcher, who has just been assigned home.
         // For that reason, this line must come after the catcher is set up.
-        Vector3 position2 = m_FormFuncManager.CalcPitcherPosition(defensePlayer);
+        Vector3 pitcherPos = m_FormFuncManager.CalcPitcherPosition(defensePlayer);
         defensePlayer = this.m_DefenseTeam.GetDefensePlayer(AIDEF_PLAYER_ROLE2.eADPR_PITCHER);
-        defensePlayer.BuildInfieldAI(position2, AI_STATUS2.eAS2_BACKUP_TRACE, -1f);
+        defensePlayer.BuildInfieldAI(pitcherPos, AI_STATUS2.eAS2_BACKUP_TRACE, -1f);
         defensePlayer = this.m_DefenseTeam.GetDefensePlayer(AIDEF_PLAYER_ROLE2.eADPR_FBMAN);
         defensePlayer.BuildInfieldAI(this.m_Base1st.transform.position, AI_STATUS2.eAS2_POSITION_TRACE, -1f);
         this.m_BasePlayerList[0] = defensePlayer;
@@ -480,9 +480,9 @@ public partial class AIPlayerManager : MonoBehaviour
         defensePlayer.BuildInfieldAI(this.m_BaseHome.transform.position, AI_STATUS2.eAS2_POSITION_TRACE, -1f);
         this.m_BasePlayerList[3] = defensePlayer;
         this.m_BasePlayerList[3].SetBaseRole(AIBASE_PLAYER_ROLE.eABPR_HOME);
-        Vector3 position2 = m_FormFuncManager.CalcPitcherPosition(defensePlayer);
+        Vector3 pitcherPos = m_FormFuncManager.CalcPitcherPosition(defensePlayer);
         defensePlayer = this.m_DefenseTeam.GetDefensePlayer(AIDEF_PLAYER_ROLE2.eADPR_PITCHER);
-        defensePlayer.BuildInfieldAI(position2, AI_STATUS2.eAS2_BACKUP_TRACE, -1f);
+        defensePlayer.BuildInfieldAI(pitcherPos, AI_STATUS2.eAS2_BACKUP_TRACE, -1f);
         defensePlayer = this.m_DefenseTeam.GetDefensePlayer(AIDEF_PLAYER_ROLE2.eADPR_FBMAN);
         defensePlayer.BuildInfieldAI(this.m_Base1st.transform.position, AI_STATUS2.eAS2_POSITION_TRACE, -1f);
         this.m_BasePlayerList[0] = defensePlayer;
@@ -534,9 +534,9 @@ public partial class AIPlayerManager : MonoBehaviour
         defensePlayer.BuildInfieldAI(this.m_BaseHome.transform.position, AI_STATUS2.eAS2_POSITION_TRACE, -1f);
         this.m_BasePlayerList[3] = defensePlayer;
         this.m_BasePlayerList[3].SetBaseRole(AIBASE_PLAYER_ROLE.eABPR_HOME);
-        Vector3 position2 = m_FormFuncManager.CalcPitcherPosition(defensePlayer);
+        Vector3 pitcherPos = m_FormFuncManager.CalcPitcherPosition(defensePlayer);
         defensePlayer = this.m_DefenseTeam.GetDefensePlayer(AIDEF_PLAYER_ROLE2.eADPR_PITCHER);
-        defensePlayer.BuildInfieldAI(position2, AI_STATUS2.eAS2_BACKUP_TRACE, -1f);
+        defensePlayer.BuildInfieldAI(pitcherPos, AI_STATUS2.eAS2_BACKUP_TRACE, -1f);
         defensePlayer = this.m_DefenseTeam.GetDefensePlayer(AIDEF_PLAYER_ROLE2.eADPR_FBMAN);
         defensePlayer.BuildInfieldAI(this.m_Base1st.transform.position, AI_STATUS2.eAS2_POSITION_TRACE, -1f);
         this.m_BasePlayerList[0] = defensePlayer;
