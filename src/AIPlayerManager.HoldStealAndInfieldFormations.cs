@@ -316,8 +316,7 @@ public partial class AIPlayerManager : MonoBehaviour
 
         // The second baseman backs up 8 units along world +z from second base, whatever the ball's
         // direction.
-        Vector3 vector = new Vector3(0, 0, 1);
-        Vector3 position = this.m_Base2st.transform.position + (vector * 8f);
+        Vector3 position = this.m_Base2st.transform.position + (Vector3.forward * 8f);
         defensePlayer = this.m_DefenseTeam.GetDefensePlayer(AIDEF_PLAYER_ROLE2.eADPR_SBMAN);
         defensePlayer.BuildInfieldAI(position, AI_STATUS2.eAS2_BACKUP_TRACE, -1f);
     }
