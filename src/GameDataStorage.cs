@@ -435,7 +435,7 @@ public class GameDataStorage
 
     public bool IsThisPennantraceRoundMyMatch()
     {
-        return IsThisPennantraceRoundMyMatch( (int)m_LeagueData.m_LeagueRound );
+        return IsThisPennantraceRoundMyMatch( m_LeagueData.m_LeagueRound );
     }
 
     public bool IsThisPennantraceRoundMyMatch( int nRound )
@@ -478,13 +478,13 @@ public class GameDataStorage
     public uint GetThisPennantraceRoundMyTeamStartPitcherUID()
     {
         for( int i = 0; i < 4; i++ ){
-            if( m_LeagueData.m_RoundInfo[(int)m_LeagueData.m_LeagueRound].m_TeamRoundInfo[i].m_homeTeam == m_PersonalInfo.m_teamUID ){
+            if( m_LeagueData.m_RoundInfo[m_LeagueData.m_LeagueRound].m_TeamRoundInfo[i].m_homeTeam == m_PersonalInfo.m_teamUID ){
                 // The rotation number stored in the round is mapped to a card by the player's team
                 // manager. The method returns 0 when the team has no match this round.
-                return (uint)GlobalData.GetLevelManager().m_MyTeamPlayerCardManager.GetStartingPitcher((int)m_LeagueData.m_RoundInfo[(int)m_LeagueData.m_LeagueRound].m_TeamRoundInfo[i].m_homeTeamPitcherRot);
+                return GlobalData.GetLevelManager().m_MyTeamPlayerCardManager.GetStartingPitcher(m_LeagueData.m_RoundInfo[m_LeagueData.m_LeagueRound].m_TeamRoundInfo[i].m_homeTeamPitcherRot);
             }
-            if( m_LeagueData.m_RoundInfo[(int)m_LeagueData.m_LeagueRound].m_TeamRoundInfo[i].m_awayTeam == m_PersonalInfo.m_teamUID ){
-                return (uint)GlobalData.GetLevelManager().m_MyTeamPlayerCardManager.GetStartingPitcher( (int)m_LeagueData.m_RoundInfo[(int)m_LeagueData.m_LeagueRound].m_TeamRoundInfo[i].m_awayTeamPitcherRot);
+            if( m_LeagueData.m_RoundInfo[m_LeagueData.m_LeagueRound].m_TeamRoundInfo[i].m_awayTeam == m_PersonalInfo.m_teamUID ){
+                return GlobalData.GetLevelManager().m_MyTeamPlayerCardManager.GetStartingPitcher( m_LeagueData.m_RoundInfo[m_LeagueData.m_LeagueRound].m_TeamRoundInfo[i].m_awayTeamPitcherRot);
             }
         }
         return 0;
@@ -493,11 +493,11 @@ public class GameDataStorage
     public int GetThisPennantraceRoundMyTeamStartPitcherRot()
     {
         for( int i = 0; i < 4; i++ ){
-            if( m_LeagueData.m_RoundInfo[(int)m_LeagueData.m_LeagueRound].m_TeamRoundInfo[i].m_homeTeam == m_PersonalInfo.m_teamUID ){
-                return (int)m_LeagueData.m_RoundInfo[(int)m_LeagueData.m_LeagueRound].m_TeamRoundInfo[i].m_homeTeamPitcherRot;
+            if( m_LeagueData.m_RoundInfo[m_LeagueData.m_LeagueRound].m_TeamRoundInfo[i].m_homeTeam == m_PersonalInfo.m_teamUID ){
+                return m_LeagueData.m_RoundInfo[m_LeagueData.m_LeagueRound].m_TeamRoundInfo[i].m_homeTeamPitcherRot;
             }
-            if( m_LeagueData.m_RoundInfo[(int)m_LeagueData.m_LeagueRound].m_TeamRoundInfo[i].m_awayTeam == m_PersonalInfo.m_teamUID ){
-                return (int)m_LeagueData.m_RoundInfo[(int)m_LeagueData.m_LeagueRound].m_TeamRoundInfo[i].m_awayTeamPitcherRot;
+            if( m_LeagueData.m_RoundInfo[m_LeagueData.m_LeagueRound].m_TeamRoundInfo[i].m_awayTeam == m_PersonalInfo.m_teamUID ){
+                return m_LeagueData.m_RoundInfo[m_LeagueData.m_LeagueRound].m_TeamRoundInfo[i].m_awayTeamPitcherRot;
             }
         }
         // Returns 0 both for an explicit rotation of 0 and when the team does not play this round.

@@ -890,7 +890,7 @@ public class PromotionInfo
         listSlotInfo.Clear();
         for (int i = 0; i < 6; i++)
         {
-            listSlotInfo.Add( (PromotionSlotInfo) null);
+            listSlotInfo.Add( null);
         }
     }
 
