@@ -85,7 +85,7 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
 	
 	public void ShowStickGroup( bool bShow )
 	{
-		((Component)m_SceneUI.StickUI).gameObject.SetActive( bShow );
+		m_SceneUI.StickUI.gameObject.SetActive( bShow );
 	}
 	
 	public void DeactivePowder( )
@@ -505,7 +505,7 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
 	{
 		byte btReturn = NETMANAGER.Read.ReadByte();
 		// Return value 100 is logged and nothing further is read.
-		if (btReturn == (byte)100)
+		if (btReturn == 100)
 		{
 			Debug.LogError("btReturn Error : " + btReturn);
 			return;
@@ -638,8 +638,8 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
 		
 		NETMANAGER.Write.SerializeStart(PROTOCAL_TYPE.R_BATTLE_ENTER_GAME);
 		NETMANAGER.Write.Serialize((byte)GetInning());
-		NETMANAGER.Write.Serialize((byte)byHomeScore);
-		NETMANAGER.Write.Serialize((byte)byAwayScore);
+		NETMANAGER.Write.Serialize(byHomeScore);
+		NETMANAGER.Write.Serialize(byAwayScore);
 		NETMANAGER.Write.SerializeEnd();
 	}
 	
@@ -745,7 +745,7 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
 				}
 				break;
 			case E_GAME_MODE.Battle:
-				eAILevel = (GLOBAL_CONST_LEVEL)GLOBAL_CONST_LEVEL.eGCL_HARD;
+				eAILevel = GLOBAL_CONST_LEVEL.eGCL_HARD;
 				break;
 			case E_GAME_MODE.Challenge:
 				eAILevel = GlobalData.m_PlayData.challengeMgr.setting.eLevel;

@@ -518,7 +518,7 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
                 team.m_Pitcher = team.m_PitcherSub[iCount];
                 team.m_Pitcher.GetPlayerCardInfo().SetTodayRecordValue(PLAYERCARD_RECORD.GAMES, 1);
 
-                int changeOrder = (int)sub.GetPlayerCardInfo().GetTodayRecord().m_PlayOrder + 1;
+                int changeOrder = sub.GetPlayerCardInfo().GetTodayRecord().m_PlayOrder + 1;
                 team.m_Pitcher.GetPlayerCardInfo().GetTodayRecord().m_PlayOrder = changeOrder;
 
                 team.m_Pitcher.GetPlayerCardInfo().SetCurrGameDefensePosition(sub.GetPlayerCardInfo().GetCurrGameDefensePosition());
@@ -621,7 +621,7 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
                 team.m_BatterLineup[batterLineup] = team.m_BatterSub[iCount];
                 team.m_BatterLineup[batterLineup].GetPlayerCardInfo().SetTodayRecordValue(PLAYERCARD_RECORD.GAMES, 1);
 
-                int changeOrder = (int)sub.GetPlayerCardInfo().GetTodayRecord().m_PlayOrder + 1;
+                int changeOrder = sub.GetPlayerCardInfo().GetTodayRecord().m_PlayOrder + 1;
                 team.m_BatterLineup[batterLineup].GetPlayerCardInfo().GetTodayRecord().m_PlayOrder = changeOrder;
 
                 team.m_BatterLineup[batterLineup].GetPlayerCardInfo().SetCurrGameDefensePosition(sub.GetPlayerCardInfo().GetCurrGameDefensePosition());
@@ -702,7 +702,7 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
                 team.m_BatterLineup[batterLineup] = team.m_BatterSub[iCount];
                 team.m_BatterLineup[batterLineup].GetPlayerCardInfo().SetTodayRecordValue(PLAYERCARD_RECORD.GAMES, 1);
 
-                int changeOrder = (int)sub.GetPlayerCardInfo().GetTodayRecord().m_PlayOrder + 1;
+                int changeOrder = sub.GetPlayerCardInfo().GetTodayRecord().m_PlayOrder + 1;
                 team.m_BatterLineup[batterLineup].GetPlayerCardInfo().GetTodayRecord().m_PlayOrder = changeOrder;
 
                 team.m_BatterLineup[batterLineup].GetPlayerCardInfo().SetCurrGameDefensePosition(sub.GetPlayerCardInfo().GetCurrGameDefensePosition());
