@@ -297,7 +297,7 @@ public partial class TeamManagementSceneManager : MonoBehaviourExtend, INetwork
 
 							// Only the source card's position is applied, and the target card's
 							// fields are read but left unused.
-							LEVEL_MANAGER.m_MyTeamPlayerCardManager.ChangeBatterPosition((int)nInvenIndexFrom, byteSlotPositionFrom);
+							LEVEL_MANAGER.m_MyTeamPlayerCardManager.ChangeBatterPosition(nInvenIndexFrom, byteSlotPositionFrom);
 							ResetScrollPosition();
 							SetupBatterLineup();
 						}
