@@ -63,17 +63,17 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
 
   private void Start()
   {
-    GameObject gameObject1 = GameObject.Find("LevelManager");
-    if ((bool) (Object) gameObject1)
+    GameObject levelManagerObject = GameObject.Find("LevelManager");
+    if ((bool) (Object) levelManagerObject)
     {
-      this.LEVEL_MANAGER = gameObject1.GetComponent<s_LevelManager>();
+      this.LEVEL_MANAGER = levelManagerObject.GetComponent<s_LevelManager>();
       GlobalData.SetLevelManager(this.LEVEL_MANAGER);
       GlobalData.SetGameManager((MonoBehaviourExtend) this);
     }
-    GameObject gameObject2 = GameObject.Find("NetManager");
-    if ((bool) (Object) gameObject2)
+    GameObject netManagerObject = GameObject.Find("NetManager");
+    if ((bool) (Object) netManagerObject)
     {
-      this.NETMANAGER = gameObject2.GetComponent<s_NetManager>();
+      this.NETMANAGER = netManagerObject.GetComponent<s_NetManager>();
       this.NETMANAGER.SetInterface((INetwork) this);
     }
     this.UI_Center = GameObject.Find("UI_Center");
@@ -116,23 +116,23 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
       // simulator's m_Team order.
       this.eMatchTeamUID[0] = Utility.GetTeamUID((uint) nTeamUID[0]);
       this.eMatchTeamUID[1] = Utility.GetTeamUID((uint) nTeamUID[1]);
-      GameObject gameObject3 = GameObject.Find("Texture_HomeLogo");
-      GameObject gameObject4 = GameObject.Find("Texture_AwayLogo");
-      GameObject gameObject5 = GameObject.Find("Texture_AWAY");
-      GameObject gameObject6 = GameObject.Find("Texture_HOME");
+      GameObject textureHomeLogo = GameObject.Find("Texture_HomeLogo");
+      GameObject textureAwayLogo = GameObject.Find("Texture_AwayLogo");
+      GameObject textureAway = GameObject.Find("Texture_AWAY");
+      GameObject textureHome = GameObject.Find("Texture_HOME");
       // Logo lookups take the team enum plus one. The same +1 offset is used for every logo call
       // in this class.
-      Texture teamLogoTexture1 = Utility.GetTeamLogoTexture((uint) Utility.GetTeamUID((uint) nTeamUID[0]) + 1U, TEAM_LOGO_SIZE.eTLS_L);
-      if ((Object) teamLogoTexture1 != (Object) null)
+      Texture awayLogoTexture = Utility.GetTeamLogoTexture((uint) Utility.GetTeamUID((uint) nTeamUID[0]) + 1U, TEAM_LOGO_SIZE.eTLS_L);
+      if ((Object) awayLogoTexture != (Object) null)
       {
-        gameObject4.GetComponent<UITexture>().mainTexture = teamLogoTexture1;
-        gameObject5.GetComponent<UITexture>().mainTexture = teamLogoTexture1;
+        textureAwayLogo.GetComponent<UITexture>().mainTexture = awayLogoTexture;
+        textureAway.GetComponent<UITexture>().mainTexture = awayLogoTexture;
       }
-      Texture teamLogoTexture2 = Utility.GetTeamLogoTexture((uint) Utility.GetTeamUID((uint) nTeamUID[1]) + 1U, TEAM_LOGO_SIZE.eTLS_L);
-      if ((Object) teamLogoTexture2 != (Object) null)
+      Texture homeLogoTexture = Utility.GetTeamLogoTexture((uint) Utility.GetTeamUID((uint) nTeamUID[1]) + 1U, TEAM_LOGO_SIZE.eTLS_L);
+      if ((Object) homeLogoTexture != (Object) null)
       {
-        gameObject3.GetComponent<UITexture>().mainTexture = teamLogoTexture2;
-        gameObject6.GetComponent<UITexture>().mainTexture = teamLogoTexture2;
+        textureHomeLogo.GetComponent<UITexture>().mainTexture = homeLogoTexture;
+        textureHome.GetComponent<UITexture>().mainTexture = homeLogoTexture;
       }
       // Home score goes to the home sprites with the flag set to true, and away score to the away
       // sprites with false. The directed overlay and the result panel each get their own sprite
@@ -141,18 +141,18 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
       Utility.SetScoreSprite(nTeamScore[0], this.uiSprScoreAway, false);
       Utility.SetScoreSprite(nTeamScore[1], this.uiSprScoreHomeUI, true);
       Utility.SetScoreSprite(nTeamScore[0], this.uiSprScoreAwayUI, false);
-      GameObject gameObject7 = GameObject.Find("Sprite_Result");
+      GameObject resultSprite = GameObject.Find("Sprite_Result");
       // A value outside 0 to 2 leaves the sprite as authored in the scene.
       switch (this.nMyResult)
       {
         case 0:
-          gameObject7.GetComponent<UISprite>().spriteName = "TXT_LOSE";
+          resultSprite.GetComponent<UISprite>().spriteName = "TXT_LOSE";
           break;
         case 1:
-          gameObject7.GetComponent<UISprite>().spriteName = "TXT_WIN";
+          resultSprite.GetComponent<UISprite>().spriteName = "TXT_WIN";
           break;
         case 2:
-          gameObject7.GetComponent<UISprite>().spriteName = "TXT_DRAW";
+          resultSprite.GetComponent<UISprite>().spriteName = "TXT_DRAW";
           break;
       }
       // A null MVP leaves bMvp false, and the directed sequence then skips the MVP step.
@@ -161,35 +161,35 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
       {
         this.eMVPPlayerTeam = Utility.GetTeamUID(mvpPlayer.GetTeamID());
         this.nMVPPlayerCardUID = mvpPlayer.GetCardID();
-        GameObject gameObject8 = GameObject.Find("MVP_PlayerCardPos");
+        GameObject mvpCardPos = GameObject.Find("MVP_PlayerCardPos");
         // Both cards are parented after display setup. The local position and scale are reset so
         // they sit exactly on the placeholder.
-        GameObject gameObject9 = Object.Instantiate(Resources.Load("UI/PlayerCard/PlayerCard_Front")) as GameObject;
-        PlayerCardDisplay2015.DisplayPlayerCard_Large(gameObject9, mvpPlayer, -1, -1);
-        gameObject9.transform.parent = gameObject8.transform;
-        gameObject9.transform.localPosition = Vector3.zero;
-        gameObject9.transform.localScale = Vector3.one;
-        GameObject gameObject10 = GameObject.Find("Daily_MVP_PlayerCardPos");
-        GameObject gameObject11 = Object.Instantiate(Resources.Load("UI/PlayerCard/PlayerCard_Small")) as GameObject;
-        PlayerCardDisplay2015.DisplayPlayerCard_Small(gameObject11, mvpPlayer);
-        gameObject11.transform.parent = gameObject10.transform;
-        gameObject11.transform.localPosition = Vector3.zero;
-        gameObject11.transform.localScale = Vector3.one;
-        GameObject[] gameObjectArray1 = new GameObject[6];
-        GameObject[] gameObjectArray2 = new GameObject[6];
+        GameObject mvpCard = Object.Instantiate(Resources.Load("UI/PlayerCard/PlayerCard_Front")) as GameObject;
+        PlayerCardDisplay2015.DisplayPlayerCard_Large(mvpCard, mvpPlayer, -1, -1);
+        mvpCard.transform.parent = mvpCardPos.transform;
+        mvpCard.transform.localPosition = Vector3.zero;
+        mvpCard.transform.localScale = Vector3.one;
+        GameObject dailyMvpCardPos = GameObject.Find("Daily_MVP_PlayerCardPos");
+        GameObject dailyMvpCard = Object.Instantiate(Resources.Load("UI/PlayerCard/PlayerCard_Small")) as GameObject;
+        PlayerCardDisplay2015.DisplayPlayerCard_Small(dailyMvpCard, mvpPlayer);
+        dailyMvpCard.transform.parent = dailyMvpCardPos.transform;
+        dailyMvpCard.transform.localPosition = Vector3.zero;
+        dailyMvpCard.transform.localScale = Vector3.one;
+        GameObject[] recordLabels = new GameObject[6];
+        GameObject[] recordValueLabels = new GameObject[6];
         for (int index = 0; index < 6; ++index)
-          gameObjectArray1[index] = GameObject.Find("Label_Record_" + (index + 1).ToString());
+          recordLabels[index] = GameObject.Find("Label_Record_" + (index + 1).ToString());
         for (int index = 0; index < 6; ++index)
-          gameObjectArray2[index] = GameObject.Find("Label_RecordValue_" + (index + 1).ToString());
+          recordValueLabels[index] = GameObject.Find("Label_RecordValue_" + (index + 1).ToString());
         PlayerRecord playerRecord = new PlayerRecord();
         // ERA and AVG come from the season total plus today's game. The other five values show
         // today only. For my own player the season total comes from the equipped card. For any
         // other team it comes from league data.
         if ((int) Utility.GetTeamUID(mvpPlayer.GetTeamID()) == (int) Utility.GetTeamUID(this.LEVEL_MANAGER.m_GameDataStorage.m_PersonalInfo.m_teamUID))
         {
-          PlayerCard equipPlayerPlayerCardId = this.LEVEL_MANAGER.m_MyTeamPlayerCardManager.GetEquipPlayerPlayerCardID(mvpPlayer.GetCardID());
+          PlayerCard equippedCard = this.LEVEL_MANAGER.m_MyTeamPlayerCardManager.GetEquipPlayerPlayerCardID(mvpPlayer.GetCardID());
           for (int index = 0; index < 35; ++index)
-            playerRecord.m_Record[index] = equipPlayerPlayerCardId.GetTotalRecord().m_Record[index];
+            playerRecord.m_Record[index] = equippedCard.GetTotalRecord().m_Record[index];
           for (int index = 0; index < 35; ++index)
             playerRecord.m_Record[index] += mvpPlayer.GetTodayRecord().m_Record[index];
         }
@@ -210,122 +210,122 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
         // layout.
         if (mvpPlayer.GetDefensePosition() == 1 || mvpPlayer.GetDefensePosition() == 101)
         {
-          gameObjectArray1[0].GetComponent<UILabel>().text = "방어율";
-          gameObjectArray1[1].GetComponent<UILabel>().text = "피안타";
-          gameObjectArray1[2].GetComponent<UILabel>().text = "실점";
-          gameObjectArray1[3].GetComponent<UILabel>().text = "사사구";
-          gameObjectArray1[4].GetComponent<UILabel>().text = "탈삼진";
-          gameObjectArray1[5].GetComponent<UILabel>().text = "피홈런";
-          gameObjectArray2[0].GetComponent<UILabel>().text = string.Format("{0:F2}", (object) playerRecord.GetERA());
-          gameObjectArray2[1].GetComponent<UILabel>().text = mvpPlayer.GetTodayRecordValue(PLAYERCARD_RECORD.P_HITS).ToString();
-          gameObjectArray2[2].GetComponent<UILabel>().text = mvpPlayer.GetTodayRecordValue(PLAYERCARD_RECORD.P_RUNS).ToString();
-          gameObjectArray2[3].GetComponent<UILabel>().text = mvpPlayer.GetTodayRecordValue(PLAYERCARD_RECORD.P_BALLS).ToString();
-          gameObjectArray2[4].GetComponent<UILabel>().text = mvpPlayer.GetTodayRecordValue(PLAYERCARD_RECORD.P_STRIKEOUTS).ToString();
-          gameObjectArray2[5].GetComponent<UILabel>().text = mvpPlayer.GetTodayRecordValue(PLAYERCARD_RECORD.P_HOMERUN).ToString();
+          recordLabels[0].GetComponent<UILabel>().text = "방어율";
+          recordLabels[1].GetComponent<UILabel>().text = "피안타";
+          recordLabels[2].GetComponent<UILabel>().text = "실점";
+          recordLabels[3].GetComponent<UILabel>().text = "사사구";
+          recordLabels[4].GetComponent<UILabel>().text = "탈삼진";
+          recordLabels[5].GetComponent<UILabel>().text = "피홈런";
+          recordValueLabels[0].GetComponent<UILabel>().text = string.Format("{0:F2}", (object) playerRecord.GetERA());
+          recordValueLabels[1].GetComponent<UILabel>().text = mvpPlayer.GetTodayRecordValue(PLAYERCARD_RECORD.P_HITS).ToString();
+          recordValueLabels[2].GetComponent<UILabel>().text = mvpPlayer.GetTodayRecordValue(PLAYERCARD_RECORD.P_RUNS).ToString();
+          recordValueLabels[3].GetComponent<UILabel>().text = mvpPlayer.GetTodayRecordValue(PLAYERCARD_RECORD.P_BALLS).ToString();
+          recordValueLabels[4].GetComponent<UILabel>().text = mvpPlayer.GetTodayRecordValue(PLAYERCARD_RECORD.P_STRIKEOUTS).ToString();
+          recordValueLabels[5].GetComponent<UILabel>().text = mvpPlayer.GetTodayRecordValue(PLAYERCARD_RECORD.P_HOMERUN).ToString();
         }
         else
         {
-          gameObjectArray1[0].GetComponent<UILabel>().text = "타율";
-          gameObjectArray1[1].GetComponent<UILabel>().text = "타수";
-          gameObjectArray1[2].GetComponent<UILabel>().text = "안타";
-          gameObjectArray1[3].GetComponent<UILabel>().text = "홈런";
-          gameObjectArray1[4].GetComponent<UILabel>().text = "타점";
-          gameObjectArray1[5].GetComponent<UILabel>().text = "도루";
-          gameObjectArray2[0].GetComponent<UILabel>().text = string.Format("{0:F3}", (object) playerRecord.GetAVG());
-          gameObjectArray2[1].GetComponent<UILabel>().text = mvpPlayer.GetTodayRecord().GetAB().ToString();
-          gameObjectArray2[2].GetComponent<UILabel>().text = mvpPlayer.GetTodayRecord().GetHits().ToString();
-          gameObjectArray2[3].GetComponent<UILabel>().text = mvpPlayer.GetTodayRecordValue(PLAYERCARD_RECORD.HOMERUN).ToString();
-          gameObjectArray2[4].GetComponent<UILabel>().text = mvpPlayer.GetTodayRecordValue(PLAYERCARD_RECORD.RBI).ToString();
-          gameObjectArray2[5].GetComponent<UILabel>().text = mvpPlayer.GetTodayRecordValue(PLAYERCARD_RECORD.STEAL_SUCCESS).ToString();
+          recordLabels[0].GetComponent<UILabel>().text = "타율";
+          recordLabels[1].GetComponent<UILabel>().text = "타수";
+          recordLabels[2].GetComponent<UILabel>().text = "안타";
+          recordLabels[3].GetComponent<UILabel>().text = "홈런";
+          recordLabels[4].GetComponent<UILabel>().text = "타점";
+          recordLabels[5].GetComponent<UILabel>().text = "도루";
+          recordValueLabels[0].GetComponent<UILabel>().text = string.Format("{0:F3}", (object) playerRecord.GetAVG());
+          recordValueLabels[1].GetComponent<UILabel>().text = mvpPlayer.GetTodayRecord().GetAB().ToString();
+          recordValueLabels[2].GetComponent<UILabel>().text = mvpPlayer.GetTodayRecord().GetHits().ToString();
+          recordValueLabels[3].GetComponent<UILabel>().text = mvpPlayer.GetTodayRecordValue(PLAYERCARD_RECORD.HOMERUN).ToString();
+          recordValueLabels[4].GetComponent<UILabel>().text = mvpPlayer.GetTodayRecordValue(PLAYERCARD_RECORD.RBI).ToString();
+          recordValueLabels[5].GetComponent<UILabel>().text = mvpPlayer.GetTodayRecordValue(PLAYERCARD_RECORD.STEAL_SUCCESS).ToString();
         }
         this.bMvp = true;
       }
-      GameObject gameObject12 = GameObject.Find("Label_LosePitcher");
-      GameObject gameObject13 = GameObject.Find("Label_SavePitcher");
-      GameObject gameObject14 = GameObject.Find("Label_WinPitcher");
-      BPlayerCard outCard1 = (BPlayerCard) null;
+      GameObject losePitcherLabel = GameObject.Find("Label_LosePitcher");
+      GameObject savePitcherLabel = GameObject.Find("Label_SavePitcher");
+      GameObject winPitcherLabel = GameObject.Find("Label_WinPitcher");
+      BPlayerCard pitcherCard = (BPlayerCard) null;
       BPlayerCardTBL bplayerCardTbl = this.LEVEL_MANAGER.m_TBLManager.GetTable(TBL_NAME.eTN_PLAYERCARD_TBL) as BPlayerCardTBL;
       BPlayerTBL table = this.LEVEL_MANAGER.m_TBLManager.GetTable(TBL_NAME.eTN_PLAYER_TBL) as BPlayerTBL;
       // A UID of zero or one missing from the card table shows the "none" text rather than
       // failing.
-      if (bplayerCardTbl.FindFromTBL((uint) nWinPitcherUID, out outCard1))
+      if (bplayerCardTbl.FindFromTBL((uint) nWinPitcherUID, out pitcherCard))
       {
         BPlayerCardBaseInfo playerCardBaseInfo = new BPlayerCardBaseInfo();
-        playerCardBaseInfo.initialize(outCard1.m_UID, true);
-        gameObject14.GetComponent<UILabel>().text = "승리투수 : " + playerCardBaseInfo.GetName();
+        playerCardBaseInfo.initialize(pitcherCard.m_UID, true);
+        winPitcherLabel.GetComponent<UILabel>().text = "승리투수 : " + playerCardBaseInfo.GetName();
       }
       else
-        gameObject14.GetComponent<UILabel>().text = "승리투수 : 없음";
-      if (bplayerCardTbl.FindFromTBL((uint) nLostPitcherUID, out outCard1))
+        winPitcherLabel.GetComponent<UILabel>().text = "승리투수 : 없음";
+      if (bplayerCardTbl.FindFromTBL((uint) nLostPitcherUID, out pitcherCard))
       {
         BPlayerCardBaseInfo playerCardBaseInfo = new BPlayerCardBaseInfo();
-        playerCardBaseInfo.initialize(outCard1.m_UID, true);
-        gameObject12.GetComponent<UILabel>().text = "패전투수 : " + playerCardBaseInfo.GetName();
+        playerCardBaseInfo.initialize(pitcherCard.m_UID, true);
+        losePitcherLabel.GetComponent<UILabel>().text = "패전투수 : " + playerCardBaseInfo.GetName();
       }
       else
-        gameObject12.GetComponent<UILabel>().text = "패전투수 : 없음";
-      if (bplayerCardTbl.FindFromTBL((uint) nSavePitcherUID, out outCard1))
+        losePitcherLabel.GetComponent<UILabel>().text = "패전투수 : 없음";
+      if (bplayerCardTbl.FindFromTBL((uint) nSavePitcherUID, out pitcherCard))
       {
         BPlayerCardBaseInfo playerCardBaseInfo = new BPlayerCardBaseInfo();
-        playerCardBaseInfo.initialize(outCard1.m_UID, true);
-        gameObject13.GetComponent<UILabel>().text = "세이브 : " + playerCardBaseInfo.GetName();
+        playerCardBaseInfo.initialize(pitcherCard.m_UID, true);
+        savePitcherLabel.GetComponent<UILabel>().text = "세이브 : " + playerCardBaseInfo.GetName();
       }
       else
-        gameObject13.GetComponent<UILabel>().text = "세이브 : 없음";
+        savePitcherLabel.GetComponent<UILabel>().text = "세이브 : 없음";
       BLeagueMatchResultTBL leagueMatchResultTbl = this.LEVEL_MANAGER.m_TBLManager.GetTable(TBL_NAME.eTN_LEAGUE_MATCH_RESULT_TBL) as BLeagueMatchResultTBL;
       LeagueData mLeagueData1 = this.LEVEL_MANAGER.m_GameDataStorage.m_LeagueData;
-      int num1 = 0;
-      int num2 = 0;
-      int num3 = 0;
-      BLeagueMatchResult outTable1;
+      int baseReward = 0;
+      int resultBonus = 0;
+      int playBonus = 0;
+      BLeagueMatchResult matchResultRow;
       // All three reward parts stay 0 when the season has no row in the result table.
-      if (leagueMatchResultTbl.FindFromTBL(mLeagueData1.m_LeagueSeason, out outTable1))
+      if (leagueMatchResultTbl.FindFromTBL(mLeagueData1.m_LeagueSeason, out matchResultRow))
       {
-        num1 = (int) outTable1.m_Reward;
+        baseReward = (int) matchResultRow.m_Reward;
         switch (this.nMyResult)
         {
           case 0:
-            num2 = (int) outTable1.m_LoseBonus;
+            resultBonus = (int) matchResultRow.m_LoseBonus;
             break;
           case 1:
-            num2 = (int) outTable1.m_WinBonus;
+            resultBonus = (int) matchResultRow.m_WinBonus;
             break;
           case 2:
-            num2 = (int) outTable1.m_DrawBonus;
+            resultBonus = (int) matchResultRow.m_DrawBonus;
             break;
         }
         // The play bonus scales with how many plays the user directed. For example, a play count
         // of 3 with a per-play bonus of 100 gives 300 gold.
-        num3 = (int) GlobalData.m_PlayData.AIsimulator.m_PlayCount * (int) outTable1.m_DirectPlayBonus;
+        playBonus = (int) GlobalData.m_PlayData.AIsimulator.m_PlayCount * (int) matchResultRow.m_DirectPlayBonus;
       }
-      GameObject gameObject15 = GameObject.Find("Label_Reward_Base");
-      GameObject gameObject16 = GameObject.Find("Label_Reward_Result");
-      GameObject gameObject17 = GameObject.Find("Label_Reward_Play");
-      gameObject15.GetComponent<UILabel>().text = Utility.BuildMoneyText(num1) + "골드";
-      gameObject16.GetComponent<UILabel>().text = Utility.BuildMoneyText(num2) + "골드";
-      gameObject17.GetComponent<UILabel>().text = Utility.BuildMoneyText(num3) + "골드";
+      GameObject baseRewardLabel = GameObject.Find("Label_Reward_Base");
+      GameObject resultRewardLabel = GameObject.Find("Label_Reward_Result");
+      GameObject playRewardLabel = GameObject.Find("Label_Reward_Play");
+      baseRewardLabel.GetComponent<UILabel>().text = Utility.BuildMoneyText(baseReward) + "골드";
+      resultRewardLabel.GetComponent<UILabel>().text = Utility.BuildMoneyText(resultBonus) + "골드";
+      playRewardLabel.GetComponent<UILabel>().text = Utility.BuildMoneyText(playBonus) + "골드";
       // Local sum of base, result and play bonus. The sweep bonus from the server is added
       // separately in the final step of UpdateDirected.
-      this.nRewardPoint = num1 + num2 + num3;
-      BLeagueScheduleTBL table1 = GlobalData.GetTable(TBL_NAME.eTN_LEAGUE_SCHEDULE_TBL) as BLeagueScheduleTBL;
-      KBO_TEAM teamUid = Utility.GetTeamUID(this.LEVEL_MANAGER.m_GameDataStorage.m_PersonalInfo.m_teamUID);
-      BLeagueSchedule outTable2;
+      this.nRewardPoint = baseReward + resultBonus + playBonus;
+      BLeagueScheduleTBL scheduleTbl = GlobalData.GetTable(TBL_NAME.eTN_LEAGUE_SCHEDULE_TBL) as BLeagueScheduleTBL;
+      KBO_TEAM myTeam = Utility.GetTeamUID(this.LEVEL_MANAGER.m_GameDataStorage.m_PersonalInfo.m_teamUID);
+      BLeagueSchedule nextSchedule;
       // Looks up the next round, since the current round counter still points at this game, using
       // the team enum plus one. Only a schedule whose m_LeagueMax is 2 changes the sweep label
       // text.
-      if (table1.FindFromTBL((byte) mLeagueData.m_LeagueType, (byte) (mLeagueData.m_LeagueRound + 1), (byte) ((int) teamUid + 1), out outTable2) && (int) outTable2.m_LeagueMax == 2)
+      if (scheduleTbl.FindFromTBL((byte) mLeagueData.m_LeagueType, (byte) (mLeagueData.m_LeagueRound + 1), (byte) ((int) myTeam + 1), out nextSchedule) && (int) nextSchedule.m_LeagueMax == 2)
       {
         GameObject gameObject18 = GameObject.Find("Label_Sweep");
         gameObject18.GetComponent<UILabel>().text = "위닝 시리즈 보너스";
       }
     }
-    GameObject gameObject19 = GameObject.Find("Grid_Bottom_Button");
-    this.AddBottomMenuBtn("경기 결과", gameObject19, "OnMatchResultClicked", true);
+    GameObject bottomButtonGrid = GameObject.Find("Grid_Bottom_Button");
+    this.AddBottomMenuBtn("경기 결과", bottomButtonGrid, "OnMatchResultClicked", true);
     // Postseason games have no other-ballpark results, so that tab is left out.
     if (!mLeagueData.IsPostseason())
-      this.AddBottomMenuBtn("타구장 결과", gameObject19, "OnMatchOtherTeamClicked", false);
-    this.AddBottomMenuBtn("경기 기록", gameObject19, "OnMatchRecordClicked", false);
-    gameObject19.GetComponent<UIGrid>().repositionNow = true;
+      this.AddBottomMenuBtn("타구장 결과", bottomButtonGrid, "OnMatchOtherTeamClicked", false);
+    this.AddBottomMenuBtn("경기 기록", bottomButtonGrid, "OnMatchRecordClicked", false);
+    bottomButtonGrid.GetComponent<UIGrid>().repositionNow = true;
     // Everything stays hidden until the server answers. OnEndLeagueGame then opens the directed
     // panel.
     this.UI_Directed.SetActive(false);
@@ -340,17 +340,17 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
   /// </summary>
   private void AddBottomMenuBtn(string title, GameObject _grid, string _event, bool bSelected = false)
   {
-    GameObject gameObject = Object.Instantiate(Resources.Load("UI/League/UI_League_Toggle_MatchResult")) as GameObject;
-    gameObject.GetComponent<UIButton>().onClick.Add(new EventDelegate((MonoBehaviour) this, _event));
-    GameObject gameObject1 = gameObject.transform.FindChild("Label").gameObject;
+    GameObject toggleObject = Object.Instantiate(Resources.Load("UI/League/UI_League_Toggle_MatchResult")) as GameObject;
+    toggleObject.GetComponent<UIButton>().onClick.Add(new EventDelegate((MonoBehaviour) this, _event));
+    GameObject gameObject1 = toggleObject.transform.FindChild("Label").gameObject;
     gameObject1.GetComponent<UILabel>().text = title;
-    gameObject.GetComponent<UIToggle>().value = bSelected;
+    toggleObject.GetComponent<UIToggle>().value = bSelected;
     // The grid's world position is used as the toggle's local position before parenting. The grid
     // reposition flag set by the caller puts it in its final place.
     Vector3 position = _grid.transform.position;
-    gameObject.transform.localPosition = position;
-    gameObject.transform.parent = _grid.transform;
-    gameObject.transform.localScale = Vector3.one;
+    toggleObject.transform.localPosition = position;
+    toggleObject.transform.parent = _grid.transform;
+    toggleObject.transform.localScale = Vector3.one;
   }
 
   public override int GetClassType()
@@ -370,9 +370,9 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
     nWinPitcherUID = 0;
     nLostPitcherUID = 0;
     nSavePitcherUID = 0;
-    int num1 = 0;
-    int num2 = 0;
-    KBO_TEAM teamUid = Utility.GetTeamUID(this.LEVEL_MANAGER.m_GameDataStorage.m_PersonalInfo.m_teamUID);
+    int homeScore = 0;
+    int awayScore = 0;
+    KBO_TEAM myTeam = Utility.GetTeamUID(this.LEVEL_MANAGER.m_GameDataStorage.m_PersonalInfo.m_teamUID);
     LeagueData mLeagueData = this.LEVEL_MANAGER.m_GameDataStorage.m_LeagueData;
     if (mLeagueData.IsPostseason())
     {
@@ -380,21 +380,21 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
       // status must be a postseason value here.
       E_LEAGUE_STATUS mLeagueStatus = mLeagueData.m_eLeagueStatus;
       TeamRoundInfo teamRoundInfo = mLeagueData.m_PostSeasonInfo.GetPostseasonSeries((SERIES_TYPE) mLeagueStatus)[(int) mLeagueData.m_LeagueRound];
-      System.Collections.Generic.List<PlayerGameResult> playerList = (System.Collections.Generic.List<PlayerGameResult>) null;
-      System.Collections.Generic.List<PlayerGameResult> outResult1 = (System.Collections.Generic.List<PlayerGameResult>) null;
-      GlobalData.m_PlayData.AIsimulator.GetTeamPlayResult(TEAM_TYPE.eTT_HOME, out playerList);
-      GlobalData.m_PlayData.AIsimulator.GetTeamPlayResult(TEAM_TYPE.eTT_VISITOR, out outResult1);
+      System.Collections.Generic.List<PlayerGameResult> homeResult = (System.Collections.Generic.List<PlayerGameResult>) null;
+      System.Collections.Generic.List<PlayerGameResult> awayResult = (System.Collections.Generic.List<PlayerGameResult>) null;
+      GlobalData.m_PlayData.AIsimulator.GetTeamPlayResult(TEAM_TYPE.eTT_HOME, out homeResult);
+      GlobalData.m_PlayData.AIsimulator.GetTeamPlayResult(TEAM_TYPE.eTT_VISITOR, out awayResult);
       // m_Team[1] is home and m_Team[0] is away, both here and in every other read of the
       // simulator.
-      num1 = (int) GlobalData.m_PlayData.AIsimulator.m_Team[1].m_Score;
-      num2 = (int) GlobalData.m_PlayData.AIsimulator.m_Team[0].m_Score;
+      homeScore = (int) GlobalData.m_PlayData.AIsimulator.m_Team[1].m_Score;
+      awayScore = (int) GlobalData.m_PlayData.AIsimulator.m_Team[0].m_Score;
       nTeamUID[0] = (int) teamRoundInfo.m_awayTeam;
       nTeamUID[1] = (int) teamRoundInfo.m_homeTeam;
-      nTeamScore[0] = num2;
-      nTeamScore[1] = num1;
+      nTeamScore[0] = awayScore;
+      nTeamScore[1] = homeScore;
       // Scores are stored as bytes, so a score above 255 would wrap.
-      teamRoundInfo.m_homeTeamScore = (byte) num1;
-      teamRoundInfo.m_awayTeamScore = (byte) num2;
+      teamRoundInfo.m_homeTeamScore = (byte) homeScore;
+      teamRoundInfo.m_awayTeamScore = (byte) awayScore;
       teamRoundInfo.m_winPitcher = GlobalData.m_PlayData.AIsimulator.GetWinPitcher();
       teamRoundInfo.m_losePitcher = GlobalData.m_PlayData.AIsimulator.GetLosePitcher();
       teamRoundInfo.m_savePitcher = GlobalData.m_PlayData.AIsimulator.GetSavePitcher();
@@ -402,19 +402,19 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
       nWinPitcherUID = (int) GlobalData.m_PlayData.AIsimulator.GetWinPitcher();
       nLostPitcherUID = (int) GlobalData.m_PlayData.AIsimulator.GetLosePitcher();
       nSavePitcherUID = (int) GlobalData.m_PlayData.AIsimulator.GetSavePitcher();
-      bool flag1 = (int) Utility.GetTeamUID(teamRoundInfo.m_homeTeam) == (int) teamUid;
-      bool flag2 = (int) Utility.GetTeamUID(teamRoundInfo.m_awayTeam) == (int) teamUid;
-      this.m_HomeResult = playerList;
-      this.m_AwayResult = outResult1;
-      this.bMyHomeGround = flag1;
-      this.m_OtherTeamResult.AddRange(flag1 ? outResult1 : playerList);
+      bool isUserHome = (int) Utility.GetTeamUID(teamRoundInfo.m_homeTeam) == (int) myTeam;
+      bool isUserAway = (int) Utility.GetTeamUID(teamRoundInfo.m_awayTeam) == (int) myTeam;
+      this.m_HomeResult = homeResult;
+      this.m_AwayResult = awayResult;
+      this.bMyHomeGround = isUserHome;
+      this.m_OtherTeamResult.AddRange(isUserHome ? awayResult : homeResult);
       // The user's side is taken from the home flag alone, so a user team that is neither home nor
       // away counts as the away side.
-      if (num1 > num2)
-        this.nMyResult = flag1 ? 1 : 0;
-      else if (num1 < num2)
-        this.nMyResult = flag1 ? 0 : 1;
-      else if (num1 == num2)
+      if (homeScore > awayScore)
+        this.nMyResult = isUserHome ? 1 : 0;
+      else if (homeScore < awayScore)
+        this.nMyResult = isUserHome ? 0 : 1;
+      else if (homeScore == awayScore)
         this.nMyResult = 2;
       // The answer comes back as A_POSTSEASON_END_GAME in OnReceiveServerMessage.
       this.LEVEL_MANAGER.m_LeagueNetworkManager.HDLManager._REQ_POSTSEASON_END_GAME(mLeagueData.m_LeagueRound);
@@ -430,86 +430,86 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
       this.m_OtherTeamResult.Clear();
       // A round always has five games. The user's game uses the live simulator result, and the
       // other four are simulated here with a fresh manager each.
-      for (int index1 = 0; index1 < 5; ++index1)
+      for (int game = 0; game < 5; ++game)
       {
         AISimulationManager simulationManager = new AISimulationManager();
-        bool flag1 = false;
-        bool flag2 = (int) Utility.GetTeamUID(roundInfo.m_TeamRoundInfo[index1].m_homeTeam) == (int) teamUid;
-        bool flag3 = (int) Utility.GetTeamUID(roundInfo.m_TeamRoundInfo[index1].m_awayTeam) == (int) teamUid;
-        if (flag2 || flag3)
+        bool isUserGame = false;
+        bool isUserHome = (int) Utility.GetTeamUID(roundInfo.m_TeamRoundInfo[game].m_homeTeam) == (int) myTeam;
+        bool isUserAway = (int) Utility.GetTeamUID(roundInfo.m_TeamRoundInfo[game].m_awayTeam) == (int) myTeam;
+        if (isUserHome || isUserAway)
         {
-          flag1 = true;
+          isUserGame = true;
           // Only the user's own game sets this flag, so it holds the user's side when the loop
           // ends.
-          this.bMyHomeGround = flag2;
+          this.bMyHomeGround = isUserHome;
         }
-        if (!flag1)
+        if (!isUserGame)
         {
           simulationManager.Init();
           // Rotation slots are stored one-based and the simulator takes them zero-based.
-          simulationManager.Simulation(E_GAME_MODE.Season, roundInfo.m_TeamRoundInfo[index1].m_homeTeam, roundInfo.m_TeamRoundInfo[index1].m_awayTeam, flag2, flag3, (int) roundInfo.m_TeamRoundInfo[index1].m_homeTeamPitcherRot - 1, (int) roundInfo.m_TeamRoundInfo[index1].m_awayTeamPitcherRot - 1, out num1, out num2);
-          System.Collections.Generic.List<PlayerGameResult> outResult2 = (System.Collections.Generic.List<PlayerGameResult>) null;
-          System.Collections.Generic.List<PlayerGameResult> outResult3 = (System.Collections.Generic.List<PlayerGameResult>) null;
-          simulationManager.GetTeamPlayResult(TEAM_TYPE.eTT_HOME, out outResult2);
-          simulationManager.GetTeamPlayResult(TEAM_TYPE.eTT_VISITOR, out outResult3);
+          simulationManager.Simulation(E_GAME_MODE.Season, roundInfo.m_TeamRoundInfo[game].m_homeTeam, roundInfo.m_TeamRoundInfo[game].m_awayTeam, isUserHome, isUserAway, (int) roundInfo.m_TeamRoundInfo[game].m_homeTeamPitcherRot - 1, (int) roundInfo.m_TeamRoundInfo[game].m_awayTeamPitcherRot - 1, out homeScore, out awayScore);
+          System.Collections.Generic.List<PlayerGameResult> homeResult = (System.Collections.Generic.List<PlayerGameResult>) null;
+          System.Collections.Generic.List<PlayerGameResult> awayResult = (System.Collections.Generic.List<PlayerGameResult>) null;
+          simulationManager.GetTeamPlayResult(TEAM_TYPE.eTT_HOME, out homeResult);
+          simulationManager.GetTeamPlayResult(TEAM_TYPE.eTT_VISITOR, out awayResult);
           // The flags are always false for other games, so both teams' lines go to the other-team
           // list.
-          if (!flag2)
+          if (!isUserHome)
           {
-            for (int index2 = 0; index2 < outResult2.Count; ++index2)
-              this.m_OtherTeamResult.Add(outResult2[index2]);
+            for (int index = 0; index < homeResult.Count; ++index)
+              this.m_OtherTeamResult.Add(homeResult[index]);
           }
-          if (!flag3)
+          if (!isUserAway)
           {
-            for (int index2 = 0; index2 < outResult3.Count; ++index2)
-              this.m_OtherTeamResult.Add(outResult3[index2]);
+            for (int index = 0; index < awayResult.Count; ++index)
+              this.m_OtherTeamResult.Add(awayResult[index]);
           }
-          roundInfo.m_TeamRoundInfo[index1].m_homeTeamScore = (byte) num1;
-          roundInfo.m_TeamRoundInfo[index1].m_awayTeamScore = (byte) num2;
-          roundInfo.m_TeamRoundInfo[index1].m_winPitcher = simulationManager.GetWinPitcher();
-          roundInfo.m_TeamRoundInfo[index1].m_losePitcher = simulationManager.GetLosePitcher();
-          roundInfo.m_TeamRoundInfo[index1].m_savePitcher = simulationManager.GetSavePitcher();
+          roundInfo.m_TeamRoundInfo[game].m_homeTeamScore = (byte) homeScore;
+          roundInfo.m_TeamRoundInfo[game].m_awayTeamScore = (byte) awayScore;
+          roundInfo.m_TeamRoundInfo[game].m_winPitcher = simulationManager.GetWinPitcher();
+          roundInfo.m_TeamRoundInfo[game].m_losePitcher = simulationManager.GetLosePitcher();
+          roundInfo.m_TeamRoundInfo[game].m_savePitcher = simulationManager.GetSavePitcher();
         }
         else
         {
-          System.Collections.Generic.List<PlayerGameResult> playerList = (System.Collections.Generic.List<PlayerGameResult>) null;
-          System.Collections.Generic.List<PlayerGameResult> outResult2 = (System.Collections.Generic.List<PlayerGameResult>) null;
-          GlobalData.m_PlayData.AIsimulator.GetTeamPlayResult(TEAM_TYPE.eTT_HOME, out playerList);
-          GlobalData.m_PlayData.AIsimulator.GetTeamPlayResult(TEAM_TYPE.eTT_VISITOR, out outResult2);
+          System.Collections.Generic.List<PlayerGameResult> homeResult = (System.Collections.Generic.List<PlayerGameResult>) null;
+          System.Collections.Generic.List<PlayerGameResult> awayResult = (System.Collections.Generic.List<PlayerGameResult>) null;
+          GlobalData.m_PlayData.AIsimulator.GetTeamPlayResult(TEAM_TYPE.eTT_HOME, out homeResult);
+          GlobalData.m_PlayData.AIsimulator.GetTeamPlayResult(TEAM_TYPE.eTT_VISITOR, out awayResult);
           // Only the opponent's lines go to the other-team list. The user's side is kept in
           // m_HomeResult or m_AwayResult and saved with a separate flag in OnEndLeagueGame.
-          if (!flag2)
+          if (!isUserHome)
           {
-            for (int index2 = 0; index2 < playerList.Count; ++index2)
-              this.m_OtherTeamResult.Add(playerList[index2]);
+            for (int index = 0; index < homeResult.Count; ++index)
+              this.m_OtherTeamResult.Add(homeResult[index]);
           }
-          if (!flag3)
+          if (!isUserAway)
           {
-            for (int index2 = 0; index2 < outResult2.Count; ++index2)
-              this.m_OtherTeamResult.Add(outResult2[index2]);
+            for (int index = 0; index < awayResult.Count; ++index)
+              this.m_OtherTeamResult.Add(awayResult[index]);
           }
-          num1 = (int) GlobalData.m_PlayData.AIsimulator.m_Team[1].m_Score;
-          num2 = (int) GlobalData.m_PlayData.AIsimulator.m_Team[0].m_Score;
-          this.m_HomeResult = playerList;
-          this.m_AwayResult = outResult2;
-          if (num1 > num2)
-            this.nMyResult = flag2 ? 1 : 0;
-          else if (num1 < num2)
-            this.nMyResult = flag2 ? 0 : 1;
-          else if (num1 == num2)
+          homeScore = (int) GlobalData.m_PlayData.AIsimulator.m_Team[1].m_Score;
+          awayScore = (int) GlobalData.m_PlayData.AIsimulator.m_Team[0].m_Score;
+          this.m_HomeResult = homeResult;
+          this.m_AwayResult = awayResult;
+          if (homeScore > awayScore)
+            this.nMyResult = isUserHome ? 1 : 0;
+          else if (homeScore < awayScore)
+            this.nMyResult = isUserHome ? 0 : 1;
+          else if (homeScore == awayScore)
             this.nMyResult = 2;
           // The sweep team is the opponent: the away team when the user is home, otherwise the
           // home team. Its logo fills the sweep step.
-          this.eSweepTeam = !flag2 ? Utility.GetTeamUID(roundInfo.m_TeamRoundInfo[index1].m_homeTeam) : Utility.GetTeamUID(roundInfo.m_TeamRoundInfo[index1].m_awayTeam);
-          nTeamUID[0] = (int) roundInfo.m_TeamRoundInfo[index1].m_awayTeam;
-          nTeamUID[1] = (int) roundInfo.m_TeamRoundInfo[index1].m_homeTeam;
-          nTeamScore[0] = num2;
-          nTeamScore[1] = num1;
-          roundInfo.m_TeamRoundInfo[index1].m_homeTeamScore = (byte) num1;
-          roundInfo.m_TeamRoundInfo[index1].m_awayTeamScore = (byte) num2;
-          roundInfo.m_TeamRoundInfo[index1].m_winPitcher = GlobalData.m_PlayData.AIsimulator.GetWinPitcher();
-          roundInfo.m_TeamRoundInfo[index1].m_losePitcher = GlobalData.m_PlayData.AIsimulator.GetLosePitcher();
-          roundInfo.m_TeamRoundInfo[index1].m_savePitcher = GlobalData.m_PlayData.AIsimulator.GetSavePitcher();
+          this.eSweepTeam = !isUserHome ? Utility.GetTeamUID(roundInfo.m_TeamRoundInfo[game].m_homeTeam) : Utility.GetTeamUID(roundInfo.m_TeamRoundInfo[game].m_awayTeam);
+          nTeamUID[0] = (int) roundInfo.m_TeamRoundInfo[game].m_awayTeam;
+          nTeamUID[1] = (int) roundInfo.m_TeamRoundInfo[game].m_homeTeam;
+          nTeamScore[0] = awayScore;
+          nTeamScore[1] = homeScore;
+          roundInfo.m_TeamRoundInfo[game].m_homeTeamScore = (byte) homeScore;
+          roundInfo.m_TeamRoundInfo[game].m_awayTeamScore = (byte) awayScore;
+          roundInfo.m_TeamRoundInfo[game].m_winPitcher = GlobalData.m_PlayData.AIsimulator.GetWinPitcher();
+          roundInfo.m_TeamRoundInfo[game].m_losePitcher = GlobalData.m_PlayData.AIsimulator.GetLosePitcher();
+          roundInfo.m_TeamRoundInfo[game].m_savePitcher = GlobalData.m_PlayData.AIsimulator.GetSavePitcher();
           nWinPitcherUID = (int) GlobalData.m_PlayData.AIsimulator.GetWinPitcher();
           nLostPitcherUID = (int) GlobalData.m_PlayData.AIsimulator.GetLosePitcher();
           nSavePitcherUID = (int) GlobalData.m_PlayData.AIsimulator.GetSavePitcher();
@@ -581,28 +581,28 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
       case PROTOCAL_TYPE.A_LEAGUE_END_GAME:
         if (!this.LEVEL_MANAGER.m_LeagueNetworkManager.onNetworkEventHandler(pType))
           break;
-        int nRewardPoint1 = 0;
-        byte btRoundNumber1 = 0;
-        if (!this._A_LEAGUE_END_GAME(out nRewardPoint1, out btRoundNumber1))
+        int nLeagueRewardPoint = 0;
+        byte btLeagueRoundNumber = 0;
+        if (!this._A_LEAGUE_END_GAME(out nLeagueRewardPoint, out btLeagueRoundNumber))
         {
           // An error answer leaves as Next does; the screen would show no way out.
           this.OnNextButtonClicked();
           break;
         }
-        this.OnEndLeagueGame(nRewardPoint1, btRoundNumber1);
+        this.OnEndLeagueGame(nLeagueRewardPoint, btLeagueRoundNumber);
         break;
       case PROTOCAL_TYPE.A_POSTSEASON_END_GAME:
         if (!this.LEVEL_MANAGER.m_LeagueNetworkManager.onNetworkEventHandler(pType))
           break;
-        int nRewardPoint2 = 0;
-        byte btRoundNumber2 = 0;
-        if (!this._A_POSTSEASON_END_GAME(out nRewardPoint2, out btRoundNumber2))
+        int nPostseasonRewardPoint = 0;
+        byte btPostseasonRoundNumber = 0;
+        if (!this._A_POSTSEASON_END_GAME(out nPostseasonRewardPoint, out btPostseasonRoundNumber))
         {
           // An error answer leaves as Next does; the screen would show no way out.
           this.OnNextButtonClicked();
           break;
         }
-        this.OnEndLeagueGame(nRewardPoint2, btRoundNumber2);
+        this.OnEndLeagueGame(nPostseasonRewardPoint, btPostseasonRoundNumber);
         break;
     }
   }
@@ -614,19 +614,19 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
   /// </summary>
   private bool _A_POSTSEASON_END_GAME(out int nRewardPoint, out byte btRoundNumber)
   {
-    byte num1 = this.NETMANAGER.Read.ReadByte();
-    if ((int) num1 != 0)
+    byte errorCode = this.NETMANAGER.Read.ReadByte();
+    if ((int) errorCode != 0)
     {
       btRoundNumber = (byte) 0;
       nRewardPoint = 0;
-      Debug.LogError((object) ("ERROR : _ANS_POSTSEASON_END_GAME() error code : " + (object) num1));
+      Debug.LogError((object) ("ERROR : _ANS_POSTSEASON_END_GAME() error code : " + (object) errorCode));
       return false;
     }
     Debug.Log((object) " ");
     Debug.Log((object) "-------------------     _ANS_POSTSEASON_END_GAME     ------------------------------------");
     LeagueData mLeagueData = this.LEVEL_MANAGER.m_GameDataStorage.m_LeagueData;
     // Saved before the status is overwritten so the previous and new series can be compared below.
-    E_LEAGUE_STATUS mLeagueStatus = this.LEVEL_MANAGER.m_GameDataStorage.m_LeagueData.m_eLeagueStatus;
+    E_LEAGUE_STATUS previousStatus = this.LEVEL_MANAGER.m_GameDataStorage.m_LeagueData.m_eLeagueStatus;
     this.LEVEL_MANAGER.m_GameDataStorage.m_LeagueData.m_eLeagueOnGameStatus = E_LEAGUE_GAME_STATUS.eLGS_BEFORE_START;
     this.LEVEL_MANAGER.m_GameDataStorage.m_LeagueData.m_eLeagueStatus = (E_LEAGUE_STATUS) this.NETMANAGER.Read.ReadByte();
     this.LEVEL_MANAGER.m_GameDataStorage.m_LeagueData.m_btLeagueSeriesRank = this.NETMANAGER.Read.ReadByte();
@@ -636,41 +636,41 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
     // and any other series by simulating the remaining postseason.
     if (this.LEVEL_MANAGER.m_GameDataStorage.m_LeagueData.m_eLeagueStatus == E_LEAGUE_STATUS.eLS_LEAGUE_RESULT)
     {
-      if (mLeagueStatus == E_LEAGUE_STATUS.eLS_KOREAN_SERIES)
+      if (previousStatus == E_LEAGUE_STATUS.eLS_KOREAN_SERIES)
         mLeagueData.m_PostSeasonInfo.CalcSeriesAdvance(SERIES_TYPE.eST_KOREAN_SERIES);
       else
-        mLeagueData.m_PostSeasonInfo.CalcPostseasonSimulation((SERIES_TYPE) mLeagueStatus);
+        mLeagueData.m_PostSeasonInfo.CalcPostseasonSimulation((SERIES_TYPE) previousStatus);
     }
-    else if ((int) mLeagueStatus < (int) this.LEVEL_MANAGER.m_GameDataStorage.m_LeagueData.m_eLeagueStatus)
+    else if ((int) previousStatus < (int) this.LEVEL_MANAGER.m_GameDataStorage.m_LeagueData.m_eLeagueStatus)
     {
-      PostseasonAdvanceInfo postseasonAdvanceInfo1 = mLeagueData.m_PostSeasonInfo.CalcSeriesAdvance((SERIES_TYPE) mLeagueStatus);
-      uint uiAdvanceTeamUid = postseasonAdvanceInfo1.m_uiAdvanceTeamUID;
-      PostseasonAdvanceInfo postseasonAdvanceInfo2 = mLeagueData.m_PostSeasonInfo.CalcSeriesAdvance((SERIES_TYPE) this.LEVEL_MANAGER.m_GameDataStorage.m_LeagueData.m_eLeagueStatus);
-      mLeagueData.m_PostSeasonInfo.RestructureSeries((SERIES_TYPE) this.LEVEL_MANAGER.m_GameDataStorage.m_LeagueData.m_eLeagueStatus, postseasonAdvanceInfo2.m_uiHighRankTeamUID, uiAdvanceTeamUid);
+      PostseasonAdvanceInfo finishedSeriesAdvance = mLeagueData.m_PostSeasonInfo.CalcSeriesAdvance((SERIES_TYPE) previousStatus);
+      uint uiAdvanceTeamUid = finishedSeriesAdvance.m_uiAdvanceTeamUID;
+      PostseasonAdvanceInfo nextSeriesAdvance = mLeagueData.m_PostSeasonInfo.CalcSeriesAdvance((SERIES_TYPE) this.LEVEL_MANAGER.m_GameDataStorage.m_LeagueData.m_eLeagueStatus);
+      mLeagueData.m_PostSeasonInfo.RestructureSeries((SERIES_TYPE) this.LEVEL_MANAGER.m_GameDataStorage.m_LeagueData.m_eLeagueStatus, nextSeriesAdvance.m_uiHighRankTeamUID, uiAdvanceTeamUid);
     }
     // Zero or negative rewards are not applied.
     if (0 < nRewardPoint)
       this.LEVEL_MANAGER.UpdateGamePoint(nRewardPoint);
     // Each entry is 14 bytes: two uint32s, two bytes and a float. All five fields are always read
     // so the stream stays aligned, even when the card is not found or the first value goes unused.
-    byte num2 = this.NETMANAGER.Read.ReadByte();
-    for (int index = 0; (int) index < (int) num2; ++index)
+    byte cardCount = this.NETMANAGER.Read.ReadByte();
+    for (int index = 0; (int) index < (int) cardCount; ++index)
     {
       uint _CustomCount = this.NETMANAGER.Read.ReadUInt32();
       uint _CardID = this.NETMANAGER.Read.ReadUInt32();
       byte condition = this.NETMANAGER.Read.ReadByte();
       byte stamina = this.NETMANAGER.Read.ReadByte();
       float _CurrentPlayerExp = this.NETMANAGER.Read.ReadFloat();
-      PlayerCard byPlayerCardId = this.LEVEL_MANAGER.m_MyTeamPlayerCardManager.GetPlayerCardtoCardID(_CardID);
-      if (byPlayerCardId == null)
+      PlayerCard playerCard = this.LEVEL_MANAGER.m_MyTeamPlayerCardManager.GetPlayerCardtoCardID(_CardID);
+      if (playerCard == null)
       {
         Debug.LogError((object) ("ERROR : _ANS_LEAGUE_END_GAME() not find player " + (object) _CardID));
       }
       else
       {
-        byPlayerCardId.SetCondition(condition);
-        byPlayerCardId.SetLeagueStamina(stamina);
-        byPlayerCardId.SetCurrentExp(_CurrentPlayerExp);
+        playerCard.SetCondition(condition);
+        playerCard.SetLeagueStamina(stamina);
+        playerCard.SetCurrentExp(_CurrentPlayerExp);
       }
     }
     // Four item counts are always read after the player entries, in this order.
@@ -691,12 +691,12 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
   /// </summary>
   private bool _A_LEAGUE_END_GAME(out int nRewardPoint, out byte btRoundNumber)
   {
-    byte num1 = this.NETMANAGER.Read.ReadByte();
-    if ((int) num1 != 0)
+    byte errorCode = this.NETMANAGER.Read.ReadByte();
+    if ((int) errorCode != 0)
     {
       nRewardPoint = 0;
       btRoundNumber = (byte) 0;
-      Debug.LogError((object) ("ERROR : _ANS_LEAGUE_END_GAME() error code : " + (object) num1));
+      Debug.LogError((object) ("ERROR : _ANS_LEAGUE_END_GAME() error code : " + (object) errorCode));
       return false;
     }
     E_LEAGUE_STATUS leagueStatus = (E_LEAGUE_STATUS) this.NETMANAGER.Read.ReadByte();
@@ -716,24 +716,24 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
     if (nRewardPoint > 0)
       this.LEVEL_MANAGER.UpdateGamePoint(nRewardPoint);
     // Same 14-byte layout and alignment rule as the postseason reader.
-    byte num2 = this.NETMANAGER.Read.ReadByte();
-    for (int index = 0; (int) index < (int) num2; ++index)
+    byte cardCount = this.NETMANAGER.Read.ReadByte();
+    for (int index = 0; (int) index < (int) cardCount; ++index)
     {
       uint _CustomCount = this.NETMANAGER.Read.ReadUInt32();
       uint _CardID = this.NETMANAGER.Read.ReadUInt32();
       byte condition = this.NETMANAGER.Read.ReadByte();
       byte stamina = this.NETMANAGER.Read.ReadByte();
       float _CurrentPlayerExp = this.NETMANAGER.Read.ReadFloat();
-      PlayerCard byPlayerCardId = this.LEVEL_MANAGER.m_MyTeamPlayerCardManager.GetPlayerCardtoCardID(_CardID);
-      if (byPlayerCardId == null)
+      PlayerCard playerCard = this.LEVEL_MANAGER.m_MyTeamPlayerCardManager.GetPlayerCardtoCardID(_CardID);
+      if (playerCard == null)
       {
         Debug.LogError((object) ("ERROR : _ANS_LEAGUE_END_GAME() not find player " + (object) _CardID));
       }
       else
       {
-        byPlayerCardId.SetCondition(condition);
-        byPlayerCardId.SetLeagueStamina(stamina);
-        byPlayerCardId.SetCurrentExp(_CurrentPlayerExp);
+        playerCard.SetCondition(condition);
+        playerCard.SetLeagueStamina(stamina);
+        playerCard.SetCurrentExp(_CurrentPlayerExp);
       }
     }
     Debug.Log((object) " ");
@@ -782,30 +782,30 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
     // with the same home and away arguments.
     if (!this.LEVEL_MANAGER.m_GameDataStorage.m_LeagueData.IsPostseason())
     {
-      KBO_TEAM teamUid = Utility.GetTeamUID(this.LEVEL_MANAGER.m_GameDataStorage.m_PersonalInfo.m_teamUID);
+      KBO_TEAM myTeam = Utility.GetTeamUID(this.LEVEL_MANAGER.m_GameDataStorage.m_PersonalInfo.m_teamUID);
       byte leagueRound = this.LEVEL_MANAGER.m_GameDataStorage.m_LeagueData.m_LeagueRound;
       RoundInfo roundInfo = this.LEVEL_MANAGER.m_GameDataStorage.m_LeagueData.m_RoundInfo[(int) leagueRound];
-      for (int index1 = 0; index1 < 5; ++index1)
+      for (int game = 0; game < 5; ++game)
       {
-        TeamRoundInfo teamRoundInfo = roundInfo.m_TeamRoundInfo[index1];
-        LeagueTeamRanking leagueTeamRanking1 = (LeagueTeamRanking) null;
-        LeagueTeamRanking leagueTeamRanking2 = (LeagueTeamRanking) null;
+        TeamRoundInfo teamRoundInfo = roundInfo.m_TeamRoundInfo[game];
+        LeagueTeamRanking homeRanking = (LeagueTeamRanking) null;
+        LeagueTeamRanking awayRanking = (LeagueTeamRanking) null;
         // Scans all ten ranking rows. Both teams of each game must be present, or the UpdateResult
         // calls below receive null.
-        for (int index2 = 0; index2 < 10; ++index2)
+        for (int rank = 0; rank < 10; ++rank)
         {
-          if (this.LEVEL_MANAGER.m_GameDataStorage.m_LeagueData.m_LeagueRanking[index2].m_team == Utility.GetTeamUID(teamRoundInfo.m_homeTeam))
-            leagueTeamRanking1 = this.LEVEL_MANAGER.m_GameDataStorage.m_LeagueData.m_LeagueRanking[index2];
-          else if (this.LEVEL_MANAGER.m_GameDataStorage.m_LeagueData.m_LeagueRanking[index2].m_team == Utility.GetTeamUID(teamRoundInfo.m_awayTeam))
-            leagueTeamRanking2 = this.LEVEL_MANAGER.m_GameDataStorage.m_LeagueData.m_LeagueRanking[index2];
+          if (this.LEVEL_MANAGER.m_GameDataStorage.m_LeagueData.m_LeagueRanking[rank].m_team == Utility.GetTeamUID(teamRoundInfo.m_homeTeam))
+            homeRanking = this.LEVEL_MANAGER.m_GameDataStorage.m_LeagueData.m_LeagueRanking[rank];
+          else if (this.LEVEL_MANAGER.m_GameDataStorage.m_LeagueData.m_LeagueRanking[rank].m_team == Utility.GetTeamUID(teamRoundInfo.m_awayTeam))
+            awayRanking = this.LEVEL_MANAGER.m_GameDataStorage.m_LeagueData.m_LeagueRanking[rank];
         }
-        leagueTeamRanking1.UpdateResult(leagueTeamRanking1.m_team, leagueTeamRanking2.m_team, teamRoundInfo.m_homeTeamScore, teamRoundInfo.m_awayTeamScore);
-        leagueTeamRanking2.UpdateResult(leagueTeamRanking1.m_team, leagueTeamRanking2.m_team, teamRoundInfo.m_homeTeamScore, teamRoundInfo.m_awayTeamScore);
+        homeRanking.UpdateResult(homeRanking.m_team, awayRanking.m_team, teamRoundInfo.m_homeTeamScore, teamRoundInfo.m_awayTeamScore);
+        awayRanking.UpdateResult(homeRanking.m_team, awayRanking.m_team, teamRoundInfo.m_homeTeamScore, teamRoundInfo.m_awayTeamScore);
         // A streak of -5 means five straight losses for the user's team, and it queues the popup
         // shown in the last directed step.
-        if (teamUid == leagueTeamRanking1.m_team && leagueTeamRanking1.m_Successive == (sbyte) -5)
+        if (myTeam == homeRanking.m_team && homeRanking.m_Successive == (sbyte) -5)
           this.bSmartPopup = true;
-        if (teamUid == leagueTeamRanking2.m_team && leagueTeamRanking2.m_Successive == (sbyte) -5)
+        if (myTeam == awayRanking.m_team && awayRanking.m_Successive == (sbyte) -5)
           this.bSmartPopup = true;
       }
     }
@@ -821,11 +821,11 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
     // OnNextButtonClicked instead.
     if ((int) this.LEVEL_MANAGER.m_GameDataStorage.m_LeagueData.m_eLeagueStatus != 0)
       return;
-    byte leagueMonthFromRound1 = this.LEVEL_MANAGER.m_GameDataStorage.m_LeagueData.GetLeagueMonthFromRound((byte) ((uint) btRoundNumber - 1U));
-    byte leagueMonthFromRound2 = this.LEVEL_MANAGER.m_GameDataStorage.m_LeagueData.GetLeagueMonthFromRound(btRoundNumber);
+    byte playedRoundMonth = this.LEVEL_MANAGER.m_GameDataStorage.m_LeagueData.GetLeagueMonthFromRound((byte) ((uint) btRoundNumber - 1U));
+    byte nextRoundMonth = this.LEVEL_MANAGER.m_GameDataStorage.m_LeagueData.GetLeagueMonthFromRound(btRoundNumber);
     // A change in month between the previous round and the new one sends Next to the monthly
     // result. For example, rounds 24 and 25 in different months set the flag.
-    this.bMonthEndGame = (int) leagueMonthFromRound1 != (int) leagueMonthFromRound2;
+    this.bMonthEndGame = (int) playedRoundMonth != (int) nextRoundMonth;
   }
 
   /// <summary>
@@ -884,32 +884,32 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
         this.UI_MVP.SetActive(false);
         this.UI_Sweep.SetActive(true);
         this.UI_Reward.SetActive(false);
-        GameObject gameObject1 = GameObject.Find("Winning_Sprite");
-        GameObject gameObject2 = GameObject.Find("Sweep_Sprite");
-        GameObject gameObject3 = GameObject.Find("Sweep_Grid");
+        GameObject winningSprite = GameObject.Find("Winning_Sprite");
+        GameObject sweepSprite = GameObject.Find("Sweep_Sprite");
+        GameObject sweepGrid = GameObject.Find("Sweep_Grid");
         // A btSweep of 1 shows the winning-series sprite with two logos. Any other nonzero value
         // shows the sweep sprite with three.
-        int num1 = (int) this.btSweep == 1 ? 2 : 3;
-        switch (num1)
+        int logoCount = (int) this.btSweep == 1 ? 2 : 3;
+        switch (logoCount)
         {
           case 2:
-            gameObject2.SetActive(false);
+            sweepSprite.SetActive(false);
             break;
           case 3:
-            gameObject1.SetActive(false);
+            winningSprite.SetActive(false);
             break;
         }
         // Logos are created on each entry to this step. The sequence passes through it only once.
         Texture teamLogoTexture = Utility.GetTeamLogoTexture((uint) this.eSweepTeam + 1U, TEAM_LOGO_SIZE.eTLS_L);
-        for (int index = 0; index < num1; ++index)
+        for (int index = 0; index < logoCount; ++index)
         {
-          GameObject gameObject4 = Object.Instantiate(Resources.Load("UI/League/UI_League_Texture_sweep")) as GameObject;
-          gameObject4.GetComponent<UITexture>().mainTexture = teamLogoTexture;
-          gameObject4.transform.localPosition = gameObject3.transform.position;
-          gameObject4.transform.parent = gameObject3.transform;
-          gameObject4.transform.localScale = Vector3.one;
+          GameObject sweepLogo = Object.Instantiate(Resources.Load("UI/League/UI_League_Texture_sweep")) as GameObject;
+          sweepLogo.GetComponent<UITexture>().mainTexture = teamLogoTexture;
+          sweepLogo.transform.localPosition = sweepGrid.transform.position;
+          sweepLogo.transform.parent = sweepGrid.transform;
+          sweepLogo.transform.localScale = Vector3.one;
         }
-        gameObject3.GetComponent<UIGrid>().Reposition();
+        sweepGrid.GetComponent<UIGrid>().Reposition();
         this.btDirectedStep = (byte) 3;
         this.Invoke("UpdateDirected", 2.2f);
         break;
@@ -939,29 +939,29 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
         // bonus.
         if ((int) this.btSweep == 0)
         {
-          GameObject gameObject5 = GameObject.Find("Label_Reward_Sweep");
-          GameObject gameObject6 = GameObject.Find("Label_Sweep");
-          if ((Object) gameObject5 != (Object) null)
-            gameObject5.SetActive(false);
-          if ((Object) gameObject6 != (Object) null)
-            gameObject6.SetActive(false);
+          GameObject sweepRewardLabel = GameObject.Find("Label_Reward_Sweep");
+          GameObject sweepLabel = GameObject.Find("Label_Sweep");
+          if ((Object) sweepRewardLabel != (Object) null)
+            sweepRewardLabel.SetActive(false);
+          if ((Object) sweepLabel != (Object) null)
+            sweepLabel.SetActive(false);
         }
         else
         {
-          GameObject gameObject5 = GameObject.Find("Label_Reward_Sweep");
-          if ((Object) gameObject5 != (Object) null)
-            gameObject5.GetComponent<UILabel>().text = Utility.BuildMoneyText(this.nBonusPoint) + "골드";
+          GameObject sweepRewardLabel = GameObject.Find("Label_Reward_Sweep");
+          if ((Object) sweepRewardLabel != (Object) null)
+            sweepRewardLabel.GetComponent<UILabel>().text = Utility.BuildMoneyText(this.nBonusPoint) + "골드";
         }
         int userVipPoint = this.LEVEL_MANAGER.m_GameDataStorage.m_PersonalInfo.m_nVIPPoint;
         BCommonVipData bcommonVipData = (this.LEVEL_MANAGER.m_TBLManager.GetTable(TBL_NAME.eTN_COMMON_VIP_TBL) as BCommonVipTBL).FindFromTBLFromUID(userVipPoint);
-        float f = 0.0f;
+        float vipBonusRate = 0.0f;
         // Only the first of the five VIP benefit slots with type 2 counts. Its value is a
-        // percentage. With none, f stays 0 and the VIP group stays hidden.
+        // percentage. With none, vipBonusRate stays 0 and the VIP group stays hidden.
         for (int index = 0; index < 5; ++index)
         {
           if ((int) bcommonVipData.m_nBenefitType[index] == 2)
           {
-            f = (float) bcommonVipData.m_nBenefitValue[index] * 0.01f;
+            vipBonusRate = (float) bcommonVipData.m_nBenefitValue[index] * 0.01f;
             this.VIP_Group.SetActive(true);
             ((Component) this.VIP_Class_Number).GetComponent<UISprite>().spriteName = "vip_" + (object) bcommonVipData.m_nUID;
             break;
@@ -970,9 +970,9 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
         }
         // The VIP extra is rounded up. For example, a reward of 1500 and bonus of 500 at a benefit
         // value of 10 give ceil(0.1 × 2000) = 200, for a total of 2200.
-        int num3 = (int) Mathf.Ceil(f * (float) (this.nRewardPoint + this.nBonusPoint));
+        int vipBonus = (int) Mathf.Ceil(vipBonusRate * (float) (this.nRewardPoint + this.nBonusPoint));
         GameObject gameObject7 = GameObject.Find("Label_Reward_Total");
-        gameObject7.GetComponent<UILabel>().text = Utility.BuildMoneyText(this.nRewardPoint + this.nBonusPoint + num3) + "골드";
+        gameObject7.GetComponent<UILabel>().text = Utility.BuildMoneyText(this.nRewardPoint + this.nBonusPoint + vipBonus) + "골드";
         this.bDirection = false;
         // Step 5 makes any later call return at the guard.
         this.btDirectedStep = (byte) 5;
@@ -1008,14 +1008,14 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
   {
     if (nCurrentRound < checkCount)
       return false;
-    int num1 = nCurrentRound;
+    int round = nCurrentRound;
     for (int index = 0; index < checkCount; ++index)
     {
-      if (num1 < 0)
+      if (round < 0)
         return false;
       for (int idx = 0; idx < 5; ++idx)
       {
-        TeamRoundInfo teamRoundInfo = this.LEVEL_MANAGER.m_GameDataStorage.m_LeagueData.m_RoundInfo[num1].m_TeamRoundInfo[idx];
+        TeamRoundInfo teamRoundInfo = this.LEVEL_MANAGER.m_GameDataStorage.m_LeagueData.m_RoundInfo[round].m_TeamRoundInfo[idx];
         if ((int) Utility.GetTeamUID(teamRoundInfo.m_homeTeam) == (int) Utility.GetTeamUID(myTeamID) || (int) Utility.GetTeamUID(teamRoundInfo.m_awayTeam) == (int) Utility.GetTeamUID(myTeamID))
         {
           switch (enemyTeamType)
@@ -1036,7 +1036,7 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
           }
         }
       }
-      --num1;
+      --round;
     }
     return true;
   }
@@ -1065,82 +1065,82 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
     this.UI_Match_Result.SetActive(false);
     this.UI_Match_Other.SetActive(true);
     this.UI_Match_Record.SetActive(false);
-    GameObject gameObject = GameObject.Find("UI_Grid_OtherMatch");
-    Utility.ClearGridList(gameObject.GetComponent<UIGrid>());
+    GameObject otherMatchGrid = GameObject.Find("UI_Grid_OtherMatch");
+    Utility.ClearGridList(otherMatchGrid.GetComponent<UIGrid>());
     LeagueData mLeagueData = this.LEVEL_MANAGER.m_GameDataStorage.m_LeagueData;
     // By this point the server answer has advanced the round, so the previous round holds the
     // games just played.
-    int num = (int) mLeagueData.m_LeagueRound - 1;
-    RoundInfo roundInfo = mLeagueData.m_RoundInfo[num];
-    KBO_TEAM teamUid = Utility.GetTeamUID(this.LEVEL_MANAGER.m_GameDataStorage.m_PersonalInfo.m_teamUID);
-    BTeamTBL table1 = this.LEVEL_MANAGER.m_TBLManager.GetTable(TBL_NAME.eTN_TEAM_TBL) as BTeamTBL;
-    BCommonGroundTBL table2 = this.LEVEL_MANAGER.m_TBLManager.GetTable(TBL_NAME.eTN_COMMON_GROUND_TBL) as BCommonGroundTBL;
-    BPlayerCard outCard1 = (BPlayerCard) null;
+    int playedRound = (int) mLeagueData.m_LeagueRound - 1;
+    RoundInfo roundInfo = mLeagueData.m_RoundInfo[playedRound];
+    KBO_TEAM myTeam = Utility.GetTeamUID(this.LEVEL_MANAGER.m_GameDataStorage.m_PersonalInfo.m_teamUID);
+    BTeamTBL teamTbl = this.LEVEL_MANAGER.m_TBLManager.GetTable(TBL_NAME.eTN_TEAM_TBL) as BTeamTBL;
+    BCommonGroundTBL groundTbl = this.LEVEL_MANAGER.m_TBLManager.GetTable(TBL_NAME.eTN_COMMON_GROUND_TBL) as BCommonGroundTBL;
+    BPlayerCard pitcherCard = (BPlayerCard) null;
     BPlayer outPlayer = (BPlayer) null;
     BPlayerCardTBL bplayerCardTbl = this.LEVEL_MANAGER.m_TBLManager.GetTable(TBL_NAME.eTN_PLAYERCARD_TBL) as BPlayerCardTBL;
-    BPlayerTBL table3 = this.LEVEL_MANAGER.m_TBLManager.GetTable(TBL_NAME.eTN_PLAYER_TBL) as BPlayerTBL;
+    BPlayerTBL playerTbl = this.LEVEL_MANAGER.m_TBLManager.GetTable(TBL_NAME.eTN_PLAYER_TBL) as BPlayerTBL;
     for (int index = 0; index < 5; ++index)
     {
-      bool flag1 = (int) Utility.GetTeamUID(roundInfo.m_TeamRoundInfo[index].m_homeTeam) == (int) teamUid;
-      bool flag2 = (int) Utility.GetTeamUID(roundInfo.m_TeamRoundInfo[index].m_awayTeam) == (int) teamUid;
+      bool isUserHome = (int) Utility.GetTeamUID(roundInfo.m_TeamRoundInfo[index].m_homeTeam) == (int) myTeam;
+      bool isUserAway = (int) Utility.GetTeamUID(roundInfo.m_TeamRoundInfo[index].m_awayTeam) == (int) myTeam;
       // Only the four games not involving the user are listed.
-      if (!flag1 && !flag2)
+      if (!isUserHome && !isUserAway)
       {
-        GameObject gameObject1 = Object.Instantiate(Resources.Load("UI/League/UI_League_OtherMatchResult")) as GameObject;
-        GameObject gameObject2 = gameObject1.transform.FindChild("AwayGroup/Label_Score").gameObject;
-        GameObject gameObject3 = gameObject1.transform.FindChild("AwayGroup/Label_Pitcher").gameObject;
-        GameObject gameObject4 = gameObject1.transform.FindChild("HomeGroup/Label_Score").gameObject;
-        GameObject gameObject5 = gameObject1.transform.FindChild("HomeGroup/Label_Pitcher").gameObject;
-        UILabel component1 = gameObject2.GetComponent<UILabel>();
+        GameObject matchRow = Object.Instantiate(Resources.Load("UI/League/UI_League_OtherMatchResult")) as GameObject;
+        GameObject awayScoreLabel = matchRow.transform.FindChild("AwayGroup/Label_Score").gameObject;
+        GameObject awayPitcherLabel = matchRow.transform.FindChild("AwayGroup/Label_Pitcher").gameObject;
+        GameObject homeScoreLabel = matchRow.transform.FindChild("HomeGroup/Label_Score").gameObject;
+        GameObject homePitcherLabel = matchRow.transform.FindChild("HomeGroup/Label_Pitcher").gameObject;
+        UILabel component1 = awayScoreLabel.GetComponent<UILabel>();
         string str1 = roundInfo.m_TeamRoundInfo[index].m_awayTeamScore.ToString();
         component1.text = str1;
-        UILabel component2 = gameObject4.GetComponent<UILabel>();
+        UILabel component2 = homeScoreLabel.GetComponent<UILabel>();
         string str2 = roundInfo.m_TeamRoundInfo[index].m_homeTeamScore.ToString();
         component2.text = str2;
-        GameObject gameObject6 = gameObject1.transform.FindChild("AwayGroup/Texture").gameObject;
-        GameObject gameObject7 = gameObject1.transform.FindChild("HomeGroup/Texture").gameObject;
-        Texture teamLogoTexture = Utility.GetTeamLogoTexture((uint) Utility.GetTeamUID(roundInfo.m_TeamRoundInfo[index].m_awayTeam) + 1U, TEAM_LOGO_SIZE.eTLS_L);
-        if ((Object) teamLogoTexture != (Object) null)
-          gameObject6.GetComponent<UITexture>().mainTexture = teamLogoTexture;
-        Texture texture = Utility.GetTeamLogoTexture((uint) Utility.GetTeamUID(roundInfo.m_TeamRoundInfo[index].m_homeTeam) + 1U, TEAM_LOGO_SIZE.eTLS_L);
-        if ((Object) texture != (Object) null)
-          gameObject7.GetComponent<UITexture>().mainTexture = texture;
-        string str3 = string.Empty;
-        string str4 = string.Empty;
+        GameObject awayLogoObject = matchRow.transform.FindChild("AwayGroup/Texture").gameObject;
+        GameObject homeLogoObject = matchRow.transform.FindChild("HomeGroup/Texture").gameObject;
+        Texture awayLogoTexture = Utility.GetTeamLogoTexture((uint) Utility.GetTeamUID(roundInfo.m_TeamRoundInfo[index].m_awayTeam) + 1U, TEAM_LOGO_SIZE.eTLS_L);
+        if ((Object) awayLogoTexture != (Object) null)
+          awayLogoObject.GetComponent<UITexture>().mainTexture = awayLogoTexture;
+        Texture homeLogoTexture = Utility.GetTeamLogoTexture((uint) Utility.GetTeamUID(roundInfo.m_TeamRoundInfo[index].m_homeTeam) + 1U, TEAM_LOGO_SIZE.eTLS_L);
+        if ((Object) homeLogoTexture != (Object) null)
+          homeLogoObject.GetComponent<UITexture>().mainTexture = homeLogoTexture;
+        string awayPitcherName = string.Empty;
+        string homePitcherName = string.Empty;
         // The winning pitcher goes to the higher-scoring side and the losing pitcher to the lower.
         // A tie leaves both names empty.
         if ((int) roundInfo.m_TeamRoundInfo[index].m_awayTeamScore < (int) roundInfo.m_TeamRoundInfo[index].m_homeTeamScore)
         {
-          if (bplayerCardTbl.FindFromTBL(roundInfo.m_TeamRoundInfo[index].m_winPitcher, out outCard1) && table3.FindFromTBL(outCard1.m_PlayerUID, out outPlayer))
-            str4 = outPlayer.m_Name;
-          if (bplayerCardTbl.FindFromTBL(roundInfo.m_TeamRoundInfo[index].m_losePitcher, out outCard1) && table3.FindFromTBL(outCard1.m_PlayerUID, out outPlayer))
-            str3 = outPlayer.m_Name;
+          if (bplayerCardTbl.FindFromTBL(roundInfo.m_TeamRoundInfo[index].m_winPitcher, out pitcherCard) && playerTbl.FindFromTBL(pitcherCard.m_PlayerUID, out outPlayer))
+            homePitcherName = outPlayer.m_Name;
+          if (bplayerCardTbl.FindFromTBL(roundInfo.m_TeamRoundInfo[index].m_losePitcher, out pitcherCard) && playerTbl.FindFromTBL(pitcherCard.m_PlayerUID, out outPlayer))
+            awayPitcherName = outPlayer.m_Name;
         }
         if ((int) roundInfo.m_TeamRoundInfo[index].m_awayTeamScore > (int) roundInfo.m_TeamRoundInfo[index].m_homeTeamScore)
         {
-          if (bplayerCardTbl.FindFromTBL(roundInfo.m_TeamRoundInfo[index].m_winPitcher, out outCard1) && table3.FindFromTBL(outCard1.m_PlayerUID, out outPlayer))
-            str3 = outPlayer.m_Name;
-          if (bplayerCardTbl.FindFromTBL(roundInfo.m_TeamRoundInfo[index].m_losePitcher, out outCard1) && table3.FindFromTBL(outCard1.m_PlayerUID, out outPlayer))
-            str4 = outPlayer.m_Name;
+          if (bplayerCardTbl.FindFromTBL(roundInfo.m_TeamRoundInfo[index].m_winPitcher, out pitcherCard) && playerTbl.FindFromTBL(pitcherCard.m_PlayerUID, out outPlayer))
+            awayPitcherName = outPlayer.m_Name;
+          if (bplayerCardTbl.FindFromTBL(roundInfo.m_TeamRoundInfo[index].m_losePitcher, out pitcherCard) && playerTbl.FindFromTBL(pitcherCard.m_PlayerUID, out outPlayer))
+            homePitcherName = outPlayer.m_Name;
         }
-        gameObject3.GetComponent<UILabel>().text = str3;
-        gameObject5.GetComponent<UILabel>().text = str4;
-        GameObject gameObject8 = gameObject1.transform.FindChild("Label_Stadium").gameObject;
-        gameObject8.GetComponent<UILabel>().text = string.Empty;
-        BTeam outTable;
+        awayPitcherLabel.GetComponent<UILabel>().text = awayPitcherName;
+        homePitcherLabel.GetComponent<UILabel>().text = homePitcherName;
+        GameObject stadiumLabel = matchRow.transform.FindChild("Label_Stadium").gameObject;
+        stadiumLabel.GetComponent<UILabel>().text = string.Empty;
+        BTeam homeTeam;
         // The stadium label is the home team's ground, and stays empty if either lookup fails.
-        if (table1.FindFromTBL(roundInfo.m_TeamRoundInfo[index].m_homeTeam, out outTable))
+        if (teamTbl.FindFromTBL(roundInfo.m_TeamRoundInfo[index].m_homeTeam, out homeTeam))
         {
-          BCommonGround outTable2;
-          if (table2.FindFromTBL(outTable.m_HomeGround, out outTable2))
-            gameObject8.GetComponent<UILabel>().text = outTable2.m_Name;
+          BCommonGround homeGround;
+          if (groundTbl.FindFromTBL(homeTeam.m_HomeGround, out homeGround))
+            stadiumLabel.GetComponent<UILabel>().text = homeGround.m_Name;
         }
-        gameObject1.transform.position = Vector3.zero;
-        gameObject1.transform.parent = gameObject.transform;
-        gameObject1.transform.localScale = Vector3.one;
+        matchRow.transform.position = Vector3.zero;
+        matchRow.transform.parent = otherMatchGrid.transform;
+        matchRow.transform.localScale = Vector3.one;
       }
     }
-    gameObject.GetComponent<UIGrid>().repositionNow = true;
+    otherMatchGrid.GetComponent<UIGrid>().repositionNow = true;
   }
 
   public void OnMatchRecordClicked()
@@ -1150,10 +1150,10 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
       return;
     // The record view opens on the user's own team. btTeamRecordType indexes m_Team, with 0 for
     // away and 1 for home.
-    bool flag = true;
+    bool isUserHome = true;
     if ((int) this.eMatchTeamUID[0] == (int) Utility.GetTeamUID(this.LEVEL_MANAGER.m_GameDataStorage.m_PersonalInfo.m_teamUID))
-      flag = false;
-    this.btTeamRecordType = flag ? (byte) 1 : (byte) 0;
+      isUserHome = false;
+    this.btTeamRecordType = isUserHome ? (byte) 1 : (byte) 0;
     // Always reopens on the batter list.
     this.btPositionRecordType = (byte) 0;
     this.eCurrentUI = LeagueMatchResult.E_LEAGUE_MATCH_RESULT_UI.eLMRU_RECORD;
@@ -1170,23 +1170,23 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
   /// </summary>
   private void UpdatePlayerRecord()
   {
-    GameObject[] gameObjectArray = new GameObject[9];
+    GameObject[] headerLabels = new GameObject[9];
     for (int index = 0; index < 9; ++index)
-      gameObjectArray[index] = GameObject.Find("Label_Record_Name_" + (index + 1).ToString());
-    GameObject gameObject1 = GameObject.Find("Label_No");
-    GameObject gameObject2 = GameObject.Find("Label_Position");
-    GameObject gameObject3 = GameObject.Find("Label_Name");
-    gameObject2.GetComponent<UILabel>().text = "포지션";
-    gameObject3.GetComponent<UILabel>().text = "선수 이름";
-    GameObject gameObject4 = GameObject.Find("UI_PlayerRecord_Grid");
-    GameObject gameObject5 = GameObject.Find("UI_PlayerRecord_ScrollView");
-    Utility.ClearGridList(gameObject4.GetComponent<UIGrid>());
-    string[] strArray = (string[]) null;
+      headerLabels[index] = GameObject.Find("Label_Record_Name_" + (index + 1).ToString());
+    GameObject orderHeader = GameObject.Find("Label_No");
+    GameObject positionHeader = GameObject.Find("Label_Position");
+    GameObject nameHeader = GameObject.Find("Label_Name");
+    positionHeader.GetComponent<UILabel>().text = "포지션";
+    nameHeader.GetComponent<UILabel>().text = "선수 이름";
+    GameObject recordGrid = GameObject.Find("UI_PlayerRecord_Grid");
+    GameObject scrollView = GameObject.Find("UI_PlayerRecord_ScrollView");
+    Utility.ClearGridList(recordGrid.GetComponent<UIGrid>());
+    string[] headers = (string[]) null;
     switch (this.btPositionRecordType)
     {
       case 0:
-        gameObject1.GetComponent<UILabel>().text = "타순";
-        strArray = new string[9]
+        orderHeader.GetComponent<UILabel>().text = "타순";
+        headers = new string[9]
         {
           "타율",
           "타수",
@@ -1198,23 +1198,23 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
           "도루",
           "에러"
         };
-        System.Collections.Generic.List<AIPlayerResultClass> outResult1 = (System.Collections.Generic.List<AIPlayerResultClass>) null;
-        GlobalData.m_PlayData.AIsimulator.m_Team[(int) this.btTeamRecordType].GetPlayerListBatter(out outResult1);
-        for (int index = 0; index < outResult1.Count; ++index)
+        System.Collections.Generic.List<AIPlayerResultClass> batters = (System.Collections.Generic.List<AIPlayerResultClass>) null;
+        GlobalData.m_PlayData.AIsimulator.m_Team[(int) this.btTeamRecordType].GetPlayerListBatter(out batters);
+        for (int index = 0; index < batters.Count; ++index)
         {
-          PlayerCard playerCardInfo = outResult1[index].m_PlayerData.GetPlayerCardInfo();
-          BPlayerCardBaseInfo playerCardBaseInfo = outResult1[index].m_PlayerData.GetPlayerCardBaseInfo();
-          bool flag = false;
+          PlayerCard playerCardInfo = batters[index].m_PlayerData.GetPlayerCardInfo();
+          BPlayerCardBaseInfo playerCardBaseInfo = batters[index].m_PlayerData.GetPlayerCardBaseInfo();
+          bool isMvp = false;
           // The MVP is matched on both card ID and team, because the same card ID can appear on
           // both teams.
           if ((int) playerCardInfo.GetCardID() == (int) this.nMVPPlayerCardUID && (int) Utility.GetTeamUID(playerCardInfo.GetTeamID()) == (int) this.eMVPPlayerTeam)
-            flag = true;
-          this.SetPlayerCardRecordBatter(gameObject4, playerCardInfo, playerCardBaseInfo, flag, outResult1[index].bStarting);
+            isMvp = true;
+          this.SetPlayerCardRecordBatter(recordGrid, playerCardInfo, playerCardBaseInfo, isMvp, batters[index].bStarting);
         }
         break;
       case 1:
-        gameObject1.GetComponent<UILabel>().text = "No.";
-        strArray = new string[9]
+        orderHeader.GetComponent<UILabel>().text = "No.";
+        headers = new string[9]
         {
           "방어율",
           "투구수",
@@ -1226,116 +1226,116 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
           "피홈런",
           "에러"
         };
-        System.Collections.Generic.List<AIPlayerResultClass> outResult2 = (System.Collections.Generic.List<AIPlayerResultClass>) null;
-        GlobalData.m_PlayData.AIsimulator.m_Team[(int) this.btTeamRecordType].GetPlayerListPitcher(out outResult2);
-        for (int index = 0; index < outResult2.Count; ++index)
+        System.Collections.Generic.List<AIPlayerResultClass> pitchers = (System.Collections.Generic.List<AIPlayerResultClass>) null;
+        GlobalData.m_PlayData.AIsimulator.m_Team[(int) this.btTeamRecordType].GetPlayerListPitcher(out pitchers);
+        for (int index = 0; index < pitchers.Count; ++index)
         {
-          PlayerCard playerCardInfo = outResult2[index].m_PlayerData.GetPlayerCardInfo();
-          BPlayerCardBaseInfo playerCardBaseInfo = outResult2[index].m_PlayerData.GetPlayerCardBaseInfo();
-          bool flag = false;
+          PlayerCard playerCardInfo = pitchers[index].m_PlayerData.GetPlayerCardInfo();
+          BPlayerCardBaseInfo playerCardBaseInfo = pitchers[index].m_PlayerData.GetPlayerCardBaseInfo();
+          bool isMvp = false;
           if ((int) playerCardInfo.GetCardID() == (int) this.nMVPPlayerCardUID && (int) Utility.GetTeamUID(playerCardInfo.GetTeamID()) == (int) this.eMVPPlayerTeam)
-            flag = true;
-          this.SetPlayerCardRecordPitcher(gameObject4, playerCardInfo, playerCardBaseInfo, flag, outResult2[index].bStarting);
+            isMvp = true;
+          this.SetPlayerCardRecordPitcher(recordGrid, playerCardInfo, playerCardBaseInfo, isMvp, pitchers[index].bStarting);
         }
         break;
     }
-    gameObject4.GetComponent<UIGrid>().repositionNow = true;
+    recordGrid.GetComponent<UIGrid>().repositionNow = true;
     // Headers are written after the switch. Any btPositionRecordType other than 0 or 1 leaves
-    // strArray null.
+    // headers null.
     for (int index = 0; index < 9; ++index)
-      gameObjectArray[index].GetComponent<UILabel>().text = strArray[index];
-    gameObject5.GetComponent<UIScrollView>().ResetScrollPosotion(0.0f, -125f);
+      headerLabels[index].GetComponent<UILabel>().text = headers[index];
+    scrollView.GetComponent<UIScrollView>().ResetScrollPosotion(0.0f, -125f);
   }
 
   private void SetPlayerCardRecordPitcher(GameObject _grid, PlayerCard _recordCard, BPlayerCardBaseInfo _baseCard, bool bMVPPlayer, bool bStarting)
   {
-    GameObject gameObject1 = Object.Instantiate(Resources.Load("UI/League/UI_League_PlayerRecord_MatchResult")) as GameObject;
-    GameObject gameObject2 = gameObject1.transform.FindChild("Label_Player_Name").gameObject;
-    GameObject gameObject3 = gameObject1.transform.FindChild("Label_Player_Position").gameObject;
-    GameObject gameObject4 = gameObject1.transform.FindChild("Label_Player_Order").gameObject;
-    gameObject2.GetComponent<UILabel>().text = _baseCard.GetName();
-    gameObject3.GetComponent<UILabel>().text = Utility.GetCardPositionCompactName((int) _recordCard.GetPitcherSlot());
+    GameObject row = Object.Instantiate(Resources.Load("UI/League/UI_League_PlayerRecord_MatchResult")) as GameObject;
+    GameObject nameLabel = row.transform.FindChild("Label_Player_Name").gameObject;
+    GameObject positionLabel = row.transform.FindChild("Label_Player_Position").gameObject;
+    GameObject orderLabel = row.transform.FindChild("Label_Player_Order").gameObject;
+    nameLabel.GetComponent<UILabel>().text = _baseCard.GetName();
+    positionLabel.GetComponent<UILabel>().text = Utility.GetCardPositionCompactName((int) _recordCard.GetPitcherSlot());
     // Relievers get a marker in place of an order number.
     if (bStarting)
-      gameObject4.GetComponent<UILabel>().text = "선발";
+      orderLabel.GetComponent<UILabel>().text = "선발";
     else
-      gameObject4.GetComponent<UILabel>().text = "ㄴ";
-    GameObject gameObject5 = gameObject1.transform.FindChild("Label_Record_Value_1").gameObject;
+      orderLabel.GetComponent<UILabel>().text = "ㄴ";
+    GameObject gameObject5 = row.transform.FindChild("Label_Record_Value_1").gameObject;
     float era = _recordCard.GetERA();
     gameObject5.GetComponent<UILabel>().text = string.Format("{0:F2}", (object) era);
-    GameObject gameObject6 = gameObject1.transform.FindChild("Label_Record_Value_2").gameObject;
+    GameObject gameObject6 = row.transform.FindChild("Label_Record_Value_2").gameObject;
     gameObject6.GetComponent<UILabel>().text = _recordCard.GetTodayRecordValue(PLAYERCARD_RECORD.PITCHCOUNT).ToString();
-    GameObject gameObject7 = gameObject1.transform.FindChild("Label_Record_Value_3").gameObject;
+    GameObject gameObject7 = row.transform.FindChild("Label_Record_Value_3").gameObject;
     gameObject7.GetComponent<UILabel>().text = _recordCard.GetTodayRecord().GetInning();
-    GameObject gameObject8 = gameObject1.transform.FindChild("Label_Record_Value_4").gameObject;
+    GameObject gameObject8 = row.transform.FindChild("Label_Record_Value_4").gameObject;
     gameObject8.GetComponent<UILabel>().text = _recordCard.GetTodayRecordValue(PLAYERCARD_RECORD.P_HITS).ToString();
-    GameObject gameObject9 = gameObject1.transform.FindChild("Label_Record_Value_5").gameObject;
+    GameObject gameObject9 = row.transform.FindChild("Label_Record_Value_5").gameObject;
     gameObject9.GetComponent<UILabel>().text = _recordCard.GetTodayRecordValue(PLAYERCARD_RECORD.P_RUNS).ToString();
-    GameObject gameObject10 = gameObject1.transform.FindChild("Label_Record_Value_6").gameObject;
+    GameObject gameObject10 = row.transform.FindChild("Label_Record_Value_6").gameObject;
     gameObject10.GetComponent<UILabel>().text = _recordCard.GetTodayRecordValue(PLAYERCARD_RECORD.P_BALLS).ToString();
-    GameObject gameObject11 = gameObject1.transform.FindChild("Label_Record_Value_7").gameObject;
+    GameObject gameObject11 = row.transform.FindChild("Label_Record_Value_7").gameObject;
     gameObject11.GetComponent<UILabel>().text = _recordCard.GetTodayRecordValue(PLAYERCARD_RECORD.P_STRIKEOUTS).ToString();
-    GameObject gameObject12 = gameObject1.transform.FindChild("Label_Record_Value_8").gameObject;
+    GameObject gameObject12 = row.transform.FindChild("Label_Record_Value_8").gameObject;
     gameObject12.GetComponent<UILabel>().text = _recordCard.GetTodayRecordValue(PLAYERCARD_RECORD.P_HOMERUN).ToString();
-    GameObject gameObject13 = gameObject1.transform.FindChild("Label_Record_Value_9").gameObject;
+    GameObject gameObject13 = row.transform.FindChild("Label_Record_Value_9").gameObject;
     // The ninth column is always shown as 0.
     gameObject13.GetComponent<UILabel>().text = "0";
     // The MVP badge is part of the row prefab and is removed unless this player is the MVP.
     if (!bMVPPlayer)
     {
-      GameObject gameObject14 = gameObject4.transform.FindChild("Sprite_MVP").gameObject;
+      GameObject gameObject14 = orderLabel.transform.FindChild("Sprite_MVP").gameObject;
       gameObject14.SetActive(false);
     }
-    gameObject1.transform.parent = _grid.transform;
+    row.transform.parent = _grid.transform;
     Vector3 position = _grid.transform.position;
-    gameObject1.transform.position = position;
-    gameObject1.transform.localScale = Vector3.one;
+    row.transform.position = position;
+    row.transform.localScale = Vector3.one;
   }
 
   private void SetPlayerCardRecordBatter(GameObject _grid, PlayerCard _recordCard, BPlayerCardBaseInfo _baseCard, bool bMVPPlayer, bool bStarting)
   {
-    GameObject gameObject1 = Object.Instantiate(Resources.Load("UI/League/UI_League_PlayerRecord_MatchResult")) as GameObject;
-    GameObject gameObject2 = gameObject1.transform.FindChild("Label_Player_Name").gameObject;
-    GameObject gameObject3 = gameObject1.transform.FindChild("Label_Player_Position").gameObject;
-    GameObject gameObject4 = gameObject1.transform.FindChild("Label_Player_Order").gameObject;
-    gameObject2.GetComponent<UILabel>().text = _baseCard.GetName();
+    GameObject row = Object.Instantiate(Resources.Load("UI/League/UI_League_PlayerRecord_MatchResult")) as GameObject;
+    GameObject nameLabel = row.transform.FindChild("Label_Player_Name").gameObject;
+    GameObject positionLabel = row.transform.FindChild("Label_Player_Position").gameObject;
+    GameObject orderLabel = row.transform.FindChild("Label_Player_Order").gameObject;
+    nameLabel.GetComponent<UILabel>().text = _baseCard.GetName();
     // Position 100 in the current game falls back to the card's usual defensive position.
     if ((int) _recordCard.GetCurrGameDefensePosition() == 100)
-      gameObject3.GetComponent<UILabel>().text = Utility.GetCardPositionCompactName((int) _recordCard.GetDefensePosition());
+      positionLabel.GetComponent<UILabel>().text = Utility.GetCardPositionCompactName((int) _recordCard.GetDefensePosition());
     else
-      gameObject3.GetComponent<UILabel>().text = Utility.GetCardPositionCompactName((int) _recordCard.GetCurrGameDefensePosition());
+      positionLabel.GetComponent<UILabel>().text = Utility.GetCardPositionCompactName((int) _recordCard.GetCurrGameDefensePosition());
     if (bStarting)
-      gameObject4.GetComponent<UILabel>().text = _recordCard.GetCurrGameBattingOrder().ToString();
+      orderLabel.GetComponent<UILabel>().text = _recordCard.GetCurrGameBattingOrder().ToString();
     else
-      gameObject4.GetComponent<UILabel>().text = "ㄴ";
-    GameObject gameObject5 = gameObject1.transform.FindChild("Label_Record_Value_1").gameObject;
+      orderLabel.GetComponent<UILabel>().text = "ㄴ";
+    GameObject gameObject5 = row.transform.FindChild("Label_Record_Value_1").gameObject;
     float avg = _recordCard.GetAVG();
     gameObject5.GetComponent<UILabel>().text = string.Format("{0:F3}", (object) avg);
-    GameObject gameObject6 = gameObject1.transform.FindChild("Label_Record_Value_2").gameObject;
+    GameObject gameObject6 = row.transform.FindChild("Label_Record_Value_2").gameObject;
     gameObject6.GetComponent<UILabel>().text = _recordCard.GetTodayRecord().GetAB().ToString();
-    GameObject gameObject7 = gameObject1.transform.FindChild("Label_Record_Value_3").gameObject;
+    GameObject gameObject7 = row.transform.FindChild("Label_Record_Value_3").gameObject;
     gameObject7.GetComponent<UILabel>().text = _recordCard.GetTodayRecord().GetHits().ToString();
-    GameObject gameObject8 = gameObject1.transform.FindChild("Label_Record_Value_4").gameObject;
+    GameObject gameObject8 = row.transform.FindChild("Label_Record_Value_4").gameObject;
     gameObject8.GetComponent<UILabel>().text = _recordCard.GetTodayRecordValue(PLAYERCARD_RECORD.HOMERUN).ToString();
-    GameObject gameObject9 = gameObject1.transform.FindChild("Label_Record_Value_5").gameObject;
+    GameObject gameObject9 = row.transform.FindChild("Label_Record_Value_5").gameObject;
     gameObject9.GetComponent<UILabel>().text = _recordCard.GetTodayRecordValue(PLAYERCARD_RECORD.RBI).ToString();
-    GameObject gameObject10 = gameObject1.transform.FindChild("Label_Record_Value_6").gameObject;
+    GameObject gameObject10 = row.transform.FindChild("Label_Record_Value_6").gameObject;
     gameObject10.GetComponent<UILabel>().text = _recordCard.GetTodayRecordValue(PLAYERCARD_RECORD.RUNS).ToString();
-    GameObject gameObject11 = gameObject1.transform.FindChild("Label_Record_Value_7").gameObject;
+    GameObject gameObject11 = row.transform.FindChild("Label_Record_Value_7").gameObject;
     gameObject11.GetComponent<UILabel>().text = _recordCard.GetTodayRecordValue(PLAYERCARD_RECORD.BALLS).ToString();
-    GameObject gameObject12 = gameObject1.transform.FindChild("Label_Record_Value_8").gameObject;
+    GameObject gameObject12 = row.transform.FindChild("Label_Record_Value_8").gameObject;
     gameObject12.GetComponent<UILabel>().text = _recordCard.GetTodayRecordValue(PLAYERCARD_RECORD.STEAL_SUCCESS).ToString();
-    GameObject gameObject13 = gameObject1.transform.FindChild("Label_Record_Value_9").gameObject;
+    GameObject gameObject13 = row.transform.FindChild("Label_Record_Value_9").gameObject;
     gameObject13.GetComponent<UILabel>().text = "0";
     if (!bMVPPlayer)
     {
-      GameObject gameObject14 = gameObject4.transform.FindChild("Sprite_MVP").gameObject;
+      GameObject gameObject14 = orderLabel.transform.FindChild("Sprite_MVP").gameObject;
       gameObject14.SetActive(false);
     }
-    gameObject1.transform.parent = _grid.transform;
+    row.transform.parent = _grid.transform;
     Vector3 position = _grid.transform.position;
-    gameObject1.transform.position = position;
-    gameObject1.transform.localScale = Vector3.one;
+    row.transform.position = position;
+    row.transform.localScale = Vector3.one;
   }
 
   /// <summary>
@@ -1344,93 +1344,93 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
   /// </summary>
   private void UpdateScoreBoard()
   {
-    GameObject gameObject1 = GameObject.Find("Label_Reord_AwayTeamName");
-    GameObject gameObject2 = GameObject.Find("Label_Reord_HomeTeamName");
-    BTeam outTable = (BTeam) null;
-    BTeamTBL table = this.LEVEL_MANAGER.m_TBLManager.GetTable(TBL_NAME.eTN_TEAM_TBL) as BTeamTBL;
-    if (table.FindFromTBL(GlobalData.m_PlayData.AIsimulator.m_Team[0].m_UID, out outTable))
-      gameObject1.GetComponent<UILabel>().text = outTable.m_Name;
-    if (table.FindFromTBL(GlobalData.m_PlayData.AIsimulator.m_Team[1].m_UID, out outTable))
-      gameObject2.GetComponent<UILabel>().text = outTable.m_Name;
-    GameObject gameObject3 = GameObject.Find("UI_InningNumber_Grid");
-    Utility.ClearGridList(gameObject3.GetComponent<UIGrid>());
+    GameObject awayNameLabel = GameObject.Find("Label_Reord_AwayTeamName");
+    GameObject homeNameLabel = GameObject.Find("Label_Reord_HomeTeamName");
+    BTeam team = (BTeam) null;
+    BTeamTBL teamTbl = this.LEVEL_MANAGER.m_TBLManager.GetTable(TBL_NAME.eTN_TEAM_TBL) as BTeamTBL;
+    if (teamTbl.FindFromTBL(GlobalData.m_PlayData.AIsimulator.m_Team[0].m_UID, out team))
+      awayNameLabel.GetComponent<UILabel>().text = team.m_Name;
+    if (teamTbl.FindFromTBL(GlobalData.m_PlayData.AIsimulator.m_Team[1].m_UID, out team))
+      homeNameLabel.GetComponent<UILabel>().text = team.m_Name;
+    GameObject inningNumberGrid = GameObject.Find("UI_InningNumber_Grid");
+    Utility.ClearGridList(inningNumberGrid.GetComponent<UIGrid>());
     for (int index = 0; index < 12; ++index)
     {
-      GameObject gameObject4 = Object.Instantiate(Resources.Load("UI/League/UI_LeagueNumber_LabelOnly")) as GameObject;
-      GameObject gameObject5 = gameObject4.transform.FindChild("Label_Number").gameObject;
+      GameObject cell = Object.Instantiate(Resources.Load("UI/League/UI_LeagueNumber_LabelOnly")) as GameObject;
+      GameObject gameObject5 = cell.transform.FindChild("Label_Number").gameObject;
       gameObject5.GetComponent<UILabel>().text = (index + 1).ToString();
-      gameObject4.transform.parent = gameObject3.transform;
-      gameObject4.transform.localScale = Vector3.one;
-      gameObject4.transform.localPosition = Vector3.zero;
+      cell.transform.parent = inningNumberGrid.transform;
+      cell.transform.localScale = Vector3.one;
+      cell.transform.localPosition = Vector3.zero;
     }
-    gameObject3.GetComponent<UIGrid>().repositionNow = true;
-    GameObject gameObject6 = GameObject.Find("UI_InningScore_Grid");
-    Utility.ClearGridList(gameObject6.GetComponent<UIGrid>());
+    inningNumberGrid.GetComponent<UIGrid>().repositionNow = true;
+    GameObject inningScoreGrid = GameObject.Find("UI_InningScore_Grid");
+    Utility.ClearGridList(inningScoreGrid.GetComponent<UIGrid>());
     INNING_TYPE inningType = GlobalData.m_PlayData.AIsimulator.m_InningType;
     int inning = (int) GlobalData.m_PlayData.AIsimulator.m_Inning;
     // Zero-based index of the last inning reached. Cells after it show "-".
-    int num1 = inning - 1;
+    int lastInningIndex = inning - 1;
     for (int index = 0; index < 12; ++index)
     {
-      GameObject gameObject4 = Object.Instantiate(Resources.Load("UI/League/UI_LeagueNumber_LabelOnly")) as GameObject;
-      GameObject gameObject5 = gameObject4.transform.FindChild("Label_Number").gameObject;
-      UILabel component = gameObject5.GetComponent<UILabel>();
-      component.text = GlobalData.m_PlayData.AIsimulator.m_Team[0].m_InningScore[index].ToString();
-      if (index > num1)
-        component.text = "-";
+      GameObject cell = Object.Instantiate(Resources.Load("UI/League/UI_LeagueNumber_LabelOnly")) as GameObject;
+      GameObject gameObject5 = cell.transform.FindChild("Label_Number").gameObject;
+      UILabel label = gameObject5.GetComponent<UILabel>();
+      label.text = GlobalData.m_PlayData.AIsimulator.m_Team[0].m_InningScore[index].ToString();
+      if (index > lastInningIndex)
+        label.text = "-";
       else
-        component.text = GlobalData.m_PlayData.AIsimulator.m_Team[0].m_InningScore[index].ToString();
-      gameObject4.transform.parent = gameObject6.transform;
-      gameObject4.transform.localScale = Vector3.one;
-      gameObject4.transform.localPosition = Vector3.zero;
+        label.text = GlobalData.m_PlayData.AIsimulator.m_Team[0].m_InningScore[index].ToString();
+      cell.transform.parent = inningScoreGrid.transform;
+      cell.transform.localScale = Vector3.one;
+      cell.transform.localPosition = Vector3.zero;
     }
     for (int index = 0; index < 12; ++index)
     {
-      GameObject gameObject4 = Object.Instantiate(Resources.Load("UI/League/UI_LeagueNumber_LabelOnly")) as GameObject;
-      GameObject gameObject5 = gameObject4.transform.FindChild("Label_Number").gameObject;
-      UILabel component = gameObject5.GetComponent<UILabel>();
-      component.text = GlobalData.m_PlayData.AIsimulator.m_Team[1].m_InningScore[index].ToString();
-      if (index > num1)
-        component.text = "-";
+      GameObject cell = Object.Instantiate(Resources.Load("UI/League/UI_LeagueNumber_LabelOnly")) as GameObject;
+      GameObject gameObject5 = cell.transform.FindChild("Label_Number").gameObject;
+      UILabel label = gameObject5.GetComponent<UILabel>();
+      label.text = GlobalData.m_PlayData.AIsimulator.m_Team[1].m_InningScore[index].ToString();
+      if (index > lastInningIndex)
+        label.text = "-";
       else
-        component.text = GlobalData.m_PlayData.AIsimulator.m_Team[1].m_InningScore[index].ToString();
+        label.text = GlobalData.m_PlayData.AIsimulator.m_Team[1].m_InningScore[index].ToString();
       // Home's last cell also shows "-" when the game ended in the top half. For example, ending
       // in the top of the 9th leaves home's 9th as "-".
-      if (inningType == INNING_TYPE.eIT_TOP && index == num1)
-        component.text = "-";
-      gameObject4.transform.parent = gameObject6.transform;
-      gameObject4.transform.localScale = Vector3.one;
-      gameObject4.transform.localPosition = Vector3.zero;
+      if (inningType == INNING_TYPE.eIT_TOP && index == lastInningIndex)
+        label.text = "-";
+      cell.transform.parent = inningScoreGrid.transform;
+      cell.transform.localScale = Vector3.one;
+      cell.transform.localPosition = Vector3.zero;
     }
-    gameObject6.GetComponent<UIGrid>().repositionNow = true;
-    GameObject _grid1 = GameObject.Find("UI_TotalRecordTitle_Grid");
-    Utility.ClearGridList(_grid1.GetComponent<UIGrid>());
-    this.UpdateScoreBoardTotal(_grid1, "R");
-    this.UpdateScoreBoardTotal(_grid1, "H");
-    this.UpdateScoreBoardTotal(_grid1, "E");
-    this.UpdateScoreBoardTotal(_grid1, "B");
-    _grid1.GetComponent<UIGrid>().repositionNow = true;
-    GameObject _grid2 = GameObject.Find("UI_TotalRecord_Grid");
-    Utility.ClearGridList(_grid2.GetComponent<UIGrid>());
-    this.UpdateScoreBoardTotal(_grid2, GlobalData.m_PlayData.AIsimulator.m_Team[0].m_Score.ToString());
-    this.UpdateScoreBoardTotal(_grid2, GlobalData.m_PlayData.AIsimulator.m_Team[0].m_HCount.ToString());
-    this.UpdateScoreBoardTotal(_grid2, GlobalData.m_PlayData.AIsimulator.m_Team[0].m_ErrorCount.ToString());
-    this.UpdateScoreBoardTotal(_grid2, GlobalData.m_PlayData.AIsimulator.m_Team[0].m_BBCount.ToString());
-    this.UpdateScoreBoardTotal(_grid2, GlobalData.m_PlayData.AIsimulator.m_Team[1].m_Score.ToString());
-    this.UpdateScoreBoardTotal(_grid2, GlobalData.m_PlayData.AIsimulator.m_Team[1].m_HCount.ToString());
-    this.UpdateScoreBoardTotal(_grid2, GlobalData.m_PlayData.AIsimulator.m_Team[1].m_ErrorCount.ToString());
-    this.UpdateScoreBoardTotal(_grid2, GlobalData.m_PlayData.AIsimulator.m_Team[1].m_BBCount.ToString());
-    _grid2.GetComponent<UIGrid>().repositionNow = true;
+    inningScoreGrid.GetComponent<UIGrid>().repositionNow = true;
+    GameObject totalTitleGrid = GameObject.Find("UI_TotalRecordTitle_Grid");
+    Utility.ClearGridList(totalTitleGrid.GetComponent<UIGrid>());
+    this.UpdateScoreBoardTotal(totalTitleGrid, "R");
+    this.UpdateScoreBoardTotal(totalTitleGrid, "H");
+    this.UpdateScoreBoardTotal(totalTitleGrid, "E");
+    this.UpdateScoreBoardTotal(totalTitleGrid, "B");
+    totalTitleGrid.GetComponent<UIGrid>().repositionNow = true;
+    GameObject totalGrid = GameObject.Find("UI_TotalRecord_Grid");
+    Utility.ClearGridList(totalGrid.GetComponent<UIGrid>());
+    this.UpdateScoreBoardTotal(totalGrid, GlobalData.m_PlayData.AIsimulator.m_Team[0].m_Score.ToString());
+    this.UpdateScoreBoardTotal(totalGrid, GlobalData.m_PlayData.AIsimulator.m_Team[0].m_HCount.ToString());
+    this.UpdateScoreBoardTotal(totalGrid, GlobalData.m_PlayData.AIsimulator.m_Team[0].m_ErrorCount.ToString());
+    this.UpdateScoreBoardTotal(totalGrid, GlobalData.m_PlayData.AIsimulator.m_Team[0].m_BBCount.ToString());
+    this.UpdateScoreBoardTotal(totalGrid, GlobalData.m_PlayData.AIsimulator.m_Team[1].m_Score.ToString());
+    this.UpdateScoreBoardTotal(totalGrid, GlobalData.m_PlayData.AIsimulator.m_Team[1].m_HCount.ToString());
+    this.UpdateScoreBoardTotal(totalGrid, GlobalData.m_PlayData.AIsimulator.m_Team[1].m_ErrorCount.ToString());
+    this.UpdateScoreBoardTotal(totalGrid, GlobalData.m_PlayData.AIsimulator.m_Team[1].m_BBCount.ToString());
+    totalGrid.GetComponent<UIGrid>().repositionNow = true;
   }
 
   private void UpdateScoreBoardTotal(GameObject _grid, string _value)
   {
-    GameObject _parent = Object.Instantiate(Resources.Load("UI/League/UI_LeagueNumber_LabelOnly")) as GameObject;
-    GameObject gameObject = _parent.transform.FindChild("Label_Number").gameObject;
+    GameObject cell = Object.Instantiate(Resources.Load("UI/League/UI_LeagueNumber_LabelOnly")) as GameObject;
+    GameObject gameObject = cell.transform.FindChild("Label_Number").gameObject;
     gameObject.GetComponent<UILabel>().text = _value;
-    _parent.transform.parent = _grid.transform;
-    _parent.transform.localScale = Vector3.one;
-    _parent.transform.localPosition = Vector3.zero;
+    cell.transform.parent = _grid.transform;
+    cell.transform.localScale = Vector3.one;
+    cell.transform.localPosition = Vector3.zero;
   }
 
   /// <summary>
@@ -1443,21 +1443,21 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
     this.UI_PlayerRecord_ScrollView.ResetScrollPosotion(0.0f, -125f);
     this.btTeamRecordType = (int) this.btTeamRecordType != 1 ? (byte) 1 : (byte) 0;
     GameObject gameObject = GameObject.Find("Button_Team");
-    GameObject _parent = gameObject.transform.FindChild("Label").gameObject;
-    bool flag = true;
+    GameObject buttonLabel = gameObject.transform.FindChild("Label").gameObject;
+    bool isUserHome = true;
     if ((int) this.eMatchTeamUID[0] == (int) Utility.GetTeamUID(this.LEVEL_MANAGER.m_GameDataStorage.m_PersonalInfo.m_teamUID))
-      flag = false;
+      isUserHome = false;
     UILabel component;
     string str1;
     if ((int) this.btTeamRecordType == 0)
     {
-      component = _parent.GetComponent<UILabel>();
-      str1 = !flag ? "상대팀 기록 보기" : "내팀 기록 보기";
+      component = buttonLabel.GetComponent<UILabel>();
+      str1 = !isUserHome ? "상대팀 기록 보기" : "내팀 기록 보기";
     }
     else
     {
-      component = _parent.GetComponent<UILabel>();
-      str1 = flag ? "상대팀 기록 보기" : "내팀 기록 보기";
+      component = buttonLabel.GetComponent<UILabel>();
+      str1 = isUserHome ? "상대팀 기록 보기" : "내팀 기록 보기";
     }
     component.text = str1;
     this.UpdatePlayerRecord();
@@ -1472,8 +1472,8 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
     this.UI_PlayerRecord_ScrollView.ResetScrollPosotion(0.0f, -125f);
     this.btPositionRecordType = (int) this.btPositionRecordType != 1 ? (byte) 1 : (byte) 0;
     GameObject gameObject = GameObject.Find("Button_Position");
-    GameObject _parent = gameObject.transform.FindChild("Label").gameObject;
-    UILabel component = _parent.GetComponent<UILabel>();
+    GameObject buttonLabel = gameObject.transform.FindChild("Label").gameObject;
+    UILabel component = buttonLabel.GetComponent<UILabel>();
     string str = this.btPositionRecordType == 0 ? "투수 기록 보기" : "타자 기록 보기";
     component.text = str;
     this.UpdatePlayerRecord();
