@@ -64,17 +64,17 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
   private void Start()
   {
     GameObject levelManagerObject = GameObject.Find("LevelManager");
-    if ((bool) (Object) levelManagerObject)
+    if (levelManagerObject)
     {
       this.LEVEL_MANAGER = levelManagerObject.GetComponent<s_LevelManager>();
       GlobalData.SetLevelManager(this.LEVEL_MANAGER);
-      GlobalData.SetGameManager((MonoBehaviourExtend) this);
+      GlobalData.SetGameManager(this);
     }
     GameObject netManagerObject = GameObject.Find("NetManager");
-    if ((bool) (Object) netManagerObject)
+    if (netManagerObject)
     {
       this.NETMANAGER = netManagerObject.GetComponent<s_NetManager>();
-      this.NETMANAGER.SetInterface((INetwork) this);
+      this.NETMANAGER.SetInterface(this);
     }
     this.UI_Center = GameObject.Find("UI_Center");
     this.UI_Bottom = GameObject.Find("UI_Bottom");
@@ -87,15 +87,15 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
     this.UI_Match_Result = GameObject.Find("UI_Match_Result");
     this.UI_Match_Other = GameObject.Find("UI_Match_Other");
     this.UI_Match_Record = GameObject.Find("UI_Match_Record");
-    GlobalData.SetGameManager((MonoBehaviourExtend) this);
+    GlobalData.SetGameManager(this);
     // Announces this scene to the server before any end-game request goes out from
     // UpdateGameResult.
     this.NETMANAGER.Write.SerializeStart(PROTOCAL_TYPE.N_GAME_SCENE);
     this.NETMANAGER.Write.Serialize((byte) 8);
     this.NETMANAGER.Write.SerializeEnd();
     LeagueData mLeagueData = this.LEVEL_MANAGER.m_GameDataStorage.m_LeagueData;
-    int[] nTeamUID = (int[]) null;
-    int[] nTeamScore = (int[]) null;
+    int[] nTeamUID = null;
+    int[] nTeamScore = null;
     int nWinPitcherUID = 0;
     int nLostPitcherUID = 0;
     int nSavePitcherUID = 0;
@@ -106,7 +106,7 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
     // arrays and the pitcher UIDs. It also sends the end-game request whose answer drives the rest
     // of the screen.
     this.UpdateGameResult(out nTeamUID, out nTeamScore, out nWinPitcherUID, out nLostPitcherUID, out nSavePitcherUID);
-    if ((Object) BGMManager.Instance != (Object) null)
+    if (BGMManager.Instance != null)
       BGMManager.Instance.PlayBGM();
     // UpdateGameResult always allocates both arrays, so this guard only protects against that
     // contract changing.
@@ -123,13 +123,13 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
       // Logo lookups take the team enum plus one. The same +1 offset is used for every logo call
       // in this class.
       Texture awayLogoTexture = Utility.GetTeamLogoTexture((uint) Utility.GetTeamUID((uint) nTeamUID[0]) + 1U, TEAM_LOGO_SIZE.eTLS_L);
-      if ((Object) awayLogoTexture != (Object) null)
+      if (awayLogoTexture != null)
       {
         textureAwayLogo.GetComponent<UITexture>().mainTexture = awayLogoTexture;
         textureAway.GetComponent<UITexture>().mainTexture = awayLogoTexture;
       }
       Texture homeLogoTexture = Utility.GetTeamLogoTexture((uint) Utility.GetTeamUID((uint) nTeamUID[1]) + 1U, TEAM_LOGO_SIZE.eTLS_L);
-      if ((Object) homeLogoTexture != (Object) null)
+      if (homeLogoTexture != null)
       {
         textureHomeLogo.GetComponent<UITexture>().mainTexture = homeLogoTexture;
         textureHome.GetComponent<UITexture>().mainTexture = homeLogoTexture;
@@ -185,7 +185,7 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
         // ERA and AVG come from the season total plus today's game. The other five values show
         // today only. For my own player the season total comes from the equipped card. For any
         // other team it comes from league data.
-        if ((int) Utility.GetTeamUID(mvpPlayer.GetTeamID()) == (int) Utility.GetTeamUID(this.LEVEL_MANAGER.m_GameDataStorage.m_PersonalInfo.m_teamUID))
+        if (Utility.GetTeamUID(mvpPlayer.GetTeamID()) == Utility.GetTeamUID(this.LEVEL_MANAGER.m_GameDataStorage.m_PersonalInfo.m_teamUID))
         {
           PlayerCard equippedCard = this.LEVEL_MANAGER.m_MyTeamPlayerCardManager.GetEquipPlayerPlayerCardID(mvpPlayer.GetCardID());
           for (int index = 0; index < 35; ++index)
@@ -197,7 +197,7 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
         {
           // If the player is not found in league data, playerRecord stays at its default values,
           // so ERA or AVG is shown from an empty record.
-          LeaguePlayerData data = (LeaguePlayerData) null;
+          LeaguePlayerData data = null;
           if (this.LEVEL_MANAGER.m_GameDataStorage.m_LeagueData.FindPlayerData((int) mvpPlayer.GetCardID(), out data))
           {
             for (int index = 0; index < 35; ++index)
@@ -216,7 +216,7 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
           recordLabels[3].GetComponent<UILabel>().text = "사사구";
           recordLabels[4].GetComponent<UILabel>().text = "탈삼진";
           recordLabels[5].GetComponent<UILabel>().text = "피홈런";
-          recordValueLabels[0].GetComponent<UILabel>().text = string.Format("{0:F2}", (object) playerRecord.GetERA());
+          recordValueLabels[0].GetComponent<UILabel>().text = string.Format("{0:F2}", playerRecord.GetERA());
           recordValueLabels[1].GetComponent<UILabel>().text = mvpPlayer.GetTodayRecordValue(PLAYERCARD_RECORD.P_HITS).ToString();
           recordValueLabels[2].GetComponent<UILabel>().text = mvpPlayer.GetTodayRecordValue(PLAYERCARD_RECORD.P_RUNS).ToString();
           recordValueLabels[3].GetComponent<UILabel>().text = mvpPlayer.GetTodayRecordValue(PLAYERCARD_RECORD.P_BALLS).ToString();
@@ -231,7 +231,7 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
           recordLabels[3].GetComponent<UILabel>().text = "홈런";
           recordLabels[4].GetComponent<UILabel>().text = "타점";
           recordLabels[5].GetComponent<UILabel>().text = "도루";
-          recordValueLabels[0].GetComponent<UILabel>().text = string.Format("{0:F3}", (object) playerRecord.GetAVG());
+          recordValueLabels[0].GetComponent<UILabel>().text = string.Format("{0:F3}", playerRecord.GetAVG());
           recordValueLabels[1].GetComponent<UILabel>().text = mvpPlayer.GetTodayRecord().GetAB().ToString();
           recordValueLabels[2].GetComponent<UILabel>().text = mvpPlayer.GetTodayRecord().GetHits().ToString();
           recordValueLabels[3].GetComponent<UILabel>().text = mvpPlayer.GetTodayRecordValue(PLAYERCARD_RECORD.HOMERUN).ToString();
@@ -243,7 +243,7 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
       GameObject losePitcherLabel = GameObject.Find("Label_LosePitcher");
       GameObject savePitcherLabel = GameObject.Find("Label_SavePitcher");
       GameObject winPitcherLabel = GameObject.Find("Label_WinPitcher");
-      BPlayerCard pitcherCard = (BPlayerCard) null;
+      BPlayerCard pitcherCard = null;
       BPlayerCardTBL bplayerCardTbl = this.LEVEL_MANAGER.m_TBLManager.GetTable(TBL_NAME.eTN_PLAYERCARD_TBL) as BPlayerCardTBL;
       BPlayerTBL table = this.LEVEL_MANAGER.m_TBLManager.GetTable(TBL_NAME.eTN_PLAYER_TBL) as BPlayerTBL;
       // A UID of zero or one missing from the card table shows the "none" text rather than
@@ -281,22 +281,22 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
       // All three reward parts stay 0 when the season has no row in the result table.
       if (leagueMatchResultTbl.FindFromTBL(mLeagueData1.m_LeagueSeason, out matchResultRow))
       {
-        baseReward = (int) matchResultRow.m_Reward;
+        baseReward = matchResultRow.m_Reward;
         switch (this.nMyResult)
         {
           case 0:
-            resultBonus = (int) matchResultRow.m_LoseBonus;
+            resultBonus = matchResultRow.m_LoseBonus;
             break;
           case 1:
-            resultBonus = (int) matchResultRow.m_WinBonus;
+            resultBonus = matchResultRow.m_WinBonus;
             break;
           case 2:
-            resultBonus = (int) matchResultRow.m_DrawBonus;
+            resultBonus = matchResultRow.m_DrawBonus;
             break;
         }
         // The play bonus scales with how many plays the user directed. For example, a play count
         // of 3 with a per-play bonus of 100 gives 300 gold.
-        playBonus = (int) GlobalData.m_PlayData.AIsimulator.m_PlayCount * (int) matchResultRow.m_DirectPlayBonus;
+        playBonus = GlobalData.m_PlayData.AIsimulator.m_PlayCount * matchResultRow.m_DirectPlayBonus;
       }
       GameObject baseRewardLabel = GameObject.Find("Label_Reward_Base");
       GameObject resultRewardLabel = GameObject.Find("Label_Reward_Result");
@@ -313,7 +313,7 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
       // Looks up the next round, since the current round counter still points at this game, using
       // the team enum plus one. Only a schedule whose m_LeagueMax is 2 changes the sweep label
       // text.
-      if (scheduleTbl.FindFromTBL((byte) mLeagueData.m_LeagueType, (byte) (mLeagueData.m_LeagueRound + 1), (byte) ((int) myTeam + 1), out nextSchedule) && (int) nextSchedule.m_LeagueMax == 2)
+      if (scheduleTbl.FindFromTBL((byte) mLeagueData.m_LeagueType, (byte) (mLeagueData.m_LeagueRound + 1), (byte) ((int) myTeam + 1), out nextSchedule) && nextSchedule.m_LeagueMax == 2)
       {
         GameObject gameObject18 = GameObject.Find("Label_Sweep");
         gameObject18.GetComponent<UILabel>().text = "위닝 시리즈 보너스";
@@ -341,7 +341,7 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
   private void AddBottomMenuBtn(string title, GameObject _grid, string _event, bool bSelected = false)
   {
     GameObject toggleObject = Object.Instantiate(Resources.Load("UI/League/UI_League_Toggle_MatchResult")) as GameObject;
-    toggleObject.GetComponent<UIButton>().onClick.Add(new EventDelegate((MonoBehaviour) this, _event));
+    toggleObject.GetComponent<UIButton>().onClick.Add(new EventDelegate(this, _event));
     GameObject gameObject1 = toggleObject.transform.FindChild("Label").gameObject;
     gameObject1.GetComponent<UILabel>().text = title;
     toggleObject.GetComponent<UIToggle>().value = bSelected;
@@ -379,15 +379,15 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
       // The postseason series index is the current league status cast to a series type, so the
       // status must be a postseason value here.
       E_LEAGUE_STATUS mLeagueStatus = mLeagueData.m_eLeagueStatus;
-      TeamRoundInfo teamRoundInfo = mLeagueData.m_PostSeasonInfo.GetPostseasonSeries((SERIES_TYPE) mLeagueStatus)[(int) mLeagueData.m_LeagueRound];
-      System.Collections.Generic.List<PlayerGameResult> homeResult = (System.Collections.Generic.List<PlayerGameResult>) null;
-      System.Collections.Generic.List<PlayerGameResult> awayResult = (System.Collections.Generic.List<PlayerGameResult>) null;
+      TeamRoundInfo teamRoundInfo = mLeagueData.m_PostSeasonInfo.GetPostseasonSeries((SERIES_TYPE) mLeagueStatus)[mLeagueData.m_LeagueRound];
+      System.Collections.Generic.List<PlayerGameResult> homeResult = null;
+      System.Collections.Generic.List<PlayerGameResult> awayResult = null;
       GlobalData.m_PlayData.AIsimulator.GetTeamPlayResult(TEAM_TYPE.eTT_HOME, out homeResult);
       GlobalData.m_PlayData.AIsimulator.GetTeamPlayResult(TEAM_TYPE.eTT_VISITOR, out awayResult);
       // m_Team[1] is home and m_Team[0] is away, both here and in every other read of the
       // simulator.
-      homeScore = (int) GlobalData.m_PlayData.AIsimulator.m_Team[1].m_Score;
-      awayScore = (int) GlobalData.m_PlayData.AIsimulator.m_Team[0].m_Score;
+      homeScore = GlobalData.m_PlayData.AIsimulator.m_Team[1].m_Score;
+      awayScore = GlobalData.m_PlayData.AIsimulator.m_Team[0].m_Score;
       nTeamUID[0] = (int) teamRoundInfo.m_awayTeam;
       nTeamUID[1] = (int) teamRoundInfo.m_homeTeam;
       nTeamScore[0] = awayScore;
@@ -402,8 +402,8 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
       nWinPitcherUID = (int) GlobalData.m_PlayData.AIsimulator.GetWinPitcher();
       nLostPitcherUID = (int) GlobalData.m_PlayData.AIsimulator.GetLosePitcher();
       nSavePitcherUID = (int) GlobalData.m_PlayData.AIsimulator.GetSavePitcher();
-      bool isUserHome = (int) Utility.GetTeamUID(teamRoundInfo.m_homeTeam) == (int) myTeam;
-      bool isUserAway = (int) Utility.GetTeamUID(teamRoundInfo.m_awayTeam) == (int) myTeam;
+      bool isUserHome = Utility.GetTeamUID(teamRoundInfo.m_homeTeam) == myTeam;
+      bool isUserAway = Utility.GetTeamUID(teamRoundInfo.m_awayTeam) == myTeam;
       this.m_HomeResult = homeResult;
       this.m_AwayResult = awayResult;
       this.bMyHomeGround = isUserHome;
@@ -425,7 +425,7 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
       // Kept so OnNextButtonClicked can tell whether this game was played before the postseason
       // began.
       this.eBeforeStatus = mLeagueData.m_eLeagueStatus;
-      RoundInfo roundInfo = mLeagueData.m_RoundInfo[(int) mLeagueData.m_LeagueRound];
+      RoundInfo roundInfo = mLeagueData.m_RoundInfo[mLeagueData.m_LeagueRound];
       // Rebuilt on every call so box-score lines are never appended twice for the same round.
       this.m_OtherTeamResult.Clear();
       // A round always has five games. The user's game uses the live simulator result, and the
@@ -434,8 +434,8 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
       {
         AISimulationManager simulationManager = new AISimulationManager();
         bool isUserGame = false;
-        bool isUserHome = (int) Utility.GetTeamUID(roundInfo.m_TeamRoundInfo[game].m_homeTeam) == (int) myTeam;
-        bool isUserAway = (int) Utility.GetTeamUID(roundInfo.m_TeamRoundInfo[game].m_awayTeam) == (int) myTeam;
+        bool isUserHome = Utility.GetTeamUID(roundInfo.m_TeamRoundInfo[game].m_homeTeam) == myTeam;
+        bool isUserAway = Utility.GetTeamUID(roundInfo.m_TeamRoundInfo[game].m_awayTeam) == myTeam;
         if (isUserHome || isUserAway)
         {
           isUserGame = true;
@@ -447,9 +447,9 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
         {
           simulationManager.Init();
           // Rotation slots are stored one-based and the simulator takes them zero-based.
-          simulationManager.Simulation(E_GAME_MODE.Season, roundInfo.m_TeamRoundInfo[game].m_homeTeam, roundInfo.m_TeamRoundInfo[game].m_awayTeam, isUserHome, isUserAway, (int) roundInfo.m_TeamRoundInfo[game].m_homeTeamPitcherRot - 1, (int) roundInfo.m_TeamRoundInfo[game].m_awayTeamPitcherRot - 1, out homeScore, out awayScore);
-          System.Collections.Generic.List<PlayerGameResult> homeResult = (System.Collections.Generic.List<PlayerGameResult>) null;
-          System.Collections.Generic.List<PlayerGameResult> awayResult = (System.Collections.Generic.List<PlayerGameResult>) null;
+          simulationManager.Simulation(E_GAME_MODE.Season, roundInfo.m_TeamRoundInfo[game].m_homeTeam, roundInfo.m_TeamRoundInfo[game].m_awayTeam, isUserHome, isUserAway, roundInfo.m_TeamRoundInfo[game].m_homeTeamPitcherRot - 1, roundInfo.m_TeamRoundInfo[game].m_awayTeamPitcherRot - 1, out homeScore, out awayScore);
+          System.Collections.Generic.List<PlayerGameResult> homeResult = null;
+          System.Collections.Generic.List<PlayerGameResult> awayResult = null;
           simulationManager.GetTeamPlayResult(TEAM_TYPE.eTT_HOME, out homeResult);
           simulationManager.GetTeamPlayResult(TEAM_TYPE.eTT_VISITOR, out awayResult);
           // The flags are always false for other games, so both teams' lines go to the other-team
@@ -472,8 +472,8 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
         }
         else
         {
-          System.Collections.Generic.List<PlayerGameResult> homeResult = (System.Collections.Generic.List<PlayerGameResult>) null;
-          System.Collections.Generic.List<PlayerGameResult> awayResult = (System.Collections.Generic.List<PlayerGameResult>) null;
+          System.Collections.Generic.List<PlayerGameResult> homeResult = null;
+          System.Collections.Generic.List<PlayerGameResult> awayResult = null;
           GlobalData.m_PlayData.AIsimulator.GetTeamPlayResult(TEAM_TYPE.eTT_HOME, out homeResult);
           GlobalData.m_PlayData.AIsimulator.GetTeamPlayResult(TEAM_TYPE.eTT_VISITOR, out awayResult);
           // Only the opponent's lines go to the other-team list. The user's side is kept in
@@ -488,8 +488,8 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
             for (int index = 0; index < awayResult.Count; ++index)
               this.m_OtherTeamResult.Add(awayResult[index]);
           }
-          homeScore = (int) GlobalData.m_PlayData.AIsimulator.m_Team[1].m_Score;
-          awayScore = (int) GlobalData.m_PlayData.AIsimulator.m_Team[0].m_Score;
+          homeScore = GlobalData.m_PlayData.AIsimulator.m_Team[1].m_Score;
+          awayScore = GlobalData.m_PlayData.AIsimulator.m_Team[0].m_Score;
           this.m_HomeResult = homeResult;
           this.m_AwayResult = awayResult;
           if (homeScore > awayScore)
@@ -542,7 +542,7 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
     LeagueData mLeagueData = this.LEVEL_MANAGER.m_GameDataStorage.m_LeagueData;
     if (mLeagueData.m_eLeagueStatus == E_LEAGUE_STATUS.eLS_LEAGUE_RESULT)
     {
-      if ((int) mLeagueData.m_btPostSeason == 1)
+      if (mLeagueData.m_btPostSeason == 1)
         this.LEVEL_MANAGER.PushScene(GameScene.PostSeasonResultScene, false);
       else
         this.LEVEL_MANAGER.PushScene(GameScene.LeagueMonthResult, false);
@@ -551,7 +551,7 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
     {
       // A nonzero status before the game means it was played inside the postseason, so the flow
       // returns to the postseason main scene.
-      if ((uint) this.eBeforeStatus > 0U)
+      if (this.eBeforeStatus != E_LEAGUE_STATUS.eLS_PENNANT_RACE)
         this.LEVEL_MANAGER.PushScene(GameScene.PostseasonMainScene, false);
       else
         this.LEVEL_MANAGER.PushScene(GameScene.LeagueMonthResult, false);
@@ -615,15 +615,15 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
   private bool _A_POSTSEASON_END_GAME(out int nRewardPoint, out byte btRoundNumber)
   {
     byte errorCode = this.NETMANAGER.Read.ReadByte();
-    if ((int) errorCode != 0)
+    if (errorCode != 0)
     {
-      btRoundNumber = (byte) 0;
+      btRoundNumber = 0;
       nRewardPoint = 0;
-      Debug.LogError((object) ("ERROR : _ANS_POSTSEASON_END_GAME() error code : " + (object) errorCode));
+      Debug.LogError("ERROR : _ANS_POSTSEASON_END_GAME() error code : " + errorCode);
       return false;
     }
-    Debug.Log((object) " ");
-    Debug.Log((object) "-------------------     _ANS_POSTSEASON_END_GAME     ------------------------------------");
+    Debug.Log(" ");
+    Debug.Log("-------------------     _ANS_POSTSEASON_END_GAME     ------------------------------------");
     LeagueData mLeagueData = this.LEVEL_MANAGER.m_GameDataStorage.m_LeagueData;
     // Saved before the status is overwritten so the previous and new series can be compared below.
     E_LEAGUE_STATUS previousStatus = this.LEVEL_MANAGER.m_GameDataStorage.m_LeagueData.m_eLeagueStatus;
@@ -641,7 +641,7 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
       else
         mLeagueData.m_PostSeasonInfo.CalcPostseasonSimulation((SERIES_TYPE) previousStatus);
     }
-    else if ((int) previousStatus < (int) this.LEVEL_MANAGER.m_GameDataStorage.m_LeagueData.m_eLeagueStatus)
+    else if (previousStatus < this.LEVEL_MANAGER.m_GameDataStorage.m_LeagueData.m_eLeagueStatus)
     {
       PostseasonAdvanceInfo finishedSeriesAdvance = mLeagueData.m_PostSeasonInfo.CalcSeriesAdvance((SERIES_TYPE) previousStatus);
       uint uiAdvanceTeamUid = finishedSeriesAdvance.m_uiAdvanceTeamUID;
@@ -654,7 +654,7 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
     // Each entry is 14 bytes: two uint32s, two bytes and a float. All five fields are always read
     // so the stream stays aligned, even when the card is not found or the first value goes unused.
     byte cardCount = this.NETMANAGER.Read.ReadByte();
-    for (int index = 0; (int) index < (int) cardCount; ++index)
+    for (int index = 0; index < cardCount; ++index)
     {
       uint _CustomCount = this.NETMANAGER.Read.ReadUInt32();
       uint _CardID = this.NETMANAGER.Read.ReadUInt32();
@@ -664,7 +664,7 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
       PlayerCard playerCard = this.LEVEL_MANAGER.m_MyTeamPlayerCardManager.GetPlayerCardtoCardID(_CardID);
       if (playerCard == null)
       {
-        Debug.LogError((object) ("ERROR : _ANS_LEAGUE_END_GAME() not find player " + (object) _CardID));
+        Debug.LogError("ERROR : _ANS_LEAGUE_END_GAME() not find player " + _CardID);
       }
       else
       {
@@ -692,11 +692,11 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
   private bool _A_LEAGUE_END_GAME(out int nRewardPoint, out byte btRoundNumber)
   {
     byte errorCode = this.NETMANAGER.Read.ReadByte();
-    if ((int) errorCode != 0)
+    if (errorCode != 0)
     {
       nRewardPoint = 0;
-      btRoundNumber = (byte) 0;
-      Debug.LogError((object) ("ERROR : _ANS_LEAGUE_END_GAME() error code : " + (object) errorCode));
+      btRoundNumber = 0;
+      Debug.LogError("ERROR : _ANS_LEAGUE_END_GAME() error code : " + errorCode);
       return false;
     }
     E_LEAGUE_STATUS leagueStatus = (E_LEAGUE_STATUS) this.NETMANAGER.Read.ReadByte();
@@ -717,7 +717,7 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
       this.LEVEL_MANAGER.UpdateGamePoint(nRewardPoint);
     // Same 14-byte layout and alignment rule as the postseason reader.
     byte cardCount = this.NETMANAGER.Read.ReadByte();
-    for (int index = 0; (int) index < (int) cardCount; ++index)
+    for (int index = 0; index < cardCount; ++index)
     {
       uint _CustomCount = this.NETMANAGER.Read.ReadUInt32();
       uint _CardID = this.NETMANAGER.Read.ReadUInt32();
@@ -727,7 +727,7 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
       PlayerCard playerCard = this.LEVEL_MANAGER.m_MyTeamPlayerCardManager.GetPlayerCardtoCardID(_CardID);
       if (playerCard == null)
       {
-        Debug.LogError((object) ("ERROR : _ANS_LEAGUE_END_GAME() not find player " + (object) _CardID));
+        Debug.LogError("ERROR : _ANS_LEAGUE_END_GAME() not find player " + _CardID);
       }
       else
       {
@@ -736,12 +736,12 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
         playerCard.SetCurrentExp(_CurrentPlayerExp);
       }
     }
-    Debug.Log((object) " ");
-    Debug.Log((object) "-------------------     _ANS_LEAGUE_END_GAME     ------------------------------------");
-    Debug.Log((object) ("Game Reward : " + (object) nRewardPoint));
+    Debug.Log(" ");
+    Debug.Log("-------------------     _ANS_LEAGUE_END_GAME     ------------------------------------");
+    Debug.Log("Game Reward : " + nRewardPoint);
     // Only affects logging. Values of 2 and above are reported as a postseason advance.
     if ((uint) leagueStatus >= 2U)
-      Debug.Log((object) ("PostSeason Advance : " + (object) leagueStatus));
+      Debug.Log("PostSeason Advance : " + leagueStatus);
     return true;
   }
 
@@ -784,12 +784,12 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
     {
       KBO_TEAM myTeam = Utility.GetTeamUID(this.LEVEL_MANAGER.m_GameDataStorage.m_PersonalInfo.m_teamUID);
       byte leagueRound = this.LEVEL_MANAGER.m_GameDataStorage.m_LeagueData.m_LeagueRound;
-      RoundInfo roundInfo = this.LEVEL_MANAGER.m_GameDataStorage.m_LeagueData.m_RoundInfo[(int) leagueRound];
+      RoundInfo roundInfo = this.LEVEL_MANAGER.m_GameDataStorage.m_LeagueData.m_RoundInfo[leagueRound];
       for (int game = 0; game < 5; ++game)
       {
         TeamRoundInfo teamRoundInfo = roundInfo.m_TeamRoundInfo[game];
-        LeagueTeamRanking homeRanking = (LeagueTeamRanking) null;
-        LeagueTeamRanking awayRanking = (LeagueTeamRanking) null;
+        LeagueTeamRanking homeRanking = null;
+        LeagueTeamRanking awayRanking = null;
         // Scans all ten ranking rows. Both teams of each game must be present, or the UpdateResult
         // calls below receive null.
         for (int rank = 0; rank < 10; ++rank)
@@ -803,9 +803,9 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
         awayRanking.UpdateResult(homeRanking.m_team, awayRanking.m_team, teamRoundInfo.m_homeTeamScore, teamRoundInfo.m_awayTeamScore);
         // A streak of -5 means five straight losses for the user's team, and it queues the popup
         // shown in the last directed step.
-        if (myTeam == homeRanking.m_team && homeRanking.m_Successive == (sbyte) -5)
+        if (myTeam == homeRanking.m_team && homeRanking.m_Successive == -5)
           this.bSmartPopup = true;
-        if (myTeam == awayRanking.m_team && awayRanking.m_Successive == (sbyte) -5)
+        if (myTeam == awayRanking.m_team && awayRanking.m_Successive == -5)
           this.bSmartPopup = true;
       }
     }
@@ -819,13 +819,13 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
     this.LEVEL_MANAGER.m_GameDataStorage.m_LeagueData.m_LeagueRound = btRoundNumber;
     // Month-end detection only applies while status is 0. Other statuses are routed by
     // OnNextButtonClicked instead.
-    if ((int) this.LEVEL_MANAGER.m_GameDataStorage.m_LeagueData.m_eLeagueStatus != 0)
+    if (this.LEVEL_MANAGER.m_GameDataStorage.m_LeagueData.m_eLeagueStatus != E_LEAGUE_STATUS.eLS_PENNANT_RACE)
       return;
-    byte playedRoundMonth = this.LEVEL_MANAGER.m_GameDataStorage.m_LeagueData.GetLeagueMonthFromRound((byte) ((uint) btRoundNumber - 1U));
+    byte playedRoundMonth = this.LEVEL_MANAGER.m_GameDataStorage.m_LeagueData.GetLeagueMonthFromRound((byte) (btRoundNumber - 1));
     byte nextRoundMonth = this.LEVEL_MANAGER.m_GameDataStorage.m_LeagueData.GetLeagueMonthFromRound(btRoundNumber);
     // A change in month between the previous round and the new one sends Next to the monthly
     // result. For example, rounds 24 and 25 in different months set the flag.
-    this.bMonthEndGame = (int) playedRoundMonth != (int) nextRoundMonth;
+    this.bMonthEndGame = playedRoundMonth != nextRoundMonth;
   }
 
   /// <summary>
@@ -835,7 +835,7 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
   /// </summary>
   private void UpdateDirected()
   {
-    if (!this.bDirection || (int) this.btDirectedStep > 4)
+    if (!this.bDirection || this.btDirectedStep > 4)
       return;
     switch (this.btDirectedStep)
     {
@@ -851,11 +851,11 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
         this.UI_Sweep.SetActive(false);
         // MVP and sweep steps are skipped when they have nothing to show.
         if (this.bMvp)
-          this.btDirectedStep = (byte) 1;
-        else if ((int) this.btSweep > 0)
-          this.btDirectedStep = (byte) 2;
+          this.btDirectedStep = 1;
+        else if (this.btSweep > 0)
+          this.btDirectedStep = 2;
         else
-          this.btDirectedStep = (byte) 3;
+          this.btDirectedStep = 3;
         this.Invoke("UpdateDirected", 2.2f);
         break;
       case 1:
@@ -868,10 +868,10 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
         this.UI_MVP.SetActive(true);
         this.UI_Sweep.SetActive(false);
         this.UI_Reward.SetActive(false);
-        if ((int) this.btSweep > 0)
-          this.btDirectedStep = (byte) 2;
+        if (this.btSweep > 0)
+          this.btDirectedStep = 2;
         else
-          this.btDirectedStep = (byte) 3;
+          this.btDirectedStep = 3;
         this.Invoke("UpdateDirected", 2.2f);
         break;
       case 2:
@@ -889,7 +889,7 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
         GameObject sweepGrid = GameObject.Find("Sweep_Grid");
         // A btSweep of 1 shows the winning-series sprite with two logos. Any other nonzero value
         // shows the sweep sprite with three.
-        int logoCount = (int) this.btSweep == 1 ? 2 : 3;
+        int logoCount = this.btSweep == 1 ? 2 : 3;
         switch (logoCount)
         {
           case 2:
@@ -910,7 +910,7 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
           sweepLogo.transform.localScale = Vector3.one;
         }
         sweepGrid.GetComponent<UIGrid>().Reposition();
-        this.btDirectedStep = (byte) 3;
+        this.btDirectedStep = 3;
         this.Invoke("UpdateDirected", 2.2f);
         break;
       case 3:
@@ -922,7 +922,7 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
         this.UI_MVP.SetActive(false);
         this.UI_Sweep.SetActive(false);
         this.UI_Reward.SetActive(true);
-        this.btDirectedStep = (byte) 4;
+        this.btDirectedStep = 4;
         this.Invoke("UpdateDirected", 2.2f);
         GlobalData.GetCommonSoundManager().PlaySound(E_COMMON_SOUND.eCS_GET_GOLD);
         break;
@@ -937,19 +937,19 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
         this.UI_Directed.SetActive(false);
         // With no sweep, the bonus rows are hidden. Otherwise the bonus label shows the server's
         // bonus.
-        if ((int) this.btSweep == 0)
+        if (this.btSweep == 0)
         {
           GameObject sweepRewardLabel = GameObject.Find("Label_Reward_Sweep");
           GameObject sweepLabel = GameObject.Find("Label_Sweep");
-          if ((Object) sweepRewardLabel != (Object) null)
+          if (sweepRewardLabel != null)
             sweepRewardLabel.SetActive(false);
-          if ((Object) sweepLabel != (Object) null)
+          if (sweepLabel != null)
             sweepLabel.SetActive(false);
         }
         else
         {
           GameObject sweepRewardLabel = GameObject.Find("Label_Reward_Sweep");
-          if ((Object) sweepRewardLabel != (Object) null)
+          if (sweepRewardLabel != null)
             sweepRewardLabel.GetComponent<UILabel>().text = Utility.BuildMoneyText(this.nBonusPoint) + "골드";
         }
         int userVipPoint = this.LEVEL_MANAGER.m_GameDataStorage.m_PersonalInfo.m_nVIPPoint;
@@ -959,23 +959,23 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
         // percentage. With none, vipBonusRate stays 0 and the VIP group stays hidden.
         for (int index = 0; index < 5; ++index)
         {
-          if ((int) bcommonVipData.m_nBenefitType[index] == 2)
+          if (bcommonVipData.m_nBenefitType[index] == 2)
           {
-            vipBonusRate = (float) bcommonVipData.m_nBenefitValue[index] * 0.01f;
+            vipBonusRate = bcommonVipData.m_nBenefitValue[index] * 0.01f;
             this.VIP_Group.SetActive(true);
-            ((Component) this.VIP_Class_Number).GetComponent<UISprite>().spriteName = "vip_" + (object) bcommonVipData.m_nUID;
+            this.VIP_Class_Number.GetComponent<UISprite>().spriteName = "vip_" + bcommonVipData.m_nUID;
             break;
           }
           this.VIP_Group.SetActive(false);
         }
         // The VIP extra is rounded up. For example, a reward of 1500 and bonus of 500 at a benefit
         // value of 10 give ceil(0.1 × 2000) = 200, for a total of 2200.
-        int vipBonus = (int) Mathf.Ceil(vipBonusRate * (float) (this.nRewardPoint + this.nBonusPoint));
+        int vipBonus = (int) Mathf.Ceil(vipBonusRate * (this.nRewardPoint + this.nBonusPoint));
         GameObject gameObject7 = GameObject.Find("Label_Reward_Total");
         gameObject7.GetComponent<UILabel>().text = Utility.BuildMoneyText(this.nRewardPoint + this.nBonusPoint + vipBonus) + "골드";
         this.bDirection = false;
         // Step 5 makes any later call return at the guard.
-        this.btDirectedStep = (byte) 5;
+        this.btDirectedStep = 5;
         if (!this.bSmartPopup)
           break;
         this.uiSmartPopup = Object.Instantiate(Resources.Load("UI/UISmartPopup")) as GameObject;
@@ -993,9 +993,9 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
   /// </summary>
   public override bool OnBackButton()
   {
-    if ((Object) this.uiSmartPopup == (Object) null)
+    if (this.uiSmartPopup == null)
       return false;
-    Object.Destroy((Object) this.uiSmartPopup);
+    Object.Destroy(this.uiSmartPopup);
     return false;
   }
 
@@ -1016,21 +1016,21 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
       for (int idx = 0; idx < 5; ++idx)
       {
         TeamRoundInfo teamRoundInfo = this.LEVEL_MANAGER.m_GameDataStorage.m_LeagueData.m_RoundInfo[round].m_TeamRoundInfo[idx];
-        if ((int) Utility.GetTeamUID(teamRoundInfo.m_homeTeam) == (int) Utility.GetTeamUID(myTeamID) || (int) Utility.GetTeamUID(teamRoundInfo.m_awayTeam) == (int) Utility.GetTeamUID(myTeamID))
+        if (Utility.GetTeamUID(teamRoundInfo.m_homeTeam) == Utility.GetTeamUID(myTeamID) || Utility.GetTeamUID(teamRoundInfo.m_awayTeam) == Utility.GetTeamUID(myTeamID))
         {
           switch (enemyTeamType)
           {
             case TEAM_TYPE.eTT_VISITOR:
-              if ((int) teamRoundInfo.m_awayTeam != (int) enemyTeamID)
+              if (teamRoundInfo.m_awayTeam != enemyTeamID)
                 return false;
               // Ties fail on both sides, so only outright wins count.
-              if ((int) teamRoundInfo.m_awayTeamScore >= (int) teamRoundInfo.m_homeTeamScore)
+              if (teamRoundInfo.m_awayTeamScore >= teamRoundInfo.m_homeTeamScore)
                 return false;
               break;
             case TEAM_TYPE.eTT_HOME:
-              if ((int) teamRoundInfo.m_homeTeam != (int) enemyTeamID)
+              if (teamRoundInfo.m_homeTeam != enemyTeamID)
                 return false;
-              if ((int) teamRoundInfo.m_awayTeamScore <= (int) teamRoundInfo.m_homeTeamScore)
+              if (teamRoundInfo.m_awayTeamScore <= teamRoundInfo.m_homeTeamScore)
                 return false;
               break;
           }
@@ -1070,19 +1070,19 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
     LeagueData mLeagueData = this.LEVEL_MANAGER.m_GameDataStorage.m_LeagueData;
     // By this point the server answer has advanced the round, so the previous round holds the
     // games just played.
-    int playedRound = (int) mLeagueData.m_LeagueRound - 1;
+    int playedRound = mLeagueData.m_LeagueRound - 1;
     RoundInfo roundInfo = mLeagueData.m_RoundInfo[playedRound];
     KBO_TEAM myTeam = Utility.GetTeamUID(this.LEVEL_MANAGER.m_GameDataStorage.m_PersonalInfo.m_teamUID);
     BTeamTBL teamTbl = this.LEVEL_MANAGER.m_TBLManager.GetTable(TBL_NAME.eTN_TEAM_TBL) as BTeamTBL;
     BCommonGroundTBL groundTbl = this.LEVEL_MANAGER.m_TBLManager.GetTable(TBL_NAME.eTN_COMMON_GROUND_TBL) as BCommonGroundTBL;
-    BPlayerCard pitcherCard = (BPlayerCard) null;
-    BPlayer outPlayer = (BPlayer) null;
+    BPlayerCard pitcherCard = null;
+    BPlayer outPlayer = null;
     BPlayerCardTBL bplayerCardTbl = this.LEVEL_MANAGER.m_TBLManager.GetTable(TBL_NAME.eTN_PLAYERCARD_TBL) as BPlayerCardTBL;
     BPlayerTBL playerTbl = this.LEVEL_MANAGER.m_TBLManager.GetTable(TBL_NAME.eTN_PLAYER_TBL) as BPlayerTBL;
     for (int index = 0; index < 5; ++index)
     {
-      bool isUserHome = (int) Utility.GetTeamUID(roundInfo.m_TeamRoundInfo[index].m_homeTeam) == (int) myTeam;
-      bool isUserAway = (int) Utility.GetTeamUID(roundInfo.m_TeamRoundInfo[index].m_awayTeam) == (int) myTeam;
+      bool isUserHome = Utility.GetTeamUID(roundInfo.m_TeamRoundInfo[index].m_homeTeam) == myTeam;
+      bool isUserAway = Utility.GetTeamUID(roundInfo.m_TeamRoundInfo[index].m_awayTeam) == myTeam;
       // Only the four games not involving the user are listed.
       if (!isUserHome && !isUserAway)
       {
@@ -1100,23 +1100,23 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
         GameObject awayLogoObject = matchRow.transform.FindChild("AwayGroup/Texture").gameObject;
         GameObject homeLogoObject = matchRow.transform.FindChild("HomeGroup/Texture").gameObject;
         Texture awayLogoTexture = Utility.GetTeamLogoTexture((uint) Utility.GetTeamUID(roundInfo.m_TeamRoundInfo[index].m_awayTeam) + 1U, TEAM_LOGO_SIZE.eTLS_L);
-        if ((Object) awayLogoTexture != (Object) null)
+        if (awayLogoTexture != null)
           awayLogoObject.GetComponent<UITexture>().mainTexture = awayLogoTexture;
         Texture homeLogoTexture = Utility.GetTeamLogoTexture((uint) Utility.GetTeamUID(roundInfo.m_TeamRoundInfo[index].m_homeTeam) + 1U, TEAM_LOGO_SIZE.eTLS_L);
-        if ((Object) homeLogoTexture != (Object) null)
+        if (homeLogoTexture != null)
           homeLogoObject.GetComponent<UITexture>().mainTexture = homeLogoTexture;
         string awayPitcherName = string.Empty;
         string homePitcherName = string.Empty;
         // The winning pitcher goes to the higher-scoring side and the losing pitcher to the lower.
         // A tie leaves both names empty.
-        if ((int) roundInfo.m_TeamRoundInfo[index].m_awayTeamScore < (int) roundInfo.m_TeamRoundInfo[index].m_homeTeamScore)
+        if (roundInfo.m_TeamRoundInfo[index].m_awayTeamScore < roundInfo.m_TeamRoundInfo[index].m_homeTeamScore)
         {
           if (bplayerCardTbl.FindFromTBL(roundInfo.m_TeamRoundInfo[index].m_winPitcher, out pitcherCard) && playerTbl.FindFromTBL(pitcherCard.m_PlayerUID, out outPlayer))
             homePitcherName = outPlayer.m_Name;
           if (bplayerCardTbl.FindFromTBL(roundInfo.m_TeamRoundInfo[index].m_losePitcher, out pitcherCard) && playerTbl.FindFromTBL(pitcherCard.m_PlayerUID, out outPlayer))
             awayPitcherName = outPlayer.m_Name;
         }
-        if ((int) roundInfo.m_TeamRoundInfo[index].m_awayTeamScore > (int) roundInfo.m_TeamRoundInfo[index].m_homeTeamScore)
+        if (roundInfo.m_TeamRoundInfo[index].m_awayTeamScore > roundInfo.m_TeamRoundInfo[index].m_homeTeamScore)
         {
           if (bplayerCardTbl.FindFromTBL(roundInfo.m_TeamRoundInfo[index].m_winPitcher, out pitcherCard) && playerTbl.FindFromTBL(pitcherCard.m_PlayerUID, out outPlayer))
             awayPitcherName = outPlayer.m_Name;
@@ -1151,11 +1151,11 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
     // The record view opens on the user's own team. btTeamRecordType indexes m_Team, with 0 for
     // away and 1 for home.
     bool isUserHome = true;
-    if ((int) this.eMatchTeamUID[0] == (int) Utility.GetTeamUID(this.LEVEL_MANAGER.m_GameDataStorage.m_PersonalInfo.m_teamUID))
+    if (this.eMatchTeamUID[0] == Utility.GetTeamUID(this.LEVEL_MANAGER.m_GameDataStorage.m_PersonalInfo.m_teamUID))
       isUserHome = false;
     this.btTeamRecordType = isUserHome ? (byte) 1 : (byte) 0;
     // Always reopens on the batter list.
-    this.btPositionRecordType = (byte) 0;
+    this.btPositionRecordType = 0;
     this.eCurrentUI = LeagueMatchResult.E_LEAGUE_MATCH_RESULT_UI.eLMRU_RECORD;
     this.UI_Match_Result.SetActive(false);
     this.UI_Match_Other.SetActive(false);
@@ -1181,7 +1181,7 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
     GameObject recordGrid = GameObject.Find("UI_PlayerRecord_Grid");
     GameObject scrollView = GameObject.Find("UI_PlayerRecord_ScrollView");
     Utility.ClearGridList(recordGrid.GetComponent<UIGrid>());
-    string[] headers = (string[]) null;
+    string[] headers = null;
     switch (this.btPositionRecordType)
     {
       case 0:
@@ -1198,8 +1198,8 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
           "도루",
           "에러"
         };
-        System.Collections.Generic.List<AIPlayerResultClass> batters = (System.Collections.Generic.List<AIPlayerResultClass>) null;
-        GlobalData.m_PlayData.AIsimulator.m_Team[(int) this.btTeamRecordType].GetPlayerListBatter(out batters);
+        System.Collections.Generic.List<AIPlayerResultClass> batters = null;
+        GlobalData.m_PlayData.AIsimulator.m_Team[this.btTeamRecordType].GetPlayerListBatter(out batters);
         for (int index = 0; index < batters.Count; ++index)
         {
           PlayerCard playerCardInfo = batters[index].m_PlayerData.GetPlayerCardInfo();
@@ -1207,7 +1207,7 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
           bool isMvp = false;
           // The MVP is matched on both card ID and team, because the same card ID can appear on
           // both teams.
-          if ((int) playerCardInfo.GetCardID() == (int) this.nMVPPlayerCardUID && (int) Utility.GetTeamUID(playerCardInfo.GetTeamID()) == (int) this.eMVPPlayerTeam)
+          if (playerCardInfo.GetCardID() == this.nMVPPlayerCardUID && Utility.GetTeamUID(playerCardInfo.GetTeamID()) == this.eMVPPlayerTeam)
             isMvp = true;
           this.SetPlayerCardRecordBatter(recordGrid, playerCardInfo, playerCardBaseInfo, isMvp, batters[index].bStarting);
         }
@@ -1226,14 +1226,14 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
           "피홈런",
           "에러"
         };
-        System.Collections.Generic.List<AIPlayerResultClass> pitchers = (System.Collections.Generic.List<AIPlayerResultClass>) null;
-        GlobalData.m_PlayData.AIsimulator.m_Team[(int) this.btTeamRecordType].GetPlayerListPitcher(out pitchers);
+        System.Collections.Generic.List<AIPlayerResultClass> pitchers = null;
+        GlobalData.m_PlayData.AIsimulator.m_Team[this.btTeamRecordType].GetPlayerListPitcher(out pitchers);
         for (int index = 0; index < pitchers.Count; ++index)
         {
           PlayerCard playerCardInfo = pitchers[index].m_PlayerData.GetPlayerCardInfo();
           BPlayerCardBaseInfo playerCardBaseInfo = pitchers[index].m_PlayerData.GetPlayerCardBaseInfo();
           bool isMvp = false;
-          if ((int) playerCardInfo.GetCardID() == (int) this.nMVPPlayerCardUID && (int) Utility.GetTeamUID(playerCardInfo.GetTeamID()) == (int) this.eMVPPlayerTeam)
+          if (playerCardInfo.GetCardID() == this.nMVPPlayerCardUID && Utility.GetTeamUID(playerCardInfo.GetTeamID()) == this.eMVPPlayerTeam)
             isMvp = true;
           this.SetPlayerCardRecordPitcher(recordGrid, playerCardInfo, playerCardBaseInfo, isMvp, pitchers[index].bStarting);
         }
@@ -1262,7 +1262,7 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
       orderLabel.GetComponent<UILabel>().text = "ㄴ";
     GameObject gameObject5 = row.transform.FindChild("Label_Record_Value_1").gameObject;
     float era = _recordCard.GetERA();
-    gameObject5.GetComponent<UILabel>().text = string.Format("{0:F2}", (object) era);
+    gameObject5.GetComponent<UILabel>().text = string.Format("{0:F2}", era);
     GameObject gameObject6 = row.transform.FindChild("Label_Record_Value_2").gameObject;
     gameObject6.GetComponent<UILabel>().text = _recordCard.GetTodayRecordValue(PLAYERCARD_RECORD.PITCHCOUNT).ToString();
     GameObject gameObject7 = row.transform.FindChild("Label_Record_Value_3").gameObject;
@@ -1300,17 +1300,17 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
     GameObject orderLabel = row.transform.FindChild("Label_Player_Order").gameObject;
     nameLabel.GetComponent<UILabel>().text = _baseCard.GetName();
     // Position 100 in the current game falls back to the card's usual defensive position.
-    if ((int) _recordCard.GetCurrGameDefensePosition() == 100)
-      positionLabel.GetComponent<UILabel>().text = Utility.GetCardPositionCompactName((int) _recordCard.GetDefensePosition());
+    if (_recordCard.GetCurrGameDefensePosition() == 100)
+      positionLabel.GetComponent<UILabel>().text = Utility.GetCardPositionCompactName(_recordCard.GetDefensePosition());
     else
-      positionLabel.GetComponent<UILabel>().text = Utility.GetCardPositionCompactName((int) _recordCard.GetCurrGameDefensePosition());
+      positionLabel.GetComponent<UILabel>().text = Utility.GetCardPositionCompactName(_recordCard.GetCurrGameDefensePosition());
     if (bStarting)
       orderLabel.GetComponent<UILabel>().text = _recordCard.GetCurrGameBattingOrder().ToString();
     else
       orderLabel.GetComponent<UILabel>().text = "ㄴ";
     GameObject gameObject5 = row.transform.FindChild("Label_Record_Value_1").gameObject;
     float avg = _recordCard.GetAVG();
-    gameObject5.GetComponent<UILabel>().text = string.Format("{0:F3}", (object) avg);
+    gameObject5.GetComponent<UILabel>().text = string.Format("{0:F3}", avg);
     GameObject gameObject6 = row.transform.FindChild("Label_Record_Value_2").gameObject;
     gameObject6.GetComponent<UILabel>().text = _recordCard.GetTodayRecord().GetAB().ToString();
     GameObject gameObject7 = row.transform.FindChild("Label_Record_Value_3").gameObject;
@@ -1346,7 +1346,7 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
   {
     GameObject awayNameLabel = GameObject.Find("Label_Reord_AwayTeamName");
     GameObject homeNameLabel = GameObject.Find("Label_Reord_HomeTeamName");
-    BTeam team = (BTeam) null;
+    BTeam team = null;
     BTeamTBL teamTbl = this.LEVEL_MANAGER.m_TBLManager.GetTable(TBL_NAME.eTN_TEAM_TBL) as BTeamTBL;
     if (teamTbl.FindFromTBL(GlobalData.m_PlayData.AIsimulator.m_Team[0].m_UID, out team))
       awayNameLabel.GetComponent<UILabel>().text = team.m_Name;
@@ -1367,7 +1367,7 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
     GameObject inningScoreGrid = GameObject.Find("UI_InningScore_Grid");
     Utility.ClearGridList(inningScoreGrid.GetComponent<UIGrid>());
     INNING_TYPE inningType = GlobalData.m_PlayData.AIsimulator.m_InningType;
-    int inning = (int) GlobalData.m_PlayData.AIsimulator.m_Inning;
+    int inning = GlobalData.m_PlayData.AIsimulator.m_Inning;
     // Zero-based index of the last inning reached. Cells after it show "-".
     int lastInningIndex = inning - 1;
     for (int index = 0; index < 12; ++index)
@@ -1441,15 +1441,15 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
   {
     GlobalData.GetCommonSoundManager().PlaySound(E_COMMON_SOUND.eCS_COMMON_OK);
     this.UI_PlayerRecord_ScrollView.ResetScrollPosotion(0.0f, -125f);
-    this.btTeamRecordType = (int) this.btTeamRecordType != 1 ? (byte) 1 : (byte) 0;
+    this.btTeamRecordType = this.btTeamRecordType != 1 ? (byte) 1 : (byte) 0;
     GameObject gameObject = GameObject.Find("Button_Team");
     GameObject buttonLabel = gameObject.transform.FindChild("Label").gameObject;
     bool isUserHome = true;
-    if ((int) this.eMatchTeamUID[0] == (int) Utility.GetTeamUID(this.LEVEL_MANAGER.m_GameDataStorage.m_PersonalInfo.m_teamUID))
+    if (this.eMatchTeamUID[0] == Utility.GetTeamUID(this.LEVEL_MANAGER.m_GameDataStorage.m_PersonalInfo.m_teamUID))
       isUserHome = false;
     UILabel component;
     string str1;
-    if ((int) this.btTeamRecordType == 0)
+    if (this.btTeamRecordType == 0)
     {
       component = buttonLabel.GetComponent<UILabel>();
       str1 = !isUserHome ? "상대팀 기록 보기" : "내팀 기록 보기";
@@ -1470,7 +1470,7 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
   {
     GlobalData.GetCommonSoundManager().PlaySound(E_COMMON_SOUND.eCS_COMMON_OK);
     this.UI_PlayerRecord_ScrollView.ResetScrollPosotion(0.0f, -125f);
-    this.btPositionRecordType = (int) this.btPositionRecordType != 1 ? (byte) 1 : (byte) 0;
+    this.btPositionRecordType = this.btPositionRecordType != 1 ? (byte) 1 : (byte) 0;
     GameObject gameObject = GameObject.Find("Button_Position");
     GameObject buttonLabel = gameObject.transform.FindChild("Label").gameObject;
     UILabel component = buttonLabel.GetComponent<UILabel>();
