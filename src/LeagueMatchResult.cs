@@ -245,7 +245,6 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
       GameObject winPitcherLabel = GameObject.Find("Label_WinPitcher");
       BPlayerCard pitcherCard = null;
       BPlayerCardTBL bplayerCardTbl = this.LEVEL_MANAGER.m_TBLManager.GetTable(TBL_NAME.eTN_PLAYERCARD_TBL) as BPlayerCardTBL;
-      BPlayerTBL table = this.LEVEL_MANAGER.m_TBLManager.GetTable(TBL_NAME.eTN_PLAYER_TBL) as BPlayerTBL;
       // A UID of zero or one missing from the card table shows the "none" text rather than
       // failing.
       if (bplayerCardTbl.FindFromTBL((uint) nWinPitcherUID, out pitcherCard))
@@ -273,13 +272,12 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
       else
         savePitcherLabel.GetComponent<UILabel>().text = "세이브 : 없음";
       BLeagueMatchResultTBL leagueMatchResultTbl = this.LEVEL_MANAGER.m_TBLManager.GetTable(TBL_NAME.eTN_LEAGUE_MATCH_RESULT_TBL) as BLeagueMatchResultTBL;
-      LeagueData mLeagueData1 = this.LEVEL_MANAGER.m_GameDataStorage.m_LeagueData;
       int baseReward = 0;
       int resultBonus = 0;
       int playBonus = 0;
       BLeagueMatchResult matchResultRow;
       // All three reward parts stay 0 when the season has no row in the result table.
-      if (leagueMatchResultTbl.FindFromTBL(mLeagueData1.m_LeagueSeason, out matchResultRow))
+      if (leagueMatchResultTbl.FindFromTBL(mLeagueData.m_LeagueSeason, out matchResultRow))
       {
         baseReward = matchResultRow.m_Reward;
         switch (this.nMyResult)
@@ -315,8 +313,7 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
       // text.
       if (scheduleTbl.FindFromTBL((byte) mLeagueData.m_LeagueType, (byte) (mLeagueData.m_LeagueRound + 1), (byte) ((int) myTeam + 1), out nextSchedule) && nextSchedule.m_LeagueMax == 2)
       {
-        GameObject gameObject18 = GameObject.Find("Label_Sweep");
-        gameObject18.GetComponent<UILabel>().text = "위닝 시리즈 보너스";
+        GameObject.Find("Label_Sweep").GetComponent<UILabel>().text = "위닝 시리즈 보너스";
       }
     }
     GameObject bottomButtonGrid = GameObject.Find("Grid_Bottom_Button");
@@ -342,13 +339,11 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
   {
     GameObject toggleObject = Object.Instantiate(Resources.Load("UI/League/UI_League_Toggle_MatchResult")) as GameObject;
     toggleObject.GetComponent<UIButton>().onClick.Add(new EventDelegate(this, _event));
-    GameObject gameObject1 = toggleObject.transform.FindChild("Label").gameObject;
-    gameObject1.GetComponent<UILabel>().text = title;
+    toggleObject.transform.FindChild("Label").gameObject.GetComponent<UILabel>().text = title;
     toggleObject.GetComponent<UIToggle>().value = bSelected;
     // The grid's world position is used as the toggle's local position before parenting. The grid
     // reposition flag set by the caller puts it in its final place.
-    Vector3 position = _grid.transform.position;
-    toggleObject.transform.localPosition = position;
+    toggleObject.transform.localPosition = _grid.transform.position;
     toggleObject.transform.parent = _grid.transform;
     toggleObject.transform.localScale = Vector3.one;
   }
@@ -753,8 +748,7 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
     this.UI_Bottom.SetActive(false);
     this.UI_Bottom_R.SetActive(false);
     this.UI_Directed.SetActive(true);
-    GameObject gameObject = GameObject.Find("Label_RewardGold");
-    gameObject.GetComponent<UILabel>().text = Utility.BuildMoneyText(nRewardPoint) + "골드";
+    GameObject.Find("Label_RewardGold").GetComponent<UILabel>().text = Utility.BuildMoneyText(nRewardPoint) + "골드";
     this.UpdateDirected();
     this.LEVEL_MANAGER.m_GameDataStorage.m_LeagueData.IncRoundNumber();
   }
@@ -774,8 +768,7 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
     this.UI_Bottom.SetActive(false);
     this.UI_Bottom_R.SetActive(false);
     this.UI_Directed.SetActive(true);
-    GameObject gameObject = GameObject.Find("Label_RewardGold");
-    gameObject.GetComponent<UILabel>().text = Utility.BuildMoneyText(nRewardPoint) + "골드";
+    GameObject.Find("Label_RewardGold").GetComponent<UILabel>().text = Utility.BuildMoneyText(nRewardPoint) + "골드";
     // The first step is shown at once. Later steps run from the Invoke chain or from clicks.
     this.UpdateDirected();
     // Standings change only in the regular season. Each of the five games updates both teams' rows
@@ -971,8 +964,7 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
         // The VIP extra is rounded up. For example, a reward of 1500 and bonus of 500 at a benefit
         // value of 10 give ceil(0.1 × 2000) = 200, for a total of 2200.
         int vipBonus = (int) Mathf.Ceil(vipBonusRate * (this.nRewardPoint + this.nBonusPoint));
-        GameObject gameObject7 = GameObject.Find("Label_Reward_Total");
-        gameObject7.GetComponent<UILabel>().text = Utility.BuildMoneyText(this.nRewardPoint + this.nBonusPoint + vipBonus) + "골드";
+        GameObject.Find("Label_Reward_Total").GetComponent<UILabel>().text = Utility.BuildMoneyText(this.nRewardPoint + this.nBonusPoint + vipBonus) + "골드";
         this.bDirection = false;
         // Step 5 makes any later call return at the guard.
         this.btDirectedStep = 5;
@@ -980,8 +972,7 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
           break;
         this.uiSmartPopup = Object.Instantiate(Resources.Load("UI/UISmartPopup")) as GameObject;
         this.uiSmartPopup.GetComponent<UISmartPopup>().InitUISmartPopup("시즌모드 5연패!!");
-        GameObject gameObject8 = GameObject.Find("UI Root");
-        this.uiSmartPopup.transform.parent = gameObject8.transform;
+        this.uiSmartPopup.transform.parent = GameObject.Find("UI Root").transform;
         this.uiSmartPopup.transform.localScale = Vector3.one;
         this.uiSmartPopup.transform.localPosition = Vector3.zero;
         break;
@@ -1091,12 +1082,8 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
         GameObject awayPitcherLabel = matchRow.transform.FindChild("AwayGroup/Label_Pitcher").gameObject;
         GameObject homeScoreLabel = matchRow.transform.FindChild("HomeGroup/Label_Score").gameObject;
         GameObject homePitcherLabel = matchRow.transform.FindChild("HomeGroup/Label_Pitcher").gameObject;
-        UILabel component1 = awayScoreLabel.GetComponent<UILabel>();
-        string str1 = roundInfo.m_TeamRoundInfo[index].m_awayTeamScore.ToString();
-        component1.text = str1;
-        UILabel component2 = homeScoreLabel.GetComponent<UILabel>();
-        string str2 = roundInfo.m_TeamRoundInfo[index].m_homeTeamScore.ToString();
-        component2.text = str2;
+        awayScoreLabel.GetComponent<UILabel>().text = roundInfo.m_TeamRoundInfo[index].m_awayTeamScore.ToString();
+        homeScoreLabel.GetComponent<UILabel>().text = roundInfo.m_TeamRoundInfo[index].m_homeTeamScore.ToString();
         GameObject awayLogoObject = matchRow.transform.FindChild("AwayGroup/Texture").gameObject;
         GameObject homeLogoObject = matchRow.transform.FindChild("HomeGroup/Texture").gameObject;
         Texture awayLogoTexture = Utility.GetTeamLogoTexture((uint) Utility.GetTeamUID(roundInfo.m_TeamRoundInfo[index].m_awayTeam) + 1U, TEAM_LOGO_SIZE.eTLS_L);
@@ -1260,35 +1247,23 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
       orderLabel.GetComponent<UILabel>().text = "선발";
     else
       orderLabel.GetComponent<UILabel>().text = "ㄴ";
-    GameObject gameObject5 = row.transform.FindChild("Label_Record_Value_1").gameObject;
-    float era = _recordCard.GetERA();
-    gameObject5.GetComponent<UILabel>().text = string.Format("{0:F2}", era);
-    GameObject gameObject6 = row.transform.FindChild("Label_Record_Value_2").gameObject;
-    gameObject6.GetComponent<UILabel>().text = _recordCard.GetTodayRecordValue(PLAYERCARD_RECORD.PITCHCOUNT).ToString();
-    GameObject gameObject7 = row.transform.FindChild("Label_Record_Value_3").gameObject;
-    gameObject7.GetComponent<UILabel>().text = _recordCard.GetTodayRecord().GetInning();
-    GameObject gameObject8 = row.transform.FindChild("Label_Record_Value_4").gameObject;
-    gameObject8.GetComponent<UILabel>().text = _recordCard.GetTodayRecordValue(PLAYERCARD_RECORD.P_HITS).ToString();
-    GameObject gameObject9 = row.transform.FindChild("Label_Record_Value_5").gameObject;
-    gameObject9.GetComponent<UILabel>().text = _recordCard.GetTodayRecordValue(PLAYERCARD_RECORD.P_RUNS).ToString();
-    GameObject gameObject10 = row.transform.FindChild("Label_Record_Value_6").gameObject;
-    gameObject10.GetComponent<UILabel>().text = _recordCard.GetTodayRecordValue(PLAYERCARD_RECORD.P_BALLS).ToString();
-    GameObject gameObject11 = row.transform.FindChild("Label_Record_Value_7").gameObject;
-    gameObject11.GetComponent<UILabel>().text = _recordCard.GetTodayRecordValue(PLAYERCARD_RECORD.P_STRIKEOUTS).ToString();
-    GameObject gameObject12 = row.transform.FindChild("Label_Record_Value_8").gameObject;
-    gameObject12.GetComponent<UILabel>().text = _recordCard.GetTodayRecordValue(PLAYERCARD_RECORD.P_HOMERUN).ToString();
-    GameObject gameObject13 = row.transform.FindChild("Label_Record_Value_9").gameObject;
+    row.transform.FindChild("Label_Record_Value_1").gameObject.GetComponent<UILabel>().text = string.Format("{0:F2}", _recordCard.GetERA());
+    row.transform.FindChild("Label_Record_Value_2").gameObject.GetComponent<UILabel>().text = _recordCard.GetTodayRecordValue(PLAYERCARD_RECORD.PITCHCOUNT).ToString();
+    row.transform.FindChild("Label_Record_Value_3").gameObject.GetComponent<UILabel>().text = _recordCard.GetTodayRecord().GetInning();
+    row.transform.FindChild("Label_Record_Value_4").gameObject.GetComponent<UILabel>().text = _recordCard.GetTodayRecordValue(PLAYERCARD_RECORD.P_HITS).ToString();
+    row.transform.FindChild("Label_Record_Value_5").gameObject.GetComponent<UILabel>().text = _recordCard.GetTodayRecordValue(PLAYERCARD_RECORD.P_RUNS).ToString();
+    row.transform.FindChild("Label_Record_Value_6").gameObject.GetComponent<UILabel>().text = _recordCard.GetTodayRecordValue(PLAYERCARD_RECORD.P_BALLS).ToString();
+    row.transform.FindChild("Label_Record_Value_7").gameObject.GetComponent<UILabel>().text = _recordCard.GetTodayRecordValue(PLAYERCARD_RECORD.P_STRIKEOUTS).ToString();
+    row.transform.FindChild("Label_Record_Value_8").gameObject.GetComponent<UILabel>().text = _recordCard.GetTodayRecordValue(PLAYERCARD_RECORD.P_HOMERUN).ToString();
     // The ninth column is always shown as 0.
-    gameObject13.GetComponent<UILabel>().text = "0";
+    row.transform.FindChild("Label_Record_Value_9").gameObject.GetComponent<UILabel>().text = "0";
     // The MVP badge is part of the row prefab and is removed unless this player is the MVP.
     if (!bMVPPlayer)
     {
-      GameObject gameObject14 = orderLabel.transform.FindChild("Sprite_MVP").gameObject;
-      gameObject14.SetActive(false);
+      orderLabel.transform.FindChild("Sprite_MVP").gameObject.SetActive(false);
     }
     row.transform.parent = _grid.transform;
-    Vector3 position = _grid.transform.position;
-    row.transform.position = position;
+    row.transform.position = _grid.transform.position;
     row.transform.localScale = Vector3.one;
   }
 
@@ -1308,33 +1283,21 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
       orderLabel.GetComponent<UILabel>().text = _recordCard.GetCurrGameBattingOrder().ToString();
     else
       orderLabel.GetComponent<UILabel>().text = "ㄴ";
-    GameObject gameObject5 = row.transform.FindChild("Label_Record_Value_1").gameObject;
-    float avg = _recordCard.GetAVG();
-    gameObject5.GetComponent<UILabel>().text = string.Format("{0:F3}", avg);
-    GameObject gameObject6 = row.transform.FindChild("Label_Record_Value_2").gameObject;
-    gameObject6.GetComponent<UILabel>().text = _recordCard.GetTodayRecord().GetAB().ToString();
-    GameObject gameObject7 = row.transform.FindChild("Label_Record_Value_3").gameObject;
-    gameObject7.GetComponent<UILabel>().text = _recordCard.GetTodayRecord().GetHits().ToString();
-    GameObject gameObject8 = row.transform.FindChild("Label_Record_Value_4").gameObject;
-    gameObject8.GetComponent<UILabel>().text = _recordCard.GetTodayRecordValue(PLAYERCARD_RECORD.HOMERUN).ToString();
-    GameObject gameObject9 = row.transform.FindChild("Label_Record_Value_5").gameObject;
-    gameObject9.GetComponent<UILabel>().text = _recordCard.GetTodayRecordValue(PLAYERCARD_RECORD.RBI).ToString();
-    GameObject gameObject10 = row.transform.FindChild("Label_Record_Value_6").gameObject;
-    gameObject10.GetComponent<UILabel>().text = _recordCard.GetTodayRecordValue(PLAYERCARD_RECORD.RUNS).ToString();
-    GameObject gameObject11 = row.transform.FindChild("Label_Record_Value_7").gameObject;
-    gameObject11.GetComponent<UILabel>().text = _recordCard.GetTodayRecordValue(PLAYERCARD_RECORD.BALLS).ToString();
-    GameObject gameObject12 = row.transform.FindChild("Label_Record_Value_8").gameObject;
-    gameObject12.GetComponent<UILabel>().text = _recordCard.GetTodayRecordValue(PLAYERCARD_RECORD.STEAL_SUCCESS).ToString();
-    GameObject gameObject13 = row.transform.FindChild("Label_Record_Value_9").gameObject;
-    gameObject13.GetComponent<UILabel>().text = "0";
+    row.transform.FindChild("Label_Record_Value_1").gameObject.GetComponent<UILabel>().text = string.Format("{0:F3}", _recordCard.GetAVG());
+    row.transform.FindChild("Label_Record_Value_2").gameObject.GetComponent<UILabel>().text = _recordCard.GetTodayRecord().GetAB().ToString();
+    row.transform.FindChild("Label_Record_Value_3").gameObject.GetComponent<UILabel>().text = _recordCard.GetTodayRecord().GetHits().ToString();
+    row.transform.FindChild("Label_Record_Value_4").gameObject.GetComponent<UILabel>().text = _recordCard.GetTodayRecordValue(PLAYERCARD_RECORD.HOMERUN).ToString();
+    row.transform.FindChild("Label_Record_Value_5").gameObject.GetComponent<UILabel>().text = _recordCard.GetTodayRecordValue(PLAYERCARD_RECORD.RBI).ToString();
+    row.transform.FindChild("Label_Record_Value_6").gameObject.GetComponent<UILabel>().text = _recordCard.GetTodayRecordValue(PLAYERCARD_RECORD.RUNS).ToString();
+    row.transform.FindChild("Label_Record_Value_7").gameObject.GetComponent<UILabel>().text = _recordCard.GetTodayRecordValue(PLAYERCARD_RECORD.BALLS).ToString();
+    row.transform.FindChild("Label_Record_Value_8").gameObject.GetComponent<UILabel>().text = _recordCard.GetTodayRecordValue(PLAYERCARD_RECORD.STEAL_SUCCESS).ToString();
+    row.transform.FindChild("Label_Record_Value_9").gameObject.GetComponent<UILabel>().text = "0";
     if (!bMVPPlayer)
     {
-      GameObject gameObject14 = orderLabel.transform.FindChild("Sprite_MVP").gameObject;
-      gameObject14.SetActive(false);
+      orderLabel.transform.FindChild("Sprite_MVP").gameObject.SetActive(false);
     }
     row.transform.parent = _grid.transform;
-    Vector3 position = _grid.transform.position;
-    row.transform.position = position;
+    row.transform.position = _grid.transform.position;
     row.transform.localScale = Vector3.one;
   }
 
@@ -1357,8 +1320,7 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
     for (int index = 0; index < 12; ++index)
     {
       GameObject cell = Object.Instantiate(Resources.Load("UI/League/UI_LeagueNumber_LabelOnly")) as GameObject;
-      GameObject gameObject5 = cell.transform.FindChild("Label_Number").gameObject;
-      gameObject5.GetComponent<UILabel>().text = (index + 1).ToString();
+      cell.transform.FindChild("Label_Number").gameObject.GetComponent<UILabel>().text = (index + 1).ToString();
       cell.transform.parent = inningNumberGrid.transform;
       cell.transform.localScale = Vector3.one;
       cell.transform.localPosition = Vector3.zero;
@@ -1373,8 +1335,7 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
     for (int index = 0; index < 12; ++index)
     {
       GameObject cell = Object.Instantiate(Resources.Load("UI/League/UI_LeagueNumber_LabelOnly")) as GameObject;
-      GameObject gameObject5 = cell.transform.FindChild("Label_Number").gameObject;
-      UILabel label = gameObject5.GetComponent<UILabel>();
+      UILabel label = cell.transform.FindChild("Label_Number").gameObject.GetComponent<UILabel>();
       label.text = GlobalData.m_PlayData.AIsimulator.m_Team[0].m_InningScore[index].ToString();
       if (index > lastInningIndex)
         label.text = "-";
@@ -1387,8 +1348,7 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
     for (int index = 0; index < 12; ++index)
     {
       GameObject cell = Object.Instantiate(Resources.Load("UI/League/UI_LeagueNumber_LabelOnly")) as GameObject;
-      GameObject gameObject5 = cell.transform.FindChild("Label_Number").gameObject;
-      UILabel label = gameObject5.GetComponent<UILabel>();
+      UILabel label = cell.transform.FindChild("Label_Number").gameObject.GetComponent<UILabel>();
       label.text = GlobalData.m_PlayData.AIsimulator.m_Team[1].m_InningScore[index].ToString();
       if (index > lastInningIndex)
         label.text = "-";
@@ -1426,8 +1386,7 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
   private void UpdateScoreBoardTotal(GameObject _grid, string _value)
   {
     GameObject cell = Object.Instantiate(Resources.Load("UI/League/UI_LeagueNumber_LabelOnly")) as GameObject;
-    GameObject gameObject = cell.transform.FindChild("Label_Number").gameObject;
-    gameObject.GetComponent<UILabel>().text = _value;
+    cell.transform.FindChild("Label_Number").gameObject.GetComponent<UILabel>().text = _value;
     cell.transform.parent = _grid.transform;
     cell.transform.localScale = Vector3.one;
     cell.transform.localPosition = Vector3.zero;
@@ -1442,24 +1401,14 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
     GlobalData.GetCommonSoundManager().PlaySound(E_COMMON_SOUND.eCS_COMMON_OK);
     this.UI_PlayerRecord_ScrollView.ResetScrollPosotion(0.0f, -125f);
     this.btTeamRecordType = this.btTeamRecordType != 1 ? (byte) 1 : (byte) 0;
-    GameObject gameObject = GameObject.Find("Button_Team");
-    GameObject buttonLabel = gameObject.transform.FindChild("Label").gameObject;
+    GameObject buttonLabel = GameObject.Find("Button_Team").transform.FindChild("Label").gameObject;
     bool isUserHome = true;
     if (this.eMatchTeamUID[0] == Utility.GetTeamUID(this.LEVEL_MANAGER.m_GameDataStorage.m_PersonalInfo.m_teamUID))
       isUserHome = false;
-    UILabel component;
-    string str1;
     if (this.btTeamRecordType == 0)
-    {
-      component = buttonLabel.GetComponent<UILabel>();
-      str1 = !isUserHome ? "상대팀 기록 보기" : "내팀 기록 보기";
-    }
+      buttonLabel.GetComponent<UILabel>().text = !isUserHome ? "상대팀 기록 보기" : "내팀 기록 보기";
     else
-    {
-      component = buttonLabel.GetComponent<UILabel>();
-      str1 = isUserHome ? "상대팀 기록 보기" : "내팀 기록 보기";
-    }
-    component.text = str1;
+      buttonLabel.GetComponent<UILabel>().text = isUserHome ? "상대팀 기록 보기" : "내팀 기록 보기";
     this.UpdatePlayerRecord();
   }
 
@@ -1471,11 +1420,8 @@ public class LeagueMatchResult : MonoBehaviourExtend, INetwork
     GlobalData.GetCommonSoundManager().PlaySound(E_COMMON_SOUND.eCS_COMMON_OK);
     this.UI_PlayerRecord_ScrollView.ResetScrollPosotion(0.0f, -125f);
     this.btPositionRecordType = this.btPositionRecordType != 1 ? (byte) 1 : (byte) 0;
-    GameObject gameObject = GameObject.Find("Button_Position");
-    GameObject buttonLabel = gameObject.transform.FindChild("Label").gameObject;
-    UILabel component = buttonLabel.GetComponent<UILabel>();
-    string str = this.btPositionRecordType == 0 ? "투수 기록 보기" : "타자 기록 보기";
-    component.text = str;
+    GameObject buttonLabel = GameObject.Find("Button_Position").transform.FindChild("Label").gameObject;
+    buttonLabel.GetComponent<UILabel>().text = this.btPositionRecordType == 0 ? "투수 기록 보기" : "타자 기록 보기";
     this.UpdatePlayerRecord();
   }
 
