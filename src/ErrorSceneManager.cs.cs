@@ -15,42 +15,42 @@ public class ErrorSceneManager : MonoBehaviourExtend
 	/// </summary>
 	private void Start()
 	{
-		GameObject gameObject = GameObject.Find("LevelManager");
-		if (gameObject)
+		GameObject levelManagerObject = GameObject.Find("LevelManager");
+		if (levelManagerObject)
 		{
-			this.LEVEL_MANAGER = gameObject.GetComponent<s_LevelManager>();
+			this.LEVEL_MANAGER = levelManagerObject.GetComponent<s_LevelManager>();
 			GlobalData.SetLevelManager(this.LEVEL_MANAGER);
 			GlobalData.SetGameManager(this);
 		}
-		GameObject gameObject2 = GameObject.Find("NetManager");
-		if (gameObject2)
+		GameObject netManagerObject = GameObject.Find("NetManager");
+		if (netManagerObject)
 		{
-			this.NETMANAGER = gameObject2.GetComponent<s_NetManager>();
+			this.NETMANAGER = netManagerObject.GetComponent<s_NetManager>();
 			this.NETMANAGER.Disconnect();
 		}
-		GameObject gameObject3 = GameObject.Find("Label");
+		GameObject labelObject = GameObject.Find("Label");
 		// The message depends on the disconnect type. Every type except a plain disconnect
 		// destroys the LevelManager object after setting it.
 		switch (this.LEVEL_MANAGER.m_eDT_Type)
 		{
 		case DISCONNECT_TYPE.eDT_DISCONNECT:
-			gameObject3.GetComponent<UILabel>().text = BCommonStringTBL.GetStringG(230130u);
+			labelObject.GetComponent<UILabel>().text = BCommonStringTBL.GetStringG(230130u);
 			break;
 		case DISCONNECT_TYPE.eDT_DUPLICATE:
-			gameObject3.GetComponent<UILabel>().text = BCommonStringTBL.GetStringG(230131u);
-			UnityEngine.Object.Destroy(gameObject);
+			labelObject.GetComponent<UILabel>().text = BCommonStringTBL.GetStringG(230131u);
+			UnityEngine.Object.Destroy(levelManagerObject);
 			break;
 		case DISCONNECT_TYPE.dDT_DIFFERNT_VERSION:
-			gameObject3.GetComponent<UILabel>().text = BCommonStringTBL.GetStringG(230132u);
-			UnityEngine.Object.Destroy(gameObject);
+			labelObject.GetComponent<UILabel>().text = BCommonStringTBL.GetStringG(230132u);
+			UnityEngine.Object.Destroy(levelManagerObject);
 			break;
 		case DISCONNECT_TYPE.eDP_MAINTENANCE:
-			gameObject3.GetComponent<UILabel>().text = BCommonStringTBL.GetStringG(230133u);
-			UnityEngine.Object.Destroy(gameObject);
+			labelObject.GetComponent<UILabel>().text = BCommonStringTBL.GetStringG(230133u);
+			UnityEngine.Object.Destroy(levelManagerObject);
 			break;
 		case DISCONNECT_TYPE.eDP_HACKING:
-			gameObject3.GetComponent<UILabel>().text = "게임에 악영향을 미치는 프로그램이 탐지되어 게임을 종료합니다";
-			UnityEngine.Object.Destroy(gameObject);
+			labelObject.GetComponent<UILabel>().text = "게임에 악영향을 미치는 프로그램이 탐지되어 게임을 종료합니다";
+			UnityEngine.Object.Destroy(levelManagerObject);
 			break;
 		}
 	}

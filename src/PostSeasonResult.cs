@@ -43,18 +43,18 @@ public class PostSeasonResult : MonoBehaviourExtend, INetwork
 
 	private void Start()
 	{
-		GameObject gameObject = GameObject.Find("LevelManager");
-		if (gameObject)
+		GameObject levelManagerObject = GameObject.Find("LevelManager");
+		if (levelManagerObject)
 		{
-			LEVEL_MANAGER = gameObject.GetComponent<s_LevelManager>();
+			LEVEL_MANAGER = levelManagerObject.GetComponent<s_LevelManager>();
 			GlobalData.SetLevelManager(LEVEL_MANAGER);
 			GlobalData.SetGameManager(this);
 		}
 		
-		GameObject gameObject2 = GameObject.Find("NetManager");
-		if (gameObject2)
+		GameObject netManagerObject = GameObject.Find("NetManager");
+		if (netManagerObject)
 		{
-			NETMANAGER = gameObject2.GetComponent<s_NetManager>();
+			NETMANAGER = netManagerObject.GetComponent<s_NetManager>();
 			NETMANAGER.SetInterface(this);
 		}
 		GlobalData.SetGameManager(this);
@@ -79,25 +79,25 @@ public class PostSeasonResult : MonoBehaviourExtend, INetwork
 
 		if (bVictory)
 		{
-			GameObject gameObject3 = GameObject.Find("MVPPlayerCardPos");
+			GameObject mvpCardPos = GameObject.Find("MVPPlayerCardPos");
 			LEVEL_MANAGER.m_GameRankManager.SetRankList();
-			RecordDataPlayer gPBestPlayer = LEVEL_MANAGER.m_GameRankManager.GetGPBestPlayer(LEVEL_MANAGER.m_GameDataStorage.m_PersonalInfo.m_teamUID);
-			if (gPBestPlayer != null)
+			RecordDataPlayer bestPlayer = LEVEL_MANAGER.m_GameRankManager.GetGPBestPlayer(LEVEL_MANAGER.m_GameDataStorage.m_PersonalInfo.m_teamUID);
+			if (bestPlayer != null)
 			{
 				BPlayerTBL bPlayerTBL = LEVEL_MANAGER.m_TBLManager.GetTable(TBL_NAME.eTN_PLAYER_TBL) as BPlayerTBL;
 				BPlayerCardTBL bPlayerCardTBL = LEVEL_MANAGER.m_TBLManager.GetTable(TBL_NAME.eTN_PLAYERCARD_TBL) as BPlayerCardTBL;
-				BPlayerCard outInfo = null;
-				BPlayer outInfo2 = null;
+				BPlayerCard mvpCardInfo = null;
+				BPlayer mvpPlayerInfo = null;
 				// Both tables must resolve, the card UID to a player UID and then that to a
 				// player, or no card is built and bMvp stays false, which skips step 3.
-				if (bPlayerCardTBL.FindFromTBL((uint)gPBestPlayer.m_nPlayerCardUID, out outInfo) && bPlayerTBL.FindFromTBL(outInfo.m_PlayerUID, out outInfo2))
+				if (bPlayerCardTBL.FindFromTBL((uint)bestPlayer.m_nPlayerCardUID, out mvpCardInfo) && bPlayerTBL.FindFromTBL(mvpCardInfo.m_PlayerUID, out mvpPlayerInfo))
 				{
-					PlayerCard playerCard = GameRule.BuildNewPlayerCard((int)gPBestPlayer.m_TeamUID, (int)outInfo.m_PlayerUID, gPBestPlayer.m_nPlayerCardUID, outInfo2.m_MainPosition, outInfo2.m_MainPosition, 0, null);
-					GameObject gameObject4 = Object.Instantiate(Resources.Load("UI/PlayerCard/PlayerCard_Front")) as GameObject;
-					PlayerCardDisplay2015.DisplayPlayerCard_Large(gameObject4, playerCard);
-					gameObject4.transform.parent = gameObject3.transform;
-					gameObject4.transform.localPosition = Vector3.zero;
-					gameObject4.transform.localScale = Vector3.one;
+					PlayerCard playerCard = GameRule.BuildNewPlayerCard((int)bestPlayer.m_TeamUID, (int)mvpCardInfo.m_PlayerUID, bestPlayer.m_nPlayerCardUID, mvpPlayerInfo.m_MainPosition, mvpPlayerInfo.m_MainPosition, 0, null);
+					GameObject mvpCard = Object.Instantiate(Resources.Load("UI/PlayerCard/PlayerCard_Front")) as GameObject;
+					PlayerCardDisplay2015.DisplayPlayerCard_Large(mvpCard, playerCard);
+					mvpCard.transform.parent = mvpCardPos.transform;
+					mvpCard.transform.localPosition = Vector3.zero;
+					mvpCard.transform.localScale = Vector3.one;
 					// Set only after the card is placed, so the MVP step is never shown without a
 					// card under it.
 					bMvp = true;
@@ -193,23 +193,23 @@ public class PostSeasonResult : MonoBehaviourExtend, INetwork
 		UI_PostSeasonReward.SetActive(false);
 		UI_PostSeasonMVP.SetActive(false);
 		Label_Title.GetComponent<UILabel>().text = string.Format(BCommonStringTBL.GetStringG(230191u), btSeasonNumber);
-		GameObject gameObject = GameObject.Find("Texture_Champion");
+		GameObject championLogo = GameObject.Find("Texture_Champion");
 		// The logo lookup takes the enum value plus one, so team index 0 asks for logo 1. If no
 		// texture is found, the previous texture stays in place.
 		Texture teamLogoTexture = Utility.GetTeamLogoTexture((uint)(eChampionTeam + 1), TEAM_LOGO_SIZE.eTLS_L);
 		if (teamLogoTexture != null)
 		{
-			gameObject.GetComponent<UITexture>().mainTexture = teamLogoTexture;
+			championLogo.GetComponent<UITexture>().mainTexture = teamLogoTexture;
 		}
-		GameObject gameObject2 = UI_PostSeasonChampion.transform.FindChild("Label_Desc1").gameObject;
+		GameObject championDesc = UI_PostSeasonChampion.transform.FindChild("Label_Desc1").gameObject;
 		if (bVictory)
 		{
-			gameObject2.GetComponent<UILabel>().text = BCommonStringTBL.GetStringG(230192u);
+			championDesc.GetComponent<UILabel>().text = BCommonStringTBL.GetStringG(230192u);
 		}
 		else
 		{
 			// On a loss the victory line is hidden, not cleared.
-			gameObject2.SetActive(false);
+			championDesc.SetActive(false);
 		}
 	}
 
@@ -220,8 +220,8 @@ public class PostSeasonResult : MonoBehaviourExtend, INetwork
 		UI_PostSeasonReward.SetActive(false);
 		UI_PostSeasonMVP.SetActive(false);
 		Label_Title.GetComponent<UILabel>().text = Utility.BuindSeasonNameString(btSeasonNumber) + "시즌 포스트 시즌 결과";
-		GameObject gameObject = GameObject.Find("Label_Txt_Rank");
-		gameObject.GetComponent<UILabel>().text = btPostSeasonRank + "위";
+		GameObject rankLabel = GameObject.Find("Label_Txt_Rank");
+		rankLabel.GetComponent<UILabel>().text = btPostSeasonRank + "위";
 	}
 
 	private void UpdatePostSeasonReward()
@@ -232,27 +232,27 @@ public class PostSeasonResult : MonoBehaviourExtend, INetwork
 		UI_PostSeasonMVP.SetActive(false);
 		Label_Title.GetComponent<UILabel>().text = Utility.BuindSeasonNameString(btSeasonNumber) + "시즌 포스트 시즌 결과 보상";
 		BLeaguePostSeasonResultTBL bLeaguePostSeasonResultTBL = LEVEL_MANAGER.m_TBLManager.GetTable(TBL_NAME.eTN_LEAGUE_POSTSEASON_RESULT_TBL) as BLeaguePostSeasonResultTBL;
-		BLeagueSeasonResult outInfo = null;
+		BLeagueSeasonResult rewardInfo = null;
 		// The reward is keyed by season, league type and final rank. With no matching row, the
 		// labels and icon keep whatever they already held.
-		if (bLeaguePostSeasonResultTBL.FindFromTBL(btSeasonNumber, btLeagueType, btPostSeasonRank, out outInfo))
+		if (bLeaguePostSeasonResultTBL.FindFromTBL(btSeasonNumber, btLeagueType, btPostSeasonRank, out rewardInfo))
 		{
-			GameObject gameObject = GameObject.Find("Label_ItemName");
-			GameObject gameObject2 = GameObject.Find("Label_ItemCount");
-			GameObject gameObject3 = GameObject.Find("Texture_ItemIcon");
-			gameObject.GetComponent<UILabel>().text = Utility.GetRewardItemName(outInfo.m_RewardItemUID);
-			gameObject2.GetComponent<UILabel>().text = "x" + outInfo.m_RewardItemCount;
-			ItemInfo outInfo2 = null;
+			GameObject itemNameLabel = GameObject.Find("Label_ItemName");
+			GameObject itemCountLabel = GameObject.Find("Label_ItemCount");
+			GameObject itemIcon = GameObject.Find("Texture_ItemIcon");
+			itemNameLabel.GetComponent<UILabel>().text = Utility.GetRewardItemName(rewardInfo.m_RewardItemUID);
+			itemCountLabel.GetComponent<UILabel>().text = "x" + rewardInfo.m_RewardItemCount;
+			ItemInfo itemInfo = null;
 			BItemTBL bItemTBL = GlobalData.GetTable(TBL_NAME.eTN_ITEM_TBL) as BItemTBL;
-			if (bItemTBL.FindFromTBL(outInfo.m_RewardItemUID, out outInfo2))
+			if (bItemTBL.FindFromTBL(rewardInfo.m_RewardItemUID, out itemInfo))
 			{
-				string path = "Texture/" + outInfo2.ItemIcon;
+				string path = "Texture/" + itemInfo.ItemIcon;
 				// The bundle name is built from the icon's file name only. For an icon "a/b", the
 				// path is "Texture/a/b" and the bundle is "AssetBundle_Texture_Icon_b".
 				Texture2D texture2D = AssetBundleManager.LoadAssetBundleDataNew2("AssetBundle_Texture_Icon_" + Path.GetFileName(path), path) as Texture2D;
 				if (texture2D != null)
 				{
-					gameObject3.GetComponent<UITexture>().mainTexture = texture2D;
+					itemIcon.GetComponent<UITexture>().mainTexture = texture2D;
 				}
 			}
 		}
@@ -265,8 +265,8 @@ public class PostSeasonResult : MonoBehaviourExtend, INetwork
 		UI_PostSeasonReward.SetActive(false);
 		UI_PostSeasonMVP.SetActive(true);
 		Label_Title.GetComponent<UILabel>().text = string.Format(BCommonStringTBL.GetStringG(230194u), btSeasonNumber);
-		GameObject gameObject = UI_PostSeasonMVP.transform.FindChild("Label_Desc1").gameObject;
-		gameObject.GetComponent<UILabel>().text = string.Format(BCommonStringTBL.GetStringG(230193u), btSeasonNumber);
+		GameObject mvpDesc = UI_PostSeasonMVP.transform.FindChild("Label_Desc1").gameObject;
+		mvpDesc.GetComponent<UILabel>().text = string.Format(BCommonStringTBL.GetStringG(230193u), btSeasonNumber);
 	}
 
 	public void OnConnectServer()
