@@ -129,15 +129,15 @@ public class ChallengePopupResult : MonoBehaviour
 			// Team 1 is home and team 0 is away. The win or lose sprite flips with IsMyHome so it
 			// reads from the player's side. For example, home 5 and away 3 shows TXT_LOSE when the
 			// player is away.
-			int score = GlobalData.m_PlayData.AIsimulator.m_Team[1].m_Score;
-			int score2 = GlobalData.m_PlayData.AIsimulator.m_Team[0].m_Score;
-			Utility.SetScoreSprite(score, this.uiSprScoreHome, true);
-			Utility.SetScoreSprite(score2, this.uiSprScoreAway, false);
-			if (score > score2)
+			int homeScore = GlobalData.m_PlayData.AIsimulator.m_Team[1].m_Score;
+			int awayScore = GlobalData.m_PlayData.AIsimulator.m_Team[0].m_Score;
+			Utility.SetScoreSprite(homeScore, this.uiSprScoreHome, true);
+			Utility.SetScoreSprite(awayScore, this.uiSprScoreAway, false);
+			if (homeScore > awayScore)
 			{
 				this.uiSprResult.spriteName = ((!GlobalData.m_PlayData.IsMyHome) ? "TXT_LOSE" : "TXT_WIN");
 			}
-			else if (score2 > score)
+			else if (awayScore > homeScore)
 			{
 				this.uiSprResult.spriteName = ((!GlobalData.m_PlayData.IsMyHome) ? "TXT_WIN" : "TXT_LOSE");
 			}
@@ -147,13 +147,13 @@ public class ChallengePopupResult : MonoBehaviour
 			}
 			this.uiSprHome.spriteName = Utility.GetTeamName(Utility.GetTeamUID(GlobalData.m_PlayData.lineupUID[1]));
 			this.uiSprAway.spriteName = Utility.GetTeamName(Utility.GetTeamUID(GlobalData.m_PlayData.lineupUID[0]));
-			ChallengeEffectResultScore component = this.goPanel[0].GetComponent<ChallengeEffectResultScore>();
-			if (null != component)
+			ChallengeEffectResultScore scorePanel = this.goPanel[0].GetComponent<ChallengeEffectResultScore>();
+			if (null != scorePanel)
 			{
-				Utility.SetScoreSprite(score, component.uiSprScoreHome, true);
-				Utility.SetScoreSprite(score2, component.uiSprScoreAway, false);
-				component.uiSprAway.spriteName = this.uiSprAway.spriteName;
-				component.uiSprHome.spriteName = this.uiSprHome.spriteName;
+				Utility.SetScoreSprite(homeScore, scorePanel.uiSprScoreHome, true);
+				Utility.SetScoreSprite(awayScore, scorePanel.uiSprScoreAway, false);
+				scorePanel.uiSprAway.spriteName = this.uiSprAway.spriteName;
+				scorePanel.uiSprHome.spriteName = this.uiSprHome.spriteName;
 			}
 			// Rows past resultData.Count are hidden. uiLabelResult must be at least as long as
 			// uiLabelDesc.
@@ -175,47 +175,46 @@ public class ChallengePopupResult : MonoBehaviour
 						// string 2001 for unmet and 2002 for met.
 						this.uiLabelDesc[i].color = ((!resultData[i].bComplete) ? new Color32(51, 51, 51, 255) : new Color32(255, 255, 255, 255));
 						this.uiLabelResult[i].color = ((!resultData[i].bComplete) ? new Color32(51, 51, 51, 255) : new Color32(255, 255, 255, 255));
-						string text;
-						if (bChallengeStringTBL.FindFromTBL((uint)((!resultData[i].bComplete) ? 2001 : 2002), out text))
+						string resultText;
+						if (bChallengeStringTBL.FindFromTBL((uint)((!resultData[i].bComplete) ? 2001 : 2002), out resultText))
 						{
 							this.uiLabelDesc[i].text = string.Format(fmt, resultData[i].nGoalValue);
-							this.uiLabelResult[i].text = text;
+							this.uiLabelResult[i].text = resultText;
 						}
 					}
 				}
 			}
 			// Mirrors the goal rows into the archive effect panel. Its label arrays need at least
 			// uiLabelDesc.Length entries.
-			ChallengeEffectResultArchieve component2 = this.goPanel[1].GetComponent<ChallengeEffectResultArchieve>();
-			if (null != component2)
+			ChallengeEffectResultArchieve archivePanel = this.goPanel[1].GetComponent<ChallengeEffectResultArchieve>();
+			if (null != archivePanel)
 			{
 				for (int j = 0; j < this.uiLabelDesc.Length; j++)
 				{
-					component2.uiLabelDesc[j].enabled = this.uiLabelDesc[j].enabled;
-					component2.uiLabelResult[j].enabled = this.uiLabelResult[j].enabled;
-					component2.uiLabelDesc[j].color = this.uiLabelDesc[j].color;
-					component2.uiLabelResult[j].color = this.uiLabelResult[j].color;
-					component2.uiLabelDesc[j].text = this.uiLabelDesc[j].text;
-					component2.uiLabelResult[j].text = this.uiLabelResult[j].text;
+					archivePanel.uiLabelDesc[j].enabled = this.uiLabelDesc[j].enabled;
+					archivePanel.uiLabelResult[j].enabled = this.uiLabelResult[j].enabled;
+					archivePanel.uiLabelDesc[j].color = this.uiLabelDesc[j].color;
+					archivePanel.uiLabelResult[j].color = this.uiLabelResult[j].color;
+					archivePanel.uiLabelDesc[j].text = this.uiLabelDesc[j].text;
+					archivePanel.uiLabelResult[j].text = this.uiLabelResult[j].text;
 				}
 			}
-			int num = nValue;
 			// Stars at index nValue or above are dimmed to alpha 70. With nValue 2 and three
 			// stars, the first two are lit.
 			for (int k = 0; k < this.uiSprStar.Length; k++)
 			{
-				this.uiSprStar[k].color = ((num <= k) ? new Color32(255, 255, 255, 70) : new Color32(255, 255, 255, 255));
+				this.uiSprStar[k].color = ((nValue <= k) ? new Color32(255, 255, 255, 70) : new Color32(255, 255, 255, 255));
 			}
 			BItemTBL bItemTBL = GlobalData.GetTable(TBL_NAME.eTN_ITEM_TBL) as BItemTBL;
 			// The reward comes from entry nValue - 1, so nValue must not exceed the reward arrays.
 			// Zero stars shows a red message instead.
-			if (0 < num)
+			if (0 < nValue)
 			{
 				ItemInfo itemInfo;
-				if (bItemTBL.FindFromTBL((uint)data.nRewardID[num - 1], out itemInfo))
+				if (bItemTBL.FindFromTBL((uint)data.nRewardID[nValue - 1], out itemInfo))
 				{
 					this.uiLabelReward.color = new Color32(82, 112, 204, 255);
-					this.uiLabelReward.text = string.Format("{0} {1}", data.nRewardCount[num - 1].ToString(), itemInfo.ItemName);
+					this.uiLabelReward.text = string.Format("{0} {1}", data.nRewardCount[nValue - 1].ToString(), itemInfo.ItemName);
 				}
 			}
 			else
@@ -223,14 +222,14 @@ public class ChallengePopupResult : MonoBehaviour
 				this.uiLabelReward.color = Color.red;
 				this.uiLabelReward.text = BCommonStringTBL.GetStringG(230215u);
 			}
-			ChallengeEffectResultStar component3 = this.goPanel[2].GetComponent<ChallengeEffectResultStar>();
-			if (null != component3)
+			ChallengeEffectResultStar starPanel = this.goPanel[2].GetComponent<ChallengeEffectResultStar>();
+			if (null != starPanel)
 			{
 				for (int l = 0; l < this.uiSprStar.Length; l++)
 				{
-					component3.uiSprStar[l].color = this.uiSprStar[l].color;
-					component3.uiLabelReward.color = this.uiLabelReward.color;
-					component3.uiLabelReward.text = this.uiLabelReward.text;
+					starPanel.uiSprStar[l].color = this.uiSprStar[l].color;
+					starPanel.uiLabelReward.color = this.uiLabelReward.color;
+					starPanel.uiLabelReward.text = this.uiLabelReward.text;
 				}
 			}
 		}
