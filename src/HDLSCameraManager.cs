@@ -56,8 +56,8 @@ public class HDLSCameraManager
 		this.m_MainCamera = GameObject.Find("3DCamera");
 		GlobalData.SetLODObject(this.m_MainCamera);
 		this.m_CameraTBL = (GlobalData.GetTable(TBL_NAME.eTN_CAMERA_TBL) as BCameraDataTBL);
-		GameObject gameObject = GameObject.Find("UICamera");
-		GlobalData.SetCurrentUICamera(gameObject);
+		GameObject uiCamera = GameObject.Find("UICamera");
+		GlobalData.SetCurrentUICamera(uiCamera);
 		this.m_PitchCamera = new GameObject("PitcherCamera");
 		this.m_PitchCamera.AddComponent<Camera>();
 		this.m_PitchCamera.camera.enabled = false;
@@ -102,12 +102,12 @@ public class HDLSCameraManager
 
 	private void ActiveNameCard(bool bActive)
 	{
-		AIPlayerManager aIPlayerManager = null;
+		AIPlayerManager aiPlayerManager = null;
 		MonoBehaviourExtend gameManager = GlobalData.GetGameManager();
 		if (gameManager.GetClassType() == 6)
 		{
-			aIPlayerManager = ((HDLSceneManager)gameManager).GetAIPlayerManager();
-			aIPlayerManager.ActiveNameCard(bActive);
+			aiPlayerManager = ((HDLSceneManager)gameManager).GetAIPlayerManager();
+			aiPlayerManager.ActiveNameCard(bActive);
 		}
 	}
 
@@ -125,27 +125,27 @@ public class HDLSCameraManager
 		camera.fieldOfView = this.m_CurrCameraData.m_fFOV;
 		camera.nearClipPlane = this.m_CurrCameraData.m_fNear;
 		camera.farClipPlane = this.m_CurrCameraData.m_fFar;
-		CameraLight component = this.m_MainCamera.GetComponent<CameraLight>();
+		CameraLight cameraLight = this.m_MainCamera.GetComponent<CameraLight>();
 		// Light color is reset to white on each camera change.
-		if (null != component)
+		if (null != cameraLight)
 		{
-			component.fLightIntensity = component.fLightIntensity;
-			component.cLightColor = Color.white;
+			cameraLight.fLightIntensity = cameraLight.fLightIntensity;
+			cameraLight.cLightColor = Color.white;
 		}
-		Transform transform = null;
+		Transform spineBone = null;
 		if (null != goTarget)
 		{
 			// When the target has this spine bone, the camera looks at the bone instead of the
 			// object's root.
-			transform = goTarget.transform.FindChild("Root_Dummy/Bip001/Bip001 Pelvis/Bip001 Spine/Bip001 Spine1/Bip001 Spine2");
-			if (null != transform)
+			spineBone = goTarget.transform.FindChild("Root_Dummy/Bip001/Bip001 Pelvis/Bip001 Spine/Bip001 Spine1/Bip001 Spine2");
+			if (null != spineBone)
 			{
-				goTarget = transform.gameObject;
+				goTarget = spineBone.gameObject;
 			}
 		}
-		CameraLookAt component2 = this.m_MainCamera.GetComponent<CameraLookAt>();
-		component2.SetDeltaPos(Vector3.zero);
-		component2.SetTarget(goTarget, bYAxisLock);
+		CameraLookAt lookAt = this.m_MainCamera.GetComponent<CameraLookAt>();
+		lookAt.SetDeltaPos(Vector3.zero);
+		lookAt.SetTarget(goTarget, bYAxisLock);
 	}
 
 	private void UpdatePitchCameraData()
@@ -167,9 +167,9 @@ public class HDLSCameraManager
 
 	public void SetLookAt(GameObject go, Vector3 v3DeltaPos, bool bAxisZLock = false)
 	{
-		CameraLookAt component = this.m_MainCamera.GetComponent<CameraLookAt>();
-		component.SetDeltaPos(v3DeltaPos);
-		component.SetTarget(go, bAxisZLock);
+		CameraLookAt lookAt = this.m_MainCamera.GetComponent<CameraLookAt>();
+		lookAt.SetDeltaPos(v3DeltaPos);
+		lookAt.SetTarget(go, bAxisZLock);
 	}
 
 	public void SetTraceBall(bool bTraceball)
@@ -185,10 +185,10 @@ public class HDLSCameraManager
 
 	public void DestroyLookatTarget()
 	{
-		CameraLookAt component = this.m_MainCamera.GetComponent<CameraLookAt>();
-		if (null != component)
+		CameraLookAt lookAt = this.m_MainCamera.GetComponent<CameraLookAt>();
+		if (null != lookAt)
 		{
-			component.SetTarget(null, false);
+			lookAt.SetTarget(null, false);
 		}
 	}
 
@@ -232,8 +232,8 @@ public class HDLSCameraManager
 		this.m_fDelay = 0f;
 		this.m_bDelay = false;
 		string szAniName = string.Empty;
-		bool bool_ = false;
-		bool bool_2 = false;
+		bool bReloadData = false;
+		bool bNameCard = false;
 		bool bYAxisLock = false;
 		GlobalData.SetLODObject(this.m_MainCamera.gameObject);
 		switch (this.m_currCamera)
@@ -262,7 +262,7 @@ public class HDLSCameraManager
 				this.m_currCamera = eCameraType.eCT_BATTERSTARTCAM6;
 				break;
 			}
-			bool_ = true;
+			bReloadData = true;
 			bYAxisLock = true;
 			break;
 		case eCameraType.eCT_BATTERSTARTCAMERAL:
@@ -288,7 +288,7 @@ public class HDLSCameraManager
 				this.m_currCamera = eCameraType.eCT_BATTERSTARTCAM6;
 				break;
 			}
-			bool_ = true;
+			bReloadData = true;
 			bYAxisLock = true;
 			break;
 		case eCameraType.eCT_PITCHERSTARTCAMERA:
@@ -311,7 +311,7 @@ public class HDLSCameraManager
 			{
 				this.m_currCamera = eCameraType.eCT_PITCHERSTARTCAM3;
 			}
-			bool_ = true;
+			bReloadData = true;
 			bYAxisLock = true;
 			break;
 		case eCameraType.eCT_BROADCASTCAM1:
@@ -323,13 +323,13 @@ public class HDLSCameraManager
 			this.m_LookAt = Vector3.zero;
 			this.m_targetPos = Vector3.zero;
 			this.m_bPositionFix = false;
-			bool_2 = true;
+			bNameCard = true;
 			if (this.m_currCamera == eCameraType.eCT_BROADCASTCAM2)
 			{
 				this.m_bDelay = true;
 				this.m_fDelay = 1.5f;
 			}
-			bool_ = true;
+			bReloadData = true;
 			break;
 		case eCameraType.eCT_LINEUPCAMERA:
 			// Half the time the line-up switches to a base-side shot; otherwise the default
@@ -344,7 +344,7 @@ public class HDLSCameraManager
 				{
 					this.m_currCamera = eCameraType.eCT_LINEUPCAM_3BASE;
 				}
-				bool_ = true;
+				bReloadData = true;
 			}
 			break;
 		case eCameraType.eCT_FOURBALLCAMERA:
@@ -360,8 +360,8 @@ public class HDLSCameraManager
 				this.m_currCamera = eCameraType.eCT_FOURBALLCAM2;
 				break;
 			}
-			bool_2 = false;
-			bool_ = true;
+			bNameCard = false;
+			bReloadData = true;
 			break;
 		case eCameraType.eCT_OPENNINGCAMERA:
 			// Case 0 goes to the default arm here, so each opening camera has a one in three
@@ -378,13 +378,13 @@ public class HDLSCameraManager
 				this.m_currCamera = eCameraType.eCT_OPENING_CAMERA1;
 				break;
 			}
-			bool_ = true;
+			bReloadData = true;
 			break;
 		case eCameraType.eCT_FOULCAMERA:
 		case eCameraType.eCT_FOULCAMERAL:
 		case eCameraType.eCT_FOULCAMERAR:
 			// Name cards stay on only for the centre foul camera, not the left or right ones.
-			bool_2 = ((this.m_currCamera == eCameraType.eCT_FOULCAMERA) ? true : false);
+			bNameCard = ((this.m_currCamera == eCameraType.eCT_FOULCAMERA) ? true : false);
 			break;
 		case eCameraType.eCT_PITCHERCHANGECAMERA1L:
 			// Range(0, 2) yields only 0 or 1, so the CAM3 arm and its pitcher target are never
@@ -402,7 +402,7 @@ public class HDLSCameraManager
 				goTarget = this.m_SceneUI.m_Mgr.m_HDLHitScene.m_PlayerPitcher.GetGameObject();
 				break;
 			}
-			bool_ = true;
+			bReloadData = true;
 			bYAxisLock = true;
 			break;
 		case eCameraType.eCT_PITCHERCHANGECAMERA1R:
@@ -419,7 +419,7 @@ public class HDLSCameraManager
 				goTarget = this.m_SceneUI.m_Mgr.m_HDLHitScene.m_PlayerPitcher.GetGameObject();
 				break;
 			}
-			bool_ = true;
+			bReloadData = true;
 			bYAxisLock = true;
 			break;
 		case eCameraType.eCT_INNINGCHANGECAMERA:
@@ -436,35 +436,35 @@ public class HDLSCameraManager
 			{
 				this.m_currCamera = eCameraType.eCT_INNINGCHANGECAMERAR;
 			}
-			bool_ = true;
+			bReloadData = true;
 			bYAxisLock = true;
 			break;
 		case eCameraType.eCT_HOMERUN_RUN1:
 			this.m_currCamera = ((!Utility.CheckRandomPer100(50f)) ? eCameraType.eCT_HOMERUN_RUN1_CAM_2 : eCameraType.eCT_HOMERUN_RUN1_CAM_1);
-			bool_ = true;
+			bReloadData = true;
 			break;
 		case eCameraType.eCT_HOMERUN_RUN2:
 			this.m_currCamera = ((!Utility.CheckRandomPer100(50f)) ? eCameraType.eCT_HOMERUN_RUN2_CAM_2 : eCameraType.eCT_HOMERUN_RUN2_CAM_1);
-			bool_ = true;
+			bReloadData = true;
 			break;
 		case eCameraType.eCT_HOMERUN_RUN3:
 			this.m_currCamera = ((!Utility.CheckRandomPer100(50f)) ? eCameraType.eCT_HOMERUN_RUN3_CAM_2 : eCameraType.eCT_HOMERUN_RUN3_CAM_1);
-			bool_ = true;
+			bReloadData = true;
 			break;
 		case eCameraType.eCT_SCORE_CAMERA:
 			this.m_currCamera = ((!Utility.CheckRandomPer100(50f)) ? eCameraType.eCT_SCORE_CAM3 : eCameraType.eCT_SCORE_CAM2);
-			bool_ = true;
+			bReloadData = true;
 			break;
 		case eCameraType.eCT_PITCHERSTARTCAM3:
-			bool_ = true;
+			bReloadData = true;
 			bYAxisLock = true;
 			break;
 		case eCameraType.eCT_BATTERSTARTCAMERA4L:
-			bool_ = true;
+			bReloadData = true;
 			bYAxisLock = true;
 			break;
 		case eCameraType.eCT_BATTERSTARTCAMERA4:
-			bool_ = true;
+			bReloadData = true;
 			bYAxisLock = true;
 			break;
 		case eCameraType.eCT_PITCHER_TIRED_CAM1:
@@ -481,7 +481,7 @@ public class HDLSCameraManager
 				this.m_currCamera = eCameraType.eCT_PITCHER_TIRED_CAM3;
 				break;
 			}
-			bool_ = true;
+			bReloadData = true;
 			break;
 		case eCameraType.eCT_PITCHERSTRIKEOUTCAMERA1L:
 		case eCameraType.eCT_PITCHERSTRIKEOUTCAMERA1R:
@@ -497,13 +497,13 @@ public class HDLSCameraManager
 		case eCameraType.eCT_SWINGOUTCAMERA1L:
 		case eCameraType.eCT_SWINGOUTCAMERA2:
 		case eCameraType.eCT_SWINGOUTCAMERA2L:
-			bool_ = true;
+			bReloadData = true;
 			bYAxisLock = true;
 			break;
 		}
-		// bool_ marks that m_currCamera may have changed or needs a target axis lock, so the data
+		// bReloadData marks that m_currCamera may have changed or needs a target axis lock, so the data
 		// is reloaded and reapplied.
-		if (bool_)
+		if (bReloadData)
 		{
 			if (!this.m_CameraTBL.FindFromTBL(this.m_currCamera, out this.m_CurrCameraData))
 			{
@@ -511,7 +511,7 @@ public class HDLSCameraManager
 			}
 			this.UpdateCameraData(goTarget, bYAxisLock);
 		}
-		this.ActiveNameCard(bool_2);
+		this.ActiveNameCard(bNameCard);
 		this.m_CameraPlayTime = 0f;
 		// Tweens are set up after the final camera data is chosen, so they start from the
 		// variant's own position, rotation and FOV.
@@ -598,31 +598,30 @@ public class HDLSCameraManager
 	{
 		if (this.m_bTraceBall)
 		{
-			GameObject gameObject = GlobalData.GetSMHitBall();
-			if (null != gameObject)
+			GameObject hitBall = GlobalData.GetSMHitBall();
+			if (null != hitBall)
 			{
-				float value = 0f;
+				float ballDistance = 0f;
 				if (this.m_currCamera == eCameraType.eCT_PITCHERCAMERA)
 				{
-					value = Vector3.Distance(Vector3.zero, gameObject.transform.position);
+					ballDistance = Vector3.Distance(Vector3.zero, hitBall.transform.position);
 					// Zoom widens up to 5 degrees as the ball moves away from the origin, reaching
 					// the full amount at 30 units.
-					float num = value / 30f;
-					if (num > 1f)
+					float zoomRate = ballDistance / 30f;
+					if (zoomRate > 1f)
 					{
-						num = 1f;
+						zoomRate = 1f;
 					}
-					this.m_MainCamera.camera.fieldOfView = Mathf.Lerp(this.m_CurrCameraData.m_fFOV, this.m_CurrCameraData.m_fFOV + 5f, num);
+					this.m_MainCamera.camera.fieldOfView = Mathf.Lerp(this.m_CurrCameraData.m_fFOV, this.m_CurrCameraData.m_fFOV + 5f, zoomRate);
 					this.m_MainCamera.camera.nearClipPlane = 1f;
 				}
 				else
 				{
-					value = Vector3.Distance(Vector3.zero, gameObject.transform.position);
-					Vector3 vector = this.m_MainCamera.transform.forward * 5f;
-					Vector3 position = gameObject.transform.position;
+					ballDistance = Vector3.Distance(Vector3.zero, hitBall.transform.position);
+					Vector3 position = hitBall.transform.position;
 					// Unlike the pitcher branch, this ratio is not clamped, so beyond 60 units
 					// Mathf.Lerp clamps it; at 30 units FOV grows by 5 degrees.
-					this.m_MainCamera.camera.fieldOfView = Mathf.Lerp(this.m_CurrCameraData.m_fFOV, this.m_CurrCameraData.m_fFOV + 10f, value / 60f);
+					this.m_MainCamera.camera.fieldOfView = Mathf.Lerp(this.m_CurrCameraData.m_fFOV, this.m_CurrCameraData.m_fFOV + 10f, ballDistance / 60f);
 					this.m_MainCamera.camera.nearClipPlane = 2f;
 					// Aiming one unit below the ball keeps it slightly above screen centre.
 					this.m_MainCamera.transform.LookAt(new Vector3(position.x, position.y - 1f, position.z));
@@ -635,10 +634,10 @@ public class HDLSCameraManager
 	{
 		if (this.m_bTraceBall)
 		{
-			GameObject gameObject = GlobalData.GetSMHitBall();
-			if (null != gameObject)
+			GameObject hitBall = GlobalData.GetSMHitBall();
+			if (null != hitBall)
 			{
-				Vector3 position = gameObject.transform.position;
+				Vector3 position = hitBall.transform.position;
 				this.m_MainCamera.transform.LookAt(new Vector3(position.x, position.y + 1f, position.z));
 			}
 		}
@@ -648,33 +647,33 @@ public class HDLSCameraManager
 	{
 		if (this.m_bTraceBall)
 		{
-			GameObject gameObject = GlobalData.GetSMHitBall();
-			if (null != gameObject)
+			GameObject hitBall = GlobalData.GetSMHitBall();
+			if (null != hitBall)
 			{
-				Vector3 position = gameObject.transform.position;
+				Vector3 position = hitBall.transform.position;
 				// Within 10 units of the camera the ratio is zero; it reaches 1 at 80 units. At 45
 				// units it is 0.5, so the aim drops 7.5 units below the ball.
-				float num = Vector3.Distance(this.m_MainCamera.transform.position, position);
-				num -= 10f;
-				if (num < 0f)
+				float distanceRate = Vector3.Distance(this.m_MainCamera.transform.position, position);
+				distanceRate -= 10f;
+				if (distanceRate < 0f)
 				{
-					num = 0f;
+					distanceRate = 0f;
 				}
-				num /= 70f;
-				if (num > 1f)
+				distanceRate /= 70f;
+				if (distanceRate > 1f)
 				{
-					num = 1f;
+					distanceRate = 1f;
 				}
-				float num2 = Mathf.Lerp(0f, 15f, num);
+				float aimDrop = Mathf.Lerp(0f, 15f, distanceRate);
 				// At close range a fixed 30 degree FOV is used instead of the table FOV.
-				if (num == 0f)
+				if (distanceRate == 0f)
 				{
-					this.m_MainCamera.transform.LookAt(new Vector3(position.x, position.y - num2, position.z));
+					this.m_MainCamera.transform.LookAt(new Vector3(position.x, position.y - aimDrop, position.z));
 					this.m_MainCamera.camera.fieldOfView = 30f;
 				}
 				else
 				{
-					this.m_MainCamera.transform.LookAt(new Vector3(position.x, position.y - num2, position.z));
+					this.m_MainCamera.transform.LookAt(new Vector3(position.x, position.y - aimDrop, position.z));
 					this.m_MainCamera.camera.fieldOfView = this.m_CurrCameraData.m_fFOV;
 				}
 			}
@@ -683,40 +682,40 @@ public class HDLSCameraManager
 
 	private void UpdateBrodcastCamera()
 	{
-		GameObject gameObject = GlobalData.GetSMHitBall();
-		if (this.m_bTargetHitBall && null == gameObject)
+		GameObject ball = GlobalData.GetSMHitBall();
+		if (this.m_bTargetHitBall && null == ball)
 		{
 			this.DestroyLookatTarget();
 		}
-		if (this.m_bTargetThrowBall && null == gameObject)
+		if (this.m_bTargetThrowBall && null == ball)
 		{
 			this.DestroyLookatTarget();
 		}
 		if (!this.m_bPositionFix)
 		{
-			if (null != gameObject)
+			if (null != ball)
 			{
-				this.m_SceneUI.SetBallPosIndicator(gameObject);
+				this.m_SceneUI.SetBallPosIndicator(ball);
 				if (this.m_bTraceBall)
 				{
-					this.m_targetPos = gameObject.transform.position;
+					this.m_targetPos = ball.transform.position;
 				}
 				else
 				{
-					gameObject = this.m_SceneUI.GetBallPosIndicator();
-					if (null != gameObject)
+					ball = this.m_SceneUI.GetBallPosIndicator();
+					if (null != ball)
 					{
-						this.m_targetPos = gameObject.transform.position;
+						this.m_targetPos = ball.transform.position;
 					}
 				}
 			}
 			else
 			{
 				this.m_SceneUI.SetActiveBallPosIndicator(false);
-				gameObject = GlobalData.GetThrowBall2();
-				if (null != gameObject)
+				ball = GlobalData.GetThrowBall2();
+				if (null != ball)
 				{
-					this.m_targetPos = gameObject.transform.position;
+					this.m_targetPos = ball.transform.position;
 				}
 				else if (GlobalData.GetAttachedPlayer() != null)
 				{
@@ -735,8 +734,8 @@ public class HDLSCameraManager
 		this.m_MainCamera.transform.LookAt(this.m_LookAt);
 		if (!this.m_bTraceBall)
 		{
-			float num = Vector3.Distance(Vector3.zero, this.m_LookAt);
-			if (num < 48f)
+			float lookAtDistance = Vector3.Distance(Vector3.zero, this.m_LookAt);
+			if (lookAtDistance < 48f)
 			{
 				this.m_MainCamera.camera.fieldOfView = this.m_CurrCameraData.m_fFOV;
 			}
@@ -744,23 +743,23 @@ public class HDLSCameraManager
 			{
 				// Past 48 units the FOV narrows toward 4 degrees, reaching it at 89 units; at 68.5
 				// units the ratio is 0.5.
-				float num2 = (num - 48f) / 82f * 2f;
-				if (num2 > 1f)
+				float narrowRate = (lookAtDistance - 48f) / 82f * 2f;
+				if (narrowRate > 1f)
 				{
-					num2 = 1f;
+					narrowRate = 1f;
 				}
-				this.m_MainCamera.camera.fieldOfView = Mathf.Lerp(this.m_CurrCameraData.m_fFOV, 4f, num2);
+				this.m_MainCamera.camera.fieldOfView = Mathf.Lerp(this.m_CurrCameraData.m_fFOV, 4f, narrowRate);
 			}
 		}
 	}
 
 	private void UpdateFoulCamera()
 	{
-		GameObject gameObject = GlobalData.GetSMHitBall();
-		if (null != gameObject)
+		GameObject hitBall = GlobalData.GetSMHitBall();
+		if (null != hitBall)
 		{
-			Vector3 position = gameObject.transform.position;
-			this.m_SceneUI.SetBallPosIndicator(gameObject);
+			Vector3 position = hitBall.transform.position;
+			this.m_SceneUI.SetBallPosIndicator(hitBall);
 			// Only balls at or behind z = 0 are followed; the camera keeps its last direction once
 			// the ball crosses.
 			if (position.z <= 0f)
@@ -773,10 +772,10 @@ public class HDLSCameraManager
 
 	public void ResetChangeCamera()
 	{
-		CameraLookAt component = this.m_MainCamera.GetComponent<CameraLookAt>();
-		if (null != component)
+		CameraLookAt lookAt = this.m_MainCamera.GetComponent<CameraLookAt>();
+		if (null != lookAt)
 		{
-			component.SetTarget(null, false);
+			lookAt.SetTarget(null, false);
 		}
 		this.m_ChangeCamTimer.Active = false;
 		this._CheckEndDelayChangeType();
@@ -790,9 +789,9 @@ public class HDLSCameraManager
 
 	private void _SetActiveAnimation(string szAniName, bool bTween)
 	{
-		bool flag = false;
-		bool flag2 = false;
-		bool flag3 = false;
+		bool bTweenPosition = false;
+		bool bTweenRotation = false;
+		bool bTweenFOV = false;
 		// Each tween plays only when both bTween and the table's use type enable it; otherwise it
 		// is stopped and the camera snaps to the base value.
 		if (this.m_CurrCameraData != null)
@@ -802,36 +801,36 @@ public class HDLSCameraManager
 			case E_CAMERA_TWEEN_TYPE.eCTT_None:
 				break;
 			case E_CAMERA_TWEEN_TYPE.eCTT_Tween_Position:
-				flag = true;
+				bTweenPosition = true;
 				break;
 			case E_CAMERA_TWEEN_TYPE.eCTT_Tween_Rotation:
-				flag2 = true;
+				bTweenRotation = true;
 				break;
 			case E_CAMERA_TWEEN_TYPE.eCTT_Tween_FOV:
-				flag3 = true;
+				bTweenFOV = true;
 				break;
 			case E_CAMERA_TWEEN_TYPE.eCTT_TW_P_R:
-				flag = true;
-				flag2 = true;
+				bTweenPosition = true;
+				bTweenRotation = true;
 				break;
 			case E_CAMERA_TWEEN_TYPE.eCTT_TW_R_F:
-				flag2 = true;
-				flag3 = true;
+				bTweenRotation = true;
+				bTweenFOV = true;
 				break;
 			case E_CAMERA_TWEEN_TYPE.eCTT_TW_P_F:
-				flag = true;
-				flag3 = true;
+				bTweenPosition = true;
+				bTweenFOV = true;
 				break;
 			case E_CAMERA_TWEEN_TYPE.eCTT_TW_P_R_F:
-				flag = true;
-				flag2 = true;
-				flag3 = true;
+				bTweenPosition = true;
+				bTweenRotation = true;
+				bTweenFOV = true;
 				break;
 			}
 			TweenPosition tweenPosition = this.m_MainCamera.gameObject.GetComponent<TweenPosition>();
 			if (null != tweenPosition)
 			{
-				if (bTween && flag)
+				if (bTween && bTweenPosition)
 				{
 					tweenPosition.from = this.m_CurrCameraData.m_v3Position;
 					tweenPosition.to = this.m_CurrCameraData.m_vTWPos;
@@ -846,7 +845,7 @@ public class HDLSCameraManager
 			TweenRotation tweenRotation = this.m_MainCamera.gameObject.GetComponent<TweenRotation>();
 			if (null != tweenRotation)
 			{
-				if (bTween && flag2)
+				if (bTween && bTweenRotation)
 				{
 					tweenRotation.from = this.m_CurrCameraData.m_v3Rotation;
 					tweenRotation.to = this.m_CurrCameraData.m_vTWRot;
@@ -861,7 +860,7 @@ public class HDLSCameraManager
 			TweenFOV tweenFOV = this.m_MainCamera.gameObject.GetComponent<TweenFOV>();
 			if (null != tweenFOV)
 			{
-				if (bTween && flag3)
+				if (bTween && bTweenFOV)
 				{
 					tweenFOV.from = this.m_CurrCameraData.m_fFOV;
 					tweenFOV.to = this.m_CurrCameraData.m_fTWFov;
