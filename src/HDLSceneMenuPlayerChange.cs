@@ -189,7 +189,7 @@ public class HDLSceneMenuPlayerChange : MonoBehaviour
 
 	private void SetRunnerPlayer()
 	{
-		AIPlayer aIPlayer = null;
+		AIPlayer runner = null;
 		// The lineup array is created once and reused. Slots for empty bases keep whatever runner
 		// they held before.
 		if (LineupRunnerAIPlayer == null)
@@ -198,13 +198,13 @@ public class HDLSceneMenuPlayerChange : MonoBehaviour
 		}
 		for (int i = 0; i < 4; i++)
 		{
-			aIPlayer = m_AIPlayerManager.m_BaseRunnerManager.GetPlayer(i);
-			if (aIPlayer != null)
+			runner = m_AIPlayerManager.m_BaseRunnerManager.GetPlayer(i);
+			if (runner != null)
 			{
-				LineupRunnerAIPlayer[i] = aIPlayer;
+				LineupRunnerAIPlayer[i] = runner;
 				LineupRunnerDisplay[i].SetActive(true);
-				PlayerCardDisplay2015.DisplayPlayerCard_Small(LineupRunnerDisplay_Card[i], aIPlayer.m_AIPlayerData.GetPlayerCardInfo());
-				string cardPositionCompactName = Utility.GetCardPositionCompactName(aIPlayer.m_AIPlayerData.GetPlayerCardInfo().GetCurrGameDefensePosition());
+				PlayerCardDisplay2015.DisplayPlayerCard_Small(LineupRunnerDisplay_Card[i], runner.m_AIPlayerData.GetPlayerCardInfo());
+				string cardPositionCompactName = Utility.GetCardPositionCompactName(runner.m_AIPlayerData.GetPlayerCardInfo().GetCurrGameDefensePosition());
 				LineupRunnerDisplay[i].transform.FindChild("LineupPosText").GetComponent<UILabel>().text = cardPositionCompactName;
 			}
 		}
@@ -212,33 +212,33 @@ public class HDLSceneMenuPlayerChange : MonoBehaviour
 
 	private void SetDefencePlayer()
 	{
-		AIPlayer aIPlayer = null;
-		int num = 0;
+		AIPlayer defender = null;
+		int slot = 0;
 		if (LineupDefenderAIPlayer == null)
 		{
 			LineupDefenderAIPlayer = new AIPlayer[9];
 		}
-		for (AIDEF_PLAYER_ROLE2 aIDEF_PLAYER_ROLE = AIDEF_PLAYER_ROLE2.eADPR_CATCHER; aIDEF_PLAYER_ROLE < AIDEF_PLAYER_ROLE2.eADPR_MAX; aIDEF_PLAYER_ROLE++)
+		for (AIDEF_PLAYER_ROLE2 role = AIDEF_PLAYER_ROLE2.eADPR_CATCHER; role < AIDEF_PLAYER_ROLE2.eADPR_MAX; role++)
 		{
-			if (aIDEF_PLAYER_ROLE == AIDEF_PLAYER_ROLE2.eADPR_PITCHER)
+			if (role == AIDEF_PLAYER_ROLE2.eADPR_PITCHER)
 			{
 				continue;
 			}
-			aIPlayer = m_AIPlayerManager.m_DefenseTeam.GetDefensePlayer(aIDEF_PLAYER_ROLE);
-			if (aIPlayer != null)
+			defender = m_AIPlayerManager.m_DefenseTeam.GetDefensePlayer(role);
+			if (defender != null)
 			{
-				LineupDefenderAIPlayer[num] = aIPlayer;
-				PlayerCardDisplay2015.DisplayPlayerCard_Small(LineupDefenderDisplay_Card[num], aIPlayer.m_AIPlayerData.GetPlayerCardInfo());
+				LineupDefenderAIPlayer[slot] = defender;
+				PlayerCardDisplay2015.DisplayPlayerCard_Small(LineupDefenderDisplay_Card[slot], defender.m_AIPlayerData.GetPlayerCardInfo());
 			}
-			// The slot counter advances even when a role is empty. This keeps slot num lined up
-			// with LineupDefenderDisplay_Card[num], so catcher through the last field role fill
+			// The slot counter advances even when a role is empty. This keeps slot lined up
+			// with LineupDefenderDisplay_Card[slot], so catcher through the last field role fill
 			// slots 0..7 with no gaps.
-			num++;
+			slot++;
 		}
-		aIPlayer = m_AIPlayerManager.m_DefenseTeam.GetDHBatter();
+		defender = m_AIPlayerManager.m_DefenseTeam.GetDHBatter();
 		// Slot 8 is reserved for the designated hitter, after the eight non-pitcher field slots.
-		LineupDefenderAIPlayer[8] = aIPlayer;
-		PlayerCardDisplay2015.DisplayPlayerCard_Small(LineupDefenderDisplay_Card[8], aIPlayer.m_AIPlayerData.GetPlayerCardInfo());
+		LineupDefenderAIPlayer[8] = defender;
+		PlayerCardDisplay2015.DisplayPlayerCard_Small(LineupDefenderDisplay_Card[8], defender.m_AIPlayerData.GetPlayerCardInfo());
 	}
 
 	private void SetPitcherPlayer()
@@ -260,63 +260,63 @@ public class HDLSceneMenuPlayerChange : MonoBehaviour
 	{
 		Utility.ClearGridList(HMPC_Group_Inven);
 		m_InvenAIPlayerList.Clear();
-		AIPlayer aIPlayer = null;
-		int num = 0;
+		AIPlayer substitute = null;
+		int slotCount = 0;
 		switch (m_PlayerChangeType)
 		{
 		case PLAYER_CHANGE_STATE.ePCS_DEFENCE:
-			num = 6;
+			slotCount = 6;
 			break;
 		case PLAYER_CHANGE_STATE.ePCS_PITCHER:
-			num = 6;
+			slotCount = 6;
 			break;
 		case PLAYER_CHANGE_STATE.ePCS_RUNNER:
-			num = 6;
+			slotCount = 6;
 			break;
 		}
 		// Up to 6 substitute indices are scanned in every mode. Empty or already-used slots just
 		// produce no row, so the grid can hold fewer than 6.
-		for (int i = 0; i < num; i++)
+		for (int i = 0; i < slotCount; i++)
 		{
 			if (m_PlayerChangeType == PLAYER_CHANGE_STATE.ePCS_DEFENCE)
 			{
-				aIPlayer = m_AIPlayerManager.m_DefenseTeam.GetSubBatter(i);
+				substitute = m_AIPlayerManager.m_DefenseTeam.GetSubBatter(i);
 			}
 			else if (m_PlayerChangeType == PLAYER_CHANGE_STATE.ePCS_PITCHER)
 			{
-				aIPlayer = m_AIPlayerManager.m_DefenseTeam.GetSubPitcher(i);
+				substitute = m_AIPlayerManager.m_DefenseTeam.GetSubPitcher(i);
 			}
 			else if (m_PlayerChangeType == PLAYER_CHANGE_STATE.ePCS_RUNNER)
 			{
-				aIPlayer = m_AIPlayerManager.m_AttackTeam.GetSubBatter(i);
+				substitute = m_AIPlayerManager.m_AttackTeam.GetSubBatter(i);
 			}
 			// Only bench players with zero games recorded today are listed. Anyone who has already
 			// appeared in this game never shows up as a substitute.
-			if (!(aIPlayer == null) && aIPlayer.m_AIPlayerData.GetPlayerCardInfo().GetTodayRecordValue(PLAYERCARD_RECORD.GAMES) == 0)
+			if (!(substitute == null) && substitute.m_AIPlayerData.GetPlayerCardInfo().GetTodayRecordValue(PLAYERCARD_RECORD.GAMES) == 0)
 			{
-				GameObject gameObject = UnityEngine.Object.Instantiate(InvenPlayerList) as GameObject;
+				GameObject invenRow = UnityEngine.Object.Instantiate(InvenPlayerList) as GameObject;
 				// Each row reports drag start and end back to this screen. Those callbacks set the
 				// inventory selection and decide whether the confirm popup opens.
-				gameObject.GetComponent<UIDragDropInvenList>().OnDragDropStartCallFunc = OnDragDropStartCallFunc;
-				gameObject.GetComponent<UIDragDropInvenList>().OnDragDropEndCallFunc = OnDragDropEndCallFunc;
-				GameObject playerObj = gameObject.transform.FindChild("PlayerCard_Small").gameObject;
-				PlayerCardDisplay2015.DisplayPlayerCard_Small(playerObj, aIPlayer.m_AIPlayerData.GetPlayerCardInfo());
-				gameObject.transform.position = HMPC_Group_Inven.transform.position;
-				HMPC_Group_Inven.AddChild(gameObject.transform);
-				gameObject.transform.localScale = Vector3.one;
+				invenRow.GetComponent<UIDragDropInvenList>().OnDragDropStartCallFunc = OnDragDropStartCallFunc;
+				invenRow.GetComponent<UIDragDropInvenList>().OnDragDropEndCallFunc = OnDragDropEndCallFunc;
+				GameObject playerObj = invenRow.transform.FindChild("PlayerCard_Small").gameObject;
+				PlayerCardDisplay2015.DisplayPlayerCard_Small(playerObj, substitute.m_AIPlayerData.GetPlayerCardInfo());
+				invenRow.transform.position = HMPC_Group_Inven.transform.position;
+				HMPC_Group_Inven.AddChild(invenRow.transform);
+				invenRow.transform.localScale = Vector3.one;
 				HMPC_Group_Inven.repositionNow = true;
 				if (m_PlayerChangeType == PLAYER_CHANGE_STATE.ePCS_PITCHER)
 				{
-					gameObject.transform.FindChild("LineupPosText").GetComponent<UILabel>().text = Utility.GetCardPositionCompactName((int)aIPlayer.m_AIPlayerData.GetPlayerCardInfo().GetPitcherSlot());
+					invenRow.transform.FindChild("LineupPosText").GetComponent<UILabel>().text = Utility.GetCardPositionCompactName((int)substitute.m_AIPlayerData.GetPlayerCardInfo().GetPitcherSlot());
 				}
 				else
 				{
-					gameObject.transform.FindChild("LineupPosText").GetComponent<UILabel>().text = Utility.GetCardPositionCompactName((int)aIPlayer.m_AIPlayerData.GetPlayerCardBaseInfo().GetMainPosition());
+					invenRow.transform.FindChild("LineupPosText").GetComponent<UILabel>().text = Utility.GetCardPositionCompactName((int)substitute.m_AIPlayerData.GetPlayerCardBaseInfo().GetMainPosition());
 				}
 				HDLPlayerChangeInvenData item = new HDLPlayerChangeInvenData
 				{
-					InvenObject = gameObject,
-					InvenAIPlayer = aIPlayer
+					InvenObject = invenRow,
+					InvenAIPlayer = substitute
 				};
 				m_InvenAIPlayerList.Add(item);
 			}
@@ -430,62 +430,50 @@ public class HDLSceneMenuPlayerChange : MonoBehaviour
 		bPlayerCardBaseInfo.initialize(pCard.GetCardID(), Utility.CheckBattleModeMyTeam(pCard.GetTeamID()));
 		// Five titles and five values are built. The info and popup label arrays are indexed by
 		// the same i, so none of them may have more than 5 entries.
-		string[] array = new string[5];
+		string[] titles = new string[5];
 		if (!bPlayerCardBaseInfo.IsPitcher())
 		{
-			array[0] = BCommonStringTBL.GetStringG(220693u);
-			array[1] = BCommonStringTBL.GetStringG(220005u);
-			array[2] = BCommonStringTBL.GetStringG(220006u);
-			array[3] = BCommonStringTBL.GetStringG(220007u);
-			array[4] = BCommonStringTBL.GetStringG(220001u);
+			titles[0] = BCommonStringTBL.GetStringG(220693u);
+			titles[1] = BCommonStringTBL.GetStringG(220005u);
+			titles[2] = BCommonStringTBL.GetStringG(220006u);
+			titles[3] = BCommonStringTBL.GetStringG(220007u);
+			titles[4] = BCommonStringTBL.GetStringG(220001u);
 		}
 		else
 		{
-			array[0] = BCommonStringTBL.GetStringG(220008u);
-			array[1] = BCommonStringTBL.GetStringG(220009u);
-			array[2] = BCommonStringTBL.GetStringG(220010u);
-			array[3] = BCommonStringTBL.GetStringG(220011u);
-			array[4] = BCommonStringTBL.GetStringG(220012u);
+			titles[0] = BCommonStringTBL.GetStringG(220008u);
+			titles[1] = BCommonStringTBL.GetStringG(220009u);
+			titles[2] = BCommonStringTBL.GetStringG(220010u);
+			titles[3] = BCommonStringTBL.GetStringG(220011u);
+			titles[4] = BCommonStringTBL.GetStringG(220012u);
 		}
 		for (int i = 0; i < InfoPlayer_Title_G.Length; i++)
 		{
-			InfoPlayer_Title_G[i].text = array[i];
-			PCP_InfoPlayer_Title_G[i].text = array[i];
+			InfoPlayer_Title_G[i].text = titles[i];
+			PCP_InfoPlayer_Title_G[i].text = titles[i];
 		}
 		Info_PlayerCard[index].SetActive(true);
-		int[] array2 = new int[5];
+		int[] values = new int[5];
 		if (!bPlayerCardBaseInfo.IsPitcher())
 		{
-			int num = 0;
 			// Batter contact is computed against the handedness of the pitcher currently in the
 			// hit scene, so the shown value depends on today's opposing pitcher.
-			bool flag = m_HDLSceneManager.m_HDLHitScene.m_PlayerPitcher.GetCardBaseInfo().IsLeftThrowHand(false);
-			num = (int)aiPlayer.BatterContact(true, flag);
-			array2[0] = num;
-			num = (int)aiPlayer.BatterPower(true);
-			array2[1] = num;
-			num = (int)aiPlayer.CommonSpeed(AIPLAYER_ROLE.eAPR_HITTER, true);
-			array2[2] = num;
-			num = (int)aiPlayer.CommonThrow(true);
-			array2[3] = num;
-			num = (int)aiPlayer.CommonDefence(true);
-			array2[4] = num;
+			bool bLeftHandPitcher = m_HDLSceneManager.m_HDLHitScene.m_PlayerPitcher.GetCardBaseInfo().IsLeftThrowHand(false);
+			values[0] = (int)aiPlayer.BatterContact(true, bLeftHandPitcher);
+			values[1] = (int)aiPlayer.BatterPower(true);
+			values[2] = (int)aiPlayer.CommonSpeed(AIPLAYER_ROLE.eAPR_HITTER, true);
+			values[3] = (int)aiPlayer.CommonThrow(true);
+			values[4] = (int)aiPlayer.CommonDefence(true);
 		}
 		else
 		{
-			int num2 = 0;
-			num2 = (int)aiPlayer.PitcherControl(true);
-			array2[0] = num2;
-			num2 = (int)aiPlayer.PitcherSpeed(true);
-			array2[1] = num2;
+			values[0] = (int)aiPlayer.PitcherControl(true);
+			values[1] = (int)aiPlayer.PitcherSpeed(true);
 			// Stamina and recovery are base card values plus the card's added status. Mental is
 			// the AI spirits value plus the added mental status.
-			num2 = bPlayerCardBaseInfo.GetCommonStamina() + pCard.GetTotalAddStatus(PLAYERCARD_ADD_STAT.C_STAMINA);
-			array2[2] = num2;
-			num2 = bPlayerCardBaseInfo.GetCommonRecovery() + pCard.GetTotalAddStatus(PLAYERCARD_ADD_STAT.C_RECOVERY);
-			array2[3] = num2;
-			num2 = (int)aiPlayer.CommonSpirits(true) + pCard.GetTotalAddStatus(PLAYERCARD_ADD_STAT.C_MENTAL);
-			array2[4] = num2;
+			values[2] = bPlayerCardBaseInfo.GetCommonStamina() + pCard.GetTotalAddStatus(PLAYERCARD_ADD_STAT.C_STAMINA);
+			values[3] = bPlayerCardBaseInfo.GetCommonRecovery() + pCard.GetTotalAddStatus(PLAYERCARD_ADD_STAT.C_RECOVERY);
+			values[4] = (int)aiPlayer.CommonSpirits(true) + pCard.GetTotalAddStatus(PLAYERCARD_ADD_STAT.C_MENTAL);
 		}
 		// Index 0 fills the lineup (first) column and index 1 the inventory (second) column, in
 		// both the side panel and the popup.
@@ -494,8 +482,8 @@ public class HDLSceneMenuPlayerChange : MonoBehaviour
 		case 0:
 			for (int j = 0; j < InfoPlayer_First_G.Length; j++)
 			{
-				InfoPlayer_First_G[j].text = array2[j].ToString();
-				PCP_InfoPlayer_First_G[j].text = array2[j].ToString();
+				InfoPlayer_First_G[j].text = values[j].ToString();
+				PCP_InfoPlayer_First_G[j].text = values[j].ToString();
 			}
 			PlayerCardDisplay2015.DisplayPlayerCard_Small(Info_PlayerCard[index], pCard);
 			PlayerCardDisplay2015.DisplayPlayerCard_Small(PCP_Info_PlayerCard[index], pCard);
@@ -503,8 +491,8 @@ public class HDLSceneMenuPlayerChange : MonoBehaviour
 		case 1:
 			for (int k = 0; k < InfoPlayer_Second_G.Length; k++)
 			{
-				InfoPlayer_Second_G[k].text = array2[k].ToString();
-				PCP_InfoPlayer_Second_G[k].text = array2[k].ToString();
+				InfoPlayer_Second_G[k].text = values[k].ToString();
+				PCP_InfoPlayer_Second_G[k].text = values[k].ToString();
 			}
 			PlayerCardDisplay2015.DisplayPlayerCard_Small(Info_PlayerCard[index], pCard);
 			PlayerCardDisplay2015.DisplayPlayerCard_Small(PCP_Info_PlayerCard[index], pCard);
@@ -515,18 +503,18 @@ public class HDLSceneMenuPlayerChange : MonoBehaviour
 	private void CleanPlayerChangeInfo(int index)
 	{
 		Info_PlayerCard[index].SetActive(false);
-		UILabel[] array = new UILabel[5];
+		UILabel[] valueLabels = new UILabel[5];
 		if (index == 0)
 		{
-			array = InfoPlayer_First_G;
+			valueLabels = InfoPlayer_First_G;
 		}
 		else if (index == 1)
 		{
-			array = InfoPlayer_Second_G;
+			valueLabels = InfoPlayer_Second_G;
 		}
-		for (int i = 0; i < array.Length; i++)
+		for (int i = 0; i < valueLabels.Length; i++)
 		{
-			array[i].text = string.Empty;
+			valueLabels[i].text = string.Empty;
 		}
 		// Titles are shared by both columns, so they are blanked only once neither column shows a
 		// card.
@@ -560,7 +548,7 @@ public class HDLSceneMenuPlayerChange : MonoBehaviour
 
 	private void PlayerChange()
 	{
-		AIATK_PLAYER_ROLE aIATK_PLAYER_ROLE = AIATK_PLAYER_ROLE.eAAPR_NONE;
+		AIATK_PLAYER_ROLE runnerRole = AIATK_PLAYER_ROLE.eAAPR_NONE;
 		if (m_PlayerChangeType == PLAYER_CHANGE_STATE.ePCS_RUNNER)
 		{
 			for (int i = 0; i < LineupRunnerAIPlayer.Length; i++)
@@ -570,12 +558,12 @@ public class HDLSceneMenuPlayerChange : MonoBehaviour
 					// The runner's array index is used directly as the attack role: base runner
 					// slot i maps to AIATK_PLAYER_ROLE value i. In other modes the role stays
 					// eAAPR_NONE.
-					aIATK_PLAYER_ROLE = (AIATK_PLAYER_ROLE)i;
+					runnerRole = (AIATK_PLAYER_ROLE)i;
 					break;
 				}
 			}
 		}
-		bool flag = m_HDLSceneManager.OnChangeButton(m_PlayerChangeType, m_SelectedAIPlayer_Inventory, m_SelectedAIPlayer_Lineup, aIATK_PLAYER_ROLE);
+		bool bChanged = m_HDLSceneManager.OnChangeButton(m_PlayerChangeType, m_SelectedAIPlayer_Inventory, m_SelectedAIPlayer_Lineup, runnerRole);
 		// After any attempt, the lineup selection is reset to whoever pitches now. In pitcher mode
 		// this keeps the left panel valid, because InitPlayerData does not clear it there.
 		m_SelectedAIPlayer_Lineup = m_AIPlayerManager.GetPitcher();
@@ -585,7 +573,7 @@ public class HDLSceneMenuPlayerChange : MonoBehaviour
 		InitPlayerData();
 		// If the change was refused, the screen stays open with the refreshed lists so the user
 		// can pick again.
-		if (!flag)
+		if (!bChanged)
 		{
 			return;
 		}
