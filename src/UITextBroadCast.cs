@@ -99,29 +99,29 @@ public class UITextBroadCast : MonoBehaviour
             teamName = Utility.GetTeamName(team_uid, true);
             this.ScoreHome_Team.text = teamName;
         }
-        string empty = string.Empty;
+        string deckName = string.Empty;
         if (GlobalData.m_PlayData.IsMyHome)
         {
             int curAppliedTeamDeck = GlobalData.GetLevelManager().m_MyTeamPlayerCardManager.m_TeamDeckManager.GetCurAppliedTeamDeck();
             if (curAppliedTeamDeck != 0)
             {
-                BTeamDeckTBL btbl = GlobalData.GetTable(TBL_NAME.eTN_TEAM_DECK_TBL) as BTeamDeckTBL;
-                BTeamDeckData teamDeckData = btbl.GetTeamDeckData(curAppliedTeamDeck);
-                empty = teamDeckData.DeckName;
-                this.HLG_TeamDeck.text = empty;
-                this.HPIG_TeamDeck.text = empty;
+                BTeamDeckTBL teamDeckTBL = GlobalData.GetTable(TBL_NAME.eTN_TEAM_DECK_TBL) as BTeamDeckTBL;
+                BTeamDeckData teamDeckData = teamDeckTBL.GetTeamDeckData(curAppliedTeamDeck);
+                deckName = teamDeckData.DeckName;
+                this.HLG_TeamDeck.text = deckName;
+                this.HPIG_TeamDeck.text = deckName;
             }
         }
         else
         {
-            int curAppliedTeamDeck2 = GlobalData.GetLevelManager().m_MyTeamPlayerCardManager.m_TeamDeckManager.GetCurAppliedTeamDeck();
-            if (curAppliedTeamDeck2 != 0)
+            int curAppliedTeamDeck = GlobalData.GetLevelManager().m_MyTeamPlayerCardManager.m_TeamDeckManager.GetCurAppliedTeamDeck();
+            if (curAppliedTeamDeck != 0)
             {
-                BTeamDeckTBL btbl2 = GlobalData.GetTable(TBL_NAME.eTN_TEAM_DECK_TBL) as BTeamDeckTBL;
-                BTeamDeckData teamDeckData2 = btbl2.GetTeamDeckData(curAppliedTeamDeck2);
-                empty = teamDeckData2.DeckName;
-                this.ALG_TeamDeck.text = empty;
-                this.APIG_TeamDeck.text = empty;
+                BTeamDeckTBL teamDeckTBL = GlobalData.GetTable(TBL_NAME.eTN_TEAM_DECK_TBL) as BTeamDeckTBL;
+                BTeamDeckData teamDeckData = teamDeckTBL.GetTeamDeckData(curAppliedTeamDeck);
+                deckName = teamDeckData.DeckName;
+                this.ALG_TeamDeck.text = deckName;
+                this.APIG_TeamDeck.text = deckName;
             }
         }
         if (GlobalData.m_PlayData.mode == E_GAME_MODE.Promotion)
@@ -222,7 +222,7 @@ public class UITextBroadCast : MonoBehaviour
                 {
                     int nPoint = GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalInfo.m_nPoint;
                     int inventionGold = GlobalData.m_PlayData.inventionGold;
-                    string text = string.Concat(new string[]
+                    string pointsText = string.Concat(new string[]
                     {
                         BCommonStringTBL.GetStringG(220872u),
                         " ",
@@ -232,28 +232,26 @@ public class UITextBroadCast : MonoBehaviour
                         " ",
                         Utility.BuildMoneyText(inventionGold)
                     });
-                    string empty = string.Empty;
+                    string alarmText = string.Empty;
                     if (this.m_SimulationManager.m_InningType == INNING_TYPE.eIT_TOP)
                     {
-                        string text2 = text;
-                        string stringG = BCommonStringTBL.GetStringG(220868u);
-                        empty = string.Format(stringG, this.m_SimulationManager.m_Inning) + "\n\n" + text2;
+                        string inningFormat = BCommonStringTBL.GetStringG(220868u);
+                        alarmText = string.Format(inningFormat, this.m_SimulationManager.m_Inning) + "\n\n" + pointsText;
                     }
                     else
                     {
-                        string text2 = text;
-                        string stringG = BCommonStringTBL.GetStringG(220869u);
-                        empty = string.Format(stringG, this.m_SimulationManager.m_Inning) + "\n\n" + text2;
+                        string inningFormat = BCommonStringTBL.GetStringG(220869u);
+                        alarmText = string.Format(inningFormat, this.m_SimulationManager.m_Inning) + "\n\n" + pointsText;
                     }
                     // The seconds left are truncated rather than rounded. With Time = 3.7 it shows
                     // (int)6.3 = 6, and it counts down from 9 one frame after the popup opens at
                     // 10.
-                    string str = string.Format(BCommonStringTBL.GetStringG(220425u), (int)(10f - this.m_ChancePlayAlarmPopupTimer.Time));
+                    string countdownText = string.Format(BCommonStringTBL.GetStringG(220425u), (int)(10f - this.m_ChancePlayAlarmPopupTimer.Time));
                     // The "^&" marker joins the body text to the countdown line. It is passed
                     // through GetLinePeedText before display, so it must stay in place for that
                     // call to split the popup into lines.
-                    string text3 = BCommonStringTBL.GetStringG(220919u) + empty + "^&" + str;
-                    GameUI.UpdateOKCancelPopupString(Utility.GetLinePeedText(text3), false);
+                    string popupText = BCommonStringTBL.GetStringG(220919u) + alarmText + "^&" + countdownText;
+                    GameUI.UpdateOKCancelPopupString(Utility.GetLinePeedText(popupText), false);
                 }
             }
         }
@@ -277,16 +275,16 @@ public class UITextBroadCast : MonoBehaviour
                     }
                     else
                     {
-                        string str2 = string.Format(BCommonStringTBL.GetStringG(220425u), (int)(10f - this.m_ChancePlayAlarmPopupTimer.Time));
+                        string countdownText = string.Format(BCommonStringTBL.GetStringG(220425u), (int)(10f - this.m_ChancePlayAlarmPopupTimer.Time));
                         if (this.m_SimulationManager.IsMyTeamAttack())
                         {
-                            string text4 = BCommonStringTBL.GetStringG(220524u) + "^&" + str2;
-                            GameUI.UpdateOKCancelPopupString(Utility.GetLinePeedText(text4), false);
+                            string popupText = BCommonStringTBL.GetStringG(220524u) + "^&" + countdownText;
+                            GameUI.UpdateOKCancelPopupString(Utility.GetLinePeedText(popupText), false);
                         }
                         else
                         {
-                            string text4 = BCommonStringTBL.GetStringG(220525u) + "^&" + str2;
-                            GameUI.UpdateOKCancelPopupString(Utility.GetLinePeedText(text4), false);
+                            string popupText = BCommonStringTBL.GetStringG(220525u) + "^&" + countdownText;
+                            GameUI.UpdateOKCancelPopupString(Utility.GetLinePeedText(popupText), false);
                         }
                     }
                     // While the chance popup is open the whole tick stops here, so the simulation
@@ -459,34 +457,34 @@ public class UITextBroadCast : MonoBehaviour
     // Token: 0x0600231F RID: 8991 RVA: 0x0011399C File Offset: 0x00111D9C
     public void SetPlayerInfoList(GameObject rootObj, PlayerCard pCard, BPlayerCardBaseInfo baseInfo)
     {
-        Transform transform = rootObj.transform.FindChild("Position");
+        Transform child = rootObj.transform.FindChild("Position");
         string defPositionString = Utility.GetDefPositionString((BPLAYER_DEF_POSITION)pCard.GetCurrGameDefensePosition());
-        transform.GetComponent<UILabel>().text = defPositionString;
-        transform = rootObj.transform.FindChild("Year");
+        child.GetComponent<UILabel>().text = defPositionString;
+        child = rootObj.transform.FindChild("Year");
         // Substring(2) keeps the last two digits of the year, so 2015 shows as "15". A year with
         // fewer than 3 digits would throw.
-        string text = baseInfo.GetYear().ToString().Substring(2);
-        transform.GetComponent<UILabel>().text = text;
+        string yearText = baseInfo.GetYear().ToString().Substring(2);
+        child.GetComponent<UILabel>().text = yearText;
         Color playerCardKindColor = Utility.GetPlayerCardKindColor((int)baseInfo.GetKind());
-        transform = rootObj.transform.FindChild("Icon_Kind");
-        transform.GetComponent<UISprite>().color = playerCardKindColor;
-        transform = rootObj.transform.FindChild("Grade");
-        string text2 = baseInfo.GetGrade().ToString();
-        transform.GetComponent<UILabel>().text = text2;
-        transform = rootObj.transform.FindChild("Name");
+        child = rootObj.transform.FindChild("Icon_Kind");
+        child.GetComponent<UISprite>().color = playerCardKindColor;
+        child = rootObj.transform.FindChild("Grade");
+        string gradeText = baseInfo.GetGrade().ToString();
+        child.GetComponent<UILabel>().text = gradeText;
+        child = rootObj.transform.FindChild("Name");
         string name = baseInfo.GetName();
-        transform.GetComponent<UILabel>().text = name;
+        child.GetComponent<UILabel>().text = name;
     }
 
     // Token: 0x06002320 RID: 8992 RVA: 0x00113B30 File Offset: 0x00111F30
     public void SetPitcherInfo_List()
     {
-        PlayerCard playerCardInfo = this.m_awayTeam.m_Pitcher.GetPlayerCardInfo();
-        BPlayerCardBaseInfo playerCardBaseInfo = this.m_awayTeam.m_Pitcher.GetPlayerCardBaseInfo();
-        this.SetPlayerInfoList(this.ALG_AIPlayerList_Pitcher, playerCardInfo, playerCardBaseInfo);
-        PlayerCard playerCardInfo2 = this.m_homeTeam.m_Pitcher.GetPlayerCardInfo();
-        BPlayerCardBaseInfo playerCardBaseInfo2 = this.m_homeTeam.m_Pitcher.GetPlayerCardBaseInfo();
-        this.SetPlayerInfoList(this.HLG_AIPlayerList_Pitcher, playerCardInfo2, playerCardBaseInfo2);
+        PlayerCard awayPitcherCard = this.m_awayTeam.m_Pitcher.GetPlayerCardInfo();
+        BPlayerCardBaseInfo awayPitcherBaseInfo = this.m_awayTeam.m_Pitcher.GetPlayerCardBaseInfo();
+        this.SetPlayerInfoList(this.ALG_AIPlayerList_Pitcher, awayPitcherCard, awayPitcherBaseInfo);
+        PlayerCard homePitcherCard = this.m_homeTeam.m_Pitcher.GetPlayerCardInfo();
+        BPlayerCardBaseInfo homePitcherBaseInfo = this.m_homeTeam.m_Pitcher.GetPlayerCardBaseInfo();
+        this.SetPlayerInfoList(this.HLG_AIPlayerList_Pitcher, homePitcherCard, homePitcherBaseInfo);
     }
 
     // Token: 0x06002321 RID: 8993 RVA: 0x00113B9C File Offset: 0x00111F9C
@@ -497,11 +495,11 @@ public class UITextBroadCast : MonoBehaviour
         // card data applies in Battle mode.
         bplayerCardBaseInfo.initialize(pCard.GetCardID(), Utility.CheckBattleModeMyTeam(pCard.GetTeamID()));
         Color playerCardKindColor = Utility.GetPlayerCardKindColor((int)bplayerCardBaseInfo.GetKind());
-        Transform transform = rootObj.transform.FindChild("Kind");
-        transform.GetComponent<UISprite>().color = playerCardKindColor;
-        transform = rootObj.transform.FindChild("Name");
+        Transform child = rootObj.transform.FindChild("Kind");
+        child.GetComponent<UISprite>().color = playerCardKindColor;
+        child = rootObj.transform.FindChild("Name");
         string name = bplayerCardBaseInfo.GetName();
-        transform.GetComponent<UILabel>().text = name;
+        child.GetComponent<UILabel>().text = name;
     }
 
     // Token: 0x06002322 RID: 8994 RVA: 0x00113C1A File Offset: 0x0011201A
@@ -527,11 +525,10 @@ public class UITextBroadCast : MonoBehaviour
         PlayerCardDisplay2015.DisplayPlayerCard_Small(this.HPIG_PlayerCard, playerCardInfo);
         this.SetPlayerInfo_Small(this.PitcherInfo, playerCardInfo);
         string inning = playerCardInfo.GetTodayRecord().GetInning();
-        // Record slot 32 is shown next to innings pitched. Its meaning is defined by the record
-        // layout, not here.
-        int num = playerCardInfo.GetTodayRecord().m_Record[32];
-        string text = inning + BCommonStringTBL.GetStringG(220039u) + " " + num + BCommonStringTBL.GetStringG(220043u);
-        this.HPIG_PitcherTodayRecord.text = text;
+        // Today's runs allowed are shown next to innings pitched.
+        int runsAllowed = playerCardInfo.GetTodayRecord().m_Record[(int)PLAYERCARD_RECORD.P_RUNS];
+        string recordText = inning + BCommonStringTBL.GetStringG(220039u) + " " + runsAllowed + BCommonStringTBL.GetStringG(220043u);
+        this.HPIG_PitcherTodayRecord.text = recordText;
         this.HPIG_PitcherEraTitle.text = BCommonStringTBL.GetStringG(220038u);
         E_GAME_MODE mode = GlobalData.m_PlayData.mode;
         // Outside Season mode the stats come from today's record only. Season mode shows the
@@ -554,8 +551,8 @@ public class UITextBroadCast : MonoBehaviour
         this.SetCurBatterInfo_Small(playerCardInfo);
         int ab = playerCardInfo.GetTodayRecord().GetAB();
         int hits = playerCardInfo.GetTodayRecord().GetHits();
-        string text = ab + BCommonStringTBL.GetStringG(220044u) + " " + hits + BCommonStringTBL.GetStringG(220046u);
-        this.HPIG_PitcherTodayRecord.text = text;
+        string recordText = ab + BCommonStringTBL.GetStringG(220044u) + " " + hits + BCommonStringTBL.GetStringG(220046u);
+        this.HPIG_PitcherTodayRecord.text = recordText;
         this.HPIG_PitcherEraTitle.text = BCommonStringTBL.GetStringG(220045u);
         E_GAME_MODE mode = GlobalData.m_PlayData.mode;
         if (mode != E_GAME_MODE.Season)
@@ -583,9 +580,9 @@ public class UITextBroadCast : MonoBehaviour
         // whichever Set*PitcherInfo runs last is the one displayed.
         this.SetPlayerInfo_Small(this.PitcherInfo, playerCardInfo);
         string inning = playerCardInfo.GetTodayRecord().GetInning();
-        int num = playerCardInfo.GetTodayRecord().m_Record[32];
-        string text = inning + BCommonStringTBL.GetStringG(220039u) + " " + num + BCommonStringTBL.GetStringG(220043u);
-        this.APIG_PitcherTodayRecord.text = text;
+        int runsAllowed = playerCardInfo.GetTodayRecord().m_Record[(int)PLAYERCARD_RECORD.P_RUNS];
+        string recordText = inning + BCommonStringTBL.GetStringG(220039u) + " " + runsAllowed + BCommonStringTBL.GetStringG(220043u);
+        this.APIG_PitcherTodayRecord.text = recordText;
         this.APIG_PitcherEraTitle.text = BCommonStringTBL.GetStringG(220038u);
         E_GAME_MODE mode = GlobalData.m_PlayData.mode;
         if (mode != E_GAME_MODE.Season)
@@ -606,8 +603,8 @@ public class UITextBroadCast : MonoBehaviour
         this.SetCurBatterInfo_Small(playerCardInfo);
         int ab = playerCardInfo.GetTodayRecord().GetAB();
         int hits = playerCardInfo.GetTodayRecord().GetHits();
-        string text = ab + BCommonStringTBL.GetStringG(220044u) + " " + hits + BCommonStringTBL.GetStringG(220046u);
-        this.APIG_PitcherTodayRecord.text = text;
+        string recordText = ab + BCommonStringTBL.GetStringG(220044u) + " " + hits + BCommonStringTBL.GetStringG(220046u);
+        this.APIG_PitcherTodayRecord.text = recordText;
         this.APIG_PitcherEraTitle.text = BCommonStringTBL.GetStringG(220045u);
         E_GAME_MODE mode = GlobalData.m_PlayData.mode;
         if (mode != E_GAME_MODE.Season)
@@ -730,27 +727,27 @@ public class UITextBroadCast : MonoBehaviour
             // This first popup text has no spaces around the labels and shows raw point numbers.
             // The per-frame update in UpdateUITextBroadCaset then replaces it with the
             // money-formatted version.
-            string text = BCommonStringTBL.GetStringG(220872u) + GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalInfo.m_nPoint.ToString() + ", " + BCommonStringTBL.GetStringG(220873u) + GlobalData.m_PlayData.inventionGold.ToString();
-            string text2;
+            string pointsText = BCommonStringTBL.GetStringG(220872u) + GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalInfo.m_nPoint.ToString() + ", " + BCommonStringTBL.GetStringG(220873u) + GlobalData.m_PlayData.inventionGold.ToString();
+            string alarmText;
             if (this.m_SimulationManager.m_InningType == INNING_TYPE.eIT_TOP)
             {
-                text2 = string.Format(BCommonStringTBL.GetStringG(220868u), this.m_SimulationManager.m_Inning) + "\n\n" + text;
+                alarmText = string.Format(BCommonStringTBL.GetStringG(220868u), this.m_SimulationManager.m_Inning) + "\n\n" + pointsText;
             }
             else
             {
-                text2 = string.Format(BCommonStringTBL.GetStringG(220869u), this.m_SimulationManager.m_Inning) + "\n\n" + text;
+                alarmText = string.Format(BCommonStringTBL.GetStringG(220869u), this.m_SimulationManager.m_Inning) + "\n\n" + pointsText;
             }
             // The first frame shows a fixed 10. Later frames show the truncated remaining seconds.
-            string str = string.Format(BCommonStringTBL.GetStringG(220425u), 10);
+            string countdownText = string.Format(BCommonStringTBL.GetStringG(220425u), 10);
             if (this.m_SimulationManager.IsMyTeamAttack())
             {
-                string text3 = BCommonStringTBL.GetStringG(220919u) + text2 + "^&" + str;
-                GameUI.ActiveOKCancelPopup(true, string.Empty, Utility.GetLinePeedText(text3), this.m_HDLSceneManager, "OnChancePlayOKButton", "OnChancePlayCancelButton", string.Empty, string.Empty, false, false);
+                string popupText = BCommonStringTBL.GetStringG(220919u) + alarmText + "^&" + countdownText;
+                GameUI.ActiveOKCancelPopup(true, string.Empty, Utility.GetLinePeedText(popupText), this.m_HDLSceneManager, "OnChancePlayOKButton", "OnChancePlayCancelButton", string.Empty, string.Empty, false, false);
             }
             else
             {
-                string text3 = BCommonStringTBL.GetStringG(220920u) + text2 + "^&" + str;
-                GameUI.ActiveOKCancelPopup(true, string.Empty, Utility.GetLinePeedText(text3), this.m_HDLSceneManager, "OnChancePlayOKButton", "OnChancePlayCancelButton", string.Empty, string.Empty, false, false);
+                string popupText = BCommonStringTBL.GetStringG(220920u) + alarmText + "^&" + countdownText;
+                GameUI.ActiveOKCancelPopup(true, string.Empty, Utility.GetLinePeedText(popupText), this.m_HDLSceneManager, "OnChancePlayOKButton", "OnChancePlayCancelButton", string.Empty, string.Empty, false, false);
             }
         }
     }
@@ -768,18 +765,18 @@ public class UITextBroadCast : MonoBehaviour
         this.m_ChancePlayAlarmPopupTimer.Active = show;
         if (show)
         {
-            string text = string.Format(BCommonStringTBL.GetStringG(220425u), 10);
+            string countdownText = string.Format(BCommonStringTBL.GetStringG(220425u), 10);
             if (this.m_SimulationManager.IsMyTeamAttack())
             {
-                string text2 = BCommonStringTBL.GetStringG(220524u) + "^&" + text;
-                GameUI.ActiveOKCancelPopup(true, string.Empty, Utility.GetLinePeedText(text2), this.m_HDLSceneManager, "OnChancePlayOKButton", "OnChancePlayCancelButton", string.Empty, string.Empty, false, false);
-                Debug.Log(text2);
+                string popupText = BCommonStringTBL.GetStringG(220524u) + "^&" + countdownText;
+                GameUI.ActiveOKCancelPopup(true, string.Empty, Utility.GetLinePeedText(popupText), this.m_HDLSceneManager, "OnChancePlayOKButton", "OnChancePlayCancelButton", string.Empty, string.Empty, false, false);
+                Debug.Log(popupText);
             }
             else
             {
-                string text2 = BCommonStringTBL.GetStringG(220525u) + "^&" + text;
-                GameUI.ActiveOKCancelPopup(true, string.Empty, Utility.GetLinePeedText(text2), this.m_HDLSceneManager, "OnChancePlayOKButton", "OnChancePlayCancelButton", string.Empty, string.Empty, false, false);
-                Debug.Log(text2);
+                string popupText = BCommonStringTBL.GetStringG(220525u) + "^&" + countdownText;
+                GameUI.ActiveOKCancelPopup(true, string.Empty, Utility.GetLinePeedText(popupText), this.m_HDLSceneManager, "OnChancePlayOKButton", "OnChancePlayCancelButton", string.Empty, string.Empty, false, false);
+                Debug.Log(popupText);
             }
         }
     }
@@ -852,135 +849,135 @@ public class UITextBroadCast : MonoBehaviour
     // Token: 0x0600233B RID: 9019 RVA: 0x0011480C File Offset: 0x00112C0C
     public void BroadCast_Hit(BROADECAST_SUB_TYPE eSubType)
     {
-        uint num = 0u;
+        uint stringID = 0u;
         Debug.Log(eSubType);
         switch (eSubType)
         {
             case BROADECAST_SUB_TYPE.eTCT_BATTER_1HIT:
                 // Random.Range(int, int) excludes the upper bound, so this picks an ID from
                 // 1030026 up to 1030039.
-                num = (uint)UnityEngine.Random.Range(1030026, 1030040);
+                stringID = (uint)UnityEngine.Random.Range(1030026, 1030040);
                 break;
             case BROADECAST_SUB_TYPE.eTCT_BATTER_1HIT_1POINT:
-                num = 1030025u;
+                stringID = 1030025u;
                 break;
             case BROADECAST_SUB_TYPE.eTCT_BATTER_1HIT_2POINT:
-                num = 1020326u;
+                stringID = 1020326u;
                 break;
             case BROADECAST_SUB_TYPE.eTCT_BATTER_2HIT:
-                num = 1030041u;
+                stringID = 1030041u;
                 break;
             case BROADECAST_SUB_TYPE.eTCT_BATTER_2HIT_1POINT:
-                num = 1030042u;
+                stringID = 1030042u;
                 break;
             case BROADECAST_SUB_TYPE.eTCT_BATTER_2HIT_2POINT:
-                num = 1030043u;
+                stringID = 1030043u;
                 break;
             case BROADECAST_SUB_TYPE.eTCT_BATTER_2HIT_3POINT:
-                num = 1030044u;
+                stringID = 1030044u;
                 break;
             case BROADECAST_SUB_TYPE.eTCT_BATTER_3HIT:
-                num = 1030045u;
+                stringID = 1030045u;
                 break;
             case BROADECAST_SUB_TYPE.eTCT_BATTER_3HIT_1POINT:
-                num = 1030046u;
+                stringID = 1030046u;
                 break;
             case BROADECAST_SUB_TYPE.eTCT_BATTER_3HIT_2POINT:
-                num = 1030047u;
+                stringID = 1030047u;
                 break;
             case BROADECAST_SUB_TYPE.eTCT_BATTER_3HIT_3POINT:
-                num = 1030048u;
+                stringID = 1030048u;
                 break;
             case BROADECAST_SUB_TYPE.eTCT_BATTER_HOMERUN:
-                num = 1030102u;
+                stringID = 1030102u;
                 break;
             case BROADECAST_SUB_TYPE.eTCT_BATTER_HOMERUN_2POINT:
-                num = 1030103u;
+                stringID = 1030103u;
                 break;
             case BROADECAST_SUB_TYPE.eTCT_BATTER_HOMERUN_3POINT:
-                num = 1030104u;
+                stringID = 1030104u;
                 break;
             case BROADECAST_SUB_TYPE.eTCT_BATTER_HOMERUN_4POINT:
                 // This draws one of 1030102 to 1030104, the same IDs used by the solo, 2-run and
                 // 3-run home-run cases.
-                num = (uint)UnityEngine.Random.Range(1030102, 1030105);
+                stringID = (uint)UnityEngine.Random.Range(1030102, 1030105);
                 break;
             case BROADECAST_SUB_TYPE.eTCT_GROUND_1RUN_BOUT:
-                num = 1030085u;
+                stringID = 1030085u;
                 break;
             case BROADECAST_SUB_TYPE.eTCT_GROUND_1OUT_BRUN:
-                num = 1030086u;
+                stringID = 1030086u;
                 break;
             case BROADECAST_SUB_TYPE.eTCT_GROUND_2RUN_BOUT:
-                num = 1030087u;
+                stringID = 1030087u;
                 break;
             case BROADECAST_SUB_TYPE.eTCT_GROUND_1POINT_BOUT:
-                num = 1030090u;
+                stringID = 1030090u;
                 break;
             case BROADECAST_SUB_TYPE.eTCT_GROUND_3OUT_BRUN:
-                num = 1030091u;
+                stringID = 1030091u;
                 break;
             case BROADECAST_SUB_TYPE.eTCT_GROUND_BOUT_1OUT_2RUN:
-                num = 1030092u;
+                stringID = 1030092u;
                 break;
             case BROADECAST_SUB_TYPE.eTCT_GROUND_BOUT_1RUN_2OUT:
-                num = 1030093u;
+                stringID = 1030093u;
                 break;
             case BROADECAST_SUB_TYPE.eTCT_GROUND_BOUT_1OUT_1POINT:
-                num = 1030094u;
+                stringID = 1030094u;
                 break;
             case BROADECAST_SUB_TYPE.eTCT_GROUND_BRUN_1RUN_3OUT:
-                num = 1030095u;
+                stringID = 1030095u;
                 break;
             case BROADECAST_SUB_TYPE.eTCT_GROUND_BRUN_2RUN_3OUT:
-                num = 1030097u;
+                stringID = 1030097u;
                 break;
             case BROADECAST_SUB_TYPE.eTCT_GROUND_BOUT_2RUN_3RUN:
-                num = 1030096u;
+                stringID = 1030096u;
                 break;
             case BROADECAST_SUB_TYPE.eTCT_GROUND_BOUT_1OUT_2RUN_1POINT:
-                num = 1030100u;
+                stringID = 1030100u;
                 break;
             case BROADECAST_SUB_TYPE.eTCT_GROUND_BOUT_1RUN_2OUT_1POINT:
-                num = 1030101u;
+                stringID = 1030101u;
                 break;
             case BROADECAST_SUB_TYPE.eTCT_GROUND_BRUN_1RUN_2RUN_3OUT:
-                num = 1030099u;
+                stringID = 1030099u;
                 break;
             case BROADECAST_SUB_TYPE.eTCT_GROUND_DOUBLE_PLAY:
-                num = 1030084u;
+                stringID = 1030084u;
                 break;
             case BROADECAST_SUB_TYPE.eTCT_GROUND_1OUT_BOUT:
-                num = 1030084u;
+                stringID = 1030084u;
                 break;
             case BROADECAST_SUB_TYPE.eTCT_BATTER_INFIELD_FLY:
-                num = (uint)UnityEngine.Random.Range(1030049, 1030054);
+                stringID = (uint)UnityEngine.Random.Range(1030049, 1030054);
                 break;
             case BROADECAST_SUB_TYPE.eTCT_BATTER_OUTFIELD_FLY:
-                num = (uint)UnityEngine.Random.Range(1030041, 1030043);
+                stringID = (uint)UnityEngine.Random.Range(1030041, 1030043);
                 break;
             case BROADECAST_SUB_TYPE.eTCT_BATTER_OUTFIELD_FLY_1RUN:
-                num = 1030042u;
+                stringID = 1030042u;
                 break;
             case BROADECAST_SUB_TYPE.eTCT_BATTER_OUTFIELD_FLY_2RUN_1POINT:
-                num = 1030041u;
+                stringID = 1030041u;
                 break;
             case BROADECAST_SUB_TYPE.eTCT_BATTER_OUTFIELD_FLY_1POINT:
-                num = (uint)UnityEngine.Random.Range(1030041, 1030043);
+                stringID = (uint)UnityEngine.Random.Range(1030041, 1030043);
                 break;
             case BROADECAST_SUB_TYPE.eTCT_BATTER_OUTFIELD_FLY_1OUT:
-                num = 1030041u;
+                stringID = 1030041u;
                 break;
             case BROADECAST_SUB_TYPE.eTCT_BATTER_OUTFIELD_FLY_2OUT:
-                num = (uint)UnityEngine.Random.Range(1030041, 1030043);
+                stringID = (uint)UnityEngine.Random.Range(1030041, 1030043);
                 break;
             case BROADECAST_SUB_TYPE.eTCT_GROUND:
-                num = (uint)UnityEngine.Random.Range(1030072, 1030083);
+                stringID = (uint)UnityEngine.Random.Range(1030072, 1030083);
                 break;
         }
-        // An unmatched sub-type leaves num at 0. GetBallEffectG then decides the index, and
+        // An unmatched sub-type leaves stringID at 0. GetBallEffectG then decides the index, and
         // OnHitAniStart plays nothing if that index is -1.
-        this.m_CurBallEffectIdx = AIBallEffectTBL.GetBallEffectG((int)num);
+        this.m_CurBallEffectIdx = AIBallEffectTBL.GetBallEffectG((int)stringID);
         this.OnHitAniStart();
     }
 
@@ -1055,7 +1052,7 @@ public class UITextBroadCast : MonoBehaviour
         GlobalData.GetLevelManager().m_MissionManager.AutoPlay = false;
         int nPoint = GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalInfo.m_nPoint;
         int inventionGold = GlobalData.m_PlayData.inventionGold;
-        string text = string.Concat(new string[]
+        string pointsText = string.Concat(new string[]
         {
             BCommonStringTBL.GetStringG(220872u),
             " ",
@@ -1067,23 +1064,23 @@ public class UITextBroadCast : MonoBehaviour
         });
         // When points are below the cost, the popup offers the gold-charge handler instead of the
         // intervention handlers.
-        bool flag = GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalInfo.m_nPoint < GlobalData.m_PlayData.inventionGold;
-        if (flag)
+        bool bShortOfPoints = GlobalData.GetLevelManager().m_GameDataStorage.m_PersonalInfo.m_nPoint < GlobalData.m_PlayData.inventionGold;
+        if (bShortOfPoints)
         {
-            string text2 = BCommonStringTBL.GetStringG(220905u) + "\n";
-            GameUI.ActiveOKCancelPopup(true, string.Empty, text2 + text, this.m_HDLSceneManager, "OpenGoldChargePopup", "NetworkInterventionOkPoupClose", string.Empty, string.Empty, false, false);
+            string chargeText = BCommonStringTBL.GetStringG(220905u) + "\n";
+            GameUI.ActiveOKCancelPopup(true, string.Empty, chargeText + pointsText, this.m_HDLSceneManager, "OpenGoldChargePopup", "NetworkInterventionOkPoupClose", string.Empty, string.Empty, false, false);
         }
         else
         {
             if (this.m_SimulationManager.m_InningType == INNING_TYPE.eIT_TOP)
             {
-                string text3 = string.Format(BCommonStringTBL.GetStringG(220868u), this.m_SimulationManager.m_Inning) + "\n";
-                GameUI.ActiveOKCancelPopup(true, string.Empty, text3 + text, this.m_HDLSceneManager, "NetworkInterventionOK", "NetworkInterventionCancel", string.Empty, string.Empty, false, false);
+                string inningText = string.Format(BCommonStringTBL.GetStringG(220868u), this.m_SimulationManager.m_Inning) + "\n";
+                GameUI.ActiveOKCancelPopup(true, string.Empty, inningText + pointsText, this.m_HDLSceneManager, "NetworkInterventionOK", "NetworkInterventionCancel", string.Empty, string.Empty, false, false);
             }
             else
             {
-                string text3 = string.Format(BCommonStringTBL.GetStringG(220869u), this.m_SimulationManager.m_Inning) + "\n";
-                GameUI.ActiveOKCancelPopup(true, string.Empty, text3 + text, this.m_HDLSceneManager, "NetworkInterventionOK", "NetworkInterventionCancel", string.Empty, string.Empty, false, false);
+                string inningText = string.Format(BCommonStringTBL.GetStringG(220869u), this.m_SimulationManager.m_Inning) + "\n";
+                GameUI.ActiveOKCancelPopup(true, string.Empty, inningText + pointsText, this.m_HDLSceneManager, "NetworkInterventionOK", "NetworkInterventionCancel", string.Empty, string.Empty, false, false);
             }
         }
 
