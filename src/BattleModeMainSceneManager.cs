@@ -825,22 +825,22 @@ public class BattleModeMainSceneManager : MonoBehaviourExtend, INetwork
 		BItemTBL itemTBL = GlobalData.GetTable(TBL_NAME.eTN_ITEM_TBL) as BItemTBL;
 		ItemInfo info = null;
 
-		string str1 = string.Empty;
-		string str2 = string.Empty;
+		string strFirstReward = string.Empty;
+		string strSecondReward = string.Empty;
         
         // A zero id or one not in the item table leaves that part of the message empty.
         if (nFristRewardItemUID != 0 &&
 		    itemTBL.FindFromTBL((uint)nFristRewardItemUID, out info) )
 		{
-			str1 = string.Format("{0} x{1}", info.ItemName, nFristRewardItemCount);
+			strFirstReward = string.Format("{0} x{1}", info.ItemName, nFristRewardItemCount);
 		}
 		if (nSecondRewardItemtUID != 0 &&
 		    itemTBL.FindFromTBL((uint)nSecondRewardItemtUID, out info) )
 		{
-			str2 = string.Format(", {0} x{1}", info.ItemName, nSecondRewardItemCount);
+			strSecondReward = string.Format(", {0} x{1}", info.ItemName, nSecondRewardItemCount);
 		}
         
-		string strText = string.Format("지난 시즌{0}{1} 획득", str1, str2);
+		string strText = string.Format("지난 시즌{0}{1} 획득", strFirstReward, strSecondReward);
 		GameUI.ActiveOKPopup(true, strText, null, string.Empty, 40u, string.Empty, false);
 	}
 
