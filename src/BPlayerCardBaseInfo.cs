@@ -545,22 +545,22 @@ public class BPlayerCardBaseInfo
 	/// </summary>
 	public int GetPitcherBallPower()
 	{
-		int num = 0;
-		int num2 = 0;
+		int pitchCount = 0;
+		int pitchTotal = 0;
 		for (int i = 0; i < 8; i++)
 		{
 			if (m_playercardData.m_PitchValue[i] > 0)
 			{
-				num2 += m_playercardData.m_PitchValue[i];
-				num++;
+				pitchTotal += m_playercardData.m_PitchValue[i];
+				pitchCount++;
 			}
 		}
-		if (num == 0)
+		if (pitchCount == 0)
 		{
 			return 0;
 		}
-		num2 /= num;
-		return num2;
+		pitchTotal /= pitchCount;
+		return pitchTotal;
 	}
 
 	public uint GetHitParamID()
