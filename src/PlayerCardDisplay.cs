@@ -129,28 +129,28 @@ public class PlayerCardDisplay
 	/// </summary>
 	private void AttachUI()
 	{
-		string text = $"{m_RootName}{'F'}{'r'}{'o'}{'n'}{'t'}";
-		m_CardFrontGroup = m_RootObj.transform.Find(text).gameObject;
-		text = $"{m_RootName}{'F'}{'r'}{'o'}{'n'}{'t'}{'_'}{'G'}{'r'}{'a'}{'d'}{'e'}";
-		m_Grade = m_CardFrontGroup.transform.Find(text).gameObject;
-		text = $"{m_RootName}{'F'}{'r'}{'o'}{'n'}{'t'}{'_'}{'E'}{'n'}{'c'}{'h'}{'a'}{'n'}{'t'}";
-		m_Enchant = m_CardFrontGroup.transform.Find(text).gameObject;
-		text = $"{m_RootName}{'F'}{'r'}{'o'}{'n'}{'t'}{'_'}{'L'}{'o'}{'g'}{'o'}";
-		m_Logo = m_CardFrontGroup.transform.Find(text).gameObject;
-		text = $"{m_RootName}{'F'}{'r'}{'o'}{'n'}{'t'}{'_'}{'P'}{'h'}{'o'}{'t'}{'o'}";
-		m_Photo = m_CardFrontGroup.transform.Find(text).gameObject;
-		text = $"{m_RootName}{'F'}{'r'}{'o'}{'n'}{'t'}{'_'}{'P'}{'l'}{'a'}{'y'}{'e'}{'r'}{'N'}{'a'}{'m'}{'e'}";
-		m_PlayerName = m_CardFrontGroup.transform.Find(text).gameObject;
-		text = $"{m_RootName}{'F'}{'r'}{'o'}{'n'}{'t'}{'_'}{'M'}{'a'}{'i'}{'n'}{'P'}{'o'}{'s'}{'i'}{'t'}{'i'}{'o'}{'n'}";
-		m_Position = m_CardFrontGroup.transform.Find(text).gameObject;
-		text = $"{m_RootName}{'F'}{'r'}{'o'}{'n'}{'t'}{'_'}{'K'}{'i'}{'n'}{'d'}";
-		m_Kind = m_CardFrontGroup.transform.Find(text).gameObject;
-		text = $"{m_RootName}{'F'}{'r'}{'o'}{'n'}{'t'}{'_'}{'K'}{'i'}{'n'}{'d'}{'_'}{'B'}{'G'}";
-		m_KindBG = m_CardFrontGroup.transform.Find(text).gameObject;
-		text = $"{m_RootName}{'F'}{'r'}{'o'}{'n'}{'t'}{'_'}{'E'}{'l'}{'i'}{'t'}{'e'}{'G'}{'r'}{'a'}{'d'}{'e'}";
-		m_Icon = m_CardFrontGroup.transform.Find(text).gameObject;
-		text = $"{m_RootName}{'B'}{'a'}{'c'}{'k'}";
-		m_CardBackGroup = m_RootObj.transform.Find(text).gameObject;
+		string childName = $"{m_RootName}{'F'}{'r'}{'o'}{'n'}{'t'}";
+		m_CardFrontGroup = m_RootObj.transform.Find(childName).gameObject;
+		childName = $"{m_RootName}{'F'}{'r'}{'o'}{'n'}{'t'}{'_'}{'G'}{'r'}{'a'}{'d'}{'e'}";
+		m_Grade = m_CardFrontGroup.transform.Find(childName).gameObject;
+		childName = $"{m_RootName}{'F'}{'r'}{'o'}{'n'}{'t'}{'_'}{'E'}{'n'}{'c'}{'h'}{'a'}{'n'}{'t'}";
+		m_Enchant = m_CardFrontGroup.transform.Find(childName).gameObject;
+		childName = $"{m_RootName}{'F'}{'r'}{'o'}{'n'}{'t'}{'_'}{'L'}{'o'}{'g'}{'o'}";
+		m_Logo = m_CardFrontGroup.transform.Find(childName).gameObject;
+		childName = $"{m_RootName}{'F'}{'r'}{'o'}{'n'}{'t'}{'_'}{'P'}{'h'}{'o'}{'t'}{'o'}";
+		m_Photo = m_CardFrontGroup.transform.Find(childName).gameObject;
+		childName = $"{m_RootName}{'F'}{'r'}{'o'}{'n'}{'t'}{'_'}{'P'}{'l'}{'a'}{'y'}{'e'}{'r'}{'N'}{'a'}{'m'}{'e'}";
+		m_PlayerName = m_CardFrontGroup.transform.Find(childName).gameObject;
+		childName = $"{m_RootName}{'F'}{'r'}{'o'}{'n'}{'t'}{'_'}{'M'}{'a'}{'i'}{'n'}{'P'}{'o'}{'s'}{'i'}{'t'}{'i'}{'o'}{'n'}";
+		m_Position = m_CardFrontGroup.transform.Find(childName).gameObject;
+		childName = $"{m_RootName}{'F'}{'r'}{'o'}{'n'}{'t'}{'_'}{'K'}{'i'}{'n'}{'d'}";
+		m_Kind = m_CardFrontGroup.transform.Find(childName).gameObject;
+		childName = $"{m_RootName}{'F'}{'r'}{'o'}{'n'}{'t'}{'_'}{'K'}{'i'}{'n'}{'d'}{'_'}{'B'}{'G'}";
+		m_KindBG = m_CardFrontGroup.transform.Find(childName).gameObject;
+		childName = $"{m_RootName}{'F'}{'r'}{'o'}{'n'}{'t'}{'_'}{'E'}{'l'}{'i'}{'t'}{'e'}{'G'}{'r'}{'a'}{'d'}{'e'}";
+		m_Icon = m_CardFrontGroup.transform.Find(childName).gameObject;
+		childName = $"{m_RootName}{'B'}{'a'}{'c'}{'k'}";
+		m_CardBackGroup = m_RootObj.transform.Find(childName).gameObject;
 		// These five arrays hold the gauge rows G1 to G5 of the card back, and each must keep
 		// length 5 to match Destroy.
 		m_Name = new GameObject[5];
@@ -160,23 +160,23 @@ public class PlayerCardDisplay
 		m_Total_Value = new GameObject[5];
 		for (int i = 0; i < 5; i++)
 		{
-			text = $"{m_RootName}{'B'}{'a'}{'c'}{'k'}{'_'}{'G'}{(i + 1).ToString()}";
-			GameObject gameObject = m_CardBackGroup.transform.Find(text).gameObject;
-			m_Name[i] = gameObject.transform.Find(text + "_Name").gameObject;
-			m_base_Gauge[i] = gameObject.transform.Find(text + "_Gauge_Base").gameObject;
-			m_Add_Gauge[i] = gameObject.transform.Find(text + "_Gauge_Add").gameObject;
-			m_Add_Gauge_TD[i] = gameObject.transform.Find(text + "_Gauge_Add_TD").gameObject;
-			m_Total_Value[i] = gameObject.transform.Find(text + "_Total_Value").gameObject;
+			childName = $"{m_RootName}{'B'}{'a'}{'c'}{'k'}{'_'}{'G'}{(i + 1).ToString()}";
+			GameObject gaugeRow = m_CardBackGroup.transform.Find(childName).gameObject;
+			m_Name[i] = gaugeRow.transform.Find(childName + "_Name").gameObject;
+			m_base_Gauge[i] = gaugeRow.transform.Find(childName + "_Gauge_Base").gameObject;
+			m_Add_Gauge[i] = gaugeRow.transform.Find(childName + "_Gauge_Add").gameObject;
+			m_Add_Gauge_TD[i] = gaugeRow.transform.Find(childName + "_Gauge_Add_TD").gameObject;
+			m_Total_Value[i] = gaugeRow.transform.Find(childName + "_Total_Value").gameObject;
 		}
-		text = $"{m_RootName}{'B'}{'a'}{'c'}{'k'}{'_'}{'E'}{'n'}{'c'}{'h'}{'a'}{'n'}{'t'}";
-		GameObject gameObject2 = m_CardBackGroup.transform.Find(text).gameObject;
+		childName = $"{m_RootName}{'B'}{'a'}{'c'}{'k'}{'_'}{'E'}{'n'}{'c'}{'h'}{'a'}{'n'}{'t'}";
+		GameObject enchantGroup = m_CardBackGroup.transform.Find(childName).gameObject;
 		// There are twenty enchant slots, named Slot1 to Slot20. Destroy loops over the same
 		// count.
 		m_Enchant_Slot = new GameObject[20];
 		for (int j = 0; j < 20; j++)
 		{
-			text = $"{m_RootName}{'B'}{'a'}{'c'}{'k'}{'_'}{'E'}{'n'}{'c'}{'h'}{'a'}{'n'}{'t'}{'_'}{'S'}{'l'}{'o'}{'t'}{(j + 1).ToString()}";
-			m_Enchant_Slot[j] = gameObject2.transform.Find(text).gameObject;
+			childName = $"{m_RootName}{'B'}{'a'}{'c'}{'k'}{'_'}{'E'}{'n'}{'c'}{'h'}{'a'}{'n'}{'t'}{'_'}{'S'}{'l'}{'o'}{'t'}{(j + 1).ToString()}";
+			m_Enchant_Slot[j] = enchantGroup.transform.Find(childName).gameObject;
 		}
 	}
 
