@@ -2715,11 +2715,11 @@ public bool CheckGroundCatchPossible2(out Vector3 Pos, out float fPlayerReachTim
 	  	buffer.Initilaize(LODs.Length);
 		int i = 0;
 		
-		GameObject gameObject = null;
+		GameObject lodObject = null;
 
 		foreach( LevelOfDetail LOD in LODs) {
-			gameObject = ProcessLODObject(m_BaseObject.transform, LOD);
-			buffer.SetObject( i, gameObject);
+			lodObject = ProcessLODObject(m_BaseObject.transform, LOD);
+			buffer.SetObject( i, lodObject);
 			++i;
 		}
 
@@ -2759,10 +2759,10 @@ public bool CheckGroundCatchPossible2(out Vector3 Pos, out float fPlayerReachTim
 	  	buffer.Initilaize(LODs.Length);
 		
 		int i = 0;	
-		GameObject gameObject = null;
+		GameObject lodObject = null;
 		foreach( LevelOfDetail LOD in LODs) {
-			gameObject = ProcessLODObject(m_BaseObject.transform, LOD);
-			buffer.SetObject( i, gameObject);
+			lodObject = ProcessLODObject(m_BaseObject.transform, LOD);
+			buffer.SetObject( i, lodObject);
 			++i;
 		}
 		
@@ -2892,20 +2892,20 @@ public bool CheckGroundCatchPossible2(out Vector3 Pos, out float fPlayerReachTim
 		string sFirstFileName = null;
 		string sSecondFileName = null;
 		
-       	int index = m_AIPlayerData.GetPlayerCardBaseInfo().GetBackNo();
-		if ( index > 9 ) {
-			int index1 = index / 10;
-			int index2 = index % 10;
-			SFirstFileName = "BTexture/BNS2200" + index1;
-			SSecondFileName = "BTexture/BNS2200" + index2;
-			sFirstFileName = "BTexture/BNM2200" + index1;
-			sSecondFileName = "BTexture/BNM2200" + index2;
+       	int backNo = m_AIPlayerData.GetPlayerCardBaseInfo().GetBackNo();
+		if ( backNo > 9 ) {
+			int tensDigit = backNo / 10;
+			int onesDigit = backNo % 10;
+			SFirstFileName = "BTexture/BNS2200" + tensDigit;
+			SSecondFileName = "BTexture/BNS2200" + onesDigit;
+			sFirstFileName = "BTexture/BNM2200" + tensDigit;
+			sSecondFileName = "BTexture/BNM2200" + onesDigit;
 		}
 		else {
-			SFirstFileName = "BTexture/BNS1100" + index;
-			SSecondFileName = "BTexture/BNS1200" + index;
-			sFirstFileName = "BTexture/BNM1100" + index;
-			sSecondFileName = "BTexture/BNM1200" + index;
+			SFirstFileName = "BTexture/BNS1100" + backNo;
+			SSecondFileName = "BTexture/BNS1200" + backNo;
+			sFirstFileName = "BTexture/BNM1100" + backNo;
+			sSecondFileName = "BTexture/BNM1200" + backNo;
 		}
 		
 
