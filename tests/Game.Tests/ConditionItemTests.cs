@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Issue 32: team management's condition and stamina items (A_TEAMITEM_USECARD) against the game
+// Team management's condition and stamina items (A_TEAMITEM_USECARD) against the game
 // server stand-in, which keeps each card's condition and stamina: with none owned the prompt jumps
 // to the shop's product, which is bought there, then used on the card picked; a season match
 // lowers the stamina of the user's pitchers who pitched.

@@ -4,12 +4,12 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// Issue 39, the career character's growth through the career scenes and the game server stand-in: a match's points
+// The career character's growth through the career scenes and the game server stand-in: a match's points
 // and gold (BPromotionMatchresultTBL, BPromotionReceivePointTBL, the boost chosen), points spent on stats, positions
 // and pitches (BPromotionAddStatsTBL, BPromotionAddGradeTBL) and the refusal when they are short, trainings
 // (BPromotionTrainingTBL) and the training item, the detail record, the check point at the spring camp's end
 // (BPromotionDecisionTBL) into the league (BPromotionScheduleTBL), the next season after the league's last round, and
-// issue 45, the career's postseason after it.
+// the career's postseason after it.
 // Each raise is checked after leaving the career mode and coming back, as the server's select answer gives it.
 public class GrowthTests
 {

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Issue 33's boxes through the game's shop and mailbox (MailboxSceneManager's item tab, the team's coupons) and the game
+// Item boxes through the game's shop and mailbox (MailboxSceneManager's item tab, the team's coupons) and the game
 // server stand-in: Item Boxes bought in the shop open in the item tab by their BRuleItemGetTBL row, the card packs and
 // skill packs they give by their own rows, and each open takes the boxes it opened.
 public class MailboxItemTests

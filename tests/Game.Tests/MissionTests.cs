@@ -3,7 +3,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// Issue 24's missions through the game's mission manager and the game server stand-in: the day's missions handed from
+// Missions through the game's mission manager and the game server stand-in: the day's missions handed from
 // the tables, a daily mission's progress reported and answered, and its reward mailed once, on completion only; and the
 // daily gift popup in each month.
 public class MissionTests

@@ -4,7 +4,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// Issue 36, the career character's own parts and pitches through its scenes and the game server stand-in:
+// The career character's own parts and pitches through its scenes and the game server stand-in:
 // a pitcher's match throws the pitches of the delivery its creation chose; the creation's choices are what
 // it wears; a part bought in the shop goes on in the inventory in place of the one of its category, and
 // stays on; a training hands the special motion its table names, once.

@@ -3,11 +3,11 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-// Issue 38, the season's end: the pennant race result and the postseason, from the main menu through
+// The season's end: the pennant race result and the postseason, from the main menu through
 // the game's scenes and the game server stand-in. A season can't be played through here (after its
 // first month the result goes to LeagueMonthResult, a scene src lacks), so the stand-in's setting puts
 // the season started at its end with the clubs' wins given; the main menu's season mode reads it.
-// Issue 44: the rewards the two results show, which the stand-in mails.
+// Also the rewards the two results show, which the stand-in mails.
 public class PostseasonTests
 {
 	const string Fourth = "25,21,20,17,18,16,19,15,15,14", Seventh = "25,21,20,19,18,17,16,15,15,14", First = "21,18,20,14,19,16,25,17,14,16", Second = "25,18,20,17,19,16,21,15,15,14";	// LG (6) 4th, 7th, 1st, 2nd
@@ -216,7 +216,7 @@ public class PostseasonTests
 		finally { Host.End(); }
 	}
 
-	// Issue 48: second place's playoff goes the distance with a draw and the wins tied (lost, drawn, won, lost,
+	// Second place's playoff goes the distance with a draw and the wins tied (lost, drawn, won, lost,
 	// won); the info answer adds an unplayed sixth entry, yet the series is over: the higher ranked club goes
 	// on, and the Korean series' first game seats the first club at home and LG away, in the bracket and the
 	// play setting.

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-// Issue 32, career mode's items through its own scenes and the game server stand-in: the condition item
+// Career mode's items through its own scenes and the game server stand-in: the condition item
 // used on the character, a point boost bought through the match info's jump and chosen for the match, the
 // ball a match takes and the stars a ball costs; and the refusals they rest on (no ball, stars short).
 public class PromotionItemTests

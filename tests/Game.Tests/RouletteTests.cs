@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Issue 33's roulette through the game's ShopSceneManager and MailboxSceneManager and the game server stand-in: with no
+// The roulette through the game's ShopSceneManager and MailboxSceneManager and the game server stand-in: with no
 // ticket the roulette offers the jump to the ticket's product; a spin takes a ticket and mails one of the prizes listed;
 // the mail pays its prize once.
 public class RouletteTests

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Items the game sends the user to buy and use (issue 32), through the scene managers, the Player's taps and the
+// Items the game sends the user to buy and use, through the scene managers, the Player's taps and the
 // game server stand-in.
 public class ShopItemTests
 {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-// Issue 33's uniforms through the game's scene managers and the game server stand-in: bought on the shop's
+// Uniforms through the game's scene managers and the game server stand-in: bought on the shop's
 // uniform page, put on, switched and released in the mailbox's uniform tab (R_TEAMITEM_EQUIP), and what is
 // worn is what the tab shows when it is reopened and what the match dresses the team in (GameRule.GetUniformID).
 public class UniformTests
