@@ -46,10 +46,10 @@ public partial class TeamManagementSceneManager : MonoBehaviourExtend, INetwork
 
 		if (m_LineupTab == LINEUP_TAB.eLT_BATTER_TAB)
 		{
-			statName[0] = BCommonStringTBL.GetStringG(220693);
-			statName[1] = BCommonStringTBL.GetStringG(220005); //컨택트
-			statName[2] = BCommonStringTBL.GetStringG(220006); //파워
-			statName[3] = BCommonStringTBL.GetStringG(220007); //스피드
+			statName[0] = BCommonStringTBL.GetStringG(220693); //컨택트
+			statName[1] = BCommonStringTBL.GetStringG(220005); //파워
+			statName[2] = BCommonStringTBL.GetStringG(220006); //스피드
+			statName[3] = BCommonStringTBL.GetStringG(220007); //송구
 			statName[4] = BCommonStringTBL.GetStringG(220001); //수비
 		}
 		else
@@ -101,9 +101,6 @@ public partial class TeamManagementSceneManager : MonoBehaviourExtend, INetwork
 
 					playerStat[2] = statCalc;
 
-					// The fourth batter stat reads throw while the title above it shows the
-					// defence string. The fifth reads defence while its title comes from a string
-					// id not named in the comments.
 					statCalc = baseInfo.GetCommonThrow() + pCard.GetTotalAddStatus (PLAYERCARD_ADD_STAT.C_THROW);
 					if (statCalc > 150)
 						statCalc = 150;
