@@ -54,8 +54,8 @@ public class HDLSceneRecordPitcherUI : MonoBehaviour {
 				{
 					case E_GAME_MODE.Season:
 						{
-							// Season always skips the table fallback, so when the promotion card
-							// matches nothing the labels keep their previous text.
+							// Season always skips the table fallback; a promotion character found
+							// here has the pitcher's card, so either branch writes the labels.
 							bUpdate = false;
 							PromotionCharacterData	GetData = GlobalData.GetLevelManager().m_GameDataStorage.m_PromotionMgr.FindCardCharacter(false, currPitcher.GetCardID() , Utility.CheckBattleModeMyTeam(currPitcher.m_TeamManager.GetTeamID()));
 							if ( GetData == null ) {
