@@ -226,14 +226,14 @@ public class BattleModeResultScene : MonoBehaviourExtend ,INetwork
 
         Label_HomeScore.text = homeScore.ToString();
         _textureTeam = null;
-        // The home logo comes from the player's own team UID, not from team 1, while the away logo
+        // The home logo comes from the player's own team UID (team 1's), while the away logo
         // comes from team 0. The +1 offset is applied to both in the same way.
         _textureTeam = Utility.GetTeamLogoTexture( (uint)((int)Utility.GetTeamUID(LEVEL_MANAGER.m_GameDataStorage.m_PersonalInfo.m_teamUID) + 1), TEAM_LOGO_SIZE.eTLS_L);
         if (_textureTeam != null) Texture_HomeLogo.mainTexture = _textureTeam;
 
         string spriteName = string.Empty;
         
-        // Team 1 is read as the player's side here. The mission counts a win only when team 1
+        // Team 1 (home) is always the player's side. The mission counts a win only when team 1
         // outscores team 0, and it is not checked again on later calls.
         if(homeScore >awayScore)
         {
