@@ -391,7 +391,7 @@ public class GameDataStorage
                     pPlayerData.nStamina = (int)pResult[i].fRemainStamina;
                 }
                 else{
-                    // Players who did not appear recover a fraction of their stamina stat on top
+                    // Players who did not appear recover a fraction of their recovery stat on top
                     // of what remains. For example, a stat of 100, a factor of 0.2 and 50
                     // remaining give 50 + 20 = 70. The sum is truncated to int, so 69.9 becomes
                     // 69.
