@@ -62,7 +62,7 @@ public class SimulationTests
 			Random.seed = 30;
 			var sim = new AISimulationManager();
 			sim.Init();
-			sim.Simulation(E_GAME_MODE.Season, Utility.GetTeamUID(TEAM_GROUP.eTG_LEAGUE_1_SEASON, (KBO_TEAM)0), Utility.GetTeamUID(TEAM_GROUP.eTG_LEAGUE_1_SEASON, (KBO_TEAM)5), false, false, 0, 4, out _, out _);
+			sim.Simulation(E_GAME_MODE.Season, Utility.GetTeamUID(TEAM_GROUP.eTG_LEAGUE_1_SEASON, KBO_TEAM.eKT_LOTTE), Utility.GetTeamUID(TEAM_GROUP.eTG_LEAGUE_1_SEASON, KBO_TEAM.eKT_SAMSUNG), false, false, 0, 4, out _, out _);
 			// Runners on first (fast) and second (slow), a deep single: the runner from second stops at third, the one from first can't join him.
 			AISimulationTeam home = sim.m_Team[(int)TEAM_TYPE.eTT_HOME], away = sim.m_Team[(int)TEAM_TYPE.eTT_VISITOR];
 			float limit = lm.m_AISimulationData.GetData(AI_SIMULATION_DATA.eASD_S_HIT_ADD_ADVANCE_SPEED);
