@@ -69,14 +69,14 @@ public class MatchTests
 		try
 		{
 			LeagueData d = lm.m_GameDataStorage.m_LeagueData;
-			RoundInfo today = d.m_RoundInfo[(int)d.m_LeagueRound];
+			RoundInfo today = d.m_RoundInfo[d.m_LeagueRound];
 			PlayUntil("LeagueMatchResultScene");
 			AISimulationManager sim = GlobalData.m_PlayData.AIsimulator;
 			Assert.True(sim.m_Inning >= 9);
 			foreach (AISimulationTeam t in sim.m_Team)
-				Assert.Equal(t.m_InningScore.Take(sim.m_Inning).Sum(x => (int)x), (int)t.m_Score);
+				Assert.Equal(t.m_InningScore.Take(sim.m_Inning).Sum(), t.m_Score);
 			TeamRoundInfo mine = today.m_TeamRoundInfo.Single(g => Utility.GetTeamUID(g.m_homeTeam) == KBO_TEAM.eKT_LOTTE || Utility.GetTeamUID(g.m_awayTeam) == KBO_TEAM.eKT_LOTTE);
-			Assert.Equal(new[] { (int)sim.m_Team[1].m_Score, (int)sim.m_Team[0].m_Score }, new[] { (int)mine.m_homeTeamScore, (int)mine.m_awayTeamScore });
+			Assert.Equal(new[] { sim.m_Team[1].m_Score, sim.m_Team[0].m_Score }, new[] { (int)mine.m_homeTeamScore, (int)mine.m_awayTeamScore });
 		}
 		finally { Host.End(); }
 	}
