@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 
-// Token: 0x0200063F RID: 1599
 public class UITextBroadCast : MonoBehaviour
 {
     public bool GAME_ON
@@ -16,7 +15,6 @@ public class UITextBroadCast : MonoBehaviour
         }
     }
 
-    // Token: 0x0600231D RID: 8989 RVA: 0x00112DDC File Offset: 0x001111DC
     public void InitializeTextBroadCaset(HDLSceneManager _HDLSceneManager)
     {
         this.m_HDLSceneManager = _HDLSceneManager;
@@ -198,7 +196,6 @@ public class UITextBroadCast : MonoBehaviour
         this.SetSpeedInfo(this.m_nGameSpeed);
     }
 
-    // Token: 0x0600231E RID: 8990 RVA: 0x0011345C File Offset: 0x0011185C
     public void UpdateUITextBroadCaset()
     {
         if (GlobalData.m_PlayData.mode == E_GAME_MODE.Battle)
@@ -454,7 +451,6 @@ public class UITextBroadCast : MonoBehaviour
         }
     }
 
-    // Token: 0x0600231F RID: 8991 RVA: 0x0011399C File Offset: 0x00111D9C
     public void SetPlayerInfoList(GameObject rootObj, PlayerCard pCard, BPlayerCardBaseInfo baseInfo)
     {
         Transform child = rootObj.transform.FindChild("Position");
@@ -476,7 +472,6 @@ public class UITextBroadCast : MonoBehaviour
         child.GetComponent<UILabel>().text = name;
     }
 
-    // Token: 0x06002320 RID: 8992 RVA: 0x00113B30 File Offset: 0x00111F30
     public void SetPitcherInfo_List()
     {
         PlayerCard awayPitcherCard = this.m_awayTeam.m_Pitcher.GetPlayerCardInfo();
@@ -487,7 +482,6 @@ public class UITextBroadCast : MonoBehaviour
         this.SetPlayerInfoList(this.HLG_AIPlayerList_Pitcher, homePitcherCard, homePitcherBaseInfo);
     }
 
-    // Token: 0x06002321 RID: 8993 RVA: 0x00113B9C File Offset: 0x00111F9C
     public void SetPlayerInfo_Small(GameObject rootObj, PlayerCard pCard)
     {
         BPlayerCardBaseInfo bplayerCardBaseInfo = new BPlayerCardBaseInfo();
@@ -502,7 +496,6 @@ public class UITextBroadCast : MonoBehaviour
         child.GetComponent<UILabel>().text = name;
     }
 
-    // Token: 0x06002322 RID: 8994 RVA: 0x00113C1A File Offset: 0x0011201A
     public void SetAwayNextBatterInfo(PlayerCard pCard)
     {
         this.BatterInfo_NextHome.SetActive(false);
@@ -510,7 +503,6 @@ public class UITextBroadCast : MonoBehaviour
         this.SetPlayerInfo_Small(this.BatterInfo_NextAway, pCard);
     }
 
-    // Token: 0x06002323 RID: 8995 RVA: 0x00113C3F File Offset: 0x0011203F
     public void SetHomeNextBatterInfo(PlayerCard pCard)
     {
         this.BatterInfo_NextAway.SetActive(false);
@@ -518,7 +510,6 @@ public class UITextBroadCast : MonoBehaviour
         this.SetPlayerInfo_Small(this.BatterInfo_NextHome, pCard);
     }
 
-    // Token: 0x06002324 RID: 8996 RVA: 0x00113C64 File Offset: 0x00112064
     public void SetHomePitcherInfo()
     {
         PlayerCard playerCardInfo = this.m_homeTeam.m_Pitcher.GetPlayerCardInfo();
@@ -543,7 +534,6 @@ public class UITextBroadCast : MonoBehaviour
         }
     }
 
-    // Token: 0x06002325 RID: 8997 RVA: 0x00113D94 File Offset: 0x00112194
     public void SetHomeBatterInfo()
     {
         PlayerCard playerCardInfo = this.m_homeTeam.GetCurrBatter().GetPlayerCardInfo();
@@ -565,13 +555,11 @@ public class UITextBroadCast : MonoBehaviour
         }
     }
 
-    // Token: 0x06002326 RID: 8998 RVA: 0x00113EB8 File Offset: 0x001122B8
     private void SetCurBatterInfo_Small(PlayerCard playercardInfo)
     {
         this.SetPlayerInfo_Small(this.BatterInfo, playercardInfo);
     }
 
-    // Token: 0x06002327 RID: 8999 RVA: 0x00113EC8 File Offset: 0x001122C8
     public void SetAwayPitcherInfo()
     {
         PlayerCard playerCardInfo = this.m_awayTeam.m_Pitcher.GetPlayerCardInfo();
@@ -595,7 +583,6 @@ public class UITextBroadCast : MonoBehaviour
         }
     }
 
-    // Token: 0x06002328 RID: 9000 RVA: 0x00113FF8 File Offset: 0x001123F8
     public void SetAwayBatterInfo()
     {
         PlayerCard playerCardInfo = this.m_awayTeam.GetCurrBatter().GetPlayerCardInfo();
@@ -617,7 +604,6 @@ public class UITextBroadCast : MonoBehaviour
         }
     }
 
-    // Token: 0x06002329 RID: 9001 RVA: 0x00114124 File Offset: 0x00112524
     public void SetHomeTeamInningScore(int inning, int score)
     {
         // inning is used directly as an index into ScoreHome, so the caller must keep it within
@@ -625,67 +611,56 @@ public class UITextBroadCast : MonoBehaviour
         this.ScoreHome[inning].text = score.ToString();
     }
 
-    // Token: 0x0600232A RID: 9002 RVA: 0x0011413F File Offset: 0x0011253F
     public void SetAwayTeamInningScore(int inning, int score)
     {
         this.ScoreAway[inning].text = score.ToString();
     }
 
-    // Token: 0x0600232B RID: 9003 RVA: 0x0011415A File Offset: 0x0011255A
     public void NotifyTBCPlayChangeInnig(INNING_TYPE eAfterInning)
     {
         this.m_HDLSceneManager._NOTIFY_LEAGUE_TBC_PLAY_CHANGE_INNING(eAfterInning);
     }
 
-    // Token: 0x0600232C RID: 9004 RVA: 0x00114169 File Offset: 0x00112569
     public void SetHomeTeamRun(int run)
     {
         this.ScoreHome_R.text = run.ToString();
     }
 
-    // Token: 0x0600232D RID: 9005 RVA: 0x0011417F File Offset: 0x0011257F
     public void SetAwayTeamRun(int run)
     {
         this.ScoreAway_R.text = run.ToString();
     }
 
-    // Token: 0x0600232E RID: 9006 RVA: 0x00114195 File Offset: 0x00112595
     public void SetHomeTeamHit(int hit)
     {
         this.ScoreHome_H.text = hit.ToString();
     }
 
-    // Token: 0x0600232F RID: 9007 RVA: 0x001141AB File Offset: 0x001125AB
     public void SetAwayTeamHit(int hit)
     {
         this.ScoreAway_H.text = hit.ToString();
     }
 
-    // Token: 0x06002330 RID: 9008 RVA: 0x001141C1 File Offset: 0x001125C1
     public void SetHomeTeamBall(int ball)
     {
         this.ScoreHome_B.text = ball.ToString();
     }
 
-    // Token: 0x06002331 RID: 9009 RVA: 0x001141D7 File Offset: 0x001125D7
     public void SetAwayTeamBall(int ball)
     {
         this.ScoreAway_B.text = ball.ToString();
     }
 
-    // Token: 0x06002332 RID: 9010 RVA: 0x001141ED File Offset: 0x001125ED
     public void SetHomeTeamError(int error)
     {
         this.ScoreHome_E.text = error.ToString();
     }
 
-    // Token: 0x06002333 RID: 9011 RVA: 0x00114203 File Offset: 0x00112603
     public void SetAwayTeamError(int error)
     {
         this.ScoreAway_E.text = error.ToString();
     }
 
-    // Token: 0x06002334 RID: 9012 RVA: 0x00114219 File Offset: 0x00112619
     public void SetCurHomeBatterTBCSelect(int CurBatter)
     {
         // 홈팀 타순 셋팅, 이전 타자가 선택되지 않도록
@@ -698,7 +673,6 @@ public class UITextBroadCast : MonoBehaviour
         this.AIPlayerList_Home[CurBatter].GetComponent<UIToggle>().value = true;
     }
 
-    // Token: 0x06002335 RID: 9013 RVA: 0x00114259 File Offset: 0x00112659
     public void SetCurAwayBatterTBCSelect(int CurBatter)
     {
         // 원정팀 타순 셋팅, 이전 타자가 선택되지 않도록
@@ -711,7 +685,6 @@ public class UITextBroadCast : MonoBehaviour
         this.AIPlayerList_Away[CurBatter].GetComponent<UIToggle>().value = true;
     }
 
-    // Token: 0x06002336 RID: 9014 RVA: 0x00114298 File Offset: 0x00112698
     public void ShowNetworkInningAlarmMsgBox(bool show)
     {
         // While the network alarm is shown, simulation stepping is paused. Closing the alarm
@@ -752,7 +725,6 @@ public class UITextBroadCast : MonoBehaviour
         }
     }
 
-    // Token: 0x06002337 RID: 9015 RVA: 0x00114444 File Offset: 0x00112844
     public void ShowChancePlayMsgBox(bool show)
     {
         // Challenge mode never shows the chance popup. This matches the tick, which skips the
@@ -781,7 +753,6 @@ public class UITextBroadCast : MonoBehaviour
         }
     }
 
-    // Token: 0x06002338 RID: 9016 RVA: 0x001145A8 File Offset: 0x001129A8
     public void SetLineup()
     {
         this.m_homeTeam = this.m_SimulationManager.m_Team[1];
@@ -794,13 +765,11 @@ public class UITextBroadCast : MonoBehaviour
         this.SetPitcherInfo_List();
     }
 
-    // Token: 0x06002339 RID: 9017 RVA: 0x0011466D File Offset: 0x00112A6D
     public void SetOutCount(int nOutCount)
     {
         this.OutCount.text = nOutCount.ToString();
     }
 
-    // Token: 0x0600233A RID: 9018 RVA: 0x00114684 File Offset: 0x00112A84
     public void SetBroadCaseText(string szText, TEXT_EFFECT_TYPE type, bool bActive = true)
     {
         if (bActive)
@@ -846,7 +815,6 @@ public class UITextBroadCast : MonoBehaviour
         }
     }
 
-    // Token: 0x0600233B RID: 9019 RVA: 0x0011480C File Offset: 0x00112C0C
     public void BroadCast_Hit(BROADECAST_SUB_TYPE eSubType)
     {
         uint stringID = 0u;
@@ -981,7 +949,6 @@ public class UITextBroadCast : MonoBehaviour
         this.OnHitAniStart();
     }
 
-    // Token: 0x0600233C RID: 9020 RVA: 0x00114BF4 File Offset: 0x00112FF4
     public void OnHitAniStart()
     {
         if (this.m_CurBallEffectIdx != -1)
@@ -995,26 +962,22 @@ public class UITextBroadCast : MonoBehaviour
         }
     }
 
-    // Token: 0x0600233D RID: 9021 RVA: 0x00114C40 File Offset: 0x00113040
     public void OnHitAniStop()
     {
         this.m_CurBallEffectIdx = -1;
         this.MLB14_Eff_AITrail.Stop();
     }
 
-    // Token: 0x0600233E RID: 9022 RVA: 0x00114C58 File Offset: 0x00113058
     public void UpdateNextEnterPoint()
     {
         int inventionGold = GlobalData.m_PlayData.inventionGold;
         this.Intervention_Cost.text = Utility.BuildMoneyText(inventionGold);
     }
 
-    // Token: 0x0600233F RID: 9023 RVA: 0x0011458E File Offset: 0x0011298E
     public void SetPlaySpeedButton(int nSpeed)
     {
     }
 
-    // Token: 0x06002340 RID: 9024 RVA: 0x00114E48 File Offset: 0x00113248
     public void Button_Alram(UIToggle toggleButton)
     {
         if (GlobalData.m_PlayData.mode == E_GAME_MODE.Battle)
@@ -1031,7 +994,6 @@ public class UITextBroadCast : MonoBehaviour
         GlobalData.GetLevelManager().m_GameDataStorage.UpdateConfig();
     }
 
-    // Token: 0x06002341 RID: 9025 RVA: 0x00114ECC File Offset: 0x001132CC
     public void Button_Intervention()
     {
         if (this.m_gameEnd)
@@ -1092,7 +1054,6 @@ public class UITextBroadCast : MonoBehaviour
         }
     }
 
-    // Token: 0x06002342 RID: 9026 RVA: 0x00115178 File Offset: 0x00113578
     public void Button_Speed()
     {
         // The speed only cycles while the game is running. When paused, pressing the button
@@ -1126,7 +1087,6 @@ public class UITextBroadCast : MonoBehaviour
         }
     }
 
-    // Token: 0x06002343 RID: 9027 RVA: 0x00115244 File Offset: 0x00113644
     public void Button_Stop()
     {
         this.m_HDLSceneManager.OnTBCPauseButton();
@@ -1134,35 +1094,30 @@ public class UITextBroadCast : MonoBehaviour
         this.SetSpeedInfo(-1);
     }
 
-    // Token: 0x06002344 RID: 9028 RVA: 0x0011525D File Offset: 0x0011365D
     public void ShowLineupList_Away()
     {
         this.PlayerInfoGroup_Away.SetActive(false);
         this.LineupGroup_Away.SetActive(true);
     }
 
-    // Token: 0x06002345 RID: 9029 RVA: 0x00115276 File Offset: 0x00113676
     public void ShowLineupList_Home()
     {
         this.PlayerInfoGroup_Home.SetActive(false);
         this.LineupGroup_Home.SetActive(true);
     }
 
-    // Token: 0x06002346 RID: 9030 RVA: 0x0011528F File Offset: 0x0011368F
     public void ShowPitcherInfo_Away()
     {
         this.PlayerInfoGroup_Away.SetActive(true);
         this.LineupGroup_Away.SetActive(false);
     }
 
-    // Token: 0x06002347 RID: 9031 RVA: 0x001152A8 File Offset: 0x001136A8
     public void ShowPitcherInfo_Home()
     {
         this.PlayerInfoGroup_Home.SetActive(true);
         this.LineupGroup_Home.SetActive(false);
     }
 
-    // Token: 0x06002348 RID: 9032 RVA: 0x001152C1 File Offset: 0x001136C1
     public void SetBaseRunner(bool bActive, int index, PlayerCard pCard = null)
     {
         this.BaseRunner[index].SetActive(bActive);
@@ -1172,7 +1127,6 @@ public class UITextBroadCast : MonoBehaviour
         }
     }
 
-    // Token: 0x06002349 RID: 9033 RVA: 0x001152E4 File Offset: 0x001136E4
     private void SetInterventionInfo(bool bActive)
     {
         // The toggle is written only when the value differs, so its change callback does not fire
@@ -1193,7 +1147,6 @@ public class UITextBroadCast : MonoBehaviour
         }
     }
 
-    // Token: 0x0600234A RID: 9034 RVA: 0x00115366 File Offset: 0x00113766
     private void SetSpeedInfo(int nKind)
     {
         if (nKind == -1)
@@ -1206,7 +1159,6 @@ public class UITextBroadCast : MonoBehaviour
         }
     }
 
-    // Token: 0x0600234B RID: 9035 RVA: 0x001153A8 File Offset: 0x001137A8
     public void ActiveFocusAttackTeam(INNING_TYPE type)
     {
         if (type == INNING_TYPE.eIT_TOP)
@@ -1225,7 +1177,6 @@ public class UITextBroadCast : MonoBehaviour
         }
     }
 
-    // Token: 0x0600234C RID: 9036 RVA: 0x00115410 File Offset: 0x00113810
     public bool OnBackButton()
     {
         // Back while the countdown is active cancels the chance popup in every mode. The method
@@ -1254,299 +1205,221 @@ public class UITextBroadCast : MonoBehaviour
         return false;
     }
 
-    // Token: 0x04002A88 RID: 10888
     private HDLSceneManager m_HDLSceneManager;
 
-    // Token: 0x04002A89 RID: 10889
     public AISimulationManager m_SimulationManager;
 
-    // Token: 0x04002A8A RID: 10890
     private AISimulationTeam m_homeTeam;
 
-    // Token: 0x04002A8B RID: 10891
     private AISimulationTeam m_awayTeam;
 
-    // Token: 0x04002A8C RID: 10892
     public float m_Time;
 
-    // Token: 0x04002A8D RID: 10893
     public bool m_gameEnd;
 
-    // Token: 0x04002A8E RID: 10894
     private bool m_On;
 
-    // Token: 0x04002A8F RID: 10895
     public bool m_InBatterBox;
 
-    // Token: 0x04002A90 RID: 10896
     private int m_nGameSpeed;
 
-    // Token: 0x04002A91 RID: 10897
     public float m_Interval;
 
-    // Token: 0x04002A92 RID: 10898
     public int m_beforeTime;
 
-    // Token: 0x04002A93 RID: 10899
     public bool m_ChancePlayInterventionCancel;
 
-    // Token: 0x04002A94 RID: 10900
     public CustomTimer m_ChancePlayAlarmPopupTimer;
 
-    // Token: 0x04002A95 RID: 10901
     private bool m_bBroadCastText;
 
-    // Token: 0x04002A96 RID: 10902
     public bool m_bIsShowInterventionPopup;
 
-    // Token: 0x04002A97 RID: 10903
     [SerializeField]
     private UILabel OutCount;
 
-    // Token: 0x04002A98 RID: 10904
     [SerializeField]
     private GameObject BatterInfo;
 
-    // Token: 0x04002A99 RID: 10905
     [SerializeField]
     private GameObject BatterInfo_NextAway;
 
-    // Token: 0x04002A9A RID: 10906
     [SerializeField]
     private GameObject BatterInfo_NextHome;
 
-    // Token: 0x04002A9B RID: 10907
     [SerializeField]
     private GameObject PitcherInfo;
 
-    // Token: 0x04002A9C RID: 10908
     [SerializeField]
     private GameObject[] BaseRunner;
 
-    // Token: 0x04002A9D RID: 10909
     [SerializeField]
     private GameObject BroadCastGroup;
 
-    // Token: 0x04002A9E RID: 10910
     [SerializeField]
     private UILabel BroadCastText;
 
-    // Token: 0x04002A9F RID: 10911
     [SerializeField]
     private UISprite BroadCast_Effect;
 
-    // Token: 0x04002AA0 RID: 10912
     [SerializeField]
     private GameObject LineupGroup_Away;
 
-    // Token: 0x04002AA1 RID: 10913
     [SerializeField]
     private GameObject ALG_AIPlayerList_Pitcher;
 
-    // Token: 0x04002AA2 RID: 10914
     [SerializeField]
     private GameObject ALG_Attack;
 
-    // Token: 0x04002AA3 RID: 10915
     [SerializeField]
     private GameObject[] AIPlayerList_Away;
 
-    // Token: 0x04002AA4 RID: 10916
     [SerializeField]
     private UISprite ALG_Logo;
 
-    // Token: 0x04002AA5 RID: 10917
     [SerializeField]
     private UILabel ALG_TeamDeck;
 
-    // Token: 0x04002AA6 RID: 10918
     [SerializeField]
     private UILabel ALG_TeamName;
 
-    // Token: 0x04002AA7 RID: 10919
     [SerializeField]
     private GameObject LineupGroup_Home;
 
-    // Token: 0x04002AA8 RID: 10920
     [SerializeField]
     private GameObject HLG_AIPlayerList_Pitcher;
 
-    // Token: 0x04002AA9 RID: 10921
     [SerializeField]
     private GameObject HLG_Attack;
 
-    // Token: 0x04002AAA RID: 10922
     [SerializeField]
     private GameObject[] AIPlayerList_Home;
 
-    // Token: 0x04002AAB RID: 10923
     [SerializeField]
     private UISprite HLG_Logo;
 
-    // Token: 0x04002AAC RID: 10924
     [SerializeField]
     private UILabel HLG_TeamDeck;
 
-    // Token: 0x04002AAD RID: 10925
     [SerializeField]
     private UILabel HLG_TeamName;
 
-    // Token: 0x04002AAE RID: 10926
     [SerializeField]
     private UILabel OptionInfo_Alram;
 
-    // Token: 0x04002AAF RID: 10927
     [SerializeField]
     private UILabel OptionInfo_Speed;
 
-    // Token: 0x04002AB0 RID: 10928
     [SerializeField]
     private GameObject PlayerInfoGroup_Away;
 
-    // Token: 0x04002AB1 RID: 10929
     [SerializeField]
     private UISprite APIG_Logo;
 
-    // Token: 0x04002AB2 RID: 10930
     [SerializeField]
     private UILabel APIG_PitcherEraTitle;
 
-    // Token: 0x04002AB3 RID: 10931
     [SerializeField]
     private UILabel APIG_PitcherEra;
 
-    // Token: 0x04002AB4 RID: 10932
     [SerializeField]
     private UILabel APIG_PitcherTodayRecord;
 
-    // Token: 0x04002AB5 RID: 10933
     [SerializeField]
     private GameObject APIG_PlayerCard;
 
-    // Token: 0x04002AB6 RID: 10934
     [SerializeField]
     private UILabel APIG_TeamDeck;
 
-    // Token: 0x04002AB7 RID: 10935
     [SerializeField]
     private UILabel APIG_TeamName;
 
-    // Token: 0x04002AB8 RID: 10936
     [SerializeField]
     private GameObject PlayerInfoGroup_Home;
 
-    // Token: 0x04002AB9 RID: 10937
     [SerializeField]
     private UISprite HPIG_Logo;
 
-    // Token: 0x04002ABA RID: 10938
     [SerializeField]
     private UILabel HPIG_PitcherEraTitle;
 
-    // Token: 0x04002ABB RID: 10939
     [SerializeField]
     private UILabel HPIG_PitcherEra;
 
-    // Token: 0x04002ABC RID: 10940
     [SerializeField]
     private UILabel HPIG_PitcherTodayRecord;
 
-    // Token: 0x04002ABD RID: 10941
     [SerializeField]
     private GameObject HPIG_PlayerCard;
 
-    // Token: 0x04002ABE RID: 10942
     [SerializeField]
     private UILabel HPIG_TeamDeck;
 
-    // Token: 0x04002ABF RID: 10943
     [SerializeField]
     private UILabel HPIG_TeamName;
 
-    // Token: 0x04002AC0 RID: 10944
     [SerializeField]
     private UIToggle UIButton_Alram;
 
-    // Token: 0x04002AC1 RID: 10945
     [SerializeField]
     private UILabel UIButton_Alram_Title;
 
-    // Token: 0x04002AC2 RID: 10946
     [SerializeField]
     private UILabel Intervention_Cost;
 
-    // Token: 0x04002AC3 RID: 10947
     [SerializeField]
     private GameObject goIntervention;
 
-    // Token: 0x04002AC4 RID: 10948
     [SerializeField]
     private GameObject[] Icon_Speed;
 
-    // Token: 0x04002AC5 RID: 10949
     [SerializeField]
     private GameObject ScoreAway_Attack;
 
-    // Token: 0x04002AC6 RID: 10950
     [SerializeField]
     private GameObject ScoreHome_Attack;
 
-    // Token: 0x04002AC7 RID: 10951
     [SerializeField]
     private UILabel[] ScoreAway;
 
-    // Token: 0x04002AC8 RID: 10952
     [SerializeField]
     private UILabel ScoreAway_R;
 
-    // Token: 0x04002AC9 RID: 10953
     [SerializeField]
     private UILabel ScoreAway_H;
 
-    // Token: 0x04002ACA RID: 10954
     [SerializeField]
     private UILabel ScoreAway_E;
 
-    // Token: 0x04002ACB RID: 10955
     [SerializeField]
     private UILabel ScoreAway_B;
 
-    // Token: 0x04002ACC RID: 10956
     [SerializeField]
     private UILabel[] ScoreHome;
 
-    // Token: 0x04002ACD RID: 10957
     [SerializeField]
     private UILabel ScoreHome_R;
 
-    // Token: 0x04002ACE RID: 10958
     [SerializeField]
     private UILabel ScoreHome_H;
 
-    // Token: 0x04002ACF RID: 10959
     [SerializeField]
     private UILabel ScoreHome_E;
 
-    // Token: 0x04002AD0 RID: 10960
     [SerializeField]
     private UILabel ScoreHome_B;
 
-    // Token: 0x04002AD1 RID: 10961
     [SerializeField]
     private UILabel ScoreAway_Team;
 
-    // Token: 0x04002AD2 RID: 10962
     [SerializeField]
     private UILabel ScoreHome_Team;
 
-    // Token: 0x04002AD3 RID: 10963
     [SerializeField]
     private GameObject[] Score_Player;
 
-    // Token: 0x04002AD4 RID: 10964
     [SerializeField]
     private AI_BallTrail_Effect MLB14_Eff_AITrail;
 
-    // Token: 0x04002AD5 RID: 10965
     private int m_CurBallEffectIdx = -1;
 }
