@@ -174,7 +174,7 @@ public static partial class GameServer
 			Send(w, PROTOCAL_TYPE.A_TEAMCARD_MIX, (byte)0, s_Gold, (byte)(pitcher ? 3 : 2), uid, card, (byte)TblCol(TblRow("BPlayerTBL", TblRow("BPlayerCardTBL", card)[3]), 5));
 			return true;
 		}
-		case PROTOCAL_TYPE.R_TEAMCARD_MIXUP:	// card (type, UID, ID), material (type, UID, ID), star, gauge; TeamManagementUpgradeTab.cs:848
+		case PROTOCAL_TYPE.R_TEAMCARD_MIXUP:	// card (type, UID, ID), material (type, UID, ID), star, gauge; TeamManagementUpgradeTab.cs:851
 		{
 			byte[] a = Echo(r, 20);
 			int uid = BitConverter.ToInt32(a, 1), card = CardOf(uid), mat = BitConverter.ToInt32(a, 10), kind = KindOf(card);
@@ -211,7 +211,7 @@ public static partial class GameServer
 				s_Stats[nuid], s_Gold, s_Cash, (byte)0, (byte)0);
 			return true;
 		}
-		case PROTOCAL_TYPE.R_TEAMCARD_MIXUP_GAUGE:	// fail count, gauge: the stand-in's upgrades don't fail; TeamManagementUpgradeTab.cs:1164
+		case PROTOCAL_TYPE.R_TEAMCARD_MIXUP_GAUGE:	// fail count, gauge: the stand-in's upgrades don't fail; TeamManagementUpgradeTab.cs:1168
 			Send(w, PROTOCAL_TYPE.A_TEAMCARD_MIXUP_GAUGE, (byte)0, (byte)0);
 			return true;
 		case PROTOCAL_TYPE.R_TEAMCARD_SKILLLIST:	// the skills owned: count, (skill, count) each; TeamManagementSceneManager.TabsAndSortCompares.cs:162

@@ -192,7 +192,7 @@ public static partial class GameServer
 			else { s_Gold -= cost; s_Interventions++; }
 			Send(w, PROTOCAL_TYPE.A_LEAGUE_ONGAME_ENTER, res, s_Gold, InterventionCost(s_Interventions));
 			break;
-		case PROTOCAL_TYPE.R_LEAGUE_ONGAME_BUFF:	// HDLSceneManager.ModeMessages.cs:444: the buff, cash, gold; it costs its BGameBuff cost in cash
+		case PROTOCAL_TYPE.R_LEAGUE_ONGAME_BUFF:	// HDLSceneManager.ModeMessages.cs:445: the buff, cash, gold; it costs its BGameBuff cost in cash
 			int buff = r.ReadInt32(), price = TblCol(TblRow("BGameBuff", buff), 7);
 			if (s_Cash < price) res = 1;
 			else s_Cash -= price;

@@ -177,7 +177,7 @@ public static partial class GameServer
 			Send(w, PROTOCAL_TYPE.A_PROMOTION_START_GAME, (byte)(ok ? 0 : 1), c.Season, c.Level, c.Round, c.Series, (byte)1, 1f, inven, TblCol(it, 6));
 			return true;
 		}
-		case PROTOCAL_TYPE.R_PROMOTION_PLAY_END:	// HDLSceneManager.ANS_PROMOTION_PLAY_END (HDLSceneManager.ModeMessages.cs:716): fan buff back to 1
+		case PROTOCAL_TYPE.R_PROMOTION_PLAY_END:	// HDLSceneManager.ANS_PROMOTION_PLAY_END (HDLSceneManager.ModeMessages.cs:717): fan buff back to 1
 			Send(w, PROTOCAL_TYPE.A_PROMOTION_PLAY_END, 1f);
 			return true;
 		case PROTOCAL_TYPE.R_PROMOTION_END_GAME:	// PromotionResultSceneManager.ANS_PROMOTION_END_GAME (:1188): the pay and the next round
@@ -259,7 +259,7 @@ public static partial class GameServer
 				Send(w, PROTOCAL_TYPE.A_BATTLE_START, (byte)0, "", (byte)0, (byte)0, 0, (s_Team + 1) % 10 + 1, (byte)1);
 			return true;
 		}
-		case PROTOCAL_TYPE.R_BATTLE_ENTER_GAME:	// HDLSceneManager.ChangesBuffsAndMessages.cs:1017: result, gold, next entry cost
+		case PROTOCAL_TYPE.R_BATTLE_ENTER_GAME:	// HDLSceneManager.ChangesBuffsAndMessages.cs:1022: result, gold, next entry cost
 			Send(w, PROTOCAL_TYPE.A_BATTLE_ENTER_GAME, (byte)0, s_Gold, 0);
 			return true;
 		case PROTOCAL_TYPE.R_BATTLE_END:

@@ -54,13 +54,13 @@ public static partial class GameServer
 				else Send(w, PROTOCAL_TYPE.E_SHOP_BUY_ITEM, (byte)0, (byte)1, inven, item, stacked || count == 0 ? 0.0 : DateTime.Now.AddDays(count).ToOADate(), (ushort)n);
 				return true;
 			}
-		case PROTOCAL_TYPE.R_LIMITED_SHOP:	// ShopSceneManager.cs:1038: no limited products, no prices
+		case PROTOCAL_TYPE.R_LIMITED_SHOP:	// ShopSceneManager.cs:1037: no limited products, no prices
 			Send(w, PROTOCAL_TYPE.A_LIMITED_SHOP, (byte)0, (byte)0);
 			return true;
-		case PROTOCAL_TYPE.R_LIMITED_SHOP_BUY:	// ShopSceneManager.cs:808: none listed, so nothing left
+		case PROTOCAL_TYPE.R_LIMITED_SHOP_BUY:	// ShopSceneManager.cs:807: none listed, so nothing left
 			Send(w, PROTOCAL_TYPE.A_LIMITED_SHOP_BUY, (byte)0, r.ReadInt32(), s_Gold, s_Cash, s_Mileage, 0);
 			return true;
-		case PROTOCAL_TYPE.R_ROULETTE_INFO:	// ShopSceneManager.cs:929: expiry, the prizes (slot, type, item or card, count); GameServer.Roulette.cs
+		case PROTOCAL_TYPE.R_ROULETTE_INFO:	// ShopSceneManager.cs:928: expiry, the prizes (slot, type, item or card, count); GameServer.Roulette.cs
 			{
 				List<int[]> prizes = Roulette();
 				List<object> f = new List<object> { s_RouletteEnd, (byte)prizes.Count };
@@ -68,7 +68,7 @@ public static partial class GameServer
 				Send(w, PROTOCAL_TYPE.A_ROULETTE_INFO, f.ToArray());
 				return true;
 			}
-		case PROTOCAL_TYPE.R_ROULETTE_PURCHASE:	// ShopSceneManager.cs:980: result (1: no ticket), the ticket's entry, the prize drawn (type, item or card, count, slot)
+		case PROTOCAL_TYPE.R_ROULETTE_PURCHASE:	// ShopSceneManager.cs:979: result (1: no ticket), the ticket's entry, the prize drawn (type, item or card, count, slot)
 			{
 				int inven = r.ReadInt32();
 				int[] p = Spin(inven);
@@ -76,7 +76,7 @@ public static partial class GameServer
 				else Send(w, PROTOCAL_TYPE.A_ROULETTE_PURCHASE, (byte)0, inven, (byte)p[1], p[2], p[3], p[0]);
 				return true;
 			}
-		case PROTOCAL_TYPE.R_CHARGE_GOLD:	// s_NetManager.cs:429: gold added, then cash into m_nCash and gold into m_nPoint
+		case PROTOCAL_TYPE.R_CHARGE_GOLD:	// s_NetManager.cs:430: gold added, then cash into m_nCash and gold into m_nPoint
 			{
 				string[] c = TblRow("BCommonChargeTBL", r.ReadUInt32());
 				int star = TblCol(c, 6), gold = TblCol(c, 7) + TblCol(c, 8);
@@ -91,7 +91,7 @@ public static partial class GameServer
 		case PROTOCAL_TYPE.R_VIP_INFO:	// GlobalStarChargePopup.cs:407: points to lose, date
 			Send(w, PROTOCAL_TYPE.A_VIP_INFO, 0, DateTime.Now.AddMonths(1).ToOADate());
 			return true;
-		case PROTOCAL_TYPE.R_GAME_BUFF:	// HDLSceneManager.ChangesBuffsAndMessages.cs:1047: result, buff, cash, gold; the buff costs cash
+		case PROTOCAL_TYPE.R_GAME_BUFF:	// HDLSceneManager.ChangesBuffsAndMessages.cs:1052: result, buff, cash, gold; the buff costs cash
 			{
 				byte id = r.ReadByte();
 				string[] b = TblRow("BGameBuff", id);
