@@ -3,7 +3,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// Job 35, career mode, against the game server stand-in through the scenes' own handlers: a character
+// Career mode, against the game server stand-in through the scenes' own handlers: a character
 // made in the create scene comes back in the slot list; selecting it (from the slot list, and from the
 // main menu, whose answer layout differs) loads its season; a game's end advances the round, and the
 // end of the 36 spring camp rounds asks for the check point, which moves the character into a league. Where a

@@ -4,7 +4,7 @@ using System.Threading;
 using UnityEngine;
 using Xunit;
 
-// Job 34 (the home-run derby) as the Player plays it: the main menu's info answer picks the pitcher,
+// The home-run derby as the Player plays it: the main menu's info answer picks the pitcher,
 // HitModeMainSceneUI.OnClickStart loads HitLocalScene, the batter pick starts the game, and the right
 // stick, clicked as NGUI's camera clicks it for a touch, throws each pitch and swings at it.
 public class HomeRunDerbyTests

@@ -5,7 +5,7 @@ using System.Runtime.CompilerServices;
 using UnityEngine;
 using Xunit;
 
-// Job 29 (the match engine) reached as season mode reaches it (job 28): the play setting's
+// The match engine reached as season mode reaches it: the play setting's
 // BuildGame, the today-match scene's start answer (BuildTeam for both sides, LoadingScene), then
 // HitDefenceLocalScene on the game's own code, frame by frame, to the mode's result scene.
 public class MatchTests

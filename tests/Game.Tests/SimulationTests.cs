@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 using R = PLAYERCARD_RECORD;
 
-// Job 30: league games simulated as LeagueMatchResult simulates a round's other games (a fresh
+// League games simulated as LeagueMatchResult simulates a round's other games (a fresh
 // AISimulationManager a game), between shipped teams with the shipped tables. Forty rounds, so
 // that rare plays (runners scoring on grounders, extra innings) come up.
 public class SimulationTests

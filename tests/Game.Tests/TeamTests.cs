@@ -194,7 +194,7 @@ public class TeamTests
 		Assert.Equal(sum / 27f, rate.m_Batting, 3);
 	}
 
-	// Job 22: on the lineup screen of a new team, the first bench batter dragged onto the designated
+	// On the lineup screen of a new team, the first bench batter dragged onto the designated
 	// hitter's slot: R_TEAMCARD_UPDATE_SLOTINDEX reaches the server stand-in, which keeps him in slot 8
 	// at the DH's position, and the answer puts him there in the client's lineup.
 	[Fact]
@@ -221,7 +221,7 @@ public class TeamTests
 		finally { Host.End(); }
 	}
 
-	// Job 22: in the batting order view of a new team, the designated hitter (ninth) dragged onto the
+	// In the batting order view of a new team, the designated hitter (ninth) dragged onto the
 	// catcher (first): R_TEAMCARD_UPDATE_SLOTINDEX trades their batting orders only, so each keeps
 	// his position.
 	[Fact]

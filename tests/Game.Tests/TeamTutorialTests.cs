@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-// Job 37: the team-management tutorial. The main menu offers it at tutorial status 4, the status the
+// The team-management tutorial. The main menu offers it at tutorial status 4, the status the
 // tutorial match leaves, which play doesn't reach here (README): the server stand-in's account is made
 // at status 4 (its GAMESERVER_ACCOUNT setting) and the logo scene logs it in. From there the game's own
 // code: MainMenuScene.OnClickTeamManagement, its start popup, TeamManagementTutorialManager's pages.

@@ -2,8 +2,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Job 18: the upgrade (mix-up) tab against the game server stand-in, and a mix in team management.
-// Job 25: the option screen's account buttons through the platform stand-in and its team reset.
+// The upgrade (mix-up) tab against the game server stand-in, and a mix in team management.
+// The option screen's account buttons through the platform stand-in and its team reset.
 public class UpgradeTests
 {
 	// The result effect (named children) and the scene's lineup redraw after the answer are scene
