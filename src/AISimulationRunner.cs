@@ -308,10 +308,10 @@ public class AISimulationPlayer
 	public float CommonSpeed( AIPLAYER_ROLE role, bool bDisplay=false )
 	{
 		float retStat = CommonOrigSpeed( role );
-		float final = 0;
+		float final = retStat;
 		// Team buff is chosen by role: hitters take the batter-speed buff and the three runner
-		// roles take runner speed. Any other role leaves final at 0, which LimitStat then raises
-		// to the 40 floor.
+		// roles take runner speed. Any other role (a fielder, the pitcher) keeps his own speed
+		// without a buff.
 		if ( role == AIPLAYER_ROLE.eAPR_HITTER )
 		{
 			final = GetMyTeamBuffValue( eBUFF_TYPE.eBT_BATTER_SPEED, retStat );

@@ -80,4 +80,26 @@ public class SimulationTests
 		}
 		finally { Host.End(); }
 	}
+
+	// A fielder's or the pitcher's speed is his own, as at bat (it fell to the floor of 40 for any
+	// role but the hitter's and the runners').
+	[Fact]
+	public void FieldersAndPitcherKeepTheirOwnSpeed()
+	{
+		s_LevelManager lm = Host.Boot("sim-speed");
+		try
+		{
+			lm.m_LeagueNetworkManager.Initialize();
+			GlobalData.SetGameManager(new GameObject().AddComponent<LeagueMatchResult>());
+			var sim = new AISimulationManager();
+			sim.Init();
+			sim.InitializeSimulation(E_GAME_MODE.Season, Utility.GetTeamUID(TEAM_GROUP.eTG_LEAGUE_1_SEASON, KBO_TEAM.eKT_LOTTE), Utility.GetTeamUID(TEAM_GROUP.eTG_LEAGUE_1_SEASON, KBO_TEAM.eKT_SAMSUNG), false, false, 0, 4);
+			AISimulationTeam home = sim.m_Team[(int)TEAM_TYPE.eTT_HOME];
+			foreach (AISimulationPlayer p in home.m_BatterLineup.Append(home.m_Pitcher))
+				foreach (AIPLAYER_ROLE role in new[] { AIPLAYER_ROLE.eAPR_CATCHER, AIPLAYER_ROLE.eAPR_PITCHER, AIPLAYER_ROLE.eAPR_SSMAN, AIPLAYER_ROLE.eAPR_CFMAN })
+					Assert.Equal(p.CommonSpeed(AIPLAYER_ROLE.eAPR_HITTER), p.CommonSpeed(role));
+			Assert.Contains(home.m_BatterLineup, p => p.CommonSpeed(AIPLAYER_ROLE.eAPR_SSMAN) > 40);
+		}
+		finally { Host.End(); }
+	}
 }
