@@ -469,6 +469,7 @@ public class AISimulationTeam
 								                                nSkillID);
 
                     PlayerSettingSimulation(eGameMode, newPlayerCard, bMyLineup, (int)playerCard.GetMaxStamina());
+                    AISimulationTeam.PlayerSetting(newPlayerCard, m_PitcherSub[i], false);
 					m_PitcherSub[i].m_ReliefSlot = (BPLAYER_RP_SLOT)i;
                     m_PitcherSub[i].GetPlayerCardInfo().SetPitcherSlot(BPLAYER_SUB_POSITION.eBPP_RPITCHER);
                     // The closer slot (index 5) overrides the reliever flag set just above.
@@ -476,7 +477,6 @@ public class AISimulationTeam
                     {
                         m_PitcherSub[i].GetPlayerCardInfo().SetPitcherSlot(BPLAYER_SUB_POSITION.eBPP_CPITCHER);
                     }
-                    AISimulationTeam.PlayerSetting(newPlayerCard, m_PitcherSub[i], false);
                     PlayerSettingFromMyLineup(m_PitcherSub[i], bMyLineup, bMyLineup);
                 }
             }

@@ -102,4 +102,22 @@ public class SimulationTests
 		}
 		finally { Host.End(); }
 	}
+
+	// The relievers keep the slot and the role they are set up in (reliever, the sixth the
+	// closer): the player's reset wiped them when it came after.
+	[Fact]
+	public void RelieversKeepTheirSlotAndRole()
+	{
+		MatchTests.MyTeam(new Host());
+		try
+		{
+			var sim = new AISimulationManager();
+			sim.Init();
+			sim.InitializeSimulation(E_GAME_MODE.Season, Utility.GetTeamUID(TEAM_GROUP.eTG_LEAGUE_1_SEASON, KBO_TEAM.eKT_LOTTE), Utility.GetTeamUID(TEAM_GROUP.eTG_LEAGUE_1_SEASON, KBO_TEAM.eKT_SAMSUNG), true, false, 0, 4);
+			AISimulationPlayer[] subs = sim.m_Team[(int)TEAM_TYPE.eTT_HOME].m_PitcherSub;
+			Assert.Equal(Enumerable.Range(0, 6).Select(i => (BPLAYER_RP_SLOT)i), subs.Select(p => p.m_ReliefSlot));
+			Assert.Equal(Enumerable.Range(0, 6).Select(i => i < 5 ? BPLAYER_SUB_POSITION.eBPP_RPITCHER : BPLAYER_SUB_POSITION.eBPP_CPITCHER), subs.Select(p => p.GetPlayerCardInfo().GetPitcherSlot()));
+		}
+		finally { Host.End(); }
+	}
 }
