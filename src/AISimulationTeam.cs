@@ -534,13 +534,13 @@ public class AISimulationTeam
                 {
                     PlayerCard newCard = GameRule.BuildNewPlayerCard((int)m_UID, (int)card.m_PlayerUID, (int)card.m_UID, BPLAYER_DEF_POSITION.eBPDP_SUB_PITCHER, BPLAYER_DEF_POSITION.eBPDP_SUB_PITCHER);
 					PlayerSettingSimulation(eGameMode, newCard, bMyLineup, card.m_StatCommon[0]);
+                    PlayerSetting(newCard, m_PitcherSub[i], false);
 					m_PitcherSub[i].m_ReliefSlot = (BPLAYER_RP_SLOT)i;
                     m_PitcherSub[i].GetPlayerCardInfo().SetPitcherSlot(BPLAYER_SUB_POSITION.eBPP_RPITCHER);
                     if ((i + 1 == 6))
                     {
                         m_PitcherSub[i].GetPlayerCardInfo().SetPitcherSlot(BPLAYER_SUB_POSITION.eBPP_CPITCHER);
                     }
-                    PlayerSetting(newCard, m_PitcherSub[i], false);
                 }
             }
         }

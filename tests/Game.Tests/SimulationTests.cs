@@ -114,9 +114,11 @@ public class SimulationTests
 			var sim = new AISimulationManager();
 			sim.Init();
 			sim.InitializeSimulation(E_GAME_MODE.Season, Utility.GetTeamUID(TEAM_GROUP.eTG_LEAGUE_1_SEASON, KBO_TEAM.eKT_LOTTE), Utility.GetTeamUID(TEAM_GROUP.eTG_LEAGUE_1_SEASON, KBO_TEAM.eKT_SAMSUNG), true, false, 0, 4);
-			AISimulationPlayer[] subs = sim.m_Team[(int)TEAM_TYPE.eTT_HOME].m_PitcherSub;
-			Assert.Equal(Enumerable.Range(0, 6).Select(i => (BPLAYER_RP_SLOT)i), subs.Select(p => p.m_ReliefSlot));
-			Assert.Equal(Enumerable.Range(0, 6).Select(i => i < 5 ? BPLAYER_SUB_POSITION.eBPP_RPITCHER : BPLAYER_SUB_POSITION.eBPP_CPITCHER), subs.Select(p => p.GetPlayerCardInfo().GetPitcherSlot()));
+			foreach (AISimulationTeam t in sim.m_Team)	// mine at home, the table's team away
+			{
+				Assert.Equal(Enumerable.Range(0, 6).Select(i => (BPLAYER_RP_SLOT)i), t.m_PitcherSub.Select(p => p.m_ReliefSlot));
+				Assert.Equal(Enumerable.Range(0, 6).Select(i => i < 5 ? BPLAYER_SUB_POSITION.eBPP_RPITCHER : BPLAYER_SUB_POSITION.eBPP_CPITCHER), t.m_PitcherSub.Select(p => p.GetPlayerCardInfo().GetPitcherSlot()));
+			}
 		}
 		finally { Host.End(); }
 	}
