@@ -375,10 +375,10 @@ public	class	PlayerRecord
 		m_Record[(int)PLAYERCARD_RECORD.GONG_POINT] += m_Record[(int)PLAYERCARD_RECORD.P_BALLS] * -5;						// 볼넷(30) * 5
 		m_Record[(int)PLAYERCARD_RECORD.GONG_POINT] += m_Record[(int)PLAYERCARD_RECORD.P_HOMERUN] * -10;					// 피 홈런(32) * 10
 
-        m_Record[(int)PLAYERCARD_RECORD.GONG_POINT] += m_Record[(int)PLAYERCARD_RECORD.BLOWN] * 25;						
+        m_Record[(int)PLAYERCARD_RECORD.GONG_POINT] += m_Record[(int)PLAYERCARD_RECORD.BLOWN] * -25;						
         m_Record[(int)PLAYERCARD_RECORD.GONG_POINT] += m_Record[(int)PLAYERCARD_RECORD.HOLD] * 25;						
 
-		m_Record[(int)PLAYERCARD_RECORD.GONG_POINT] += m_Record[(int)PLAYERCARD_RECORD.SAVE] * -25;						// 세이브(25) * 25
+		m_Record[(int)PLAYERCARD_RECORD.GONG_POINT] += m_Record[(int)PLAYERCARD_RECORD.SAVE] * 25;						// 세이브(25) * 25
 		#endregion
 	}
 }

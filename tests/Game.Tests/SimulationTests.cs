@@ -122,4 +122,15 @@ public class SimulationTests
 		}
 		finally { Host.End(); }
 	}
+
+	// A pitcher's points: each save adds 25, each blown save takes 25 away (the signs were swapped).
+	[Fact]
+	public void SavesAddPitcherPointsAndBlownSavesTakeThem()
+	{
+		var r = new PlayerRecord();
+		r.m_Record[(int)R.SAVE] = 2;
+		r.m_Record[(int)R.BLOWN] = 1;
+		r.CalcPitcherGongPoint();
+		Assert.Equal(25, r.m_Record[(int)R.GONG_POINT]);
+	}
 }
