@@ -848,7 +848,7 @@ public class Utility
 		for(int i=0; i<(int)BBATTER_LINEUP.eBBL_MAX; ++i)
 		{
 			//선수 가져오기
-			playerCard = GlobalData.GetLevelManager().m_MyTeamPlayerCardManager.GetPlayerCard(PLAYERCARD_SLOT_TYPE.ePCT_EQUIP_BATTER, batterCount);
+			playerCard = GlobalData.GetLevelManager().m_MyTeamPlayerCardManager.GetPlayerCard(PLAYERCARD_SLOT_TYPE.ePCT_EQUIP_BATTER, i);
 
 			// Empty slots (unique ID 0 or below) are left out of both the sums and the divisors.
 			if (playerCard.GetUniqueID() <= 0)
@@ -872,7 +872,7 @@ public class Utility
 		// 선발투수
 		for(int i=0; i<(int)BPITCHER_LINEUP.eBPL_MAX; ++i)
 		{
-			playerCard = GlobalData.GetLevelManager().m_MyTeamPlayerCardManager.GetPlayerCard(PLAYERCARD_SLOT_TYPE.ePCT_EQUIP_PITCHER, pitchCount);
+			playerCard = GlobalData.GetLevelManager().m_MyTeamPlayerCardManager.GetPlayerCard(PLAYERCARD_SLOT_TYPE.ePCT_EQUIP_PITCHER, i);
 
 			if (playerCard.GetUniqueID() <= 0)
 				continue;
@@ -889,7 +889,7 @@ public class Utility
 		// 중간투수
 		for(int i=0; i<6; ++i)
 		{
-			playerCard = GlobalData.GetLevelManager().m_MyTeamPlayerCardManager.GetPlayerCard(PLAYERCARD_SLOT_TYPE.ePCT_EQUIP_PITCHER, pitchCount);
+			playerCard = GlobalData.GetLevelManager().m_MyTeamPlayerCardManager.GetPlayerCard(PLAYERCARD_SLOT_TYPE.ePCT_EQUIP_PITCHER, (int)BPITCHER_LINEUP.eBPL_MAX + i);
 
 			if (playerCard.GetUniqueID() <= 0)
 				continue;

@@ -249,4 +249,24 @@ public class TeamTests
 		}
 		finally { Host.End(); }
 	}
+
+	// The team rate reads each lineup slot: with the second batter sent back to the inventory, the
+	// running rate is the mean of the seven others' speed (it read the empty slot over and over).
+	[Fact]
+	public void TeamRateReadsTheSlotsAfterAnEmptyOne()
+	{
+		MyTeamPlayerCardManager m = Login(out _);
+		m.MoveBatterToInven(1);
+		PlayerCard[] bat = Enumerable.Range(0, 9).Select(i => m.GetPlayerCard(PLAYERCARD_SLOT_TYPE.ePCT_EQUIP_BATTER, i)).Where(c => c.GetUniqueID() > 0).ToArray();
+		Assert.Equal(7, bat.Length);
+		float Speed(PlayerCard c)
+		{
+			BPlayerCardBaseInfo b = new BPlayerCardBaseInfo();
+			b.initialize(c.GetCardID(), true);
+			return GameRule.CalcStat(b.GetCommonSpeed(), c.GetTotalAddStatus(PLAYERCARD_ADD_STAT.C_SPEED));
+		}
+		TeamRate rate = new TeamRate();
+		Utility.CalcMyTeamRate(1, rate);
+		Assert.Equal(bat.Average(Speed), rate.m_Running, 3);
+	}
 }
