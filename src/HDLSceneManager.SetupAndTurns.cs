@@ -125,13 +125,13 @@ public partial class HDLSceneManager : MonoBehaviourExtend, INetwork
         uint teamUID = (diff > 0) ? aiSimulatonMgr.m_Team[1].m_UID : aiSimulatonMgr.m_Team[0].m_UID;
 
 
+        aiSimulatonMgr.m_winPitcher.m_PlayerUID = GlobalData.m_PlayData.issuePitchUID[0];
+        aiSimulatonMgr.m_losePitcher.m_PlayerUID = GlobalData.m_PlayData.issuePitchUID[1];
+
         // A pitcher slot whose player UID is still zero gets team UID 0, so no team is credited
         // for an empty slot.
         aiSimulatonMgr.m_winPitcher.m_TeamUID = (aiSimulatonMgr.m_winPitcher.m_PlayerUID == 0) ? 0 : teamUID;
         aiSimulatonMgr.m_losePitcher.m_TeamUID = (aiSimulatonMgr.m_losePitcher.m_PlayerUID == 0) ? 0 : ((diff < 0) ? aiSimulatonMgr.m_Team[1].m_UID : aiSimulatonMgr.m_Team[0].m_UID);
-
-        aiSimulatonMgr.m_winPitcher.m_PlayerUID = GlobalData.m_PlayData.issuePitchUID[0];
-        aiSimulatonMgr.m_losePitcher.m_PlayerUID = GlobalData.m_PlayData.issuePitchUID[1];
 
         // In Challenge mode the win and loss records follow the current score. Both saved pitcher
         // UIDs are swapped when team 1 leads, replacing the assignment above.
