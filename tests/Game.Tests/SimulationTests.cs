@@ -6,7 +6,8 @@ using R = PLAYERCARD_RECORD;
 
 // League games simulated as LeagueMatchResult simulates a round's other games (a fresh
 // AISimulationManager a game), between shipped teams with the shipped tables. Forty rounds, so
-// that rare plays (runners scoring on grounders, extra innings) come up.
+// that rare plays (runners scoring on grounders, extra innings) come up. Also the sides' setup
+// (each player's speed whatever his role, the relievers' slots) and a pitcher's points.
 public class SimulationTests
 {
 	[Fact]
