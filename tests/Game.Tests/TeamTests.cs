@@ -249,4 +249,22 @@ public class TeamTests
 		}
 		finally { Host.End(); }
 	}
+
+	// A skill's trail or lead margin is the team's own, at home as away: with margin 2 a side trails
+	// when the other leads by two or more, and a tie or a one-run game is neither.
+	[Fact]
+	public void ScoreMarginSkillReadsTheMarginFromEachSide()
+	{
+		Login(out _);
+		AISimulationManager sim = GlobalData.m_PlayData.AIsimulator;
+		sim.InitializeSimulation(E_GAME_MODE.Season, 2, 1, false, true, 0, 0);
+		PlayerCardSkill s = new PlayerCardSkill();
+		foreach ((int home, int away) in new[] { (0, 0), (1, 0), (0, 1), (2, 0), (0, 2), (3, 0), (0, 3) })
+		{
+			sim.m_Team[(int)TEAM_TYPE.eTT_HOME].m_Score = home;
+			sim.m_Team[(int)TEAM_TYPE.eTT_VISITOR].m_Score = away;
+			Assert.Equal(away - home >= 2, s.IsSkillCondition(E_SKILL_SITUATION_DETAIL.eSSD_GAMESTATE_TRAIL_SCORE, 2, TEAM_TYPE.eTT_HOME));
+			Assert.Equal(home - away >= 2, s.IsSkillCondition(E_SKILL_SITUATION_DETAIL.eSSD_GAMESTATE_TRAIL_SCORE, 2, TEAM_TYPE.eTT_VISITOR));
+		}
+	}
 }
