@@ -111,10 +111,11 @@ public class PlayerCardSkill
             case E_SKILL_SITUATION_DETAIL.eSSD_GAMESTATE_LOSE: { return ( (eTeam == TEAM_TYPE.eTT_VISITOR && 0 < Simulation.CompareScore()) || (eTeam == TEAM_TYPE.eTT_HOME && 0 > Simulation.CompareScore()) ) ? true : false; }
             case E_SKILL_SITUATION_DETAIL.eSSD_GAMESTATE_DRAW: { return ( 0 == Simulation.CompareScore() ) ? true : false; }
             case E_SKILL_SITUATION_DETAIL.eSSD_GAMESTATE_WIN: { return ( (eTeam == TEAM_TYPE.eTT_VISITOR && 0 > Simulation.CompareScore()) || (eTeam == TEAM_TYPE.eTT_HOME && 0 < Simulation.CompareScore()) ) ? true : false; }
-            // nValue is the least margin the team trails by, and CompareScore is home minus away: a
-            // trailing visitor needs CompareScore >= nValue, a trailing home side <= -nValue.
+            // nValue is the least margin the team trails or leads by, and CompareScore is home minus
+            // away: a trailing visitor or a leading home side needs CompareScore >= nValue, a
+            // trailing home side or a leading visitor <= -nValue.
             case E_SKILL_SITUATION_DETAIL.eSSD_GAMESTATE_TRAIL_SCORE: { return ( (eTeam == TEAM_TYPE.eTT_VISITOR && nValue <= Simulation.CompareScore()) || (eTeam == TEAM_TYPE.eTT_HOME && -nValue >= Simulation.CompareScore()) ) ? true : false; }
-            case E_SKILL_SITUATION_DETAIL.eSSD_GAMESTATE_LEAD_SCORE: { return ( (eTeam == TEAM_TYPE.eTT_VISITOR && nValue >= Simulation.CompareScore()) || (eTeam == TEAM_TYPE.eTT_HOME && nValue <= Simulation.CompareScore()) ) ? true : false; }
+            case E_SKILL_SITUATION_DETAIL.eSSD_GAMESTATE_LEAD_SCORE: { return ( (eTeam == TEAM_TYPE.eTT_VISITOR && -nValue >= Simulation.CompareScore()) || (eTeam == TEAM_TYPE.eTT_HOME && nValue <= Simulation.CompareScore()) ) ? true : false; }
 
             case E_SKILL_SITUATION_DETAIL.eSSD_RUNNER_NONE: { return ( E_BASE_RUNNER_STATE.None == Simulation.GetRunnerState()) ? true : false; }
             case E_SKILL_SITUATION_DETAIL.eSSD_RUNNER_1B: { return ( E_BASE_RUNNER_STATE.Base_1 == Simulation.GetRunnerState()) ? true : false; }

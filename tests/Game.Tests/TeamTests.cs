@@ -251,7 +251,7 @@ public class TeamTests
 	}
 
 	// A skill's trail or lead margin is the team's own, at home as away: with margin 2 a side trails
-	// when the other leads by two or more, and a tie or a one-run game is neither.
+	// when the other leads by two or more, leads when it does, and a tie or a one-run game is neither.
 	[Fact]
 	public void ScoreMarginSkillReadsTheMarginFromEachSide()
 	{
@@ -265,6 +265,8 @@ public class TeamTests
 			sim.m_Team[(int)TEAM_TYPE.eTT_VISITOR].m_Score = away;
 			Assert.Equal(away - home >= 2, s.IsSkillCondition(E_SKILL_SITUATION_DETAIL.eSSD_GAMESTATE_TRAIL_SCORE, 2, TEAM_TYPE.eTT_HOME));
 			Assert.Equal(home - away >= 2, s.IsSkillCondition(E_SKILL_SITUATION_DETAIL.eSSD_GAMESTATE_TRAIL_SCORE, 2, TEAM_TYPE.eTT_VISITOR));
+			Assert.Equal(home - away >= 2, s.IsSkillCondition(E_SKILL_SITUATION_DETAIL.eSSD_GAMESTATE_LEAD_SCORE, 2, TEAM_TYPE.eTT_HOME));
+			Assert.Equal(away - home >= 2, s.IsSkillCondition(E_SKILL_SITUATION_DETAIL.eSSD_GAMESTATE_LEAD_SCORE, 2, TEAM_TYPE.eTT_VISITOR));
 		}
 	}
 }
