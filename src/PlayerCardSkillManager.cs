@@ -175,7 +175,7 @@ public class PlayerCardSkillManager
 					_CheckSkillTarget(nIndex, m_Skill[nIndex].m_stSituation.nSituationUpStatType, m_Skill[nIndex].m_stSituation.nSituationUpStatTargetPosition, m_PlayerCard.IsBatter());
 
 				if(m_Skill[nIndex].m_stSituation.nSituationDownStatType != -1)
-					_CheckSkillTarget(nIndex, m_Skill[nIndex].m_stSituation.nSituationDownStatType, m_Skill[nIndex].m_stSituation.nSituationDownStatTargetPosition, !m_PlayerCard.IsBatter());
+					_CheckSkillTarget(nIndex, m_Skill[nIndex].m_stSituation.nSituationDownStatType, m_Skill[nIndex].m_stSituation.nSituationDownStatTargetPosition, m_PlayerCard.IsBatter(), true);
 			}
 			break;
 		}
@@ -309,13 +309,17 @@ public class PlayerCardSkillManager
 	}
 
 	/// <summary>
-	/// 스킬 스탯 값 반영
+	/// 스킬 스탯 값 반영; bDown takes the skill's down type and lowers that stat by its value.
 	/// </summary>
-	private int[] _SetStatValue(int[] nStat, int nIndex, bool bBatter)
+	private int[] _SetStatValue(int[] nStat, int nIndex, bool bBatter, bool bDown = false)
 	{
+		BSkillSituation st = m_Skill[nIndex].m_stSituation;
+		int nType = bDown ? st.nSituationDownStatType : st.nSituationUpStatType;
+		int nValue = bDown ? -st.nSituationDownStatValue : st.nSituationUpStatValue;
+
 		// Skips a stat type that is past the end of the target array; a negative type is not
 		// caught here.
-		if(nStat.Length <= m_Skill[nIndex].m_stSituation.nSituationUpStatType)
+		if(nStat.Length <= nType)
 		{
 			if(m_Skill.Length <= nIndex)
 			{
@@ -327,23 +331,23 @@ public class PlayerCardSkillManager
 		}
 		
 		// 고정 수치형
-		if(m_Skill[nIndex].m_stSituation.bSituationUpStatValueType)
+		if(bDown ? st.bSituationDownStatValueType : st.bSituationUpStatValueType)
 		{
-			nStat[m_Skill[nIndex].m_stSituation.nSituationUpStatType] += m_Skill[nIndex].m_stSituation.nSituationUpStatValue;
+			nStat[nType] += nValue;
 		}
 		// % 비율형
 		else
 		{
-			nStat[m_Skill[nIndex].m_stSituation.nSituationUpStatType] 
-				+= _CalcCardBaseStatus(m_Skill[nIndex].m_stSituation.nSituationUpStatType, 
-					m_Skill[nIndex].m_stSituation.nSituationUpStatValue, bBatter);
+			nStat[nType] 
+				+= _CalcCardBaseStatus(nType, 
+					nValue, bBatter);
 
 		}
 
 		return nStat;
 	}
 
-	private void _CheckSkillTarget(int nIndex, int nStatType , int nTargetPos , bool bBatter)
+	private void _CheckSkillTarget(int nIndex, int nStatType , int nTargetPos , bool bBatter, bool bDown = false)
 	{
 		// Only stat type 7 for batters and 6 for pitchers goes to a teammate; every other type,
 		// including 0, applies to this card's own situation bonus.
@@ -391,7 +395,7 @@ public class PlayerCardSkillManager
 						if(batterList[i].GetPlayerCardInfo().GetCurrGameDefensePosition() == nTargetPos)
 						{
 							int [] nStat = new int [(int)E_SKILL_STAT_BATTER.eSS_B_TOTAL];
-							nStat = _SetStatValue(nStat, nIndex, true);
+							nStat = _SetStatValue(nStat, nIndex, true, bDown);
 
 							batterList[i].GetPlayerCardInfo().GetSkillManager().SetSkillStat(nStat);
 							break;
@@ -406,7 +410,7 @@ public class PlayerCardSkillManager
 					if(manager.m_Team[(int)eType].m_Pitcher.GetPlayerCardInfo().GetCurrGameDefensePosition()== nTargetPos)
 					{
 					int [] nStat = new int [(int)E_SKILL_STAT_PITCHER.eSS_P_TOTAL];
-						nStat = _SetStatValue(nStat, nIndex, true);
+						nStat = _SetStatValue(nStat, nIndex, true, bDown);
 						
 						manager.m_Team[(int)eType].m_Pitcher.GetPlayerCardInfo().GetSkillManager().SetSkillStat(nStat);
 					}
@@ -417,11 +421,11 @@ public class PlayerCardSkillManager
 		{
 			if(m_PlayerCard.IsBatter())
 			{
-				m_BatterStatSituation = _SetStatValue(m_BatterStatSituation, nIndex, true);				
+				m_BatterStatSituation = _SetStatValue(m_BatterStatSituation, nIndex, true, bDown);				
 			}
 			else
 			{
-				m_PitcherStatSituation = _SetStatValue(m_PitcherStatSituation, nIndex, false);				
+				m_PitcherStatSituation = _SetStatValue(m_PitcherStatSituation, nIndex, false, bDown);				
 			}
 		}
 
