@@ -410,7 +410,7 @@ public class PlayerCardSkillManager
 					if(manager.m_Team[(int)eType].m_Pitcher.GetPlayerCardInfo().GetCurrGameDefensePosition()== nTargetPos)
 					{
 					int [] nStat = new int [(int)E_SKILL_STAT_PITCHER.eSS_P_TOTAL];
-						nStat = _SetStatValue(nStat, nIndex, true, bDown);
+						nStat = _SetStatValue(nStat, nIndex, false, bDown);
 						
 						manager.m_Team[(int)eType].m_Pitcher.GetPlayerCardInfo().GetSkillManager().SetSkillStat(nStat);
 					}
