@@ -1502,7 +1502,7 @@ public class HDLHitScene : ClassObject
 			return m_GlobalConstTBL.GetGlobalconstValue(GLOBAL_CONST_TYPE.cfAIPitchingControl1stWidth);
 		else if (control < m_GlobalConstTBL.GetGlobalconstValue(GLOBAL_CONST_TYPE.cfAIPitchingControl1stRange) && control >= m_GlobalConstTBL.GetGlobalconstValue(GLOBAL_CONST_TYPE.cfAIPitchingControl2stRange))
 			return m_GlobalConstTBL.GetGlobalconstValue(GLOBAL_CONST_TYPE.cfAIPitchingControl2stWidth);
-		else if (control < m_GlobalConstTBL.GetGlobalconstValue(GLOBAL_CONST_TYPE.cfAIPitchingControl2stRange) && control >= m_GlobalConstTBL.GetGlobalconstValue(GLOBAL_CONST_TYPE.cfAIPitchingControl1stRange))
+		else if (control < m_GlobalConstTBL.GetGlobalconstValue(GLOBAL_CONST_TYPE.cfAIPitchingControl2stRange) && control >= m_GlobalConstTBL.GetGlobalconstValue(GLOBAL_CONST_TYPE.cfAIPitchingControl3stRange))
 			return m_GlobalConstTBL.GetGlobalconstValue(GLOBAL_CONST_TYPE.cfAIPitchingControl3stWidth);
 		else
 			return m_GlobalConstTBL.GetGlobalconstValue(GLOBAL_CONST_TYPE.cfAIPitchingControl4stWidth);
