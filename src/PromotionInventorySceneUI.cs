@@ -290,7 +290,7 @@ public class PromotionInventorySceneUI : MonoBehaviour
         BItemTBL tblItem = GlobalData.GetTable( TBL_NAME.eTN_ITEM_TBL ) as BItemTBL;
 
         ItemInfo kItemInfo;
-        if( true == tblItem.FindFromTBL( (uint)nUniqueID, out kItemInfo ) )
+        if( true == tblItem.FindFromTBL( (uint)nItemUID, out kItemInfo ) )
         {
             SetChangeValue( kItemInfo.EffectValue );
         }

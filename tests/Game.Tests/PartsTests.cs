@@ -170,4 +170,46 @@ public class PartsTests
 		}
 		finally { Host.End(); }
 	}
+
+	// A new character of a slot (by default a batter made with Spikes 2), with a product of the shop's promotion page
+	// bought: the inventory, with the list of a kind of part open.
+	static PromotionInventoryScene Bought(s_LevelManager lm, uint product, E_PROMOTION_SET_LIST list, int slot = 1, Action<PromotionCreateSceneUI> choose = null)
+	{
+		Made(lm, slot, choose ?? (ui => ui.SetChangeValue(E_PROMOTION_SET_LIST.ePSL_SHOES, Offered(ui, E_PROMOTION_SET_LIST.ePSL_SHOES, 1))));
+		Host.Buy(Host.Push<ShopSceneManager>(lm, GameScene.ShopScene), product, 0);
+		Host.Pump(() => GameUI.s_IsActive_CommonPopup);
+		PromotionInventoryScene inven = Host.Push<PromotionInventoryScene>(lm, GameScene.PromotionInventoryScene);
+		Host.Pump(() => lm.m_MyItemManager.m_PromotionItem.GetEquipItemUIDList().Length > 0);
+		inven.m_SceneUI.SelectItem(list);
+		return inven;
+	}
+
+	// The open list's first part picked: shown on the inventory's model, its stats against the part worn.
+	static void Pick(PromotionInventoryScene inven)
+	{
+		PromotionInventoryItemSlot slot = inven.m_SceneUI.goItemListPopup.FindItemSlot(0);
+		UIToggle toggle = slot.GetComponent<UIToggle>();
+		toggle.value = true;
+		slot.OnChangeValue(toggle);
+	}
+
+	static uint ModelShoes(PromotionInventoryScene inven) { return inven.m_SceneUI.m_CurrCharacterData.nPartsUID[(int)E_PROMOTION_PARTS.ePP_SHOES]; }
+
+	// Pro Spikes picked and put on are what the inventory's model wears, also once the list has closed.
+	[Fact]
+	public void PartPutOnIsWornByTheInventorysModel()
+	{
+		s_LevelManager lm = Host.Boot("parts-model-test");
+		try
+		{
+			PromotionInventoryScene inven = Bought(lm, 3300063, E_PROMOTION_SET_LIST.ePSL_SHOES);
+			Pick(inven);
+			inven.m_SceneUI.OnClickEquip();
+			Host.Pump(() => lm.m_MyItemManager.m_PromotionItem.GetEquipItemUIDList().Contains(243));
+			Assert.Equal(243u, ModelShoes(inven));
+			inven.m_SceneUI.goItemListPopup.ShowWindow(false);
+			Assert.Equal(243u, ModelShoes(inven));
+		}
+		finally { Host.End(); }
+	}
 }
