@@ -103,16 +103,15 @@ public class PromotionInventoryScene : MonoBehaviourExtend, INetwork
     public void ANS_PROMOTION_ITEM_EQUIP()
     {
         GameUI.ActiveLoadingUI(false, string.Empty);
-        GameUI.ActiveOKPopup(true, "아이템이 장착되었습니다.", null, string.Empty, 40u, string.Empty, false);
-        
-		m_SceneUI.m_bChangeParts = true;
         
         // The result byte must be read before the four Int32 fields, in the order the server
-        // writes them: part index, removed UID, part number, new UID. The OK popup and
-        // m_bChangeParts above are set even when bRet is not 0.
+        // writes them: part index, removed UID, part number, new UID.
         byte bRet = (byte)NETMANAGER.Read.ReadByte();
         if (bRet == 0)
         {
+            GameUI.ActiveOKPopup(true, "아이템이 장착되었습니다.", null, string.Empty, 40u, string.Empty, false);
+            m_SceneUI.m_bChangeParts = true;
+
             int nEquipPartsIndex= NETMANAGER.Read.ReadInt32();      //장착 부위 Index ENUM_PARTS_INDEX
             int nEquipUID = NETMANAGER.Read.ReadInt32();			//벗는 장비 UID
             int nEquipPartsNumber= NETMANAGER.Read.ReadInt32();

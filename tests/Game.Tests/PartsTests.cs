@@ -212,4 +212,28 @@ public class PartsTests
 		}
 		finally { Host.End(); }
 	}
+
+	// Pro Spikes asked to go on twice before the answer: the first is put on, the second refused (already worn). The
+	// refusal is not taken as put on: Spikes 2 picked afterwards goes back to Pro Spikes when the list closes.
+	[Fact]
+	public void PartTheServerRefusesIsNotTakenAsPutOn()
+	{
+		s_LevelManager lm = Host.Boot("parts-refused-test");
+		try
+		{
+			PromotionInventoryScene inven = Bought(lm, 3300063, E_PROMOTION_SET_LIST.ePSL_SHOES);
+			PromotionItem parts = lm.m_MyItemManager.m_PromotionItem;
+			Assert.True(parts.GetItemList(ItemInfo.E_EFFECT_CATEGORY.E_PARTS_SHOES, out var listed));
+			uint pro = (uint)listed.First(p => p.nY == 243).nX;
+			inven.REQ_PROMOTION_ITEM_EQUIP(pro);
+			inven.REQ_PROMOTION_ITEM_EQUIP(pro);
+			int frames = 0;
+			Host.Pump(() => parts.GetEquipItemUIDList().Contains(243) && ++frames > 20);	// both answers in
+			Pick(inven);
+			Assert.Equal(242u, ModelShoes(inven));
+			inven.m_SceneUI.goItemListPopup.ShowWindow(false);
+			Assert.Equal(243u, ModelShoes(inven));
+		}
+		finally { Host.End(); }
+	}
 }
