@@ -363,6 +363,7 @@ public class PromotionInventorySceneUI : MonoBehaviour
                     if( arrMyStat[ i ].StatCategory != ItemStat.E_STAT_CATEGORY.E_INVALID )
                     {
                         bNewStatus = true;
+                        bFindStat = false;
 
                         for( int j = 0; j < arrStat.Length; ++j )
                         {
@@ -381,8 +382,8 @@ public class PromotionInventorySceneUI : MonoBehaviour
                             }
                         }
 
-                        // bFindStat is never reset between outer iterations. Once any stat
-                        // matches, later unmatched equipped stats are not shown as lost.
+                        // bFindStat is reset for each equipped stat, so each one the new item
+                        // lacks is shown as lost.
                         if( false == bFindStat )
                         {
                             int nStatType = GetStatType( kData.GetCurrentCharacterData().bBatter, arrMyStat[ i ].StatCategory );

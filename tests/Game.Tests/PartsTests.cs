@@ -236,4 +236,23 @@ public class PartsTests
 		}
 		finally { Host.End(); }
 	}
+
+	// A pitcher made with Glove L2 (defence 1) puts on Pro Glove L (defence 3, control 3); Glove L2 picked then shows the
+	// control it lacks as lost (43 less 3), though Pro Glove L's first stat, defence, is one Glove L2 has.
+	[Fact]
+	public void PartPickedShowsEachStatOfThePartWornItLacksAsLost()
+	{
+		s_LevelManager lm = Host.Boot("parts-lost-test");
+		try
+		{
+			PromotionInventoryScene inven = Bought(lm, 3300062, E_PROMOTION_SET_LIST.ePSL_GLOVE, 4, ui => ui.SetChangeValue(E_PROMOTION_SET_LIST.ePSL_GLOVE, Offered(ui, E_PROMOTION_SET_LIST.ePSL_GLOVE, 1)));
+			Pick(inven);
+			inven.m_SceneUI.OnClickEquip();
+			Host.Pump(() => lm.m_MyItemManager.m_PromotionItem.GetEquipItemUIDList().Contains(2023));
+			Pick(inven);
+			UILabel control = Host.Get<GameObject[]>(inven.m_SceneUI, "goStatItem")[0].transform.Find("Label_Stat").GetComponent<UILabel>();
+			Assert.Equal("40", control.text);
+		}
+		finally { Host.End(); }
+	}
 }
