@@ -352,7 +352,7 @@ public class PromotionInventorySceneUI : MonoBehaviour
 
             // Compares the previewed item against the item already equipped in the same effect
             // category. The result is a per-stat delta; a stat the equipped item has and the new
-            // one lacks is shown as lost.
+            // one lacks is shown as lost, and one only the new item has as a gain.
             if( true == hashItemStat.TryGetValue( kInfo.EffectCategory, out arrMyStat ) )
             {
                 bool bNewStatus = false;
@@ -392,6 +392,16 @@ public class PromotionInventorySceneUI : MonoBehaviour
                                 _SetAddStatus( nStatType, -arrMyStat[ i ].StatValue );
                             }
                         }
+                    }
+                }
+
+                // A stat the new item has and the equipped one lacks is shown as a gain.
+                for( int j = 0; j < arrStat.Length; ++j )
+                {
+                    int nStatType = GetStatType( kData.GetCurrentCharacterData().bBatter, arrStat[ j ].StatCategory );
+                    if( -1 != nStatType && false == System.Array.Exists( arrMyStat, kMyStat => kMyStat.StatCategory == arrStat[ j ].StatCategory ) )
+                    {
+                        _SetAddStatus( nStatType, arrStat[ j ].StatValue );
                     }
                 }
 

@@ -255,4 +255,21 @@ public class PartsTests
 		}
 		finally { Host.End(); }
 	}
+
+	// A batter wearing the creation's Glove L1 (control, no batter's stat) picks Pro Glove L (defence 3, control 3): the
+	// defence only Pro Glove L has shows as a gain (40 and 3).
+	[Fact]
+	public void PartPickedShowsEachStatThePartWornLacksAsAGain()
+	{
+		s_LevelManager lm = Host.Boot("parts-gain-test");
+		try
+		{
+			PromotionInventoryScene inven = Bought(lm, 3300062, E_PROMOTION_SET_LIST.ePSL_GLOVE);
+			Assert.Contains(2021, lm.m_MyItemManager.m_PromotionItem.GetEquipItemUIDList());
+			Pick(inven);
+			UILabel defence = Host.Get<GameObject[]>(inven.m_SceneUI, "goStatItem")[5].transform.Find("Label_Stat").GetComponent<UILabel>();
+			Assert.Equal("43", defence.text);
+		}
+		finally { Host.End(); }
+	}
 }
