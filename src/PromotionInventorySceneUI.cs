@@ -532,7 +532,7 @@ public class PromotionInventorySceneUI : MonoBehaviour
             {
                 if( false == bBatter )
                 {
-                    return 3;
+                    return 4;
                 }
             }
             break;
@@ -540,7 +540,7 @@ public class PromotionInventorySceneUI : MonoBehaviour
             {
                 if( false == bBatter )
                 {
-                    return 4;
+                    return 3;
                 }
             }
             break;

@@ -272,4 +272,36 @@ public class PartsTests
 		}
 		finally { Host.End(); }
 	}
+
+	// A pitcher's recovery trained (so it differs from mental): in the inventory a part's recovery and mental go to the
+	// rows that show the character's recovery and mental.
+	[Fact]
+	public void PitchersRecoveryAndMentalGoToTheirOwnRows()
+	{
+		s_LevelManager lm = Host.Boot("parts-rows-test");
+		try
+		{
+			PromotionMainSceneManager main = Made(lm, 4);
+			PromotionInfo info = lm.m_GameDataStorage.m_PromotionInfo;
+			main.Button_TrainingPopup_Open();
+			Host.Pump(() => GameObject.Find("TrainingPopup_Grid").GetComponentsInChildren<PromotionTrainingElement>().Length > 0);
+			PromotionTrainingElement element = Array.Find(GameObject.Find("TrainingPopup_Grid").GetComponentsInChildren<PromotionTrainingElement>(), e => e.nType == (int)PLAYERCARD_ADD_STAT.C_RECOVERY);
+			UIToggle toggle = Host.Get<UIToggle>(element, "Element_Toggle");
+			toggle.value = true;
+			element.Button_ClickElement(toggle);
+			main.Button_TrainingPopup_Ok();
+			main.TrainingPopup_Ok();
+			Host.Pump(() => info.btTraningType == (int)PLAYERCARD_ADD_STAT.C_RECOVERY);
+			main.TrainingImmediateCompleteOk();
+			Host.Pump(() => info.btTraningType == 0);
+			int recovery = Character(lm).GetPlayerStat(PLAYERCARD_ADD_STAT.C_RECOVERY), mental = Character(lm).GetPlayerStat(PLAYERCARD_ADD_STAT.C_MENTAL);
+			Assert.NotEqual(recovery, mental);
+			PromotionInventoryScene inven = Host.Push<PromotionInventoryScene>(lm, GameScene.PromotionInventoryScene);
+			Host.Pump(() => lm.m_MyItemManager.m_PromotionItem.GetEquipItemUIDList().Length > 0);
+			GameObject[] rows = Host.Get<GameObject[]>(inven.m_SceneUI, "goStatItem");
+			string Row(ItemStat.E_STAT_CATEGORY stat) { return rows[inven.m_SceneUI.GetStatType(false, stat)].transform.Find("Label_Stat").GetComponent<UILabel>().text; }
+			Assert.Equal((recovery.ToString(), mental.ToString()), (Row(ItemStat.E_STAT_CATEGORY.E_PROMOTION_RECOVERY), Row(ItemStat.E_STAT_CATEGORY.E_PROMOTION_MENTAL)));
+		}
+		finally { Host.End(); }
+	}
 }
