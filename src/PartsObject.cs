@@ -54,9 +54,8 @@ public class PartsObject
                 if (m_Object[i] != null && m_Object[i].name == name)
                 {
                     SkinnedMeshRenderer sRenderer = m_Object[i].GetComponent<SkinnedMeshRenderer>();
-                     // The material index is the part's slot index, so each part's mesh needs at
-                     // least that many materials.
-                     sRenderer.materials[i].SetTexture("_MainTex", texture);
+                     // The texture goes on the part's own material, whatever its slot index.
+                     sRenderer.material.SetTexture("_MainTex", texture);
                 }
             }
 

@@ -7,7 +7,9 @@ using Xunit;
 // The career character's own parts and pitches through its scenes and the game server stand-in:
 // a pitcher's match throws the pitches of the delivery its creation chose; the creation's choices are what
 // it wears; a part bought in the shop goes on in the inventory in place of the one of its category, and
-// stays on; a training hands the special motion its table names, once.
+// stays on, on the inventory's model too (a refusal puts nothing on); a part picked there shows its stats against
+// the one worn, each in its own row; a training hands the special motion its table names, once. A part's
+// model takes a texture on its own material.
 public class PartsTests
 {
 	// A new account's character made in the create scene of a slot (1-3 batter, 4-6 pitcher) with the choices
@@ -303,5 +305,25 @@ public class PartsTests
 			Assert.Equal((recovery.ToString(), mental.ToString()), (Row(ItemStat.E_STAT_CATEGORY.E_PROMOTION_RECOVERY), Row(ItemStat.E_STAT_CATEGORY.E_PROMOTION_MENTAL)));
 		}
 		finally { Host.End(); }
+	}
+
+	// A part's level-of-detail meshes, one material each: a texture set by the name of the second goes on its material.
+	[Fact]
+	public void TextureSetOnAPartsSecondMeshGoesOnItsMaterial()
+	{
+		Host.Reset();
+		PartsObject part = new PartsObject();
+		part.Initilaize(2);
+		SkinnedMeshRenderer[] meshes = new SkinnedMeshRenderer[2];
+		for (int i = 0; i < 2; i++)
+		{
+			meshes[i] = new GameObject("Glove_LOD" + i).AddComponent<SkinnedMeshRenderer>();
+			meshes[i].sharedMaterials = new[] { new Material(Shader.Find("Diffuse")) };
+			part.SetObject(i, meshes[i].gameObject);
+		}
+		Texture texture = new Texture2D(4, 4);
+		part.SetTexture("Glove_LOD1", texture);
+		Assert.Same(texture, meshes[1].material.GetTexture("_MainTex"));
+		Assert.Null(meshes[0].material.GetTexture("_MainTex"));
 	}
 }
