@@ -246,6 +246,7 @@ public class PitcherLocalSceneUI : SceneUI
         m_ResultBoard = GameObject.Find("HitResultBoard");
         m_HomeRunBoard = GameObject.Find("HomeRunBoard");
         
+        m_PlayerInfoGroup = GameObject.Find("PlayerInfoGroup");
         m_BatterName    = GameObject.Find("BatterNameText");
         m_BatterContact = GameObject.Find("BatterContactText");
         m_BatterPower   = GameObject.Find("BatterPowerText");
