@@ -290,7 +290,7 @@ public class PromotionInventorySceneUI : MonoBehaviour
         BItemTBL tblItem = GlobalData.GetTable( TBL_NAME.eTN_ITEM_TBL ) as BItemTBL;
 
         ItemInfo kItemInfo;
-        if( true == tblItem.FindFromTBL( (uint)nUniqueID, out kItemInfo ) )
+        if( true == tblItem.FindFromTBL( (uint)nItemUID, out kItemInfo ) )
         {
             SetChangeValue( kItemInfo.EffectValue );
         }
@@ -352,7 +352,7 @@ public class PromotionInventorySceneUI : MonoBehaviour
 
             // Compares the previewed item against the item already equipped in the same effect
             // category. The result is a per-stat delta; a stat the equipped item has and the new
-            // one lacks is shown as lost.
+            // one lacks is shown as lost, and one only the new item has as a gain.
             if( true == hashItemStat.TryGetValue( kInfo.EffectCategory, out arrMyStat ) )
             {
                 bool bNewStatus = false;
@@ -363,6 +363,7 @@ public class PromotionInventorySceneUI : MonoBehaviour
                     if( arrMyStat[ i ].StatCategory != ItemStat.E_STAT_CATEGORY.E_INVALID )
                     {
                         bNewStatus = true;
+                        bFindStat = false;
 
                         for( int j = 0; j < arrStat.Length; ++j )
                         {
@@ -381,8 +382,8 @@ public class PromotionInventorySceneUI : MonoBehaviour
                             }
                         }
 
-                        // bFindStat is never reset between outer iterations. Once any stat
-                        // matches, later unmatched equipped stats are not shown as lost.
+                        // bFindStat is reset for each equipped stat, so each one the new item
+                        // lacks is shown as lost.
                         if( false == bFindStat )
                         {
                             int nStatType = GetStatType( kData.GetCurrentCharacterData().bBatter, arrMyStat[ i ].StatCategory );
@@ -391,6 +392,16 @@ public class PromotionInventorySceneUI : MonoBehaviour
                                 _SetAddStatus( nStatType, -arrMyStat[ i ].StatValue );
                             }
                         }
+                    }
+                }
+
+                // A stat the new item has and the equipped one lacks is shown as a gain.
+                for( int j = 0; j < arrStat.Length; ++j )
+                {
+                    int nStatType = GetStatType( kData.GetCurrentCharacterData().bBatter, arrStat[ j ].StatCategory );
+                    if( -1 != nStatType && false == System.Array.Exists( arrMyStat, kMyStat => kMyStat.StatCategory == arrStat[ j ].StatCategory ) )
+                    {
+                        _SetAddStatus( nStatType, arrStat[ j ].StatValue );
                     }
                 }
 
@@ -521,7 +532,7 @@ public class PromotionInventorySceneUI : MonoBehaviour
             {
                 if( false == bBatter )
                 {
-                    return 3;
+                    return 4;
                 }
             }
             break;
@@ -529,7 +540,7 @@ public class PromotionInventorySceneUI : MonoBehaviour
             {
                 if( false == bBatter )
                 {
-                    return 4;
+                    return 3;
                 }
             }
             break;

@@ -7,7 +7,9 @@ using Xunit;
 // The career character's own parts and pitches through its scenes and the game server stand-in:
 // a pitcher's match throws the pitches of the delivery its creation chose; the creation's choices are what
 // it wears; a part bought in the shop goes on in the inventory in place of the one of its category, and
-// stays on; a training hands the special motion its table names, once.
+// stays on, on the inventory's model too (a refusal puts nothing on); a part picked there shows its stats against
+// the one worn, each in its own row; a training hands the special motion its table names, once. A part's
+// model takes a texture on its own material.
 public class PartsTests
 {
 	// A new account's character made in the create scene of a slot (1-3 batter, 4-6 pitcher) with the choices
@@ -169,5 +171,159 @@ public class PartsTests
 			Assert.Equal(new[] { 1011 }, motions.Select(p => p.nY));
 		}
 		finally { Host.End(); }
+	}
+
+	// A new character of a slot (by default a batter made with Spikes 2), with a product of the shop's promotion page
+	// bought: the inventory, with the list of a kind of part open.
+	static PromotionInventoryScene Bought(s_LevelManager lm, uint product, E_PROMOTION_SET_LIST list, int slot = 1, Action<PromotionCreateSceneUI> choose = null)
+	{
+		Made(lm, slot, choose ?? (ui => ui.SetChangeValue(E_PROMOTION_SET_LIST.ePSL_SHOES, Offered(ui, E_PROMOTION_SET_LIST.ePSL_SHOES, 1))));
+		Host.Buy(Host.Push<ShopSceneManager>(lm, GameScene.ShopScene), product, 0);
+		Host.Pump(() => GameUI.s_IsActive_CommonPopup);
+		PromotionInventoryScene inven = Host.Push<PromotionInventoryScene>(lm, GameScene.PromotionInventoryScene);
+		Host.Pump(() => lm.m_MyItemManager.m_PromotionItem.GetEquipItemUIDList().Length > 0);
+		inven.m_SceneUI.SelectItem(list);
+		return inven;
+	}
+
+	// The open list's first part picked: shown on the inventory's model, its stats against the part worn.
+	static void Pick(PromotionInventoryScene inven)
+	{
+		PromotionInventoryItemSlot slot = inven.m_SceneUI.goItemListPopup.FindItemSlot(0);
+		UIToggle toggle = slot.GetComponent<UIToggle>();
+		toggle.value = true;
+		slot.OnChangeValue(toggle);
+	}
+
+	static uint ModelShoes(PromotionInventoryScene inven) { return inven.m_SceneUI.m_CurrCharacterData.nPartsUID[(int)E_PROMOTION_PARTS.ePP_SHOES]; }
+
+	// Pro Spikes picked and put on are what the inventory's model wears, also once the list has closed.
+	[Fact]
+	public void PartPutOnIsWornByTheInventorysModel()
+	{
+		s_LevelManager lm = Host.Boot("parts-model-test");
+		try
+		{
+			PromotionInventoryScene inven = Bought(lm, 3300063, E_PROMOTION_SET_LIST.ePSL_SHOES);
+			Pick(inven);
+			inven.m_SceneUI.OnClickEquip();
+			Host.Pump(() => lm.m_MyItemManager.m_PromotionItem.GetEquipItemUIDList().Contains(243));
+			Assert.Equal(243u, ModelShoes(inven));
+			inven.m_SceneUI.goItemListPopup.ShowWindow(false);
+			Assert.Equal(243u, ModelShoes(inven));
+		}
+		finally { Host.End(); }
+	}
+
+	// Pro Spikes asked to go on twice before the answer: the first is put on, the second refused (already worn). The
+	// refusal is not taken as put on: Spikes 2 picked afterwards goes back to Pro Spikes when the list closes.
+	[Fact]
+	public void PartTheServerRefusesIsNotTakenAsPutOn()
+	{
+		s_LevelManager lm = Host.Boot("parts-refused-test");
+		try
+		{
+			PromotionInventoryScene inven = Bought(lm, 3300063, E_PROMOTION_SET_LIST.ePSL_SHOES);
+			PromotionItem parts = lm.m_MyItemManager.m_PromotionItem;
+			Assert.True(parts.GetItemList(ItemInfo.E_EFFECT_CATEGORY.E_PARTS_SHOES, out var listed));
+			uint pro = (uint)listed.First(p => p.nY == 243).nX;
+			inven.REQ_PROMOTION_ITEM_EQUIP(pro);
+			inven.REQ_PROMOTION_ITEM_EQUIP(pro);
+			int frames = 0;
+			Host.Pump(() => parts.GetEquipItemUIDList().Contains(243) && ++frames > 20);	// both answers in
+			Pick(inven);
+			Assert.Equal(242u, ModelShoes(inven));
+			inven.m_SceneUI.goItemListPopup.ShowWindow(false);
+			Assert.Equal(243u, ModelShoes(inven));
+		}
+		finally { Host.End(); }
+	}
+
+	// A pitcher made with Glove L2 (defence 1) puts on Pro Glove L (defence 3, control 3); Glove L2 picked then shows the
+	// control it lacks as lost (43 less 3), though Pro Glove L's first stat, defence, is one Glove L2 has.
+	[Fact]
+	public void PartPickedShowsEachStatOfThePartWornItLacksAsLost()
+	{
+		s_LevelManager lm = Host.Boot("parts-lost-test");
+		try
+		{
+			PromotionInventoryScene inven = Bought(lm, 3300062, E_PROMOTION_SET_LIST.ePSL_GLOVE, 4, ui => ui.SetChangeValue(E_PROMOTION_SET_LIST.ePSL_GLOVE, Offered(ui, E_PROMOTION_SET_LIST.ePSL_GLOVE, 1)));
+			Pick(inven);
+			inven.m_SceneUI.OnClickEquip();
+			Host.Pump(() => lm.m_MyItemManager.m_PromotionItem.GetEquipItemUIDList().Contains(2023));
+			Pick(inven);
+			UILabel control = Host.Get<GameObject[]>(inven.m_SceneUI, "goStatItem")[0].transform.Find("Label_Stat").GetComponent<UILabel>();
+			Assert.Equal("40", control.text);
+		}
+		finally { Host.End(); }
+	}
+
+	// A batter wearing the creation's Glove L1 (control, no batter's stat) picks Pro Glove L (defence 3, control 3): the
+	// defence only Pro Glove L has shows as a gain (40 and 3).
+	[Fact]
+	public void PartPickedShowsEachStatThePartWornLacksAsAGain()
+	{
+		s_LevelManager lm = Host.Boot("parts-gain-test");
+		try
+		{
+			PromotionInventoryScene inven = Bought(lm, 3300062, E_PROMOTION_SET_LIST.ePSL_GLOVE);
+			Assert.Contains(2021, lm.m_MyItemManager.m_PromotionItem.GetEquipItemUIDList());
+			Pick(inven);
+			UILabel defence = Host.Get<GameObject[]>(inven.m_SceneUI, "goStatItem")[5].transform.Find("Label_Stat").GetComponent<UILabel>();
+			Assert.Equal("43", defence.text);
+		}
+		finally { Host.End(); }
+	}
+
+	// A pitcher's recovery trained (so it differs from mental): in the inventory a part's recovery and mental go to the
+	// rows that show the character's recovery and mental.
+	[Fact]
+	public void PitchersRecoveryAndMentalGoToTheirOwnRows()
+	{
+		s_LevelManager lm = Host.Boot("parts-rows-test");
+		try
+		{
+			PromotionMainSceneManager main = Made(lm, 4);
+			PromotionInfo info = lm.m_GameDataStorage.m_PromotionInfo;
+			main.Button_TrainingPopup_Open();
+			Host.Pump(() => GameObject.Find("TrainingPopup_Grid").GetComponentsInChildren<PromotionTrainingElement>().Length > 0);
+			PromotionTrainingElement element = Array.Find(GameObject.Find("TrainingPopup_Grid").GetComponentsInChildren<PromotionTrainingElement>(), e => e.nType == (int)PLAYERCARD_ADD_STAT.C_RECOVERY);
+			UIToggle toggle = Host.Get<UIToggle>(element, "Element_Toggle");
+			toggle.value = true;
+			element.Button_ClickElement(toggle);
+			main.Button_TrainingPopup_Ok();
+			main.TrainingPopup_Ok();
+			Host.Pump(() => info.btTraningType == (int)PLAYERCARD_ADD_STAT.C_RECOVERY);
+			main.TrainingImmediateCompleteOk();
+			Host.Pump(() => info.btTraningType == 0);
+			int recovery = Character(lm).GetPlayerStat(PLAYERCARD_ADD_STAT.C_RECOVERY), mental = Character(lm).GetPlayerStat(PLAYERCARD_ADD_STAT.C_MENTAL);
+			Assert.NotEqual(recovery, mental);
+			PromotionInventoryScene inven = Host.Push<PromotionInventoryScene>(lm, GameScene.PromotionInventoryScene);
+			Host.Pump(() => lm.m_MyItemManager.m_PromotionItem.GetEquipItemUIDList().Length > 0);
+			GameObject[] rows = Host.Get<GameObject[]>(inven.m_SceneUI, "goStatItem");
+			string Row(ItemStat.E_STAT_CATEGORY stat) { return rows[inven.m_SceneUI.GetStatType(false, stat)].transform.Find("Label_Stat").GetComponent<UILabel>().text; }
+			Assert.Equal((recovery.ToString(), mental.ToString()), (Row(ItemStat.E_STAT_CATEGORY.E_PROMOTION_RECOVERY), Row(ItemStat.E_STAT_CATEGORY.E_PROMOTION_MENTAL)));
+		}
+		finally { Host.End(); }
+	}
+
+	// A part's level-of-detail meshes, one material each: a texture set by the name of the second goes on its material.
+	[Fact]
+	public void TextureSetOnAPartsSecondMeshGoesOnItsMaterial()
+	{
+		Host.Reset();
+		PartsObject part = new PartsObject();
+		part.Initilaize(2);
+		SkinnedMeshRenderer[] meshes = new SkinnedMeshRenderer[2];
+		for (int i = 0; i < 2; i++)
+		{
+			meshes[i] = new GameObject("Glove_LOD" + i).AddComponent<SkinnedMeshRenderer>();
+			meshes[i].sharedMaterials = new[] { new Material(Shader.Find("Diffuse")) };
+			part.SetObject(i, meshes[i].gameObject);
+		}
+		Texture texture = new Texture2D(4, 4);
+		part.SetTexture("Glove_LOD1", texture);
+		Assert.Same(texture, meshes[1].material.GetTexture("_MainTex"));
+		Assert.Null(meshes[0].material.GetTexture("_MainTex"));
 	}
 }
