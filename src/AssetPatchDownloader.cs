@@ -17,10 +17,10 @@ public class AssetPatchDownloader : MonoBehaviour
 	PatchSequence m_DownLoadSeq = PatchSequence.PatchSequence_None;
 
 	// 1. 서버 IP 주소를 받아오고 다운로드 관리 매니저의 서버 주소를 셋팅
-	public string m_PopupShop_URL = "http://cdn.example/PopupStore/";	
+	public string m_PopupShop_URL = "https://cdn.example/PopupStore/";	
 	
-	private string m_URL = "http://cdn.example/PI2015_Google/";
-	private string m_TBLURL = "http://patch.example/fb2015/Android/v111/";
+	private string m_URL = "https://cdn.example/PI2015_Google/";
+	private string m_TBLURL = "https://patch.example/fb2015/Android/v111/";
 	List<PatchDataList> m_CurrentLists = new List<PatchDataList>();
 	List<PatchDataList> m_TotalLists = new List<PatchDataList>();
 
@@ -33,8 +33,8 @@ public class AssetPatchDownloader : MonoBehaviour
 
 	void Awake()
 	{
-		m_URL = "http://cdn.example/PI2015_Google/";
-		m_TBLURL = "http://patch.example/fb2015/Android/v111/";
+		m_URL = "https://cdn.example/PI2015_Google/";
+		m_TBLURL = "https://patch.example/fb2015/Android/v111/";
 	}
 
 	// 전체 버전이다.

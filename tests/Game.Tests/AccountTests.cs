@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using UnityEngine;
@@ -99,6 +101,38 @@ public class AccountTests
 			pd.DownloadStart();
 			Host.Pump(() => pd.IsComplete());
 			Assert.Equal(0u, AssetBundleManager.GetLoadedAssetCount());
+		}
+		finally
+		{
+			PatchHost.Stop();
+			Application.isEditor = true;
+			Host.End();
+		}
+	}
+
+	// --device: the patch list, the bundles and the server setting are asked for over https (they came over plain
+	// http, which anyone on the way could answer with his own list, bundles and game server).
+	[Fact]
+	public void DevicePatchFetchesItsFilesOverHttps()
+	{
+		string dir = Path.Combine(Path.GetTempPath(), "patch-https-test");
+		if (Directory.Exists(dir)) Directory.Delete(dir, true);
+		Host.Reset();
+		Player.Start(dir, true, "LogoScene");
+		List<string> asked = new List<string>();
+		Func<string, string> cdn = EngineHost.UrlRewriter;
+		EngineHost.UrlRewriter = u => { if (!u.StartsWith("file:")) asked.Add(u); return cdn(u); };
+		try
+		{
+			EngineHost.Run(3);
+			AssetPatchDownloader pd = GameObject.Find("PatchManager").GetComponent<AssetPatchDownloader>();
+			GameUI.s_IsActive_CommonPopup = false;
+			pd.DownloadStart();
+			Host.Pump(() => GameUI.s_IsActive_CommonPopup);
+			GameObject.Find("LogoScene").GetComponent<LogoScene>().Button_PopupOK_ServerDataDownload();
+			Host.Pump(() => pd.IsComplete());
+			Assert.Equal(5, asked.Count);	// the list, three bundles, the server setting
+			Assert.All(asked, u => Assert.StartsWith("https://", u));
 		}
 		finally
 		{
