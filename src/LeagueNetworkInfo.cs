@@ -185,8 +185,9 @@ public class LeagueNetworkInfo : LeagueNetwork
 				else if(i == 3)
 					no = m_LevelManager.m_GameDataStorage.m_LeagueData.m_PostSeasonInfo.m_PlayOffInfo[_Round];
 			
-				// homeTeamScore and awayTeamScore are never assigned after their zero start, so
-				// every game is written with equal scores.
+				// Each game is simulated; both rotations follow the game index modulo 5.
+				simul.Init();
+				simul.Simulation(E_GAME_MODE.Season, no.m_homeTeam, no.m_awayTeam, false, false, _Round % 5, _Round % 5, out homeTeamScore, out awayTeamScore);
 				no.m_homeTeamScore = (byte)homeTeamScore;
 				no.m_awayTeamScore = (byte)awayTeamScore;
 				no.m_winPitcher = simul.GetWinPitcher();

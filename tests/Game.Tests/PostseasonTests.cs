@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -297,6 +298,32 @@ public class PostseasonTests
 			PostSeasonResult end = Host.Go<PostSeasonResult>(result.OnNextButtonClicked, "PostSeasonResultScene");
 			Host.Call(end, "UpdateNextSequence");
 			Assert.Equal("4위", Label("Label_Txt_Rank"));
+		}
+		finally { Host.End(); }
+	}
+
+	// The league's own postseason data request (LeagueNetworkInfo) with first place waiting in the Korean series
+	// plays each game of the semi-playoff and the playoff: every game kept has a winner, and each series ends at
+	// three wins (no game was played: each was a draw, replayed without end, and the request never returned).
+	[Fact]
+	public void LeaguePostseasonDataRequestPlaysTheSeriesBeforeTheClubsToTheirEnd()
+	{
+		s_LevelManager lm = Host.Boot("postseason-make-test");
+		try
+		{
+			LeaguePennantRaceResult pennant = SeasonEnd(lm, First);
+			Bracket(() => Next<PostSeasonMain>(pennant, "UpdateNextStep", "PostseasonMainScene"));
+			PostSeasonInfo post = lm.m_GameDataStorage.m_LeagueData.m_PostSeasonInfo;
+			Thread make = new Thread(lm.m_LeagueNetworkManager.InfoManager._REQ_POSTSEASON_MAKE_DATA) { IsBackground = true };
+			make.Start();
+			Assert.True(make.Join(TimeSpan.FromMinutes(1)));
+			foreach (SERIES_TYPE s in new[] { SERIES_TYPE.eST_SEMI_PLAYOFF, SERIES_TYPE.eST_PLAYOFF })
+			{
+				Assert.All(post.GetPostseasonSeries(s).FindAll(g => g.m_result), g => Assert.NotEqual(g.m_homeTeamScore, g.m_awayTeamScore));
+				PostseasonAdvanceInfo series = post.CalcSeriesAdvance(s);
+				Assert.True(series.m_bSeriesEnd);
+				Assert.Equal(3, series.m_nAdvanceTeamWin);
+			}
 		}
 		finally { Host.End(); }
 	}
