@@ -167,8 +167,9 @@ public class SceneManager
                 break;
             }
         }
-        // Throws if removing the entry just emptied the history, e.g. deleting the only entry.
-        currScene = SceneStack[SceneStack.Count - 1];
+        // Deleting the only entry leaves the current screen as it is, as an empty history does.
+        if (SceneStack.Count > 0)
+            currScene = SceneStack[SceneStack.Count - 1];
     }
 
     public bool IsExistsScene(GameScene eGameScene)

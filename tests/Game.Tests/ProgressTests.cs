@@ -86,4 +86,18 @@ public class ProgressTests
 		}
 		finally { Host.End(); }
 	}
+
+	// A screen deleted from a history that holds only it leaves the history empty and the current screen as it
+	// was (the new top was read from the emptied history, which threw).
+	[Fact]
+	public void DeletingTheOnlyScreenOfTheHistoryEmptiesIt()
+	{
+		SceneManager sm = new SceneManager();
+		sm.Initialize();
+		sm.CurrentScene = GameScene.LeagueMainScene;
+		sm.PushScene(GameScene.LeaguePlaySettingScene);	// the history: the league's main screen
+		sm.DeleteScene(GameScene.LeagueMainScene);
+		Assert.False(sm.IsExistsScene(GameScene.LeagueMainScene));
+		Assert.Equal(GameScene.LeaguePlaySettingScene, sm.CurrentScene);
+	}
 }
