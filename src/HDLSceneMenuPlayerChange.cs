@@ -190,8 +190,7 @@ public class HDLSceneMenuPlayerChange : MonoBehaviour
 	private void SetRunnerPlayer()
 	{
 		AIPlayer runner = null;
-		// The lineup array is created once and reused. Slots for empty bases keep whatever runner
-		// they held before.
+		// The lineup array is created once and reused. Slots for empty bases are emptied.
 		if (LineupRunnerAIPlayer == null)
 		{
 			LineupRunnerAIPlayer = new AIPlayer[4];
@@ -199,9 +198,9 @@ public class HDLSceneMenuPlayerChange : MonoBehaviour
 		for (int i = 0; i < 4; i++)
 		{
 			runner = m_AIPlayerManager.m_BaseRunnerManager.GetPlayer(i);
+			LineupRunnerAIPlayer[i] = runner;
 			if (runner != null)
 			{
-				LineupRunnerAIPlayer[i] = runner;
 				LineupRunnerDisplay[i].SetActive(true);
 				PlayerCardDisplay2015.DisplayPlayerCard_Small(LineupRunnerDisplay_Card[i], runner.m_AIPlayerData.GetPlayerCardInfo());
 				string cardPositionCompactName = Utility.GetCardPositionCompactName(runner.m_AIPlayerData.GetPlayerCardInfo().GetCurrGameDefensePosition());

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
@@ -212,6 +213,38 @@ public class MatchTests
 			Assert.Equal(bats + 1, hitter.GetTodayRecordValue(PLAYERCARD_RECORD.BATS));
 			Assert.Equal(1, hitter.GetTodayRecordValue(PLAYERCARD_RECORD.SACRIFICE_FLY));
 			Assert.Equal(outs + 1, pitcher.GetTodayRecordValue(PLAYERCARD_RECORD.OUTS));
+		}
+		finally { Host.End(); }
+	}
+
+	// The player change menu opened with a runner on first, closed, and opened again once he has taken second:
+	// the bench batter dragged onto his card runs for him on second (the menu kept him on first too, from its first
+	// opening, found him there first and named the first base, where no one stood, so no one was changed).
+	[Fact]
+	public void PinchRunnerForARunnerWhoAdvancedTakesHisNewBase()
+	{
+		SeasonMatchDay(eGAME_PLAY_TYPE.eGPT_ATTACK);
+		try
+		{
+			HDLSceneManager m = null;
+			Host.Pump(() => (m = EngineHost.SceneRoot.GetComponent<HDLSceneManager>()) != null && m.m_PlayType == PLAY_SCENE_TYPE.ePST_BATTER
+				&& m.m_HDLHitScene.m_SceneState != null && m.m_HDLHitScene.m_SceneState.GetSceneState() == HDLS_STATUS.eHDLS_STEAL);	// a batter at the plate
+			AIBaseRunnerManager bases = m.GetAIPlayerManager().m_BaseRunnerManager;
+			m.GetAIPlayerManager().TOOLAddRunner(AIATK_PLAYER_ROLE.eAAPR_1ST_RUNNER);	// the developer tool's runner on first
+			AIPlayer runner = bases.GetPlayer(AIATK_PLAYER_ROLE.eAAPR_1ST_RUNNER);
+			m.m_SceneUI.InGameUIMenu.OnClickChangePlayer();
+			HDLSceneMenuPlayerChange change = m.m_SceneUI.m_PlayerChange;
+			change.Button_Close();
+			runner.m_CurrRunningState = AI_BASE_RUNNING.eABR_TO_2B;	// he steals second
+			bases.CalcAdvance();
+			Assert.Same(runner, bases.GetPlayer(AIATK_PLAYER_ROLE.eAAPR_2ST_RUNNER));
+			m.m_SceneUI.InGameUIMenu.OnClickChangePlayer();
+			change.Button_LineupClick(Host.Get<GameObject[]>(change, "LineupRunnerDisplay")[1]);
+			HDLPlayerChangeInvenData bench = Host.Get<List<HDLPlayerChangeInvenData>>(change, "m_InvenAIPlayerList")[0];
+			change.Button_InvenClick(bench.InvenObject);
+			change.Button_PlayerChangePopup_OkButton();
+			Assert.Same(bench.InvenAIPlayer, bases.GetPlayer(AIATK_PLAYER_ROLE.eAAPR_2ST_RUNNER));
+			Assert.Null(bases.GetPlayer(AIATK_PLAYER_ROLE.eAAPR_1ST_RUNNER));
 		}
 		finally { Host.End(); }
 	}
