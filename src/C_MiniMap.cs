@@ -294,6 +294,7 @@ public class Minimap : MonoBehaviour
 
 			v3LL.x = m_v3LB.x + v3.x; // 카메라 Left&Bottom
 			v3LL.y = m_v3LB.y + v3.z;
+			item.m_MM_BaseGroup.transform.localPosition = v3LL;
         }
 
 
