@@ -70,7 +70,8 @@ public class AccountTests
 
 	// --device: the patch list from the patch host names three bundles the fresh data folder lacks;
 	// after the download popup's OK they are fetched, saved, loaded, and the tables come from the
-	// TBL bundle. A second start compares the saved list with the host's: nothing is newer.
+	// TBL bundle. A second start compares the saved list with the host's: nothing is newer. All of it, the list, the
+	// bundles and the server setting, is asked for over https (over plain http anyone on the way could answer).
 	[Fact]
 	public void DevicePatchDownloadsTheBundlesOnceAndTablesLoadFromThem()
 	{
@@ -78,6 +79,9 @@ public class AccountTests
 		if (Directory.Exists(dir)) Directory.Delete(dir, true);
 		Host.Reset();
 		Player.Start(dir, true, "LogoScene");
+		List<string> asked = new List<string>();
+		Func<string, string> cdn = EngineHost.UrlRewriter;
+		EngineHost.UrlRewriter = u => { if (!u.StartsWith("file:")) asked.Add(u); return cdn(u); };
 		try
 		{
 			EngineHost.Run(3);	// LogoScene.Initialize: it is the game manager; its login UI is scene content
@@ -89,6 +93,8 @@ public class AccountTests
 			Assert.False(pd.IsMajorVersionFail());
 			logo.Button_PopupOK_ServerDataDownload();
 			Host.Pump(() => pd.IsComplete());
+			Assert.Equal(5, asked.Count);	// the list, three bundles, the server setting
+			Assert.All(asked, u => Assert.StartsWith("https://", u));
 			Assert.Equal(3u, AssetBundleManager.GetLoadedAssetCount());
 			Assert.Equal(3, AssetBundleManager.LoadedCount());
 			TextAsset t = (TextAsset)AssetBundleManager.LoadAssetBundleData("AssetBundle_TBL", "TBL/BTeamTBL");
@@ -101,38 +107,6 @@ public class AccountTests
 			pd.DownloadStart();
 			Host.Pump(() => pd.IsComplete());
 			Assert.Equal(0u, AssetBundleManager.GetLoadedAssetCount());
-		}
-		finally
-		{
-			PatchHost.Stop();
-			Application.isEditor = true;
-			Host.End();
-		}
-	}
-
-	// --device: the patch list, the bundles and the server setting are asked for over https (they came over plain
-	// http, which anyone on the way could answer with his own list, bundles and game server).
-	[Fact]
-	public void DevicePatchFetchesItsFilesOverHttps()
-	{
-		string dir = Path.Combine(Path.GetTempPath(), "patch-https-test");
-		if (Directory.Exists(dir)) Directory.Delete(dir, true);
-		Host.Reset();
-		Player.Start(dir, true, "LogoScene");
-		List<string> asked = new List<string>();
-		Func<string, string> cdn = EngineHost.UrlRewriter;
-		EngineHost.UrlRewriter = u => { if (!u.StartsWith("file:")) asked.Add(u); return cdn(u); };
-		try
-		{
-			EngineHost.Run(3);
-			AssetPatchDownloader pd = GameObject.Find("PatchManager").GetComponent<AssetPatchDownloader>();
-			GameUI.s_IsActive_CommonPopup = false;
-			pd.DownloadStart();
-			Host.Pump(() => GameUI.s_IsActive_CommonPopup);
-			GameObject.Find("LogoScene").GetComponent<LogoScene>().Button_PopupOK_ServerDataDownload();
-			Host.Pump(() => pd.IsComplete());
-			Assert.Equal(5, asked.Count);	// the list, three bundles, the server setting
-			Assert.All(asked, u => Assert.StartsWith("https://", u));
 		}
 		finally
 		{

@@ -52,6 +52,15 @@ public class MatchTests
 		return lm;
 	}
 
+	// Frames until the user's side bats in 3D with a batter at the plate: the match's scene.
+	static HDLSceneManager BatterAtThePlate()
+	{
+		HDLSceneManager m = null;
+		Host.Pump(() => (m = EngineHost.SceneRoot.GetComponent<HDLSceneManager>()) != null && m.m_PlayType == PLAY_SCENE_TYPE.ePST_BATTER
+			&& m.m_HDLHitScene.m_SceneState != null && m.m_HDLHitScene.m_SceneState.GetSceneState() == HDLS_STATUS.eHDLS_STEAL);
+		return m;
+	}
+
 	// Frames until the scene after the match has run its Start (a match is at most ~20 000 frames).
 	static void PlayUntil(string nextScene)
 	{
@@ -202,9 +211,7 @@ public class MatchTests
 		SeasonMatchDay(eGAME_PLAY_TYPE.eGPT_ATTACK);
 		try
 		{
-			HDLSceneManager m = null;
-			Host.Pump(() => (m = EngineHost.SceneRoot.GetComponent<HDLSceneManager>()) != null && m.m_PlayType == PLAY_SCENE_TYPE.ePST_BATTER
-				&& m.m_HDLHitScene.m_SceneState != null && m.m_HDLHitScene.m_SceneState.GetSceneState() == HDLS_STATUS.eHDLS_STEAL);	// a batter at the plate
+			HDLSceneManager m = BatterAtThePlate();
 			AIPlayerManager ai = m.GetAIPlayerManager();
 			PlayerCard pitcher = ai.GetPitcher().m_AIPlayerData.GetPlayerCardInfo(), hitter = ai.GetHitter().m_AIPlayerData.GetPlayerCardInfo();
 			int outs = pitcher.GetTodayRecordValue(PLAYERCARD_RECORD.OUTS), bats = hitter.GetTodayRecordValue(PLAYERCARD_RECORD.BATS);
@@ -226,9 +233,7 @@ public class MatchTests
 		SeasonMatchDay(eGAME_PLAY_TYPE.eGPT_ATTACK);
 		try
 		{
-			HDLSceneManager m = null;
-			Host.Pump(() => (m = EngineHost.SceneRoot.GetComponent<HDLSceneManager>()) != null && m.m_PlayType == PLAY_SCENE_TYPE.ePST_BATTER
-				&& m.m_HDLHitScene.m_SceneState != null && m.m_HDLHitScene.m_SceneState.GetSceneState() == HDLS_STATUS.eHDLS_STEAL);	// a batter at the plate
+			HDLSceneManager m = BatterAtThePlate();
 			AIBaseRunnerManager bases = m.GetAIPlayerManager().m_BaseRunnerManager;
 			m.GetAIPlayerManager().TOOLAddRunner(AIATK_PLAYER_ROLE.eAAPR_1ST_RUNNER);	// the developer tool's runner on first
 			AIPlayer runner = bases.GetPlayer(AIATK_PLAYER_ROLE.eAAPR_1ST_RUNNER);

@@ -173,6 +173,19 @@ public class TeamTests
 		sim.m_Inning = 7;
 		batter.GetSkillManager().CheckSkill(TEAM_TYPE.eTT_VISITOR);
 		Assert.Equal((int)(b.GetBatterContactL() * 0.05f), batter.GetSkillAddStat(PLAYERCARD_ADD_STAT.B_LCONTACT));
+		// The skill given a down half, lowering power by 2, then throw by 2: the raised stat gets its bonus once and the
+		// lowered one loses its value (the down half applied the up bonus again).
+		PlayerCardSkillManager k = batter.GetSkillManager();
+		BSkillSituation t = k.GetEquipSkill(slot).m_stSituation;
+		BSkillSituation down = new BSkillSituation { eSituationType = t.eSituationType, eSituationPosType = t.eSituationPosType,
+			eSituationDetailType = t.eSituationDetailType, nSituationUpStatType = t.nSituationUpStatType, nSituationUpStatValue = t.nSituationUpStatValue,
+			nSituationDownStatType = (int)E_SKILL_STAT_BATTER.eSS_B_POWER, nSituationDownStatValue = 2, bSituationDownStatValueType = true };
+		k.GetEquipSkill(slot).m_stSituation = down;
+		k.CheckSkill(TEAM_TYPE.eTT_VISITOR);
+		Assert.Equal(new[] { (int)(b.GetBatterContactL() * 0.05f), -2 }, new[] { k.GetSkillStat_B_LContact(), k.GetSkillStat_B_Power() });
+		down.nSituationDownStatType = (int)E_SKILL_STAT_BATTER.eSS_B_THROW;
+		k.CheckSkill(TEAM_TYPE.eTT_VISITOR);
+		Assert.Equal(new[] { 0, -2 }, new[] { k.GetSkillStat_B_Power(), k.GetSkillStat_B_Throw() });
 	}
 
 	[Fact]
@@ -288,34 +301,5 @@ public class TeamTests
 			Assert.Equal(home - away >= 2, s.IsSkillCondition(E_SKILL_SITUATION_DETAIL.eSSD_GAMESTATE_LEAD_SCORE, 2, TEAM_TYPE.eTT_HOME));
 			Assert.Equal(away - home >= 2, s.IsSkillCondition(E_SKILL_SITUATION_DETAIL.eSSD_GAMESTATE_LEAD_SCORE, 2, TEAM_TYPE.eTT_VISITOR));
 		}
-	}
-
-	// A situation skill that raises one stat and lowers another: in its innings the raised stat gets
-	// its bonus once and the lowered one loses its value (the down half applied the up bonus again).
-	[Fact]
-	public void SituationSkillLowersItsDownStat()
-	{
-		MyTeamPlayerCardManager m = Login(out _);
-		PlayerCardSkillManager s = m.GetPlayerCard(PLAYERCARD_SLOT_TYPE.ePCT_EQUIP_BATTER, 0).GetSkillManager();
-		Assert.True(s.EnableSkillSlot(out int slot));
-		s.InitSkill(slot, 1);
-		AISimulationManager sim = GlobalData.m_PlayData.AIsimulator;
-		sim.InitializeSimulation(E_GAME_MODE.Season, 2, 1, false, true, 0, 0);
-		sim.m_Inning = 7;
-		PlayerCard batter = sim.GetCurrentBatter().GetPlayerCardInfo();
-		BPlayerCardBaseInfo b = new BPlayerCardBaseInfo();
-		b.initialize(batter.GetCardID(), true);
-		// Shipped skill 1 (innings 7 to 9, contact L +5%), lowering power by 2, then throw by 2.
-		PlayerCardSkillManager k = batter.GetSkillManager();
-		BSkillSituation t = k.GetEquipSkill(slot).m_stSituation;
-		BSkillSituation down = new BSkillSituation { eSituationType = t.eSituationType, eSituationPosType = t.eSituationPosType,
-			eSituationDetailType = t.eSituationDetailType, nSituationUpStatType = t.nSituationUpStatType, nSituationUpStatValue = t.nSituationUpStatValue,
-			nSituationDownStatType = (int)E_SKILL_STAT_BATTER.eSS_B_POWER, nSituationDownStatValue = 2, bSituationDownStatValueType = true };
-		k.GetEquipSkill(slot).m_stSituation = down;
-		k.CheckSkill(TEAM_TYPE.eTT_VISITOR);
-		Assert.Equal(new[] { (int)(b.GetBatterContactL() * 0.05f), -2 }, new[] { k.GetSkillStat_B_LContact(), k.GetSkillStat_B_Power() });
-		down.nSituationDownStatType = (int)E_SKILL_STAT_BATTER.eSS_B_THROW;
-		k.CheckSkill(TEAM_TYPE.eTT_VISITOR);
-		Assert.Equal(new[] { 0, -2 }, new[] { k.GetSkillStat_B_Power(), k.GetSkillStat_B_Throw() });
 	}
 }
