@@ -238,16 +238,16 @@ public class PlayerCardSkill
                         // result view, the pitcher is taken from the hit scene instead.
                         TEAM_TYPE type = (eTeam == TEAM_TYPE.eTT_VISITOR) ? TEAM_TYPE.eTT_HOME : TEAM_TYPE.eTT_VISITOR;
                         AISimulationPlayer    player  = GlobalData.m_PlayData.AIsimulator.m_Team[(int)type].m_Pitcher;
-                        // The cast assumes the game manager is an HDLSceneManager. In the result
-                        // view, the hit scene's pitcher is used in its place.
-                        HDLSceneManager SceneMgr = (HDLSceneManager)GlobalData.GetGameManager();
+                        // Only an HDLSceneManager has a hit scene. In the result view, the hit
+                        // scene's pitcher is used in its place.
+                        HDLSceneManager SceneMgr = GlobalData.GetGameManager() as HDLSceneManager;
                         if (null != SceneMgr && GlobalData.m_PlayData.AIsimulator.m_eViewType == eGAME_VIEW_TYPE.eGVT_RESULT)
                         {
                             player  = SceneMgr.m_HDLHitScene.m_PlayerPitcher.m_AIPlayerData;
                         }
                         // A pitcher counts as left-handed when the hand value is eBPH_LTLH or
-                        // eBPH_RTLH. Every other hand value counts as right.
-                        bool          IsHand  = (BPLAYER_HAND.eBPH_LTLH == player.GetPlayerCardBaseInfo().GetHand() || BPLAYER_HAND.eBPH_RTLH == player.GetPlayerCardBaseInfo().GetHand()) ? true : false;
+                        // eBPH_LTRH, a left throw. Every other hand value counts as right.
+                        bool          IsHand  = (BPLAYER_HAND.eBPH_LTLH == player.GetPlayerCardBaseInfo().GetHand() || BPLAYER_HAND.eBPH_LTRH == player.GetPlayerCardBaseInfo().GetHand()) ? true : false;
                         if      ( E_SKILL_SITUATION_DETAIL.eSSD_B_VS_R_PITCHER == eType ) { return ( IsBatting && false == IsHand ) ? true : false; }
                         else if ( E_SKILL_SITUATION_DETAIL.eSSD_B_VS_L_PITCHER == eType ) { return ( IsBatting && true == IsHand ) ? true : false; }
                         return false;
@@ -273,16 +273,16 @@ public class PlayerCardSkill
                         // instead.
                         TEAM_TYPE type = (eTeam == TEAM_TYPE.eTT_VISITOR) ? TEAM_TYPE.eTT_HOME : TEAM_TYPE.eTT_VISITOR;
                         AISimulationPlayer    player = GlobalData.m_PlayData.AIsimulator.m_Team[(int)type].GetCurrBatter();
-                        HDLSceneManager SceneMgr = (HDLSceneManager)GlobalData.GetGameManager();
+                        HDLSceneManager SceneMgr = GlobalData.GetGameManager() as HDLSceneManager;
                         if (null != SceneMgr && GlobalData.m_PlayData.AIsimulator.m_eViewType == eGAME_VIEW_TYPE.eGVT_RESULT )
                         {
                             player = SceneMgr.m_HDLHitScene.m_PlayerBatter.m_AIPlayerData;
                         }
 
-                        // A batter counts as left when the hand value is eBPH_LTBH, eBPH_LTLH or
-                        // eBPH_LTRH. Unlike the other cases here, these two do not check
+                        // A batter counts as left when the hand value is eBPH_LTLH or eBPH_RTLH,
+                        // a left hit. Unlike the other cases here, these two do not check
                         // IsBatting.
-                        bool          IsHand = (BPLAYER_HAND.eBPH_LTBH == player.GetPlayerCardBaseInfo().GetHand() || BPLAYER_HAND.eBPH_LTLH == player.GetPlayerCardBaseInfo().GetHand() || BPLAYER_HAND.eBPH_LTRH == player.GetPlayerCardBaseInfo().GetHand()) ? true : false;
+                        bool          IsHand = (BPLAYER_HAND.eBPH_LTLH == player.GetPlayerCardBaseInfo().GetHand() || BPLAYER_HAND.eBPH_RTLH == player.GetPlayerCardBaseInfo().GetHand()) ? true : false;
                         if      ( E_SKILL_SITUATION_DETAIL.eSSD_P_VS_R_BATTER == eType ) { return ( false == IsHand ) ? true : false; }
                         else if ( E_SKILL_SITUATION_DETAIL.eSSD_P_VS_L_BATTER == eType ) { return ( true == IsHand ) ? true : false; }
                         return false;

@@ -188,6 +188,38 @@ public class TeamTests
 		Assert.Equal(new[] { 0, -2 }, new[] { k.GetSkillStat_B_Power(), k.GetSkillStat_B_Throw() });
 	}
 
+	// A vs-left-pitcher batting skill reads the pitcher's throwing hand and a vs-left-batter pitching skill the
+	// batter's hitting hand (each read the other), with the logo scene as the game manager (the cast threw).
+	[Fact]
+	public void HandSkillsReadThePitchersThrowAndTheBattersHit()
+	{
+		Login(out _);
+		AISimulationManager sim = GlobalData.m_PlayData.AIsimulator;
+		sim.InitializeSimulation(E_GAME_MODE.Season, 2, 1, false, true, 0, 0);
+		AISimulationPlayer batter = sim.GetCurrentBatter(), pitcher = sim.m_Team[(int)TEAM_TYPE.eTT_HOME].m_Pitcher;
+		PlayerCardSkill vsPitcher = new PlayerCardSkill(), vsBatter = new PlayerCardSkill();
+		vsPitcher.Initialize(batter.GetPlayerCardInfo().GetCardID(), 0);
+		vsBatter.Initialize(pitcher.GetPlayerCardInfo().GetCardID(), 0);
+		BPlayer Row(AISimulationPlayer a)
+		{
+			(GlobalData.GetTable(TBL_NAME.eTN_PLAYERCARD_TBL) as BPlayerCardTBL).FindFromTBL(a.GetPlayerCardInfo().GetCardID(), out BPlayerCard c);
+			(GlobalData.GetTable(TBL_NAME.eTN_PLAYER_TBL) as BPlayerTBL).FindFromTBL(c.m_PlayerUID, out BPlayer r);
+			return r;
+		}
+		BPlayer b = Row(batter), p = Row(pitcher);
+		BPLAYER_HAND bh = b.m_Hand, ph = p.m_Hand;
+		try
+		{
+			foreach (BPLAYER_HAND hand in new[] { BPLAYER_HAND.eBPH_RTLH, BPLAYER_HAND.eBPH_LTRH })
+			{
+				b.m_Hand = p.m_Hand = hand;
+				Assert.Equal(hand == BPLAYER_HAND.eBPH_LTRH, vsPitcher.IsSkillCondition(E_SKILL_SITUATION_DETAIL.eSSD_B_VS_L_PITCHER, 0, TEAM_TYPE.eTT_VISITOR));
+				Assert.Equal(hand == BPLAYER_HAND.eBPH_RTLH, vsBatter.IsSkillCondition(E_SKILL_SITUATION_DETAIL.eSSD_P_VS_L_BATTER, 0, TEAM_TYPE.eTT_HOME));
+			}
+		}
+		finally { b.m_Hand = bh; p.m_Hand = ph; }
+	}
+
 	[Fact]
 	public void TeamRateAveragesTheNineStartingBatters()
 	{
