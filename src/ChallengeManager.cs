@@ -714,16 +714,18 @@ public class ChallengeManager
                     nMyScore -= stScore.nInningScore;
                 }
 
-                if (j == m_stSetting.nStartIninning)
+                // The last inning before the start also takes what is left, so each side's
+                // innings add up to its set score.
+                if (j == m_stSetting.nStartIninning - 2)
                 {
                     if (k == 0 && 0 < nAIScore)
                     {
-                        stScore.nInningScore = nAIScore;
+                        stScore.nInningScore += nAIScore;
                     }
 
                     if (k == 1 && 0 < nMyScore)
                     {
-                        stScore.nInningScore = nMyScore;
+                        stScore.nInningScore += nMyScore;
                     }
                 }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -66,7 +67,11 @@ public class ProgressTests
 			ChallengeManager cm = GlobalData.m_PlayData.challengeMgr;
 			(GlobalData.GetTable(TBL_NAME.eTN_CHALLENGE_PROPERTY_TBL) as BChallengePropertyTBL).FindFromTBL(1, 1, out S_ChallengeProperty p);
 			(GlobalData.GetTable(TBL_NAME.eTN_CHALLENGE_SETTING_TBL) as BChallengeGameSettingTBL).FindFromTBL(p.nGamesettingUID, out S_ChallengeSetting s);
+			s.nStartIninning = 2;	// from the second inning: the first holds the set score (3-2)
 			cm.Init(p, s);	// a win and one hit
+			cm.StartChallenge();
+			Assert.Equal(new[] { s.bHome ? s.nAIScore : s.nMyScore, s.bHome ? s.nMyScore : s.nAIScore },
+				new[] { 0, 1 }.Select(t => GlobalData.m_PlayData.listScore.Where(d => d.btInningType == t).Sum(d => d.nInningScore)));
 			s_NetManager n = lm.GetNetManager();
 			n.Write.SerializeStart(PROTOCAL_TYPE.R_CHALLENGE_GAME_START);	// ChallengeModeScene's send for Init
 			n.Write.Serialize((byte)1);
