@@ -1105,14 +1105,14 @@ public class PromotionInventorySceneUI : MonoBehaviour
         {
             // The bat glove is a mirrored pair: the off-hand piece's ID is the chosen ID plus
             // 100000 when the left-type batter flag is set. For example, 2100 gives 102100 on the
-            // other hand.
-            _SetChangeParts( eOtherType, nPartsUID + 100000, true, false, E_PROMOTION_PARTS.ePP_L_GLOVE );
+            // other hand. An empty slot (0) leaves the other hand empty too.
+            _SetChangeParts( eOtherType, 0 == nPartsUID ? 0 : nPartsUID + 100000, true, false, E_PROMOTION_PARTS.ePP_L_GLOVE );
         }
         else
         {
             // In the other orientation the off-hand piece is the chosen ID minus 100000. This is
             // unsigned arithmetic, so an ID below 100000 wraps around instead of going negative.
-            _SetChangeParts( eOtherType, nPartsUID - 100000, true, false, E_PROMOTION_PARTS.ePP_L_GLOVE );
+            _SetChangeParts( eOtherType, 0 == nPartsUID ? 0 : nPartsUID - 100000, true, false, E_PROMOTION_PARTS.ePP_L_GLOVE );
         }
     }
 

@@ -86,6 +86,25 @@ public class PartsTests
 		finally { Host.End(); }
 	}
 
+	// A batter whose batting-glove slots are empty is built in the inventory with both hands empty (the other hand was
+	// given the empty slot's ID plus 100000).
+	[Fact]
+	public void BatterWithNoBattingGloveWearsNoneOnEitherHand()
+	{
+		s_LevelManager lm = Host.Boot("parts-no-glove-test");
+		try
+		{
+			Made(lm, 1);
+			PromotionInventoryScene inven = Host.Push<PromotionInventoryScene>(lm, GameScene.PromotionInventoryScene);
+			Host.Pump(() => inven.m_SceneUI.m_CurrCharacterData != null);
+			uint[] model = inven.m_SceneUI.m_CurrCharacterData.nPartsUID;
+			model[(int)E_PROMOTION_PARTS.ePP_L_GLOVE] = model[(int)E_PROMOTION_PARTS.ePP_R_GLOVE] = 0;
+			inven.m_SceneUI.BuildCharacter();
+			Assert.Equal((0u, 0u), (model[(int)E_PROMOTION_PARTS.ePP_L_GLOVE], model[(int)E_PROMOTION_PARTS.ePP_R_GLOVE]));
+		}
+		finally { Host.End(); }
+	}
+
 	// Spikes bought on the shop's promotion page are listed in the inventory's shoe category; picked, they show their
 	// stat against the pair worn (speed 2 against 1), and put on they replace it, which goes back to the list: the
 	// character's slot and stats follow, and after leaving the inventory and coming back they are still worn.
