@@ -245,9 +245,9 @@ public class PlayerCardSkill
                         {
                             player  = SceneMgr.m_HDLHitScene.m_PlayerPitcher.m_AIPlayerData;
                         }
-                        // A pitcher counts as left-handed when the hand value is eBPH_LTLH or
-                        // eBPH_LTRH, a left throw. Every other hand value counts as right.
-                        bool          IsHand  = (BPLAYER_HAND.eBPH_LTLH == player.GetPlayerCardBaseInfo().GetHand() || BPLAYER_HAND.eBPH_LTRH == player.GetPlayerCardBaseInfo().GetHand()) ? true : false;
+                        // A pitcher counts as left-handed when he throws left. Every other hand
+                        // value counts as right.
+                        bool          IsHand  = GameRule.IsLeftThrow(player.GetPlayerCardBaseInfo().GetHand());
                         if      ( E_SKILL_SITUATION_DETAIL.eSSD_B_VS_R_PITCHER == eType ) { return ( IsBatting && false == IsHand ) ? true : false; }
                         else if ( E_SKILL_SITUATION_DETAIL.eSSD_B_VS_L_PITCHER == eType ) { return ( IsBatting && true == IsHand ) ? true : false; }
                         return false;
@@ -279,10 +279,9 @@ public class PlayerCardSkill
                             player = SceneMgr.m_HDLHitScene.m_PlayerBatter.m_AIPlayerData;
                         }
 
-                        // A batter counts as left when the hand value is eBPH_LTLH or eBPH_RTLH,
-                        // a left hit. Unlike the other cases here, these two do not check
-                        // IsBatting.
-                        bool          IsHand = (BPLAYER_HAND.eBPH_LTLH == player.GetPlayerCardBaseInfo().GetHand() || BPLAYER_HAND.eBPH_RTLH == player.GetPlayerCardBaseInfo().GetHand()) ? true : false;
+                        // A batter counts as left when he hits left (a switch hitter counts as
+                        // right). Unlike the other cases here, these two do not check IsBatting.
+                        bool          IsHand = GameRule.IsLeftHit(player.GetPlayerCardBaseInfo().GetHand());
                         if      ( E_SKILL_SITUATION_DETAIL.eSSD_P_VS_R_BATTER == eType ) { return ( false == IsHand ) ? true : false; }
                         else if ( E_SKILL_SITUATION_DETAIL.eSSD_P_VS_L_BATTER == eType ) { return ( true == IsHand ) ? true : false; }
                         return false;

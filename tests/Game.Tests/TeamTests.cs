@@ -200,13 +200,7 @@ public class TeamTests
 		PlayerCardSkill vsPitcher = new PlayerCardSkill(), vsBatter = new PlayerCardSkill();
 		vsPitcher.Initialize(batter.GetPlayerCardInfo().GetCardID(), 0);
 		vsBatter.Initialize(pitcher.GetPlayerCardInfo().GetCardID(), 0);
-		BPlayer Row(AISimulationPlayer a)
-		{
-			(GlobalData.GetTable(TBL_NAME.eTN_PLAYERCARD_TBL) as BPlayerCardTBL).FindFromTBL(a.GetPlayerCardInfo().GetCardID(), out BPlayerCard c);
-			(GlobalData.GetTable(TBL_NAME.eTN_PLAYER_TBL) as BPlayerTBL).FindFromTBL(c.m_PlayerUID, out BPlayer r);
-			return r;
-		}
-		BPlayer b = Row(batter), p = Row(pitcher);
+		BPlayer b = batter.GetPlayerCardBaseInfo().GetPlayerTBLData(), p = pitcher.GetPlayerCardBaseInfo().GetPlayerTBLData();
 		BPLAYER_HAND bh = b.m_Hand, ph = p.m_Hand;
 		try
 		{
